@@ -1,0 +1,10 @@
+using PROJECT.AllEnum;
+using UnityEngine;
+
+/// <summary>
+/// Marks a button with the difficulty it stands for.
+/// </summary>
+public class BtnDifficulty : SubUIBase
+{
+    public eStageDifficulty m_stageDifficulty;
+}

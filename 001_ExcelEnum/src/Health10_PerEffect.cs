@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base behaviour unchanged; it adds nothing of its own.
+/// </summary>
+internal class Health10_PerEffect : ActorDoEffect
+{
+   
+}

@@ -1,0 +1,29 @@
+internal class SHOCK_MEffect : ActorDoEffect
+{
+	public SHOCK_MEffect()
+	{
+	}
+
+	public override void DoEffect(TimeToEffect iEffect)
+	{
+		// Only the colour change is one-time; the base effect and damage below run on every tick.
+		if (!iEffect.ShowedBuffTextAndEffectDone)
+		{
+			iEffect.TargetActor.ChangeBaseColor(eActorBodyColorType.shock);
+			iEffect.ShowedBuffTextAndEffectDone = true;
+		}
+		base.DoEffect(iEffect);
+		// Damage over time: called each tick while the shock lasts.
+		Singleton<ActorController>.Ins.DmgToActor(iEffect, false);
+	}
+
+	public override void EndEffect(TimeToEffect iEffect)
+	{
+		// The shock colour is kept while another shock of the same type remains.
+		if (!this.HaveSameTypeEffect(iEffect))
+		{
+			iEffect.TargetActor.ChangeBaseColor(eActorBodyColorType.normal);
+			base.EndEffect(iEffect);
+		}
+	}
+}

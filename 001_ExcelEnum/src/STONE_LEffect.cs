@@ -1,0 +1,45 @@
+internal class STONE_LEffect : ActorDoEffect
+{
+	public STONE_LEffect()
+	{
+	}
+
+	public override void DoEffect(TimeToEffect iEffect)
+	{
+		if (!iEffect.ShowedBuffTextAndEffectDone)
+		{
+			// The animator may be absent, so speed is only zeroed when one exists.
+			if (iEffect.TargetActor.myAnimator != null)
+			{
+				iEffect.TargetActor.myAnimator.speed = 0f;
+			}
+			iEffect.TargetActor.actorData.IsStone = true;
+			base.DoEffect(iEffect);
+			iEffect.ShowedBuffTextAndEffectDone = true;
+			iEffect.TargetActor.ChangeBaseColor(eActorBodyColorType.stone);
+			// Control is locked until EndTime, which must already be final here.
+			iEffect.TargetActor.SetCanControlTime(iEffect.EndTime, iEffect.skillEffect.effectTime);
+		}
+	}
+
+	public override void EndEffect(TimeToEffect iEffect)
+	{
+		// Overlapping stones of the same type keep the actor stoned until the last one ends.
+		if (!this.HaveSameTypeEffect(iEffect))
+		{
+			iEffect.TargetActor.actorData.IsStone = false;
+			// A frozen actor stays paused, so time and animation resume only when freeze is not
+			// also active.
+			if (iEffect.TargetActor != null && !iEffect.TargetActor.actorData.IsFreeze)
+			{
+				Singleton<BattleCenter>.Ins.TimeGroupController.ResumeGroupTimeForRPS(iEffect.TargetActor.actorData.TimeGroupID, false);
+				if (iEffect.TargetActor.myAnimator != null)
+				{
+					iEffect.TargetActor.myAnimator.speed = 1f;
+				}
+			}
+			iEffect.TargetActor.ChangeBaseColor(eActorBodyColorType.normal);
+			base.EndEffect(iEffect);
+		}
+	}
+}

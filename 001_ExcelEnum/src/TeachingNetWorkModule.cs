@@ -1,0 +1,127 @@
+using System;
+using UnityEngine;
+using RPSUtility;
+using Convert = RPSUtility.Convert;
+using com.teldatia.game.protobuf;
+
+public class TeachingNetWorkModule : DataModuleBase
+{
+    /// <summary>
+    /// Only 0 and -1 are handled; other codes fall through with no action.
+    /// </summary>
+    private enum eErrorCode { complete = 0, fail = -1, }
+
+    public override void OnDataModuleMessage(params object[] iObjects)
+    {
+        throw new NotImplementedException();
+    }
+
+    public override void OnPrepareForGameRestart(Action iPrepareForDestroyEndCallBack)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// 請伺服器回傳教學紀錄
+    /// </summary>
+    public void RequestTeachingRecordPacket(Action iCompleteCallBack)
+    {
+        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
+        ins.SendPacket(new TeachingRecordPacket(), (iResPackt) =>
+        {
+            TeachingModule ins2 = Singleton<TeachingModule>.Ins;
+            // The raw reply packet is passed through; TeachingModule reads the record from it.
+            ins2.SetServerTeachingRecord(iResPackt);
+
+            if (iCompleteCallBack != null)
+            {
+                iCompleteCallBack.Invoke();
+            }
+        }, false);
+    }
+
+    public void SendTeachingPreGetObjPacket(int iTeachingCheckID, int iTeachingActionID, Action iCompleteCallBack)
+    {
+        TeachingPreGetObjPacket packet = new TeachingPreGetObjPacket();
+        packet.teachingActionID = iTeachingActionID;
+        packet.teachingCheckID = iTeachingCheckID;
+
+        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
+        ins.SendPacket(packet, (iResPackt) =>
+        {
+            int itemErrorCode = iResPackt.TeachingPreGetObjPacketRes.errorCode;
+            switch ((eErrorCode)itemErrorCode)
+            {
+                case eErrorCode.complete:
+                    Logic.SetToDataModule_ReturnDiff(Convert.GetObjClassMany_to_One(iResPackt.TeachingPreGetObjPacketRes.getItemList));
+                    // The action ID is recorded only on success, so after a failed reply the step
+                    // can be sent again.
+                    Singleton<TeachingModule>.Ins.SetActionIDRecord(iTeachingActionID);
+                    break;
+                case eErrorCode.fail:
+                    Debug.Log((eErrorCode)itemErrorCode);
+                    break;
+            }
+
+            // The callback runs on success and on failure alike; callers cannot tell which
+            // happened.
+            if (iCompleteCallBack != null)
+            {
+                iCompleteCallBack.Invoke();
+            }
+        }, false);
+    }
+
+    public void SendTeachingTriggerIDCompletePacket(int finishTriggerTeachingCheckID)
+    {
+        TriggerTeachingCheckIDCompletePacket triggerTeachingCheckIdCompletePacket = new TriggerTeachingCheckIDCompletePacket();
+        triggerTeachingCheckIdCompletePacket.finishTriggerTeachingCheckID = finishTriggerTeachingCheckID;
+
+        // The grey loading overlay is removed as soon as any reply arrives, before the error code
+        // is checked.
+        Singleton<LoadingViewModule>.Ins.AlphaLoading_Bravelix(true);
+        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
+        ins.SendPacket(triggerTeachingCheckIdCompletePacket, (iResPackt) =>
+        {
+            Singleton<LoadingViewModule>.Ins.AlphaLoading_Bravelix(false);
+            int errorCode = iResPackt.TriggerTeachingCheckIDCompleteRes.errorCode;
+            
+            SettingsModule ins2 = Singleton<SettingsModule>.Ins;
+            switch ((TeachingNetWorkModule.eErrorCode)errorCode)
+            {
+                case eErrorCode.complete:
+                    Debug.Log(ins2.GetGameText(eGameText.DialogSentence.message_teaching_complete));
+                    break;
+                case eErrorCode.fail:
+                    Debug.LogError("教學無法完成：" + finishTriggerTeachingCheckID);
+                    break;
+            }
+        }, false);
+    }
+
+    public void SendTriggerTeachingCheckIDSkipPacket(int iFinishTriggerTeachingCheckID, Action callback)
+    {
+        TriggerTeachingCheckIDSkipPacket triggerTeachingIdSkipPacket = new TriggerTeachingCheckIDSkipPacket();
+        triggerTeachingIdSkipPacket.finishTriggerTeachingCheckID = iFinishTriggerTeachingCheckID;
+
+        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
+        ins.SendPacket(triggerTeachingIdSkipPacket, (iResPackt) =>
+        {
+            int errorCode = iResPackt.TriggerTeachingCheckIDSkipRes.errorCode;
+
+            SettingsModule ins2 = Singleton<SettingsModule>.Ins;
+            switch ((TeachingNetWorkModule.eErrorCode)errorCode)
+            {
+                case eErrorCode.complete:
+                    // The callback runs only on success, so on failure or an unknown code the
+                    // caller is never notified.
+                    callback.Invoke();
+                    Debug.Log(ins2.GetGameText(eGameText.DialogSentence.message_teaching_skip));
+                    break;
+                case eErrorCode.fail:
+                    Debug.Log((TeachingNetWorkModule.eErrorCode) errorCode);
+                    break;
+            }
+        }, false);
+    }
+}

@@ -1,0 +1,432 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using com.teldatia.game.protobuf;
+using RPSUtility;
+
+public partial class VirtualPacket : MonoBehaviour {
+
+	private IEnumerator Get_OpenTrainingRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		OpenTrainingRes _OpenTrainingRes = new OpenTrainingRes();
+		_rootPacket.OpenTrainingRes = _OpenTrainingRes;
+		m_openStake = new StakeClass[]{
+			new StakeClass(){
+				stakeLV = 6,
+				roleSID = 1222325,
+				nextTrainingTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(100000000L)),
+				trainingType = 110000001,
+				trainingSetDataID = 112000001
+			},
+			new StakeClass(){
+				stakeLV = 2,
+				roleSID = 1222323,
+				nextTrainingTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(1800000000L)),
+				trainingType = 110000002,
+				trainingSetDataID = 112000002
+			},
+			new StakeClass(){
+				stakeLV = 4,
+				roleSID = 1222327,
+				nextTrainingTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(36000000000L)),
+				trainingType = 110000003,
+				trainingSetDataID = 112000003
+			},
+			new StakeClass(){
+				stakeLV = 6,
+				roleSID = 0,
+				trainingType = -1,
+				trainingSetDataID = 112000004
+			}
+		};
+		_OpenTrainingRes.stakeData.AddRange(m_openStake);
+		yield return new WaitForSeconds(0.5f);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_UseStakeRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		UseStakePacket _packet = _rootPacket.UseStakePacket;
+		UseStakeRes _UseStakeRes = new UseStakeRes();
+		_rootPacket.UseStakeRes = _UseStakeRes;
+		_UseStakeRes.errorCode = 0;
+		_UseStakeRes.costList.Add(new GetObjClass());
+		if (_packet.actionType == 3) {
+			int _trainingSetDataID = _packet.trainingSetDataID;
+			StakeClass _stake = null;
+			foreach (StakeClass _each in m_openStake) {
+				if (_each.trainingSetDataID == _trainingSetDataID) {
+					_stake = _each;
+					break;
+				}
+			}
+			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_stake.roleSID);
+			_UseStakeRes.costList[0].roleList.Add(new RoleClass(){
+				roleID = _role.RoleDataSetting.roleMainID,
+				roleSid = _role.serialID,
+				roleLV = 10,
+				roleExp = _role.Exp + 1000,
+				roleStar = _role.StarLv,
+				skillsLV = new SkillClass(){
+					activeLV = 5,
+					loopLV = 4,
+					passive1LV = 3,
+					passive2LV = 1,
+					awakeningLV = 1
+				}
+			});
+		} else {
+			int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+			_UseStakeRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _diamondAmount });
+		}
+		_UseStakeRes.addList.Add(SetGetObjRoleData());
+		yield return new WaitForSeconds(0.5f);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_RoleTrainingRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		RoleTrainingPacket _packet = _rootPacket.RoleTrainingPacket;
+		RoleTrainingRes _RoleTrainingRes = new RoleTrainingRes();
+		TrainingData _data = Singleton<TrainingModule>.Ins.GetTrainingSetting(_packet.trainingType);
+		RoleMain _trainingRole = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_packet.roleSID);
+		_rootPacket.RoleTrainingRes = _RoleTrainingRes;
+		_RoleTrainingRes.errorCode = 0;
+		_RoleTrainingRes.costList.Add(new GetObjClass());
+		int _coinAmount = Singleton<PlayerModule>.Ins.coins.amount - _trainingRole.Level * _data.itemAmount;
+		_RoleTrainingRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000050, itemAmount = _coinAmount });
+		yield return new WaitForSeconds(0.5f);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_BuyVipGiftPacketRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		BuyVipGiftPacketRes _getBuyVipGiftPacketRes = new BuyVipGiftPacketRes();
+		_getBuyVipGiftPacketRes.errorCode = 0;
+		_getBuyVipGiftPacketRes.addList.Add(SetGetObjData());
+		_getBuyVipGiftPacketRes.costList.Add(new GetObjClass());
+		int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		_getBuyVipGiftPacketRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _diamondAmount });
+		_rootPacket.BuyVipGiftPacketRes = _getBuyVipGiftPacketRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_GetVipGiftInfoPacketRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		GetVipGiftInfoPacketRes _getVipGiftInfoPacketRes = new GetVipGiftInfoPacketRes();
+		_rootPacket.GetVipGiftInfoPacketRes = _getVipGiftInfoPacketRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_VIPDetailRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		VIPDetailRes _getVIPDetailRes = new VIPDetailRes();
+		_getVIPDetailRes.buyEnergyCount = 0;
+		_getVIPDetailRes.pointGoldCount = 0;
+		_getVIPDetailRes.buySkillCount = 0;
+		_rootPacket.VIPDetailRes = _getVIPDetailRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_ServerCloseBC (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		ServerCloseBC _getServerCloseBC = new ServerCloseBC();
+		_getServerCloseBC.serverMsg = "{\"zhtw\": \"非常抱歉, 伺服器即將進入維護, 請準備下線.\", \"enus\": \"We are shutting down servers for maintenance.\"}";
+		_rootPacket.ServerCloseBC = _getServerCloseBC;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_BuyEnergyRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		BuyEnergyRes _getBuyEnergyRes = new BuyEnergyRes();
+		List<GetObjClass> _getObjClassList = new List<GetObjClass>();
+		GetObjClass _getObjClass = new GetObjClass();
+		List<ItemClass> _itemList = new List<ItemClass>();
+		ItemClass _item = new ItemClass();
+		_item.itemSid = m++;
+		_item.itemID = 200000002;
+		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000002).amount + 100;
+		_itemList.Add(_item);
+		_getObjClass.itemList.AddRange(_itemList);
+		_getObjClassList.Add(_getObjClass);
+		_getBuyEnergyRes.errorCode = 0;
+		_getBuyEnergyRes.addList.AddRange(_getObjClassList);
+		_getBuyEnergyRes.costList.Add(new GetObjClass());
+		int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		_getBuyEnergyRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _moneyAmount });
+		_rootPacket.BuyEnergyRes = _getBuyEnergyRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_PointGoldRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		PointGoldRes _getPointGoldRes = new PointGoldRes();
+		List<GetObjClass> _getObjClassList = new List<GetObjClass>();
+		GetObjClass _getObjClass = new GetObjClass();
+		List<ItemClass> _itemList = new List<ItemClass>();
+		ItemClass _item = new ItemClass();
+		_item.itemSid = m++;
+		_item.itemID = 200000050;
+		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 100;
+		_itemList.Add(_item);
+		_getObjClass.itemList.AddRange(_itemList);
+		_getObjClassList.Add(_getObjClass);
+		_getPointGoldRes.errorCode = 0;
+		_getPointGoldRes.addList.AddRange(_getObjClassList);
+		_getPointGoldRes.costList.Add(new GetObjClass());
+		int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		_getPointGoldRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _moneyAmount });
+		_getPointGoldRes.amount.AddRange(new int[]{ 100, 100, 100, 100, 100, 100, 100, 100, 100, 100 });
+		_rootPacket.PointGoldRes = _getPointGoldRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_BuySkillRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		BuySkillRes _getBuySkillRes = new BuySkillRes();
+		List<GetObjClass> _getObjClassList = new List<GetObjClass>();
+		GetObjClass _getObjClass = new GetObjClass();
+		List<ItemClass> _itemList = new List<ItemClass>();
+		ItemClass _item = new ItemClass();
+		_item.itemSid = m++;
+		_item.itemID = 200000014;
+		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000014).amount + 10;
+		_itemList.Add(_item);
+		_getObjClass.itemList.AddRange(_itemList);
+		_getObjClassList.Add(_getObjClass);
+		_getBuySkillRes.errorCode = 0;
+		_getBuySkillRes.addList.AddRange(_getObjClassList);
+		_getBuySkillRes.costList.Add(new GetObjClass());
+		int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		_getBuySkillRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _moneyAmount });
+		_rootPacket.BuySkillRes = _getBuySkillRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_VIPResetBC (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		VIPResetBC _getVIPResetBC = new VIPResetBC();
+		_rootPacket.VIPResetBC = _getVIPResetBC;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_GetWorldBossStateRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		GetWorldBossStateRes _getWorldBossStateRes = new GetWorldBossStateRes();
+		_getWorldBossStateRes.remainCount = 1;
+		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_InvitedListRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		InvitedListRes _invitedListRes = new InvitedListRes();
+		_invitedListRes.canInviteList.AddRange(new List<WorldBossInvitedClass>());
+		_rootPacket.InvitedListRes = _invitedListRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_WorldBossRewardStateRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		WorldBossRewardStateRes _worldBossRewardStateRes = new WorldBossRewardStateRes();
+		_worldBossRewardStateRes.topRanking = 5;
+		_worldBossRewardStateRes.stateList.AddRange(new int[]{ 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 0 });
+		_rootPacket.WorldBossRewardStateRes = _worldBossRewardStateRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_ReceiveWorldBossRewardRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		ReceiveWorldBossRewardRes _receiveWorldBossRewardRes = new ReceiveWorldBossRewardRes();
+		_receiveWorldBossRewardRes.errorCode = 0;
+		_receiveWorldBossRewardRes.rewardList.Add(SetReward());
+		_rootPacket.ReceiveWorldBossRewardRes = _receiveWorldBossRewardRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_ChallegneRequestRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		ChallegneRequestRes _challegneRequestRes = new ChallegneRequestRes();
+		_challegneRequestRes.errorCode = 0;
+		_challegneRequestRes.fightToken = 50;
+		_rootPacket.ChallegneRequestRes = _challegneRequestRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_ChallegneResultRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		ChallegneResultRes _challegneResultRes = new ChallegneResultRes();
+		_challegneResultRes.rewardList.Add(SetReward());
+		_challegneResultRes.rank = 5;
+		_rootPacket.ChallegneResultRes = _challegneResultRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_WorldBossBuffNoticeBC (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		WorldBossBuffNoticeBC m_WorldBossBuffNoticeBC = new WorldBossBuffNoticeBC(){
+			battlePlayerID = 1,
+			battlePlayerName = "測試一號",
+			buffGroup = 11111,
+			token = 567
+		};
+		_rootPacket.WorldBossBuffNoticeBC = m_WorldBossBuffNoticeBC;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_WuDouHomeRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		WuDouHomeRes _wuDouHomeRes = new WuDouHomeRes();
+		_wuDouHomeRes.team = new TeamClass();
+		_wuDouHomeRes.team.teamID = 14;
+		List<RoleMain> _lanrerel_AllRole = Singleton<RoleMainModule>.Ins.GetAllRole();
+		List<RoleMain> _lanrerel_MyOwnedRole = _lanrerel_AllRole.GetRange(0, Mathf.Min(3, _lanrerel_AllRole.Count));
+		for (int i = 0; i < 5; i++) {
+			_wuDouHomeRes.team.rolesSid.Add(i < _lanrerel_MyOwnedRole.Count ? _lanrerel_MyOwnedRole[i].serialID : -1);
+		}
+		_rootPacket.WuDouHomeRes = _wuDouHomeRes;
+		WuDouWeekRankClass[] _ary_lastWeekRankPlayer = new WuDouWeekRankClass[20];
+		for (int i = 0; i < _ary_lastWeekRankPlayer.Length; i++) {
+			WuDouWeekRankClass _rankPlayer = new WuDouWeekRankClass(){
+				ranking = i + 1,
+				fighting = UnityEngine.Random.Range(10000, 9999999),
+				name = "金正恩複製人_" + i,
+				server_id = UnityEngine.Random.Range(1, 15)
+			};
+			int _teamCount = UnityEngine.Random.Range(2, 6);
+			for (int j = 0; j < _teamCount; j++) {
+				_rankPlayer.team.Add(new FriendTeamClass(){
+					roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)],
+					roleLV = UnityEngine.Random.Range(1, 50),
+					starLV = UnityEngine.Random.Range(1, 7)
+				});
+			}
+			_ary_lastWeekRankPlayer[i] = _rankPlayer;
+		}
+		PVPListClass[] _ary_TopLanrerelClz = new PVPListClass[20];
+		for (int i = 0; i < _ary_TopLanrerelClz.Length; i++) {
+			_ary_TopLanrerelClz[i] = new PVPListClass(){
+				playerID = i,
+				fighting = UnityEngine.Random.Range(10000, 9999999),
+				integral = UnityEngine.Random.Range(1, 15),
+				name = "金正恩複製人Top_" + i,
+				ranking = i + 1,
+				icon = new IconClass(){
+					accLV = UnityEngine.Random.Range(20, 50),
+					leaderRole = new RoleClass(){
+						roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)],
+						roleLV = UnityEngine.Random.Range(10, 50),
+						roleStar = UnityEngine.Random.Range(1, 7),
+						skillsLV = RPSUtility.Convert.ToDefaultSkillClz()
+					}
+				}
+			};
+		}
+		_wuDouHomeRes.topList.AddRange(_ary_TopLanrerelClz);
+		_wuDouHomeRes.weekRanking.AddRange(_ary_lastWeekRankPlayer);
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_WuDouChallengeHomeRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		WuDouChallengeHomeRes _WuDouChallengeHomeRes = new WuDouChallengeHomeRes();
+		_rootPacket.WuDouChallengeHomeRes = _WuDouChallengeHomeRes;
+		_WuDouChallengeHomeRes.myRanking = UnityEngine.Random.Range(1, 500);
+		_WuDouChallengeHomeRes.npc_times = 2;
+		_WuDouChallengeHomeRes.challenge_times = 2;
+		_WuDouChallengeHomeRes.challenge_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
+		_WuDouChallengeHomeRes.reflash_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
+		PVPListClass[] _ary_pvpLanrerelClz = new PVPListClass[21];
+		for (int i = 0; i < _ary_pvpLanrerelClz.Length; i++) {
+			PVPListClass _pvpPlayer = new PVPListClass(){
+				playerID = i,
+				fighting = UnityEngine.Random.Range(10000, 9999999),
+				integral = UnityEngine.Random.Range(1, 15),
+				name = "金正恩複製人2_" + i,
+				ranking = UnityEngine.Random.Range(100, 501),
+				icon = new IconClass(){
+					accLV = UnityEngine.Random.Range(20, 50),
+					leaderRole = new RoleClass(){
+						roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)],
+						roleLV = UnityEngine.Random.Range(10, 50),
+						roleStar = UnityEngine.Random.Range(1, 7),
+						skillsLV = RPSUtility.Convert.ToDefaultSkillClz()
+					}
+				}
+			};
+			_pvpPlayer.icon.accNickName = _pvpPlayer.name;
+			_ary_pvpLanrerelClz[i] = _pvpPlayer;
+		}
+		_WuDouChallengeHomeRes.challengeList.AddRange(_ary_pvpLanrerelClz);
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	private IEnumerator Get_WuDouReflashRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		WuDouReflashRes _WuDouReflashRes = new WuDouReflashRes();
+		_rootPacket.WuDouReflashRes = _WuDouReflashRes;
+		_WuDouReflashRes.reflash_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddSeconds(RPS_Const.WUDOU_REFRESH_CD_TIME));
+		_WuDouReflashRes.myRanking = UnityEngine.Random.Range(1, 500);
+		PVPListClass[] _ary_pvpLanrerelClz = new PVPListClass[21];
+		for (int i = 0; i < _ary_pvpLanrerelClz.Length; i++) {
+			_ary_pvpLanrerelClz[i] = new PVPListClass(){
+				playerID = i,
+				fighting = UnityEngine.Random.Range(10000, 9999999),
+				integral = UnityEngine.Random.Range(1, 15),
+				name = "金正恩複製人R2" + i,
+				ranking = UnityEngine.Random.Range(100, 501),
+				icon = new IconClass(){
+					accLV = UnityEngine.Random.Range(20, 50),
+					leaderRole = new RoleClass(){
+						roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)],
+						roleLV = UnityEngine.Random.Range(10, 50),
+						roleStar = UnityEngine.Random.Range(1, 7),
+						skillsLV = RPSUtility.Convert.ToDefaultSkillClz()
+					}
+				}
+			};
+		}
+		_WuDouReflashRes.challengeList.AddRange(_ary_pvpLanrerelClz);
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+}
