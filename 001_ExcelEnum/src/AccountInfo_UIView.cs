@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using com.teldatia.game.protobuf;
 using System.Linq;
-using Norvetia.Lib;
 
 public class AccountInfo_UIView : MainUIBase
 {

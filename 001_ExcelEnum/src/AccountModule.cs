@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
 
 // UserCloud,  Sign=Account,  UserAccount
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections;
-using RPSUtility;
 using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;

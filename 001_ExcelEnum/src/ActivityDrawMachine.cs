@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using SNDef;
-using RPS.PropertyUtility;
 
 /// <summary>
 /// Screen for a time-limited draw machine with a front face (featured roles, 3D model) and a back

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using com.teldatia.game.protobuf;
-using UI_Common;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using menu;
 public class ActivityMain_UIView : MainUIBase
 {
     //對應活動系統UI的prefab name, 活動名稱

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MyUI;
 using UnityEngine.UI;
 using UnityEngine;
 

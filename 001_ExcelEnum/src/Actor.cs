@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
-using SkillEnum;
+using static SkillEnum;
 using UnityEngine;
 
 /// <summary>

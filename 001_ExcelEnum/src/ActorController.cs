@@ -1,8 +1,3 @@
-using FrogFramework;
-using JsonFx.Json;
-using RPSUtility;
-using RPSUtility.Combo;
-using STs.Extend;
 using SWP;
 using System;
 using System.Collections;
@@ -16,6 +11,7 @@ using UnityEngine;
 /// </summary>
 public class ActorController : DataModuleBase
 {
+    public static new ActorController Ins => Singleton<ActorController>.Ins;
     /// <summary>
     /// A single instance is reused for every damage number. SetDmgInfoData overwrites it and
     /// SendMsg_ShowDmgNumber reads it straight after, so the two calls must stay next to each

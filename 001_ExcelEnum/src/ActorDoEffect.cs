@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using CoBattleModule;
+using static CoBattleModule;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

@@ -11,6 +11,9 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class AllianceModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
+    public static new AllianceModule Ins => Singleton<AllianceModule>.Ins;
     /// <summary>
     /// Tracks membership flags and keeps the player's last known guild vocation in PlayerPrefs, to
     /// spot vocation changes across sessions.
@@ -102,7 +105,8 @@ public class AllianceModule : DataModuleBase
         /// <summary>
         /// 公會宝箱是否可以領取
         /// </summary>
-        HaveBox
+        HaveBox,
+        Done, Undone, HaveBeen_ResurretedOther, AlliancePromoteLV, BeAgreedApply
     }
 
     private AllianceState m_allianceState;

@@ -6,6 +6,8 @@ using UnityEngine;
 
 public class AllianceNetWorkModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     private GlobalUIModule m_warningDialog;
     private LoadingViewModule m_loadView;
     private NetWorkModule m_net;
@@ -2070,6 +2072,7 @@ public class AllianceNetWorkModule : DataModuleBase
             General = 0,        // 普通
             Vice_Manager = 1,   // 副团长
             Manager = 2,        // 团长
+            Member = General,
         }
 
         /// <summary>
@@ -3231,6 +3234,8 @@ public class AllianceNetWorkModule : DataModuleBase
             m_isParseRankBoard = true;
             Packet.actionType = (int)ChatOperateCode.AllianceRank;
         }
+
+        public static class eState { public const int Request_Member_Lanrerel = 0, Request_Alliance_Lanrerel = 1; }
 
         public void SetState(int iStateCode)
         {

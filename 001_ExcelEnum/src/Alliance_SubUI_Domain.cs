@@ -1,5 +1,4 @@
 using com.teldatia.game.protobuf;
-using GamePhrase;
 using System;
 using System.Collections;
 using System.Collections.Generic;

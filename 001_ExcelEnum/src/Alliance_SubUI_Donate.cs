@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using eGame = eGameConst;
-using eGameText = eGameConst.eGameText;
 
 public class Alliance_SubUI_Donate : SubUIBase
 {

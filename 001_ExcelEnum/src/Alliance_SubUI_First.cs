@@ -3,8 +3,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using eGame = eGameConst;
-using eGameText = eGameConst.eGameText;
 
 public class Alliance_SubUI_First : SubUIBase
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using eGameText;
-using RPSUtility;
 using UnityEngine;
 using UnityEngine.UI;
 

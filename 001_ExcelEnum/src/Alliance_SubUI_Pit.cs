@@ -1,6 +1,5 @@
 using com.teldatia.game.protobuf;
 using eGameText;
-using RPSUtility;
 using UnityEngine;
 
 /// <summary>
@@ -15,11 +14,11 @@ public class Alliance_SubUI_Pit : SubUIBase
     /// </summary>
     private enum eMain
     {
-        /// <summary> Base Click </summary>          Click_OpenPitChest, Click_SendInvition, Click_FirstMine, Click_SecondMine, Click_ThirdMine, Click_FourthMine, Click_FivethMine,
-        /// <summary> PitState UI </summary>         UI_EmptyPit, UI_MiningPit, UI_HaveBeenMinedPit,
-        /// <summary> Base Text </summary>           Txt_Remain_Time, Txt_Remain_Count, Txt_Tip_ClickEmptyToMine,
-        /// <summary> Click Desc  </summary>         Txt_SendInvition, Txt_OpenPitChest,
-        /// <summary> Additional Desc </summary>     Txt_ResetTime_PitCount, Txt_Tip_PitCount_Promote,
+        /** <summary> Base Click </summary> */          Click_OpenPitChest, Click_SendInvition, Click_FirstMine, Click_SecondMine, Click_ThirdMine, Click_FourthMine, Click_FivethMine,
+        /** <summary> PitState UI </summary> */         UI_EmptyPit, UI_MiningPit, UI_HaveBeenMinedPit,
+        /** <summary> Base Text </summary> */           Txt_Remain_Time, Txt_Remain_Count, Txt_Tip_ClickEmptyToMine,
+        /** <summary> Click Desc  </summary> */         Txt_SendInvition, Txt_OpenPitChest,
+        /** <summary> Additional Desc </summary> */     Txt_ResetTime_PitCount, Txt_Tip_PitCount_Promote,
     }   private GameObject[] m_layout_MainGOs;  private GameObject Layout(eMain ieMain) { return m_layout_MainGOs[(int)ieMain]; }
         private GameObject IconRoot(eMain ieMain) { return GetGO(Layout(ieMain).transform, "root"); }
         private void SetClickComponent(eMain ieMain, System.Action iClickAction, string iInputId = "-1") { SetClickComponent(Layout(ieMain), iClickAction, iInputId); }

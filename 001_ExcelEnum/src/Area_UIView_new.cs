@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using teldatia;
-using teldatia.Resource;
-using PROJECT.AllEnum;
-using PROJECT.Interface;
 using UnityEngine;
 using UnityEngine.UI;
 

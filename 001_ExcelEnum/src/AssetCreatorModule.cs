@@ -25,6 +25,7 @@ using UnityEngine;
 /// </summary>
 public sealed class AssetCreatorModule : DataModuleBase
 {
+    public static new AssetCreatorModule Ins => Singleton<AssetCreatorModule>.Ins;
     /// <summary>
     /// Open bundles keyed by bundle name. The platform manifest bundle is kept under the fixed key
     /// "AssetBundleManifest". A missing key reads as null, which triggers a load on first use.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using RPSUtility;
+using static RPSUtility;
 using com.teldatia.game.protobuf;
 
 /// <summary>

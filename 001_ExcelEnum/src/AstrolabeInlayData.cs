@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using I2.Loc;
-using Pathfinding;
 using UnityEngine;
 using UnityEngine.UI;
 

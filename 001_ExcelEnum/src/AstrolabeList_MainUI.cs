@@ -215,7 +215,7 @@ public class AstrolabeList_MainUI : MainUIBase
 			if(iAstrolabe.IsUnlock) {
 				float ratio_StarRank = iAstrolabe.GetRate_StarRank();
 				Layout( eMain.Txt_StarRank_Rate).SetText(
-					eGameText.UIPhrase.Global.percent, VALMEMEXUtility.Convert.ToPercentage( ratio_StarRank).ToString());
+					eGameText.UIPhrase.Global.percent, RPSUtility.Convert.ToPercentage( ratio_StarRank).ToString());
 				SetImageFillment( Layout(eMain.UI_StarRankBar).GetComponent< UnityEngine.UI.Image>(), ratio_StarRank, false);
 			}// 開啟條件來自 Item 資料, 因此當占星檯開啟並指定此相宿時(尚未開啟), 設定占星檯的開啟條件_文字
 			else if( iAstrolabe.IsExistItemToUnlock()) {

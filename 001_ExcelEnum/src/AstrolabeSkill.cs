@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using RPSUtility;
 
 /// <summary>
 /// One bonus skill of a star chart, active once the chart's total rank reaches its threshold.

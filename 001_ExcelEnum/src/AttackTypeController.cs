@@ -4,7 +4,6 @@ using System.Linq;
 using eGameText;
 using UnityEngine;
 using UnityEngine.UI;
-using RPSUtility;
 
 /// <summary>
 /// 攻擊類型資訊
@@ -204,7 +203,7 @@ public class AttackTypeController : UIViewBase {
         {
             // The icon file name must match a UIPhrase.SkillTip enum name exactly; if it does not,
             // an error is logged and the tip text is empty.
-            return GetGameText(Enum.Parse(typeof(UIPhrase.SkillTip), iFileName));
+            return GetGameText(Enum.Parse(typeof(eGameText.UIPhrase.SkillTip), iFileName));
         }
         catch
         {

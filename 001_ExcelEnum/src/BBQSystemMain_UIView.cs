@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UISpace;
 using UnityEngine.UI;
-using RPSUtility;
+using static RPSUtility;
 
 public class BBQSystemMain_UIView : SubUIBase, IActivitySubUI
 {

@@ -5,11 +5,11 @@ using System;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using System.IO;
-using com.teldatia.game.jsonModel;
 
 
 public class BannerModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
     public List<HomeBannerClass> HomeBannerList;
 
     /// <summary>

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ExcelEnum;
-using SkillEnum;
 
 public class BattleCenter : DataModuleBase
 {
+    public static new BattleCenter Ins => Singleton<BattleCenter>.Ins;
     #region 參數
     /// <summary>
     /// 戰鬥後處理事件

@@ -11,5 +11,7 @@ public enum BattleFlowTipType
     BossCome,
     Counter,
     EnemyCounter,
-    BossEvent
+    BossEvent,
+    FT_CounteringYou = EnemyCounter,
+    FT_CounteringEnTip = Counter,
 }

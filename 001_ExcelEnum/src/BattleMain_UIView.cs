@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class BattleMain_UIView : MainUIBase {
 	public BattleMain_UIView ()

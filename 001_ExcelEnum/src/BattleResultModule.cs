@@ -6,6 +6,8 @@ using UnityEngine;
 
 public class BattleResultModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     public enum eFightingResultErrorCode
     {
         DataError = -1,

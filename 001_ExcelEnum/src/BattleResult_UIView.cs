@@ -4,7 +4,6 @@ using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
 using UnityEngine.UI;
-using RPSUtility;
 using System.Collections;
 
 public class BattleResult_UIView : BattleResult_BaseUIView

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using com.teldatia.game.protobuf;
-using iGame;
 
 /// <summary>
 /// Result screen for one event mode: shows this run's score, total score, server rank, rewards and

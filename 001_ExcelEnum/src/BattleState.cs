@@ -13,5 +13,10 @@ public enum BattleState
 
     ChangeArea,
 
-    AfterBattle
+    AfterBattle,
+    None,
+    Null = None,
+    NULL = None,
+    CooperationBattle,
+    InitAsset,
 }

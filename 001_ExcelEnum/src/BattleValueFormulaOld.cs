@@ -4,8 +4,6 @@ using System.Linq;
 using UnityEngine;
 
 using ExcelEnum;
-using RPSUtility;
-using AttributeDic;
 
 /// <summary>
 /// 客戶端:戰值公式

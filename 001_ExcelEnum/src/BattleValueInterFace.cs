@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DragonBones;
-using JsonFx.Json;
-using CallbackDefs;
-using ResourceLocateDefs;
-using WordDefs;
+using UnityEngine;
 
 /// <summary>
 /// 數值介面

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.taldafen.unitysocial;
-using RPSUtility;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Teldatia;
-using Global;
-using jsGame;
-using MyMessage;
-using NonLvUpData;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using PureMVC.Interfaces;
-using JsonFx.Json;
-using Holoville.HOTween;
 
 public partial class Battle_BaseUIView : MainUIBase
 {

@@ -1,13 +1,10 @@
-using GameEnum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System.Reflection;
 using UnityEngine.Events;
-using GameStruct;
 using UnityEngine.UI;
-using BM;
 
 public partial class Battle_BaseUIView : MainUIBase
 {

@@ -4,14 +4,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using com.game.module.core;
-using com.game.module.Battle;
-using com.game.module.BattleResult;
-using com.game.module.Def;
-using com.game.module.TableData;
-using com.game.Public.Message;
-using com.game;
-using RedNoseFairy.UIEffect;
 
 /// <summary>
 /// 協同戰鬥的戰鬥主介面
@@ -610,7 +602,7 @@ public class Battle_CoBattleUIView : Battle_BaseUIView
                 // entries are skipped.
                 if (team.Count > i && team[i] != null)
                 {
-                    var roleLvCstrct = com.game.Utility.RPSUtility.Convert.ToRoleLvCstrct(team[i].roleID, team[i].starLV, team[i].roleLV);
+                    var roleLvCstrct = RPSUtility.Convert.ToRoleLvCstrct(team[i].roleID, team[i].starLV, team[i].roleLV);
                     CreatePartnerTeamIcon(heros_top[i].transform, roleLvCstrct);
                 }
             }

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using OnePieceExp;
-using DYUnityLib;
 
 public class Battle_ExperimentUIView : Battle_BaseUIView
 {
@@ -144,17 +142,17 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
 
         // Esc does nothing outside an active battle, in the tutorial, while an awakening is in
         // use, or while the buff popup is open.
-        if (BC.GetBattleState() == BattleState.AfterBattle || BC.GetBattleState() == BattleState.None)
+        if (GetBC().GetBattleState() == BattleState.AfterBattle || GetBC().GetBattleState() == BattleState.None)
         {
             return;
         }
 
-        if (BC.GetIsTurtorial())
+        if (GetBC().GetIsTurtorial())
         {
             return;
         }
 
-        if (BC.GetIsUseAwake())
+        if (GetBC().GetIsUseAwake())
         {
             return;
         }
@@ -253,7 +251,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
         Text_Time = GetGO("Text_Time").GetComponent<Text>();
 
         // The view destroys itself when the battle ends.
-        BC.AddEndBattleEvent(EndBattleWantToDo);
+        GetBC().AddEndBattleEvent(EndBattleWantToDo);
         InitWavePoint();
         GetBC().HideEnemyInit();
     }
@@ -348,7 +346,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
         {
             m_Other_Btns[(int)OtherBtn.Btn_AutoFight].gameObject.SetActive(false);
             // In the tutorial, speed buttons stay hidden and the run speed is reset to X1.
-            ShowSpeedBtn(false, BC.thisBattleType);
+            ShowSpeedBtn(false, GetBC().thisBattleType);
             m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(false);
         }
         else
@@ -358,7 +356,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
             if (vipLevel >= Battle_BaseUIView.VipLimit_Auto)
             {
                 m_Other_Btns[(int)OtherBtn.Btn_AutoFight].gameObject.SetActive(true);
-                m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(BC.AutoFight);
+                m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(GetBC().AutoFight);
             }
             else
             {
@@ -368,7 +366,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
                 m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(false);
                 Event_AutoFight(false);
             }
-            ShowSpeedBtn(true, BC.thisBattleType);
+            ShowSpeedBtn(true, GetBC().thisBattleType);
         }
 
         if (Singleton<BattleCenter>.Ins.GetIsTurtorial())
@@ -423,7 +421,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
         else
         {
             // Only the stored run speed is reset here; the time scale itself is not changed.
-            BC.BattleUIRunSpeed = this.mGameSpeed1;
+            GetBC().BattleUIRunSpeed = this.mGameSpeed1;
         }
     }
 
@@ -501,7 +499,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
         // keeps the index inside the four points.
         if (GetBC().GetCurrentWave() < WavePointsOn.Length)
         {
-            WavePointsOn[BC.GetCurrentWave()].SetActive(true);
+            WavePointsOn[GetBC().GetCurrentWave()].SetActive(true);
         }
     }
     #endregion
@@ -515,12 +513,12 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
 
         // Battle buttons are ignored outside an active battle and while an awakening is in use, as
         // with Esc.
-        if (BC.GetBattleState() == BattleState.AfterBattle || BC.GetBattleState() == BattleState.None)
+        if (GetBC().GetBattleState() == BattleState.AfterBattle || GetBC().GetBattleState() == BattleState.None)
         {
             return;
         }
 
-        if (BC.GetIsUseAwake())
+        if (GetBC().GetIsUseAwake())
         {
             return;
         }
@@ -535,7 +533,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
             case OtherBtn.Btn_AutoFight:
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
                 // Tool battles skip the premium check.
-                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !BC.IsTool())
+                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
                         Battle_BaseUIView.VipLimit_Auto.ToString()));
@@ -545,7 +543,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
                 break;
             case OtherBtn.Btn_AutoOn:
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
-                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !BC.IsTool())
+                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
                         Battle_BaseUIView.VipLimit_Auto.ToString()));
@@ -559,7 +557,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
 				
                 // The X1 button leads to X2, so it is gated by the X2 level, not by an X1 level.
-                if (iIndex == (int)OtherBtn.Btn_X1Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X2 && !BC.IsTool())
+                if (iIndex == (int)OtherBtn.Btn_X1Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X2 && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
                         Battle_BaseUIView.VipLimit_X2.ToString()));
@@ -567,7 +565,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
                 }
                 // Below the X4 level, a click on the X2 button is handled as the X4 button, so the
                 // cycle skips X4 and goes straight back to X1.
-                if (iIndex == (int)OtherBtn.Btn_X2Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X4 && !BC.IsTool())
+                if (iIndex == (int)OtherBtn.Btn_X2Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X4 && !GetBC().IsTool())
                 {
                     iIndex = (int)OtherBtn.Btn_X4Speed;
                 }
@@ -633,7 +631,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
 
     private void Event_AutoFight(bool iOpen)
     {
-        BC.AutoFight = iOpen;
+        GetBC().AutoFight = iOpen;
         // The AutoOn button's visibility reflects the auto state, so the AutoOn button works as
         // the off switch.
         m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(iOpen);

@@ -1,5 +1,4 @@
 using System;
-using BattleStateMachine;
 using UnityEngine;
 using UnityEngine.UI;
 

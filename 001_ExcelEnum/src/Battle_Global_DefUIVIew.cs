@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using EnumDefine;
 
 public class Battle_Global_DefUIVIew : Battle_BaseUIView
 {

@@ -8,6 +8,7 @@ using UnityEngine;
 /// </summary>
 public class BroadcastResNetWorkModule : DataModuleBase
 {
+    public static new BroadcastResNetWorkModule Ins => Singleton<BroadcastResNetWorkModule>.Ins;
     /// <summary>
     /// While false every broadcast is dropped outright, not queued, so state changes carried by
     /// those packets are lost.

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using com.teldatia.game.protobuf;
 using UnityEngine;
 using UnityEngine.UI;
-using RPSUtility;
-using PROJECT.AllEnum;
-using PROJECT.GFormat;
 
 /// <summary>
 /// One star-reward chest. It shows the locked, claimable or claimed state for one chest level of an

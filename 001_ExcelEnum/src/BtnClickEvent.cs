@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using UnityEngine.EventSystems;
 using com.teldatia.game.protobuf;
-using P31RestKit;
 
 public class BtnClickEvent : MonoBehaviour, IPointerClickHandler
 {

@@ -1,4 +1,3 @@
-using PROJECT.AllEnum;
 using UnityEngine;
 
 /// <summary>

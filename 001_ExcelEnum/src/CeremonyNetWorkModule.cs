@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RPSUtility;
 using with = com.teldatia.game.protobuf;
 using ExcelEnum;
 

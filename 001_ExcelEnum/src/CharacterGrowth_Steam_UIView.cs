@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using com.local.game;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 using com.teldatia.game.protobuf;
 
 public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base

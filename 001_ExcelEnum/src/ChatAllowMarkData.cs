@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using System.Linq;
-using Modules.AssetBundles;
 
 /// <summary>
 /// AllowSymbols設定檔

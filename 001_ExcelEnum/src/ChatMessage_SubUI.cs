@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Globalization;
-using HttpProto;
 using com.teldatia.game.protobuf;
 using UnityEngine.UI;
 /// <summary>

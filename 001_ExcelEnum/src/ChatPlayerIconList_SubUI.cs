@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ExtensionMethods;
 using UnityEngine.UI;
 using System;
 

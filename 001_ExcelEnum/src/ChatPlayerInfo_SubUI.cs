@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExtensionMethods;
 using System;
 using UnityEngine.UI;
 

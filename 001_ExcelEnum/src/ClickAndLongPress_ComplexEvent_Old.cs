@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using P31RestKit;
-using Stores;
 
 public class ClickAndLongPress_ComplexEvent_Old : MonoBehaviour, IPointerDownHandler, IPointerExitHandler, IPointerUpHandler
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RPSUtility;
 using ExcelEnum;
 using with = com.teldatia.game.protobuf;
 

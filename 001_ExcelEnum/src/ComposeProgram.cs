@@ -1,4 +1,3 @@
-using RPSUtility;
 
 /// <summary>
 /// Base for compose materials; Count holds the quantity the recipe expects, separate from what the

@@ -1,10 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ObnoLio;
 using System.Linq;
 using com.teldatia.game.protobuf;
-using PreviewModule;
-using RPSUtility;
+using static PreviewModule;
+using static RPSUtility;
 using ExcelEnum;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FunMath;
 using System.Collections.Generic;
 using UnityEngine.UI;
 

@@ -14,6 +14,8 @@ public partial class CostumeIcon : IconBase {
     private bool m_iconReady = false;
     private bool m_QuilityReady = false;
 
+    private enum eCostumeControls { }
+
     private Action<Costume, CostumeIcon> m_outCallBack;
 
 

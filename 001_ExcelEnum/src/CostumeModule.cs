@@ -8,6 +8,9 @@ using System.Linq;
 /// </summary>
 public class CostumeModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
+    public static new CostumeModule Ins => Singleton<CostumeModule>.Ins;
     /// <summary>
     /// Tip flags for sale and new states; 3 means the sale tip is still shown when the costume is
     /// also new.

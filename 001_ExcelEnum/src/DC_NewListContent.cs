@@ -13,6 +13,7 @@ public class DC_NewListContent : MonoBehaviour {
 
         Icon_root,
         Txt_Tip,          //結束展示
+        Img_CurrencyType,
 
         Max
     }

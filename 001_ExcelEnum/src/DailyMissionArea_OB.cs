@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using ExtendFunction = Ext_GameObject.ExtendFunction;
 
 public class DailyMissionArea_OB : MainUIBase
 {

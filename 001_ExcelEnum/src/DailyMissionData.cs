@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using VALMEMEX_ProjectSettings = RPS_ProjectSettings;
 
 public class DailyMissionData {
 	public DailyMissionData() { }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ExtensionMethodForLoopScrollRect;
 using Unity_UI = UnityEngine.UI;
 using System;
 using System.Collections;

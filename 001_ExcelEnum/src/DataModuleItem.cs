@@ -5,9 +5,7 @@ using System.Linq;
 using com.teldatia.game.protobuf;
 using ExcelEnum;
 using Newtonsoft.Json;
-using RPSUtility;
 using UnityEngine;
-using ResponseCmd;
 
 public class PromoteFragment
 {
@@ -313,6 +311,7 @@ public class EquipFilter
 //裝備改良功能
 public class ItemModule : DataModuleBase
 {
+    public static new ItemModule Ins => Singleton<ItemModule>.Ins;
     SettingsModule m_settingsModule;
     List<Item> m_ItemList = new List<Item>();
 

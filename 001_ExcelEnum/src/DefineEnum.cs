@@ -4,7 +4,8 @@
 public enum NodeType : byte
 {
     Develop,
-    Regist
+    Regist,
+    QA
 }
 
 public enum OffMeshLinkMoveMethod
@@ -91,7 +92,8 @@ public static class SkillEnum
         /// Keep MAX last so it always equals the number of entries from normalAtk to awakeSub.
         /// </summary>
         [UnityEngine.HideInInspector]
-        MAX
+        MAX,
+        Size = MAX, active1 = active, normal = normalAtk,
     }
     public enum eStartType
     {
@@ -151,6 +153,7 @@ public static class SkillEnum
         Blooding,//流血
         FemaleFirst,//女性优先
         MaleFirst,//男性优先
+        Normal = All,
     }
 }
 
@@ -318,6 +321,7 @@ public enum eAccountType
     Vse = 4,
     //Mobiku帳號, 從OSType_Brabevel_Account 取帳號字串來登入
     Brabevel = 5,
+    UseEmail = 6,
     CustomSelect = 99,
 }
 /// <summary>
@@ -387,6 +391,8 @@ public enum eActivityType
     /// anything added after DailyStage.
     /// </summary>
     ActivityDraw = 252,
+    DragonBattle = DragonTreasure,
+    NewbieCeremonyTask = NewCarnival,
 }
 
 public enum eActorBodyColorType
@@ -981,7 +987,12 @@ public enum eBattleTeam
     T_Both = 2,
     T_NPC = 3,
     T_HidenNpc = 4,
-    MAX
+    MAX,
+    T_Self = T_Player,
+    T_Main = T_Player,
+    T_My = T_Player,
+    MyTeam = T_Player,
+    Player = T_Player,
 }
 
 /// <summary>
@@ -1028,7 +1039,12 @@ public enum eBattleType
     /// <summary>
     /// 新共斗BOSS(Crystal)
     /// </summary>
-    NewCoBattle
+    NewCoBattle,
+    Stage = PVE,
+    Story = PVE,
+    Stroy = PVE,
+    S_NormalMap = PVE,
+    Single = PVE,
 }
 
 /// <summary>
@@ -1140,7 +1156,8 @@ public enum eCostumeState
     locked = 0,
     onsale = 1,
     have = 2,
-    used = 3
+    used = 3,
+    lock_ = locked
 }
 
 /// <summary>
@@ -1215,11 +1232,16 @@ public enum eDialogUIMessage
 {
     None = -1,
     DesrtoyUIView,
+    Reward_OK,
+    CloseUI,
+    AutoReload_Finish,
 }
 public enum eDragonExchangeStatus
 {
     canExchange = 0,
-    haveExchange=1
+    haveExchange=1,
+    CouldReceive = canExchange,
+    CouldNotReceive = haveExchange,
 }
 
 public enum eDragonExchangeType
@@ -1236,7 +1258,8 @@ public enum eDrawPlane
 {
     SingleDraw,
     N_Draw,
-    Loop_Draw_Confirm
+    Loop_Draw_Confirm,
+    OnceDraw = SingleDraw,
 }
 
 public enum eDrawSpecialEff
@@ -1275,7 +1298,8 @@ public enum eEditTeamType
 public enum eEnergyMessageType
 {
     Use,
-    Buy
+    Buy,
+    Item = Use
 }
 /// <summary>
 /// Zero sits at 0 and the real parts are 1 to 6, so Max = 7 makes an array with slot 0 unused.
@@ -1322,7 +1346,18 @@ public enum eErrorCodeType
 {
     GEM_BAG_FULL = -197,
     EQUIP_BAG_FULL = -198,
-    ITEM_BAG_FULL = -199
+    ITEM_BAG_FULL = -199,
+    SUCCESS = 0,
+    DrawSuccess_RepeatToStarUp = 1,
+    DrawSuccess_RoleStarInLimit = 2,
+    ActionType_Error = -1,
+    DrawType_Error = -2,
+    MonsterSoulNotEnough = -3,
+    eErrorCodeSuccess = 0,
+    eErrorCodeSocialNoShareRecord = -1,
+    eErrorCodeSocialQuestNoExist = -2,
+    eErrorCodeSocialAlreadyReceived = -3,
+    eErrorCodeSocialNoOpen = -4,
 }
 public enum eExtraUIMsgType
 {
@@ -1414,7 +1449,11 @@ public enum eGlobalTip
     /// </summary>
     None = -1,
     CloseTip = 0,
-    Max
+    Max,
+    container_onclick_close = Max + 1,
+    LongPressDownRelease,
+    AutohideInfo,
+    HideInfo,
 }
 public enum eGoddessActionType
 {
@@ -1425,7 +1464,9 @@ public enum eGoddessActionType
     /// <summary>
     /// 更换女神 
     /// </summary>
-    change
+    change,
+    Summon = summon,
+    Change = change,
 }
 public enum eGoddessExpType
 {
@@ -1481,6 +1522,8 @@ public enum eHaveState
     /// 已经解锁
     /// </summary>
     HaveOpen=2,
+    IsShow = Yes,
+    Reset = No,
 }
 /// <summary>
 /// None = -1, after which buttons are numbered 0 upward in declaration order; reordering changes
@@ -1579,7 +1622,8 @@ public enum eItemUseType
     DragonCP = 9,
     SelectedSelf = 10,
     Gem=11,
-    Max
+    Max,
+    Meterial = normal
 }
 
 /// <summary>

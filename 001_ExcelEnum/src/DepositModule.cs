@@ -1,6 +1,3 @@
-using AKUnityModule;
-using AKUnityModule.HttpRequest;
-using HedgehogTeam.EasyTouch;
 using System;
 using System.Collections;
 using System.Collections.Generic;

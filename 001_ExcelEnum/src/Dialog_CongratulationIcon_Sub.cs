@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
-using Att = EquipAtt;
-using RPSConst.Const;
-using eEquipPos = com.teldatia.game.protobuf.EquipmentClass.ePos;
-using static Dialog_CongratulationIcon;
 
 public class Dialog_CongratulationIcon_Sub : SubUIBase
 {

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using eGameText = Utility.eGameText;
-using eOtherSettings = Utility.eOtherSettings;
-using NUF = NLogFactory;
 
 /// <summary>
 /// Tabbed host window. Each of the three tab buttons lazily adds its page component the first time

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using eGameText = Utility.eGameText;
-using NUF = NLogFactory;
 
 /// <summary>
 /// Rank-bracket reward table for the current activity number, plus a countdown that refreshes every

@@ -2,10 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using eGameText = Utility.eGameText;
 using CPRankClass = com.teldatia.game.protobuf.CPRankClass;
-using eOtherSettings = Utility.eOtherSettings;
-using NUF = NLogFactory;
 
 /// <summary>
 /// Live contribution ranking. Element 0 of the rank list is the local player and is shown pinned.

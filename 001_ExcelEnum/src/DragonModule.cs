@@ -1,7 +1,4 @@
-using AKUnityModule;
-using AKUnityModule.HttpRequest;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -227,7 +224,7 @@ public class DragonModule : DataModuleBase
 
     public long GetDragonActivityEndTime()
     {
-        DateTime t_UtcEndDate = RPSUtility.Utility.ServerLongToDateTime(Singleton<ActivityModule>.Ins.getSystemActivitiesTypeData((int)eActivityType.DragonBattle).endDateTime);
+        DateTime t_UtcEndDate = Utility.ServerLongToDateTime(Singleton<ActivityModule>.Ins.getSystemActivitiesTypeData((int)eActivityType.DragonBattle).endDateTime);
         // Setting row 20 holds a number of hours cut from the server end time, which gives the
         // effective end used here.
         int t_Hours = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 20).value;
@@ -253,7 +250,7 @@ public class DragonModule : DataModuleBase
     public bool checkExtendedState()
     {
         bool t_State = false;
-        DateTime t_DragonActivityEndTime = RPSUtility.Utility.ServerLongToDateTime(GetDragonActivityEndTime());
+        DateTime t_DragonActivityEndTime = Utility.ServerLongToDateTime(GetDragonActivityEndTime());
 
         // True once the server time passes the shortened end, i.e. the extended period after the
         // effective end.

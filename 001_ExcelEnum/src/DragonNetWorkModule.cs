@@ -1,5 +1,4 @@
 using com.teldatia.game.protobuf;
-using RPSUtility;
 using System;
 
 /// <summary>

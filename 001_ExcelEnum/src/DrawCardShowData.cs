@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using VALMEMEX_ProjectSettings = RPS_ProjectSettings;
+using VALMEMEXUtility = RPSUtility;
 
 /// <summary>
 ///抽卡結果表格：

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RPS;
-using RPSUtility;
+using UI = UnityEngine.UI;
 using UISpace;
-using Manager;
 using UnityEngine;
 using UnityEngine.UI;
 using com.teldatia.game.protobuf;
@@ -95,7 +93,7 @@ public class DrawCard_New2UIView : MainUIBase {
             }
             ExtendFunction.SetText(Layout(eMain.Txt_Name), iRoleMain.Name);
             string tmpJobBadgeAssetID = Utility.GetJobBadgeAssetID(iRoleMain);
-            Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
+            Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
                 tmpJobBadgeAssetID,
                 (iGo) => {
                     if (iGo != null) {
@@ -105,7 +103,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 false
             );
             string tmpLevelBgAssetID = iRoleMain.QualificationSetting.ui_AssetId;
-            Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
+            Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
                 tmpLevelBgAssetID,
                 (iGo) => {
                     if (iGo != null) {
@@ -148,7 +146,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 }
                 // The loop index is copied so each icon callback targets its own slot.
                 int tmpInt = i;
-                Manager.Singleton<GlobalIconModule>.Ins.GetSkillIcon(
+                Singleton<GlobalIconModule>.Ins.GetSkillIcon(
                     tmpSkil,
                     iRoleMain,
                     (iSkill, iSKillIcon) => {
@@ -165,11 +163,11 @@ public class DrawCard_New2UIView : MainUIBase {
             }
 
             ExtendFunction.GetorAddComponent<BtnClickEvent>(Layout(eMain.Btn_Detail)).OnBtnClickCall = () => {
-                Manager.Singleton<LoadingViewModule>.Ins.Loading(true, false);
-                Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Role>(
+                Singleton<LoadingViewModule>.Ins.Loading(true, false);
+                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Role>(
                     "Role1_HeroTip",
                     (iRoleIllustrationUI) => {
-                        Manager.Singleton<LoadingViewModule>.Ins.Loading(false, false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false, false);
                         iRoleIllustrationUI.LongPressReviewRole(iRoleMain);
                     }
                 );
@@ -198,7 +196,7 @@ public class DrawCard_New2UIView : MainUIBase {
             ExtendFunction.SetText(Layout(eMain.Txt_Name), iEquip.Name);
             ExtendFunction.SetText(Layout(eMain.Txt_Desc), iEquip.Description);
             string tmpEquipTypeAssetID = iEquip.EquipDataSetting.GetAttributeIcon();
-            Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
+            Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(
                 tmpEquipTypeAssetID,
                 (iGo) => {
                     if (iGo != null) {
@@ -210,11 +208,11 @@ public class DrawCard_New2UIView : MainUIBase {
             );
 
             ExtendFunction.GetorAddComponent<BtnClickEvent>(Layout(eMain.Btn_Detail)).OnBtnClickCall = () => {
-                Manager.Singleton<LoadingViewModule>.Ins.Loading(true, false);
-                Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Equip>(
+                Singleton<LoadingViewModule>.Ins.Loading(true, false);
+                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Equip>(
                     "ClickTip",
                     (iEqIllustrationUI) => {
-                        Manager.Singleton<LoadingViewModule>.Ins.Loading(false, false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false, false);
                         if (iEqIllustrationUI != null) {
                             iEqIllustrationUI.LongPressReview(iEquip);
                         }
@@ -237,11 +235,11 @@ public class DrawCard_New2UIView : MainUIBase {
                 Layout(eMain.Btn_Detail).SetActive(true);
                 ExtendFunction.GetorAddComponent<BtnClickEvent>(Layout(eMain.Btn_Detail)).OnBtnClickCall = () => {
                     if (iItem.ItemDataSetting.useType == 5) {
-                        Manager.Singleton<LoadingViewModule>.Ins.Loading(true, false);
-                        Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Equip>(
+                        Singleton<LoadingViewModule>.Ins.Loading(true, false);
+                        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Equip>(
                             "ClickTip",
                             (iEqIllustrationUI) => {
-                                Manager.Singleton<LoadingViewModule>.Ins.Loading(false, false);
+                                Singleton<LoadingViewModule>.Ins.Loading(false, false);
                                 if (iEqIllustrationUI != null) {
                                     iEqIllustrationUI.LongPressReview(iItem);
                                 }
@@ -250,7 +248,7 @@ public class DrawCard_New2UIView : MainUIBase {
                     }
                     else if (iItem.ItemDataSetting.useType == 6) {
                         RoleInfo tmpRoleInfo = iItem.ToRoleInfo();
-                        RoleMain tmpBringIdleRole = Manager.Singleton<RoleMainModule>.Ins.GetRoleByInfoID(tmpRoleInfo.roleID);
+                        RoleMain tmpBringIdleRole = Singleton<RoleMainModule>.Ins.GetRoleByInfoID(tmpRoleInfo.roleID);
                         OpenReviewRoleLibraryUIView(tmpBringIdleRole, () => { });
                     }
                 };
@@ -265,12 +263,12 @@ public class DrawCard_New2UIView : MainUIBase {
         /// stack. Otherwise the fallback callback runs.
         /// </summary>
         void OpenReviewRoleLibraryUIView(RoleMain iReviewRole, Action iDontEnterLibraryCallBack = null) {
-            if (!Manager.Singleton<UIViewStackModule>.Ins.isExistThisUiType(new Type[] { typeof(Global_MainUI_LongPress_Tip_Role), typeof(BattleResult_UIView) })) {
-                Manager.Singleton<LoadingViewModule>.Ins.Loading(true, false);
-                Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Role>(
+            if (!Singleton<UIViewStackModule>.Ins.isExistThisUiType(new Type[] { typeof(Global_MainUI_LongPress_Tip_Role), typeof(BattleResult_UIView) })) {
+                Singleton<LoadingViewModule>.Ins.Loading(true, false);
+                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_LongPress_Tip_Role>(
                     "Role1_HeroTip",
                     (iRoleIllustrationUI) => {
-                        Manager.Singleton<LoadingViewModule>.Ins.Loading(false, false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false, false);
                         iRoleIllustrationUI.LongPressReviewRole(iReviewRole);
                     }
                 );
@@ -420,8 +418,8 @@ public class DrawCard_New2UIView : MainUIBase {
         if (m_drawEff_CG_MainUI) {
             m_drawEff_CG_MainUI.OnDirectlyCloseThisUI();
         }
-        Manager.Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, new System.Object[] { eSettingState.OnDestroy, RPSUtility.Logic.GetMainUI_FrontOf(this) });
-        Manager.Singleton<SceneModule>.Ins.DeleteSceneObj("Goddess_3D");
+        Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, new System.Object[] { eSettingState.OnDestroy, RPSUtility.Logic.GetMainUI_FrontOf(this) });
+        Singleton<SceneModule>.Ins.DeleteSceneObj("Goddess_3D");
 
         if (m_group_RTCamera != null) {
             DestroyImmediate(m_group_RTCamera);
@@ -444,7 +442,7 @@ public class DrawCard_New2UIView : MainUIBase {
     public override void OnUpdateUI(Type iDestroyUIClassType, params object[] iObject) {
         // The global settings are not refreshed when the view being closed is the result screen.
         if (iDestroyUIClassType != typeof(Global_CongratulationGet_UIView)) {
-            Manager.Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, new System.Object[] { eSettingState.OnUpdate });
+            Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, new System.Object[] { eSettingState.OnUpdate });
         }
         UpdateAllMachine();
     }
@@ -468,16 +466,16 @@ public class DrawCard_New2UIView : MainUIBase {
         return mDrawMainUIs[(int)ieMain];
     }
     void GeneralLoading() {
-        Manager.Singleton<LoadingViewModule>.Ins.Loading();
+        Singleton<LoadingViewModule>.Ins.Loading();
     }
     void Tiploading() {
-        Manager.Singleton<LoadingViewModule>.Ins.TipLoading();
+        Singleton<LoadingViewModule>.Ins.TipLoading();
     }
     void Closeloading() {
-        Manager.Singleton<LoadingViewModule>.Ins.Loading(false);
+        Singleton<LoadingViewModule>.Ins.Loading(false);
     }
     private bool IsLoading() {
-        return Manager.Singleton<LoadingViewModule>.Ins.isLoading;
+        return Singleton<LoadingViewModule>.Ins.isLoading;
     }
     #endregion
     #region Awake/Start
@@ -486,7 +484,7 @@ public class DrawCard_New2UIView : MainUIBase {
     }
     void Awake() {
         m_layout_MainUI = GetGOs(new string[] { "screen", "Bg_MainL", "DrawcardMachine" });
-        m_drawCardModule = Manager.Singleton<DrawCardModule>.Ins;
+        m_drawCardModule = Singleton<DrawCardModule>.Ins;
         m_click_ReturnHomepage = this.CreateHomeButton_AndAutoAddParent();
         m_click_ReturnHomepage.GetComponent<BtnClickEvent>().InputID = "05_10"; //是否有教學觸發
 
@@ -537,7 +535,7 @@ public class DrawCard_New2UIView : MainUIBase {
 
         // The setting is in milliseconds and is kept at 1 second or more: a setting of 3000 gives
         // 3 seconds, and 500 becomes 1.
-        mShowGapTime = this.GetOtherSettingValue(ExcelEnum.eOtherSettings.DrawMachineShowGapTime) / 1000f;
+        mShowGapTime = this.GetOtherSettingValue(eOtherSettings.DrawMachineShowGapTime) / 1000f;
         if (mShowGapTime <= 1f) {
             mShowGapTime = 1f;
         }
@@ -650,7 +648,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// flag is cleared here after the redraw is accepted.
     /// </summary>
     public void ShowDrawMachineData(int iMachineID) {
-        DrawMachine tmpDrawMachineData = Manager.Singleton<DrawCardModule>.Ins.GetDrawMachine(iMachineID);
+        DrawMachine tmpDrawMachineData = Singleton<DrawCardModule>.Ins.GetDrawMachine(iMachineID);
         if (tmpDrawMachineData == null) {
             Debug.LogError(iMachineID + " 的扭蛋機台為空請檢察~!!");
             return;
@@ -690,7 +688,7 @@ public class DrawCard_New2UIView : MainUIBase {
 
         Layout(eMain.Go_2DBanner).SetActive(false);
 
-        Manager.Singleton<UIPrefabCreatorModule>.Ins.Download_BackendPng_toSprite(tmpAssetID, (Sprite iSpri) => {
+        Singleton<UIPrefabCreatorModule>.Ins.Download_BackendPng_toSprite(tmpAssetID, (Sprite iSpri) => {
             if (Layout(eMain.Go_2DBanner) != null && iSpri != null) {
                 Image iImg = this.GetGO(Layout(eMain.Go_2DBanner).transform, "Image").GetComponent<Image>();
             
@@ -718,9 +716,9 @@ public class DrawCard_New2UIView : MainUIBase {
             return;
         }
         var tmpAssetID = mDrawMachineData.BigBanner;
-        Manager.Singleton<LoadingViewModule>.Ins.AlphaLoading(true);
-        Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<WebPlacard_MainUI>("Placard_MainUI",
-            iWebPlacard => { Manager.Singleton<LoadingViewModule>.Ins.AlphaLoading(false); }, tmpAssetID);
+        Singleton<LoadingViewModule>.Ins.AlphaLoading(true);
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<WebPlacard_MainUI>("Placard_MainUI",
+            iWebPlacard => { Singleton<LoadingViewModule>.Ins.AlphaLoading(false); }, tmpAssetID);
     }
 
 
@@ -746,9 +744,9 @@ public class DrawCard_New2UIView : MainUIBase {
             if (!mDrawMachineData.IsOpen || mDrawMachineData.IsChange) {
                 if (!mDrawMachineData.IsOpen) {
                     if (mDrawMachineData.IsLoopDrawMachine) {
-                        Manager.Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.UIPhrase.DrawCardUI.drawmachineover));
+                        Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.UIPhrase.DrawCardUI.drawmachineover));
                     } else {
-                        Manager.Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.UIPhrase.DrawCardUI.drawmachineover_special));
+                        Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.UIPhrase.DrawCardUI.drawmachineover_special));
                     }
                 }
                 UpdateDrawList(true);
@@ -941,7 +939,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 }
 
                 Singleton<LoadingViewModule>.Ins.Loading();
-                Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawCardReward_UIView>(
+                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawCardReward_UIView>(
                     "Drawcard_Rewards",
                     (iDrawReward) => {
                         Singleton<LoadingViewModule>.Ins.Loading(false);
@@ -963,7 +961,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 break;
             case eMain.Btn_SummonerStore:
                 GeneralLoading();
-                Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Store_UIView>(
+                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Store_UIView>(
                     "Store_Main",
                     (iUIView) => {
                         Closeloading();
@@ -1106,7 +1104,7 @@ public class DrawCard_New2UIView : MainUIBase {
             // The id check against the previous entry avoids rebuilding the same icon each second
             // when the list has a single entry.
             if (tmpFeatureEquips[mNowShowObjNum].equipID != mLastShowObjID) {
-                Manager.Singleton<GlobalIconModule>.Ins.GetEquipIcon(
+                Singleton<GlobalIconModule>.Ins.GetEquipIcon(
                     tmpFeatureEquips[mNowShowObjNum],
                     (iEquip, iEquipIcon) => {
                         if (iEquipIcon != null) {
@@ -1147,7 +1145,7 @@ public class DrawCard_New2UIView : MainUIBase {
             }
 
             if (tmpFeatureItems[mNowShowObjNum].itemID != mLastShowObjID) {
-                Manager.Singleton<GlobalIconModule>.Ins.GetItemIcon(
+                Singleton<GlobalIconModule>.Ins.GetItemIcon(
                     tmpFeatureItems[mNowShowObjNum],
                     (iItem, iItemIcon) => {
                         if (iItemIcon != null) {
@@ -1176,7 +1174,7 @@ public class DrawCard_New2UIView : MainUIBase {
             return;
         }
         mLastShowObjID = iReviewRole.RoleInfoID;
-        Manager.Singleton<RolePrefabCreatorModule>.Ins.Create3DModel(
+        Singleton<RolePrefabCreatorModule>.Ins.Create3DModel(
             iReviewRole.RoleModelID,
             iReviewRole.StarLv,
             (i3DRoleModel) => {
@@ -1200,7 +1198,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// charges the current price and not the price from when the first draw started.
     /// </summary>
     private DrawExpense DrawAgain_DrawClz() {
-        DrawMachine tmpDrawMachine = Manager.Singleton<DrawCardModule>.Ins.GetDrawMachine(m_nowDrawExpense.DrawMachineId);
+        DrawMachine tmpDrawMachine = Singleton<DrawCardModule>.Ins.GetDrawMachine(m_nowDrawExpense.DrawMachineId);
         // The id is rewritten only when the machine returned under this id reports a different
         // one.
         if (m_nowDrawExpense.DrawMachineId != tmpDrawMachine.MachineID) {
@@ -1264,7 +1262,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// </summary>
     void OnClick_DrawAgainFromGlobalUI(DrawExpense iDrawExpense) {
         if (m_nowUseDrawMachine.IsLoopDrawMachine) {
-            Manager.Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(
+            Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(
                 GetGameText(eGameText.DialogSentence.title_system),
                 GetGameText(eGameText.DialogSentence.message_draw_result_again),
                 () => {
@@ -1284,15 +1282,15 @@ public class DrawCard_New2UIView : MainUIBase {
         PlaySE("01_ClickInto");
         // Both bag-full checks come before any cost handling, so a draw is never requested when
         // the rewards could not be stored.
-        if (Manager.Singleton<EquipModule>.Ins.IsEquipBagFull()) {
-            Manager.Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(
+        if (Singleton<EquipModule>.Ins.IsEquipBagFull()) {
+            Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(
                 GetGameText(eGameText.DialogSentence.message_equip_bag_full),
                 GetGameText(eGameText.DialogSentence.message_equip_bag_full)
             );
             return;
         }
-        if (Manager.Singleton<ItemModule>.Ins.isItemBagFull()) {
-            Manager.Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(
+        if (Singleton<ItemModule>.Ins.isItemBagFull()) {
+            Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(
                 GetGameText(eGameText.DialogSentence.message_item_bag_full),
                 GetGameText(eGameText.DialogSentence.message_item_bag_full)
             );
@@ -1305,7 +1303,7 @@ public class DrawCard_New2UIView : MainUIBase {
 
         Item tmpCostItem = null;
         if (iDrawExpense.CostItem != null) {
-            tmpCostItem = Manager.Singleton<ItemModule>.Ins.GetItem(iDrawExpense.CostItem.itemID);
+            tmpCostItem = Singleton<ItemModule>.Ins.GetItem(iDrawExpense.CostItem.itemID);
         }
 
         bool IsGachaUseCoinItem = tmpDrawMachine.IsCanDrawUseRollBy(iDrawExpense.eDrawType); //是否為特殊扭蛋物
@@ -1321,10 +1319,10 @@ public class DrawCard_New2UIView : MainUIBase {
                 HintViewMessge(GetGameText(eGameText.UIPhrase.HintTip.tip_sth_failure, string.Empty));
             }
             else if (iCostItemData.IsDiamond()) {
-                Manager.Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Diamond);
+                Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Diamond);
             }
             else if (iCostItemData.IsCoin()) {
-                Manager.Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
+                Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
             }
             else {
                 HintViewMessge(GetGameText(eGameText.UIPhrase.HintTip.tip_sth_failure, iDrawExpense.CostItem.name));
@@ -1336,7 +1334,7 @@ public class DrawCard_New2UIView : MainUIBase {
         else {
             // All other paid draws go through the diamond-use check, and the request is sent only
             // from its confirm callback.
-            Manager.Singleton<VipModule>.Ins.CheckUseDiamondWindow(
+            Singleton<VipModule>.Ins.CheckUseDiamondWindow(
                 iDrawExpense.CostItem.itemID,
                 iDrawExpense.DrawCost,
                 () => {
@@ -1352,7 +1350,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// </summary>
     void Request_DrawReward(DrawMachine iCurrentMachine, DrawExpense iDrawExpense) {
         if (iDrawExpense.IsDrawAgain) {
-            Manager.Singleton<UIViewStackModule>.Ins.Call_DirectlyDestroyUI(new List<Type>() { typeof(Global_CongratulationGet_UIView) });
+            Singleton<UIViewStackModule>.Ins.Call_DirectlyDestroyUI(new List<Type>() { typeof(Global_CongratulationGet_UIView) });
             GeneralLoading();
         }
         else {
@@ -1366,9 +1364,9 @@ public class DrawCard_New2UIView : MainUIBase {
         SetDrawOpenOrClose(false);
         // Escape and broadcasts stay off for the whole draw sequence and are turned back on only
         // in RealConfirmResult.
-        Manager.Singleton<UIViewStackModule>.Ins.EscKeyEnable = false;
-        Manager.Singleton<BroadcastResNetWorkModule>.Ins.IsShowBroadcast = false;
-        Manager.Singleton<Global_NoneStackUI_All_UIView>.Ins.SingletonUIMessage(Global_NoneStackUI_All_UIView.eRoleGlobalUIMessage.CloseInfoAndChat);
+        Singleton<UIViewStackModule>.Ins.EscKeyEnable = false;
+        Singleton<BroadcastResNetWorkModule>.Ins.IsShowBroadcast = false;
+        Singleton<Global_NoneStackUI_All_UIView>.Ins.SingletonUIMessage(Global_NoneStackUI_All_UIView.eRoleGlobalUIMessage.CloseInfoAndChat);
         // The goddess scene and the CG overlay must exist before the server request is sent,
         // because OnDrawRes drives their animator and overlay.
         OnCreateOrActiveTreasure(() => {
@@ -1558,7 +1556,7 @@ public class DrawCard_New2UIView : MainUIBase {
     }
 
     void CreateShowDrawEffectCG(Action iCreateOverAction) {
-        Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawEff_CG_MainUI>(
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawEff_CG_MainUI>(
             "Gachabonus",
             (iMainUI) => {
                 m_drawEff_CG_MainUI = iMainUI;
@@ -1611,7 +1609,7 @@ public class DrawCard_New2UIView : MainUIBase {
             // through heroes.
             Layout(eDrawCard.Draw3DPlane).SetActive(false); //大特景
             if (IsGetNewRole()) {
-                Manager.Singleton<GlobalUIModule>.Ins.ShowNewDestiny(null, ShowFinalResult, false);
+                Singleton<GlobalUIModule>.Ins.ShowNewDestiny(null, ShowFinalResult, false);
             }
             else {
                 ShowFinalResult();
@@ -1656,7 +1654,7 @@ public class DrawCard_New2UIView : MainUIBase {
     void ShowDrawRoles(RoleMain iShowRole) {
         if (m_showRoleUIView == null) {
             GeneralLoading();
-            Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<RoleShow_UIView>(
+            Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<RoleShow_UIView>(
                 "Gacha",
                 (iUIView) => {
                     m_showRoleUIView = iUIView;
@@ -1701,7 +1699,7 @@ public class DrawCard_New2UIView : MainUIBase {
             isShowPoolTip = false;
             tmpPullPoolUseType = string.Empty;
         } else {
-            isCanCheckPool = Manager.Singleton<DrawCardModule>.Ins.IsShowGachaTip(out tmpdrawMachine, out tmpPullPoolUseType);
+            isCanCheckPool = Singleton<DrawCardModule>.Ins.IsShowGachaTip(out tmpdrawMachine, out tmpPullPoolUseType);
 
             // The pool tip shows when the machine has not changed. Otherwise the plan B switch
             // decides: all open, all closed, or only single or only multi draws.
@@ -1724,7 +1722,7 @@ public class DrawCard_New2UIView : MainUIBase {
             // Loop machines pass -1 as the cost. The other result screen passes the draw cost for
             // the draw-again button.
             if (m_nowUseDrawMachine.IsLoopDrawMachine) {
-                Manager.Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame_ForLoop<DrawExpense>(m_unknowBox.ToGetObj(),
+                Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame_ForLoop<DrawExpense>(m_unknowBox.ToGetObj(),
                                                             m_nowUseDrawMachine.GetDrawTimes(tmpDrawExpense.eDrawType),
                                                             tmpDrawExpense.CostItem.itemID,-1,
                                                            tmpDrawExpense,
@@ -1735,7 +1733,7 @@ public class DrawCard_New2UIView : MainUIBase {
                                                            tmpPullPoolUseType,
                                                            m_unknowBox.IsGetGrandReward());
             } else {
-                Manager.Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame_withCost<DrawExpense>(m_unknowBox.ToGetObj(),
+                Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame_withCost<DrawExpense>(m_unknowBox.ToGetObj(),
                                                             m_nowUseDrawMachine.GetDrawTimes(tmpDrawExpense.eDrawType),
                                                             tmpDrawExpense.CostItem.itemID, tmpDrawExpense.DrawCost,
                                                            tmpDrawExpense,
@@ -1751,7 +1749,7 @@ public class DrawCard_New2UIView : MainUIBase {
         }
         else {
             // Without the pool tip the result screen gets no draw-again callback, only confirm.
-            Manager.Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(m_unknowBox.ToGetObj(), false, OnClick_ConfirmResult, m_unknowBox.ToItemHighLigthLanrerel()
+            Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(m_unknowBox.ToGetObj(), false, OnClick_ConfirmResult, m_unknowBox.ToItemHighLigthLanrerel()
                                                     , GlobalUIModule.eCongratutualType.CongratutualGet,
                                                     isCanCheckPool,
                                                     tmpPullPoolUseType,
@@ -1833,13 +1831,13 @@ public class DrawCard_New2UIView : MainUIBase {
     void OnClick_ConfirmResult() {
         PlaySE("02_ClickBack");
         if (m_nowUseDrawMachine.IsLoopDrawMachine) {
-            Manager.Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(
+            Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(
                 GetGameText(eGameText.DialogSentence.title_system),
                 GetGameText(eGameText.DialogSentence.message_draw_result_accept),
                 () => {
-                    Manager.Singleton<UIViewStackModule>.Ins.Call_DirectlyDestroyUI(new List<Type>() { typeof(Global_CongratulationGet_UIView) });
-                    Manager.Singleton<LoadingViewModule>.Ins.Loading();
-                    Manager.Singleton<DrawCardModule>.Ins.SyncDrawPacket(
+                    Singleton<UIViewStackModule>.Ins.Call_DirectlyDestroyUI(new List<Type>() { typeof(Global_CongratulationGet_UIView) });
+                    Singleton<LoadingViewModule>.Ins.Loading();
+                    Singleton<DrawCardModule>.Ins.SyncDrawPacket(
                         m_nowUseDrawMachine.MachineID,
                         eDrawPlane.Loop_Draw_Confirm,
                         (iGetGoList) => {
@@ -1864,9 +1862,9 @@ public class DrawCard_New2UIView : MainUIBase {
         m_sceneObj_Goddess.SetActive(false);
         m_nowUseDrawMachine = m_drawCardModule.GetDrawMachine(m_nowUseDrawMachine.MachineID);
         SetDrawOpenOrClose(true);
-        Manager.Singleton<Global_NoneStackUI_All_UIView>.Ins.SingletonUIMessage(Global_NoneStackUI_All_UIView.eRoleGlobalUIMessage.OpenCurrencyInfo);
-        Manager.Singleton<UIViewStackModule>.Ins.EscKeyEnable = true;
-        Manager.Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
+        Singleton<Global_NoneStackUI_All_UIView>.Ins.SingletonUIMessage(Global_NoneStackUI_All_UIView.eRoleGlobalUIMessage.OpenCurrencyInfo);
+        Singleton<UIViewStackModule>.Ins.EscKeyEnable = true;
+        Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
         // The five-star dialog is skipped after any draw-again in this sequence, as counted by
         // ResetTimes.
         if (!IsResetDraw() && m_getDrawResultObj != null) {
@@ -1875,7 +1873,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 RoleMain tmpRoleMain = new RoleMain(m_getDrawResultObj.roleList[i].roleID);
                 // The threshold is read from settings on every loop pass and compared with the
                 // rarity enum's integer value, so the eRear order must rise with rarity.
-                int tmpFiveStarRarityLimit = Manager.Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)ExcelEnum.eOtherSettings.DrawMachineFiveStarDialogMinRank).value;
+                int tmpFiveStarRarityLimit = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.DrawMachineFiveStarDialogMinRank).value;
                 if ((int)tmpRoleMain.eRear >= tmpFiveStarRarityLimit) {
                     isCurrentDrawAnyFiveStar = true;
                     break;
@@ -2117,7 +2115,7 @@ public class DrawCard_New2UIView : MainUIBase {
 
             if (mDrawMachineData.GetFreeDrawCountOnSetting() > 0) {
                 //免費扭蛋
-                TimeSpan tmpNextFreeDrawCountdown = mDrawMachineData.GetNextFreeDrawTime() - Manager.Singleton<TimeModule>.Ins.ServerTime;
+                TimeSpan tmpNextFreeDrawCountdown = mDrawMachineData.GetNextFreeDrawTime() - Singleton<TimeModule>.Ins.ServerTime;
                 // A countdown shows only while the next free time lies in the future. Once it has
                 // passed, the text switches to a status message and the buttons are rebuilt.
                 if (mDrawMachineData.IsExistNextFreeDrawTime() && tmpNextFreeDrawCountdown.Ticks > 0) {
@@ -2155,7 +2153,7 @@ public class DrawCard_New2UIView : MainUIBase {
     void OnClick_IntoReviewReward(DrawMachine iDrawMachineData) {
         PlaySE("01_ClickInto");
         Singleton<LoadingViewModule>.Ins.Loading();
-        Manager.Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawCardReward_UIView>(
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<DrawCardReward_UIView>(
             "Drawcard_Rewards",
             (iDrawReward) => {
                 Singleton<LoadingViewModule>.Ins.Loading(false);

@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
-using JsonFx.Json;
 
 /// <summary>
 /// One record per data row of the draw-machine table. Columns map to fields by position, so the

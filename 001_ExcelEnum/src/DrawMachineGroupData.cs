@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Linq;
-using JsonFx.Json;
 
 /// <summary>
 /// One record per row of the machine-group table, loaded the same way as DrawMachineData: by column

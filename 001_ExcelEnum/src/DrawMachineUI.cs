@@ -1,5 +1,4 @@
 using UnityEngine;
-using FormulaBase;
 
 /// <summary>
 /// Base class for one draw-machine panel. The machine is assigned from outside through

@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using com.game.module.manager;
-using UnifiedPlatform.SDK.Push;
 using com.teldatia.game.protobuf;
-using com.game.vo;
 using UnityEngine.UI;
 
 public class EditTeamUIView_Base : MainUIBase
@@ -72,6 +69,7 @@ public class EditTeamUIView_Base : MainUIBase
         Sex_Root,	
         attackType_Root,
         Reco,
+        ChoiceButton,
         Max
     }
 

@@ -4,8 +4,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using eGameText = I18N.GameText;
-using eGameItemRole = GameItemRole;
 
 public class ElementGO_Fate : SubUIBase {
 

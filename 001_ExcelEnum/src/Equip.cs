@@ -1,8 +1,5 @@
-using CombatMathNamespace;
 using com.teldatia.game.protobuf;
 using ExcelEnum;
-using RPSConst;
-using RPSUtility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +11,7 @@ using UnityEngine;
 /// </summary>
 public class Equip : BagGoods
 {
+    public EquipClass ToPacketClz() { return RPSUtility.Convert.ToPacketClz(this); }
     private SettingsModule m_settingModule;
     /// <summary>
     /// -1 marks combat power as not yet computed; GetFightingPower also recomputes when equipLV

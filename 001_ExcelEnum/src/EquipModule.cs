@@ -6,6 +6,7 @@ using UnityEngine;
 
 public class EquipModule : DataModuleBase
 {
+    public static new EquipModule Ins => Singleton<EquipModule>.Ins;
     private ItemModule m_itemModule;
     private List<RoleInfoData> m_lanrerel_RoleInfoSetting; //紀錄所有會用到的裝備設定檔，排序方式依遊戲分類，資料經過初始化動作
     private List<Equip> m_lanrerel_OwnEquipment; //紀錄玩家目前擁有的裝備

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using RPSUtility;
+using Convert = RPSUtility.Convert;
 using ExcelEnum;
 using eGameText;
 using System.Linq;
@@ -156,7 +156,7 @@ public class ExperimentModule : DataModuleBase
     }
     public int GetMaxRestCount()
     {
-        return Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.playerMaxExperimentRestorCount).value;
+        return Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.playerMaxExperimentRestorCount).value;
     }
 
     //─────────────────────────────────────
@@ -464,7 +464,7 @@ public class ExperimentModule : DataModuleBase
                     // numbering that GetEnemyIDByPos and GetOneEnemyTeamHpRate use.
                     iMonsterBlood.Add(i + 1, 1.0f);
                 }
-                finalmonster_mana = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.experimentMonsterRateForUltimateSkill).value;
+                finalmonster_mana = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.experimentMonsterRateForUltimateSkill).value;
             }
 
             // mIsAllClear is only ever set to true here and never reset, so a fresh session on the
@@ -835,7 +835,7 @@ public class ExperimentModule : DataModuleBase
                 iMonsterBlood.Add(i + 1, 1.0f);
             }
             iExperimentTeamData.TeamBloodList = iMonsterBlood;
-            iExperimentTeamData.TeamEnergy = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.experimentMonsterRateForUltimateSkill).value;
+            iExperimentTeamData.TeamEnergy = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.experimentMonsterRateForUltimateSkill).value;
             // The enemy is reset to full health at every position, with energy from the settings
             // table, ready for the next stage.
             EnemyTeamHpRate = iExperimentTeamData;

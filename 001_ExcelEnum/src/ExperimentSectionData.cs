@@ -23,7 +23,7 @@ public class ExperimentSectionData
         // The header is split a second time here rather than reusing _iFieldNames; both splits
         // give the same names, and the returned FieldInfo array is indexed by column position in
         // SetField.
-        FieldInfo[] _iFieldInfos = UtilityModule.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(ExperimentSectionData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+        FieldInfo[] _iFieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(ExperimentSectionData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 
         // Starts at 1 to skip the header row. A header-only table yields an empty array.
         for (int heap_i = 1; heap_i < _iLineStrSet.Length; heap_i++)

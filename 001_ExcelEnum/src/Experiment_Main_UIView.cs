@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using SkillEnum;
+using static SkillEnum;
 using ExcelEnum;
-using RPSUtility;
 using com.teldatia.game.protobuf;
 
 public class Experiment_Main_UIView : MainUIBase

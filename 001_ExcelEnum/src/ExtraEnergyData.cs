@@ -18,7 +18,7 @@ public class ExtraEnergyData
         // Line 0 is the header; an empty text throws when it is indexed.
         string[] _iLineStrSet = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
         string[] _iFieldNames = _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-        FieldInfo[] _iFieldInfos = UtilityModule.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(ExtraEnergyData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+        FieldInfo[] _iFieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(ExtraEnergyData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 
         // Row 0 is skipped as the header; a row with a bad cell is still added with that field at
         // its default.

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using RPSUtility;
 using System;
 
 public class FilterGems

@@ -19,7 +19,7 @@ public class FriendData
         // Line 0 is the header; an empty text throws when it is indexed.
         string[] _iLineStrSet = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
         string[] _iFieldNames = _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-        FieldInfo[] _iFieldInfos = UtilityModule.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(FriendData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+        FieldInfo[] _iFieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(FriendData), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 
         // Row 0 is the header; each later row becomes one record even if a cell fails to parse.
         for (int heap_i = 1; heap_i < _iLineStrSet.Length; heap_i++)

@@ -1,7 +1,5 @@
 using com.teldatia.game.protobuf;
-using com.teldatia.game.protobuf.gen;
-using RPSUtility;
-using SuperDeveloperUtility;
+using static RPSUtility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +7,8 @@ using UnityEngine;
 
 public class FriendNetWorkModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     readonly Dictionary<int, Action> m_encapsulate_Close_SendState = new Dictionary<int, Action>();
     readonly Dictionary<int, Action> m_encapsulate_Close_GainState = new Dictionary<int, Action>();
     NetWorkModule m_net;

@@ -18,7 +18,7 @@ public class GameTextGuideSentence
         // Line 0 is the header; an empty text throws when it is indexed.
         string[] _iLineStrSet = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
         string[] _iFieldNames = _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-        FieldInfo[] _iFieldInfos = UtilityModule.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GameTextGuideSentence), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+        FieldInfo[] _iFieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GameTextGuideSentence), _iLineStrSet[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 
         // Row 0 is the header and is skipped.
         for (int heap_i = 1; heap_i < _iLineStrSet.Length; heap_i++)

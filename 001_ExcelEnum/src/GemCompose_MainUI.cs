@@ -2,8 +2,6 @@ using System;
 using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.Events;
-using CombineUI;
-using ExtensionMethod;
 
 
 public class GemCompose_MainUI : MainUIBase

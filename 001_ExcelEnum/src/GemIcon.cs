@@ -1,6 +1,4 @@
 using System;
-using DataTable;
-using Framework;
 using UnityEngine;
 
 /// <summary>

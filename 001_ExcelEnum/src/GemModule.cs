@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 using System.Xml.Serialization;
 using UnityEngine;
 
 public class GemModule : DataModuleBase
 {
+    public static new GemModule Ins => Singleton<GemModule>.Ins;
         List<Gem> m_gem_InPackage;
 
         public GemModule() { }

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using P31RestKit;
-using JsonFx.Json;
-using VALMEMEXUtilityEx;
 
 /// <summary>
 /// Gem icon on the shared icon base; the select tick is separate from the base's select light.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using FormulaBase;
 
 public class GenericDrawMachine : DrawMachineUI
 {

@@ -1,5 +1,5 @@
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 //全域型用的Icon 集合Module
 public sealed class GlobalIconModule : DataModuleBase {
+    public static new GlobalIconModule Ins => Singleton<GlobalIconModule>.Ins;
 
     public GlobalIconModule() {
 

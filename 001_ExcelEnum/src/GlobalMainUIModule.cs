@@ -595,7 +595,7 @@ public class GlobalMainUIModule : DataModuleBase
 		{
 			Singleton<PlayerModule>.Ins.SetAchievementRecrod(iRes.AchievementRes.AchievementList);
 			CreateMainUIOnStack<Achievment_UIView>("Achievment_Main");
-		}, isDelay: false);
+		});
 	}
 
 	private void CallAllianceUI()

@@ -3,6 +3,8 @@ using System;
 
 public class GlobalSettingModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     public GlobalSettingModule() { }
 
     /// <summary>

@@ -4,8 +4,6 @@ using System;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using ExcelEnum;
-using RPSUtility;
-using Character;
 
 /// <summary>
 /// Shared entry point for global popups. Almost every opener raises
@@ -14,6 +12,7 @@ using Character;
 /// </summary>
 public sealed class GlobalUIModule : DataModuleBase
 {
+    public static new GlobalUIModule Ins => Singleton<GlobalUIModule>.Ins;
     public override void OnDataModuleMessage(params object[] iObjects)
     {
     }

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using System;
-using P31RestKit;
 /// <summary>
 /// Popup that counts the combat-power value from old to new over about 0.9 seconds and hides after
 /// 1.5.

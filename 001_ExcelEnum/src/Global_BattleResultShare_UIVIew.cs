@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using com.teldatia.game.protobuf;
-using iGame;
 
 /// <summary>
 /// Share screen: stages the player team's 3D models offscreen with following name and score labels,

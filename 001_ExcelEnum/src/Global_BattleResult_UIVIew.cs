@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using com.teldatia.game.protobuf;
-using iGame;
 
 /// <summary>
 /// 巡禮祭

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using RPSUtility;
-using RPSProtocolData;
+using static RPSUtility;
 using com.teldatia.game.protobuf;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using eGameText = RPSUtility.Text.eElement;
 
 public class Global_MainUI_Activity_Store : MainUIBase
 {

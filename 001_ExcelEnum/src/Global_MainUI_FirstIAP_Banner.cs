@@ -1,8 +1,6 @@
-using DataCommon;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MyTool;
 
 /// <summary>
 /// 首儲獎勵橫幅

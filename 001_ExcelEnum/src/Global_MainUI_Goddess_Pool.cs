@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
+using Convert = RPSUtility.Convert;
 
 public class Global_MainUI_Goddess_Pool : MainUIBase
 {

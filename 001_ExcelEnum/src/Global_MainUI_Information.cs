@@ -1,4 +1,3 @@
-using RPSUtility;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NetLibrary;
 
-using eGameText = eLanguageType;
 
 public class Global_MainUI_LongPress_Tip_Equip : MainUIBase
 {

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NetLibrary;
-using eGameText = eLanguageType;
 
 public class Global_MainUI_LongPress_Tip_Item : MainUIBase
 {

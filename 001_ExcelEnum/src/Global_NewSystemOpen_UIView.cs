@@ -1,6 +1,4 @@
 using UnityEngine;
-using HighlightingSystem;
-using GameEditor;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;

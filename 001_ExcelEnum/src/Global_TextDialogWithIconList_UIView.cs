@@ -1,5 +1,3 @@
-using GameEditor;
-using Logic;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using VALMEMEXUtility;
 using UnityEngine;
 using UnityEngine.UI;
+using static RPSUtility;
 
 /// <summary>
 /// Global_文字小框框(通用)
@@ -113,7 +113,7 @@ public sealed class Global_TextDialog_UIView : MainUIBase
 	{
 		// This is balanced by LoadingCount_Sub in DelayCloseLoading. If Start never runs, the
 		// loading count stays raised.
-		Singleton<VALMEMEXUtility.LoadingViewModule>.Ins.LoadingCount_Add();
+		Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
 		string[] iStrings = new string[] { "Tilte", "Text_content", "Btn_back", "Btn_confirm", "Btn_cancel", "Btn_ok", "Btn_diamond", "Btn_coin", "Two_Btn_diamond" ,"Btn_diamond_Left", "Btn_diamond_Right"};
 		// The result is indexed by eDialogTextGroup, so the order of names here must match that
 		// enum.
@@ -171,7 +171,7 @@ public sealed class Global_TextDialog_UIView : MainUIBase
 	{
 		// Waiting one frame lets the dialog finish its first frame before the loading count drops.
 		yield return null;
-		Singleton<VALMEMEXUtility.LoadingViewModule>.Ins.LoadingCount_Sub();
+		Singleton<LoadingViewModule>.Ins.LoadingCount_Sub();
 	}
 
 	/// <summary>

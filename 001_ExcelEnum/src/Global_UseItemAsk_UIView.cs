@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using VALMEMEXUtility;
 
 public class Global_UseItemAsk_UIView : MainUIBase
 {
@@ -23,7 +22,7 @@ public class Global_UseItemAsk_UIView : MainUIBase
 			// iObject[0] must be a boxed int item ID. With no arguments, m_itemData stays null and
 			// Start will throw.
 			m_itemID = (int)iObject[0];
-			m_itemData = Singleton<VALMEMEXUtility.ItemModule>.Ins.GetItem(m_itemID);
+			m_itemData = Singleton<ItemModule>.Ins.GetItem(m_itemID);
 		}
 		else
 		{

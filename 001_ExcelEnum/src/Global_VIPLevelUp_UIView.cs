@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using VALMEMEXUtility;
 
 /// <summary>
 /// Global_VIP提升(通用)
@@ -74,11 +73,11 @@ public class Global_VIPLevelUp_UIView : MainUIBase
     }
     private void SetUIObject() //設定生出來的第二UI
     {
-        int vipLevel = Singleton<VALMEMEXUtility.PlayerModule>.Ins.vip;
+        int vipLevel = Singleton<PlayerModule>.Ins.vip;
 
         // The current VIP level is used directly as the index into the settings list, so the list
         // must have an entry for every reachable level.
-        VipData setting = VALMEMEXUtility.Singleton<VALMEMEXUtility.SettingsModule>.Ins.GetSettingsData<VipData>()[vipLevel];
+        VipData setting = Singleton<SettingsModule>.Ins.GetSettingsData<VipData>()[vipLevel];
 
 		m_obj = GetGOs(m_objectStr);
 

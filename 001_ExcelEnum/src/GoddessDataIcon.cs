@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using P31RestKit;
-using JsonFx.Json;
-using VALMEMEXUtilityEx;
 
 /// <summary>
 /// Goddess icon showing in-use, lock and name marks over the shared icon and frame.
@@ -45,7 +42,7 @@ public class GoddessDataIcon : IconBase_new
 		//設定圖片
 		{
 			// Goddesses always use the white-quality frame regardless of their own data.
-			string t_frameName = VALMEMEXUtility.Logic.GetGeneralFrameAssetID (eQualityTypeData.White);
+			string t_frameName = RPSUtility.Logic.GetGeneralFrameAssetID (eQualityTypeData.White);
 			ChangeIconAndQuality (iData.GoddessDataSetting.goddessIcon, t_frameName, iCallBack);
 		}
 

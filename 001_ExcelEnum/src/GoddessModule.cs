@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using ExcelEnum;
-using RPSUtility;
 using com.teldatia.game.protobuf;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 
 public class GoddessNetWorkModule : DataModuleBase
 {

@@ -2,7 +2,6 @@ using System;using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using ExcelEnum;
-using RPSUtility;
 using Object = UnityEngine.Object;
 
 /// <summary>

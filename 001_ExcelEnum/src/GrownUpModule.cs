@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using ExcelEnum;
-using RPSUtility;
 
 public class GrownUpModule : DataModuleBase
 {

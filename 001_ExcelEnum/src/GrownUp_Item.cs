@@ -1,4 +1,3 @@
-using MyUI;
 using UnityEngine;
 
 /// <summary>

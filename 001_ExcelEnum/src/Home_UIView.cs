@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using com.obmetia.UIViewEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.DorteFen.Tween;
 using UnityEngine.SocialPlatforms ;
-using firebase_game_message;
-using Stores;
 using UnityEngine.UI;
 using com.teldatia.game.protobuf;
 

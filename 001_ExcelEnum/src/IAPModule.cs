@@ -4,7 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using JsonFx.Json;
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
 public class IAPModule : DataModuleBase
 {
     private UnityIapManager iapSdk = UnityIapManager.Ins;
@@ -319,20 +319,20 @@ public class IAPModule : DataModuleBase
     {
         // Lists are appended to, not replaced, so calling this twice without clearing duplicates
         // every pack and month card.
-        List<CashItemClass> nCashItemClass = iCashItemClassList.FindAll(x => x.sellType == (int)ExcelEnum.ProductType.GoldCoin);//金幣商店禮包
-        List<CashItemClass> nMonthCardClass = iCashItemClassList.FindAll(x => x.sellType == (int)ExcelEnum.ProductType.Card);// 月卡
+        List<CashItemClass> nCashItemClass = iCashItemClassList.FindAll(x => x.sellType == (int)RPS_ProjectSettings.eIAP_CashActionType.Normal);//金幣商店禮包
+        List<CashItemClass> nMonthCardClass = iCashItemClassList.FindAll(x => x.sellType == (int)RPS_ProjectSettings.eIAP_CashActionType.MonthCard);// 月卡
         m_cashItemClassList.AddRange(nCashItemClass);
         m_cashMonthCardDataList.AddRange(nMonthCardClass);
         //增加廣告兌換道具
         if (IsUseAdReward())
         {
-            int addnum = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)ExcelEnum.OtherSettingsData.cashDiamondAdDailyExAmount).value;
+            int addnum = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.cashDiamondAdDailyExAmount).value;
             // Synthetic coin pack for the ad reward: serialID -1 and an empty identifier keep it
             // from matching any real store product, and its amount comes from the
             // cashDiamondAdDailyExAmount setting.
             m_cashItemClassList.Add(new CashItemClass()
             {
-                sellType = (int)ExcelEnum.ProductType.GoldCoin,
+                sellType = (int)RPS_ProjectSettings.eIAP_CashActionType.Normal,
                 serialID = -1,
                 itemId = 200000001,
                 sequence = 0,

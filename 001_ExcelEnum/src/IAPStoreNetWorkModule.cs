@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using com.teldatia.game.protobuf;
-using com.teldatia.tools;
-using RPSUtility;
 
 public class IAPStoreNetWorkModule : DataModuleBase
 {

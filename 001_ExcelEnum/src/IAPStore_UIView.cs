@@ -6,9 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 using eGameText;
 using ExcelEnum;
+using UIPhrase = eGameText.UIPhrase;
 
 /// <summary>
 /// Shop screen. Row builders, refresh methods and per-frame updates all assume that child i of

@@ -1,12 +1,9 @@
-using com.zenvenix.spin.engine;
-using com.zenvenix.spin.engine.utility;
 using Prime31;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using TELDATIA.Util;
 
 public class IapAndroidManager
 {

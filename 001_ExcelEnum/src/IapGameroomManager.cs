@@ -1,4 +1,3 @@
-using com.zenvenix.spin.engine.utility;
 using System;
 using System.Collections;
 using System.Collections.Generic;

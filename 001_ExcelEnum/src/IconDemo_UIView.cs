@@ -1,8 +1,5 @@
-using Framework;
-using Framework.UI;
 using System;
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// ICON展示頁

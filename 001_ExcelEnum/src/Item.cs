@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.teldatia.game.protobuf;
-using RPS_Data;
 
 /// <summary>
 /// Inventory entry for a stackable item; the config row is looked up once, at construction, from
@@ -46,6 +45,9 @@ public class Item : BagGoods
             if (null == m_ItemDataSetting) Debug.LogError("ItemData物件的欄位ItemDataSetting是null,  itemID = " + i_ID);
         }
     }
+
+    public ItemClass ToPacketClz() { return RPSUtility.Convert.ToPacketClz(this); }
+    public RoleInfoData ToRoleInfo() { return RPSUtility.Convert.ToRoleInfo(this); }
 
     public ItemData ItemDataSetting
     {

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using P31RestKit;
 #endregion
 // extend System.Attribute
 // AOT限制：for Xbox 360 function
@@ -19,6 +18,7 @@ public sealed class MonoPInvokeCallbackAttribute : System.Attribute
 
 public sealed class LanguageModule : DataModuleBase
 {
+    public static new LanguageModule Ins => Singleton<LanguageModule>.Ins;
     /// <summary>
     /// 翻譯Hash
     /// </summary>

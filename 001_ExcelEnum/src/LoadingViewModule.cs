@@ -4,6 +4,7 @@ using System;
 
 public sealed class LoadingViewModule : DataModuleBase
 {
+    public static new LoadingViewModule Ins => Singleton<LoadingViewModule>.Ins;
     // UI
     private LaowdingUI m_View; //讀取畫面
 

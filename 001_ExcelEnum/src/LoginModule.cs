@@ -1,10 +1,8 @@
 using System;
 using com.teldatia.game.protobuf;
-using Ivy;
 using UnityEngine;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Galaxy.UI;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 

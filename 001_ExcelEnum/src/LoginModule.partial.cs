@@ -1,9 +1,7 @@
 using System;
 using com.teldatia.game.protobuf;
-using Ivy;
 using UnityEngine;
 using Newtonsoft.Json;
-using Galaxy.UI;
 using Newtonsoft.Json.Linq;
 
 public partial class LoginModule : DataModuleBase

@@ -1,5 +1,4 @@
 using System;
-using Galaxy.UI;
 using com.teldatia.game.protobuf;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json;
-using P31RestKit;
 
 #pragma warning disable 0168
 /// <summary>

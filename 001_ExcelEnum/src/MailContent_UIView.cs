@@ -3,8 +3,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using com.teldatia.game.protobuf;
-using Stores;
-using P31RestKit;
 /// <summary>
 /// Shows one mail message. It takes a Mail and the parent Mail_UIView as arguments 0 and 1, and
 /// picks the attachment layout or the plain layout.

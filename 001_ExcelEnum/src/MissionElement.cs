@@ -1,6 +1,6 @@
 using UnityEngine;  //using: 掛載 "Component" 類型的元件於 GameObject 上 
 using System.Collections.Generic;
-using DailyMission_UIView;
+using static DailyMission_UIView;
 using System;   //using Action
 
 public class MissionElement : SubUIBase

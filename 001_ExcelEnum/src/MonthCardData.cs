@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_MonthCardData = ExcelEnum.MonthCardData;
 
 /// <summary>
 /// One record per data row of the monthly card table. Each column is matched to a field by its

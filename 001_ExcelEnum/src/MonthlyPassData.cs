@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_MonthlyPassData = ExcelEnum.MonthlyPassData;
 
 /// <summary>
 /// Monthly pass settings, with one record per data row. Columns map to fields in the order of the

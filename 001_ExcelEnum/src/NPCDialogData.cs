@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_NPCDialogData = ExcelEnum.NPCDialogData;
 
 /// <summary>
 /// One NPC dialog line per data row. Columns are matched by the position order of

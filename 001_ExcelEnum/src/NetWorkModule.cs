@@ -4,8 +4,6 @@ using UnityEngine;
 
 using System;
 using System.Linq;
-using Teldatia.Common;
-using Common;
 using System.Reflection;
 
 using com.teldatia.game.protobuf;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RPSUtility;
 using System.Collections.Generic;
 using System;
 

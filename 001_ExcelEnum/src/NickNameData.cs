@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_NickNameData = ExcelEnum.NickNameData;
 
 /// <summary>
 /// Nickname table: an integer key with its display text, matched by the column order of

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json.Linq;
-using Galaxy.UI;
 using System.Collections.Generic;
 using System.Linq;
 using System;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_NotificationData = ExcelEnum.NotificationData;
 
 /// <summary>
 /// One scheduled notification per data row. Columns follow the order of eExcel_NotificationData.

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using eExcel_OtherRewardData = ExcelEnum.OtherRewardData;
 
 /// <summary>
 /// Reward range row: an id, a target object id and an amount range. Columns are matched by the

@@ -9,6 +9,8 @@ using UnityEngine;
 /// their order must match the table's column order.
 /// </summary>
 public class OtherSettingsData {
+	public enum eOtherID { playerMaxExperimentRestorCount = eOtherSettings.Experiment_RestoreCount, experimentMonsterRateForUltimateSkill = eOtherSettings.Experiment_EnemyInitialMana }
+	public enum eOtherSettingsData { NewRolePushUrl = eOtherSettings.GetNewRolePushUrl }
 	public int otherSettingsID;
 	public int value;
 	public string str;

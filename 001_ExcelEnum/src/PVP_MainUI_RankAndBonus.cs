@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using G2U;
-using PvPNetWorkModule;
+using static PvPNetWorkModule;
 
 public class PVP_MainUI_RankAndBonus : MainUIBase {
 

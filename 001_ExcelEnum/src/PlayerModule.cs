@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using com.teldatia.game.protobuf;
-using Utility;
 using System;
 using System.Text;
 
@@ -11,6 +10,9 @@ using System.Text;
 /// </summary>
 public class PlayerModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
+    public static new PlayerModule Ins => Singleton<PlayerModule>.Ins;
     IconClass m_iconClass;
     public IconClass iconClass
     {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using RPSUtility;
+using static RPSUtility;
 
 public class Program_Gem : ComposeProgram<GemTypeData>
 {

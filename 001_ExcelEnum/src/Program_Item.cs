@@ -1,4 +1,4 @@
-using RPSUtility;
+using static RPSUtility;
 
 public class Program_Item : ComposeProgram<ItemData>
 {

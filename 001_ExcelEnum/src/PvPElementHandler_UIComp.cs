@@ -1,12 +1,6 @@
-using com.lanleza.anypvp;
-using com.googlecode.protobuf.socketbridge;
-using com.valmevo.sandbox;
-using OnePieceTreasureHouse;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using OnePieceTreasureHouse;
-using com.lanleza.anypvp;
 
 public abstract class PvPElementHandler_UIComp : SubUIBase
 {

@@ -1,11 +1,5 @@
-using com.lanleza.anypvp;
-using com.googlecode.protobuf.socketbridge;
-using com.valmevo.sandbox;
-using OnePieceTreasureHouse;
 using UnityEngine;
 using UnityEngine.UI;
-using OnePieceTreasureHouse;
-using com.lanleza.anypvp;
 
 public class PvPHomeListElement_UIComp : PvPElementHandler_UIComp
 {

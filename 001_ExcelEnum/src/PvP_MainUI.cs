@@ -1,4 +1,3 @@
-using GamedataDefine;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

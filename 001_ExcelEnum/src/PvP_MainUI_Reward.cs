@@ -5,13 +5,8 @@ using UnityEngine.UI;
 
 using System;
 
-using P31RestKit;
 
-using flatProject;
 
-using prometheusProject;
-using com.rpsg.hp.core.model;
-using prometheusProject.UILogic;
 public partial class PvP_MainUI_Reward : MainUIBase
 {
     /// <summary>

@@ -7,9 +7,7 @@ using System;
 
 using com.teldatia.game.protobuf;
 
-using flatProject;
 
-using com.rpsg.hp.core.model;
 
 public partial class PvP_SubUI_Home : SubUIBase
 {

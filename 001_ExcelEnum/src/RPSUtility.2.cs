@@ -1276,7 +1276,7 @@ public static partial class RPSUtility
             // "too long" text format.
             if (iTxt.Length > 5)
             {
-                return Logic.GetGameTxt(UIPhrase.Global.format_str_too_long, iTxt.Substring(0, 5));
+                return Logic.GetGameTxt(eGameText.UIPhrase.Global.format_str_too_long, iTxt.Substring(0, 5));
             }
             else
             {

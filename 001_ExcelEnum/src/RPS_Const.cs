@@ -852,4 +852,12 @@ public class RPS_Const
         return Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)iType);
     }
     #endregion
+
+    public const string IapProductType = "IapProductType";
+    public const string Dialog_Happy = "Dialog_Happy", Dialog_2 = "Dialog_2";
+    public const string normalSortingLayerName = "Default";
+    /// <summary> Camera2D depth kept free beyond the UI layers; GetPlaneDistance_ByOrderInLayerNum takes these 500 off again. </summary>
+    public const int Default_ReservedCameraSpaceInLayers = 500;
+    /// <summary> MixItemsPacket.actionType: 1 mixes equipment fragments (as RoleGrowthNetWorkModule.Request_ComposeEquipFragment sends). </summary>
+    public enum ComposeNextState { toComplete = 0, toReview = 1 }
 }

@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using UnityEngine;
-using JsonFx.Json;
 
 /// <summary>
 /// Static settings chosen per regional edition; the isVersion_* flags are constants, so each build

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 
 /// <summary>
 /// 功          能：排行模組

@@ -1,13 +1,6 @@
-using com.lanleza.anypvp;
-using com.googlecode.protobuf.socketbridge;
-using com.valmevo.sandbox;
-using OnePieceTreasureHouse;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using OnePieceTreasureHouse;
-using com.lanleza.anypvp;
-using com.ixteren.framework.unity_module.extend_function;
 
 public class ReportElementHandler_UIComp : SubUIBase
 {

@@ -36,7 +36,7 @@ public class ReturnBtnScript : UIViewBase
 
 	public void AddReturnBtnCloseEvent(Action iCallBack)
 	{
-		AddReturnBtnCloseEvent(iCallBack, VALMEMEX_Const.NullDataOnSetting.ToString());
+		AddReturnBtnCloseEvent(iCallBack, RPS_Const.NullDataOnSetting.ToString());
 	}
 
 	public void AddReturnBtnCloseEvent(Action iCallBack, string iInputID)

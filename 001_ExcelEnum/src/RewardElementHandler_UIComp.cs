@@ -1,13 +1,6 @@
-using com.lanleza.anypvp;
-using com.googlecode.protobuf.socketbridge;
-using com.valmevo.sandbox;
-using OnePieceTreasureHouse;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using OnePieceTreasureHouse;
-using com.lanleza.anypvp;
-using OnePieceTreasureHouse;
 
 public class RewardElementHandler_UIComp : SubUIBase
 {

@@ -1,4 +1,3 @@
-using BattleState;
 using System.Collections;
 using UnityEngine;
 

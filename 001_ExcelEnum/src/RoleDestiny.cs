@@ -1,4 +1,3 @@
-using RPS_Data;
 using System.Collections.Generic;
 using System.Text;
 
@@ -8,6 +7,8 @@ using System.Text;
 /// </summary>
 public class RoleDestiny
 {
+    public enum eDestinyType { RoleFate_Collect = global::eDestinyType.Role }
+
     RoleMain m_targetRole;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using com.teldatia.game.protobuf;
 using System.Linq;
-using RPSUtility;
 
 /// <summary>
 /// Sends each growth request to the game server and applies the reply to the local modules. Every
@@ -13,6 +12,7 @@ using RPSUtility;
 /// </summary>
 public class RoleGrowthNetWorkModule : DataModuleBase
 {
+    public static new RoleGrowthNetWorkModule Ins => Singleton<RoleGrowthNetWorkModule>.Ins;
     EquipModule m_equipModule;
     RoleMainModule m_roleModule;
     LoadingViewModule m_loadingModule;

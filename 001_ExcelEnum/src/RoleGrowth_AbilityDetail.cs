@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using eGameText = I18N.GameText;
-using RPSUtility = RepresentedPhrase.RepresentedPhraseSystemUtility;
-using eGameItemRole = GameItemRole;
-using eSysRoleSoul = SysRoleSoul.eSysRoleSoulKey;
 
 
 public class RoleGrowth_AbilityDetail : SubUIBase {

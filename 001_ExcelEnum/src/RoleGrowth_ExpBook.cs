@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using P31.Settings;
-using RPSUtility;
 using UnityEngine;
 
 public class RoleGrowth_ExpBook : MainUIBase

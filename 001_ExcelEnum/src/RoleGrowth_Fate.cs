@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Debug = T3Debug;
 public class RoleGrowth_Fate : SubUIBase
 {
     /// <summary>

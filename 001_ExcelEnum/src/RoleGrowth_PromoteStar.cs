@@ -1,5 +1,4 @@
 using System;
-using P31.Settings;
 using UnityEngine;
 using UnityEngine.UI;
 

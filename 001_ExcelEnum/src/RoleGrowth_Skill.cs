@@ -1,7 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using eGameText;
-using RPSUtility;
+using static RPSUtility;
+using UIPhrase = eGameText.UIPhrase;
+using UnityEngine.UI;
 
 public class RoleGrowth_Skill : SubUIBase
 {
@@ -91,8 +93,8 @@ public class RoleGrowth_Skill : SubUIBase
 				m_sum_CostCoin += iCostCoin;
 				m_sum_UsedSP ++;
 
-				Ins.PlayerData.OnUsedSP();
-				Ins.PlayerData.OnCostCoin(iCostCoin);
+				Singleton<PlayerModule>.Ins.OnUsedSP();
+				Singleton<PlayerModule>.Ins.OnCostCoin(iCostCoin);
 			}
 
 			#endregion
@@ -190,9 +192,9 @@ public class RoleGrowth_Skill : SubUIBase
 
 		private void OnClick_Detail()
 		{
-			Ins.Sound.PlaySE("01_ClickInto");
+			Singleton<SoundModule>.Ins.PlaySE("01_ClickInto");
 
-			Ins.GlobalUI.OneBtnOK_Message_TextDialog(CurrentSkill.SkillData.skillName, GetSkillContent());
+			Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(CurrentSkill.SkillData.skillName, GetSkillContent());
 		}
 
 		private void OnClick_ImproveLv()
@@ -204,7 +206,7 @@ public class RoleGrowth_Skill : SubUIBase
 
 				if (IsCoinNotEnoughToUpgrade())
 				{
-					Ins.VipData.OpenBuyCurrencyWindow(eCurrencyType.Coin);
+					Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
 					return;
 				}
 
@@ -433,7 +435,7 @@ public class RoleGrowth_Skill : SubUIBase
 			}
 
 			// 升級花費
-			string iCost = (GetCost_UpgradeSkill() >= 0)? GetCost_UpgradeSkill().ToString() : Ins.GameText.GetGameText(eGameText.UIPhrase.Global.dashdash);
+			string iCost = (GetCost_UpgradeSkill() >= 0)? GetCost_UpgradeSkill().ToString() : Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.dashdash);
 			ExtendFunction.SetText(Layout(eMain.Txt_ImproveCost), iCost);
 
 			// 技能升級
@@ -569,7 +571,7 @@ public class RoleGrowth_Skill : SubUIBase
 			"Text_Chasing_Btn"
 		);
 
-		m_skillPoint		= Ins.PlayerData.skillPoint;
+		m_skillPoint		= Singleton<PlayerModule>.Ins.skillPoint;
 		m_maxSkillPoint		= RPS_Const.MAX_SKILLPOINT;
 
 		m_elementCtrler = new LayoutElmtCtrler<Skill>(Layout(eSkill.LayoutScroll).GetComponent<ScrollRect>(), Layout(eSkill.ElementGO),
@@ -577,7 +579,7 @@ public class RoleGrowth_Skill : SubUIBase
 		m_elementCtrler.AddCompentToElementToDisable<SkillElement>();
 		SkillElement.SetRequestImproveLvAction(OnClick_SkillImprove);
 
-		m_format_minus_sec	= Ins.GameText.GetGameText(UIPhrase.Global.format_time_minus_sec);
+		m_format_minus_sec	= Singleton<SettingsModule>.Ins.GetGameText(UIPhrase.Global.format_time_minus_sec);
 
 		SetClickComponent(Layout(eSkill.Click_BuySkillPoint), OnClick_BuySkillAction);
 		SetClickComponent(Layout(eSkill.Click_IntoPursuitPage), OnClick_IntoPursuitPage);
@@ -604,16 +606,16 @@ public class RoleGrowth_Skill : SubUIBase
 
 	private void OnClick_BuySkillAction()
 	{
-		Ins.Sound.PlaySE("01_ClickInto");
+		Singleton<SoundModule>.Ins.PlaySE("01_ClickInto");
 
 		// The price list may be empty before VIP details are loaded; it is fetched first and the
 		// dialog opens in the callback, with a loading count that stays balanced.
-		if (Ins.VipData.BuyPointGoldDataList.Count <= 0)
+		if (Singleton<VipModule>.Ins.BuyPointGoldDataList.Count <= 0)
 		{
-			Ins.LoadingView.LoadingCount_Add();
-			Ins.VipNetWork.RequestVIPDetailPacket( () =>
+			Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
+			Singleton<VipNetWorkModule>.Ins.RequestVIPDetailPacket( () =>
 			{
-				Ins.LoadingView.LoadingCount_Sub();
+				Singleton<LoadingViewModule>.Ins.LoadingCount_Sub();
 				SetBuySkillContent();
 			});
 		}
@@ -626,7 +628,7 @@ public class RoleGrowth_Skill : SubUIBase
 	private void OnClick_IntoPursuitPage(){
 		PlaySE("01_ClickInto");
 
-		Ins.GlobalMainUI.CallMainUI_WebBoard(Logic.GetPursuit_URL(), (MainUIBase iWebPlacard)=>{
+		Singleton<GlobalMainUIModule>.Ins.CallMainUI_WebBoard(Logic.GetPursuit_URL(), (MainUIBase iWebPlacard)=>{
 			
 		}, GetGameText(UIPhrase.Stage.tip_what_is_pursuit));
 	}
@@ -634,22 +636,22 @@ public class RoleGrowth_Skill : SubUIBase
 	private void SetBuySkillContent(){
 		int skill_amt	= GetOtherSettingValue(eOtherSettings.PuchaseSkillPoint_Gain);
 		// Index 0 is read without a check, so the list must hold at least one entry once loaded.
-		int count	= Ins.VipData.BuyPointGoldDataList[0].buySkillCount;
-		int limit	= Ins.VipData.GetVipLimitData(eVipLimitType.Skill);
+		int count	= Singleton<VipModule>.Ins.BuyPointGoldDataList[0].buySkillCount;
+		int limit	= Singleton<VipModule>.Ins.GetVipLimitData(eVipLimitType.Skill);
 
 		DialogSentence iSentenceType = RPS_ProjectSettings.Get_VipState ? DialogSentence.buy_skill_of_double_reward_content : DialogSentence.buy_skill_content;
-		string sentence = GetGameText(iSentenceType, skill_amt, count, limit, Ins.PlayerData.diamond.amount);
+		string sentence = GetGameText(iSentenceType, skill_amt, count, limit, Singleton<PlayerModule>.Ins.diamond.amount);
 
 		int send_num =  GetOtherSettingValue(eOtherSettings.PuchaseSkillPoint);
 
 		if (IsUseAdsReward()) {
-			Ins.GlobalUI.ManyBtn_TextDialog(GetGameText(DialogSentence.message_title_buy_skill), sentence, new List<ManyBtnInfo>(){
+			Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(GetGameText(DialogSentence.message_title_buy_skill), sentence, new List<ManyBtnInfo>(){
 				ManyBtnInfo.CreateCancel(null),
 				ManyBtnInfo.CreateDiamond(OnBuySkillAction, send_num),
-				ManyBtnInfo.CreateAdReward(!Layout(eSkill.Img_AdReward).activeSelf, OnClick_RequestAdsReward, UIPhrase.Global.format_free, Ins.Ad.GetStr_RemainAndLimit(UIPhrase.Global.receive, eAdReward.SkillRecover)),
+				ManyBtnInfo.CreateAdReward(!Layout(eSkill.Img_AdReward).activeSelf, OnClick_RequestAdsReward, UIPhrase.Global.format_free, Singleton<AdModule>.Ins.GetStr_RemainAndLimit(UIPhrase.Global.receive, eAdReward.SkillRecover)),
 			});
 		} else {
-			Ins.GlobalUI.OneOrTwoBtn_MessageWithDiamond_TextDialog(true, false, GetGameText(DialogSentence.message_title_buy_skill), sentence, string.Empty, GetGameText(UIPhrase.Global.buy), string.Empty, send_num.ToString(), ()=>{}, OnBuySkillAction, count, limit);
+			Singleton<GlobalUIModule>.Ins.OneOrTwoBtn_MessageWithDiamond_TextDialog(true, false, GetGameText(DialogSentence.message_title_buy_skill), sentence, string.Empty, GetGameText(UIPhrase.Global.buy), string.Empty, send_num.ToString(), ()=>{}, OnBuySkillAction, count, limit);
 		}
 	}
 
@@ -658,39 +660,39 @@ public class RoleGrowth_Skill : SubUIBase
 	}
 
 	private bool IsRemainAdRewardCount(){
-		return Ins.Ad.IsRemainCount(eAdReward.SkillRecover);
+		return Singleton<AdModule>.Ins.IsRemainCount(eAdReward.SkillRecover);
 	}
 
 	private void OnBuySkillAction()
 	{
-		int iBuyCount = Ins.VipData.BuyPointGoldDataList[0].buySkillCount;
+		int iBuyCount = Singleton<VipModule>.Ins.BuyPointGoldDataList[0].buySkillCount;
 		int iCost = GetOtherSettingValue(eOtherSettings.PuchaseSkillPoint);
 		// A count of zero or less means no purchases are left today, so no currency check is made.
 		if (iBuyCount <= 0)
 		{
-			Ins.Sound.PlaySE("20_BuyingFail");
-			Ins.HintView.ShowText(GetGameText(eGameText.DialogSentence.message_buy_time_max));
+			Singleton<SoundModule>.Ins.PlaySE("20_BuyingFail");
+			Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.DialogSentence.message_buy_time_max));
 		}
-		else if (Ins.PlayerData.IsDiamondNotEnoughToPay(iCost)) 
+		else if (Singleton<PlayerModule>.Ins.IsDiamondNotEnoughToPay(iCost)) 
 		{
-			Ins.VipData.OpenBuyCurrencyWindow(eCurrencyType.Diamond);
+			Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Diamond);
 		}
 		else
 		{
 			// The purchase runs only after the diamond-use confirmation, and the loading count is
 			// decremented only inside the network callback.
-			Ins.VipData.CheckUseDiamondWindow(200000001, iCost, () =>
+			Singleton<VipModule>.Ins.CheckUseDiamondWindow(200000001, iCost, () =>
 			{
-				Ins.LoadingView.LoadingCount_Add();
-				Ins.VipNetWork.RequestBuySkillPacket( () =>
+				Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
+				Singleton<VipNetWorkModule>.Ins.RequestBuySkillPacket( () =>
 				{
-					Ins.Sound.PlaySE("19_BuyingSuccess");
+					Singleton<SoundModule>.Ins.PlaySE("19_BuyingSuccess");
 
 					UpdateSkillScroll();
 
 					MainUI.OnRedDotUpdate_ScrollIcon();
 					MainUI.OnRedDotUpdate_SkillLable();
-					Ins.LoadingView.LoadingCount_Sub();
+					Singleton<LoadingViewModule>.Ins.LoadingCount_Sub();
 				});
 			});
 		}
@@ -698,7 +700,7 @@ public class RoleGrowth_Skill : SubUIBase
 
 	private void OnClick_RequestAdsReward(){
 		if (IsRemainAdRewardCount()){
-			Ins.Ad.Request_SkillAdReward(() => {
+			Singleton<AdModule>.Ins.Request_SkillAdReward(() => {
 				UpdateSkillScroll();
 
 				MainUI.OnRedDotUpdate_ScrollIcon();
@@ -762,7 +764,7 @@ public class RoleGrowth_Skill : SubUIBase
 			if (Layout(eSkill.RootCountdown).activeInHierarchy == false){
 				Layout(eSkill.RootCountdown).SetActive(true);
 			}
-			System.TimeSpan timeSpan = Ins.AutoRecover.SkillCountDownTime();
+			System.TimeSpan timeSpan = Singleton<AutoRecoverModule>.Ins.SkillCountDownTime();
 			// Only minutes and seconds are shown; any whole hours in the span are dropped.
 			ExtendFunction.SetText(Layout(eSkill.TxtCountdown), string.Format(m_format_minus_sec, timeSpan.Minutes, timeSpan.Seconds));
 		}
@@ -798,7 +800,7 @@ public class RoleGrowth_Skill : SubUIBase
 	{
 		// The target role must be set before the data is handed to the elements, because their
 		// layout reads the shared role and request.
-		SkillElement.SetCurrenReviewRole(Ins.UIPreferecne.getClickRoleMainData());
+		SkillElement.SetCurrenReviewRole(Singleton<UIPreferecneModule>.Ins.getClickRoleMainData());
 
 		m_elementCtrler.SetDateToElement(new List<Skill>(CurrentRole.GetUpgardeSkills()));
 
@@ -808,8 +810,8 @@ public class RoleGrowth_Skill : SubUIBase
 			// first element.
 			iScrollContent.localPosition = new Vector3(iScrollContent.transform.localPosition.x, -999f, iScrollContent.localPosition.z);
 
-			if (Ins.LoadingView.isLoading){
-				Ins.LoadingView.Loading(false);
+			if (Singleton<LoadingViewModule>.Ins.isLoading){
+				Singleton<LoadingViewModule>.Ins.Loading(false);
 			}
 		}
 	}
@@ -842,7 +844,7 @@ public class RoleGrowth_Skill : SubUIBase
 		}
 		MainUI.OnSettingRoleFightingPower();
 
-		Ins.HintForce.ShowFightingForce(iSkillElmt.RolePower_Previously, CurrentRole.RolePower);
+		Singleton<HintForceViewModule>.Ins.ShowFightingForce(iSkillElmt.RolePower_Previously, CurrentRole.RolePower);
 	}
 
 	private void OnClick_SkillImprove(SkillElement iSkillElmt){
@@ -853,7 +855,7 @@ public class RoleGrowth_Skill : SubUIBase
 			iSkillElmt.RevertLonpressState();
 			OnEffect_ImproveLv(iSkillElmt);
 		};
-		Ins.RoleGrowthNetWork.UpgradeSkill(iUpgradeSkillReq);
+		Singleton<RoleGrowthNetWorkModule>.Ins.UpgradeSkill(iUpgradeSkillReq);
 	}
 
 	private void OnEndLongPress_ImproveLv(SkillElement iSkillElmt){

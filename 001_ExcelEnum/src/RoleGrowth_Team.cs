@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.ralmevio.game.protobuf;
 using System;
 using System.Linq;
 using UnityEngine.UI;

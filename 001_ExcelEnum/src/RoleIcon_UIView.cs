@@ -1,8 +1,6 @@
-using CustodianLogic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using WXB;
 
 /// <summary>
 /// Hero icon in the costume shop: shows the hero's name and portrait, a sale or new ribbon, and a

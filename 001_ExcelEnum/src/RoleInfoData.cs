@@ -1,3 +1,4 @@
+using UnityEngine;
 public class RoleInfoData {
 	public int roleID;
 	[LanguageCheck(LanguageCheckAttribute.LanguageType._language)]public string name;

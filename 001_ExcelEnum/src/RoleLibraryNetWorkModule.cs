@@ -5,7 +5,7 @@
 /// Responder: 類似道具觸發獎勵結果,用 Item 顯示獲得的道具數量
 
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

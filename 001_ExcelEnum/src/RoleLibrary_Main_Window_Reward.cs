@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 
 public partial class RoleLibrary_Main : MainUIBase
 {

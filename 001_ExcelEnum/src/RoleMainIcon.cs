@@ -1,9 +1,7 @@
-using RPSUtility;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ThirdParty;
 using UnityEngine;
 using UnityEngine.UI;
 

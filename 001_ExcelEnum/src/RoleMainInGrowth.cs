@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using RPSUtility;
 
 /// <summary>
 /// Adds red-dot badge checks for skills, equipment, fate and transformation on top of the shred

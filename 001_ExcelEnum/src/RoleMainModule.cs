@@ -7,6 +7,7 @@ using UnityEngine;
 
 public class RoleMainModule : DataModuleBase
 {
+    public static new RoleMainModule Ins => Singleton<RoleMainModule>.Ins;
     private RoleMainModule.CacheTargetRole m_cacheTargetRole;
 
     private List<RoleMain> m_lanrerel_OwnRole;

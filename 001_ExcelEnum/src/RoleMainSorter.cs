@@ -6,18 +6,6 @@ using UnityEngine;
 
 
 /// <summary>
-/// Sort criteria for RoleFilter; Team orders by the IsInTeam flag.
-/// </summary>
-public enum eRoleNorm
-{
-    FightingPower,
-    Level,
-    Quality,
-    Star,
-    Rare,
-    Team
-}
-/// <summary>
 /// Descending by default: -1 puts A first when A is higher. Ascending flips the sign. Ties return
 /// 0, so their order depends on the sort algorithm.
 /// </summary>

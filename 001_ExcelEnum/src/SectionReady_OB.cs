@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using RPSUtility;
-using JsonFx.Json;
+using static RPSUtility;
 using ExcelEnum;
 using com.teldatia.game.protobuf;
 using Object = UnityEngine.Object;
@@ -24,7 +23,7 @@ public class SectionReady_OB : MainUIBase
 
     public enum eCommandHeross { None = -1, Hero_Data, Hero_Copy, HeroContent, MoreHero, Max }
     public enum eDropItems { None = -1, Item_Copy, Content, Max }
-    public enum eStage_OpenFrom { None = -1, GetMaterial,Max }
+    public enum eStage_OpenFrom { None = -1, GetMaterial, MainLevel,Max }
     public enum eSectionBtn { None=-1, Ready_Btn, OneSweep_Btn_Lock, TenSweep_Btn_Lock, Close_btn, TopBanner_Add,Max }
 
     #region GameObject

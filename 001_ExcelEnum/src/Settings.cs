@@ -29,7 +29,7 @@ public partial class GemAbilityData
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
 		// The header is split again here and passed for the field-name check, while fieldNames
 		// keeps its own split copy.
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemAbilityData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemAbilityData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GemAbilityData _data = new GemAbilityData();
@@ -184,7 +184,7 @@ public partial class GemCompoundData
 		List<GemCompoundData> listData = new List<GemCompoundData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemCompoundData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemCompoundData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GemCompoundData _data = new GemCompoundData();
@@ -270,7 +270,7 @@ public partial class GemTypeData
 		List<GemTypeData> listData = new List<GemTypeData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemTypeData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GemTypeData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GemTypeData _data = new GemTypeData();
@@ -516,7 +516,7 @@ public partial class GiftPackageTypeData
 		List<GiftPackageTypeData> listData = new List<GiftPackageTypeData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GiftPackageTypeData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GiftPackageTypeData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GiftPackageTypeData _data = new GiftPackageTypeData();
@@ -594,7 +594,7 @@ public partial class GoddessBufferData
 		List<GoddessBufferData> listData = new List<GoddessBufferData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessBufferData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessBufferData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GoddessBufferData _data = new GoddessBufferData();
@@ -685,7 +685,7 @@ public partial class GoddessData
 		List<GoddessData> listData = new List<GoddessData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GoddessData _data = new GoddessData();
@@ -932,7 +932,7 @@ public partial class GoddessExpData
 		List<GoddessExpData> listData = new List<GoddessExpData>();
 		string[] lineSplit = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		string[] fieldNames = lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		System.Reflection.FieldInfo[] fieldInfos = Setting.Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessExpData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(GoddessExpData), lineSplit[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		for (int i = 1; i < lineSplit.Length; i++)
 		{
 			GoddessExpData _data = new GoddessExpData();

@@ -7,6 +7,7 @@ using UnityEngine;
 
 public class SettingsModule : SettingsModuleBase
 {
+    public static new SettingsModule Ins => Singleton<SettingsModule>.Ins;
     // Message
     public override void OnDataModuleMessage(params object[] iObjects)
     {
@@ -1376,7 +1377,7 @@ public class SettingsModule : SettingsModuleBase
     private void SettingsCheck_ItemDataAndEquipFragmentData()
     {
         //找出所有道具為裝備碎片的資料
-        List<ItemData> lData = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemType.封印));
+        List<ItemData> lData = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemUseType.pieces));
         for (int i = 0, lMax = lData.Count; i < lMax; ++i)
         {
             // The lookup is called only for the errors it logs; the result is ignored. The ID
@@ -1390,7 +1391,7 @@ public class SettingsModule : SettingsModuleBase
     private void SettingsCheck_ItemDataAndItemComposeBookData()
     {
         //找出所有道具為組裝圖鑑的資料
-        List<ItemData> lData = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemType.物資圖鑑));
+        List<ItemData> lData = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemUseType.composebooks));
         for (int i = 0, lMax = lData.Count; i < lMax; ++i)
         {
             this.GetSettingsObj_ByPrimaryKey<ItemComposeBookData>(ExcelEnum.ItemComposeBookData.itemID, lData[i].itemID.ToString());
@@ -1641,7 +1642,7 @@ public class SettingsModule : SettingsModuleBase
     private void SettingsCheck_RolePieceItem()
     {
         // 找出所有道具為角色碎片的資料
-        List<ItemData> _ItemList = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemType.角色碎片));
+        List<ItemData> _ItemList = new List<ItemData>(GetSettingsData<ItemData>().Where(iItem => iItem.useType == (int)eItemUseType.rolePieces));
         for (int i = 0; i < _ItemList.Count; ++i)
         {
             GetSettingsObj_ByPrimaryKey<RoleInfoData>(ExcelEnum.RoleInfoData.roleShred, _ItemList[i].itemID);

@@ -1,5 +1,3 @@
-using RPS_Const = RPSUtility.RPS_Const;
-using PVPData;
 
 /// <summary>
 /// Built from one SkillEffectData row and scaled by level; the public fields are the live values
@@ -253,6 +251,9 @@ public sealed class SkillEffect
         targetHasEffect = m_SkillEffectDataSetting.targetHasEffect;
         needRemoveEffect = m_SkillEffectDataSetting.needRemoveEffect;
     }
+
+    public bool IsStartComboEffect() { return RPSUtility.Logic.IsStartComboEffect(this); }
+    public bool IsChaseComboEffect() { return RPSUtility.Logic.IsChaseComboEffect(this); }
 
     /// <summary>
     /// 檢查是否為指定技能

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameDataEditor;
-using GameStruct;
 using UnityEngine;
 using UnityEngine.UI;
 

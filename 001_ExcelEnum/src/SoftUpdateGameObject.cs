@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using VALMEMEXLib.TordaRixUpdate;
-using VALMEMEXLib.TordaRixUpdate.SoftType;
 using System;
 
 /// <summary>

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
-using Utility;
+using static Utility;
 
 public class SoftUpdateModule : DataModuleBase
 {

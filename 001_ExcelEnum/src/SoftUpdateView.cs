@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 using Newtonsoft.Json;
 using UnityEngine.Networking;
-using Utility;
-using callavo.webservices;
 
 public class SoftUpdateView : MonoBehaviour
 {
@@ -65,7 +63,7 @@ public class SoftUpdateView : MonoBehaviour
 
     void Update()
     {
-        sizeLabel = Utility.Utility.BytesNumberToShowStr((uint)manager.currentBytes, false) + "/" + Utility.Utility.BytesNumberToShowStr((uint)manager.playerThisTimeTotalNeedDownloadBytes, false);
+        sizeLabel = Utility.BytesNumberToShowStr((uint)manager.currentBytes, false) + "/" + Utility.BytesNumberToShowStr((uint)manager.playerThisTimeTotalNeedDownloadBytes, false);
         if (isDownloading == false)
         {
             return;

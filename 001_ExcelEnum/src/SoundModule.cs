@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RPSUtility;
-using DataTable;
 using UnityEngine.Audio;
 
 /// <summary>
@@ -12,6 +10,7 @@ using UnityEngine.Audio;
 /// </summary>
 public sealed class SoundModule : DataModuleBase
 {
+    public static new SoundModule Ins => Singleton<SoundModule>.Ins;
     /// <summary>
     /// △--背景撥放的Source
     /// </summary>

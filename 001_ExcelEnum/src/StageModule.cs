@@ -1,11 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using ExcelEnum;
-using RPSUtility;
+using static RPSUtility;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using DRAW_ENUM;
 using com.teldatia.game.protobuf;
 using System.Linq;
 
@@ -50,6 +49,7 @@ public class StageModule : DataModuleBase
         BattleFail = 1,
         Finish = 2,
         CanNotPlay = 3,
+        Open = NewOpen, Pass = BattleFail,
     }
 
     public enum eSweepType
@@ -62,6 +62,7 @@ public class StageModule : DataModuleBase
     {
         None = -1,
         JustActTime, 
+        JustTime = JustActTime,
         JustWeeks,
         ShowAll,
         Max,

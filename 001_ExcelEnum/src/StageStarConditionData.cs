@@ -10,6 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Collections.Generic;
 using UnityEngine;
+using VALMEMEX_ProjectSettings = RPS_ProjectSettings;
 // 
 //		Unity 編輯器請使用：SettingsTextParser.ReadGameSetting 讀取。
 //		【效能警告】上線時，請調整 bool.Parse 轉換，這個會增加耗能。

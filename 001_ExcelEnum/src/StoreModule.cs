@@ -1,7 +1,4 @@
-using AppCloudCsharp;
-using com.mellalia.game.protobuf;
 using com.teldatia.game.protobuf;
-using P31RestKit;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +29,7 @@ public class StoreModule : DataModuleBase
     private List<int> m_storeHaveReadList = new List<int>();
 
     public int m_NPCStatesType = 1;
+    public enum eNPCStatesType { BuyButBtnGotoEnd = global::eNPCStatesType.checkout }
 
     private List<string> _npcAnimatorList = new List<string>();
 

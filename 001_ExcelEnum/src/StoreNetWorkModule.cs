@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DiceHeroSideGame;
 using UnityEngine;
-using RPSUtility;
 using Logic = RPSUtility.Logic;
 using Convert = RPSUtility.Convert;
 using com.teldatia.game.protobuf;
-using JsonFx.Json;
 
 /// <summary>
 /// 商店 網路模組

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStruct;
 
 /// <summary>
 /// 存放劇情動畫相關資訊

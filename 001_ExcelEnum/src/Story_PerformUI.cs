@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using ModuleMessageHandle;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using ExcelEnum;
@@ -11,6 +10,10 @@ using ExcelEnum;
 /// </summary>
 public class Story_PerformUI : MainUIBase
 {
+    public override void OnDirectlyCloseThisUI() { }
+    public override void OnEscKeyCalled() { }
+    public override void OnUIMessage(params System.Object[] iObject) { }
+    public override void OnUpdateUI(System.Type iDestroyUIClassTyps, params System.Object[] iObject) { }
     /// <summary>
     /// Layout indexes m_layout_MainGO by these values, so the entries must stay in the same order
     /// as the names passed to GetGOs in Awake.

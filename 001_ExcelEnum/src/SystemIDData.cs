@@ -61,13 +61,13 @@ public class SystemIDData
         {
             switch (i)
             {
-                case (int)eSystemIDData.systemID:
+                case (int)ExcelEnum.SystemIDData.systemID:
                     // A failed parse is logged and leaves the field at 0, and the row is still
                     // kept.
                     try { ref_obj.systemID = int.Parse(tokens[i]); }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "systemID", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.systemName:
+                case (int)ExcelEnum.SystemIDData.systemName:
                     try
                     {
             ref_obj.systemName = tokens[i];
@@ -98,7 +98,7 @@ public class SystemIDData
                     }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "systemName", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.uiName:
+                case (int)ExcelEnum.SystemIDData.uiName:
                     try
                     {
                         ref_obj.uiName = tokens[i];
@@ -124,18 +124,18 @@ public class SystemIDData
                     }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "uiName", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.openSystemLimit:
+                case (int)ExcelEnum.SystemIDData.openSystemLimit:
                     try
                     {
                         ref_obj.openSystemLimit = null;
                     }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "openSystemLimit", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.systemUnlockPlayerLv:
+                case (int)ExcelEnum.SystemIDData.systemUnlockPlayerLv:
                     try { ref_obj.systemUnlockPlayerLv = int.Parse(tokens[i]); }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "systemUnlockPlayerLv", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.systemIcon:
+                case (int)ExcelEnum.SystemIDData.systemIcon:
                     try
                     {
                         ref_obj.systemIcon = tokens[i];
@@ -161,19 +161,19 @@ public class SystemIDData
                     }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "systemIcon", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.launchBarNumber:
+                case (int)ExcelEnum.SystemIDData.launchBarNumber:
                     try { ref_obj.launchBarNumber = int.Parse(tokens[i]); }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "launchBarNumber", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.barSectionNumber:
+                case (int)ExcelEnum.SystemIDData.barSectionNumber:
                     try { ref_obj.barSectionNumber = int.Parse(tokens[i]); }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "barSectionNumber", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.sequenceNumber:
+                case (int)ExcelEnum.SystemIDData.sequenceNumber:
                     try { ref_obj.sequenceNumber = int.Parse(tokens[i]); }
                     catch (Exception e) { Debug.LogErrorFormat("excel：{0} , field：{1} , value = {2} , Error：{3}", "SystemIDData", "sequenceNumber", tokens[i].ToString(), e.ToString()); }
                     break;
-                case (int)eSystemIDData.banner:
+                case (int)ExcelEnum.SystemIDData.banner:
                     try
                     {
                         ref_obj.banner = tokens[i];

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Reflection;
+using eTeachingContinueData = ExcelEnum.TeachingContinueData;
 
 /// <summary>
 /// One step of a tutorial sequence: an animation take, a dialogue line with voice, and the touch

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Reflection;
+using eTeachingData = ExcelEnum.TeachingData;
 
 /// <summary>
 /// A tutorial scene: the first step's take, dialogue and voice, whether it may replay, and links to

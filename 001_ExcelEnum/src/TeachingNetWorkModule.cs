@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using RPSUtility;
+using static RPSUtility;
 using Convert = RPSUtility.Convert;
 using com.teldatia.game.protobuf;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Reflection;
+using eTeachingPreBattleData = ExcelEnum.TeachingPreBattleData;
 
 /// <summary>
 /// Decides which tutorial takes over the pre-battle flow in a given chapter, based on which

@@ -8,6 +8,8 @@ using System;
 /// </summary>
 public class TeamModule : DataModuleBase 
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     private int _count;
     private Dictionary<TeamType, Team> m_allTeam = new Dictionary<TeamType, Team>();
     

@@ -3,14 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameStruct;
 using UnityEngine.UI;
-using GamePlayStruct;
-using StageEnum;
 using com.teldatia.game.protobuf;
 
-using FormulaBase;
-using GameUtility;
 
 public class TeamUIView_Base : MainUIBase {
 

@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public class TimeModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
+    public static new TimeModule Ins => Singleton<TimeModule>.Ins;
     private TimeSpan currentServerTimeGap;
 
     private TimeSpan lastServerTimeGap;

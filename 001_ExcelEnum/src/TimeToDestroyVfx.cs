@@ -1,5 +1,3 @@
-using Scene;
-using BattleState;
 using UnityEngine;
 
 public class TimeToDestroyVfx : MonoBehaviour

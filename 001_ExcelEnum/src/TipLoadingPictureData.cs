@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Reflection;
+using eTipLoadingPictureData = ExcelEnum.TipLoadingPictureData;
 
 /// <summary>
 /// One loading-screen entry: a picture asset, a translatable tip, its category, selection weight

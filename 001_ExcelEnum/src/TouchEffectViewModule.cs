@@ -1,5 +1,4 @@
 using UnityEngine;
-using RPSUtility;
 
 /// <summary>
 /// ☆--建立點擊特效管理UI，建立完成後通知模組初始化結束

@@ -277,7 +277,7 @@ public partial class TrainingMain_UIView : MainUIBase
         }
         else
         {
-            HintViewMessge((GetPuppetSetting_NowLv().coinType.IsDiamond() ? eGameText.UIPhrase.HintTip.diamond_not_enough : eGameText.UIPhrase.HintTip.coin_not_enough));
+            HintViewMessge((GetPuppetSetting_NowLv().coinType.IsDiamond() ? eGameText.UIPhrase.HintTip.tip_diamond_failure : eGameText.UIPhrase.HintTip.tip_coin_failure));
         }
     }
 

@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
 using System.Linq;
-using DiceHeroSideGame;
-using RPSUtility;
 using Logic = RPSUtility.Logic;
 
 using com.teldatia.game.protobuf;
-using JsonFx.Json;
 
 /// <summary>
 /// 訓練所 網路模組

@@ -1,4 +1,3 @@
-using Scene;
 using UnityEngine;
 
 public class TreasureMove : MonoBehaviour

@@ -12,7 +12,8 @@ using System;
 /// 
 /// </summary>
 public sealed class UIPrefabCreatorModule : DataModuleBase
-{ 
+{
+    public static new UIPrefabCreatorModule Ins => Singleton<UIPrefabCreatorModule>.Ins; 
 
 
 	/// <summary>

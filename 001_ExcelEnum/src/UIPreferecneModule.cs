@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class UIPreferecneModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
     private RoleMain m_RoleMainData;
     public void setClickRoleMainData(RoleMain _iRoleMainData)
     {

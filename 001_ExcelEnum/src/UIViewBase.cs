@@ -195,7 +195,7 @@ public abstract class UIViewBase : MonoBehaviour
             iImage.fillAmount = iRate;
         }else
         {
-            VALMEMEXUtility.UI.SetImageFillment(iImage, iRate);
+            RPSUtility.UI.SetImageFillment(iImage, iRate);
         }
     }
 

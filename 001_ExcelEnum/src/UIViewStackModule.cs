@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using System.Linq;
 using MarchingBytes;
-using SmallHedge.SoundManager;
 
 public sealed class UIViewStackModule : DataModuleBase
 {

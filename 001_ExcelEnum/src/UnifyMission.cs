@@ -1,7 +1,6 @@
 using UnityEngine;  //using: 掛載 "Component" 類型的元件於 GameObject 上 
 using System.Collections.Generic;
 using System;   //using DateTime
-using DailyMission_UIView;
 
 public class UnifyMission
 {

@@ -104,7 +104,7 @@ public static class Utility {
         return time;
     }
 
-    public static string GetTextByNewLineSymbol(string iOrgExcelText) {
+    public static string GetTextByNewLineSymbol(this string iOrgExcelText) {
         string outText =  iOrgExcelText.Replace("#", Environment.NewLine);
 
         Regex reg = new Regex("<(S*?)[^>]*>.*?|<.*? />");//type A
@@ -191,7 +191,7 @@ public static class Utility {
         return iOrgExcelText;
     }
 
-	public static string GetAutoNewLineString(string iString, float iPixLimit, Font iFont, out int oLineCount) {		
+	public static string GetAutoNewLineString(this string iString, float iPixLimit, Font iFont, out int oLineCount) {		
 		List<int> ResultList = new List<int> ();
 		Regex reg = new Regex("<(S*?)[^>]*>.*?|<.*? />");//type A
 
@@ -539,7 +539,7 @@ public static class Utility {
     /// </summary>
     /// <param name="iTime"></param>
     /// <returns></returns>
-    public static DateTime ServerLongToDateTime(long iTime) {
+    public static DateTime ServerLongToDateTime(this long iTime) {
         return mJavaStartTime.Add(TimeSpan.FromMilliseconds((double)iTime)).AddHours(RPS_ProjectSettings.Get_TimeZoneHour);
     }
 
@@ -548,7 +548,7 @@ public static class Utility {
     /// </summary>
     /// <param name="dt"></param>
     /// <returns></returns>
-    public static long DateTimeToServerLong(DateTime dt) {
+    public static long DateTimeToServerLong(this DateTime dt) {
         return (long)((new TimeSpan(dt.Ticks) - new TimeSpan(mJavaStartTime.Ticks) - TimeSpan.FromHours(RPS_ProjectSettings.Get_TimeZoneHour)).TotalMilliseconds);
     }
     #endregion

@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using System;
 using System.Net.Sockets;
 
-using JsonFx.Json;
 
 
 public static class Utility_SDK

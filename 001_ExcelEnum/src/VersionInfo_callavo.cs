@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Newtonsoft.Json;
-using DeviceIds;
-using callavo.webservices;
 
 /// <summary>
 ///  取得版本更新資訊，由Softupdate 模組呼叫

@@ -252,7 +252,7 @@ public class VipContent_UIView : MainUIBase
 		// NotBuy shows the active buy button only when both the VIP level and the diamond balance
 		// are high enough. Otherwise it shows the can't-buy button. Any state other than NotBuy or
 		// IsBuy leaves the buttons unchanged.
-		if (m_vipData.buyState == ExcelEnum.VipGiftState.NotBuy)
+		if (m_vipData.buyState == (int)eVipGiftStatus.canBuy)
 		{
 			if (Singleton<PlayerModule>.Ins.vip >= m_vipData.vipLV &&
 				Singleton<PlayerModule>.Ins.diamond.amount >= m_vipData.sellPrice)
@@ -268,7 +268,7 @@ public class VipContent_UIView : MainUIBase
 				m_haveBuyGiftBtn.SetActive(false);
 			}
 		}
-		else if (m_vipData.buyState == ExcelEnum.VipGiftState.IsBuy)
+		else if (m_vipData.buyState == (int)eVipGiftStatus.haveBuy)
 		{
 			m_buyGiftBtn.SetActive(false);
 			m_nobuyGiftBtn.SetActive(false);

@@ -9,6 +9,9 @@ using UnityEngine;
 /// </summary>
 public class VipModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
+    public static new VipModule Ins => Singleton<VipModule>.Ins;
 	private List<Vip> m_vipList = new List<Vip>();
 
     public List<BuyPointGoldData> BuyPointGoldDataList = new List<BuyPointGoldData>();

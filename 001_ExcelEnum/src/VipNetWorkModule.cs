@@ -8,6 +8,8 @@ using com.teldatia.game.protobuf;
 /// </summary>
 public class VipNetWorkModule : DataModuleBase
 {
+    public override void OnDataModuleMessage(params object[] iObjects) { }
+    public override void OnPrepareForGameRestart(System.Action iPrepareForDestroyEndCallBack) { }
 	public VipNetWorkModule ()
 	{
 	}

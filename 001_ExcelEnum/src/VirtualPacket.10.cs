@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using com.teldatia.game.protobuf;
-using RPSUtility;
 
 public partial class VirtualPacket : MonoBehaviour {
 

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ProtoBuf;
 using com.teldatia.game.protobuf;
-using RPSUtility;
+using static RPSUtility;
 
 public partial class VirtualPacket : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using Newtonsoft.Json;
 using com.teldatia.game.protobuf;
-using pbStructType;
 using System.Collections.Generic;
 
 public partial class VirtualPacket : MonoBehaviour

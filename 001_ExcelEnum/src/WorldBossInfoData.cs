@@ -3,7 +3,6 @@ using System.Reflection;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using HyperCard;
 /// <summary>
 /// One row of the world-boss detail table. Columns are mapped by position in SetField, so the
 /// column order in the table must match the case order there.

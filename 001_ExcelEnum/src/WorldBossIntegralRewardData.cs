@@ -3,7 +3,6 @@ using System.Reflection;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using HyperCard;
 /// <summary>
 /// One row of the world-boss points reward table, read by column position.
 /// </summary>

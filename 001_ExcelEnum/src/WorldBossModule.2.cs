@@ -7,6 +7,7 @@ using UnityEngine;
 
 public class WorldBossModule : DataModuleBase
 {
+    public static new WorldBossModule Ins => Singleton<WorldBossModule>.Ins;
     #region Variable
 
     private bool mIsOpenGlobalFight;
@@ -684,7 +685,7 @@ public class WorldBossModule : DataModuleBase
 
                 int iTempBuffID = iRes.GetWorldBossStateRes.buffID;
 
-                SystemActivitiesClass _systemActivitiesClass = Singleton<ActivityModule>.Ins.getSystemActivitiesTypeData((ConstValue.SYSTEMACTIVITIES)ExcelEnum.ActivitiesSystemData.activitiesType.WorldBossActivity);
+                SystemActivitiesClass _systemActivitiesClass = Singleton<ActivityModule>.Ins.getSystemActivitiesTypeData((int)eActivityType.WorldBoss);
 
                 if (_systemActivitiesClass != null)
                 {

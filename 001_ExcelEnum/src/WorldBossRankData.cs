@@ -3,7 +3,6 @@ using System.Reflection;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using HyperCard;
 /// <summary>
 /// One row of the world-boss rank tier table. The two texts marked LanguageCheck are translated
 /// outside Traditional Chinese.

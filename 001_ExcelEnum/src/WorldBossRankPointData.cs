@@ -3,7 +3,6 @@ using System.Reflection;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using HyperCard;
 /// <summary>
 /// One row of the rank point table. Every column is an integer.
 /// </summary>

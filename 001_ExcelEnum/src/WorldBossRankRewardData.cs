@@ -3,7 +3,6 @@ using System.Reflection;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using HyperCard;
 /// <summary>
 /// One row of the rank reward table, plus a per-entry claim state that the table does not supply.
 /// </summary>

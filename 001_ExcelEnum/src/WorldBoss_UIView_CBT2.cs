@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using RPSUtility;
-using RPS.RebirthFactory;
-using Data;
-using RPSData;
 using com.teldatia.game.protobuf;
-using NFLib;
 using System;
 using UnityEngine.UI;
 public class WorldBoss_UIView_CBT2 : MainUIBase

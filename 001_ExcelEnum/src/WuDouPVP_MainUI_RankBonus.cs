@@ -1,4 +1,3 @@
-using JsonFx.Json;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -8,6 +8,7 @@ using PreviewBase = PreviewModule.PreviewBase;
 
 public class WuDouPvPNetWorkModule : DataModuleBase
 {
+    public static new WuDouPvPNetWorkModule Ins => Singleton<WuDouPvPNetWorkModule>.Ins;
     #region 介面
     public override void OnDataModuleMessage(params object[] iObjects) { }
 

@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using VALMEMEXUtility;
+using VALMEMEXUtility = RPSUtility;
+using static RPSUtility;
 
 public class WuDouPvP_MainUI : MainUIBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using VALMEMEXUtility;
 
 public class WuDouRankDown_SubUI : SubUIBase 
 {

@@ -1,5 +1,4 @@
 using com.teldatia.game.protobuf;
-using teldatia.game.logic.table;
 using System.Collections.Generic;
 using System;
 

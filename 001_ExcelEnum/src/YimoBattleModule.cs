@@ -1,13 +1,9 @@
-using OnePieceScripts;
 using com.teldatia.game.protobuf;
 using System;
 using System.Collections;
-using Stack_Schema;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using com.teldatia.cartoon.UI;
-using CardFramework.NodeSystem;
 
 public class YimoBattleModule : DataModuleBase
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using teldatia.game.logic.table;
 using com.teldatia.game.protobuf;
 
 public class YimoBossMember

@@ -1,4 +1,3 @@
-using teldatia.game.logic.table;
 
 public class YimoChestMember
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// Entry screen of the boss event: it loads the state, rank and activity data and then builds the

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Linq;
 using System;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// Weekly ranking screen with a ranking tab and a reward tab, plus a countdown to the ranking's

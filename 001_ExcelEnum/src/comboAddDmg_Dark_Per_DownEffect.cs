@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class comboAddDmg_Dark_Per_DownEffect : ActorDoEffect

@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class comboAddDmg_Earth_Per_DownEffect : ActorDoEffect

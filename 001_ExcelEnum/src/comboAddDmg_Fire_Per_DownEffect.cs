@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class comboAddDmg_Fire_Per_DownEffect : ActorDoEffect

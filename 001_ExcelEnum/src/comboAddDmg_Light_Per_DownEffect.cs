@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class comboAddDmg_Light_Per_DownEffect : ActorDoEffect

@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class comboAddDmg_Water_Per_DownEffect : ActorDoEffect

@@ -244,6 +244,8 @@ public enum eOtherSettings
 	Hami_Url = 234,
 	Hami_AppID = 235,
 	Hami_Post = 236,
+	DrawMachineFiveStarDialogMinRank = 237,
+	cashDiamondAdDailyExAmount = AdReward_GetDiamond,
 }
 
 /// <summary>
@@ -257,6 +259,7 @@ public enum eP2TriggerType
 	Timer = 2,
 	DeadCast = 3,
 	Max = 4,
+    UseAwake = CastAwkaeSub,
 }
 
 /// <summary>
@@ -382,12 +385,20 @@ public enum eRear
 	SSR = 23,
 	LR = 24,
 	UR = 25,
+	SP = 26,
 }
 
 public enum eRedDotState
 {
 	Off = 0,
 	On = 1,
+    Hide = Off,
+    Disappear = Off,
+    NoMessageReceive = Off,
+    Show = On,
+    Visible = On,
+    New = On,
+    HaveNewFunc = On,
 }
 
 public enum eRewardState
@@ -443,6 +454,7 @@ public enum eSequenceOrder
 {
 	Up = 0,
 	Down = 1,
+    Ascending = Up,
 }
 
 public enum eSequenceRoleView
@@ -476,6 +488,7 @@ public enum eShowContractType
 	JustShow = 0,
 	NeedAgree = 1,
 	Subscription = 2,
+	FirstLogin = JustShow,
 }
 
 /// <summary>
@@ -506,6 +519,7 @@ public enum eSkillEffectTypeData
 	Awake = 50,
 	Step2 = 9,
 	Spelling = 8,
+	CurseStatus = Spelling,
 	Health50_Per = 5,
 	Health30_Per = 6,
 	Health10_Per = 7,
@@ -915,6 +929,18 @@ public enum eSystemIDData
 	Astrolabe = 53,
 	AstrolabeAssemble = 54,
 	GemCompose = 55,
+    Carnival = Ceremony,
+    NewCarnival = NewbieCeremony,
+    Instance = 56,
+    Glory = 57,
+    HolyLand = 58,
+    ExploreNewArea = 59,
+    TowerActivityEntrance = 60,
+    TowerActivity = 61,
+    TowerActivityWeek = 62,
+    TowerActivityRush = 63,
+    PremiumHand = 64,
+    PremiumHand_SpecialAct = 65,
 }
 
 /// <summary>
@@ -926,6 +952,7 @@ public enum eTargetTeam
 	Them = 1,
 	Both = 2,
 	MAX = 3,
+	None = -1,
 }
 
 public enum eTo

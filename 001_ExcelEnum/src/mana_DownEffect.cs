@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 class mana_DownEffect : ActorDoEffect

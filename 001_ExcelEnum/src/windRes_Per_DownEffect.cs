@@ -1,4 +1,3 @@
-using SkillTable;
 using UnityEngine;
 
 /// <summary>

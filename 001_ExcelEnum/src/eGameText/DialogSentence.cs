@@ -441,6 +441,7 @@ namespace eGameText
         /// As the last member this has the highest value; adding keys after it keeps every existing
         /// number unchanged.
         /// </summary>
-        message_subscription_goto
+        message_subscription_goto,
+        buy_skill_of_double_reward_content, buy_skill_content
     }
 }

@@ -57,5 +57,6 @@ namespace eGameText.UIPhrase
         buyone,//一次購入
         push_gift_package,//推薦優惠禮包
         choiceone,//請選擇禮包種類
+        format_lv_condition, format_vip_condition, tip_reject_current_player_lv, tip_reject_current_vip_lv,
     }
 }

@@ -339,5 +339,7 @@ namespace eGameText.UIPhrase
         format_free,
         user_law,
         privacy_law,
+        format_lv, format_vip, Plus_number_text, Minus_number_text, receive_completed, Percnetage, Value, PercnetageWithPlus, ValueWithPlus,
+        WEAPON_JOB_BONUS_PLUS, WEAPON_JOB_BONUS_MINUS, _118, _19, format_levelin_giftpackaage, format_vip_in_giftpackage,
     }
 }

@@ -99,5 +99,6 @@ namespace eGameText.UIPhrase
         
         // {0} - {1}
         enemy_strength,
+        sweep_need_key, sweep_need, title_key_get_max, title_material_get_max,
     }
 }

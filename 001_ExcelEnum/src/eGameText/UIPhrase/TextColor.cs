@@ -73,6 +73,7 @@ namespace eGameText.UIPhrase
 
 
         Compose_Not_Enough,// 合成消耗
+        Blue2, NonAbColor_Blue,
 
     }
 }

@@ -45,5 +45,6 @@ namespace eGameText.UIPhrase
         one_key_gain_exp,           // 快速選擇角色
         format_gain_exp_nextLv,     // 下一級含有+n經驗
         training_repeated,          // 已被選擇的隊員
+        remain_to_canUse, vip_3_can_use,
     }
 }

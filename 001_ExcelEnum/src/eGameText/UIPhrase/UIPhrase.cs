@@ -279,6 +279,7 @@ namespace eGameText.UIPhrase
         pit_count_promote,
         reset_pit_count,
         alter,
+        tip_bring_more_teammate, tip_click_to_mine,
     }
 
     public enum AreanUI
@@ -581,6 +582,7 @@ namespace eGameText.UIPhrase
         tip_dont_choose_resource,
         tip_resource_not_enough,
         tip_compose_pogram,
+        no_resource_change, no_resource_choose,
     }
 
     public enum CongratulateUI

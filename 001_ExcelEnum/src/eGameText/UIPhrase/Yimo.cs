@@ -39,6 +39,7 @@ namespace eGameText.UIPhrase
 		back_to_fight,
 		get_point,
 		tip_cant_challenge,
-		tip_atk_count_full
+		tip_atk_count_full,
+		point
 	}
 }

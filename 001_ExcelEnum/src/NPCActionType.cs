@@ -1,0 +1,7 @@
+/// <summary>
+/// The NPC's starting action.
+/// </summary>
+public enum NPCActionType
+{
+    idle = 0,
+}

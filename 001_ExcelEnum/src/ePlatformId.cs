@@ -1,0 +1,7 @@
+/// <summary>
+/// Platform ID, the first field of IAPModule.GamePayInfo.
+/// </summary>
+public enum ePlatformId
+{
+    Elbenia = 1,
+}

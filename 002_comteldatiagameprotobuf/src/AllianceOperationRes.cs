@@ -1,0 +1,23 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AllianceOperationRes")]
+    public partial class AllianceOperationRes : global::ProtoBuf.IExtensible
+    {
+        public AllianceOperationRes() {}
+
+        private int _errorCode = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BuyExtraCountRes")]
+    public partial class BuyExtraCountRes : global::ProtoBuf.IExtensible
+    {
+        public BuyExtraCountRes() {}
+
+        private ItemClass _diamondCost = null;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"diamondCost", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public ItemClass diamondCost
+        {
+            get { return _diamondCost; }
+            set { _diamondCost = value; }
+        }
+
+        private int _errorCode = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private ItemClass _nextCost = null;
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"nextCost", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public ItemClass nextCost
+        {
+            get { return _nextCost; }
+            set { _nextCost = value; }
+        }
+
+        private int _remainCount = default(int);
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"remainCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int remainCount
+        {
+            get { return _remainCount; }
+            set { _remainCount = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

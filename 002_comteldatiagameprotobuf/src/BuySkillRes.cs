@@ -1,0 +1,37 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BuySkillRes")]
+    public partial class BuySkillRes : global::ProtoBuf.IExtensible
+    {
+        public BuySkillRes() {}
+
+        private readonly global::System.Collections.Generic.List<GetObjClass> _addList = new global::System.Collections.Generic.List<GetObjClass>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"addList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<GetObjClass> addList
+        {
+            get { return _addList; }
+        }
+
+        private readonly global::System.Collections.Generic.List<GetObjClass> _costList = new global::System.Collections.Generic.List<GetObjClass>();
+        [global::ProtoBuf.ProtoMember(2, Name=@"costList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<GetObjClass> costList
+        {
+            get { return _costList; }
+        }
+
+        private int _errorCode = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ChatPacket")]
+    public partial class ChatPacket : global::ProtoBuf.IExtensible
+    {
+        public ChatPacket() {}
+
+        private int _chatChannel = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"chatChannel", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int chatChannel
+        {
+            get { return _chatChannel; }
+            set { _chatChannel = value; }
+        }
+
+        private ChatMessageClass _message = null;
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"message", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public ChatMessageClass message
+        {
+            get { return _message; }
+            set { _message = value; }
+        }
+
+        private int _targetPlayerID = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"targetPlayerID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int targetPlayerID
+        {
+            get { return _targetPlayerID; }
+            set { _targetPlayerID = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"DonatePacket")]
+    public partial class DonatePacket : global::ProtoBuf.IExtensible
+    {
+        public DonatePacket() {}
+
+        private int _actionType = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"actionType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int actionType
+        {
+            get { return _actionType; }
+            set { _actionType = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GetGrownUpPacket")]
+    public partial class GetGrownUpPacket : global::ProtoBuf.IExtensible
+    {
+        public GetGrownUpPacket() {}
+
+        private int _cashType = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"cashType", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int cashType
+        {
+            get { return _cashType; }
+            set { _cashType = value; }
+        }
+
+        private int _platform = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"platform", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int platform
+        {
+            get { return _platform; }
+            set { _platform = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

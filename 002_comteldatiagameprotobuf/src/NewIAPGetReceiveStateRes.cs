@@ -1,0 +1,48 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"NewIAPGetReceiveStateRes")]
+    public partial class NewIAPGetReceiveStateRes : global::ProtoBuf.IExtensible
+    {
+        public NewIAPGetReceiveStateRes() {}
+
+        private long _endTime = default(long);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long endTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; }
+        }
+
+        private int _errorCode = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private int _nowAmount = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"nowAmount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int nowAmount
+        {
+            get { return _nowAmount; }
+            set { _nowAmount = value; }
+        }
+
+        private readonly global::System.Collections.Generic.List<int> _dcID = new global::System.Collections.Generic.List<int>();
+        [global::ProtoBuf.ProtoMember(4, Name=@"dcID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public global::System.Collections.Generic.List<int> dcID
+        {
+            get { return _dcID; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"OpenIntegralBoxRes")]
+    public partial class OpenIntegralBoxRes : global::ProtoBuf.IExtensible
+    {
+        public OpenIntegralBoxRes() {}
+
+        private ItemClass _diamondCost = null;
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"diamondCost", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public ItemClass diamondCost
+        {
+            get { return _diamondCost; }
+            set { _diamondCost = value; }
+        }
+
+        private int _errorCode = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"errorCode", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int errorCode
+        {
+            get { return _errorCode; }
+            set { _errorCode = value; }
+        }
+
+        private readonly global::System.Collections.Generic.List<GetObjClass> _getList = new global::System.Collections.Generic.List<GetObjClass>();
+        [global::ProtoBuf.ProtoMember(3, Name=@"getList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<GetObjClass> getList
+        {
+            get { return _getList; }
+        }
+
+        private ItemClass _nextCost = null;
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"nextCost", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public ItemClass nextCost
+        {
+            get { return _nextCost; }
+            set { _nextCost = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+namespace com.teldatia.game.protobuf
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PVPDailyRewardClass")]
+    public partial class PVPDailyRewardClass : global::ProtoBuf.IExtensible
+    {
+        public PVPDailyRewardClass() {}
+
+        private int _completedTimes = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"completedTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int completedTimes
+        {
+            get { return _completedTimes; }
+            set { _completedTimes = value; }
+        }
+
+        private int _isGotReward = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"isGotReward", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int isGotReward
+        {
+            get { return _isGotReward; }
+            set { _isGotReward = value; }
+        }
+
+        private int _misID = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"misID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int misID
+        {
+            get { return _misID; }
+            set { _misID = value; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}
