@@ -1271,7 +1271,7 @@ public class AccountInfo_UIView : MainUIBase
                     {
                         Singleton<AccountNetworkModule>.Ins.GiftCode(iExchangeCode, (iGetObj) =>
                         {
-                            Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(iGetObj, Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_loginreward));
+                            Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(iGetObj, Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_loginreward), true);
                         });
                     }
 

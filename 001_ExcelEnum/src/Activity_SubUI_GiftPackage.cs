@@ -268,7 +268,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
         #region Element
         void OnUpdate_RemainDays()
         {
-            SetText(Layout(eMain.Txt_RemainDays), eGameText.UIPhrase.GiftPackageUI.format_remain_days, m_giftPackage.GetRemainDays());
+            ExtendFunction.SetText(Layout(eMain.Txt_RemainDays), eGameText.UIPhrase.GiftPackageUI.format_remain_days, m_giftPackage.GetRemainDays());
         }
 
         void OnSettingPreviewObjIcon()
@@ -307,17 +307,17 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
         {
             this.gameObject.SetActive(true);
 
-            SetText(Layout(eMain.Txt_Name), m_giftPackage.GetName());
+            ExtendFunction.SetText(Layout(eMain.Txt_Name), m_giftPackage.GetName());
 
             // A description equal to the null-data marker hides the text object entirely.
             Layout(eMain.Txt_Description).SetActive(!m_giftPackage.GetDescription().Equals(RPS_Const.NullDataOnSetting.ToString()));
             if (Layout(eMain.Txt_Description).activeSelf)
             {
-                SetText(Layout(eMain.Txt_Description), m_giftPackage.GetDescription());
+                ExtendFunction.SetText(Layout(eMain.Txt_Description), m_giftPackage.GetDescription());
             }
 
-            SetText(GetGO_BtnTxt(eMain.Click_CantBuy),eGameText.UIPhrase.GiftPackageUI.have_been_bought);
-            SetText(GetGO_BtnTxt(eMain.Click_CheckAndBuy),eGameText.UIPhrase.GiftPackageUI.package_content);
+            ExtendFunction.SetText(GetGO_BtnTxt(eMain.Click_CantBuy),eGameText.UIPhrase.GiftPackageUI.have_been_bought);
+            ExtendFunction.SetText(GetGO_BtnTxt(eMain.Click_CheckAndBuy),eGameText.UIPhrase.GiftPackageUI.package_content);
 
             // The banner downloads asynchronously; if the banner root is gone when it arrives, the
             // sprite is destroyed so it is not leaked.
@@ -343,7 +343,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
             {
                 // The same amount is formatted as a level or a VIP requirement depending on the
                 // condition type.
-                SetText(GetGO(Layout(eMain.Group_ReqLv).transform, "Text"), (m_giftPackage.IsVIPConditition() == false)? eGameText.UIPhrase.Global.format_lv 
+                ExtendFunction.SetText(GetGO(Layout(eMain.Group_ReqLv).transform, "Text"), (m_giftPackage.IsVIPConditition() == false)? eGameText.UIPhrase.Global.format_lv 
                                                                                                             : eGameText.UIPhrase.Global.format_vip, m_giftPackage.GetLV_BuyCondition());
 
                 if(m_giftPackage.IsVIPConditition())
@@ -359,8 +359,8 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
             string MoneyType = Iap.GetMoneyTypeToShow(m_giftPackage.GetIdentifier(), GetGameText(eGameText.UIPhrase.Global.JPMoneyUseType), GetGameText(eGameText.UIPhrase.Global.money_type_usd));
             string Price =  Iap.GetPriceToShow(m_giftPackage.GetPrice(),m_giftPackage.GetIdentifier());
 
-            SetText(Layout(eMain.Txt_CurrencyType),  MoneyType);
-            SetText(Layout(eMain.Txt_Price), Price);
+            ExtendFunction.SetText(Layout(eMain.Txt_CurrencyType),  MoneyType);
+            ExtendFunction.SetText(Layout(eMain.Txt_Price), Price);
 
             // Remaining days appear only for packages with an activity time.
             Layout(eMain.Group_RemainDays).SetActive(m_giftPackage.IsExistActivityTime());
@@ -375,7 +375,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
 
         public void OnUpdate_RemainCount()
         {
-            SetText(Layout(eMain.Txt_Count_CanBuy), m_giftPackage.GetTxt_CanBuyCount());
+            ExtendFunction.SetText(Layout(eMain.Txt_Count_CanBuy), m_giftPackage.GetTxt_CanBuyCount());
 
             bool IsCanBuy = m_giftPackage.IsRemainCount_CanBuy();
 

@@ -2520,11 +2520,11 @@ public class Actor : ActorBase
                                             {
                                                 if (actorData.TeamType == eBattleTeam.T_Player)
                                                 {
-                                                    tChildCamera.targetTexture = Singleton<BattleCenter>.Ins.AwakeTipTexture;
+                                                    tChildCamera.targetTexture = (RenderTexture)Singleton<BattleCenter>.Ins.AwakeTipTexture;
                                                 }
                                                 else
                                                 {
-                                                    tChildCamera.targetTexture = Singleton<BattleCenter>.Ins.AwakeTipTexture_Enemy;
+                                                    tChildCamera.targetTexture = (RenderTexture)Singleton<BattleCenter>.Ins.AwakeTipTexture_Enemy;
                                                 }
                                             }
                                         }

@@ -1959,7 +1959,7 @@ public class ActorController : DataModuleBase
     /// A negative iWave means the current wave. When a wave has no enemies stored, the results fall
     /// back to the player array or return null, depending on the branch.
     /// </summary>
-    public Actor[] GetActorsByTeamType(eBattleTeam myTeam, eTargetTeam targetTeam, int iWave = -1)
+    public Actor[] GetActorsByTeamType(eBattleTeam myTeam, eTargetTeam targetTeam = eTargetTeam.Our, int iWave = -1)
     {
         int key = 1;
         bool flag = Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle;
@@ -2105,7 +2105,7 @@ public class ActorController : DataModuleBase
         {
             if (!iTargets[i].IsDead)
             {
-                if (iTargets[i].GetActorState() != EnumActorState.Standby)
+                if (iTargets[i].GetActorState() != eActorState.StandbyFight)
                 {
                     result = false;
                     break;

@@ -2554,7 +2554,7 @@ public class AllianceNetWorkModule : DataModuleBase
             // localized title. int.Parse throws on content that is not numeric.
             if(m_logClz.type.Equals((int)ChatNotifyDataClass.AllianceNotify.InviteAlliance))
             {
-                ItemData inviteItem = Singleton<AllianceModule>.Ins.GetItem_BoxBy(int.Parse(m_logClz.content));
+                Item inviteItem = Singleton<AllianceModule>.Ins.GetItem_BoxBy(int.Parse(m_logClz.content));
                 m_logClz.content = inviteItem.Name;
             }
             else if(m_logClz.type.Equals((int)ChatNotifyDataClass.AllianceNotify.PitPointOut))

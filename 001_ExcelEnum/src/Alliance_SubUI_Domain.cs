@@ -333,7 +333,7 @@ public class Alliance_SubUI_Domain : SubUIBase
         SetClickEvent(eClick.Click_Store, delegate
         {
             Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
-            Singleton<LoadingViewModule>.Ins.Loading(true, iWait: true);
+            Singleton<LoadingViewModule>.Ins.Loading(true);
             Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Store_UIView>("Store_Main", delegate (Store_UIView iUIView)
             {
                 OffLoading();

@@ -278,12 +278,12 @@ public class Alliance_SubUI_Lobby_InfoBase : SubUIBase
                 {
                     // 顯示公告板修改訊息，含「請求」和「取消」事件
                     iBoardView.ShowBoardView(
-                        titleContent: GetGameText(eGameText.UIPhrase.AllianceUI.modify_board),    // "修改公告板"
-                        submitText: GetGameText(eGameText.UIPhrase.AllianceUI.alter),             // "修改"
-                        defaultContent: m_lobbyUI.GetTxt_OnBoard(),                               // 公告板的內容
-                        tipMaxCountText: GetGameText(eGameText.UIPhrase.AllianceUI.text_max_count,          // 文字長度限制
+                        GetGameText(eGameText.UIPhrase.AllianceUI.modify_board),    // "修改公告板"
+                        GetGameText(eGameText.UIPhrase.AllianceUI.alter),             // "修改"
+                        m_lobbyUI.GetTxt_OnBoard(),                               // 公告板的內容
+                        GetGameText(eGameText.UIPhrase.AllianceUI.text_max_count,          // 文字長度限制
                             Singleton<AllianceModule>.Ins.MaxLength_BoardText()), 
-                        submitAction: (string iContent) => // 要修改公告板訊息的內容
+                        (string iContent) => // 要修改公告板訊息的內容
                         {
                             AllianceNetWorkModule.EditReq reqEditAllianceBoard = AllianceNetWorkModule.EditReq.ToBoardReq(iContent);
                             // On response the board text is re-read from the lobby and the edit

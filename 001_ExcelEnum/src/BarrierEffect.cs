@@ -23,7 +23,7 @@ internal class BarrierEffect : ActorDoEffect
         // Advances only in a tutorial, for a barrier cast by a player actor, and when a tutorial
         // object exists.
         if (BattleCenter.Ins.GetIsTurtorial()&& iEffect.FromActor != null
-                && iEffect.FromActor.actorData.TeamType == eTeamType.Player
+                && iEffect.FromActor.actorData.TeamType == eBattleTeam.T_Player
             && BattleCenter.Ins.GetTurtorial() != null)
         {
             BattleCenter.Ins.GetTurtorial().StartTurtoise();

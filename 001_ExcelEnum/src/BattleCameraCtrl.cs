@@ -144,7 +144,7 @@ public class BattleCameraCtrl : MonoBehaviour
         return true;
     }
 
-    public void SkillMaskCtrl(bool iOpen, bool iOpenMainCamera, Actor iTarget, bool iNeedFocus = true, bool iSetNear = false,int iCullingMask = -1)
+    public void SkillMaskCtrl(bool iOpen, bool iOpenMainCamera, Actor iTarget = null, bool iNeedFocus = true, bool iSetNear = false,int iCullingMask = -1)
     {
         // Any running shake is stopped whenever the skill view changes.
         if (mCameraShack != null)

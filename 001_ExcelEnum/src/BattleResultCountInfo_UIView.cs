@@ -473,13 +473,13 @@ public class BattleResultCountInfo_UIView : MainUIBase
             if (iRoleMainIcon == null)
                 return;
 
-            iRoleMainIcon.SetIconType_Role(bShowInfoBtn: false);
+            iRoleMainIcon.SetIconType_Role();
 
-            // Parents the icon under HeroRoot without resetting its local position.
-            Utility.AddChild(iRoleMainIcon.gameObject, m_hero_Icon, bIsReSetVector3: false);
+            // Parents the icon under HeroRoot.
+            Utility.AddChild(iRoleMainIcon.gameObject, m_hero_Icon);
 
             setWaitIconChangeTime(_iGobj, _iBtnType, _iBattlePowerList);
-        }, bIsShowPresent: false);
+        });
     }
 
     /// <summary>
@@ -796,7 +796,7 @@ public class BattleResultCountInfo_UIView : MainUIBase
     public override void OnEscKeyCalled()
     {
         Singleton<SoundModule>.Ins.PlaySE("02_ClickBack");
-        this.OnUIDismiss(action: () =>
+        this.OnUIDismiss(() =>
             {
                 this.DesrtoyUIView_MySelf();
             });

@@ -390,7 +390,7 @@ public class BattleResultModule : DataModuleBase
                         int lv = playerInfo.lv;
                         stageID = Singleton<StageModule>.Ins.nowSection.sectionID;
 
-                        Singleton<RecommendModule>.Ins.OnPassSection(Singleton<StageModule>.Ins.nowSection);
+                        Singleton<RecommendModule>.Ins.OnPassSection(Singleton<StageModule>.Ins.nowSection, 1);
                         if (res.FightingResultRes.newSections.Count > 0)
                         {
                             Dictionary<string, object> evt = new Dictionary<string, object>();
@@ -496,7 +496,7 @@ public class BattleResultModule : DataModuleBase
                             Singleton<StageModule>.Ins.DailyCount++;
                             if (_specialSectionData != null)
                             {
-                                Singleton<StageModule>.Ins.AddDailyFinishTimes(_specialSectionData.areaID.areaID);
+                                Singleton<StageModule>.Ins.AddDailyFinishTimes(_specialSectionData.areaID.areaID, 1);
                             }
                             Singleton<StageModule>.Ins.IsNeedUpdateDaily = true;
                         }

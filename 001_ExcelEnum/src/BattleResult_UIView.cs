@@ -303,9 +303,9 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             StartCoroutine(RoleIconUIUpdate(_roleMain));
         }
 
-        EnumConverter.eWorldGameType _type = (EnumConverter.eWorldGameType)Singleton<BattleCenter>.Ins.thisBattleType;
+        eBattleType _type = (eBattleType)Singleton<BattleCenter>.Ins.thisBattleType;
 
-        if (_type == EnumConverter.eWorldGameType.PVE)
+        if (_type == eBattleType.PVE)
         {
             // The auto-battle countdown runs only for PVE club story and club material areas. When
             // it ends, it acts as a Replay click.
@@ -660,7 +660,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
 
             Utility.AddChild(iRoleMainIcon.gameObject, _heroPic);
 
-        }, iqureUI: false);
+        });
     }
 
     private void ResultBtnClick(bool iBtnStatus, int iIndex)

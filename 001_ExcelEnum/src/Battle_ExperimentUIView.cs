@@ -353,7 +353,7 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
         {
             int vipLevel = Singleton<PlayerModule>.Ins.vip;
 
-            if (vipLevel >= Battle_BaseUIView.VipLimit_Auto)
+            if (vipLevel >= VipLimit_Auto)
             {
                 m_Other_Btns[(int)OtherBtn.Btn_AutoFight].gameObject.SetActive(true);
                 m_Other_Btns[(int)OtherBtn.Btn_AutoOn].gameObject.SetActive(GetBC().AutoFight);
@@ -533,20 +533,20 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
             case OtherBtn.Btn_AutoFight:
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
                 // Tool battles skip the premium check.
-                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !GetBC().IsTool())
+                if (Singleton<PlayerModule>.Ins.vip < VipLimit_Auto && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
-                        Battle_BaseUIView.VipLimit_Auto.ToString()));
+                        VipLimit_Auto.ToString()));
                     return;
                 }
                 Event_AutoFight(true);
                 break;
             case OtherBtn.Btn_AutoOn:
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
-                if (Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_Auto && !GetBC().IsTool())
+                if (Singleton<PlayerModule>.Ins.vip < VipLimit_Auto && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
-                        Battle_BaseUIView.VipLimit_Auto.ToString()));
+                        VipLimit_Auto.ToString()));
                     return;
                 }
                 Event_AutoFight(false);
@@ -557,15 +557,15 @@ public class Battle_ExperimentUIView : Battle_BaseUIView
                 Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
 				
                 // The X1 button leads to X2, so it is gated by the X2 level, not by an X1 level.
-                if (iIndex == (int)OtherBtn.Btn_X1Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X2 && !GetBC().IsTool())
+                if (iIndex == (int)OtherBtn.Btn_X1Speed && Singleton<PlayerModule>.Ins.vip < VipLimit_X2 && !GetBC().IsTool())
                 {
                     HintViewMessge(string.Format(GetGameText(eGameText.DialogSentence.message_vip_not_enough_lv),
-                        Battle_BaseUIView.VipLimit_X2.ToString()));
+                        VipLimit_X2.ToString()));
                     return;
                 }
                 // Below the X4 level, a click on the X2 button is handled as the X4 button, so the
                 // cycle skips X4 and goes straight back to X1.
-                if (iIndex == (int)OtherBtn.Btn_X2Speed && Singleton<PlayerModule>.Ins.vip < Battle_BaseUIView.VipLimit_X4 && !GetBC().IsTool())
+                if (iIndex == (int)OtherBtn.Btn_X2Speed && Singleton<PlayerModule>.Ins.vip < VipLimit_X4 && !GetBC().IsTool())
                 {
                     iIndex = (int)OtherBtn.Btn_X4Speed;
                 }

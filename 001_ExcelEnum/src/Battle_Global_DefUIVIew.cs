@@ -166,7 +166,7 @@ public class Battle_Global_DefUIVIew : Battle_BaseUIView
         // These flags are set before base.InitBase, which may rely on them.
         SetNeedEliteBar(false);
         this.SetEnemyIsNeedHud(false);
-        base.InitBase();
+        base.InitBase(null);
         // Settings are stored scaled by 10000, e.g. 15000 becomes 1.5f. These reads overwrite the
         // field defaults, so the defaults only apply before InitBase runs.
         this.mGameSpeed1 = this.GetBC().GetBattleSettingValue(eBattleSettingsData.BattleRunSpeedX1) / 10000.0f;

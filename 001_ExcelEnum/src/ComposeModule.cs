@@ -78,4 +78,12 @@ public class ComposeModule : DataModuleBase
     {
         return GetLanrerel_ComposeReviewBy(ieComposeType).Any(iReview => iReview.IsRedDot());
     }
+
+    /// <summary>
+    /// True when any page has the red dot.
+    /// </summary>
+    public bool IsRedDot()
+    {
+        return Enum.GetValues(typeof(eComposeType)).Cast<eComposeType>().Any(IsRedDotBy);
+    }
 }

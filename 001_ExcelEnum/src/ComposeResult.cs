@@ -65,6 +65,11 @@ public sealed class ComposeResult : ComposeReview
         return m_composeSetting.IsComposeEquip();
     }
 
+    public bool IsItem()
+    {
+        return m_composeSetting.ResultSetting.IsData<ItemData>();
+    }
+
     public int GetCount_ResultObj()
     {
         return this.ToReview().Count();

@@ -339,6 +339,9 @@ public class CostumeModule : DataModuleBase
         }
     }
 
+    /// <summary> CheckRoleCustomeType's answers: 1 new (sales types 1 and 3), 2 on sale. </summary>
+    public static class RoleCustomeType { public const int New = 1, Sale = 2; }
+
     /// <summary>
     /// 判斷該名角色是否擁有指定類型的時裝
     /// </summary>

@@ -89,7 +89,8 @@ public static class SkillEnum
         awake = 7,      //覚醒技能
         awakeSub = 8,   //覚醒サブ技能
         /// <summary>
-        /// Keep MAX last so it always equals the number of entries from normalAtk to awakeSub.
+        /// Keep MAX after awakeSub so it always equals the number of entries from normalAtk to awakeSub;
+        /// the other names after it only repeat earlier values.
         /// </summary>
         [UnityEngine.HideInInspector]
         MAX,

@@ -507,11 +507,11 @@ public class DepositMain_UIView : SubUIBase, IActivitySubUI
         if (iGoToIap)
         {
             // Forced loading blocks input until the shop UI has been created.
-            Singleton<LoadingViewModule>.Ins.Loading(_isDim: true, _isForce: true);
+            Singleton<LoadingViewModule>.Ins.Loading(true);
             Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<IAPStore_UIView>("Gift_Main",
                        (iap) =>
                        {
-                           Singleton<LoadingViewModule>.Ins.Loading(_isDim: false, _isForce: false);
+                           Singleton<LoadingViewModule>.Ins.Loading(false);
                        });
         }
         else
@@ -520,7 +520,7 @@ public class DepositMain_UIView : SubUIBase, IActivitySubUI
             // sent back via the activity main view.
             if (Singleton<ActivityModule>.Ins.getActivityOpenOrClose((int)m_eDepositType))
             {
-                Singleton<LoadingViewModule>.Ins.Loading(_isDim: true, _isForce: false);
+                Singleton<LoadingViewModule>.Ins.Loading(true);
                 m_depositModule.RequestReceiveGiftPacket(m_eDepositType, iDcID, () =>
                 {
                     UpdateBtn();
@@ -535,7 +535,7 @@ public class DepositMain_UIView : SubUIBase, IActivitySubUI
                         }
                     }
                 },
-                () => { Singleton<LoadingViewModule>.Ins.Loading(_isDim: false, _isForce: false); });
+                () => { Singleton<LoadingViewModule>.Ins.Loading(false); });
             }
             else
             {

@@ -247,7 +247,7 @@ public class DrawCard_New2UIView : MainUIBase {
                         );
                     }
                     else if (iItem.ItemDataSetting.useType == 6) {
-                        RoleInfo tmpRoleInfo = iItem.ToRoleInfo();
+                        RoleInfoData tmpRoleInfo = iItem.ToRoleInfo();
                         RoleMain tmpBringIdleRole = Singleton<RoleMainModule>.Ins.GetRoleByInfoID(tmpRoleInfo.roleID);
                         OpenReviewRoleLibraryUIView(tmpBringIdleRole, () => { });
                     }

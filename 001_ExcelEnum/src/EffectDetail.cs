@@ -204,7 +204,7 @@ class Special_DmgEffect : ActorDoEffect
                         bool CanDoExtraEffect = true;
                         for (int k = 0; k < iEffect.skillEffect.extraEffect.Length; k++)
                         {
-                            BSkillEffectModel tempExtraEffect = iEffect.skillEffect.extraEffect[k];
+                            SkillEffect tempExtraEffect = iEffect.skillEffect.extraEffect[k];
 
                             if (tempExtraEffect == null
                                 || tempExtraEffect.effectType == null

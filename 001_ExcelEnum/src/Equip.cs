@@ -123,7 +123,7 @@ public class Equip : BagGoods
         (int iEquipID)
     {
         m_EquipDataSetting = m_settingModule.GetSettingsObj_ByPrimaryKey<EquipData>
-            (EquipData.equipID, iEquipID);
+            (ExcelEnum.EquipData.equipID, iEquipID);
     }
 
     private List<EquipEnhanceData> Lanrerel_EnhanceData {
@@ -140,7 +140,7 @@ public class Equip : BagGoods
     private void SetEquipEnhanceSetting()
     {
         m_lanrerel_EnhanceData = m_settingModule.GetSettingsList_ByKey<List<EquipEnhanceData>>(
-            EquipEnhanceData.equipTier, EquipDataSetting.equipTier, true);
+            ExcelEnum.EquipEnhanceData.equipTier, EquipDataSetting.equipTier, true);
         // Sorted by required player level, so the list index is treated as the enhance level by
         // GetImproveLv and the Get...LvEnhanceData helpers.
         m_lanrerel_EnhanceData.Sort((x, y) => { return x.playerLvRequire.CompareTo(y.playerLvRequire); });
@@ -168,7 +168,7 @@ public class Equip : BagGoods
             if (m_lanrerel_BreakdownData == null)
             {
                 m_lanrerel_BreakdownData = m_settingModule.GetSettingsList_ByKey<List<EquipBreakPowderData>>(
-                    EquipBreakPowderData.equipTier, EquipDataSetting.equipTier, true);
+                    ExcelEnum.EquipBreakPowderData.equipTier, EquipDataSetting.equipTier, true);
                 // Sorted by enhnLV so ToBreakdownAmount can index by equipLV - 1.
                 m_lanrerel_BreakdownData.Sort((x, y) => { return x.enhnLV.CompareTo(y.enhnLV); });
             }
@@ -578,7 +578,7 @@ public class Equip : BagGoods
                 // Keeps only star-up rows matching quality, tier, attribute and this armor part. A
                 // row that lists the same part twice is added twice.
                 m_lanrerel_starUpSetting  = new List<EquipStarUpData>(20);
-                List<EquipStarUpData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipStarUpData>>(EquipStarUpData.equipQuality, (int)eQuality, true);
+                List<EquipStarUpData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipStarUpData>>(ExcelEnum.EquipStarUpData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
                 _Lanrerel_Source = _Lanrerel_Source.Where((iStarUpData) => iStarUpData.equipTier == _equipTier && iStarUpData.attributeType.equipAttributeTypeID == AttributeID).ToList();
                 foreach(var _setting in _Lanrerel_Source)
@@ -601,7 +601,7 @@ public class Equip : BagGoods
             {
                 m_lanrerel_BreakdownSetting = new List<EquipBreakOreData>(20);
                 List<EquipBreakOreData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipBreakOreData>>
-                    (EquipBreakOreData.equipQuality, (int)eQuality, true);
+                    (ExcelEnum.EquipBreakOreData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
                 _Lanrerel_Source = _Lanrerel_Source.Where((iBreakdownData) => iBreakdownData.equipTier == _equipTier && iBreakdownData.attributeType.equipAttributeTypeID == AttributeID).ToList();
                 foreach (var _setting in _Lanrerel_Source)

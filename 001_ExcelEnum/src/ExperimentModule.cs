@@ -305,7 +305,7 @@ public class ExperimentModule : DataModuleBase
     public List<ExperimentSectionData> GetAllExperimentSectionDataByGroup(int GroupID)
     {
         List<ExperimentSectionData> iAllExperimentSectionData = new List<ExperimentSectionData>();
-        iAllExperimentSectionData.AddRange(Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<ExperimentSectionData>>(ExperimentSectionData.sectionGroup, GroupID, true));
+        iAllExperimentSectionData.AddRange(Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<ExperimentSectionData>>(ExcelEnum.ExperimentSectionData.sectionGroup, GroupID, true));
         if (iAllExperimentSectionData.Count == 0)
         {
             Debug.LogError("GroupID : " + GroupID + ",找不到資料!");
@@ -314,7 +314,7 @@ public class ExperimentModule : DataModuleBase
     }
     public ExperimentSectionData GetExperimentSectionData(int iSectionID)
     {
-        ExperimentSectionData iExperimentSectionData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentSectionData>(ExperimentSectionData.experimentSectionID, iSectionID);
+        ExperimentSectionData iExperimentSectionData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentSectionData>(ExcelEnum.ExperimentSectionData.experimentSectionID, iSectionID);
         if (iExperimentSectionData == null)
         {
             Debug.LogError("ExperimentSectionID : " + iSectionID + ",找不到表相關資料,請洽相關企劃");
@@ -323,7 +323,7 @@ public class ExperimentModule : DataModuleBase
     }
     public ExperimentLineupData GetExperimentLineupData(int iID)
     {
-        ExperimentLineupData iExperimentLineupData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentLineupData>(ExperimentLineupData.experimentLineupID, iID);
+        ExperimentLineupData iExperimentLineupData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentLineupData>(ExcelEnum.ExperimentLineupData.experimentLineupID, iID);
         if (iExperimentLineupData == null)
         {
             Debug.LogError("ExperimentLineupData.ExperimentLineupID : " + iID + ",找不到表相關資料,請洽相關企劃");
@@ -332,7 +332,7 @@ public class ExperimentModule : DataModuleBase
     }
     public ExperimentBuffData GetExperimentBuffData(int iID)
     {
-        ExperimentBuffData iExperimentBuffData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentBuffData>(ExperimentBuffData.experimentBuffID, iID);
+        ExperimentBuffData iExperimentBuffData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExperimentBuffData>(ExcelEnum.ExperimentBuffData.experimentBuffID, iID);
         if (iExperimentBuffData == null)
         {
             Debug.LogError("ExperimentBuffData.ExperimentBuffID : " + iID + ",找不到表相關資料,請洽相關企劃");

@@ -535,7 +535,7 @@ public class Experiment_Editor_UIView : EditTeamUIView_Base
 
         if (_buffData != null)
         {
-            Skill tempBuffData = new Skill(_buffData.buff);
+            Skill tempBuffData = new Skill(_buffData.buff, 1, 0, SkillEnum.eSkillType.active);
             GetGO(TitleGruopGO.transform, "SkillDescText").GetComponent<UnityEngine.UI.Text>().text = tempBuffData.SkillData.N_Get_SkillDes(tempBuffData);
         }
         else

@@ -382,7 +382,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         // A section without buff data shows empty description text.
         if (iExperimentBuffData != null)
         {
-            Skill iSkill = new Skill(iExperimentBuffData.buff, 1);
+            Skill iSkill = new Skill(iExperimentBuffData.buff, 1, 0, SkillEnum.eSkillType.active);
             iBuffText = iSkill.SkillData.N_Get_SkillDes(iSkill);
         }
 

@@ -46,6 +46,19 @@ public static class ExtendFunction
 		return resultComp;
 	}
 
+	public static GameObject GetGO(this Transform iRootTransform, string iGameObjectName)
+	{
+		return iRootTransform.GetGOs(iGameObjectName)[0];
+	}
+	public static GameObject[] GetGOs(this Transform iRootTransform, params string[] iGameObjectNameOrPathArray)
+	{
+		return Utility.GetGOs(new System.Collections.Hashtable(), iRootTransform, iGameObjectNameOrPathArray);
+	}
+	public static UnityEngine.UI.Text GetText(this GameObject iTargetGObj)
+	{
+		return iTargetGObj.GetComponent<UnityEngine.UI.Text>();
+	}
+
 	public static void SetText(this GameObject iTargetGObj, string iStr)
 	{
 		var txtCom = iTargetGObj.GetComponent<UnityEngine.UI.Text>();

@@ -260,7 +260,7 @@ public class FriendNetWorkModule : DataModuleBase
             m_friendOperationPacket = new FriendOperationPacket() { actionType = (int)ieFunType, playerID = iRequestFriend.Player_ID };
         }
 
-        public OperateFuncData(OperateFuncData.eFuntionType ieFunType, int iFriendID)
+        public OperateFuncData(OperateFuncData.eFuntionType ieFunType, int iFriendID = 0)
         {
             m_requestFriend = new FriendAdapter(new FriendClass() { playerID = iFriendID });
             m_friendOperationPacket = new FriendOperationPacket() { actionType = (int)ieFunType, playerID = iFriendID };

@@ -89,7 +89,7 @@ public class Gem : BagGoods
             {
                 // IDs of 0 or less get a blank settings object rather than a table lookup.
                 m_gemSetting = TypeID > 0 ?
-                    Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<GemTypeData>(GemTypeData.gemTypeID, TypeID) :
+                    Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<GemTypeData>(ExcelEnum.GemTypeData.gemTypeID, TypeID) :
                     new GemTypeData();
             }
             return m_gemSetting;

@@ -510,7 +510,7 @@ public class GlobalMainUIModule : DataModuleBase
 						if (Singleton<ExperimentModule>.Ins.ExperimentAutoReward == 1)
 						{
 							string topHeadText = Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_experiment_auto_pass_reward);
-							Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(Singleton<ExperimentModule>.Ins.AllAutoReward[0], topHeadText, false, null, null, GlobalUIModule.eCongratutualType.CongratutualGet, false, string.Empty, animationWhenChatheadIsIconOfPlayerHead: false);
+							Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(Singleton<ExperimentModule>.Ins.AllAutoReward[0], topHeadText, false, null, null, GlobalUIModule.eCongratutualType.CongratutualGet, false, string.Empty);
 							Singleton<ExperimentModule>.Ins.ExperimentAutoReward = 0;
 						}
 						Singleton<TeachingModule>.Ins.CheckTeachingPoint_And_Trigger(890000008, null);

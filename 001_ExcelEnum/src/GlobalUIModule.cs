@@ -32,7 +32,7 @@ public sealed class GlobalUIModule : DataModuleBase
         Max,
     }
     ////////////////////////// Common Use
-    public void CongratulationGetSomeThing_Frame(GetObjClass iGetObjClass , bool iSetToDataModule,   System.Action iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack = null, List<bool> iLanrerel_ItemFrameHighlight = null ,
+    public void CongratulationGetSomeThing_Frame(GetObjClass iGetObjClass , bool iSetToDataModule = false,   System.Action iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack = null, List<bool> iLanrerel_ItemFrameHighlight = null ,
     eCongratutualType iType = eCongratutualType.CongratutualGet , bool  iIsShowGacha= false , string iGachaTip= "" ,bool iIsFBshare = false)
     {
         CongratulationGetSomeThing_Frame(iGetObjClass , string.Empty ,  iSetToDataModule , iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack ,iLanrerel_ItemFrameHighlight , iType, iIsShowGacha , iGachaTip ,iIsFBshare );
@@ -366,7 +366,7 @@ public sealed class GlobalUIModule : DataModuleBase
             } ,iClickOKCallBack , iCancelCallBack );
         });
     }
-    public void OneBtnOK_TextDialogWithIconList(string iTextTitle, string iTextContent, GetObjClass iGetObjClass, System.Action iClickOKCallBack )
+    public void OneBtnOK_TextDialogWithIconList(string iTextTitle, string iTextContent, GetObjClass iGetObjClass, System.Action iClickOKCallBack = null )
     {
         Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(true);
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_TextDialogWithIconList_UIView>("Global_TextDialogWithIconList", (iPreviewView) =>
@@ -462,7 +462,7 @@ public sealed class GlobalUIModule : DataModuleBase
             }
         });
     }
-    public void TwoBtnOKorNot_TextDialog(string iTextTitle, string iTextContent, System.Action iOkBtnClickCallBack, System.Action iCancelBtnCommand )
+    public void TwoBtnOKorNot_TextDialog(string iTextTitle, string iTextContent, System.Action iOkBtnClickCallBack, System.Action iCancelBtnCommand = null )
     {
         TwoBtnOKorNot_TextDialog_full(false, iTextTitle, iTextContent, string.Empty, string.Empty, iOkBtnClickCallBack, iCancelBtnCommand);
     }
@@ -489,7 +489,7 @@ public sealed class GlobalUIModule : DataModuleBase
     /// iReturnUIView gets the created view after its content is set, so a caller can change it
     /// further.
     /// </summary>
-    public void TwoBtnOKorNot_MessageWithDiamond_TextDialog(string iTextTitle, string iTextContent, int iDiamond, System.Action iClickOKCallBack, System.Action iClickCancelCallBack, System.Action<Global_TextDialog_UIView> iReturnUIView = null)
+    public void TwoBtnOKorNot_MessageWithDiamond_TextDialog(string iTextTitle, string iTextContent, int iDiamond, System.Action iClickOKCallBack, System.Action iClickCancelCallBack = null, System.Action<Global_TextDialog_UIView> iReturnUIView = null)
     {
         Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(true);
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_TextDialog_UIView>("Global_TextDialog", (iTextView) =>

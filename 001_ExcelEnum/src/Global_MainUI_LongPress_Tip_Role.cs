@@ -190,10 +190,10 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         Layout(eMain.Group_CGandModel).SetActive(false);
         Layout(eMain.Group_Story).SetActive(false);
 
-        SetText(Layout(eMain.Txt_Title), eGameText.UIPhrase.RoleLibraryUI.title);
-        SetText(Layout_RoleAbility("Power_Title"), eGameText.UIPhrase.Ranking.battle_force);
-        SetText(Layout_RoleAbility("Rarity_Title"), eGameText.UIPhrase.CharacterGrowth.rarity);
-        SetText(Layout_RoleBase("Quality_Text"), eGameText.UIPhrase.CharacterGrowth.rank);
+        ExtendFunction.SetText(Layout(eMain.Txt_Title), eGameText.UIPhrase.RoleLibraryUI.title);
+        ExtendFunction.SetText(Layout_RoleAbility("Power_Title"), eGameText.UIPhrase.Ranking.battle_force);
+        ExtendFunction.SetText(Layout_RoleAbility("Rarity_Title"), eGameText.UIPhrase.CharacterGrowth.rarity);
+        ExtendFunction.SetText(Layout_RoleBase("Quality_Text"), eGameText.UIPhrase.CharacterGrowth.rank);
 
         // The render-texture camera is created asynchronously. m_RTCameraComp and m_RTCameraGroup
         // stay null until this callback runs, and model placement relies on them.
@@ -277,7 +277,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
     private void OnClick_InteractionWithRole()
     {
-        var _interaction = GetorAddComponent<InteractionWithRole>(Layout(eMain.Group_InteractionWithRole));
+        var _interaction = ExtendFunction.GetorAddComponent<InteractionWithRole>(Layout(eMain.Group_InteractionWithRole));
         _interaction.Interaction(m_cacheRole3DModel);
     }
 
@@ -303,22 +303,22 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
     public void OnClick_IntoFateEquipWindow(RoleDestiny iDestiny)
     {
-        GetorAddComponent<FateEquipWindow>(Layout(eMain.Root_FateEquipWindow)).OpenWindow(iDestiny);
+        ExtendFunction.GetorAddComponent<FateEquipWindow>(Layout(eMain.Root_FateEquipWindow)).OpenWindow(iDestiny);
     }
 
     private void OnSettingRoleQualityChange()
     {
-        SetText(Layout_RoleBase("Hero_NameText"), GetRole().Name_byQuality);
+        ExtendFunction.SetText(Layout_RoleBase("Hero_NameText"), GetRole().Name_byQuality);
         Layout_RoleBase("Hero_JobText").SetActive(!string.IsNullOrEmpty(GetRole().Title));
-        SetText(Layout_RoleBase("Hero_JobText"), GetRole().Title);
+        ExtendFunction.SetText(Layout_RoleBase("Hero_JobText"), GetRole().Title);
 
         var _curQuality = GetRole().GetCurrentQuality();
-        SetText(Layout_RoleBase("CurrentQualityLv_Text"), _curQuality.ToString());
+        ExtendFunction.SetText(Layout_RoleBase("CurrentQualityLv_Text"), _curQuality.ToString());
 
-        SetText(Layout_RoleAbility("Power_Text"),BattleValueInterFace.GetRolesPower(GetRole()).ToString());
-        GetorAddComponent<SimpleIcon>(Layout_RoleAbility("Rarity")).SetIcon(GetRole().QualificationSetting.ui_AssetId);
+        ExtendFunction.SetText(Layout_RoleAbility("Power_Text"),BattleValueInterFace.GetRolesPower(GetRole()).ToString());
+        ExtendFunction.GetorAddComponent<SimpleIcon>(Layout_RoleAbility("Rarity")).SetIcon(GetRole().QualificationSetting.ui_AssetId);
         
-        SetText(Layout(eMain.Txt_Tip_ClickChangeModel), eGameText.UIPhrase.RoleLibraryUI.dress_vocation, _curQuality);
+        ExtendFunction.SetText(Layout(eMain.Txt_Tip_ClickChangeModel), eGameText.UIPhrase.RoleLibraryUI.dress_vocation, _curQuality);
 
         m_skillElmtCtrler.SetDateToElement(new List<Skill>(GetRole().GetUpgardeSkills()));
 
@@ -360,9 +360,9 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
     {
         var _infoSetting = GetRole().InfoSetting;
 
-        SetText(Layout_RoleBase("Race_Text"),_infoSetting.race);
-        SetText(Layout_RoleBase("Strong_Text"), GetRole().SpecialBattleType);
-        SetText(Layout_RoleBase("Hero_SmallNameText"), _infoSetting.qualityState);
+        ExtendFunction.SetText(Layout_RoleBase("Race_Text"),_infoSetting.race);
+        ExtendFunction.SetText(Layout_RoleBase("Strong_Text"), GetRole().SpecialBattleType);
+        ExtendFunction.SetText(Layout_RoleBase("Hero_SmallNameText"), _infoSetting.qualityState);
 
         Layout_RoleBase("IconRoot_attackType").AddComponent<SimpleIcon>().SetIcon(_infoSetting.GetAtkIconID());
         Layout_RoleBase("IconRoot_Sex").AddComponent<SimpleIcon>().SetIcon(RPSUtility.Convert.ToElementTypeAsset( GetRole()));
@@ -385,7 +385,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         Layout(eMain.Txt_Name_CV).SetActive(!_infoSetting.cvState.Equals(RPS_Const.NullDataOnSetting.ToString()));
         if (Layout(eMain.Txt_Name_CV).activeSelf)
         {
-            SetText(Layout(eMain.Txt_Name_CV), eGameText.UIPhrase.CharacterGrowth.cv, _infoSetting.cvState);
+            ExtendFunction.SetText(Layout(eMain.Txt_Name_CV), eGameText.UIPhrase.CharacterGrowth.cv, _infoSetting.cvState);
         }
         
         var _role = GetRoleWithShred();
@@ -399,7 +399,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         // When the required amount is negative (maxed), the text shows the max label, but the bar
         // still divides by that negative amount. For example, 5 / -1 gives a width of -5.
         Layout_RoleAbility("SoulShard_Exp").AddComponent<ImgBarContorller>().SetWidthBy((float)_current / _completion);
-        SetText(Layout_RoleAbility("SoulShardNum_Text"), _promateMaterial);
+        ExtendFunction.SetText(Layout_RoleAbility("SoulShardNum_Text"), _promateMaterial);
 
         var _starLv = _isOwnedRole ? GetRole().StarLv : _infoSetting.initialStar;
         var _nor_childCount = Layout(eMain.Group_Star).transform.childCount;
@@ -423,16 +423,16 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         var _abilityQuality = GetRole().GetRadarValue();
         _radarImg.Set5Value(_abilityQuality.Top, _abilityQuality.RightUp, _abilityQuality.LeftUp, _abilityQuality.LeftDown, _abilityQuality.RightDown);
 
-        SetText(Layout_RoleAbility("HP_Rtext"), _jobData.jobFeatureProperty1);
-        SetText(Layout_RoleAbility("HP_Title"), _jobData.jobFeatureProperty1);
-        SetText(Layout_RoleAbility("DMG_Rtext"), _jobData.jobFeatureProperty2);
-        SetText(Layout_RoleAbility("DMG_Title"), _jobData.jobFeatureProperty2);
-        SetText(Layout_RoleAbility("PDEF_Rtext"), _jobData.jobFeatureProperty3);
-        SetText(Layout_RoleAbility("pDef_Title"), _jobData.jobFeatureProperty3);
-        SetText(Layout_RoleAbility("MDEF_Rtext"), _jobData.jobFeatureProperty4);
-        SetText(Layout_RoleAbility("mDef_Title"), _jobData.jobFeatureProperty4);
-        SetText(Layout_RoleAbility("ATK_Rtext"), _jobData.jobFeatureProperty5);
-        SetText(Layout_RoleAbility("ATK_Title"), _jobData.jobFeatureProperty5);
+        ExtendFunction.SetText(Layout_RoleAbility("HP_Rtext"), _jobData.jobFeatureProperty1);
+        ExtendFunction.SetText(Layout_RoleAbility("HP_Title"), _jobData.jobFeatureProperty1);
+        ExtendFunction.SetText(Layout_RoleAbility("DMG_Rtext"), _jobData.jobFeatureProperty2);
+        ExtendFunction.SetText(Layout_RoleAbility("DMG_Title"), _jobData.jobFeatureProperty2);
+        ExtendFunction.SetText(Layout_RoleAbility("PDEF_Rtext"), _jobData.jobFeatureProperty3);
+        ExtendFunction.SetText(Layout_RoleAbility("pDef_Title"), _jobData.jobFeatureProperty3);
+        ExtendFunction.SetText(Layout_RoleAbility("MDEF_Rtext"), _jobData.jobFeatureProperty4);
+        ExtendFunction.SetText(Layout_RoleAbility("mDef_Title"), _jobData.jobFeatureProperty4);
+        ExtendFunction.SetText(Layout_RoleAbility("ATK_Rtext"), _jobData.jobFeatureProperty5);
+        ExtendFunction.SetText(Layout_RoleAbility("ATK_Title"), _jobData.jobFeatureProperty5);
 
         InstantiateScroeObjFor("HP", _abilityQuality.AbQuality_1);
         InstantiateScroeObjFor("DMG", _abilityQuality.AbQuality_2);
@@ -449,7 +449,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
     private void OnSettingRoleInteraction()
     {
-        var _interaction = GetorAddComponent<InteractionWithRole>(Layout(eMain.Group_InteractionWithRole));
+        var _interaction = ExtendFunction.GetorAddComponent<InteractionWithRole>(Layout(eMain.Group_InteractionWithRole));
         _interaction.SetRole(this.GetRole());
 
         Layout(eMain.Click_Interaction).SetActive(_interaction.IsExistDialog());
@@ -475,7 +475,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
     private void InstantiateScroeObjFor(string iUIName, int iRadarSettingValue)
     {
         var _scoreRoot = GetGO(Layout_RoleAbility(iUIName).transform, "Score_root");
-        GetorAddComponent<SimpleIcon>(_scoreRoot).SetIcon(RPSUtility.Convert.ToAbilityQualityColor(iRadarSettingValue));
+        ExtendFunction.GetorAddComponent<SimpleIcon>(_scoreRoot).SetIcon(RPSUtility.Convert.ToAbilityQualityColor(iRadarSettingValue));
     }
 
     /// <summary>
@@ -712,12 +712,12 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
         private void Start()
         {
-            SetText(GetGO(Layout(eFate.Lock).transform, "close_Text"), eGameText.UIPhrase.CharacterGrowth.not_open);
+            ExtendFunction.SetText(GetGO(Layout(eFate.Lock).transform, "close_Text"), eGameText.UIPhrase.CharacterGrowth.not_open);
 
             //裝備狀態
-            SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_BeEquipped"), eGameText.UIPhrase.CharacterGrowth.equiping);
-            SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_CanEquip"), eGameText.UIPhrase.CharacterGrowth.can_eq);
-            SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_More"), eGameText.UIPhrase.CharacterGrowth.more);
+            ExtendFunction.SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_BeEquipped"), eGameText.UIPhrase.CharacterGrowth.equiping);
+            ExtendFunction.SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_CanEquip"), eGameText.UIPhrase.CharacterGrowth.can_eq);
+            ExtendFunction.SetText(GetGO(Layout(eFate.Group_EqState).transform, "Text_More"), eGameText.UIPhrase.CharacterGrowth.more);
         }
 
         #endregion
@@ -852,7 +852,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
         private void SetTxtFateBy(eGameText.UIPhrase.CharacterGrowth ieGameTxt)
         {
-            SetText(Layout(eFate.TxtFateType), ieGameTxt);
+            ExtendFunction.SetText(Layout(eFate.TxtFateType), ieGameTxt);
         }
 
         private RoleMain GetRole()
@@ -865,8 +865,8 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
             m_destiny = iDestiny;
 
             OnSettingRoleIcon(eFate.RootRole, new RoleMainWithShred(GetRole()));
-            SetText(Layout(eFate.TxtContent), m_destiny.GetTxt_DestinyContent());
-            SetText(Layout(eFate.TxtName), m_destiny.Name);
+            ExtendFunction.SetText(Layout(eFate.TxtContent), m_destiny.GetTxt_DestinyContent());
+            ExtendFunction.SetText(Layout(eFate.TxtName), m_destiny.Name);
             OnSettingState();
 
             int _fateLength = 0;

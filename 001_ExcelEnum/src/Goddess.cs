@@ -34,7 +34,7 @@ public class Goddess
 		if (m_GoddessSettings == null)
 		{
             m_GoddessSettings = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<GoddessData>
-				(GoddessData.goddessID, iGoddessID);
+				(ExcelEnum.GoddessData.goddessID, iGoddessID);
             if ( m_GoddessSettings == null)
             {
                 Debug.LogError("GoddessData物件的欄位GoddessSetting是null, " + " equipID = " + iGoddessID);

@@ -31,7 +31,7 @@ public class GoddessNetWorkModule : DataModuleBase
                 }
                 // Input stays locked until a response arrives, and every response code then
                 // releases it below.
-                Singleton<LoadingViewModule>.Ins.Loading(isLock: true);
+                Singleton<LoadingViewModule>.Ins.Loading(true);
                 Singleton<NetWorkModule>.Ins.SendPacket(_packet, Res =>
                 {
                         switch (Res.SummonGoddessRes.errorCode)
@@ -68,15 +68,15 @@ public class GoddessNetWorkModule : DataModuleBase
                                         iCallBack();
                                         break;
                         }
-                        Singleton<LoadingViewModule>.Ins.Loading(isLock: false);
-                }, isVirtual: false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false);
+                }, false);
         }
         /// <summary>提升女神經驗</summary>
         public void UpGoddessExp(eGoddessExpType iGEAType, Action<List<int>> iCallBack)
         {
                 UpGoddessExpPacket _packet = new UpGoddessExpPacket();
                 _packet.actionType = (int)iGEAType;
-                Singleton<LoadingViewModule>.Ins.Loading(isLock: true);
+                Singleton<LoadingViewModule>.Ins.Loading(true);
                 Singleton<NetWorkModule>.Ins.SendPacket(_packet, Res =>
                 {
                         switch (Res.UpGoddessExpRes.errorCode)
@@ -108,14 +108,14 @@ public class GoddessNetWorkModule : DataModuleBase
                                         }
                                         break;
                         }
-                        Singleton<LoadingViewModule>.Ins.Loading(isLock: false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false);
                 }, false);
         }
         /// <summary>提升女神親密度</summary>
         public void UpGoddesMood(Action iCallBack)
         {
                 UpGoddessMoodPacket _packet = new UpGoddessMoodPacket();
-                Singleton<LoadingViewModule>.Ins.Loading(isLock: true);
+                Singleton<LoadingViewModule>.Ins.Loading(true);
                 Singleton<NetWorkModule>.Ins.SendPacket(_packet, Res =>
                 {
                         switch (Res.UpGoddessMoodRes.errorCode)
@@ -142,14 +142,14 @@ public class GoddessNetWorkModule : DataModuleBase
                                         iCallBack();
                                         break;
                         }
-                        Singleton<LoadingViewModule>.Ins.Loading(isLock: false);
+                        Singleton<LoadingViewModule>.Ins.Loading(false);
                 }, false);
         }
 
         public void GetGoddessExp(Action _afterGetPacket)
         {
                 GetGoddessExpPacket _packet = new GetGoddessExpPacket();
-                Singleton<LoadingViewModule>.Ins.Loading(isLock: true);
+                Singleton<LoadingViewModule>.Ins.Loading(true);
                 Singleton<NetWorkModule>.Ins.SendPacket(_packet, Res =>
                 {
                         // The level sent by the server is not used; level is recomputed from exp.

@@ -344,7 +344,7 @@ public sealed class Home_UIView : MainUIBase
                 GetGameText(eGameText.DialogSentence.message_close_game),
                 GetGameText(eGameText.DialogSentence.btn_ok),
                 GetGameText(eGameText.DialogSentence.btn_cancel),
-                () => Application.Quit());
+                () => Application.Quit(), null);
         }
     }
 

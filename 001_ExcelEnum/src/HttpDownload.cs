@@ -56,7 +56,10 @@ public class HttpDownload
             string tPath = Path.Combine(m_SaveFolder, m_FileName);
             long tStart = (m_IsResume && File.Exists(tPath)) ? new FileInfo(tPath).Length : 0;
 
-            using (HttpRequestMessage tRequest = new HttpRequestMessage(HttpMethod.Get, m_Url))
+            // GAME_HOST (environment): when set, the URL's host is replaced by it (scheme, port and path kept).
+            string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
+            string tUrl = string.IsNullOrEmpty(tGameHost) ? m_Url : new UriBuilder(m_Url) { Host = tGameHost }.Uri.AbsoluteUri;
+            using (HttpRequestMessage tRequest = new HttpRequestMessage(HttpMethod.Get, tUrl))
             {
                 if (tStart > 0)
                 {

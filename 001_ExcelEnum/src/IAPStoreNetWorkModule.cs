@@ -557,19 +557,19 @@ public class IAPStoreNetWorkModule : DataModuleBase
             // Binding means restarting the game with a custom login choice. Cancelling runs the
             // replay callback only on a deferred replay.
             case eBuyIAPProductResErrorCode.bindAccount:
-                Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog_full(isAutoClose: false, title: Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.title_system), content: Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_subscription_not_bind),
-                    strCancelBtn: Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.Cancel_text), strOkBtn: Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Iap.go_bind), okAction: () =>
+                Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog_full(false, Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.title_system), Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_subscription_not_bind),
+                    Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.Cancel_text), Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Iap.go_bind), () =>
                     {
-                        Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(title: Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.title_system), content: Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.login_bind_facebook),
-                            okAction: () =>
+                        Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.title_system), Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.login_bind_facebook),
+                            () =>
                             {
                                 GameProgressModule.Last_ReLoginKind = eAccountType.CustomSelect;
                                 Singleton<GameProgressModule>.Ins.ReStartGame();
                             },
-                            notAction: () =>
+                            () =>
                             {
                             });
-                    }, notAction: iIsIapCall ? iUpdateUiCallBack : () =>
+                    }, iIsIapCall ? iUpdateUiCallBack : () =>
                     {
                     });
                 break;

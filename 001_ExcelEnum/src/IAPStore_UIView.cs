@@ -529,7 +529,7 @@ public class IAPStore_UIView : MainUIBase {
                 if (m_IAPModule.OnActivityStates(_cashItemClz.serialID))
                 {
                     RefillActiveDataClass _refillActiveData = m_IAPModule.GetRefillActiveData(_cashItemClz.refillActiveID);
-                    Item _rewardItem = new Item(_refillActiveData.rewardItemChangeID);
+                    Item _rewardItem = new Item(_refillActiveData.rewardItemChangeID, _refillActiveData.rewardItemAmount);
 
                     // When the gift item has no settings data, the whole method returns. Rows
                     // after this one keep their existing icons.

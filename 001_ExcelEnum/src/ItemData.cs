@@ -8,7 +8,6 @@ public class ItemData
 	public int itemID;
 	[LanguageCheck(LanguageCheckAttribute.LanguageType._language)]
 	public string name;
-	public string Name { get { return name; } }
 	[LanguageCheck(LanguageCheckAttribute.LanguageType._language)]
 	public string itemDescription;
 	public sbyte useType;

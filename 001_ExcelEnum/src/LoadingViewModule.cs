@@ -66,7 +66,7 @@ public sealed class LoadingViewModule : DataModuleBase
     }
 
     //  直接讀取 (根背景透明度)
-    public void Loading(bool iShow, bool iIsAllBalck = false)
+    public void Loading(bool iShow = true, bool iIsAllBalck = false)
     {
         Debug.Log("呼叫Loading：" + iShow + (iIsAllBalck ? "(背景全黑)" : string.Empty));
         // 如果已在目前的狀態，就不做呼叫UI
@@ -79,7 +79,7 @@ public sealed class LoadingViewModule : DataModuleBase
     }
 
     // Tip 讀取 (背景一定是黑色)
-    public void TipLoading(bool iShow, int iCondition = -1)
+    public void TipLoading(bool iShow = true, int iCondition = -1)
     {
         Debug.Log("呼叫TipLoading：" + iShow + "  背景一定全黑");
         // 如果已在目前的狀態，就不做呼叫UI
@@ -101,7 +101,7 @@ public sealed class LoadingViewModule : DataModuleBase
     /// Each flagged overlay ignores repeated calls with the same state, so show and hide are
     /// idempotent, not counted: one false closes it no matter how many callers asked to show it.
     /// </summary>
-    public void AlphaLoading(bool iShow)
+    public void AlphaLoading(bool iShow = true)
     {
         Debug.Log("呼叫AlphaLoading：" + iShow);
 

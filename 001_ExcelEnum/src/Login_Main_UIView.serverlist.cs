@@ -430,7 +430,7 @@ public class Login_Main_serverlist_UIView : MainUIBase {
         } else {
 
             Singleton<TrackingModule>.Ins.TrackNormalEvent(TrackingModule.EnumPartyTrack.Login);
-            Singleton<TrackingModule>.Ins.TrackNormalFbEvent(TrackingModule.EnumFacebookEvent.EVENT_NAME_LOGIN);
+            Singleton<TrackingModule>.Ins.TrackNormalFbEvent(TrackingModule.EnumFacebookEvent.EVENT_NAME_LOGIN, null);
 
             Singleton<GameProgressModule>.Ins.LastLoginGameServerID = m_WantToUseServer.serverID;
 

@@ -168,7 +168,7 @@ public class NetWorkModule : DataModuleBase
         });
     }
 
-    public void SendPacket(object iSubPacket, Action<RootPacket> iServer_CallBack, bool iUseVirtualServer = false)
+    public void SendPacket(object iSubPacket, Action<RootPacket> iServer_CallBack = null, bool iUseVirtualServer = false)
     {
         int _CurrentSendRequestID;
         string _CurrentPacketClassName;

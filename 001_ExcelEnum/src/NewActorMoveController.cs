@@ -303,7 +303,7 @@ public class NewActorMoveController : MonoBehaviour
         MoveToTarget();
     }
 
-    public void Stop(Actor iActor)
+    public void Stop(Actor iActor = null)
     {
         if (!CheckCanMove())
         {

@@ -112,7 +112,7 @@ public class PlayerIcon : IconBase {
 			break;
 		case ePlayerIconType.SOCIAL_PIC:
 			switch (iIconClass.accType) {
-			case (int)eAuth_Type.Facebook:
+			case (int)eAccountType.FaceBook:
 				if (iIconClass.socialOpenId.Trim()!=string.Empty) {
 					// Rehides the level badge along with the marks, because the Facebook picture
 					// carries no level display.

@@ -720,7 +720,7 @@ public class PvPNetWorkModule : DataModuleBase
             // The defend team is created from the server team only when it does not exist yet. An
             // existing local team is kept as it is, and its power becomes the defend power.
             if (!Singleton<TeamModule>.Ins.IsTeamExist(TeamType.PVE6)) Singleton<TeamModule>.Ins.
-                                                                                                AddPVETeam(TeamID, TeamRoleSID);
+                                                                                                AddPVETeam(TeamID, TeamRoleSID, 0);
             _mPvPHomeClz.myTeamPower_Defend = Singleton<TeamModule>.Ins.GetFightPowerBy(TeamType.PVE6);
         }
 

@@ -136,7 +136,7 @@ public class PvP_MainUI : MainUIBase
             {
                 iRoleModel.AddChild(GetGO(m_group_RTCamera.transform, "hero_root"));
                 UIInitEnd();
-            }, isLoadTempCache: false);
+            });
         });
     }
 

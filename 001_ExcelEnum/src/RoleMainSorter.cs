@@ -86,9 +86,9 @@ internal class SortRole_QualificationWeighted : IComparer<RoleMain>
     private int GetRolePower(RoleMain iRole)
     {
         int iOriginalPower = BattleValueInterFace.GetRolesPower(iRole);
-        if (iRole.eRear >= eRoleRare.SP)
+        if (iRole.eRear >= eRear.SP)
             iOriginalPower = Mathf.FloorToInt(iOriginalPower * 2.3f);
-        else if (iRole.eRear >= eRoleRare.SR)
+        else if (iRole.eRear >= eRear.SR)
             iOriginalPower = Mathf.FloorToInt(iOriginalPower * 1.5f);
 
         return iOriginalPower;

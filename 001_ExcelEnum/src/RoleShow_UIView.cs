@@ -111,7 +111,7 @@ public class RoleShow_UIView : MainUIBase {
 		m_PrefabCreatorModule = Singleton<UIPrefabCreatorModule>.Ins;
 		m_RoleCreatorModule = Singleton<RolePrefabCreatorModule>.Ins;
 		// Built after m_showAnimator is assigned, since the controller needs that Animator.
-		m_animaCtrler = new UISpace.AnimatorController(m_showAnimator, "CgIn");
+		m_animaCtrler = new UISpace.AnimatorController(m_showAnimator, new string[] { "CgIn" });
 
 		//set status setting, addComponent
 		Layout(eMain.all).SetActive(false);

@@ -466,7 +466,7 @@ public class SectionReady_OB : MainUIBase
                                 Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(GetGameText(eGameText.DialogSentence.title_reset_item), _Content, new List<ManyBtnInfo>
                                 {
                                     ManyBtnInfo.CreateCancel(),
-                                    ManyBtnInfo.CreateDiamond(ResetExtraRefreshLimitItem, cost: _cost),
+                                    ManyBtnInfo.CreateDiamond(ResetExtraRefreshLimitItem, _cost),
                                     ManyBtnInfo.CreateAdReward(
                                         !mSectionInfo[(int)eSectionInfo.Img_Ad].activeSelf,
                                         OnClick_RequestAdsReward, eGameText.UIPhrase.Global.format_free, Singleton<AdModule>.Ins.GetStr_RemainAndLimit(eGameText.UIPhrase.Global.reset,eAdReward.StageDrpos)),

@@ -212,7 +212,7 @@ public class SettingsModule : SettingsModuleBase
 
     /// <summary>以指定欄位關聯，有可能取得對應到的多筆資料
     /// </summary>
-    public T GetSettingsList_ByKey<T>(System.Enum iExcelFieldEnum, System.Object iKeyValue, bool iIsNullLog = true) where T : class, new()
+    public T GetSettingsList_ByKey<T>(System.Enum iExcelFieldEnum, System.Object iKeyValue, bool isLogExcelNameWhenIsNull = true) where T : class, new()
     {
 
         Type _typeTarget = typeof(T);
@@ -234,7 +234,7 @@ public class SettingsModule : SettingsModuleBase
             return null;
         }
 
-        return GetSettingsList_ByKey<T>(iExcelFieldEnum.ToString(), iKeyValue, iIsNullLog);
+        return GetSettingsList_ByKey<T>(iExcelFieldEnum.ToString(), iKeyValue, isLogExcelNameWhenIsNull);
     }
 
     /// <summary>以指定欄位關聯，有可能取得對應到的多筆資料

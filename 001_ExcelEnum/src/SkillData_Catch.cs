@@ -636,7 +636,7 @@ public class SkillData_Catch
     /// <summary>
     /// 強制重取
     /// </summary>
-    public string N_Get_SkillDes(Skill iSkill, RoleMain iRole, bool iIsSimple = true)
+    public string N_Get_SkillDes(Skill iSkill, RoleMain iRole = null, bool iIsSimple = true)
     {
         SkillEffect[] skillEffect = N_SkillDataDescCheck(iSkill);
         if (skillEffect == null)

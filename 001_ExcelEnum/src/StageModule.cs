@@ -2547,7 +2547,7 @@ public class StageModule : DataModuleBase
 
         _packet.sectionIDs.AddRange(_needGetSectionIDs);
 
-        Singleton<NetWorkModule>.Ins.SendPacket<GetSectionLimitItemAmount>(_packet, delegate (RootPacket iResPackt)
+        Singleton<NetWorkModule>.Ins.SendPacket(_packet, delegate (RootPacket iResPackt)
         {
             int _errorCode = iResPackt.GetSectionLimitItemAmountRes.errorCode;
 

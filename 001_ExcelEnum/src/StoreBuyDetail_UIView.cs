@@ -131,9 +131,9 @@ public class StoreBuyDetail_UIView : MainUIBase
         }
 
         #region 購買&離開 按鈕
-        m_scrollRectObj[(int)eScrollRectContent.cancelBtn].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(true, OnDestroyClick, "-1");
+        m_scrollRectObj[(int)eScrollRectContent.cancelBtn].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(1, OnDestroyClick, "-1");
         ExtendFunction.SetText(GetGO(m_scrollRectObj[(int)eScrollRectContent.cancelBtn].transform, "Text"), eGameText.UIPhrase.Global.Cancel_text);
-        m_scrollRectObj[(int)eScrollRectContent.buyBtn].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(true, OnBuyClick, "-1");
+        m_scrollRectObj[(int)eScrollRectContent.buyBtn].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(1, OnBuyClick, "-1");
         ExtendFunction.SetText(GetGO("Tilte"), eGameText.UIPhrase.Global.buy);
         #endregion
     }

@@ -383,7 +383,7 @@ public class StoreContent_UIView : MainUIBase
 					updateNowBuyCount(iStore);
 				}, delegate
 				{
-					Singleton<LoadingViewModule>.Ins.Loading(iBool: false);
+					Singleton<LoadingViewModule>.Ins.Loading(false);
 				});
 			});
 		}
@@ -402,7 +402,7 @@ public class StoreContent_UIView : MainUIBase
 			Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<StoreBuyDetail_UIView>("Store_MessageBox", delegate(StoreBuyDetail_UIView sd)
 			{
 				m_canPressBtn = false;
-				Singleton<LoadingViewModule>.Ins.Loading(iBool: false);
+				Singleton<LoadingViewModule>.Ins.Loading(false);
 			}, iStore, this);
 		}
 	}

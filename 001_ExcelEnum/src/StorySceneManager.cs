@@ -278,7 +278,7 @@ public class StorySceneManager : SubUIBase
     {
         HOTween.To(m_img_Backgroud, WHITE_LIGHT_ANIM_LENGTH, new TweenParms()
                                                         .Prop("color", Color.white)
-                                                        .Ease(EaseType.EaseInQuad));
+                                                        .Ease(Holoville.HOTween.EaseType.EaseInQuad));
         yield return new WaitForSeconds(WHITE_LIGHT_ANIM_LENGTH);
         AnimEnd();
     }
@@ -287,7 +287,7 @@ public class StorySceneManager : SubUIBase
     {
         HOTween.To(m_img_Backgroud, DARKEN_ANIM_LENGTH, new TweenParms()
                                                         .Prop("color", darkenColor)
-                                                        .Ease(EaseType.EaseInQuad));
+                                                        .Ease(Holoville.HOTween.EaseType.EaseInQuad));
         yield return new WaitForSeconds(DARKEN_ANIM_LENGTH);
         AnimEnd();
     }

@@ -71,7 +71,7 @@ public class StoryScreenManager : SubUIBase
         // 開遮罩
         HOTween.To(m_img_Mask, MASK_FADE_IN_ANIM_LENGTH, new TweenParms()
                                                         .Prop("color", m_color_EndMask)
-                                                        .Ease(EaseType.EaseInQuad));
+                                                        .Ease(Holoville.HOTween.EaseType.EaseInQuad));
 
         // The callback runs after the fixed wait, not on tween completion, so both lengths must
         // stay equal.

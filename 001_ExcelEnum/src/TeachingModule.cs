@@ -672,7 +672,7 @@ public sealed class TeachingModule : DataModuleBase
 			ClientTeachingLogPacket clientTeachingLogPacket = new ClientTeachingLogPacket();
 			clientTeachingLogPacket.teachingActionID = teachingAction_ID;
 			clientTeachingLogPacket.teachingTriggerCheckID = teachingTriggerCheck_ID;
-			Singleton<NetWorkModule>.Ins.SendPacket(clientTeachingLogPacket, null, iShowMask: false);
+			Singleton<NetWorkModule>.Ins.SendPacket(clientTeachingLogPacket, null);
 		}
 		else if (iCompleteCallBack != null)
 		{
@@ -1051,7 +1051,7 @@ public sealed class TeachingModule : DataModuleBase
 			ClientTeachingLogPacket clientTeachingLogPacket = new ClientTeachingLogPacket();
 			clientTeachingLogPacket.teachingActionID = m_CurrentTeachingListALL[0].teachingAction_ID;
 			clientTeachingLogPacket.teachingTriggerCheckID = m_CurrentTeachingListALL[0].teachingTriggerCheck_ID;
-			Singleton<NetWorkModule>.Ins.SendPacket(clientTeachingLogPacket, null, iShowMask: false);
+			Singleton<NetWorkModule>.Ins.SendPacket(clientTeachingLogPacket, null);
 			if (!m_CurrentTeachingListALL[0].repeatable)
 			{
 				ShowAllRecord();
@@ -1184,7 +1184,7 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			if (GetTempSkipTeachingIDCount(GetCurrentTeachingID()) < 1)
 			{
-				Singleton<SystemDialogModule>.Ins.ShowSystemDialogUIView(iShowMask: false, Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.btn_re_login), Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_teaching_login), delegate
+				Singleton<SystemDialogModule>.Ins.ShowSystemDialogUIView(false, Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.btn_re_login), Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_teaching_login), delegate
 				{
 					ReSetTempSkipTime();
 					SetOnSkipFingerRoot(iSwitch: true);
@@ -1305,7 +1305,7 @@ public sealed class TeachingModule : DataModuleBase
 				{
 					UnityEngine.Object.Destroy(_go);
 				}
-			}, iIsLogExcelNameWhenIsNull: false);
+			});
 		}
 		if ((bool)m_CurrentTeachingFingerRootOnScreen)
 		{
@@ -1320,7 +1320,7 @@ public sealed class TeachingModule : DataModuleBase
 				{
 					UnityEngine.Object.Destroy(_go);
 				}
-			}, iIsLogExcelNameWhenIsNull: false);
+			});
 		}
 		// The dialogue figure is created only when both the root and the text exist. The error is
 		// logged whenever either one is missing.
@@ -1347,7 +1347,7 @@ public sealed class TeachingModule : DataModuleBase
 			{
 				UnityEngine.Object.Destroy(_go);
 			}
-		}, iIsLogExcelNameWhenIsNull: false);
+		});
 	}
 
 	private IEnumerator WaittingForTipReFresh(GameObject iCret, GameObject iTouchedGameObj)

@@ -63,7 +63,9 @@ public class TeldatiaTcpClient
             try
             {
                 m_TcpClient = new TcpClient();
-                m_TcpClient.Connect(iIp, iPort);
+                // GAME_HOST (environment): when set, the socket goes to that host instead, on the same port.
+                string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
+                m_TcpClient.Connect(string.IsNullOrEmpty(tGameHost) ? iIp : tGameHost, iPort);
                 Stream tStream = m_TcpClient.GetStream();
                 if (m_IsUseSSL)
                 {

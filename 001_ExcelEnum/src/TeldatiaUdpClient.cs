@@ -26,7 +26,9 @@ public class TeldatiaUdpClient
         try
         {
             m_UdpClient = new UdpClient();
-            m_UdpClient.Connect(iIp, iPort);
+            // GAME_HOST (environment): when set, the datagrams go to that host instead, on the same port.
+            string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
+            m_UdpClient.Connect(string.IsNullOrEmpty(tGameHost) ? iIp : tGameHost, iPort);
             isConnect = true;
         }
         catch (Exception e)

@@ -52,7 +52,7 @@ public abstract class UIViewBase : MonoBehaviour
         return rTempGo[0];
     }
 
-    protected GameObject[] GetGOs(string[] iGameObjectNameOrPathArray)
+    protected GameObject[] GetGOs(params string[] iGameObjectNameOrPathArray)
     {
         return GetGOs(transform, iGameObjectNameOrPathArray);
     }
@@ -93,7 +93,7 @@ public abstract class UIViewBase : MonoBehaviour
     /// All lookups share mFindedCache, so a name resolved once under one root can be answered from
     /// the cache later.
     /// </summary>
-    public GameObject[] GetGOs(Transform iRootTransform, string[] iGameObjectNameOrPathArray)
+    public GameObject[] GetGOs(Transform iRootTransform, params string[] iGameObjectNameOrPathArray)
     {
         return Utility.GetGOs(mFindedCache, iRootTransform, iGameObjectNameOrPathArray);
     }

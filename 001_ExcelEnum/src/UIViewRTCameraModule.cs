@@ -47,7 +47,7 @@ public sealed class UIViewRTCameraModule : DataModuleBase
 
     }
 
-    public void SetRTCameraByName(string iName, bool iStatus)
+    public void SetRTCameraByName(string iName, bool iStatus = true)
     {
         if (m_UIView_RTCamera_Root != null)
         {

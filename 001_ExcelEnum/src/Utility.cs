@@ -253,7 +253,7 @@ public static class Utility {
         }
     }
 
-    public static void AddChild_OnlyMe(GameObject iChild, GameObject iRoot) {
+    public static void AddChild_OnlyMe(this GameObject iChild, GameObject iRoot) {
         for (int i = 0; i < iRoot.transform.childCount; i++) {
             GameObject curGO = iRoot.transform.GetChild(i).gameObject;
             if (curGO != iChild) {
@@ -270,7 +270,7 @@ public static class Utility {
     /// </summary>
     /// <param name="iChild"></param>
     /// <param name="iRoot"></param>
-    public static void AddChild(GameObject iChild, GameObject iRoot, bool iToFirstOneChild = false) {
+    public static void AddChild(this GameObject iChild, GameObject iRoot, bool iToFirstOneChild = false) {
         AddChild_Stretch(iChild, iRoot, false, iToFirstOneChild);
     }
 
@@ -309,7 +309,7 @@ public static class Utility {
     /// </summary>
     /// <param name="iChild"></param>
     /// <param name="iRoot"></param>
-    public static void AddChild_Stretch(GameObject iChild, GameObject iRoot, bool iEnableStretch = true, bool iToFirstOneChild = false) {
+    public static void AddChild_Stretch(this GameObject iChild, GameObject iRoot, bool iEnableStretch = true, bool iToFirstOneChild = false) {
         if (iRoot == null) {
             Debug.LogError("Utility腳本中AddChild的方法，傳入的 GameObject iRoot 已經是Null，Child名稱：" + iChild.name);
             return;

@@ -123,7 +123,7 @@ public class VIPGrownUp_UIView : SubUIBase, IActivitySubUI
         // claims every reward.
         if (!Singleton<GrownUpModule>.Ins.IsAlreadyBuy)
         {
-            Singleton<GrownUpModule>.Ins.OpenGrownUpBanner();
+            Singleton<GrownUpModule>.Ins.OpenGrownUpBanner(null);
         }
         else
         {

@@ -465,7 +465,7 @@ public class VipModule : DataModuleBase
         if (RPS_ProjectSettings.isVersion_JpOnlyJ)
         {
             var _itemModule = Singleton<ItemModule>.Ins;
-            UpdateData _diamond = _itemModule.GetItem(200000001);
+            Item _diamond = _itemModule.GetItem(200000001);
             int _DiamondAmount = _diamond.amount;
 
             if (iItemID == 200000001 && _DiamondAmount >= iUseItemCount && iUseItemCount > 0)

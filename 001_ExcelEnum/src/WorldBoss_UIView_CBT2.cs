@@ -323,12 +323,12 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
         m_ReturnBtnGO.GetComponent<ReturnBtnScript>().AddInfoBtnEvent(() =>
         {
             #region 創建規則說明
-            Singleton<LoadingViewModule>.Ins.Loading(isOpen: true, isComplex: false);
+            Singleton<LoadingViewModule>.Ins.Loading(true);
 
             Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_Rule>("Global_MainUI_Rule", (iUIView) =>
             {
                 iUIView.ShowRuleView(GetGameText(eGameText.UIPhrase.PvPUI.rule_introduction), GetGameText(eGameText.GuideSentence.rule_WB));
-                Singleton<LoadingViewModule>.Ins.Loading(isOpen: false, isComplex: false);
+                Singleton<LoadingViewModule>.Ins.Loading(false);
             });
             #endregion
         },"-1");
@@ -681,7 +681,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                 }
                 else
                 {
-                    Singleton<LoadingViewModule>.Ins.Loading(isOpen: false);
+                    Singleton<LoadingViewModule>.Ins.Loading(false);
                 }
 
                 // Set last so Update does not read data before every field has been filled.
@@ -711,7 +711,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                 iRoleMainIcon.SetIconType_Role();
                 Utility.AddChild_OnlyMe(iRoleMainIcon.gameObject, mplayerInfo[(int)ePlayerInfo.M_FBIcon_root]);
                 mplayerInfo[(int)ePlayerInfo.M_FBIcon_root].SetActive(true);
-            }, useLeaderSkill: false, isBig: true);
+            });
         }
     }
 
@@ -856,7 +856,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                     // does not add icons.
                     if (mSpecialRankInfo[iType].RoleMainIcon != null)
                     {
-                        mSpecialRankInfo[iType].RoleMainIcon.InitRoleMainIcon(mRoleMain);
+                        mSpecialRankInfo[iType].RoleMainIcon.InitRoleMainIcon(mRoleMain, null);
                     }
                     else
                     {
@@ -869,7 +869,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
 
                             iRoleMainIcon.SetIconType_Role();
                             Utility.AddChild(iRoleMainIcon.gameObject, mSpecialRankInfo[iType].InfoGos[(int)eSpecialRankInfo.FBIcon_root]);
-                        }, useLeaderSkill: false, isBig: true);
+                        });
                     }
                 }
             }
@@ -1163,7 +1163,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                 Singleton<LoadingViewModule>.Ins.Loading(true, true);
                 Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Store_UIView>("Store_Main", (sw) =>
                 {
-                    Singleton<LoadingViewModule>.Ins.Loading(isOpen: false);
+                    Singleton<LoadingViewModule>.Ins.Loading(false);
                 }, eStoreSettingsData.WorldBossStore);
 
                 break;
@@ -1284,7 +1284,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                             SetMyHeroIcon();
                         });
                     });
-                    Singleton<LoadingViewModule>.Ins.Loading(isOpen: false);
+                    Singleton<LoadingViewModule>.Ins.Loading(false);
                 });
 
                 break;

@@ -5,10 +5,10 @@ namespace com.teldatia.game.protobuf
     {
         public AlliancePitRes() {}
 
-        private int _endTime = default(int);
+        private long _endTime = default(long);
         [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue(default(int))]
-        public int endTime
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long endTime
         {
             get { return _endTime; }
             set { _endTime = value; }

@@ -5,37 +5,37 @@ namespace com.teldatia.game.protobuf
     {
         public GetColiseumCountRes() {}
 
-        private string _pvp_Count = "";
-        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"pvp_Count", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [global::System.ComponentModel.DefaultValue("")]
-        public string pvp_Count
+        private int _pvp_Count = default(int);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"pvp_Count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int pvp_Count
         {
             get { return _pvp_Count; }
             set { _pvp_Count = value; }
         }
 
-        private string _wb_Count = "";
-        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"wb_Count", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [global::System.ComponentModel.DefaultValue("")]
-        public string wb_Count
+        private int _wb_Count = default(int);
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"wb_Count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int wb_Count
         {
             get { return _wb_Count; }
             set { _wb_Count = value; }
         }
 
-        private string _wudou_Count = "";
-        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"wudou_Count", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [global::System.ComponentModel.DefaultValue("")]
-        public string wudou_Count
+        private int _wudou_Count = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"wudou_Count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int wudou_Count
         {
             get { return _wudou_Count; }
             set { _wudou_Count = value; }
         }
 
-        private string _yimo_Count = "";
-        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"yimo_Count", DataFormat = global::ProtoBuf.DataFormat.Default)]
-        [global::System.ComponentModel.DefaultValue("")]
-        public string yimo_Count
+        private int _yimo_Count = default(int);
+        [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"yimo_Count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int yimo_Count
         {
             get { return _yimo_Count; }
             set { _yimo_Count = value; }

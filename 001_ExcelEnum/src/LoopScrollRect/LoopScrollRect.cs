@@ -22,6 +22,8 @@ namespace UnityEngine.UI
         public bool vertical;
         /// <summary>Called with a cell and its data index whenever a cell is shown for an item.</summary>
         public Action<Transform, int> ItemDisplayAction;
+        /// <summary>Called with the normalized scroll position (as ScrollRect's: y 1 at the top, x 0 at the left) when it changes.</summary>
+        public ScrollRect.ScrollRectEvent onValueChanged = new ScrollRect.ScrollRectEvent();
 
         protected int directionSign = 0;
         /// <summary>Spacing between cells along the scroll axis.</summary>
@@ -33,6 +35,8 @@ namespace UnityEngine.UI
         readonly List<RectTransform> cells = new List<RectTransform>();
         readonly List<float> cellSizes = new List<float>();
         float contentSize;
+        Vector2 prevPosition;
+        float prevContentSize;
 
         protected abstract float GetSize(RectTransform item);
         protected abstract float GetDimension(Vector2 vector);
@@ -56,6 +60,15 @@ namespace UnityEngine.UI
             itemTypeStart = itemTypeEnd = Mathf.Clamp(offset, 0, Math.Max(totalCount, 0));
             if (content != null)
                 content.anchoredPosition = Vector2.zero;
+            UpdateBounds();
+        }
+
+        /// <summary>Returns every cell to the pool and shows them again from the current first item, keeping the scroll offset;
+        /// totalCount may have changed.</summary>
+        public void RefillCells_Current()
+        {
+            ReturnAllCells();
+            itemTypeStart = itemTypeEnd = Mathf.Clamp(itemTypeStart, 0, Math.Max(totalCount, 0));
             UpdateBounds();
         }
 
@@ -87,6 +100,21 @@ namespace UnityEngine.UI
         protected virtual void LateUpdate()
         {
             UpdateBounds();
+            if (content == null || (content.anchoredPosition == prevPosition && contentSize == prevContentSize))
+                return;
+            prevPosition = content.anchoredPosition;
+            prevContentSize = contentSize;
+            Bounds view = GetViewBounds(), bounds = GetContentBounds();
+            onValueChanged.Invoke(new Vector2(Normalized(view.min.x - bounds.min.x, bounds.size.x - view.size.x),
+                                              Normalized(view.min.y - bounds.min.y, bounds.size.y - view.size.y)));
+        }
+
+        /// <summary>How far the hidden part of the content is scrolled past (0 to 1); all or nothing when nothing is hidden.</summary>
+        static float Normalized(float offset, float hidden)
+        {
+            if (Mathf.Abs(hidden) < 0.01f)
+                return offset > 0 ? 1f : 0f;
+            return offset / hidden;
         }
 
         /// <summary>Lets the subclass add and remove cells until the cells cover the viewport.</summary>

@@ -438,8 +438,7 @@ namespace eGameText
         message_buy_purchase_success,
         message_buy_purchase_failure,
         /// <summary>
-        /// As the last member this has the highest value; adding keys after it keeps every existing
-        /// number unchanged.
+        /// Keys are added after this one, which keeps every existing number unchanged.
         /// </summary>
         message_subscription_goto,
         buy_skill_of_double_reward_content, buy_skill_content

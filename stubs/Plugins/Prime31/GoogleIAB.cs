@@ -20,6 +20,7 @@ namespace Prime31
         public string price;
         public string priceCurrencyCode;
         public long priceAmountMicros;
+        public string type;  // "inapp" or "subs"
 
         public override string ToString()
         {

@@ -20,4 +20,20 @@ public class TapDB
     {
         UnityEngine.Debug.Log("TapDB not available: onChargeFail " + orderId);
     }
+
+    // The user type and sex enums (TGTUserType, TGTUserSex) are the game's own, so they come in as System.Enum.
+    public static void setUser(string userId, System.Enum userType, System.Enum userSex, int age, string userName)
+    {
+        UnityEngine.Debug.Log("TapDB not available: setUser " + userId + " " + userType + " " + userSex + " " + age + " " + userName);
+    }
+
+    public static void setServer(string server)
+    {
+        UnityEngine.Debug.Log("TapDB not available: setServer " + server);
+    }
+
+    public static void setLevel(int level)
+    {
+        UnityEngine.Debug.Log("TapDB not available: setLevel " + level);
+    }
 }

@@ -41,5 +41,18 @@ namespace UnityEngine
             EngineHost.SendScriptableMessage(so, "OnEnable");
             return so;
         }
+
+        // The class is looked up by name among the loaded assemblies; an unknown name gives null, as on the engine.
+        public static ScriptableObject CreateInstance(string className)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(className, false);
+                if (type != null && typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+                    return CreateInstance(type);
+            }
+            Debug.LogError("Instance of " + className + " couldn't be created because there is no script with that name.");
+            return null;
+        }
     }
 }

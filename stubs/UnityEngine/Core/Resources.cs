@@ -7,6 +7,7 @@
 // - asked for another asset type (Sprite, Texture2D, AudioClip, Material, ...: a UnityEngine.Object with a parameterless
 //   constructor), any file of that name gives a blank instance named after it - an art placeholder; untyped, the type
 //   follows the extension (images Texture2D, sounds AudioClip, .mat Material);
+// - a mixer file "<path>.mixer" gives an AudioMixer (asked for it or untyped), one group path a line ("Master/SE");
 // - null when nothing is found. A path loads the same object each time until EngineHost.Reset.
 using System;
 using System.Collections.Generic;
@@ -47,6 +48,8 @@ namespace UnityEngine
             {
                 string ext = Ext(f);
                 if (ext == ".view") continue;
+                if (ext == ".mixer" && type.IsAssignableFrom(typeof(Audio.AudioMixer)))
+                    return Cached(f, typeof(Audio.AudioMixer), () => new Audio.AudioMixer(Path.GetFileNameWithoutExtension(f), File.ReadAllLines(f)));
                 Type assetType = type;
                 if (type == typeof(Object))
                 {

@@ -102,7 +102,10 @@ namespace UnityEngine.Networking
 
         HttpRequestMessage BuildRequest()
         {
-            HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(m_Method), m_Url);
+            // GAME_HOST (environment): when set, the URL's host is replaced by it (scheme, port and path kept).
+            string gameHost = Environment.GetEnvironmentVariable("GAME_HOST");
+            string target = string.IsNullOrEmpty(gameHost) ? m_Url : new UriBuilder(m_Url) { Host = gameHost }.Uri.AbsoluteUri;
+            HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(m_Method), target);
             if (uploadHandler != null && uploadHandler.m_Data != null)
             {
                 request.Content = new ByteArrayContent(uploadHandler.m_Data);

@@ -10,6 +10,13 @@ namespace UnityEngine
     {
         // No clip data exists headless; a holder sets the length that callers wait for.
         public float length { get; set; }
+        // The events keyed on the clip (none unless a holder sets them).
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
     }
 
     public class RuntimeAnimatorController : Object

@@ -25,38 +25,17 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString()); }
 
-        public static void Assert(bool condition)
-        {
-            if (!condition) Write(LogType.Assert, "Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) Write(LogType.Assert, message);
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-
+        // Log lines go to standard output, warnings and errors to standard error; listeners get the caller's stack.
         static void Write(LogType type, object message)
         {
-            Write(type, message == null ? "Null" : message.ToString(), null);
-        }
-
-        static void Write(LogType type, string text, string stackTrace)
-        {
+            string text = message == null ? "Null" : message.ToString();
             if (type == LogType.Log)
                 Console.Out.WriteLine(text);
             else
                 Console.Error.WriteLine(type + ": " + text);
             if (Application.HasLogListeners)
-            {
-                if (stackTrace == null) stackTrace = new System.Diagnostics.StackTrace(3, false).ToString();
-                Application.RaiseLog(text, stackTrace, type);
-            }
+                Application.RaiseLog(text, new System.Diagnostics.StackTrace(2, false).ToString(), type);
         }
     }
 }

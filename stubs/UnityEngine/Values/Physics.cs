@@ -77,6 +77,7 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics

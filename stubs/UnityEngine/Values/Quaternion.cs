@@ -55,37 +55,36 @@ namespace UnityEngine
 
         static Vector3 ToEuler(Quaternion q)
         {
-            float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z;
-            float xy = q.x * q.y, xz = q.x * q.z, yz = q.y * q.z;
-            float wx = q.w * q.x, wy = q.w * q.y, wz = q.w * q.z;
-            float m00 = 1f - 2f * (yy + zz);
-            float m02 = 2f * (xz + wy);
-            float m10 = 2f * (xy + wz);
-            float m11 = 1f - 2f * (xx + zz);
-            float m12 = 2f * (yz - wx);
-            float m20 = 2f * (xz - wy);
-            float m22 = 1f - 2f * (xx + yy);
-            float ex, ey, ez;
-            float sx = Mathf.Clamp(-m12, -1f, 1f);
-            ex = (float)Math.Asin(sx);
-            if (Math.Abs(sx) < 0.99999f)
+            double x = q.x, y = q.y, z = q.z, w = q.w;
+            double m00 = 1 - 2 * (y * y + z * z);
+            double m02 = 2 * (x * z + w * y);
+            double m10 = 2 * (x * y + w * z);
+            double m11 = 1 - 2 * (x * x + z * z);
+            double m12 = 2 * (y * z - w * x);
+            double m20 = 2 * (x * z - w * y);
+            double m22 = 1 - 2 * (x * x + y * y);
+            double sx = Math.Max(-1.0, Math.Min(1.0, -m12));
+            double ex = Math.Asin(sx), ey, ez;
+            if (Math.Abs(sx) < 0.99999)
             {
-                ey = (float)Math.Atan2(m02, m22);
-                ez = (float)Math.Atan2(m10, m11);
+                ey = Math.Atan2(m02, m22);
+                ez = Math.Atan2(m10, m11);
             }
             else
             {
-                ey = (float)Math.Atan2(-m20, m00);
-                ez = 0f;
+                // Looking straight up or down: the Y and Z turns fall together, all on Y.
+                ex = sx > 0 ? Math.PI / 2 : -Math.PI / 2;
+                ey = Math.Atan2(-m20, m00);
+                ez = 0;
             }
-            return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+            return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
         }
 
-        static float Wrap(float degrees)
+        static float Wrap(double radians)
         {
-            degrees %= 360f;
+            float degrees = (float)(radians * (180.0 / Math.PI)) % 360f;
             if (degrees < 0f) degrees += 360f;
-            return degrees;
+            return degrees + 0f;
         }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }

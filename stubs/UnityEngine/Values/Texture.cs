@@ -109,8 +109,11 @@ namespace UnityEngine
             return false;
         }
 
-        // The pixels as an 8-bit RGBA PNG (a lossless stand-in for the engine's JPEG encoder).
-        public byte[] EncodeToJPG()
+        // No JPEG encoder here: the pixels go out as the lossless PNG below.
+        public byte[] EncodeToJPG() { return EncodeToPNG(); }
+
+        // The pixels as an 8-bit RGBA PNG.
+        public byte[] EncodeToPNG()
         {
             MemoryStream png = new MemoryStream();
             png.Write(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);

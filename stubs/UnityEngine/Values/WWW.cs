@@ -89,7 +89,10 @@ namespace UnityEngine
             HttpRequestMessage request;
             try
             {
-                request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+                // GAME_HOST (environment): when set, the URL's host is replaced by it (scheme, port and path kept).
+                string gameHost = Environment.GetEnvironmentVariable("GAME_HOST");
+                string target = string.IsNullOrEmpty(gameHost) ? url : new UriBuilder(url) { Host = gameHost }.Uri.AbsoluteUri;
+                request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, target);
                 if (postData != null) request.Content = new ByteArrayContent(postData);
                 if (headers != null)
                 {
