@@ -1,17 +1,22 @@
 using System;
+using System.Threading;
 using UnityEngine;
 
-// The host's part: builds what the "Login" scene holds, then runs the engine stand-in's frames.
-// Usage: dotnet run --project start [-- --frames N] [--no-scheduler]
-//   --frames N       stop after N frames (600 by default; a frame is 1/30 s of game time)
+// The host's part: builds what the "Login" scene holds, then runs the engine stand-in's frames at 30 a second.
+// Usage: dotnet run --project start [-- --frames N] [--until TYPE] [--no-scheduler]
+//   --frames N       stop after N frames (900, 30 seconds, by default)
+//   --until TYPE     stop as soon as a component of the game's class TYPE exists, e.g. Login_Main_LanguageChoose_UIView
 //   --no-scheduler   leave the scheduler stand-in off, to see the login's network-error path
 public static class Program
 {
     public static int Main(string[] args)
     {
-        int frames = 600;
+        int frames = 900;
         int at = Array.IndexOf(args, "--frames");
         if (at >= 0 && at + 1 < args.Length) frames = int.Parse(args[at + 1]);
+        Type until = null;
+        at = Array.IndexOf(args, "--until");
+        if (at >= 0 && at + 1 < args.Length) until = typeof(DataModuleManager).Assembly.GetType(args[at + 1], true);
 
         // GAME_HOST points the code's fixed addresses at this machine; the scheduler stand-in answers there.
         Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
@@ -19,9 +24,13 @@ public static class Program
         if (Array.IndexOf(args, "--no-scheduler") < 0) scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
 
         LoginScene.Build();
-        int ran = EngineHost.Run(frames);
+        int ran = EngineHost.Run(frames, () =>
+        {
+            Thread.Sleep(1000 / 30);
+            return until != null && UnityEngine.Object.FindObjectOfType(until) != null;
+        });
         scheduler.Stop();
-        Console.WriteLine("start: ran " + ran + " frames");
+        Console.WriteLine("start: ran " + ran + " frames" + (until != null && ran < frames ? ", reached " + until.Name : ""));
         return 0;
     }
 }

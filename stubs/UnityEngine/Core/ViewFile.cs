@@ -8,6 +8,8 @@
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - a component may carry the values the prefab serializes for it, in brackets after its name:
+//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
 // Example (Login.view):
 //     # the login view
 //     .: RectTransform, Canvas
@@ -38,11 +40,11 @@ namespace UnityEngine
                 string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 List<string> comps = new List<string>();
                 if (colon >= 0)
-                    foreach (string c in line.Substring(colon + 1).Split(','))
+                        foreach (string c in SplitComponents(line.Substring(colon + 1)))
                         if (c.Trim().Length > 0) comps.Add(c.Trim());
                 if (comps.Contains("RectTransform")) rect = true;
                 foreach (string c in comps)
-                    if (ResolveType(c) == null)
+                    if (ResolveType(TypeName(c)) == null)
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
             }
@@ -60,11 +62,41 @@ namespace UnityEngine
                     }
                 foreach (string c in l.Value)
                 {
-                    Type t = ResolveType(c);
-                    if (!typeof(Transform).IsAssignableFrom(t) || !t.IsInstanceOfType(go.transform)) go.AddComponent(t);
+                    Type t = ResolveType(TypeName(c));
+                    Component comp = typeof(Transform).IsAssignableFrom(t) && t.IsInstanceOfType(go.transform) ? go.transform : go.AddComponent(t);
+                    int open = c.IndexOf('(');
+                    if (open < 0) continue;
+                    foreach (string pair in c.Substring(open + 1).TrimEnd(')').Split(';'))
+                    {
+                        string[] kv = pair.Split(new[] { '=' }, 2);
+                        if (kv.Length < 2) continue;
+                        FieldInfo f = t.GetField(kv[0].Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                        if (f == null) throw new InvalidDataException(file + ": " + t.Name + " has no field '" + kv[0].Trim() + "'");
+                        string v = kv[1].Trim();
+                        f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
                 }
             }
             return root;
+        }
+
+        static string TypeName(string component)
+        {
+            int open = component.IndexOf('(');
+            return (open < 0 ? component : component.Substring(0, open)).Trim();
+        }
+
+        // Splits "A, B(x=1; y=2), C" at the commas that are outside brackets.
+        static IEnumerable<string> SplitComponents(string list)
+        {
+            int depth = 0, start = 0;
+            for (int i = 0; i < list.Length; i++)
+            {
+                if (list[i] == '(') depth++;
+                else if (list[i] == ')') depth--;
+                else if (list[i] == ',' && depth == 0) { yield return list.Substring(start, i - start); start = i + 1; }
+            }
+            yield return list.Substring(start);
         }
 
         static GameObject NewObject(string name, GameObject parent, bool rect)
