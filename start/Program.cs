@@ -18,10 +18,13 @@ public static class Program
         at = Array.IndexOf(args, "--until");
         if (at >= 0 && at + 1 < args.Length) until = typeof(DataModuleManager).Assembly.GetType(args[at + 1], true);
 
-        // GAME_HOST points the code's fixed addresses at this machine; the scheduler stand-in answers there.
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
+        // GAME_HOST points the code's fixed addresses at this machine: the sockets at its host, where the scheduler
+        // stand-in answers, and the HTTP downloads at its origin, where the CDN stand-in serves its files.
+        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
         SchedulerStandIn scheduler = new SchedulerStandIn();
         if (Array.IndexOf(args, "--no-scheduler") < 0) scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+        CdnStandIn cdn = new CdnStandIn();
+        cdn.Start(18080);
 
         LoginScene.Build();
         int ran = EngineHost.Run(frames, () =>
@@ -30,6 +33,7 @@ public static class Program
             return until != null && UnityEngine.Object.FindObjectOfType(until) != null;
         });
         scheduler.Stop();
+        cdn.Stop();
         Console.WriteLine("start: ran " + ran + " frames" + (until != null && ran < frames ? ", reached " + until.Name : ""));
         return 0;
     }

@@ -15,16 +15,34 @@ public class LoginTests
     static T Boot<T>() where T : Component
     {
         EngineHost.Reset();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
+        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
         LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<T>() != null);
+        EngineHost.Run(FrameLimit, () => Paced(UnityEngine.Object.FindObjectOfType<T>() != null));
         return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    // Frames wait a little for real time, so that the code's network time-outs (game time) don't run out before a
+    // local answer arrives.
+    static bool Paced(bool done)
+    {
+        if (!done) System.Threading.Thread.Sleep(1);
+        return done;
+    }
+
+    static GameObject Child(Component view, string name)
+    {
+        return view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+    }
+
+    static bool AccountChoiceShown()
+    {
+        Login_Main_UIView login = UnityEngine.Object.FindObjectOfType<Login_Main_UIView>();
+        return login != null && Child(login, "ChooseAccountPage").activeInHierarchy;
     }
 
     static void Click(Component view, string button)
     {
-        GameObject go = view.GetComponentsInChildren<Transform>(true).First(t => t.name == button).gameObject;
-        go.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+        Child(view, button).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
     }
 
     [Fact]
@@ -70,7 +88,7 @@ public class LoginTests
             PlayerPrefs.DeleteAll();
             LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
             Boot<Login_Main_UIView>();
-            EngineHost.Run(FrameLimit, () => scheduler.AnsweredCount > 0 && RPS_ProjectSettings.DefaultHost.IP == NetWorkModule.VirtualServer_IP);
+            EngineHost.Run(FrameLimit, () => Paced(scheduler.AnsweredCount > 0 && RPS_ProjectSettings.DefaultHost.IP == NetWorkModule.VirtualServer_IP));
             Assert.Equal(1, scheduler.AnsweredCount);
             Assert.Equal(NetWorkModule.VirtualServer_IP, RPS_ProjectSettings.DefaultHost.IP);
             Assert.Equal(NetWorkModule.VirtualServer_Port, RPS_ProjectSettings.DefaultHost.PORT);
@@ -92,5 +110,41 @@ public class LoginTests
         EngineHost.Run(FrameLimit, () => content() != null && content().text != "");
         Assert.NotNull(content());
         Assert.Equal(GameText_BeforeLoadSettings.login_content_connectError, content().text);
+    }
+
+    [Fact]
+    public void The_terms_are_agreed_once_then_the_account_choice_opens_and_the_next_run_skips_them()
+    {
+        SchedulerStandIn scheduler = new SchedulerStandIn();
+        CdnStandIn cdn = new CdnStandIn();
+        scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+        cdn.Start(18080);
+        try
+        {
+            PlayerPrefs.DeleteAll();
+            LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
+            Boot<Login_Contract_Page_UIView>();
+            EngineHost.Run(FrameLimit, () => Paced(Singleton<UIViewStackModule>.Ins.GetActiveUITopest_TwoUI_str(1) == "Login_Contract_Page_UIView"));
+            Login_Contract_Page_UIView terms = UnityEngine.Object.FindObjectOfType<Login_Contract_Page_UIView>();
+            Assert.NotNull(terms);
+
+            // Agreeing needs the check box ticked first.
+            Child(terms, "Toggle_CheckBox").GetComponent<Toggle>().OnPointerClick(new PointerEventData(EventSystem.current));
+            Click(terms, "Toggle_CheckBox");
+            Click(terms, "Toggle_agree");
+            EngineHost.Run(FrameLimit, () => Paced(AccountChoiceShown()));
+            Assert.True(AccountChoiceShown());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<Login_Contract_Page_UIView>());
+
+            Boot<Login_Main_UIView>();
+            EngineHost.Run(FrameLimit, () => Paced(AccountChoiceShown()));
+            Assert.True(AccountChoiceShown());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<Login_Contract_Page_UIView>());
+        }
+        finally
+        {
+            scheduler.Stop();
+            cdn.Stop();
+        }
     }
 }

@@ -56,9 +56,8 @@ public class HttpDownload
             string tPath = Path.Combine(m_SaveFolder, m_FileName);
             long tStart = (m_IsResume && File.Exists(tPath)) ? new FileInfo(tPath).Length : 0;
 
-            // GAME_HOST (environment): when set, the URL's host is replaced by it (scheme, port and path kept).
-            string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-            string tUrl = string.IsNullOrEmpty(tGameHost) ? m_Url : new UriBuilder(m_Url) { Host = tGameHost }.Uri.AbsoluteUri;
+            // GAME_HOST (environment, see GameHost): a plain host replaces the URL's host; an origin its scheme, host and port.
+            string tUrl = GameHost.Url(m_Url);
             using (HttpRequestMessage tRequest = new HttpRequestMessage(HttpMethod.Get, tUrl))
             {
                 if (tStart > 0)

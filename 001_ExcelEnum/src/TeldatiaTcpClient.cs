@@ -63,9 +63,8 @@ public class TeldatiaTcpClient
             try
             {
                 m_TcpClient = new TcpClient();
-                // GAME_HOST (environment): when set, the socket goes to that host instead, on the same port.
-                string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-                m_TcpClient.Connect(string.IsNullOrEmpty(tGameHost) ? iIp : tGameHost, iPort);
+                // GAME_HOST (environment, see GameHost): when set, the socket goes to its host instead, on the same port.
+                m_TcpClient.Connect(GameHost.Host(iIp), iPort);
                 Stream tStream = m_TcpClient.GetStream();
                 if (m_IsUseSSL)
                 {

@@ -26,9 +26,8 @@ public class TeldatiaUdpClient
         try
         {
             m_UdpClient = new UdpClient();
-            // GAME_HOST (environment): when set, the datagrams go to that host instead, on the same port.
-            string tGameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-            m_UdpClient.Connect(string.IsNullOrEmpty(tGameHost) ? iIp : tGameHost, iPort);
+            // GAME_HOST (environment, see GameHost): when set, the datagrams go to its host instead, on the same port.
+            m_UdpClient.Connect(GameHost.Host(iIp), iPort);
             isConnect = true;
         }
         catch (Exception e)

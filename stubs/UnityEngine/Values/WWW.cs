@@ -89,9 +89,12 @@ namespace UnityEngine
             HttpRequestMessage request;
             try
             {
-                // GAME_HOST (environment): when set, the URL's host is replaced by it (scheme, port and path kept).
+                // GAME_HOST (environment): a plain host ("127.0.0.1") replaces the URL's host only; an origin
+                // ("http://127.0.0.1:18080") replaces its scheme, host and port. Path and query are kept.
                 string gameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-                string target = string.IsNullOrEmpty(gameHost) ? url : new UriBuilder(url) { Host = gameHost }.Uri.AbsoluteUri;
+                Uri origin = gameHost != null && gameHost.Contains("://") ? new Uri(gameHost) : null;
+                string target = string.IsNullOrEmpty(gameHost) ? url : origin == null ? new UriBuilder(url) { Host = gameHost }.Uri.AbsoluteUri
+                    : new UriBuilder(url) { Scheme = origin.Scheme, Host = origin.Host, Port = origin.Port }.Uri.AbsoluteUri;
                 request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, target);
                 if (postData != null) request.Content = new ByteArrayContent(postData);
                 if (headers != null)
