@@ -170,4 +170,17 @@ public class SessionTests
         Assert.True(open.IsSystemOpen(eSystemIDData.Backpack));
         Assert.False(open.IsSystemOpen(eSystemIDData.Store));
     }
+
+    [Fact]
+    public void A_random_nickname_joins_a_first_and_a_second_word_from_the_rows_of_the_players_language()
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
+        NickNameModule names = Singleton<NickNameModule>.Ins;
+        for (int i = 0; i < 20; i++)
+            Assert.Contains(names.GetNickName(), new[] { "王小明", "王大華", "李小明", "李大華" });
+
+        LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.enus;
+        for (int i = 0; i < 20; i++)
+            Assert.Contains(names.GetNickName(), new[] { "BraveFox", "SwiftFox" });
+    }
 }

@@ -9,6 +9,8 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 // J07: the soft update. The file list of a node comes from the soft-update host, the files are downloaded,
@@ -90,16 +92,42 @@ public class SoftUpdateTests
 
     static string Downloaded(string path) { return Path.Combine(Application.persistentDataPath, "AssetBundles", "Android", path); }
 
-    // Boots the "Login" scene until DataModuleManager has created the soft-update module, with GAME_HOST pointing at the host.
+    // Boots the "Login" scene to the language choice, with GAME_HOST pointing at the host; DataModuleManager has made
+    // the soft-update module by then.
     static SoftUpdateModule Boot(string gameHost)
     {
         EngineHost.Reset();
+        PlayerPrefs.DeleteAll();
         if (Directory.Exists(SoftUpdateModule.softUpdates_OutPutPath)) Directory.Delete(SoftUpdateModule.softUpdates_OutPutPath, true);
         s_GameHostBefore = Environment.GetEnvironmentVariable("GAME_HOST");
         Environment.SetEnvironmentVariable("GAME_HOST", gameHost);
         LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => Singleton<SoftUpdateModule>.isSingletonExist());
+        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null);
+        Assert.True(Singleton<SoftUpdateModule>.isSingletonExist());
         return Singleton<SoftUpdateModule>.Ins;
+    }
+
+    // Opens the server-list page as Login_Main_UIView does after the login; it starts the soft update at once.
+    static void OpenServerList()
+    {
+        Singleton<LoadingViewModule>.Ins.Loading(true, false);
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Login_Main_serverlist_UIView>("Login_Main_serverlist",
+            view => Singleton<LoadingViewModule>.Ins.Loading(false, false), (object)null);
+    }
+
+    static SystemDialog_Text_UIView Dialog() { return UnityEngine.Object.FindObjectOfType<SystemDialog_Text_UIView>(); }
+
+    // The dialog is ready once its buttons are set up and its text is filled in.
+    static bool DialogReady()
+    {
+        return Dialog() != null && Dialog().GetComponentInChildren<BtnClickEvent>(true) != null
+            && Dialog().GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text != "";
+    }
+
+    static void Click(Component view, string button)
+    {
+        GameObject go = view.GetComponentsInChildren<Transform>(true).First(t => t.name == button).gameObject;
+        go.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
     }
 
     static string s_GameHostBefore;
@@ -133,7 +161,7 @@ public class SoftUpdateTests
     }
 
     [Fact]
-    public void An_update_on_the_host_is_downloaded_unpacked_under_persistentDataPath_and_its_asset_rows_are_loaded()
+    public void The_server_list_page_asks_then_downloads_an_update_unpacks_it_under_persistentDataPath_and_loads_its_asset_rows()
     {
         using (SoftUpdateHost host = new SoftUpdateHost())
         {
@@ -142,16 +170,19 @@ public class SoftUpdateTests
             host.Put("node" + Node + "/settings.zip", zip);
             try
             {
-                SoftUpdateModule module = Boot(host.Origin);
-                Assert.Equal((true, (long)zip.Length), IsNeedUpdate(module));
+                Boot(host.Origin);
+                OpenServerList();
+                EngineHost.Run(FrameLimit, DialogReady);
+                Assert.NotNull(Dialog());
+                Assert.Equal(0, host.RequestCount("node" + Node + "/settings.zip"));
 
-                Assert.Equal((true, (string)null), DownloadAll(module));
+                Click(Dialog(), "Btn_ok");
+                // When the update is in, the page loads the asset rows, then the language file, then the settings.
+                EngineHost.Run(FrameLimit, () => Singleton<SettingsModule>.isSingletonExist());
+                Assert.True(Singleton<SettingsModule>.isSingletonExist());
+                Assert.Equal(1, host.RequestCount("node" + Node + "/settings.zip"));
                 Assert.Equal("hero", File.ReadAllText(Downloaded("heroes/hero_01.txt")));
                 Assert.False(File.Exists(Downloaded("ZipTemp/settings.zip")));
-
-                bool loaded = false;
-                Singleton<DataModuleManager>.Ins.LoadAssetRowAfterSoftUpdate(() => loaded = true);
-                EngineHost.Run(FrameLimit, () => loaded);
                 Assert.Equal("bundle_heroes", Singleton<AssetRowModule>.Ins.AssetID_To_ResourcesDirectoryPath_OrAssetBundleName("hero_01", out AssetRowModule.eAssetType type));
                 Assert.Equal(AssetRowModule.eAssetType.AssetBundle, type);
             }
@@ -230,7 +261,7 @@ public class SoftUpdateTests
     }
 
     [Fact]
-    public void An_unreachable_soft_update_host_means_no_update_so_the_login_goes_on()
+    public void With_the_soft_update_host_unreachable_the_server_list_page_asks_nothing_and_goes_on_to_the_settings()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -238,7 +269,12 @@ public class SoftUpdateTests
         probe.Stop();
         try
         {
-            Assert.Equal((false, 0L), IsNeedUpdate(Boot(closed)));
+            SoftUpdateModule module = Boot(closed);
+            Assert.Equal((false, 0L), IsNeedUpdate(module));
+            OpenServerList();
+            EngineHost.Run(FrameLimit, () => Singleton<SettingsModule>.isSingletonExist());
+            Assert.True(Singleton<SettingsModule>.isSingletonExist());
+            Assert.Null(Dialog());
         }
         finally { End(); }
     }

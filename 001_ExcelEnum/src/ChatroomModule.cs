@@ -138,7 +138,7 @@ public class ChatroomModule : DataModuleBase
             {
                 _member = new ChatMember()
                 {
-                    m_playerID = iMessage.playerID,
+                    m_playerID = _privatePlayerID,
                     playerIcon = iMessage.iconClass,
                     m_guildName = iMessage.allianceName,
                 };

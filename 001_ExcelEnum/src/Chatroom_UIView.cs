@@ -106,12 +106,6 @@ public class Chatroom_UIView : MainUIBase
 
     private void Start()
     {
-        // The panels read the module's channel in their Awake, so they are added once the opener
-        // has set it.
-        m_publicUI = Group(eChatroomGroup.Chat_Public).AddComponent<ChatroomPublic_SubUI>();
-        m_privateUI = Group(eChatroomGroup.Chat_Private).AddComponent<ChatroomPrivate_SubUI>();
-        m_publicUI.SetUnderWhichMainUI(this);
-        m_privateUI.SetUnderWhichMainUI(this);
         SetChatChannelType();
         UIInitEnd();
     }
@@ -142,6 +136,18 @@ public class Chatroom_UIView : MainUIBase
         bool _isPrivate = m_chatroomModule.m_nowChannelType == ChatroomModule.eChatChannelType.Private;
         Group(eChatroomGroup.Chat_Public).SetActive(!_isPrivate);
         Group(eChatroomGroup.Chat_Private).SetActive(_isPrivate);
+        // A panel reads the module's channel in its Awake (the public one leaves Img_warning to the
+        // private one in the private channel), so each is added the first time it is shown.
+        if (_isPrivate && m_privateUI == null)
+        {
+            m_privateUI = Group(eChatroomGroup.Chat_Private).AddComponent<ChatroomPrivate_SubUI>();
+            m_privateUI.SetUnderWhichMainUI(this);
+        }
+        else if (!_isPrivate && m_publicUI == null)
+        {
+            m_publicUI = Group(eChatroomGroup.Chat_Public).AddComponent<ChatroomPublic_SubUI>();
+            m_publicUI.SetUnderWhichMainUI(this);
+        }
 
         switch (m_chatroomModule.m_nowChannelType)
         {

@@ -240,7 +240,7 @@ public class NetWorkModule : DataModuleBase
             { }
             else
             {
-                SendPacket_ToVirtualServer(iSubPacket);
+                SendPacket_ToVirtualServer(iSubPacket, _CurrentSendRequestID);
             }
         }
         else
@@ -942,7 +942,7 @@ public class NetWorkModule : DataModuleBase
 
 
     #region 假的封包
-    private void SendPacket_ToVirtualServer(object iSubPacket)
+    private void SendPacket_ToVirtualServer(object iSubPacket, int iSendRequestID)
     {
         if (m_VirtualPacket == null)
         {
@@ -952,7 +952,7 @@ public class NetWorkModule : DataModuleBase
          
 
         //根據封包名稱(function name) 來判斷 Request ID 號碼 (根據 Client 送出的請求，跟 Server 回應的號碼是follow 函式名稱的)
-        string _function = ((ePacketFormat_RPS)(m_LastSendRequestID_waittingReturn+1)).ToString();
+        string _function = ((ePacketFormat_RPS)(iSendRequestID+1)).ToString();
         string _responce = "Get_" + _function;
 
         Type t = typeof(VirtualPacket);

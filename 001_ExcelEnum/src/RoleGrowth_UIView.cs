@@ -92,12 +92,14 @@ public class RoleGrowth_UIView : MainUIBase
 
     public override void OnUpdateUI(Type iDestroyUIClassType, params object[] iObject)
     {
+        Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, eSettingState.OnUpdate);
         OnUpdateLayout();
     }
 
     public override void OnEscKeyCalled()
     {
         PlaySE("02_ClickBack");
+        Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this, eSettingState.OnDestroy, RPSUtility.Logic.GetMainUI_FrontOf(this));
         OnUIDismiss(() => { DesrtoyUIView_MySelf(); });
     }
 

@@ -33,7 +33,7 @@ public partial class VirtualPacket : MonoBehaviour
                 new ItemClass() { itemID = 200000002, itemAmount = 2 }
             };
 
-            EquipClass[] _CurEquips = new EquipClass[1];
+            EquipClass[] _CurEquips = new EquipClass[0];
             GetObjClass _CurGetObj = new GetObjClass();
             _useItemRes.addList.Add(_CurGetObj);
             // Index 0 is the entry added just above. The response is freshly built, so addList
@@ -111,7 +111,9 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         MixItemsRes _MixItemRes = new MixItemsRes();
 
-        // The crafting reply carries no items and sets no errorCode, so it keeps its defaults.
+        // The crafting reply carries empty gain and cost lists and sets no errorCode, so it keeps its default.
+        _MixItemRes.addList = new GetObjClass();
+        _MixItemRes.costList = new GetObjClass();
         _rootPacket.MixItemsRes = _MixItemRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

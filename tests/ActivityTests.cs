@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
+using UnityEngine;
+using Xunit;
+
+// J47: the activities hub's data: the energy feast (BBQ) broadcast with its meal mode, time windows and red dots, and
+// the home banners from the fake server, cached for ten minutes.
+[Collection("engine")]
+public class ActivityTests
+{
+    const int FrameLimit = 200000;
+
+    static NetWorkModule BootOnFakeServer()
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
+        NetWorkModule net = Singleton<NetWorkModule>.Ins;
+        bool? connected = null;
+        net.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
+        Assert.True(connected);
+        return net;
+    }
+
+    static RootPacket FeastBroadcast(int eventDeadlineID)
+    {
+        BBQGetEventListBC feast = new BBQGetEventListBC { eventDeadlineID = eventDeadlineID };
+        feast.activityIntervalDataList.Add(new ActivityIntervalDataClass { groupID = 501000001, startDateTime = 10, endDateTime = 20 });
+        feast.activityIntervalDataList.Add(new ActivityIntervalDataClass { groupID = 501000002, startDateTime = 30, endDateTime = 40 });
+        return new RootPacket { packetID = (int)ePacketFormat_RPS.Broadcast_BBQGetEventListBC, BBQGetEventListBC = feast };
+    }
+
+    [Fact]
+    public void The_feast_broadcast_sets_the_meal_mode_its_time_window_and_the_energy_red_dots()
+    {
+        NetWorkModule net = BootOnFakeServer();
+        ActivityModule activities = Singleton<ActivityModule>.Ins;
+        RedDotModule redDots = Singleton<RedDotModule>.Ins;
+        Singleton<BroadcastResNetWorkModule>.Ins.isEnableBroadcast = true;
+
+        // Deadline id 0: a meal by the clock, in the first window; the feast and the activities hub show a dot.
+        net.OnReceive_Virtual_RootPacket(FeastBroadcast(0));
+        EngineHost.Run(30, () => redDots.IsNeedRedDot_HomePage(eSystemIDData.ExtraEnergy));
+        Assert.True(activities.GetEatBBQStatic());
+        Assert.Equal(501000001, activities.GetBBQTimeData().groupID);
+        Assert.True(redDots.IsNeedRedDot_HomePage(eSystemIDData.ExtraEnergy));
+        Assert.True(redDots.IsNeedRedDot_HomePage(eSystemIDData.Activity));
+        Assert.Equal((int)eRedDotState.On, activities.GetActivityRedDotValue((int)eActivityType.Eat, 1));
+
+        // Deadline id 1: a meal for energy, in the second window; the dots go.
+        net.OnReceive_Virtual_RootPacket(FeastBroadcast(1));
+        EngineHost.Run(30, () => !redDots.IsNeedRedDot_HomePage(eSystemIDData.ExtraEnergy));
+        Assert.False(activities.GetEatBBQStatic());
+        Assert.Equal(501000002, activities.GetBBQTimeData().groupID);
+        Assert.False(redDots.IsNeedRedDot_HomePage(eSystemIDData.ExtraEnergy));
+        Assert.False(redDots.IsNeedRedDot_HomePage(eSystemIDData.Activity));
+    }
+
+    [Fact]
+    public void Home_banners_come_from_the_server_are_kept_ten_minutes_then_fetched_again()
+    {
+        BootOnFakeServer();
+        // The home asks for the player's settings first (the banners leave out the LINE@ one once it is set).
+        bool settings = false;
+        Singleton<PlayerModule>.Ins.RequestPlayerSettings(() => settings = true);
+        EngineHost.Run(FrameLimit, () => settings);
+        BannerModule banners = Singleton<BannerModule>.Ins;
+        List<HomeBannerClass> first = null;
+        banners.GetHomeBannerList(list => first = list);
+        EngineHost.Run(FrameLimit, () => first != null);
+        Assert.Equal(Enumerable.Range(1, 8), first.Select(b => b.id));
+
+        // Within ten minutes the kept list answers at once.
+        List<HomeBannerClass> again = null;
+        EngineHost.Run(60, () => false, 5f);
+        banners.GetHomeBannerList(list => again = list);
+        Assert.Same(first, again);
+
+        // After them the server is asked again.
+        EngineHost.Run(200, () => false, 5f);
+        List<HomeBannerClass> refreshed = null;
+        banners.GetHomeBannerList(list => refreshed = list);
+        Assert.Null(refreshed);
+        EngineHost.Run(FrameLimit, () => refreshed != null);
+        Assert.NotSame(first, refreshed);
+        Assert.Equal(8, refreshed.Count);
+    }
+
+    [Fact]
+    public void A_banner_shows_between_its_dates_and_a_date_that_is_no_date_leaves_that_side_open()
+    {
+        BootOnFakeServer();
+        BannerModule banners = Singleton<BannerModule>.Ins;
+        DateTime now = Singleton<TimeModule>.Ins.ServerTime;
+        Func<DateTime, string> text = d => d.ToString("yyyy-MM-dd HH:mm:ss");
+
+        Assert.True(banners.IsBannerOpenTime(new HomeBannerClass { bannerStartDate = text(now.AddDays(-1)), bannerEndDate = text(now.AddDays(1)) }));
+        Assert.False(banners.IsBannerOpenTime(new HomeBannerClass { bannerStartDate = text(now.AddDays(1)), bannerEndDate = text(now.AddDays(2)) }));
+        Assert.False(banners.IsBannerOpenTime(new HomeBannerClass { bannerStartDate = text(now.AddDays(-2)), bannerEndDate = text(now.AddDays(-1)) }));
+        Assert.True(banners.IsBannerOpenTime(new HomeBannerClass { bannerStartDate = "-1", bannerEndDate = "-1" }));
+        Assert.False(banners.IsBannerOpenTime(new HomeBannerClass { bannerStartDate = "-1", bannerEndDate = text(now.AddDays(-1)) }));
+    }
+}

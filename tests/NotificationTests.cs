@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J52: local notifications. TeldatiaLocalNotification.Schdule (run at the game login and by the settings switch)
+// cancels the alarms it saved, then schedules each NotificationData row through the Android plugin bridge. The
+// bridge has no Java side headless, so what is seen is what the game saves: the ids of the repeating alarms and
+// the first-login alarms' dates.
+[Collection("engine")]
+public class NotificationTests
+{
+    const string AlarmIds = "NotificationModule";
+    const string FirstLoginAlarms = "NotificationModule_ForFirstLogin";
+
+    // groupID|id|title|message|systemId|type|value|time|repeat; types: 1 weekday, 2 day of month, 3 every n days,
+    // 4 n-th day after the first start, 7 energy full, 8 training over.
+    const string Header = "groupID|id|title|message|systemId|type|value|time|repeat┤\n";
+
+    static void LoadAndSchedule(string rows, bool switchedOn, int loginDays = 1)
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: new Dictionary<string, string> { ["NotificationData"] = Header + rows }));
+        EngineHost.Run(2);
+        Singleton<NotificationModule>.Ins.Notifcation_State = switchedOn;
+        Singleton<PlayerModule>.Ins.loginDays = loginDays;
+        TeldatiaLocalNotification.Schdule();
+    }
+
+    static int ScheduledRepeating()
+    {
+        string ids = PlayerPrefs.GetString(AlarmIds, string.Empty);
+        return ids == string.Empty ? 0 : ids.Split(',').Length;
+    }
+
+    [Fact]
+    public void Each_row_is_scheduled_once_per_repeat_up_to_seven_and_blank_badly_timed_or_past_alarms_are_skipped()
+    {
+        EngineHost.Reset();
+        LoadAndSchedule(
+            "1|1|t|週一|0|1|1|20:00|3┤\n" +     // 3
+            "1|2|t|每天|0|3|1|12:30|20┤\n" +    // at most 7
+            "1|3|t|五號|0|2|5|09:00|0┤\n" +     // at least 1
+            "1|4|t|-1|0|1|2|20:00|2┤\n" +       // no message: none
+            "1|5|t|壞|0|1|3|xx|2┤\n" +          // no valid time: none
+            "1|6|t|體力|0|7|0|NULL|1┤\n" +      // energy already full: none
+            "1|7|t|訓練|0|8|0|NULL|1┤\n",       // no training running: none
+            switchedOn: true);
+
+        Assert.Equal(11, ScheduledRepeating());
+        Assert.Equal(string.Empty, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
+    }
+
+    [Fact]
+    public void A_first_login_alarm_is_dated_the_days_left_until_its_login_day_and_kept_apart_from_the_repeating_ids()
+    {
+        EngineHost.Reset();
+        LoadAndSchedule("2|41|t|第七天|0|4|7|20:00|1┤\n2|42|t|第二天|0|4|2|20:00|1┤\n", switchedOn: true, loginDays: 3);
+
+        // Day 7 is four days after the third login day; day 2 has passed.
+        DateTime expected = DateTime.Parse(Singleton<TimeModule>.Ins.ServerTime.AddDays(4).ToString("yyyy-MM-dd") + " 20:00:00");
+        Assert.Equal("41," + expected.Ticks, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
+        Assert.Equal(0, ScheduledRepeating());
+    }
+
+    [Fact]
+    public void Switched_off_nothing_new_is_scheduled()
+    {
+        EngineHost.Reset();
+        LoadAndSchedule("1|1|t|週一|0|1|1|20:00|3┤\n2|41|t|第七天|0|4|7|20:00|1┤\n", switchedOn: false, loginDays: 3);
+
+        Assert.Equal(0, ScheduledRepeating());
+        Assert.Equal(string.Empty, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
+    }
+}

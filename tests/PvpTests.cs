@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
+using UnityEngine;
+using Xunit;
+
+// J38: the PVP arena around the battle: the home info and opponent list, the challenge and its score; on the project's
+// fake server VirtualPacket.
+[Collection("engine")]
+public class PvpTests
+{
+    const int FrameLimit = 200000;
+
+    // The alliance badges (the home shows the player's; 1 is the default); settings 86: the tables' "no data" mark,
+    // 47: the daily challenges.
+    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    {
+        ["OtherSettingsData"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n47|5|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n"
+            + "86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
+        ["AlliancebadgeData"] = "alliancebadgDataID|iconID|value┤\n1|badge_01|1┤\n2|badge_02|0┤\n",
+    };
+
+    static PvPNetWorkModule BootOnFakeServer()
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
+        bool? connected = null;
+        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
+        Assert.True(connected);
+        // The player as the game login leaves it.
+        Singleton<PlayerModule>.Ins.playerID = 777;
+        Singleton<PlayerModule>.Ins.iconClass = new IconClass { leaderRole = new RoleClass() };
+        Singleton<PlayerModule>.Ins.Name = "Me";
+        Singleton<TeamModule>.Ins.AddPVETeam(1, new[] { -1, -1, -1, -1, -1 }, 1);
+        return Singleton<PvPNetWorkModule>.Ins;
+    }
+
+    static PvPNetWorkModule.PvP_HomeInfo Home(PvPNetWorkModule pvp)
+    {
+        PvPNetWorkModule.PvP_HomeRequest request = new PvPNetWorkModule.PvP_HomeRequest();
+        bool answered = false;
+        request.ResponseAction += () => answered = true;
+        pvp.RequestPvPHomepageInfo(request);
+        EngineHost.Run(FrameLimit, () => answered);
+        Assert.True(answered);
+        return request.HomeInfo;
+    }
+
+    [Fact]
+    public void The_home_lists_the_opponents_by_rank_with_the_player_put_in_at_its_own_rank()
+    {
+        PvPNetWorkModule pvp = BootOnFakeServer();
+        PvPNetWorkModule.PvP_HomeInfo home = Home(pvp);
+
+        PvPNetWorkModule.PvP_PlayerInfo[] players = home.PvP_PlayerInfos;
+        Assert.Equal(16, players.Length);
+        Assert.Equal(players.Select(p => p.Rank).OrderBy(r => r), players.Select(p => p.Rank));
+        PvPNetWorkModule.PvP_PlayerInfo me = players.Single(p => p.IsMySelfInfo());
+        Assert.Equal(777, me.PID);
+        Assert.Equal(home.PvP_Rank, me.Rank);
+        Assert.Equal(home.PvP_Score, pvp.PvP_Score);
+        Assert.Equal(new[] { 1222321, 1222323, 1222325, 1222326, 1222327 }, home.TeamRoleSID);
+    }
+
+    [Fact]
+    public void A_challenge_keeps_its_fight_token_for_the_one_score_that_a_won_fight_sends()
+    {
+        PvPNetWorkModule pvp = BootOnFakeServer();
+        PvPNetWorkModule.PvP_HomeInfo home = Home(pvp);
+        int score = pvp.PvP_Score, remain = pvp.PvP_RemainChallengeCount;
+
+        PvPNetWorkModule.PvP_ChallengeAndWorshipRequest challenge = new PvPNetWorkModule.PvP_ChallengeAndWorshipRequest(
+            PvPNetWorkModule.PvP_ChallengeAndWorshipRequest.eOperateType.ChallengePlayer, home.PvP_PlayerInfos.First(p => !p.IsMySelfInfo()));
+        bool ready = false;
+        challenge.ResponseAction += () => ready = true;
+        pvp.RequestChallengeAndWorship(challenge);
+        EngineHost.Run(FrameLimit, () => ready);
+        Assert.True(ready);
+        Assert.InRange(pvp.PvPFightToken, 10000, 999999);
+        Assert.InRange(pvp.GetScore_Win(), 1, 29);
+        Assert.InRange(pvp.GetScore_Lose(), -29, -1);
+
+        bool scored = false;
+        pvp.RequestChallengeScore(true, () => scored = true);
+        Assert.Equal(-1, pvp.PvPFightToken);
+        EngineHost.Run(FrameLimit, () => scored);
+        Assert.Equal(score + 10, pvp.PvP_Score);
+        Assert.Equal(remain - 1, pvp.PvP_RemainChallengeCount);
+
+        // The token is spent: a second score for the same fight sends nothing and answers at once.
+        bool again = false;
+        pvp.RequestChallengeScore(false, () => again = true);
+        Assert.True(again);
+        EngineHost.Run(300);
+        Assert.Equal(score + 10, pvp.PvP_Score);
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// J57: the Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
+// name, its objects are made from their assets, ParseTakeModule turns its actions into AMTweens, and taps push the
+// tutorial on until its end callback.
+// The project ships no takes and no tables: each test runs on a copy of the shipped Resources with one small take,
+// its actor and the tap area added (asset rows included), and the few settings tables the boot and the player read.
+// J58 (Story_PerformUI stepping through StoryData rows) is not run whole: its prefab wires its sub-managers and their
+// text frames through serialized references, which view files cannot express; only its type writer is tested.
+[Collection("engine")]
+public class StoryTests
+{
+    const int FrameLimit = 200000;
+
+    static readonly Dictionary<string, string> s_Added = new Dictionary<string, string>
+    {
+        // A take with one actor: placed at the origin, then moved to (5, 0, 0) in one second.
+        ["Story/tutorial_take.txt"] = "{\"takeName\":\"tutorial_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
+            + "\"ObjIDs\":[{\"ID\":\"hero\",\"Asset\":\"story_hero\"}],"
+            + "\"inits\":[{\"type\":\"position\",\"Identify\":\"hero\",\"position\":{\"x\":0,\"y\":0,\"z\":0},\"bools\":[false]}],"
+            + "\"actions\":[{\"method\":\"moveto\",\"Identify\":\"hero\",\"delay\":0,\"time\":1,\"StoryBlock\":0,\"easeType\":21,"
+            + "\"path\":[{\"x\":5,\"y\":0,\"z\":0}]}]}",
+        // A take whose actor's asset the project does not have.
+        ["Story/broken_take.txt"] = "{\"takeName\":\"broken_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
+            + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
+        ["Story/story_hero.view"] = ".\n",
+        ["UI/Raycast_FullScreenImg.view"] = ".: RectTransform, Image\n",
+        // The tables the boot and the settings load need (as DataTests has them), and row 86 of OtherSettingsData:
+        // the "no data" marker that a dialogue without a take carries.
+        ["Settings_AssetBundle/ExcelList.bytes"] = "GameTextDialogSentence|GameTextGuideSentence|GameTextUIPhrase|ItemMateiralData|ItemData|PlayerLevelData|OtherSettingsData|SystemIDData|GoddessData|GoddessMoodData|AstrolabeColorLimitData|AstrolabeInlayData",
+        ["Settings_AssetBundle/GameTextDialogSentence.bytes"] = "enumName|text┤\n",
+        ["Settings_AssetBundle/GameTextGuideSentence.bytes"] = "enumName|text┤\n",
+        ["Settings_AssetBundle/GameTextUIPhrase.bytes"] = "enumName|text┤\n",
+        ["Settings_AssetBundle/ItemMateiralData.bytes"] = "itemID┤\n",
+        ["Settings_AssetBundle/ItemData.bytes"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n",
+        ["Settings_AssetBundle/PlayerLevelData.bytes"] = "playerLV|playerEXPSum|maxEnergy┤\n1|100|3┤\n",
+        ["Settings_AssetBundle/OtherSettingsData.bytes"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
+        ["Settings_AssetBundle/SystemIDData.bytes"] = "systemID|systemName|uiName|openSystemLimit|systemUnlockPlayerLv|systemIcon|launchBarNumber|barSectionNumber|sequenceNumber|banner┤\n"
+            + "1|角色|RoleMain|NULL|0|icon_role|1|1|1|-1┤\n",
+        ["Settings_AssetBundle/GoddessData.bytes"] = "goddessID┤\n",
+        ["Settings_AssetBundle/GoddessMoodData.bytes"] = "moodID┤\n",
+        ["Settings_AssetBundle/AstrolabeColorLimitData.bytes"] = "colorID┤\n1┤\n2┤\n3┤\n",
+        ["Settings_AssetBundle/AstrolabeInlayData.bytes"] = "inlayHoleID|inlayHoleGroupID|order|colorID┤\n101|1|1|NULL┤\n102|1|2|NULL┤\n201|2|1|NULL┤\n",
+        ["Settings_AssetBundle/DataRelative.bytes"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n",
+    };
+
+    const string AddedRows = "tutorial_take|Story┤\nbroken_take|Story┤\nstory_hero|Story┤\nraycast_fullscreenimg|UI┤\n";
+
+    // Boots the "Login" scene on the copy and loads the settings as the login does; returns the copy's folder.
+    static string Boot()
+    {
+        EngineHost.Reset();
+        PlayerPrefs.DeleteAll();
+        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
+        string shipped = EngineHost.ResourcesRoot;
+        string root = Path.Combine(Path.GetTempPath(), "tstory-" + Guid.NewGuid().ToString("N"));
+        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(root, Path.GetRelativePath(shipped, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(file, to);
+        }
+        foreach (KeyValuePair<string, string> added in s_Added)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, added.Key)));
+            File.WriteAllText(Path.Combine(root, added.Key), added.Value);
+        }
+        File.AppendAllText(Path.Combine(root, "AssetRowResourcesNative.txt"), AddedRows);
+        EngineHost.ResourcesRoot = root;
+
+        LoginScene.Build();
+        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null);
+        float progress = 0f;
+        Singleton<DataModuleManager>.Ins.CreateSettingsModule_and_LoadSettings(p => progress = p);
+        EngineHost.Run(3000, () => progress == 1f);
+        Assert.Equal(1f, progress);
+        return shipped;
+    }
+
+    static void End(string shipped)
+    {
+        string root = EngineHost.ResourcesRoot;
+        EngineHost.Reset();
+        EngineHost.ResourcesRoot = shipped;
+        Directory.Delete(root, true);
+    }
+
+    static List<TeachDialogue> Dialogue(string take)
+    {
+        return new List<TeachDialogue> { new TeachDialogue { TakeName = take, TalkStr = "Hello", TalkVoice = RPS_Const.NullSetting } };
+    }
+
+    // The take's objects are copies of their assets, named as the asset.
+    static GameObject Actor(string asset) { return GameObject.Find(asset); }
+
+    static void Tap()
+    {
+        // The full-screen tap area lies on the story UI camera's canvas.
+        GameObject.Find("StoryUICamera").GetComponentInChildren<BtnClickEvent>(true).OnPointerClick(new PointerEventData(EventSystem.current));
+    }
+
+    [Fact]
+    public void A_tutorial_take_moves_its_actor_waits_for_a_tap_then_ends_and_clears_up()
+    {
+        string shipped = Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            bool ended = false;
+            // As TeachingModule plays a dialogue group: its end callback closes the take's objects.
+            story.PlayTeachingTakeList(Dialogue("tutorial_take"), () => { ended = true; story.CloseAllTeachingTakeObj(); });
+
+            EngineHost.Run(FrameLimit, () => Actor("story_hero") != null && Actor("story_hero").transform.position.x >= 5f);
+            GameObject hero = Actor("story_hero");
+            Assert.Equal(new Vector3(5f, 0f, 0f), hero.transform.position);
+            Assert.True(story.IsStoryPlaying());
+
+            EngineHost.Run(30);
+            Assert.False(ended);
+            Tap();
+            Assert.True(ended);
+            EngineHost.Step();
+            Assert.True(hero == null);
+            Assert.False(story.IsStoryPlaying());
+        }
+        finally { End(shipped); }
+    }
+
+    [Fact]
+    public void A_take_naming_an_asset_the_project_lacks_is_not_played_and_ends_at_once()
+    {
+        string shipped = Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            bool ended = false;
+            story.PlayTeachingTakeList(Dialogue("broken_take"), () => { ended = true; story.CloseAllTeachingTakeObj(); });
+            EngineHost.Run(FrameLimit, () => ended);
+            Assert.True(ended);
+            Assert.False(story.IsStoryPlaying());
+            Assert.Null(GameObject.Find("no_such_asset"));
+        }
+        finally { End(shipped); }
+    }
+
+    [Fact]
+    public void While_a_tutorial_plays_another_is_refused_and_after_it_ends_the_next_one_plays()
+    {
+        string shipped = Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            int firstEnded = 0, secondEnded = 0;
+            story.PlayTeachingTakeList(Dialogue("tutorial_take"), () => { firstEnded++; story.CloseAllTeachingTakeObj(); });
+            story.PlayTeachingTakeList(Dialogue("broken_take"), () => { secondEnded++; story.CloseAllTeachingTakeObj(); });
+            EngineHost.Run(FrameLimit, () => Actor("story_hero") != null && Actor("story_hero").transform.position.x >= 5f);
+            Tap();
+            EngineHost.Run(300);
+            Assert.Equal((1, 0), (firstEnded, secondEnded));
+
+            story.PlayTeachingTakeList(Dialogue("broken_take"), () => { secondEnded++; story.CloseAllTeachingTakeObj(); });
+            EngineHost.Run(FrameLimit, () => secondEnded > 0);
+            Assert.Equal((1, 1), (firstEnded, secondEnded));
+        }
+        finally { End(shipped); }
+    }
+
+    [Fact]
+    public void A_story_seen_before_is_skipped_with_its_callback_unless_stories_are_replayed()
+    {
+        string shipped = Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            Singleton<PlayerPrefsModule>.Ins.SetStringArray("StoryTakeName", "story_a", "story_b");
+            bool ended = false;
+            story.PlayStoryBeforeBattle("story_b", () => ended = true);
+            Assert.True(ended);
+            Assert.False(story.IsStoryPlaying());
+
+            StoryPlayModule.IsReplayStory = true;
+            ended = false;
+            story.PlayStoryAfterBattle("story_a", () => ended = true);
+            Assert.False(ended);
+            Assert.True(story.IsStoryPlaying());
+        }
+        finally
+        {
+            StoryPlayModule.IsReplayStory = false;
+            End(shipped);
+        }
+    }
+
+    // J58: a story line is typed out a character at a time; a formatting tag is never shown cut in half.
+    [Fact]
+    public void The_type_writer_shows_a_story_line_bit_by_bit_with_tags_whole_then_calls_back_once()
+    {
+        EngineHost.Reset();
+        GameObject line = new GameObject("StoryTxt");
+        Text text = line.AddComponent<Text>();
+        TeldatiaTypeWriter writer = line.AddComponent<TeldatiaTypeWriter>();
+        const string full = "[b]Hi[-] [ff0000]you[-]";
+        int finished = 0;
+        writer.StartWriter(full, 20, () => finished++);
+
+        List<string> shown = new List<string>();
+        EngineHost.Run(10000, () => { shown.Add(text.text); return finished > 0; });
+        EngineHost.Run(30);
+
+        Assert.Equal(1, finished);
+        Assert.Equal(full, text.text);
+        Assert.False(writer.IsWorking);
+        Assert.Contains("[b]H", shown);
+        Assert.All(shown, s => Assert.True(s.LastIndexOf('[') <= s.LastIndexOf(']'), "half a tag shown: " + s));
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
+using UnityEngine;
+using Xunit;
+
+// J40: the world boss around the battle: its state (attempts, the arena red dot, the attempt recovery) and the fight
+// result; on the project's fake server VirtualPacket.
+[Collection("engine")]
+public class WorldBossTests
+{
+    const int FrameLimit = 200000;
+
+    // Settings 43: most attempts held; 148: minutes for one attempt to come back. The rest are the base rows.
+    // The fake server's rewards draw from the equipment, role, gem, costume and item tables (items from the 11th row on).
+    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    {
+        ["OtherSettingsData"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n43|3|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n"
+            + "99|60|NULL|NULL|NULL┤\n148|30|NULL|NULL|NULL┤\n",
+        ["ItemData"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n200000003┤\n200000004┤\n200000005┤\n200000006┤\n200000007┤\n",
+        ["EquipData"] = "equipID┤\n110000001┤\n",
+        ["RoleMainData"] = "roleMainID┤\n130000101┤\n",
+        ["GemTypeData"] = "gemTypeID┤\n1┤\n",
+        ["CostumesData"] = "costumesID┤\n1┤\n",
+    };
+
+    static WorldBossModule BootOnFakeServer()
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
+        bool? connected = null;
+        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
+        Assert.True(connected);
+        return Singleton<WorldBossModule>.Ins;
+    }
+
+    static bool ArenaRedDot()
+    {
+        return Singleton<RedDotModule>.Ins.coliseumPageRedDotList.Any(r => r.systemId == (int)eSystemIDData.WorldBoss);
+    }
+
+    [Fact]
+    public void The_state_sync_opens_the_fight_lights_the_arena_red_dot_and_past_recovery_times_refill_attempts_to_the_most()
+    {
+        WorldBossModule boss = BootOnFakeServer();
+        bool synced = false;
+        boss.SyncWorldBossState(() => synced = true);
+        EngineHost.Run(FrameLimit, () => synced);
+        Assert.True(synced);
+        Assert.True(boss.IsOpenGlobalFight);
+        Assert.True(ArenaRedDot());
+
+        // The server's recovery time (0) plus 30 minutes lies long past: one attempt comes back each frame, up to 3.
+        Assert.InRange(boss.nowTimes, 1, 3);
+        EngineHost.Run(10);
+        Assert.Equal(3, boss.nowTimes);
+    }
+
+    [Fact]
+    public void A_fight_result_sets_the_attempts_left_and_with_none_left_the_red_dot_goes()
+    {
+        WorldBossModule boss = BootOnFakeServer();
+        bool synced = false;
+        boss.SyncWorldBossState(() => synced = true);
+        EngineHost.Run(FrameLimit, () => synced);
+        Assert.True(ArenaRedDot());
+
+        ChallegneResultRes result = null;
+        boss.SyncChallegneResult(50, 12345, res => result = res);
+        EngineHost.Run(FrameLimit, () => result != null);
+        Assert.NotNull(result);
+        Assert.Equal(5, result.rank);
+        Assert.Equal(0, boss.nowTimes);
+        Assert.False(ArenaRedDot());
+    }
+}

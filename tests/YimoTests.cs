@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
+using UnityEngine;
+using Xunit;
+
+// J41: the Yimo boss battle's state, open time and extra attempts, on the fake server.
+[Collection("engine")]
+public class YimoTests
+{
+    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    {
+        // The base items plus the extra attempt's price item.
+        ["ItemData"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n200000008┤\n",
+        ["YimoBossData"] = "bossID|bossName┤\n661000001|異魔┤\n",
+        ["YimoPartData"] = "partID|partGroup┤\n663000001|1┤\n663000002|1┤\n",
+        ["YimoDailyRewardData"] = "dailyRewardID|killCount┤\n662000001|1┤\n662000002|3┤\n",
+        ["GameTextUIPhrase"] = FakeServerBoot.TextTable(eGameText.UIPhrase.Global.online, eGameText.UIPhrase.HintTip.tip_diamond_failure,
+            eGameText.UIPhrase.Global.Cancel_text, eGameText.UIPhrase.SpecialWord.value) + "egametext.uiphrase.yimo.popup_tip1_format|{0}打掉了{1}%┤\n",
+        ["GameTextDialogSentence"] = FakeServerBoot.TextTable(eGameText.DialogSentence.title_system, eGameText.DialogSentence.title_buy_failed),
+        // As the base rows, plus the Yimo battle (51), open from level 0.
+        ["SystemIDData"] = "systemID|systemName|uiName|openSystemLimit|systemUnlockPlayerLv|systemIcon|launchBarNumber|barSectionNumber|sequenceNumber|banner┤\n"
+            + "1|角色|RoleMain|NULL|0|icon_role|1|1|1|-1┤\n2|背包|Backpack|NULL|5|icon_bag|1|2|1|-1┤\n51|異魔|Yimo_Main|NULL|0|icon_yimo|1|3|1|-1┤\n",
+    };
+
+    static YimoBattleModule Yimo { get { return Singleton<YimoBattleModule>.Ins; } }
+
+    // The event window as GetColiseumCountRes gives it (the fake server has no answer for that request).
+    static void OpenFor(double hoursBefore, double hoursAfter)
+    {
+        Yimo.YimoStartDayTime = Utility.DateTimeToServerLong(DateTime.Now.AddHours(-hoursBefore));
+        Yimo.YimoEndDayTime = Utility.DateTimeToServerLong(DateTime.Now.AddHours(hoursAfter));
+    }
+
+    static bool? RequestState(GetYimoStateRes reply = null)
+    {
+        bool? answer = null;
+        Yimo.Send_GetYimoState(ok => answer = ok);
+        if (reply != null)
+            Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.GetYimoStateRes, GetYimoStateRes = reply });
+        EngineHost.Run(FakeServerBoot.FrameLimit, () => answer != null);
+        // The fake server's own (bossless) reply still comes; let it pass before the next request.
+        if (reply != null) EngineHost.Run(300);
+        return answer;
+    }
+
+    [Fact]
+    public void The_fake_servers_state_has_no_boss_so_the_caller_hears_false_and_no_state_is_kept()
+    {
+        EngineHost.Reset();
+        FakeServerBoot.Boot(s_Tables);
+        Assert.False(RequestState());
+        Assert.Null(Yimo.NowBossData.BossData);
+        Assert.Equal(-1, Yimo.RemainCount);   // still unset
+        Assert.Empty(Yimo.PopUpStrs);
+    }
+
+    [Fact]
+    public void A_state_with_a_boss_keeps_counts_parts_chests_and_broadcast_lines_and_lights_the_arena_dot_in_the_open_time()
+    {
+        EngineHost.Reset();
+        FakeServerBoot.Boot(s_Tables);
+        OpenFor(1, 1);
+        GetYimoStateRes reply = new GetYimoStateRes
+        {
+            remainCount = 2, nowRank = 7, nowScore = 900, buyExtraCount = 1,
+            nextDiamondCost = new ItemClass { itemID = 200000001, itemAmount = 50 },
+            bossData = new YimoBossDataClass { bossID = 661000001, bossLv = 3 },
+        };
+        reply.bossData.bossPart.Add(new YimoBossPartDataClass { bossPartID = 663000002, bossPartHp = 4200 });
+        reply.popUpInfo.Add("阿明;3000");
+        reply.popUpInfo.Add("小華;1");
+        reply.rewardData.Add(new YimoBossDailyRewardClass { rewardID = 662000002, rewardState = 1 });
+
+        Assert.True(RequestState(reply));
+        Assert.Equal(2, Yimo.RemainCount);
+        Assert.Equal(7, Yimo.NowRank);
+        Assert.Equal(3, Yimo.BossNowLv);
+        Assert.Equal(50, Yimo.ExtraCountItem.amount);
+        Assert.Equal("異魔", Yimo.NowBossData.BossData.bossName);
+        Assert.Equal(663000002, Yimo.NowBossData.BossPartData.Single().PartData.partID);
+        Assert.Equal(4200, Yimo.NowBossData.BossPartData.Single().DefYimoHpRate);
+        Assert.Equal(3, Yimo.ChestData.Single().Reward.killCount);
+        Assert.Equal((YimoChestMember.eStatus)1, Yimo.ChestData.Single().Status);
+        // Rates are in ten-thousandths; a hit shows at least 1 percent.
+        Assert.Equal(new[] { "阿明打掉了30%", "小華打掉了1%" }, Yimo.PopUpStrs);
+        Assert.NotNull(Singleton<RedDotModule>.Ins.GetColiseumRedDotData(eSystemIDData.YimoBattle));
+
+        // Outside the window (or with no attempts left) the dot goes; broadcast lines add up.
+        OpenFor(3, -1);
+        Assert.True(RequestState(reply));
+        Assert.Null(Singleton<RedDotModule>.Ins.GetColiseumRedDotData(eSystemIDData.YimoBattle));
+        Assert.Equal(4, Yimo.PopUpStrs.Count);
+    }
+
+    [Fact]
+    public void The_battle_is_open_only_between_the_start_and_the_end_date()
+    {
+        EngineHost.Reset();
+        FakeServerBoot.Boot(s_Tables);
+        OpenFor(1, 1);
+        Assert.True(Yimo.IsOpenTime());
+        OpenFor(-1, 2);
+        Assert.False(Yimo.IsOpenTime());
+        OpenFor(2, -1);
+        Assert.False(Yimo.IsOpenTime());
+    }
+
+    [Fact]
+    public void A_refused_extra_attempt_keeps_the_counts_and_calls_back_false()
+    {
+        EngineHost.Reset();
+        FakeServerBoot.Boot(s_Tables);
+        GetYimoStateRes state = new GetYimoStateRes { remainCount = 0, buyExtraCount = 2, nextDiamondCost = new ItemClass { itemID = 200000001, itemAmount = 80 },
+            bossData = new YimoBossDataClass { bossID = 661000001 } };
+        Assert.True(RequestState(state));
+
+        // The fake server refuses every purchase with -1 (not enough diamonds).
+        bool? bought = null;
+        Yimo.Send_BuyYimoCount(ok => bought = ok);
+        EngineHost.Run(FakeServerBoot.FrameLimit, () => bought != null);
+        Assert.False(bought);
+        Assert.Equal(0, Yimo.RemainCount);
+        Assert.Equal(2, Yimo.BuyExtraCount);
+        Assert.Equal(80, Yimo.ExtraCountItem.amount);
+        // -1 offers the diamond shop.
+        EngineHost.Run(FakeServerBoot.FrameLimit, () => !string.IsNullOrEmpty(FakeServerBoot.DialogText()));
+        Assert.Equal(FakeServerBoot.Key(eGameText.UIPhrase.HintTip.tip_diamond_failure), FakeServerBoot.DialogText());
+    }
+}
