@@ -11,8 +11,6 @@ using Xunit;
 [Collection("engine")]
 public class AccountTests
 {
-    const int FrameLimit = 200000;
-
     // The base text rows plus the reason the fake server gives for a gift code (-6).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
@@ -22,12 +20,7 @@ public class AccountTests
 
     static void LoadOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-        // The modules made at the end of the load start on the next frame.
-        EngineHost.Run(2);
+        SettingsTables.LoadOnFakeServer(s_Tables, startModules: true);
         // As the game login (LoginRes.myIconInfo) leaves it.
         Singleton<PlayerModule>.Ins.iconClass = new IconClass { accNickName = "Tester", leaderRole = new RoleClass() };
     }

@@ -10,16 +10,10 @@ using Xunit;
 [Collection("engine")]
 public class ActivityTests
 {
-    const int FrameLimit = 200000;
-
     static NetWorkModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
-        NetWorkModule net = Singleton<NetWorkModule>.Ins;
-        bool? connected = null;
-        net.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-        return net;
+        SettingsTables.LoadOnFakeServer();
+        return Singleton<NetWorkModule>.Ins;
     }
 
     static RootPacket FeastBroadcast(int eventDeadlineID)

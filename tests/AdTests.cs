@@ -15,7 +15,7 @@ public class AdTests
         FakeServerBoot.Boot();
         bool counted = false;
         Ads.Request_AdsRewardCount(() => counted = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => counted);
+        EngineHost.Run(FrameLimit, () => counted);
         Assert.True(counted);
     }
 

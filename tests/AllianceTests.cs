@@ -11,8 +11,6 @@ using Xunit;
 [Collection("engine")]
 public class AllianceTests
 {
-    const int FrameLimit = 200000;
-
     // Alliance settings 691000003/4: creating costs 300 of item 200000001 (diamonds). The texts of the buy-diamonds
     // dialog.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -27,10 +25,7 @@ public class AllianceTests
 
     static AllianceNetWorkModule BootOnFakeServer(int diamonds)
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = diamonds });
         return Singleton<AllianceNetWorkModule>.Ins;
     }

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class AssetTests
 {
-    const int FrameLimit = 200000;
-
     static void Boot(Action beforeTheScene = null)
     {
         EngineHost.Reset();

@@ -10,8 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class AstrolabeTests
 {
-    const int FrameLimit = 200000;
-
     // Two charts, listed out of id order: 404000002 with one inlay hole (group 2), 404000001 with two (group 1).
     // Each has one bonus skill that launches at star rank 3.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -32,10 +30,7 @@ public class AstrolabeTests
 
     static void BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
     }
 
     static List<string> ErrorsWhile(Action action)

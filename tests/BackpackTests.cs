@@ -10,7 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class BackpackTests
 {
-    const int FrameLimit = 200000;
     const int Energy = 200000002, Coins = 200000050, GiftBox = 200000007, Stone = 210000001;
 
     // The base currencies plus a gift box and a stone; recipe 1 (general page) makes 1 energy from 3 stones, recipe 2

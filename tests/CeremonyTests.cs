@@ -10,8 +10,6 @@ using Mission = CeremonyNetWorkModule.Mission;
 [Collection("engine")]
 public class CeremonyTests
 {
-    const int FrameLimit = 200000;
-
     // Ceremony 599000001: day 1 from quest group 1 (two pages), day 2 from group 2; days 3 to 5 empty (-1, the
     // tables' empty mark, OtherSettingsData row 86). Every quest rewards 100 coins (reward 7).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -39,10 +37,7 @@ public class CeremonyTests
     // The ceremony as CallSystem(Ceremony) asks for it, on the fake server.
     static void BootAndLoadTheMissions()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         bool loaded = false;
         Ceremony.RequestAllCeremonyMission(() => loaded = true);
         EngineHost.Run(FrameLimit, () => loaded);

@@ -11,8 +11,6 @@ using Xunit;
 [Collection("engine")]
 public class ChatTests
 {
-    const int FrameLimit = 200000;
-
     // A sent line carries the player's VIP level, read from VipData. OtherSettingsData: the base rows plus 19, the
     // lines a channel shows, 82, the private partners listed, and 83, the letters a line may have.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -24,12 +22,7 @@ public class ChatTests
 
     static ChatroomModule LoadOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-        // The modules made at the end of the load start on the next frame.
-        EngineHost.Run(2);
+        SettingsTables.LoadOnFakeServer(s_Tables, startModules: true);
         // As the game login (LoginRes.myIconInfo) leaves it.
         Singleton<PlayerModule>.Ins.iconClass = new IconClass { accNickName = "Tester", leaderRole = new RoleClass() };
         Singleton<TeamModule>.Ins.AddPVETeam((int)TeamType.PVE1, new[] { -1, -1, -1, -1, -1 }, 1);

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class CostumeTests
 {
-    const int FrameLimit = 200000;
-
     // The five costumes the fake server says the player holds (189000001..05, no price), one more with a price
     // (06) and one without (07).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -25,10 +23,7 @@ public class CostumeTests
 
     static void BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
     }
 
     static void GetAll()

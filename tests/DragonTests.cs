@@ -11,8 +11,6 @@ using Xunit;
 [Collection("engine")]
 public class DragonTests
 {
-    const int FrameLimit = 200000;
-
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         ["GameTextDialogSentence"] = "enumName|text┤\negametext.dialogsentence.msg_lv_not_enought_open|等級{0}開放┤\n"
@@ -26,22 +24,11 @@ public class DragonTests
     // The login reply lists the event (any start or end time counts as open) or not.
     static void BootOnFakeServer(bool eventOpen)
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         List<SystemActivitiesClass> activities = new List<SystemActivitiesClass>();
         if (eventOpen)
             activities.Add(new SystemActivitiesClass { activityID = (int)eActivityType.DragonBattle, startDateTime = 1, endDateTime = 2, number = 1 });
         Singleton<ActivityModule>.Ins.setSystemActivitiesList(activities);
-    }
-
-    static void Await(Action<Action> send)
-    {
-        bool done = false;
-        send(() => done = true);
-        EngineHost.Run(FrameLimit, () => done);
-        Assert.True(done);
     }
 
     [Fact]

@@ -10,7 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class EquipmentTests
 {
-    const int FrameLimit = 200000;
     const int Powder = 200000050;
 
     // One weapon (part 1, quality 1) of the blade kind, which the roles may wear.

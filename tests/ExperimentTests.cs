@@ -28,7 +28,7 @@ public class ExperimentTests
         FakeServerBoot.Boot(s_Tables);
         bool done = false;
         Experiment.SendExperimentSectionListPacket(() => Experiment.SendExperimentInfoPacket(() => done = true));
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+        EngineHost.Run(FrameLimit, () => done);
         Assert.True(done);
     }
 
@@ -73,7 +73,7 @@ public class ExperimentTests
             packetID = (int)ePacketFormat_RPS.ExperimentInfoRes,
             ExperimentInfoRes = new ExperimentInfoRes { sectionID = 671000001, role_mana = 10, restoreCount = 0 },
         });
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+        EngineHost.Run(FrameLimit, () => done);
 
         Assert.Equal(671000001, Experiment.GetNowExperimentSection());
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Experiment.GetEnemyTeamHpRate().TeamBloodList.Keys);
@@ -92,7 +92,7 @@ public class ExperimentTests
         for (int i = 0; i < 2; i++)
         {
             Experiment.SendExperimentVersionPacket((open, sameVersion) => answers.Add(Tuple.Create(open, sameVersion)));
-            EngineHost.Run(FakeServerBoot.FrameLimit, () => answers.Count > i);
+            EngineHost.Run(FrameLimit, () => answers.Count > i);
         }
 
         Assert.Equal(new[] { Tuple.Create(true, false), Tuple.Create(true, true) }, answers);

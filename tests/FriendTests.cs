@@ -8,8 +8,6 @@ using Xunit;
 [Collection("engine")]
 public class FriendTests
 {
-    const int FrameLimit = 200000;
-
     // The fake server gives each listed player a leader role from RoleMainData.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
@@ -20,12 +18,7 @@ public class FriendTests
 
     static FriendNetWorkModule LoadOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-        // The modules made at the end of the load start on the next frame.
-        EngineHost.Run(2);
+        SettingsTables.LoadOnFakeServer(s_Tables, startModules: true);
         UnityEngine.Random.InitState(21);
         return Singleton<FriendNetWorkModule>.Ins;
     }

@@ -10,25 +10,7 @@ using Xunit;
 [Collection("engine")]
 public class GameLoginTests
 {
-    const int FrameLimit = 200000;
-
-    static bool Paced(bool done)
-    {
-        if (!done) System.Threading.Thread.Sleep(1);
-        return done;
-    }
-
     static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
-
-    static GameObject Child(Component view, string name)
-    {
-        return view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
-    }
-
-    static void Click(Component view, string button)
-    {
-        Child(view, button).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
-    }
 
     static bool Shown(Component view, string name) { return view != null && Child(view, name).activeInHierarchy; }
 

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // J26: paid activities on the fake server: the gift packages and the growth fund.
 [Collection("engine")]
 public class GiftTests
 {
-    const int FrameLimit = 200000;
     const int Diamond = 200000001;
 
     // Three growth-fund rewards, two at player level 1 and one at 30; the claim-refused texts; VIP tiers (rewards
@@ -33,10 +31,7 @@ public class GiftTests
     static GrownUpModule BootAndSync()
     {
         SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(new IP_PortClass { IP = NetWorkModule.VirtualServer_IP, PORT = NetWorkModule.VirtualServer_Port },
-            (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
         GrownUpModule fund = Singleton<GrownUpModule>.Ins;
         fund.IsNeedUpdate = true;
         bool synced = false;
@@ -44,12 +39,6 @@ public class GiftTests
         EngineHost.Run(FrameLimit, () => synced);
         Assert.True(synced);
         return fund;
-    }
-
-    static string DialogText()
-    {
-        Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-        return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
     }
 
     [Fact]

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class GoddessTests
 {
-    const int FrameLimit = 200000;
-
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         ["GoddessData"] = "goddessID|goddessName|goddessIcon|goddesssPic|unlockgoddessLv|unlockPlayerLv|unlockStage|unlockOwnRoles|goddessBuff1ID|goddessBuff2ID|goddessBuff3ID|goddessBuff4ID┤\n"
@@ -31,10 +29,7 @@ public class GoddessTests
 
     static void BootOnFakeServer(IDictionary<string, string> tables = null)
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: tables ?? s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(tables ?? s_Tables);
     }
 
     // The login reply's goddess part: goddess 1 in use, the mood row 2.
@@ -43,14 +38,6 @@ public class GoddessTests
         GoddessClass login = new GoddessClass { goddessExp = 0, goddessMoodID = 2, moodBuffCount = 0 };
         login.goddessStateClass.Add(new GoddessStateClass { goddessID = 1, goddessSid = 7, useState = (int)eGoddessState.useing });
         Goddesses.SetGoddessFromServer(login);
-    }
-
-    static void Await(Action<Action> send)
-    {
-        bool done = false;
-        send(() => done = true);
-        EngineHost.Run(FrameLimit, () => done);
-        Assert.True(done);
     }
 
     [Fact]

@@ -9,7 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class IapTests
 {
-    const int FrameLimit = 200000;
     const string Pack = "t12k.diamond_800", Monthly = "t12k.automonth";
 
     // Row 218: the diamonds of the store's ad pack, which the IAP list adds for this edition. VIP tiers: a purchase
@@ -27,10 +26,7 @@ public class IapTests
     static IAPModule BootWithStore()
     {
         SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(new IP_PortClass { IP = NetWorkModule.VirtualServer_IP, PORT = NetWorkModule.VirtualServer_Port },
-            (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
 
         // Logged in to game server 3 (the server's login answer carries the token): the device's saved purchase state
         // is kept per server and player.

@@ -7,8 +7,6 @@ using Xunit;
 [Collection("engine")]
 public class LanguageTests
 {
-    const int FrameLimit = 200000;
-
     // As DataModuleManager.CreateSingletonModule makes a module: its own object, registered, then the callback set.
     static T Create<T>(Action done) where T : DataModuleBase
     {

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class LoginRewardTests
 {
-    const int FrameLimit = 200000;
-
     // A 7-day new-player check-in; one in-game banner, for the fake server's activity group 501000002 (the activity
     // relation names the banner table's type). Settings 86: the tables' "no data" mark.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -25,10 +23,7 @@ public class LoginRewardTests
 
     static LoginReWardModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         return Singleton<LoginReWardModule>.Ins;
     }
 

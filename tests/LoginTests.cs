@@ -9,40 +9,10 @@ using Xunit;
 [Collection("engine")]
 public class LoginTests
 {
-    // Frames run far faster than real time; the limit is generous so that local network answers can arrive.
-    const int FrameLimit = 200000;
-
-    static T Boot<T>() where T : Component
-    {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => Paced(UnityEngine.Object.FindObjectOfType<T>() != null));
-        return UnityEngine.Object.FindObjectOfType<T>();
-    }
-
-    // Frames wait a little for real time, so that the code's network time-outs (game time) don't run out before a
-    // local answer arrives.
-    static bool Paced(bool done)
-    {
-        if (!done) System.Threading.Thread.Sleep(1);
-        return done;
-    }
-
-    static GameObject Child(Component view, string name)
-    {
-        return view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
-    }
-
     static bool AccountChoiceShown()
     {
         Login_Main_UIView login = UnityEngine.Object.FindObjectOfType<Login_Main_UIView>();
         return login != null && Child(login, "ChooseAccountPage").activeInHierarchy;
-    }
-
-    static void Click(Component view, string button)
-    {
-        Child(view, button).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
     }
 
     [Fact]

@@ -7,8 +7,6 @@ using Xunit;
 [Collection("engine")]
 public class MailTests
 {
-    const int FrameLimit = 200000;
-
     // The base rows plus row 63, MAIL_GETALLANNEX_COUNT: at most 1 mail a claim.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
@@ -18,12 +16,7 @@ public class MailTests
 
     static MailModule OpenMailbox()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-        // The modules made at the end of the load start on the next frame.
-        EngineHost.Run(2);
+        SettingsTables.LoadOnFakeServer(s_Tables, startModules: true);
         MailModule mails = Singleton<MailModule>.Ins;
         // The home screen's mail button.
         Singleton<MailNetWorkModule>.Ins.OpenMailUI();

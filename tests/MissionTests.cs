@@ -9,8 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class MissionTests
 {
-    const int FrameLimit = 200000;
-
     // The missions the fake server reports. Daily (done/needed): ...01 1/1, ...02 1/3, ...03 3/5, ...07 1/1 claimed,
     // ...08 2/2; the sort column puts ...08 before ...01. The limited-time missions link to time group 1.
     // Settings 86: the tables' "no data" mark. Two VIP levels (a mission's VIP limit is checked against the player's).
@@ -35,10 +33,7 @@ public class MissionTests
 
     static DailyMis_AchieveNetWorkModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         DailyMis_AchieveNetWorkModule missions = Singleton<DailyMis_AchieveNetWorkModule>.Ins;
         bool synced = false;
         missions.RequestDailyDataFormServer(() => synced = true);

@@ -16,8 +16,6 @@ using Xunit;
 [Collection("engine")]
 public class NetworkTests
 {
-    const int FrameLimit = 200000;
-
     // The modules as the "Login" scene's boot creates them; it waits at the language choice and sends nothing.
     static NetWorkModule Boot()
     {
@@ -32,9 +30,7 @@ public class NetworkTests
     static NetWorkModule BootOnFakeServer()
     {
         NetWorkModule net = Boot();
-        bool? connected = null;
-        net.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.ConnectToFakeServer();
         return net;
     }
 

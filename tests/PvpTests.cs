@@ -10,8 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class PvpTests
 {
-    const int FrameLimit = 200000;
-
     // The alliance badges (the home shows the player's; 1 is the default); settings 86: the tables' "no data" mark,
     // 47: the daily challenges.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -23,10 +21,7 @@ public class PvpTests
 
     static PvPNetWorkModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         // The player as the game login leaves it.
         Singleton<PlayerModule>.Ins.playerID = 777;
         Singleton<PlayerModule>.Ins.iconClass = new IconClass { leaderRole = new RoleClass() };

@@ -10,14 +10,9 @@ using Xunit;
 [Collection("engine")]
 public class RankingTests
 {
-    const int FrameLimit = 200000;
-
     static RankingModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer();
         Singleton<PlayerModule>.Ins.iconClass = new IconClass { leaderRole = new RoleClass() };
         Singleton<PlayerModule>.Ins.Name = "Me";
         RankingModule ranking = Singleton<RankingModule>.Ins;

@@ -10,7 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class RoleGrowthTests
 {
-    const int FrameLimit = 200000;
     const int SkillPoints = 200000014;
 
     // One active skill (slot 2) for both roles, open from quality 1.

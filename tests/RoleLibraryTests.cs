@@ -35,7 +35,7 @@ public class RoleLibraryTests
 
         bool done = false;
         Library.Request_OneKeyToRecevieReward(stars, () => done = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+        EngineHost.Run(FrameLimit, () => done);
 
         Assert.True(done);
         Assert.Equal(30, Singleton<PlayerModule>.Ins.diamond.amount);
@@ -56,7 +56,7 @@ public class RoleLibraryTests
 
         GetObjClass got = new GetObjClass();
         Library.Request_AccumulateReward(power.Lanrerel_Record.Single(), g => got = g);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => got == null);
+        EngineHost.Run(FrameLimit, () => got == null);
 
         Assert.Null(got);
         Assert.False(power.Lanrerel_Record.Single().IsReceived());

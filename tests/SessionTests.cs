@@ -10,17 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class SessionTests
 {
-    const int FrameLimit = 200000;
-
-    static T Boot<T>() where T : Component
-    {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<T>() != null);
-        return UnityEngine.Object.FindObjectOfType<T>();
-    }
-
     static AudioSource SourceOf(SoundModule sound, string clip)
     {
         return sound.GetComponents<AudioSource>().First(s => s.clip != null && s.clip.name == clip);
@@ -48,7 +37,7 @@ public class SessionTests
         PlayerPrefs.DeleteAll();
         LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
         PlayerPrefsX.SetBoolArray(RPS_Const.PlayerBGM_Settings_Key, new[] { false });
-        Boot<Login_Main_UIView>();
+        Boot<Login_Main_UIView>("127.0.0.1", paced: false);
         SoundModule sound = Singleton<SoundModule>.Ins;
         EngineHost.Run(FrameLimit, () => sound.Now_BGM == "Login");
 
@@ -66,7 +55,7 @@ public class SessionTests
     {
         PlayerPrefs.DeleteAll();
         LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
-        Boot<Login_Main_UIView>();
+        Boot<Login_Main_UIView>("127.0.0.1", paced: false);
         SoundModule sound = Singleton<SoundModule>.Ins;
         EngineHost.Run(FrameLimit, () => sound.Now_BGM == "Login");
         AudioSource login = SourceOf(sound, "Login");
@@ -93,7 +82,7 @@ public class SessionTests
     public void The_clock_follows_the_server_time_in_packets_and_ignores_one_sent_with_an_error()
     {
         PlayerPrefs.DeleteAll();
-        Boot<Login_Main_LanguageChoose_UIView>();
+        Boot<Login_Main_LanguageChoose_UIView>("127.0.0.1", paced: false);
         TimeModule time = Singleton<TimeModule>.Ins;
         AssertClose(DateTime.Now, time.ServerTime);
 
@@ -133,7 +122,7 @@ public class SessionTests
     public void A_restart_destroys_the_kept_roots_but_the_background_camera_and_loads_the_login_scene_afresh()
     {
         PlayerPrefs.DeleteAll();
-        Boot<Login_Main_LanguageChoose_UIView>();
+        Boot<Login_Main_LanguageChoose_UIView>("127.0.0.1", paced: false);
         // Additive scene roots as SceneModule keeps them.
         GameObject stage = new GameObject("Stage_01");
         stage.AddComponent<DontDestroyRoot>();

@@ -32,7 +32,7 @@ public class SocialTests
             new SystemActivitiesClass { activityID = (int)eActivityType.FbShare, startDateTime = 1, endDateTime = 2 } });
         bool closed = false;
         Social.InitSocialQuest(() => { }, () => closed = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => closed);
+        EngineHost.Run(FrameLimit, () => closed);
     }
 
     static eRewardState StateOf(int questID)
@@ -66,12 +66,12 @@ public class SocialTests
         OpenSharePage();
         bool shared = false;
         Social.SocialShareRequest(1, () => shared = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => shared);
+        EngineHost.Run(FrameLimit, () => shared);
         Assert.Equal(eRewardState.CouldReceive, StateOf(799000000));
 
         bool received = false, closed = false;
         Social.GetReward(799000000, () => received = true, () => closed = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => closed);
+        EngineHost.Run(FrameLimit, () => closed);
 
         Assert.True(received);
         Assert.Equal(eRewardState.HaveReceived, StateOf(799000000));
@@ -85,9 +85,9 @@ public class SocialTests
         OpenSharePage(activityOpen: false);
         bool received = false, closed = false;
         Social.GetReward(799000000, () => received = true, () => closed = true);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => !string.IsNullOrEmpty(FakeServerBoot.DialogText()));
+        EngineHost.Run(FrameLimit, () => !string.IsNullOrEmpty(DialogText()));
 
-        Assert.Equal(FakeServerBoot.Key(eGameText.DialogSentence.message_activity_close_backhome), FakeServerBoot.DialogText());
+        Assert.Equal(FakeServerBoot.Key(eGameText.DialogSentence.message_activity_close_backhome), DialogText());
         Assert.False(received);
         Assert.False(closed);
     }

@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,7 +17,6 @@ using Xunit;
 [Collection("engine")]
 public class SoftUpdateTests
 {
-    const int FrameLimit = 200000;
     const int Node = 130;
 
     // The soft-update host on this machine: serves files by their path below RPS_ProjectSettings.softUpdateUrl
@@ -122,12 +120,6 @@ public class SoftUpdateTests
     {
         return Dialog() != null && Dialog().GetComponentInChildren<BtnClickEvent>(true) != null
             && Dialog().GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text != "";
-    }
-
-    static void Click(Component view, string button)
-    {
-        GameObject go = view.GetComponentsInChildren<Transform>(true).First(t => t.name == button).gameObject;
-        go.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
     }
 
     static string s_GameHostBefore;

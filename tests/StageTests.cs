@@ -8,8 +8,6 @@ using Xunit;
 [Collection("engine")]
 public class StageTests
 {
-    const int FrameLimit = 200000;
-
     // Region 1 (normal) with two areas: the fake server gives each 20 stars; chests open at 9/15/30 and 25/30/40 stars.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
@@ -28,10 +26,7 @@ public class StageTests
 
     static StageModule BootOnFakeServer(IDictionary<string, string> tables)
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(tables);
         return Singleton<StageModule>.Ins;
     }
 

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // J24: the store (in-game currency shop) on the fake server.
 [Collection("engine")]
 public class StoreTests
 {
-    const int FrameLimit = 200000;
     const int Coins = 200000050;
 
     // Two stores whose page order is the reverse of their table order; promo texts for the 8 products the fake
@@ -29,10 +27,7 @@ public class StoreTests
     static StoreModule BootInStore()
     {
         SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(new IP_PortClass { IP = NetWorkModule.VirtualServer_IP, PORT = NetWorkModule.VirtualServer_Port },
-            (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
         GetObjClass wallet = new GetObjClass();
         wallet.itemList.Add(new ItemClass { itemSid = 1, itemID = Coins, itemAmount = 1000 });
         RPSUtility.Logic.SetToDataModule_ReturnDiff(wallet);
@@ -46,12 +41,6 @@ public class StoreTests
         EngineHost.Run(FrameLimit, () => listed);
         Assert.True(listed);
         return store;
-    }
-
-    static string DialogText()
-    {
-        Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-        return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
     }
 
     [Fact]

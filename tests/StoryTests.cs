@@ -16,8 +16,6 @@ using Xunit;
 [Collection("engine")]
 public class StoryTests
 {
-    const int FrameLimit = 200000;
-
     static readonly Dictionary<string, string> s_Added = new Dictionary<string, string>
     {
         // A take with one actor: placed at the origin, then moved to (5, 0, 0) in one second.

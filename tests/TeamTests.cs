@@ -10,8 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class TeamTests
 {
-    const int FrameLimit = 200000;
-
     static RoleClass Role(int sid, int id)
     {
         return new RoleClass { roleSid = sid, roleID = id, roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() };

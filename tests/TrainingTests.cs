@@ -3,44 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
-
-// Boots through the game's settings load with a feature's tables and connects to the project's fake server
-// VirtualPacket, as the feature tests of J39 and J41 to J54 need.
-static class FakeServerBoot
-{
-    public const int FrameLimit = 200000;
-
-    public static void Boot(IDictionary<string, string> tables = null)
-    {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: tables));
-        // The modules made after the load get their Start on the next frame.
-        EngineHost.Run(2);
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
-    }
-
-    // A game text table (GameTextDialogSentence or GameTextUIPhrase) whose rows read as their own keys.
-    public static string TextTable(params object[] texts)
-    {
-        return "enumName|text┤\n" + string.Concat(texts.Select(t => Key(t) + "|" + Key(t) + "┤\n"));
-    }
-
-    // The key SettingsModule.GetGameText looks a text up by.
-    public static string Key(object text)
-    {
-        return text.GetType().ToString().ToLower() + "." + text.ToString().ToLower();
-    }
-
-    // The text of the global text dialog (GlobalUIModule.OneBtnOK_Message_TextDialog), or null when none shows.
-    public static string DialogText()
-    {
-        Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-        return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
-    }
-}
 
 // J43: training (stakes and role training) on the fake server.
 [Collection("engine")]
@@ -60,7 +23,7 @@ public class TrainingTests
         FakeServerBoot.Boot(s_Tables);
         TrainingModule.TrainingPuppet[] rooms = null;
         Singleton<TrainingNetWorkModule>.Ins.RequestOpenTrainingPacket(r => rooms = r);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => rooms != null);
+        EngineHost.Run(FrameLimit, () => rooms != null);
         return rooms;
     }
 
@@ -95,7 +58,7 @@ public class TrainingTests
         Action offLoading = null;
         Singleton<TrainingNetWorkModule>.Ins.RequestUseStakePacket(TrainingNetWorkModule.eUseStake.StakeUpgrade, 112000002,
             (diamonds, off) => { spent = diamonds; offLoading = off; });
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => spent >= 0);
+        EngineHost.Run(FrameLimit, () => spent >= 0);
 
         Assert.Equal(100, spent);
         Assert.Equal(400, Singleton<PlayerModule>.Ins.diamond.amount);
@@ -123,9 +86,9 @@ public class TrainingTests
             UseStakeRes = new UseStakeRes { errorCode = -5 },
         };
         Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(refusal);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => FakeServerBoot.DialogText() != null && FakeServerBoot.DialogText() != "");
+        EngineHost.Run(FrameLimit, () => DialogText() != null && DialogText() != "");
 
-        Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_train_room_cant_upgrade), FakeServerBoot.DialogText());
+        Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_train_room_cant_upgrade), DialogText());
         Assert.False(called);
         Assert.Equal(2, rooms[1].PuppetLv);
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);

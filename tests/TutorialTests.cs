@@ -31,7 +31,7 @@ public class TutorialTests
         Singleton<TeachingNetWorkModule>.Ins.RequestTeachingRecordPacket(() => done = true);
         if (record != null)
             Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.TeachingRecordRes, TeachingRecordRes = record });
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+        EngineHost.Run(FrameLimit, () => done);
         Assert.True(done);
         // The fake server's own (empty) record still comes; let it pass.
         if (record != null) EngineHost.Run(300);
@@ -87,7 +87,7 @@ public class TutorialTests
         {
             bool done = false;
             Singleton<TeachingNetWorkModule>.Ins.SendTeachingPreGetObjPacket(890000103, actionID, () => done = true);
-            EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+            EngineHost.Run(FrameLimit, () => done);
         };
 
         grant(893000001);

@@ -12,8 +12,6 @@ using Xunit;
 [Collection("engine")]
 public class UiTests
 {
-    const int FrameLimit = 200000;
-
     // A view as the game writes one (prefabs carry no script; the creator adds it), that notes what it is told.
     public class NotingView : MainUIBase
     {
@@ -54,11 +52,6 @@ public class UiTests
         Singleton<LoadingViewModule>.Ins.Loading(false, true);
         Assert.NotNull(opened);
         return opened;
-    }
-
-    static GameObject Child(Component view, string name)
-    {
-        return view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
     }
 
     static void Click(GameObject go)

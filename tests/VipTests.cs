@@ -9,7 +9,6 @@ using Xunit;
 [Collection("engine")]
 public class VipTests
 {
-    const int FrameLimit = 200000;
     const int Diamond = 200000001, Energy = 200000002, VipExp = 200000048;
 
     // Three VIP tiers (the experience a tier ends at, its energy and coin buys a day); month cards 2, 1 and 3 of the
@@ -34,10 +33,7 @@ public class VipTests
     static void BootWith(int vipExp)
     {
         SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(new IP_PortClass { IP = NetWorkModule.VirtualServer_IP, PORT = NetWorkModule.VirtualServer_Port },
-            (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
         GetObjClass wallet = new GetObjClass();
         wallet.itemList.Add(new ItemClass { itemSid = 1, itemID = Diamond, itemAmount = 500 });
         wallet.itemList.Add(new ItemClass { itemSid = 2, itemID = VipExp, itemAmount = vipExp });

@@ -10,8 +10,6 @@ using Xunit;
 [Collection("engine")]
 public class WorldBossTests
 {
-    const int FrameLimit = 200000;
-
     // Settings 43: most attempts held; 148: minutes for one attempt to come back. The rest are the base rows.
     // The fake server's rewards draw from the equipment, role, gem, costume and item tables (items from the 11th row on).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -27,10 +25,7 @@ public class WorldBossTests
 
     static WorldBossModule BootOnFakeServer()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        bool? connected = null;
-        Singleton<NetWorkModule>.Ins.Connect(NetWorkModule.VirtualServer_IP, NetWorkModule.VirtualServer_Port, false, (ok, message) => connected = ok);
-        Assert.True(connected);
+        SettingsTables.LoadOnFakeServer(s_Tables);
         return Singleton<WorldBossModule>.Ins;
     }
 

@@ -46,7 +46,7 @@ public class WuDouTests
         bool done = false;
         WuDou.Request_WuDouPlayerList(() => done = true);
         Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.WuDouChallengeHomeRes, WuDouChallengeHomeRes = page });
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => done);
+        EngineHost.Run(FrameLimit, () => done);
         // The fake server's own answer still comes; let it pass.
         EngineHost.Run(300);
         Assert.True(done);

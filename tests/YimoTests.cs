@@ -39,7 +39,7 @@ public class YimoTests
         Yimo.Send_GetYimoState(ok => answer = ok);
         if (reply != null)
             Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.GetYimoStateRes, GetYimoStateRes = reply });
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => answer != null);
+        EngineHost.Run(FrameLimit, () => answer != null);
         // The fake server's own (bossless) reply still comes; let it pass before the next request.
         if (reply != null) EngineHost.Run(300);
         return answer;
@@ -119,13 +119,13 @@ public class YimoTests
         // The fake server refuses every purchase with -1 (not enough diamonds).
         bool? bought = null;
         Yimo.Send_BuyYimoCount(ok => bought = ok);
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => bought != null);
+        EngineHost.Run(FrameLimit, () => bought != null);
         Assert.False(bought);
         Assert.Equal(0, Yimo.RemainCount);
         Assert.Equal(2, Yimo.BuyExtraCount);
         Assert.Equal(80, Yimo.ExtraCountItem.amount);
         // -1 offers the diamond shop.
-        EngineHost.Run(FakeServerBoot.FrameLimit, () => !string.IsNullOrEmpty(FakeServerBoot.DialogText()));
-        Assert.Equal(FakeServerBoot.Key(eGameText.UIPhrase.HintTip.tip_diamond_failure), FakeServerBoot.DialogText());
+        EngineHost.Run(FrameLimit, () => !string.IsNullOrEmpty(DialogText()));
+        Assert.Equal(FakeServerBoot.Key(eGameText.UIPhrase.HintTip.tip_diamond_failure), DialogText());
     }
 }

@@ -1,4 +1,3 @@
-using SWP;
 using System;
 using System.Collections;
 using System.Collections.Generic;

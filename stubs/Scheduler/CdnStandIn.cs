@@ -1,6 +1,6 @@
 // Stand-in for the game's download server (the soft-update CDN under RPS_ProjectSettings.softUpdateUrl, reached
 // through GAME_HOST as an origin such as "http://127.0.0.1:18080"): a static file server on 127.0.0.1 that answers
-// each GET with the file at the request's path under a folder (the shipped one is cdn/ beside this assembly),
+// each GET with the file at the request's path under cdn/ beside this assembly,
 // and 404 when there is none. It serves files only; what the login reads from it is in cdn/.
 using System;
 using System.IO;
@@ -10,13 +10,13 @@ using System.Threading;
 public class CdnStandIn
 {
     // The shipped files, copied to the output beside Scheduler.dll.
-    public static readonly string DefaultFolder = Path.Combine(AppContext.BaseDirectory, "cdn");
+    static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "cdn");
 
     HttpListener m_Listener;
 
-    public void Start(int port, string folder = null)
+    public void Start(int port)
     {
-        string root = Path.GetFullPath(folder ?? DefaultFolder);
+        string root = Path.GetFullPath(Folder);
         m_Listener = new HttpListener();
         m_Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         m_Listener.Start();

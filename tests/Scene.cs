@@ -1,0 +1,61 @@
+global using static Scene;
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// What the test classes share to drive the headless scene: the frame limit, the boot, real-time pacing, finding and clicking
+// a view's children, the global text dialog's text and waiting for a request's answer.
+static class Scene
+{
+    // Frames run far faster than real time; the limit is generous so that local network answers can arrive.
+    public const int FrameLimit = 200000;
+
+    // Boots the "Login" scene's DataModuleManager with GAME_HOST set as given and runs until a T is made
+    // (paced: the frames also wait for real time).
+    public static T Boot<T>(string gameHost = "http://127.0.0.1:18080", bool paced = true) where T : Component
+    {
+        EngineHost.Reset();
+        Environment.SetEnvironmentVariable("GAME_HOST", gameHost);
+        LoginScene.Build();
+        if (paced) EngineHost.Run(FrameLimit, () => Paced(UnityEngine.Object.FindObjectOfType<T>() != null));
+        else EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<T>() != null);
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    // Frames wait a little for real time, so that the code's network time-outs (game time) don't run out before a
+    // local answer arrives.
+    public static bool Paced(bool done)
+    {
+        if (!done) System.Threading.Thread.Sleep(1);
+        return done;
+    }
+
+    public static GameObject Child(Component view, string name)
+    {
+        return view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+    }
+
+    public static void Click(Component view, string button)
+    {
+        Child(view, button).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+    }
+
+    // The text of the global text dialog (GlobalUIModule.OneBtnOK_Message_TextDialog), or null when none shows.
+    public static string DialogText()
+    {
+        Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
+        return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
+    }
+
+    // Sends a request and runs frames until its answer arrives.
+    public static void Await(Action<Action> send)
+    {
+        bool done = false;
+        send(() => done = true);
+        EngineHost.Run(FrameLimit, () => done);
+        Assert.True(done);
+    }
+}
