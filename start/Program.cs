@@ -7,6 +7,7 @@ using UnityEngine;
 //   --frames N       stop after N frames (900, 30 seconds, by default)
 //   --until TYPE     stop as soon as a component of the game's class TYPE exists, e.g. Login_Main_LanguageChoose_UIView
 //   --no-scheduler   leave the scheduler stand-in off, to see the login's network-error path
+//   --language CODE  a language chosen on an earlier run (eLanguageCode: zhtw, enus, ...), as the device would remember it
 public static class Program
 {
     public static int Main(string[] args)
@@ -25,6 +26,9 @@ public static class Program
         if (Array.IndexOf(args, "--no-scheduler") < 0) scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
         CdnStandIn cdn = new CdnStandIn();
         cdn.Start(18080);
+
+        at = Array.IndexOf(args, "--language");
+        if (at >= 0 && at + 1 < args.Length) LanguageModule.CurrentLanguageCodeEnum = (eLanguageCode)Enum.Parse(typeof(eLanguageCode), args[at + 1]);
 
         LoginScene.Build();
         int ran = EngineHost.Run(frames, () =>
