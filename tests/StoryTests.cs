@@ -11,8 +11,7 @@ using Xunit;
 // tutorial on until its end callback.
 // The project ships no takes and no tables: each test runs on a copy of the shipped Resources with one small take,
 // its actor and the tap area added (asset rows included), and the few settings tables the boot and the player read.
-// J58 (Story_PerformUI stepping through StoryData rows) is not run whole: its prefab wires its sub-managers and their
-// text frames through serialized references, which view files cannot express; only its type writer is tested.
+// J58's type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
 [Collection("engine")]
 public class StoryTests
 {

@@ -258,6 +258,8 @@ public class SkillEffectManager : DataModuleBase
         // GetEffectTime.
         _effect.EndTime = GetNowTime() + iEffect.GetEffectTime();
         _effect.SetSkillEffect(iEffect);
+        // A type with no *Effect class makes no effect: it is not registered, so it neither counts in the stats nor lingers.
+        if (_effect.MyEffect == null) return null;
         _effect.skillType = iSkillType;
         _effect.SureHit = iSureHit;
         _effect.SureDodge = iSureDodge;

@@ -10,12 +10,17 @@
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
 //   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
+// - a field may reference another object of the same prefab by its path from the root ("@." is the root):
+//   `StoryTextManager(m_Group_TxtFrame=@Frame; m_lanrerel_TxtFrame=@Frame/Dialog|@Frame/Narration)` - the field gets
+//   that object's GameObject, Transform or component of the field's type; an array or List<T> field takes several
+//   paths split by '|'. References are set once all objects of the prefab are built.
 // Example (Login.view):
 //     # the login view
 //     .: RectTransform, Canvas
 //     Btn_EnterGame: Image, Button
 //     Btn_EnterGame/Text: Text
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -50,6 +55,7 @@ namespace UnityEngine
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
+            List<Action> refs = new List<Action>();
             foreach (KeyValuePair<string, string[]> l in lines)
             {
                 GameObject go = root;
@@ -73,11 +79,38 @@ namespace UnityEngine
                         FieldInfo f = t.GetField(kv[0].Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                         if (f == null) throw new InvalidDataException(file + ": " + t.Name + " has no field '" + kv[0].Trim() + "'");
                         string v = kv[1].Trim();
+                        if (v.StartsWith("@")) { Component owner = comp; refs.Add(() => f.SetValue(owner, Reference(root, f.FieldType, v, file))); continue; }
                         f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
             }
+            foreach (Action set in refs) set();
             return root;
+        }
+
+        // "@path" (or "@a|@b" for an array or List<T> field) -> the objects at those paths, as the field's type wants them.
+        static object Reference(GameObject root, Type type, string value, string file)
+        {
+            Type elem = type.IsArray ? type.GetElementType()
+                : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (elem == null) return Find(root, type, value, file);
+            string[] paths = value.Split('|');
+            IList list = type.IsArray ? Array.CreateInstance(elem, paths.Length) : (IList)Activator.CreateInstance(type);
+            for (int i = 0; i < paths.Length; i++)
+                if (type.IsArray) list[i] = Find(root, elem, paths[i].Trim(), file);
+                else list.Add(Find(root, elem, paths[i].Trim(), file));
+            return list;
+        }
+
+        static object Find(GameObject root, Type type, string at, string file)
+        {
+            string path = at.Substring(1).Trim();
+            Transform t = path == "." ? root.transform : root.transform.Find(path);
+            if ((object)t == null) throw new InvalidDataException(file + ": no object at '" + at + "'");
+            if (type == typeof(GameObject)) return t.m_GameObject;
+            Component c = type.IsInstanceOfType(t) ? t : t.m_GameObject.GetComponent(type);
+            if ((object)c == null) throw new InvalidDataException(file + ": '" + at + "' has no " + type.Name);
+            return c;
         }
 
         static string TypeName(string component)

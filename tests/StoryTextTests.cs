@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+// J58: the table-driven story. StoryPlayModule plays a story id found in the StoryData table: it makes the skip
+// button and the "Story_PerfromUI" view (its sub managers joined through the view file's references), which steps
+// through the rows - background, actors entering and leaving, text typed out, a tap on to the next row - and at the
+// end fades out and calls back. Backgrounds and actors are the shipped blank placeholders.
+[Collection("engine")]
+public class StoryTextTests
+{
+    const string Header = "id|bg|sceneEffect|left|right|speaker|specailName|admissions|admissionDirection|exits|exitDirection|textBg|text|expression|mood|dynamic|extraEffect|extraEffectType|otherExpression|music|sceneSound|charSound┤\n";
+
+    // A row of story id: the blank background with no effect, the actor (or -1) on the left speaking in the dialog
+    // frame, the actors leaving after it (or -1); no name override, sound or extra effect.
+    static string Row(string id, int actor, string text, string exits = "-1")
+    {
+        return id + "|StoryBg_Blank|0|" + actor + "|-1|" + actor + "|-1|-1|0|" + exits + "|0|1|" + text + "|0|0|0|-1|0|0|-1|-1|-1┤\n";
+    }
+
+    // Role 9001 "Aria" drawn by the blank actor (columns by position: roleID, name, ..., cg_assetId at 57).
+    static readonly string Roles = "roleID|name┤\n9001|Aria|" + string.Concat(Enumerable.Repeat("0|", 55)) + "StoryActor_Blank┤\n";
+
+    static void Boot(string stories)
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: new Dictionary<string, string>
+        {
+            ["StoryData"] = Header + stories,
+            ["RoleInfoData"] = Roles,
+        }));
+        EngineHost.Run(2);
+        // As the game login (LoginRes.myIconInfo) leaves it: stories play for a logged-in player.
+        Singleton<PlayerModule>.Ins.iconClass = new IconClass { accNickName = "Tester", leaderRole = new RoleClass() };
+    }
+
+    static Story_PerformUI View() { return UnityEngine.Object.FindObjectOfType<Story_PerformUI>(); }
+
+    static Transform Part(string path) { return View().transform.Find(path); }
+
+    static string Said() { return Part("StoryTextManager/Group_TxtFrame/Dialog/Txt").GetComponent<Text>().text; }
+
+    static bool WaitsForTap() { return View() != null && Part("Group_Tip_NextStep").gameObject.activeSelf; }
+
+    static void Tap()
+    {
+        Part("Scene_Bg").GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+    }
+
+    static GameObject Actor(string side)
+    {
+        Transform root = Part("StoryActorManager/" + side);
+        return root.childCount == 0 ? null : root.GetChild(0).gameObject;
+    }
+
+    [Fact]
+    public void A_story_shows_its_background_brings_its_actor_in_types_its_line_waits_for_a_tap_then_ends_with_its_callback()
+    {
+        EngineHost.Reset();
+        Boot(Row("s1", 9001, "Hello ${playername}"));
+        bool ended = false;
+        Singleton<StoryPlayModule>.Ins.PlayStoryIndependently("s1", () => ended = true);
+
+        EngineHost.Run(300, WaitsForTap);
+        Assert.True(WaitsForTap());
+        Assert.True(Part("Scene_Bg/Scene01").GetChild(0).gameObject.activeSelf);
+        Assert.NotNull(Part("Scene_Bg/Scene01").GetChild(0).GetComponent<Image>());
+        Assert.True(Actor("Left").activeSelf);
+        Assert.NotNull(Actor("Left").GetComponent<StoryActor>());
+        Assert.Equal("Hello Tester", Said());
+        Assert.Equal("Aria", Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate/Name").GetComponent<Text>().text);
+        Assert.True(Singleton<StoryPlayModule>.Ins.IsStoryPlaying());
+
+        EngineHost.Run(30);
+        Assert.False(ended);
+        Tap();
+        EngineHost.Run(300, () => ended);
+        Assert.True(ended);
+        EngineHost.Step();
+        Assert.Null(View());
+        Assert.False(Singleton<StoryPlayModule>.Ins.IsStoryPlaying());
+    }
+
+    [Fact]
+    public void The_skip_button_ends_the_story_at_once_without_its_later_rows()
+    {
+        EngineHost.Reset();
+        Boot(Row("s1", 9001, "One") + Row("s1", 9001, "Two"));
+        string last = null;
+        Singleton<StoryPlayModule>.Ins.PlayStoryIndependently("s1", () => last = Said());
+
+        EngineHost.Run(300, WaitsForTap);
+        Part("Root_Skip").GetChild(0).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+        EngineHost.Run(300, () => last != null);
+        Assert.Equal("One", last);
+        Assert.False(Singleton<StoryPlayModule>.Ins.IsStoryPlaying());
+    }
+
+    [Fact]
+    public void An_actor_listed_to_leave_goes_out_after_the_tap_before_the_next_row_plays()
+    {
+        EngineHost.Reset();
+        Boot(Row("s2", 9001, "Bye", exits: "9001") + Row("s2", -1, "Alone"));
+        Singleton<StoryPlayModule>.Ins.PlayStoryIndependently("s2", () => { });
+
+        EngineHost.Run(300, WaitsForTap);
+        GameObject actor = Actor("Left");
+        Assert.True(actor.activeSelf);
+        Tap();
+        // Still on stage while it leaves; a row without actors would hide it at once.
+        Assert.True(actor.activeSelf);
+        Assert.Equal("Bye", Said());
+        EngineHost.Run(300, WaitsForTap);
+        Assert.False(actor.activeSelf);
+        Assert.Equal("Alone", Said());
+        Assert.False(Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate").gameObject.activeSelf);
+    }
+}
