@@ -32,12 +32,9 @@ public class LanguageTests
     [Fact]
     public void The_boot_loads_the_chosen_languages_native_file_and_the_early_texts_are_translated()
     {
-        EngineHost.Reset();
         PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
         LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.enus;
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_UIView>() != null);
+        Boot<Login_Main_UIView>("127.0.0.1", paced: false);
 
         Assert.True(Singleton<LanguageModule>.isSingletonExist());
         Assert.Equal("System Info", GameText_BeforeLoadSettings.login_Title);

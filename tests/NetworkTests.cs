@@ -19,11 +19,8 @@ public class NetworkTests
     // The modules as the "Login" scene's boot creates them; it waits at the language choice and sends nothing.
     static NetWorkModule Boot()
     {
-        EngineHost.Reset();
         PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null);
+        Scene.Boot<Login_Main_LanguageChoose_UIView>("127.0.0.1", paced: false);
         return Singleton<NetWorkModule>.Ins;
     }
 

@@ -11,7 +11,6 @@ using UnityEngine;
 /// </summary>
 public class Equip : BagGoods
 {
-    public EquipClass ToPacketClz() { return RPSUtility.Convert.ToPacketClz(this); }
     private SettingsModule m_settingModule;
     /// <summary>
     /// -1 marks combat power as not yet computed; GetFightingPower also recomputes when equipLV

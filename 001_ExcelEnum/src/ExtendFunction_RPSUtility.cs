@@ -14,8 +14,13 @@ public static class ExtendFunction_RPSUtility
 	public static string GetIconByRank(this int iRank) { return RPSUtility.Logic.GetIconByRank(iRank); }
 	public static bool IsSameName(this GameObject iCreatePrefab, string iResource) { return RPSUtility.Logic.IsSameName(iCreatePrefab, iResource); }
 	public static bool IsSameName(this Transform iCreateTrans, string iResource) { return RPSUtility.Logic.IsSameName(iCreateTrans, iResource); }
+	public static bool IsStartComboEffect(this SkillEffect iSkillEffect) { return RPSUtility.Logic.IsStartComboEffect(iSkillEffect); }
+	public static bool IsChaseComboEffect(this SkillEffect iSkillEffect) { return RPSUtility.Logic.IsChaseComboEffect(iSkillEffect); }
 	public static GetObjClass SetToDataModule_ReturnDiff(this GetObjClass iGetObjClass) { return RPSUtility.Logic.SetToDataModule_ReturnDiff(iGetObjClass); }
 
+	public static ItemClass ToPacketClz(this Item iItem) { return RPSUtility.Convert.ToPacketClz(iItem); }
+	public static EquipClass ToPacketClz(this Equip iEquip) { return RPSUtility.Convert.ToPacketClz(iEquip); }
+	public static RoleInfoData ToRoleInfo(this Item iItem) { return RPSUtility.Convert.ToRoleInfo(iItem); }
 	public static GetObjClass ToGetObjClass(this List<StageRewardData> iStageRewardDataList) { return RPSUtility.Convert.ToGetObjClass(iStageRewardDataList); }
 	public static GetObjClass GetObjClassMany_to_One(this List<GetObjClass> iGetObjClassList) { return RPSUtility.Convert.GetObjClassMany_to_One(iGetObjClassList); }
 	public static void GetObjClass_Merge(this GetObjClass iGetObjClass1, GetObjClass iGetObjClass2) { RPSUtility.Convert.GetObjClass_Merge(iGetObjClass1, iGetObjClass2); }

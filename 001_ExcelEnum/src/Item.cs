@@ -46,8 +46,6 @@ public class Item : BagGoods
         }
     }
 
-    public ItemClass ToPacketClz() { return RPSUtility.Convert.ToPacketClz(this); }
-    public RoleInfoData ToRoleInfo() { return RPSUtility.Convert.ToRoleInfo(this); }
 
     public ItemData ItemDataSetting
     {

@@ -252,8 +252,6 @@ public sealed class SkillEffect
         needRemoveEffect = m_SkillEffectDataSetting.needRemoveEffect;
     }
 
-    public bool IsStartComboEffect() { return RPSUtility.Logic.IsStartComboEffect(this); }
-    public bool IsChaseComboEffect() { return RPSUtility.Logic.IsChaseComboEffect(this); }
 
     /// <summary>
     /// 檢查是否為指定技能

@@ -102,12 +102,8 @@ namespace UnityEngine.Networking
 
         HttpRequestMessage BuildRequest()
         {
-            // GAME_HOST (environment): a plain host ("127.0.0.1") replaces the URL's host only; an origin
-            // ("http://127.0.0.1:18080") replaces its scheme, host and port. Path and query are kept.
-            string gameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-            Uri origin = gameHost != null && gameHost.Contains("://") ? new Uri(gameHost) : null;
-            string target = string.IsNullOrEmpty(gameHost) ? m_Url : origin == null ? new UriBuilder(m_Url) { Host = gameHost }.Uri.AbsoluteUri
-                : new UriBuilder(m_Url) { Scheme = origin.Scheme, Host = origin.Host, Port = origin.Port }.Uri.AbsoluteUri;
+            // GAME_HOST points the URL at this machine (see GameHostUrl).
+            string target = GameHostUrl.Apply(m_Url);
             HttpRequestMessage request = new HttpRequestMessage(new HttpMethod(m_Method), target);
             if (uploadHandler != null && uploadHandler.m_Data != null)
             {

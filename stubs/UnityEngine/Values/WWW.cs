@@ -89,12 +89,8 @@ namespace UnityEngine
             HttpRequestMessage request;
             try
             {
-                // GAME_HOST (environment): a plain host ("127.0.0.1") replaces the URL's host only; an origin
-                // ("http://127.0.0.1:18080") replaces its scheme, host and port. Path and query are kept.
-                string gameHost = Environment.GetEnvironmentVariable("GAME_HOST");
-                Uri origin = gameHost != null && gameHost.Contains("://") ? new Uri(gameHost) : null;
-                string target = string.IsNullOrEmpty(gameHost) ? url : origin == null ? new UriBuilder(url) { Host = gameHost }.Uri.AbsoluteUri
-                    : new UriBuilder(url) { Scheme = origin.Scheme, Host = origin.Host, Port = origin.Port }.Uri.AbsoluteUri;
+                // GAME_HOST points the URL at this machine (see GameHostUrl).
+                string target = GameHostUrl.Apply(url);
                 request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, target);
                 if (postData != null) request.Content = new ByteArrayContent(postData);
                 if (headers != null)
