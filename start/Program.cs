@@ -26,6 +26,7 @@ public static class Program
         if (Array.IndexOf(args, "--no-scheduler") < 0) scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
         CdnStandIn cdn = new CdnStandIn();
         cdn.Start(18080);
+        new WebLoginStandIn().Start(18080); // the sign-in service's pages, on the CDN's origin
 
         at = Array.IndexOf(args, "--language");
         if (at >= 0 && at + 1 < args.Length) LanguageModule.CurrentLanguageCodeEnum = (eLanguageCode)Enum.Parse(typeof(eLanguageCode), args[at + 1]);

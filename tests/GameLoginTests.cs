@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J16, J17, J18: from the account choice with the test account, through the server list, the soft update, the settings
+// J16, J17, J18: from the account choice as a visitor, through the server list, the soft update, the settings
 // load and the game login on the project's fake server, to the home screen and the end of its init chain.
 [Collection("engine")]
 public class GameLoginTests
@@ -14,8 +14,8 @@ public class GameLoginTests
 
     static bool Shown(Component view, string name) { return view != null && Child(view, name).activeInHierarchy; }
 
-    // Boots (the scheduler and the CDN stand-ins running), agrees to the terms and logs in with the test account (no
-    // web login): the fake server answers the account login and the touch-to-start page shows.
+    // Boots (the scheduler, CDN and sign-in stand-ins running), agrees to the terms and logs in as a visitor: the sign-in
+    // stand-in makes the visitor's account, the fake server answers the account login and the touch-to-start page shows.
     static Login_Main_UIView ToTheTouchToStartPage()
     {
         EngineHost.Reset();
@@ -31,11 +31,9 @@ public class GameLoginTests
         EngineHost.Run(FrameLimit, () => Paced(Shown(Find<Login_Main_UIView>(), "ChooseAccountPage")));
 
         Login_Main_UIView login = Find<Login_Main_UIView>();
-        Click(login, "Btn_TestAccount");
-        Child(login, "InputField_TestAccount").GetComponent<InputField>().text = "tester";
-        Click(login, "Button_TestAccOK");
+        Click(login, "Btn_Visitor");
         EngineHost.Run(FrameLimit, () => Paced(Shown(login, "TouchToStartPage")));
-        Assert.Equal(eAccountType.TestAccount, Singleton<AccountModule>.Ins.GetLastSuccess_AccLogin_AccountInfo().AccountType);
+        Assert.Equal(eAccountType.Guest, Singleton<AccountModule>.Ins.GetLastSuccess_AccLogin_AccountInfo().AccountType);
         return login;
     }
 
@@ -48,22 +46,8 @@ public class GameLoginTests
         return Find<Login_Main_serverlist_UIView>();
     }
 
-    static void WithStandIns(Action run)
-    {
-        SchedulerStandIn scheduler = new SchedulerStandIn();
-        CdnStandIn cdn = new CdnStandIn();
-        scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-        cdn.Start(18080);
-        try { run(); }
-        finally
-        {
-            scheduler.Stop();
-            cdn.Stop();
-        }
-    }
-
     [Fact]
-    public void The_test_account_logs_in_through_the_server_list_and_the_settings_load_to_the_home_screen()
+    public void The_visitor_logs_in_through_the_server_list_and_the_settings_load_to_the_home_screen()
     {
         WithStandIns(() =>
         {
@@ -118,12 +102,13 @@ public class GameLoginTests
     }
 
     [Fact]
-    public void The_test_account_is_remembered_and_the_next_run_logs_it_in_without_the_account_choice()
+    public void The_visitor_is_remembered_and_the_next_run_logs_it_in_without_the_account_choice()
     {
         WithStandIns(() =>
         {
             PlayerPrefs.DeleteAll();
             ToTheTouchToStartPage();
+            string visitor = Singleton<AccountModule>.Ins.GetLastSuccess_AccLogin_AccountInfo().TeldatiaWebLoginAccountName;
 
             EngineHost.Reset();
             LoginScene.Build();
@@ -131,8 +116,8 @@ public class GameLoginTests
             Login_Main_UIView login = Find<Login_Main_UIView>();
             Assert.True(Shown(login, "TouchToStartPage"));
             Assert.False(Shown(login, "ChooseAccountPage"));
-            Assert.Equal((int)eAccountType.TestAccount, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.socialAccountType);
-            Assert.Equal("tester", Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.socialAccount);
+            Assert.Equal((int)eAccountType.Guest, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.socialAccountType);
+            Assert.Equal(visitor, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.customAccount);
         });
     }
 }

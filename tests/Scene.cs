@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // What the test classes share to drive the headless scene: the frame limit, the boot, real-time pacing, finding and clicking
-// a view's children, the global text dialog's text and waiting for a request's answer.
+// a view's children, the global text dialog's text, the servers' stand-ins and waiting for a request's answer.
 static class Scene
 {
     // Frames run far faster than real time; the limit is generous so that local network answers can arrive.
@@ -48,6 +48,24 @@ static class Scene
     {
         Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
         return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
+    }
+
+    // Runs with the stand-ins of the servers the login asks: the scheduler, the CDN and the sign-in service.
+    public static void WithStandIns(Action run)
+    {
+        SchedulerStandIn scheduler = new SchedulerStandIn();
+        CdnStandIn cdn = new CdnStandIn();
+        WebLoginStandIn webLogin = new WebLoginStandIn();
+        scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+        cdn.Start(18080);
+        webLogin.Start(18080);
+        try { run(); }
+        finally
+        {
+            scheduler.Stop();
+            cdn.Stop();
+            webLogin.Stop();
+        }
     }
 
     // Sends a request and runs frames until its answer arrives.

@@ -738,7 +738,7 @@ public class Login_Main_UIView : MainUIBase
                     PlayerPrefs.SetString(m_TeldatiaAccountString_playerPrefKey, GetGO("InputField_TestAccount").GetComponent<InputField>().text);
                     PlayerPrefs.SetString(m_CBExchangeCodeString_PW_playerPrefKey, GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text);
 
-                    m_accountModule.UserCurrent_ManualWantToUse_AccountInfo = ToAccountRecordInfo(eAccountType.TestAccount, string.Empty, GetGO("InputField_TestAccount").GetComponent<InputField>().text, string.Empty, string.Empty, GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text);
+                    m_accountModule.UserCurrent_ManualWantToUse_AccountInfo = ToAccountRecordInfo(eAccountType.TeldatiaAccount, string.Empty, GetGO("InputField_TestAccount").GetComponent<InputField>().text, string.Empty, string.Empty, GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text);
                     Procress_ServerChooseAndConnect();
                     GetGO("TestAccountPage").SetActive(false);
                 };

@@ -512,6 +512,19 @@ public partial class VirtualPacket : MonoBehaviour
         netWorkModule.OnReceive_Virtual_RootPacket(rootPacket);
     }
     /// <summary>
+    /// Binds the visitor's game account to the social or web-login account the packet names; this fake server keeps
+    /// one account, so the binding always takes.
+    /// </summary>
+    private IEnumerator Get_BindingAccountRes (object[] iObjs)
+    {
+        RootPacket rootPacket = GetDefault_RootPacket (iObjs [0]);
+        rootPacket.BindingAccountRes = new BindingAccountRes () { errorCode = 0 };
+
+        yield return new WaitForSeconds (TeldatiaDefineStatic.delaySecNetWork);
+        NetWorkModule netWorkModule = (NetWorkModule)iObjs [1];
+        netWorkModule.OnReceive_Virtual_RootPacket(rootPacket);
+    }
+    /// <summary>
     /// Claims the next day by sending the player's current loginDays plus one, so repeated requests
     /// advance only if PlayerModule updates loginDays in between.
     /// </summary>
