@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -9,16 +8,9 @@ using Xunit;
 [Collection("engine")]
 public class AssetTests
 {
-    static void Boot(Action beforeTheScene = null)
+    static void Boot()
     {
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
-        if (beforeTheScene != null) beforeTheScene();
-        LoginScene.Build();
-        // Until the language choice is open and its loading screen is down.
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null
-            && !Singleton<LoadingViewModule>.Ins.isGameLogicLoading);
+        BootToTheLanguageChoice();
         Assert.True(Singleton<SceneModule>.isSingletonExist());
     }
 
@@ -75,12 +67,10 @@ public class AssetTests
         string table = null;
         try
         {
-            Boot(() =>
-            {
-                table = Path.Combine(Utility.TeldatiaBundle.AssetBundle_FullPath, AssetRowModule.AssetRowNetNative_FileName + ".txt");
-                Directory.CreateDirectory(Path.GetDirectoryName(table));
-                File.WriteAllText(table, "assetID|assetPath┤\nlogin_main|ui_login_bundle┤\n");
-            });
+            table = Path.Combine(Utility.TeldatiaBundle.AssetBundle_FullPath, AssetRowModule.AssetRowNetNative_FileName + ".txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(table));
+            File.WriteAllText(table, "assetID|assetPath┤\nlogin_main|ui_login_bundle┤\n");
+            Boot();
             AssetRowModule rows = Singleton<AssetRowModule>.Ins;
             AssetRowModule.eAssetType type;
 

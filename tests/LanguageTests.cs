@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // J06: the language module loads the native translation file of the chosen language; the texts shown before the
-// settings load (GameText_BeforeLoadSettings) are translated through it.
+// settings load (GameText_BeforeLoadSettings) are translated through it (chosen from the start: SplashTests).
 [Collection("engine")]
 public class LanguageTests
 {
@@ -27,20 +27,6 @@ public class LanguageTests
         EngineHost.Run(FrameLimit, () => done);
         Assert.True(done);
         return module;
-    }
-
-    [Fact]
-    public void The_boot_loads_the_chosen_languages_native_file_and_the_early_texts_are_translated()
-    {
-        PlayerPrefs.DeleteAll();
-        LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.enus;
-        Boot<Login_Main_UIView>("127.0.0.1", paced: false);
-
-        Assert.True(Singleton<LanguageModule>.isSingletonExist());
-        Assert.Equal("System Info", GameText_BeforeLoadSettings.login_Title);
-        Assert.Equal("Disconnected. Press OK to log in again.", GameText_BeforeLoadSettings.connectError);
-        // The # of a translated text becomes a line break.
-        Assert.Equal("Guest" + Environment.NewLine + "Login", GameText_BeforeLoadSettings.guestLogin);
     }
 
     [Fact]

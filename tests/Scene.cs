@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// What the test classes share to drive the headless scene: the frame limit, the boot, real-time pacing, finding and clicking
+// What the test classes share to drive the headless scene: the frame limit, the boots, real-time pacing, finding and clicking
 // a view's children, the global text dialog's text and waiting for a request's answer.
 static class Scene
 {
@@ -23,6 +23,19 @@ static class Scene
         if (paced) EngineHost.Run(FrameLimit, () => Paced(UnityEngine.Object.FindObjectOfType<T>() != null));
         else EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<T>() != null);
         return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    // A first run (no PlayerPrefs) booted to the language choice with its loading screen down: the game idle, as the
+    // start waits for it.
+    public static Login_Main_LanguageChoose_UIView BootToTheLanguageChoice()
+    {
+        PlayerPrefs.DeleteAll();
+        Boot<Login_Main_LanguageChoose_UIView>("127.0.0.1", paced: false);
+        Player.RunUntilIdle();
+        Login_Main_LanguageChoose_UIView choice = UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>();
+        Assert.NotNull(choice);
+        Assert.False(Singleton<LoadingViewModule>.Ins.isGameLogicLoading);
+        return choice;
     }
 
     // Frames wait a little for real time, so that the code's network time-outs (game time) don't run out before a

@@ -1,35 +1,57 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J01: the splash scene shows each enabled splash for its time, then loads the next scene.
+// J01, J02, J06, J14, J15 from the start: the build's first scene, the splash, loads "Login" by its own code; the
+// Login scene boots to the language choice; the player's taps choose a language, agree to the terms and reach the
+// account choice (through Player, as the start takes them).
 [Collection("engine")]
-public class SplashTests
+public class SplashTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     [Fact]
-    public void Splashes_show_in_turn_skipping_disabled_ones_then_the_next_scene_loads()
+    public void The_splash_shows_its_logo_for_its_time_then_loads_Login_which_boots_to_the_language_choice()
     {
+        PlayerPrefs.DeleteAll();
         EngineHost.Reset();
         SceneManager.LoadScene("Splash");
-        EngineHost.Step();
-        GameObject[] splashes = { new GameObject("Logo"), new GameObject("Skipped"), new GameObject("Rating") };
-        SplashSceneManager splash = new GameObject("SplashSceneManager").AddComponent<SplashSceneManager>();
-        splash.splashList = splashes;
-        splash.splashTimeList = new[] { 0.5f, 0.5f, 0.5f };
-        splash.splashDisabledList = new[] { false, true, false };
-        splash.nextSceneName = "Login";
-
-        EngineHost.Step();
-        Assert.True(splashes[0].activeSelf);
-        Assert.False(splashes[1].activeSelf);
-        Assert.False(splashes[2].activeSelf);
-
-        EngineHost.Run(30, () => splashes[2].activeSelf);
-        Assert.False(splashes[0].activeSelf);
-        Assert.False(splashes[1].activeSelf);
+        EngineHost.Run(50);
+        Assert.True(GameObject.Find("Splash/Logo").activeInHierarchy);
         Assert.Equal("Splash", SceneManager.GetActiveScene().name);
 
-        EngineHost.Run(60, () => SceneManager.GetActiveScene().name == "Login");
+        Player.RunUntilIdle();
         Assert.Equal("Login", SceneManager.GetActiveScene().name);
+        Assert.Null(GameObject.Find("Splash"));
+        Assert.NotNull(GameObject.Find("V_UIView/UI_Stack"));
+        Assert.Contains("Login_Main_LanguageChoose_UIView (Login_Main_LanguageChoose(Clone))\n  buttons: Btn_English, Btn_Traditional, Btn_yes", Player.Screen());
+    }
+
+    [Fact]
+    public void Taps_choose_English_agree_to_the_terms_and_reach_the_account_choice_where_back_changes_nothing()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        Player.Tap("Btn_English");
+        Player.Tap("Btn_yes");
+        // The chosen language's native file translates the texts shown before the settings load.
+        Assert.Equal("System Info", GameText_BeforeLoadSettings.login_Title);
+        Assert.Equal("Disconnected. Press OK to log in again.", GameText_BeforeLoadSettings.connectError);
+        Assert.Contains("Login_Contract_Page_UIView", Player.Screen());
+        Assert.Contains("contract_title: Terms of Service", Player.Screen());
+
+        Assert.Equal("", Player.Do("tap Toggle_CheckBox"));
+        Player.Do("tap Toggle_agree");
+        string choice = Player.Screen();
+        Assert.DoesNotContain("Login_Contract_Page_UIView", choice);
+        Assert.Contains("Login_Main_UIView (Login_Main(Clone))", choice);
+        Assert.Contains("  Text: Guest\\nLogin\n", choice);
+        Assert.Contains("buttons: Btn_Visitor, Btn_Fb, Btn_TeldatiaAccount, Btn_Bind", choice);
+
+        // The login's Escape handling does nothing.
+        Player.Do("back");
+        Assert.Equal(choice, Player.Screen());
+        Assert.Equal("no active Toggle_agree in the open views\n", Player.Do("tap Toggle_agree"));
     }
 }

@@ -9,8 +9,8 @@ using Xunit;
 // J57: the Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
 // name, its objects are made from their assets, ParseTakeModule turns its actions into AMTweens, and taps push the
 // tutorial on until its end callback.
-// The project ships no takes and no tables: each test runs on a copy of the shipped Resources with one small take,
-// its actor and the tap area added (asset rows included), and the few settings tables the boot and the player read.
+// The project ships no takes: each test runs on a copy of the shipped Resources (its settings tables included) with
+// one small take, its actor and the tap area added (asset rows included).
 // J58's type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
 [Collection("engine")]
 public class StoryTests
@@ -28,23 +28,6 @@ public class StoryTests
             + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
         ["Story/story_hero.view"] = ".\n",
         ["UI/Raycast_FullScreenImg.view"] = ".: RectTransform, Image\n",
-        // The tables the boot and the settings load need (as DataTests has them), and row 86 of OtherSettingsData:
-        // the "no data" marker that a dialogue without a take carries.
-        ["Settings_AssetBundle/ExcelList.bytes"] = "GameTextDialogSentence|GameTextGuideSentence|GameTextUIPhrase|ItemMateiralData|ItemData|PlayerLevelData|OtherSettingsData|SystemIDData|GoddessData|GoddessMoodData|AstrolabeColorLimitData|AstrolabeInlayData",
-        ["Settings_AssetBundle/GameTextDialogSentence.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/GameTextGuideSentence.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/GameTextUIPhrase.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/ItemMateiralData.bytes"] = "itemID┤\n",
-        ["Settings_AssetBundle/ItemData.bytes"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n",
-        ["Settings_AssetBundle/PlayerLevelData.bytes"] = "playerLV|playerEXPSum|maxEnergy┤\n1|100|3┤\n",
-        ["Settings_AssetBundle/OtherSettingsData.bytes"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
-        ["Settings_AssetBundle/SystemIDData.bytes"] = "systemID|systemName|uiName|openSystemLimit|systemUnlockPlayerLv|systemIcon|launchBarNumber|barSectionNumber|sequenceNumber|banner┤\n"
-            + "1|角色|RoleMain|NULL|0|icon_role|1|1|1|-1┤\n",
-        ["Settings_AssetBundle/GoddessData.bytes"] = "goddessID┤\n",
-        ["Settings_AssetBundle/GoddessMoodData.bytes"] = "moodID┤\n",
-        ["Settings_AssetBundle/AstrolabeColorLimitData.bytes"] = "colorID┤\n1┤\n2┤\n3┤\n",
-        ["Settings_AssetBundle/AstrolabeInlayData.bytes"] = "inlayHoleID|inlayHoleGroupID|order|colorID┤\n101|1|1|NULL┤\n102|1|2|NULL┤\n201|2|1|NULL┤\n",
-        ["Settings_AssetBundle/DataRelative.bytes"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n",
     };
 
     const string AddedRows = "tutorial_take|Story┤\nbroken_take|Story┤\nstory_hero|Story┤\nraycast_fullscreenimg|UI┤\n";
@@ -52,9 +35,6 @@ public class StoryTests
     // Boots the "Login" scene on the copy and loads the settings as the login does; returns the copy's folder.
     static string Boot()
     {
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
         string shipped = EngineHost.ResourcesRoot;
         string root = Path.Combine(Path.GetTempPath(), "tstory-" + Guid.NewGuid().ToString("N"));
         foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
@@ -71,8 +51,7 @@ public class StoryTests
         File.AppendAllText(Path.Combine(root, "AssetRowResourcesNative.txt"), AddedRows);
         EngineHost.ResourcesRoot = root;
 
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null);
+        BootToTheLanguageChoice();
         float progress = 0f;
         Singleton<DataModuleManager>.Ins.CreateSettingsModule_and_LoadSettings(p => progress = p);
         EngineHost.Run(3000, () => progress == 1f);

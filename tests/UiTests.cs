@@ -30,18 +30,6 @@ public class UiTests
         public MainUIBase Main { get { return m_underWhichMainUI; } }
     }
 
-    static void Boot()
-    {
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
-        LoginScene.Build();
-        // Until the language choice is open and its loading screen is down.
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null
-            && !Singleton<LoadingViewModule>.Ins.isGameLogicLoading);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>());
-    }
-
     // Opens a stack view behind the loading screen, as the game does.
     static T OpenOnStack<T>(string assetId, params object[] args) where T : MainUIBase
     {
@@ -62,7 +50,7 @@ public class UiTests
     [Fact]
     public void A_view_created_on_the_stack_gets_its_script_then_after_UIInitEnd_is_pushed_fitted_and_handed_back()
     {
-        Boot();
+        BootToTheLanguageChoice();
         Singleton<LoadingViewModule>.Ins.Loading(true, true);
         Login_Main_BG_UIView opened = null;
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Login_Main_BG_UIView>("Login_Main_BG", v => opened = v);
@@ -87,7 +75,7 @@ public class UiTests
     [Fact]
     public void Closing_the_top_view_shows_the_one_under_it_and_tells_it_on_the_next_frame_what_closed()
     {
-        Boot();
+        BootToTheLanguageChoice();
         NotingView under = OpenOnStack<NotingView>("Login_Main_BG", "first");
         Assert.Equal(new[] { "create:first" }, under.told);
         Login_Main_BG_UIView top = OpenOnStack<Login_Main_BG_UIView>("Login_Main_BG");
@@ -103,24 +91,26 @@ public class UiTests
     }
 
     [Fact]
-    public void Escape_reaches_the_top_view_only_while_no_loading_screen_shows()
+    public void The_back_key_reaches_the_top_view_only_while_no_loading_screen_shows()
     {
-        Boot();
+        BootToTheLanguageChoice();
         NotingView top = OpenOnStack<NotingView>("Login_Main_BG");
 
         Singleton<LoadingViewModule>.Ins.Loading(true, true);
-        Singleton<UIViewStackModule>.Ins.CheckAndDoEsc();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(2);
         Assert.DoesNotContain("esc", top.told);
 
         Singleton<LoadingViewModule>.Ins.Loading(false, true);
-        Singleton<UIViewStackModule>.Ins.CheckAndDoEsc();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(2);
         Assert.Equal("esc", top.told.Last());
     }
 
     [Fact]
     public void A_view_message_reaches_the_open_view_of_that_type_on_the_next_frame()
     {
-        Boot();
+        BootToTheLanguageChoice();
         Login_Main_BG_UIView background = GameObject.Find("V_UIView/UI_Stack").GetComponentInChildren<Login_Main_BG_UIView>(true);
         Assert.NotNull(background);
 
@@ -134,7 +124,7 @@ public class UiTests
     [Fact]
     public void A_view_message_reaches_every_open_view_of_the_type_and_none_of_another()
     {
-        Boot();
+        BootToTheLanguageChoice();
         NotingView first = OpenOnStack<NotingView>("Login_Main_BG");
         NotingView second = OpenOnStack<NotingView>("Login_Main_BG");
         int before = first.told.Count;
@@ -151,7 +141,7 @@ public class UiTests
     [Fact]
     public void A_click_calls_the_buttons_action_unless_it_ends_a_long_press()
     {
-        Boot();
+        BootToTheLanguageChoice();
         GameObject button = new GameObject("Btn_Test");
         int clicks = 0;
         ExtendFunction.GetorAddComponent<BtnClickEvent>(button).OnBtnClickCall = () => clicks++;
@@ -176,7 +166,7 @@ public class UiTests
     [Fact]
     public void A_button_with_a_custom_object_passes_it_with_true_and_a_toggle_passes_its_state()
     {
-        Boot();
+        BootToTheLanguageChoice();
         List<string> got = new List<string>();
         GameObject button = new GameObject("Btn_Item");
         button.AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj(42, (bool on, int item) => got.Add(on + ":" + item));
@@ -194,7 +184,7 @@ public class UiTests
     [Fact]
     public void The_system_dialog_shows_its_text_and_its_confirm_button_runs_the_command_and_closes_it()
     {
-        Boot();
+        BootToTheLanguageChoice();
         bool confirmed = false;
         Singleton<SystemDialogModule>.Ins.ShowSystemDialogUIView("Title", "Content", () => confirmed = true);
         Assert.True(Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading);
@@ -216,9 +206,9 @@ public class UiTests
     }
 
     [Fact]
-    public void The_two_button_dialog_runs_only_the_chosen_side_and_Escape_means_the_right_one()
+    public void The_two_button_dialog_runs_only_the_chosen_side_and_the_back_key_means_the_right_one()
     {
-        Boot();
+        BootToTheLanguageChoice();
         List<string> chosen = new List<string>();
         Func<SystemDialog_Text_UIView> open = () =>
         {
@@ -235,8 +225,8 @@ public class UiTests
         Assert.True(dialog == null);
 
         dialog = open();
-        dialog.OnEscKeyCalled();
-        EngineHost.Step();
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(3);
         Assert.True(dialog == null);
         Assert.Equal(new[] { "left", "right" }, chosen);
     }
@@ -244,7 +234,7 @@ public class UiTests
     [Fact]
     public void Going_home_closes_every_stack_view_but_the_kept_ones_and_then_refreshes_the_top()
     {
-        Boot();
+        BootToTheLanguageChoice();
         Login_Main_LanguageChoose_UIView choice = UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>();
         NotingView kept = OpenOnStack<NotingView>("Login_Main_BG");
         Login_Main_BG_UIView top = OpenOnStack<Login_Main_BG_UIView>("Login_Main_BG");
@@ -262,7 +252,7 @@ public class UiTests
     [Fact]
     public void The_counted_loading_shows_until_every_Add_has_its_Sub()
     {
-        Boot();
+        BootToTheLanguageChoice();
         LoadingViewModule loading = Singleton<LoadingViewModule>.Ins;
         GameObject counted = Child(UnityEngine.Object.FindObjectOfType<LaowdingUI>(), "NormalLoadingCount");
         Assert.False(loading.isGameLogicLoading);
@@ -281,7 +271,7 @@ public class UiTests
     [Fact]
     public void A_sub_view_gets_its_script_on_its_own_prefab_copy_and_knows_its_main_view()
     {
-        Boot();
+        BootToTheLanguageChoice();
         NotingView main = OpenOnStack<NotingView>("Login_Main_BG");
         NotingSubView sub = null;
         main.OpenSubView<NotingSubView>("System_JumpFrame", v => sub = v);
@@ -294,7 +284,7 @@ public class UiTests
     [Fact]
     public void A_hint_shows_its_text_hides_itself_after_its_time_and_the_next_hint_reuses_the_view()
     {
-        Boot();
+        BootToTheLanguageChoice();
         Func<Global_MainUI_Simple_Hint_New[]> hints = () => GameObject.Find("V_UIView/UI_None_Stack").GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true);
         Singleton<HintViewModule>.Ins.ShowText("Saved");
         EngineHost.Run(100, () => hints().Length > 0 && Child(hints()[0], "Text").GetComponent<Text>().text == "Saved");

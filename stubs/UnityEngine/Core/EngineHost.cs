@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset.
+// Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset,
+// and PressKey for the player's keys.
 // A frame (Step): time advances; loads begun in an earlier frame complete; Start for behaviours that have not
 // started; FixedUpdate; due Invokes; Update; coroutines waiting for null, WaitForSeconds, an AsyncOperation;
 // LateUpdate; coroutines waiting for WaitForEndOfFrame; then Destroy calls whose delay has passed.
@@ -92,6 +93,9 @@ namespace UnityEngine
             return n;
         }
 
+        // The host presses a key (the Android back key is Escape): down during the next frame, up during the one after.
+        public static void PressKey(KeyCode key) { Input.Press(key); }
+
         public static void Reset()
         {
             foreach (GameObject go in s_Objects.ToArray())
@@ -108,6 +112,7 @@ namespace UnityEngine
             s_Async.Clear();
             s_InEndOfFrame = false;
             Frame = 0;
+            Input.Release();
             Time.Reset();
             SceneManager.ResetScenes();
             Resources.ClearCache();

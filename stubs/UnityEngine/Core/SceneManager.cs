@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: UnityEngine.SceneManagement (scenes as lists of root objects; loads finish on the next frame).
 // No scene files exist. A loaded scene holds the tree of the view file "Scenes/<scene name>.view" under
-// EngineHost.ResourcesRoot when there is one (see ViewFile.cs), else nothing. After EngineHost.Reset one scene is
-// loaded and active: "Login", the first scene of the game's build, which the host fills.
+// EngineHost.ResourcesRoot when there is one (see ViewFile.cs), else nothing: the view's root, named after the scene,
+// as the scenes that SceneModule loads have it; for "Login", the scene that the splash loads, the view's top objects,
+// each a root, as the game finds them. After EngineHost.Reset one empty scene "Login" is loaded and active.
 using System;
 using System.Collections.Generic;
 
@@ -167,8 +168,8 @@ namespace UnityEngine.SceneManagement
             {
                 SceneData keep = s_Active;
                 s_Active = scene;
-                GameObject root = (GameObject)Object.Instantiate(view);
-                root.name = view.name;
+                foreach (Transform t in sceneName == FirstSceneName ? view.transform.m_Children.ToArray() : new[] { view.transform })
+                    ((GameObject)Object.Instantiate(t.m_GameObject)).name = t.m_GameObject.name;
                 s_Active = keep;
             }
         }

@@ -9,7 +9,8 @@
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
-//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
+//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums, an
+//   array of them split by '|': `splashTimeList=2|2`).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
 //   `StoryTextManager(m_Group_TxtFrame=@Frame; m_lanrerel_TxtFrame=@Frame/Dialog|@Frame/Narration)` - the field gets
 //   that object's GameObject, Transform or component of the field's type; an array or List<T> field takes several
@@ -80,12 +81,22 @@ namespace UnityEngine
                         if (f == null) throw new InvalidDataException(file + ": " + t.Name + " has no field '" + kv[0].Trim() + "'");
                         string v = kv[1].Trim();
                         if (v.StartsWith("@")) { Component owner = comp; refs.Add(() => f.SetValue(owner, Reference(root, f.FieldType, v, file))); continue; }
-                        f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(comp, Value(f.FieldType, v));
                     }
                 }
             }
             foreach (Action set in refs) set();
             return root;
+        }
+
+        // A plain value or an enum, or an array of them split by '|'.
+        static object Value(Type type, string v)
+        {
+            if (!type.IsArray) return type.IsEnum ? Enum.Parse(type, v) : Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
+            string[] parts = v.Split('|');
+            Array values = Array.CreateInstance(type.GetElementType(), parts.Length);
+            for (int i = 0; i < parts.Length; i++) values.SetValue(Value(type.GetElementType(), parts[i].Trim()), i);
+            return values;
         }
 
         // "@path" (or "@a|@b" for an array or List<T> field) -> the objects at those paths, as the field's type wants them.

@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// The player's side of the host, shared by the start and the tests: starts the game at the build's first scene, the
+// splash, with the stand-ins it needs; delivers taps, typing and the back key as the engine would; prints what is on
+// screen. After each tap, typing, back key or wait the frames run until the game is idle.
+public static class Player
+{
+    // At most this many frames (100 s of game time) run after a command for the game to become idle.
+    public const int FrameLimit = 3000;
+
+    // Idle: no loading view showing and no request awaiting its answer, for this many frames on end (on its way to a
+    // screen the code hides and shows the loading view more than once).
+    const int IdleFrames = 30;
+
+    static readonly FieldInfo s_AwaitedRequest = typeof(NetWorkModule).GetField("m_LastSendRequestID_waittingReturn", BindingFlags.Instance | BindingFlags.NonPublic);
+    static SchedulerStandIn s_Scheduler;
+    static CdnStandIn s_Cdn;
+
+    // A new start of the game (PlayerPrefs are kept, as on the device). GAME_HOST points the code's fixed addresses at
+    // this machine: the sockets at its host, where the scheduler stand-in answers, and the HTTP requests at its
+    // origin, where the CDN stand-in serves its files. scheduler: false leaves the scheduler off (the login's network
+    // error path).
+    public static void Start(bool scheduler = true)
+    {
+        Stop();
+        EngineHost.Reset();
+        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
+        s_Scheduler = new SchedulerStandIn();
+        if (scheduler) s_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+        s_Cdn = new CdnStandIn();
+        s_Cdn.Start(18080);
+        // Other stand-ins that the start needs (the web login) start here, beside these, and stop in Stop.
+        // The build's first scene: the splash loads "Login" by its own code (Resources/Scenes/Splash.view, Login.view).
+        SceneManager.LoadScene("Splash");
+        RunUntilIdle();
+    }
+
+    // Stops the stand-ins that Start started.
+    public static void Stop()
+    {
+        if (s_Scheduler != null) s_Scheduler.Stop();
+        if (s_Cdn != null) s_Cdn.Stop();
+        s_Scheduler = null;
+        s_Cdn = null;
+    }
+
+    // A touch on the active object named name in the open views, topmost view first: the pointer down, up and click
+    // each go, as the EventSystem sends them, to the first object from the touched one up through its parents that
+    // handles them.
+    public static void Tap(string name)
+    {
+        GameObject touched = Find(name);
+        PointerEventData touch = new PointerEventData(EventSystem.current);
+        Send<IPointerDownHandler>(touched, h => h.OnPointerDown(touch));
+        Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
+        Send<IPointerClickHandler>(touched, h => h.OnPointerClick(touch));
+        RunUntilIdle();
+    }
+
+    // The active input field named name gets text as the keyboard gives it: its change, then its end of editing.
+    public static void Type(string name, string text)
+    {
+        InputField field = Find(name).GetComponent<InputField>();
+        if (field == null) throw new InvalidOperationException(name + " is no input field");
+        field.text = text;
+        field.onEndEdit.Invoke(field.text);
+        RunUntilIdle();
+    }
+
+    // The Android back key: Escape is down for one frame.
+    public static void Back()
+    {
+        EngineHost.PressKey(KeyCode.Escape);
+        RunUntilIdle();
+    }
+
+    public static void Wait(int frames)
+    {
+        EngineHost.Run(frames, () => Paced(false));
+        RunUntilIdle();
+    }
+
+    // Frames run, each waiting a millisecond of real time (the code's time-outs count game time; the stand-ins answer
+    // in real time), until the game is idle or FrameLimit frames have run.
+    public static void RunUntilIdle()
+    {
+        int idle = 0;
+        EngineHost.Run(FrameLimit, () => Paced((idle = Idle() ? idle + 1 : 0) > IdleFrames));
+    }
+
+    // The open views, topmost first: class and prefab name, then the view's active texts (object name: text) and the
+    // names of its active buttons (the objects that take a touch).
+    public static string Screen()
+    {
+        StringBuilder screen = new StringBuilder();
+        foreach (UIViewBase view in Views())
+        {
+            screen.AppendLine(view.GetType().Name + " (" + view.name + ")");
+            List<string> buttons = new List<string>();
+            foreach (Transform t in Walk(view.transform).Where(t => t.GetComponentInParent<UIViewBase>() == view))
+            {
+                Text text = t.GetComponent<Text>();
+                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+                    screen.AppendLine("  " + t.name + ": " + text.text.Replace("\r", "").Replace("\n", "\\n"));
+                if (Handlers<IPointerClickHandler>(t).Any() || Handlers<IPointerDownHandler>(t).Any()) buttons.Add(t.name);
+            }
+            if (buttons.Count > 0) screen.AppendLine("  buttons: " + string.Join(", ", buttons));
+        }
+        return screen.ToString();
+    }
+
+    // One command line, as the start reads them: tap NAME, type NAME TEXT, back, screen, wait N. Returns what it prints
+    // (the screen, or why the command could not be done).
+    public static string Do(string commandLine)
+    {
+        string line = commandLine.Trim();
+        int space = line.IndexOf(' ');
+        string command = space < 0 ? line : line.Substring(0, space), rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+        int frames;
+        try
+        {
+            switch (command)
+            {
+                case "": return "";
+                case "tap": Tap(rest); return "";
+                case "type":
+                    space = rest.IndexOf(' ');
+                    Type(space < 0 ? rest : rest.Substring(0, space), space < 0 ? "" : rest.Substring(space + 1));
+                    return "";
+                case "back": Back(); return "";
+                case "screen": return Screen();
+                case "wait":
+                    if (!int.TryParse(rest, out frames)) break;
+                    Wait(frames);
+                    return "";
+            }
+        }
+        catch (InvalidOperationException e) { return e.Message + Environment.NewLine; }
+        return "unknown command: " + line + " (tap NAME, type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
+    }
+
+    static bool Paced(bool done)
+    {
+        Thread.Sleep(1);
+        return done;
+    }
+
+    static bool Idle()
+    {
+        if (!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) return false;
+        return !Singleton<NetWorkModule>.isSingletonExist() || (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1;
+    }
+
+    // The active views, topmost first: the higher canvas sorting order, then the later in the hierarchy (drawn later).
+    static List<UIViewBase> Views()
+    {
+        IEnumerable<UIViewBase> views = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null)
+            .SelectMany(go => Walk(go.transform)).Select(t => t.GetComponent<UIViewBase>()).Where(v => v != null && v.isActiveAndEnabled).Reverse();
+        return views.OrderByDescending(v => { Canvas c = v.GetComponentInParent<Canvas>(); return c == null ? 0 : c.sortingOrder; }).ToList();
+    }
+
+    static GameObject Find(string name)
+    {
+        Transform found = Views().SelectMany(v => Walk(v.transform)).FirstOrDefault(t => t.name == name);
+        if (found == null) throw new InvalidOperationException("no active " + name + " in the open views");
+        return found.gameObject;
+    }
+
+    // The object and its active descendants, depth first.
+    static IEnumerable<Transform> Walk(Transform t)
+    {
+        if (!t.gameObject.activeInHierarchy) yield break;
+        yield return t;
+        foreach (Transform child in t)
+            foreach (Transform below in Walk(child)) yield return below;
+    }
+
+    // The object's components that handle T, as the EventSystem takes them (behaviours only when active and enabled).
+    static IEnumerable<T> Handlers<T>(Transform t) where T : class
+    {
+        return t.GetComponents<Component>().Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).Cast<T>();
+    }
+
+    static void Send<T>(GameObject touched, Action<T> send) where T : class
+    {
+        for (Transform t = touched.transform; t != null; t = t.parent)
+        {
+            T[] handlers = Handlers<T>(t).ToArray();
+            if (handlers.Length == 0) continue;
+            foreach (T h in handlers) send(h);
+            return;
+        }
+    }
+}
