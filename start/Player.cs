@@ -97,8 +97,8 @@ public static class Player
         EngineHost.Run(FrameLimit, () => Paced((idle = Idle() ? idle + 1 : 0) > IdleFrames));
     }
 
-    // The open views, topmost first: class and prefab name, then the view's active texts (object name: text) and the
-    // names of its active buttons (the objects that take a touch).
+    // The open views, topmost first: class and prefab name, then the view's active texts and input fields (object name:
+    // text) and the names of its active buttons (the objects that take a touch).
     public static string Screen()
     {
         StringBuilder screen = new StringBuilder();
@@ -108,9 +108,10 @@ public static class Player
             List<string> buttons = new List<string>();
             foreach (Transform t in Walk(view.transform).Where(t => t.GetComponentInParent<UIViewBase>() == view))
             {
+                InputField field = t.GetComponent<InputField>();
                 Text text = t.GetComponent<Text>();
-                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
-                    screen.AppendLine("  " + t.name + ": " + text.text.Replace("\r", "").Replace("\n", "\\n"));
+                string shown = field != null ? field.text : text != null && text.enabled ? text.text : null;
+                if (!string.IsNullOrEmpty(shown)) screen.AppendLine("  " + t.name + ": " + shown.Replace("\r", "").Replace("\n", "\\n"));
                 if (Handlers<IPointerClickHandler>(t).Any() || Handlers<IPointerDownHandler>(t).Any()) buttons.Add(t.name);
             }
             if (buttons.Count > 0) screen.AppendLine("  buttons: " + string.Join(", ", buttons));
