@@ -66,6 +66,7 @@ public class SchedulerStandIn
         }
         catch (SocketException) { }
         catch (ObjectDisposedException) { }
+        catch (InvalidOperationException) { } // stopped before the first accept
     }
 
     void Serve(TcpClient client)

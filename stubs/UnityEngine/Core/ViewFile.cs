@@ -8,6 +8,7 @@
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - a path starting with '!' marks its object as saved inactive in the prefab (`!Panel_Confirm: Image`).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
 //   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums, an
 //   array of them split by '|': `splashTimeList=2|2`).
@@ -37,6 +38,7 @@ namespace UnityEngine
             List<KeyValuePair<string, string[]>> lines = new List<KeyValuePair<string, string[]>>();
             bool rect = false;
             int lineNo = 0;
+            List<string> inactive = new List<string>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 lineNo++;
@@ -53,6 +55,7 @@ namespace UnityEngine
                     if (ResolveType(TypeName(c)) == null)
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
+                if (path.StartsWith("!")) inactive.Add(path.Substring(1).Trim());
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
@@ -60,8 +63,8 @@ namespace UnityEngine
             foreach (KeyValuePair<string, string[]> l in lines)
             {
                 GameObject go = root;
-                if (l.Key != ".")
-                    foreach (string part in l.Key.Split('/'))
+                if (l.Key.TrimStart('!') != ".")
+                    foreach (string part in l.Key.TrimStart('!').Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
                         Transform ch = go.transform.Find(part);
@@ -86,6 +89,7 @@ namespace UnityEngine
                 }
             }
             foreach (Action set in refs) set();
+            foreach (string path in inactive) (path == "." ? root : root.transform.Find(path).m_GameObject).m_ActiveSelf = false;
             return root;
         }
 
