@@ -64,6 +64,9 @@ public partial class VirtualPacket : MonoBehaviour
             _useItemRes.addList[0].equipList.AddRange(_CurEquips);
         }
 
+        // The used item's stock after the use goes in the cost list (item amounts here are the new stock).
+        _useItemRes.costList.Add(StockAfter(_UseitemType, -_rootPacket.UseItemPacket.itemAmount));
+
         // The response is attached to the same root packet that came in, and that packet is handed
         // back. The receiver reads the reply from the matching Res field.
         _rootPacket.UseItemRes = _useItemRes;
@@ -88,6 +91,14 @@ public partial class VirtualPacket : MonoBehaviour
         if (_rootPacket.SellPacket.itemClass.Count > 0)
         {
             _SellRes.errorCode = 0;
+            // Each sold item's stock after the sale, then the coins it brings (ItemData.soldPrice each).
+            int _coins = 0;
+            foreach (ItemClass _sold in _rootPacket.SellPacket.itemClass)
+            {
+                _SellRes.itemClass.AddRange(StockAfter(_sold.itemID, -_sold.itemAmount).itemList);
+                _coins += Singleton<ItemModule>.Ins.GetItem(_sold.itemID).ItemDataSetting.soldPrice * _sold.itemAmount;
+            }
+            _SellRes.itemClass.AddRange(StockAfter(200000050, _coins).itemList);
         }
         else
         {
@@ -111,9 +122,33 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         MixItemsRes _MixItemRes = new MixItemsRes();
 
-        // The crafting reply carries empty gain and cost lists and sets no errorCode, so it keeps its default.
-        _MixItemRes.addList = new GetObjClass();
-        _MixItemRes.costList = new GetObjClass();
+        MixItemsPacket _mix = _rootPacket.MixItemsPacket;
+        if (_mix.actionType == 1)
+        {
+            // An equipment's fragments (mixID the fragment item): they are spent and the equipment is added.
+            EquipFragmentData _fragment = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EquipFragmentData>(ExcelEnum.EquipFragmentData.itemID, _mix.mixID);
+            _MixItemRes.costList = StockAfter(_mix.mixID, -_fragment.materialAmount);
+            _MixItemRes.addList = new GetObjClass();
+            _MixItemRes.addList.equipList.Add(new EquipClass() { equipID = _fragment.outputTargetEquip.equipID, equipSid = UnityEngine.Random.Range(100000, 999999), roleSid = -1 });
+        }
+        else
+        {
+            // A recipe (mixID the ComposeData row) made times over: the materials sent are spent, the output added.
+            ComposeData _recipe = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ComposeData>(ExcelEnum.ComposeData.composeID, _mix.mixID);
+            _MixItemRes.costList = new GetObjClass();
+            foreach (ItemClass _use in _mix.useItemList)
+            {
+                _MixItemRes.costList.itemList.AddRange(StockAfter(_use.itemID, -_use.itemAmount).itemList);
+            }
+            _MixItemRes.costList.equipList.AddRange(_mix.useEquipList);
+            _MixItemRes.addList = _recipe.outputTargetItem != null
+                ? StockAfter(_recipe.outputTargetItem.itemID, _recipe.outputTargetAmount * _mix.times)
+                : new GetObjClass();
+            if (_recipe.outputTargetEquip != null)
+            {
+                _MixItemRes.addList.equipList.Add(new EquipClass() { equipID = _recipe.outputTargetEquip.equipID, equipSid = UnityEngine.Random.Range(100000, 999999), roleSid = -1 });
+            }
+        }
         _rootPacket.MixItemsRes = _MixItemRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -126,6 +161,18 @@ public partial class VirtualPacket : MonoBehaviour
     }
     #endregion
 
+    /// <summary>
+    /// An item's stock after a change of iChange, in a GetObjClass as the replies carry it (item amounts there are the
+    /// new stock): from the player's backpack as ItemModule keeps it.
+    /// </summary>
+    GetObjClass StockAfter(int iItemID, int iChange)
+    {
+        Item _item = Singleton<ItemModule>.Ins.GetItem(iItemID);
+        GetObjClass _stock = new GetObjClass();
+        _stock.itemList.Add(new ItemClass() { itemSid = _item.serialID, itemID = iItemID, itemAmount = _item.amount + iChange });
+        return _stock;
+    }
+
     #region Select Box Command
 
     private IEnumerator Get_SelectBoxRes(object[] iObjs)
@@ -135,6 +182,19 @@ public partial class VirtualPacket : MonoBehaviour
         _rootPacket.SelectBoxRes = _res;
 
         _res.errorCode = 0;
+
+        // A chosen item (no role in the request): the box's ItemChangeData row for it, times the boxes opened, and
+        // the boxes spent.
+        if (_rootPacket.SelectBoxPacket.getObjClass.roleList.Count == 0)
+        {
+            int _chosenID = _rootPacket.SelectBoxPacket.getObjClass.itemList[0].itemID;
+            ItemChangeData _choice = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<ItemChangeData>>(ExcelEnum.ItemChangeData.fromItemID, _rootPacket.SelectBoxPacket.boxID, true).Find(iRow => iRow.chgToObjID == _chosenID);
+            _res.addList.Add(StockAfter(_chosenID, _choice.maxAmount * _rootPacket.SelectBoxPacket.amount));
+            _res.costList.Add(StockAfter(_rootPacket.SelectBoxPacket.boxID, -_rootPacket.SelectBoxPacket.amount));
+            yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+            ((NetWorkModule)iObjs[1]).OnReceive_Virtual_RootPacket(_rootPacket);
+            yield break;
+        }
 
         // The request must carry at least one role in getObjClass.roleList. Only the first role is
         // read, and any others are ignored.
