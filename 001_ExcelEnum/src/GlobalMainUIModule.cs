@@ -678,16 +678,22 @@ public class GlobalMainUIModule : DataModuleBase
 
 	private void CallAstrolabeUI()
 	{
-		CreateMainUIOnStack("Astrolabe_List_main", delegate(AstrolabeList_MainUI iMainUI)
+		Singleton<AstrolabeNetModule>.Ins.RequestAstrolabeList(delegate
 		{
-			iMainUI.OnInitialSetting();
-			ExecuteCreateOverCallback(iMainUI);
+			CreateMainUIOnStack("Astrolabe_List_main", delegate(AstrolabeList_MainUI iMainUI)
+			{
+				iMainUI.OnInitialSetting();
+				ExecuteCreateOverCallback(iMainUI);
+			});
 		});
 	}
 
 	private void CallAstrolabeAssembleUI()
 	{
-		CreateMainUIOnStack<AstrolabeAssemble_MainUI>("Astrolabe_Assemble_main");
+		Singleton<GemstoneNetWorkModule>.Ins.Request_GemsInBag(delegate
+		{
+			CreateMainUIOnStack<AstrolabeAssemble_MainUI>("Astrolabe_Assemble_main");
+		});
 	}
 
 	private void CallGemComposeUI()
