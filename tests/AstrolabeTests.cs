@@ -3,35 +3,51 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// J33: the astrolabe (star charts): the chart list the fake server sends, kept sorted in AstrolabeModule, and the
-// chart the login reply names as the one in use.
+// J33 and J32: the astrolabe (star charts) and the gems from the home screen on the shipped tables and the project's
+// fake server: the chart list, a chart's assemble screen with its bonus skills and the gem bag (sorted by FilterGems),
+// a gem's details, and the gem compose screen it leads to; then the chart list's rules in AstrolabeModule.
 [Collection("engine")]
-public class AstrolabeTests
+public class AstrolabeTests : IDisposable
 {
-    // Two charts, listed out of id order: 404000002 with one inlay hole (group 2), 404000001 with two (group 1).
-    // Each has one bonus skill that launches at star rank 3.
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    public void Dispose() { Player.Stop(); }
+
+    static string TextOf(Component view, string name)
     {
-        ["AstrolabeListData"] = "astrolabeID|astrolabeName|resource|icon|quality|itemID|triggerSkill|buffDesc|inlayHoleGroupID|buffGroupID┤\n"
-            + "404000002|Bear|r2|i2|2|NULL|NULL|d2|NULL|NULL┤\n404000001|Swan|r1|i1|1|NULL|NULL|d1|NULL|NULL┤\n",
-        ["AstrolabeBuffData"] = "astrolabeBuffID|astrolabeBuffGroupID|starRankC|triggerSkill┤\n1|7|3|NULL┤\n",
-        // The bonus skill's own row, with no real effect (id 0).
-        ["SkillData"] = "skillID|skillName|desc|descDetail|targetDetail|remind|cooldown|mainCost|subCost|startType|singingTime|keepCount|keepTime|targetTeam|mainTarget|mainCount|subTarget|subCount|skillEffects┤\n"
-            + "5|s|d|dd|td|r|0|0|0|0|0|0|0|0|0|0|0|0|0┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "AstrolabeListData|inlayHoleGroupID|AstrolabeInlayData|inlayHoleGroupID\n2|1\n"
-            + "AstrolabeListData|buffGroupID|AstrolabeBuffData|astrolabeBuffGroupID\n7|7\n"
-            + "AstrolabeBuffData|triggerSkill|SkillData|skillID\n5\n",
-    };
+        return view.GetComponentsInChildren<Text>().Where(t => t.name == name).Select(t => t.text).FirstOrDefault();
+    }
+
+    [Fact]
+    public void The_chart_list_leads_to_a_charts_skills_and_the_gem_bag_and_a_gems_details_then_to_gem_compose()
+    {
+        HomeScreens.ToHome();
+        AstrolabeList_MainUI list = HomeScreens.Open<AstrolabeList_MainUI>(eSystemIDData.Astrolabe);
+        Text[] names = list.GetComponentsInChildren<Text>().Where(t => t.name == "Text_Tittle_Name").ToArray();
+        Assert.Equal(new[] { "大熊座", "天蠍座", "天鵝座" }, names.Select(t => t.text).OrderBy(n => n));
+
+        // The bear's cell opens its assemble screen: one bonus skill (group 2, at 3 stars) and the gem bag.
+        HomeScreens.Touch(names.Single(t => t.text == "大熊座").transform.parent.Find("content_copy_bg").gameObject);
+        AstrolabeAssemble_MainUI assemble = UnityEngine.Object.FindObjectOfType<AstrolabeAssemble_MainUI>();
+        Assert.Equal("大熊座", TextOf(assemble, "Text_Astrolabe_Name"));
+        Assert.Equal(new[] { "3星階" }, HomeScreens.Named("Text_ReqStarRank").Select(t => t.GetComponent<Text>().text));
+        Assert.Equal("全隊生命提升5%", HomeScreens.Named("Text_SkillDescribe").Single().GetComponent<Text>().text);
+        List<Gem> bag = Singleton<GemModule>.Ins.GetGem_All();
+        Assert.Equal(100, bag.Count);
+        Assert.Equal(bag.Select(g => g.Setting.color).OrderBy(c => c), bag.Select(g => g.Setting.color));
+
+        HomeScreens.Touch(UnityEngine.Object.FindObjectsOfType<GemIcon>().First().gameObject);
+        Assert.Matches("^(紅|藍|黃)寶石（.+）$", TextOf(assemble, "Text_Gem_Name"));
+        Assert.Contains("星階：", TextOf(assemble, "Text_Gem_Property"));
+
+        Player.Tap("Btn_Combine");
+        GemCompose_MainUI compose = UnityEngine.Object.FindObjectOfType<GemCompose_MainUI>();
+        Assert.Equal("合成出的寶石為同色，但屬性為該色隨機", TextOf(compose, "Text_Tip"));
+        Assert.Equal("無合成種類", TextOf(compose, "Text_type_empty"));
+    }
 
     static AstrolabeModule Astrolabes { get { return Singleton<AstrolabeModule>.Ins; } }
-
-    static void BootOnFakeServer()
-    {
-        SettingsTables.LoadOnFakeServer(s_Tables);
-    }
 
     static List<string> ErrorsWhile(Action action)
     {
@@ -44,30 +60,9 @@ public class AstrolabeTests
     }
 
     [Fact]
-    public void The_chart_list_from_the_fake_server_is_kept_sorted_by_id_with_an_empty_socket_per_inlay_hole()
-    {
-        BootOnFakeServer();
-        Astrolabes.SetLoginUseAstrolabe(new LoginRes());
-        bool answered = false;
-        List<string> errors = ErrorsWhile(() =>
-        {
-            Singleton<AstrolabeNetModule>.Ins.RequestAstrolabeList(() => answered = true);
-            EngineHost.Run(FrameLimit, () => answered);
-        });
-        Assert.True(answered);
-
-        List<Astrolabe> charts = Astrolabes.GetLanrerel_Astrolabe();
-        Assert.Equal(new[] { 404000001, 404000002 }, charts.Select(c => c.ID));
-        Assert.Equal(new[] { 2, 1 }, charts.Select(c => c.EqGem.Length));
-        Assert.True(charts.All(c => c.EqGem.All(g => g == Gem.Empty) && c.CurrentStarRank == 0 && c.MaxStarRank == 3));
-        // The login's chart (404000001) is in the list.
-        Assert.DoesNotContain(errors, e => e.Contains("星盤庫中沒有該筆對應資料"));
-    }
-
-    [Fact]
     public void Only_unlocked_charts_are_owned_and_a_login_chart_missing_from_the_list_is_only_logged()
     {
-        BootOnFakeServer();
+        SettingsTables.LoadOnFakeServer();
         Astrolabes.SetLoginUseAstrolabe(new LoginRes());
         AstrolabeRes res = new AstrolabeRes();
         res.astrolabeList.Add(new AstrolabeClass { id = 404000002, isOpen = 1 });
@@ -80,5 +75,7 @@ public class AstrolabeTests
         Astrolabes.SetAstrolabeListFromSever(res);
         Assert.Equal(2, Astrolabes.GetLanrerel_Astrolabe().Count);
         Assert.Equal(new[] { 404000002 }, Astrolabes.GetLanrerel_Astrolabe_Owned().Select(c => c.ID));
+        // Each chart has a socket per inlay hole of its group, empty until a gem is set.
+        Assert.Equal(new[] { 2, 1 }, Astrolabes.GetLanrerel_Astrolabe().Select(c => c.EqGem.Length));
     }
 }

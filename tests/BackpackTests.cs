@@ -3,93 +3,197 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-// J31: backpack, items and compose: using an item as the backpack's "Use" does, answered by the project's fake server
-// VirtualPacket, and the compose pages (ComposeModule) that the compose view and the home red dot read.
+// J31: backpack and compose from the home screen, on the shipped tables and the project's fake server VirtualPacket:
+// the backpack's pages, using a gift box, a selection box, selling, composing an equipment from its fragments; the
+// compose screen's recipes; where a material comes from.
 [Collection("engine")]
-public class BackpackTests
+public class BackpackTests : IDisposable
 {
-    const int Energy = 200000002, Coins = 200000050, GiftBox = 200000007, Stone = 210000001;
+    const int Coins = 200000050, GiftBox = 200000007, SelectionBox = 200000009, Ore = 200000030, RefinedOre = 200000031,
+        Fragment = 200000040, RareFragment = 200000041;
 
-    // The base currencies plus a gift box and a stone; recipe 1 (general page) makes 1 energy from 3 stones, recipe 2
-    // (role transfer page) the same.
-    static readonly Dictionary<string, string> s_Items = new Dictionary<string, string>
-    {
-        ["ItemData"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n200000007┤\n210000001┤\n",
-        ["ComposeData"] = "composeID|type|materialID1|equipID1|materialAmount1|materialID2|equipID2|materialAmount2|materialID3|equipID3|materialAmount3|outputTargetItem|outputTargetEquip|outputTargetAmount┤\n"
-            + "1|0|NULL|NULL|3|NULL|NULL|0|NULL|NULL|0|NULL|NULL|1┤\n2|1|NULL|NULL|3|NULL|NULL|0|NULL|NULL|0|NULL|NULL|1┤\n",
-    };
-    const string ItemLinks = "ComposeData|materialID1|ItemData|itemID\n210000001|210000001\n"
-        + "ComposeData|outputTargetItem|ItemData|itemID\n200000002|200000002\n";
+    public void Dispose() { Player.Stop(); }
 
-    // As LoginModule stores the login reply's backpack (energy under the level-1 cap of 3).
-    static ItemModule LoadWithItems(int stones)
+    static int Amount(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
+
+    static GameObject Cell(int itemID)
     {
-        FeatureTables.LoadOnFakeServer(s_Items, ItemLinks);
-        ItemModule items = Singleton<ItemModule>.Ins;
-        items.AddItemInLogin(new ItemClass { itemSid = 701, itemID = Stone, itemAmount = stones });
-        items.AddItemInLogin(new ItemClass { itemSid = 702, itemID = Energy, itemAmount = 1 });
-        items.AddItemInLogin(new ItemClass { itemSid = 703, itemID = Coins, itemAmount = 100 });
-        items.AddItemInLogin(new ItemClass { itemSid = 704, itemID = GiftBox, itemAmount = 1 });
-        return items;
+        Backpack_MainUI.ItemElement cell = UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>()
+            .Single(c => c.gameObject.activeInHierarchy && c.Item != null && c.Item.itemID == itemID);
+        return cell.GetComponentInChildren<ItemIcon>().gameObject;
     }
 
     [Fact]
-    public void Using_a_gift_box_on_the_fake_server_adds_its_contents_to_the_backpack()
+    public void The_backpack_lists_the_function_page_opens_a_gift_box_and_a_chosen_item_of_a_selection_box()
     {
-        ItemModule items = LoadWithItems(5);
-        UseItemGetObj use = new UseItemGetObj { UseItem = items.GetItem(GiftBox) };
-        bool done = false;
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestUseItem(use, 1, () => done = true);
-        EngineHost.Run(FrameLimit, () => done);
+        HomeScreens.ToHome();
+        HomeScreens.Open<Backpack_MainUI>(eSystemIDData.Backpack);
+        Assert.Equal(new[] { SelectionBox, GiftBox }, UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>()
+            .Where(c => c.gameObject.activeInHierarchy).Select(c => c.Item.itemID).OrderByDescending(i => i));
 
-        Assert.True(done);
-        // The reply's item amounts are the new stock, not what is added.
-        Assert.Equal(200, items.GetItem(Coins).amount);
-        Assert.Equal(2, items.GetItem(Energy).amount);
-        Assert.NotNull(use.UnknowBox);
-        Assert.False(use.UnknowBox.IsGetNewRole());
+        // More than one box: the dialog asks how many; "use 1" (the second of cancel, use 1, use 10).
+        int boxes = Amount(GiftBox);
+        HomeScreens.Touch(Cell(GiftBox));
+        Player.Tap("UseMide_Btn");
+        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[1]);
+        Assert.Equal(boxes - 1, Amount(GiftBox));
+        // The fake server's gift: the coins' new stock.
+        Assert.Equal(200, Amount(Coins));
+        Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+        Assert.Contains("NumTotal_Text: " + (boxes - 1), Player.Screen());
+
+        int ore = Amount(Ore), selectionBoxes = Amount(SelectionBox);
+        HomeScreens.Touch(Cell(SelectionBox));
+        Player.Tap("UseMide_Btn");
+        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[1]);
+        Assert.Contains("Title_Text: 自選材料箱", Player.Screen());
+        // Confirming with nothing chosen: the code's hint.
+        Player.Tap("btn_yes");
+        Assert.Equal("請選擇一個獎勵", HomeScreens.Hint());
+        Player.Tap("Toggle");
+        Player.Tap("btn_yes");
+        Assert.Equal(ore + 50, Amount(Ore));
+        Assert.Equal(selectionBoxes - 1, Amount(SelectionBox));
     }
 
+    [Fact]
+    public void Selling_materials_brings_coins_and_an_equipment_is_composed_from_enough_fragments_only()
+    {
+        HomeScreens.ToHome();
+        HomeScreens.Open<Backpack_MainUI>(eSystemIDData.Backpack);
+        Player.Tap("Btn_Item03");
+        int ore = Amount(Ore), coins = Amount(Coins);
+        HomeScreens.Touch(Cell(Ore));
+        Player.Tap("Add_Btn");
+        Player.Tap("Add_Btn");
+        Player.Tap("Add_Btn");
+        Assert.Contains("sellMoney_Text: 15", Player.Screen());
+        Player.Tap("sellMide_Btn");
+        Assert.Equal(ore - 3, Amount(Ore));
+        Assert.Equal(coins + 15, Amount(Coins));
+
+        Player.Tap("black");
+        Player.Tap("Btn_Item06");
+        int fragments = Amount(Fragment), equipment = Singleton<EquipModule>.Ins.GetPlayerEquipAmount(150000001);
+        HomeScreens.Touch(Cell(Fragment));
+        Player.Tap("combine_Btn");
+        Assert.Contains("Num02_Text: /10", Player.Screen());
+        Player.Tap("Combine_Btn");
+        Assert.Equal(fragments - 10, Amount(Fragment));
+        Assert.Equal(equipment + 1, Singleton<EquipModule>.Ins.GetPlayerEquipAmount(150000001));
+
+        // 100000 fragments make the rare one's equipment: more than the player holds, the code's hint, nothing sent.
+        Player.Tap("black");
+        int rare = Amount(RareFragment);
+        HomeScreens.Touch(Cell(RareFragment));
+        Player.Tap("combine_Btn");
+        Player.Tap("Combine_Btn");
+        Assert.Equal("精良裝備碎片不足，無法合成", HomeScreens.Hint());
+        Assert.Equal(rare, Amount(RareFragment));
+    }
+
+    [Fact]
+    public void The_compose_screen_makes_a_recipe_times_over_and_a_recipe_short_of_materials_shows_the_codes_hint()
+    {
+        HomeScreens.ToHome();
+        HomeScreens.Open<Compose_MainUI>(eSystemIDData.Compose);
+        Compose_MainUI.ReviewIcon[] recipes = UnityEngine.Object.FindObjectsOfType<Compose_MainUI.ReviewIcon>().Where(r => r.gameObject.activeInHierarchy).ToArray();
+        Assert.Equal(new[] { 1, 2 }, recipes.Select(r => r.ComposeObj.ID).OrderBy(i => i));
+
+        // Recipe 1: three ore make a refined ore; twice over.
+        int ore = Amount(Ore), refined = Amount(RefinedOre);
+        HomeScreens.Touch(recipes.Single(r => r.ComposeObj.ID == 1).GetComponentInChildren<IconBase>().gameObject);
+        Assert.Contains("ItemName_Text: 精煉石", Player.Screen());
+        Player.Tap("Add_Btn");
+        Assert.Contains("sellAmount_Text: 2", Player.Screen());
+        Player.Tap("Combine_Btn");
+        Assert.Equal(ore - 6, Amount(Ore));
+        Assert.Equal(refined + 2, Amount(RefinedOre));
+        Assert.Contains("NumTotal_Text: " + (refined + 2), Player.Screen());
+
+        // The improve page's recipe wants 100000 refined ore.
+        Player.Tap("Btn_Item03");
+        HomeScreens.Touch(UnityEngine.Object.FindObjectsOfType<Compose_MainUI.ReviewIcon>().Single(r => r.gameObject.activeInHierarchy)
+            .GetComponentInChildren<IconBase>().gameObject);
+        Player.Tap("Combine_Btn");
+        Assert.Equal("合成素材不足", HomeScreens.Hint());
+        Assert.Equal(refined + 2, Amount(RefinedOre));
+    }
+
+    // Without any ComposeData rows for a page, its tab shows no red dot; role transfer never does.
     [Fact]
     public void A_compose_page_shows_a_dot_only_while_a_recipe_has_enough_materials_and_never_for_role_transfer()
     {
-        ItemModule items = LoadWithItems(3);
+        Dictionary<string, string> tables = new Dictionary<string, string>
+        {
+            ["ItemData"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n210000001┤\n",
+            ["ComposeData"] = "composeID|type|materialID1|equipID1|materialAmount1|materialID2|equipID2|materialAmount2|materialID3|equipID3|materialAmount3|outputTargetItem|outputTargetEquip|outputTargetAmount┤\n"
+                + "1|0|NULL|NULL|3|NULL|NULL|0|NULL|NULL|0|NULL|NULL|1┤\n2|1|NULL|NULL|3|NULL|NULL|0|NULL|NULL|0|NULL|NULL|1┤\n",
+        };
+        FeatureTables.LoadOnFakeServer(tables, "ComposeData|materialID1|ItemData|itemID\n210000001|210000001\n"
+            + "ComposeData|outputTargetItem|ItemData|itemID\n200000002|200000002\n");
+        ItemModule items = Singleton<ItemModule>.Ins;
+        items.AddItemInLogin(new ItemClass { itemSid = 701, itemID = 210000001, itemAmount = 3 });
         ComposeModule compose = Singleton<ComposeModule>.Ins;
-        ComposeResult recipe = (ComposeResult)Assert.Single(compose.GetLanrerel_ComposeReviewBy(eComposeType.General));
-        Assert.Equal(1, recipe.ID);
-        Assert.Equal(1, recipe.GetMaxComposeCount());
         Assert.True(compose.IsRedDotBy(eComposeType.General));
         Assert.True(((ComposeResult)Assert.Single(compose.GetLanrerel_ComposeReviewBy(eComposeType.RoleTransfer))).IsCanCompose());
         Assert.False(compose.IsRedDotBy(eComposeType.RoleTransfer));
         Assert.True(compose.IsRedDot());
 
-        items.SetItemAmmount(701, Stone, 2);
+        items.SetItemAmmount(701, 210000001, 2);
         Assert.False(compose.IsRedDotBy(eComposeType.General));
         Assert.False(compose.IsRedDot());
     }
+}
 
-    [Fact]
-    public void A_compose_request_spends_the_owned_materials_times_the_count_and_runs_its_answer_on_the_fake_server()
+// What the roles-and-items tests share until the shared helper that reaches the home lands: the start's taps to the
+// home screen on the fake server, the call a home button makes, a touch on one given object (the cells of a list
+// repeat their names) and the short hint's text.
+static class HomeScreens
+{
+    public static void ToHome()
     {
-        LoadWithItems(7);
-        ComposeResult recipe = (ComposeResult)Singleton<ComposeModule>.Ins.GetLanrerel_ComposeReviewBy(eComposeType.General)[0];
-        Assert.Equal(2, recipe.GetMaxComposeCount());
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string tap in new[] { "Btn_English", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
+            Player.Tap(tap);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
+    }
 
-        ComposeReq request = new ComposeReq(recipe, 2);
-        ItemClass spent = Assert.Single(request.Packet.useItemList);
-        Assert.Equal(new[] { 701, Stone, 6 }, new[] { spent.itemSid, spent.itemID, spent.itemAmount });
-        Assert.Equal(1, request.Packet.mixID);
-        Assert.Equal(2, request.Packet.times);
-        Assert.Equal((int)RPS_Const.ComposeNextState.toComplete, request.Packet.actionType);
+    // As the home's system button: GlobalMainUIModule.CallSystem, the loading view hidden when the screen is made.
+    public static T Open<T>(eSystemIDData system) where T : MainUIBase
+    {
+        Singleton<GlobalMainUIModule>.Ins.CallSystem(system, ui => Singleton<LoadingViewModule>.Ins.Loading(false));
+        Player.RunUntilIdle();
+        T view = UnityEngine.Object.FindObjectOfType<T>();
+        Assert.NotNull(view);
+        return view;
+    }
 
-        // As the compose view does: the congratulation waits for its compose animation.
-        request.SetAnimaEvent_Compose(new GameObject("UI_ComposeAnima").AddComponent<AnimaEvent_Compose>());
-        bool answered = false;
-        request.ResponseAction += () => answered = true;
-        Singleton<RoleGrowthNetWorkModule>.Ins.Request_Compose(request);
-        EngineHost.Run(FrameLimit, () => answered);
-        Assert.True(answered);
+    // The active objects of that name, in hierarchy order.
+    public static List<GameObject> Named(string name)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name && t.gameObject.activeInHierarchy)
+            .OrderBy(t => t.GetSiblingIndex()).Select(t => t.gameObject).ToList();
+    }
+
+    public static void Touch(GameObject target)
+    {
+        PointerEventData touch = new PointerEventData(EventSystem.current);
+        foreach (IPointerClickHandler handler in target.GetComponents<Component>().OfType<IPointerClickHandler>())
+            handler.OnPointerClick(touch);
+        Player.RunUntilIdle();
+    }
+
+    // The short hint's last text (the hint hides itself after two seconds).
+    public static string Hint()
+    {
+        Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
+            .SelectMany(t => t.GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)).FirstOrDefault();
+        return hint == null ? null : hint.GetComponentsInChildren<Text>(true).First(t => t.name == "Text").text;
     }
 }

@@ -5,10 +5,70 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J35: the goddess (summon and change, exp and level, mood) and the goddess wish pool, answered by the fake server.
+// J35: the goddess screen and the goddess wish pool from the home screen, on the shipped tables and the project's fake
+// server (summon, change, feed, mood; a wish and the last one); then the rules of exp levels, mood and an empty pool.
 [Collection("engine")]
-public class GoddessTests
+public class GoddessTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    static GameObject Icon(int goddessID)
+    {
+        return UnityEngine.Object.FindObjectsOfType<GoddessDataIcon>().Single(i => i.GetGoddessData().goddessID == goddessID).gameObject;
+    }
+
+    [Fact]
+    public void The_goddess_screen_summons_a_locked_goddess_changes_to_one_feeds_and_lifts_the_mood()
+    {
+        HomeScreens.ToHome();
+        HomeScreens.Open<Goddess_UIView>(eSystemIDData.Goddess);
+        Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<GoddessDataIcon>().Length);
+        Assert.Contains("Text_status: 愉快", Player.Screen());
+
+        // The fourth wants player level 50: the code's dialog, nothing sent.
+        HomeScreens.Touch(Icon(190000004));
+        Player.Tap("Btn_liberate");
+        Assert.Equal("女神尚未解放", DialogText());
+        Assert.Equal(eGoddessState.locked, Goddesses.GetGoddess(190000004).goddessState);
+        Player.Tap("Btn_ok");
+
+        HomeScreens.Touch(Icon(190000003));
+        Player.Tap("Btn_liberate");
+        Assert.Equal(eGoddessState.unlock, Goddesses.GetGoddess(190000003).goddessState);
+
+        HomeScreens.Touch(Icon(190000002));
+        Player.Tap("Btn_change");
+        Assert.Same(Goddesses.GetGoddess(190000002), Goddesses.GetGoddessInUse());
+
+        int exp = Goddesses.GoddessExpSum;
+        Player.Tap("Btn_One");
+        Assert.True(Goddesses.GoddessExpSum > exp);
+        Player.Tap("Btn_Update");
+        Assert.Contains("Text_status: 歡欣", Player.Screen());
+    }
+
+    [Fact]
+    public void A_wish_in_the_pool_pays_its_step_and_the_last_one_leaves_the_codes_message()
+    {
+        HomeScreens.ToHome();
+        Singleton<GoddessWishPoolModule>.Ins.OpenGoddessWishPoolWindow(() => Singleton<LoadingViewModule>.Ins.Loading(false));
+        Player.RunUntilIdle();
+        // The fake server's pool 1 has made 9 of its 10 steps: one wish left, for 100 diamonds.
+        string pool = Player.Screen();
+        Assert.Contains("Text_chance: 剩餘許願次數：1", pool);
+        Assert.Contains("Num_Text: 100", pool);
+
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("btn_on");
+        Player.Wait(300);
+        Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+        Assert.NotEqual(diamonds, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Equal(0, Singleton<GoddessWishPoolModule>.Ins.GetLastAmount());
+
+        Player.Tap("black");
+        Player.Tap("btn_on");
+        Assert.Equal("剩餘許願次數：0", DialogText());
+    }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         ["GoddessData"] = "goddessID|goddessName|goddessIcon|goddesssPic|unlockgoddessLv|unlockPlayerLv|unlockStage|unlockOwnRoles|goddessBuff1ID|goddessBuff2ID|goddessBuff3ID|goddessBuff4ID┤\n"
@@ -38,25 +98,6 @@ public class GoddessTests
         GoddessClass login = new GoddessClass { goddessExp = 0, goddessMoodID = 2, moodBuffCount = 0 };
         login.goddessStateClass.Add(new GoddessStateClass { goddessID = 1, goddessSid = 7, useState = (int)eGoddessState.useing });
         Goddesses.SetGoddessFromServer(login);
-    }
-
-    [Fact]
-    public void A_summoned_goddess_gets_a_serial_and_unlocks_and_changing_to_her_takes_the_place_of_the_one_in_use()
-    {
-        BootOnFakeServer();
-        LoginGoddess();
-        Goddess first = Goddesses.GetGoddess(1), second = Goddesses.GetGoddess(2);
-        Assert.Equal(eGoddessState.locked, second.goddessState);
-
-        Await(done => Singleton<GoddessNetWorkModule>.Ins.GoddessSummon(eGoddessActionType.Summon, second, done));
-        Assert.Equal(eGoddessState.unlock, second.goddessState);
-        Assert.InRange(second.goddessSerialID, 300, 499);
-        Assert.Same(first, Goddesses.GetGoddessInUse());
-
-        Await(done => Singleton<GoddessNetWorkModule>.Ins.GoddessSummon(eGoddessActionType.Change, second, done));
-        Assert.Same(second, Goddesses.GetGoddessInUse());
-        Assert.Equal(eGoddessState.unlock, first.goddessState);
-        Assert.False(Singleton<LoadingViewModule>.Ins.isGameLogicLoading);
     }
 
     [Fact]
@@ -113,30 +154,5 @@ public class GoddessTests
         EngineHost.Run(FrameLimit, () => !string.IsNullOrEmpty(content()));
         Assert.Equal("沒有許願池", content());
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_MainUI_Goddess_Pool>());
-    }
-
-    [Fact]
-    public void A_synced_wish_pool_counts_down_its_steps_and_the_last_wish_ends_it()
-    {
-        BootOnFakeServer();
-        GoddessWishPoolModule pool = Singleton<GoddessWishPoolModule>.Ins;
-        Await(done => pool.SyncGoddessWishPool(done));
-        // The fake server reports pool 1 at count 10, kept as 9 made: of 11 steps, 2 are left.
-        Assert.True(pool.HasWishActivity());
-        Assert.Equal(2, pool.GetLastAmount());
-        Assert.Equal(100, pool.GetUsedItemCost());
-
-        BuyGoddessWishRewardRes got = null;
-        pool.MakeAWish(res => got = res);
-        EngineHost.Run(FrameLimit, () => got != null);
-        Assert.Equal(0, got.errorCode);
-        Assert.Equal(1, pool.GetLastAmount());
-        Assert.Equal(110, pool.GetUsedItemCost());
-
-        got = null;
-        pool.MakeAWish(res => got = res);
-        EngineHost.Run(FrameLimit, () => got != null);
-        Assert.False(pool.HasWishActivity());
-        Assert.Equal(-1, pool.GetUsedItemCost());
     }
 }

@@ -3,12 +3,35 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// J51: the role library (hero book) rewards for the roles' star and fighting power totals, on the fake server.
+// J51: the role library (hero book) from the home screen, on the shipped tables and the project's fake server: the
+// roles of the library met and not met, the star reward window and its claim; then the reward rules.
 [Collection("engine")]
-public class RoleLibraryTests
+public class RoleLibraryTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    [Fact]
+    public void The_library_shows_the_roles_met_and_not_and_the_reached_star_reward_is_claimed_from_its_window()
+    {
+        HomeScreens.ToHome();
+        HomeScreens.Open<RoleLibrary_Main>(eSystemIDData.RoleLibrary);
+        // The login's five roles hold 12 stars.
+        Assert.Contains("NumberLText: 12", Player.Screen());
+        // The fake server's four library groups: three roles the player owns and one not met.
+        List<string> names = HomeScreens.Named("Text_Name").Select(t => t.GetComponent<Text>().text).ToList();
+        Assert.Equal(4, names.Count);
+
+        Player.Tap("Btn_Star");
+        Assert.Equal(new[] { "10/10", "12/100" }, HomeScreens.Named("Text_number").Select(t => t.GetComponent<Text>().text).OrderBy(n => n));
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("Btn_Allreceive");
+        Assert.Equal(diamonds + 30, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Single(HomeScreens.Named("Recieved"));
+        Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+    }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // Star rewards (type 1) at 0, 10 and 20 stars, a power reward (type 2) at 1000; 5 has no reward row.
@@ -20,30 +43,6 @@ public class RoleLibraryTests
     };
 
     static RoleLibraryNetWorkModule Library { get { return Singleton<RoleLibraryNetWorkModule>.Ins; } }
-
-    [Fact]
-    public void Claiming_all_reached_star_rewards_pays_them_marks_them_received_and_moves_the_target_on()
-    {
-        EngineHost.Reset();
-        FakeServerBoot.Boot(s_Tables);
-        Library.SetLoginInitial(new List<int>());
-        LibraryType stars = Library.ToRecrodType_Star();
-        // The row without a reward is left out.
-        Assert.Equal(new[] { 1, 2, 3 }, stars.Lanrerel_Record.Select(r => r.ToSetting().libraryID));
-        // No roles: 0 stars, which reaches the first reward.
-        Assert.True(Library.IsRedDot());
-
-        bool done = false;
-        Library.Request_OneKeyToRecevieReward(stars, () => done = true);
-        EngineHost.Run(FrameLimit, () => done);
-
-        Assert.True(done);
-        Assert.Equal(30, Singleton<PlayerModule>.Ins.diamond.amount);
-        Assert.True(stars.Lanrerel_Record.Single(r => r.ToSetting().libraryID == 1).IsReceived());
-        Assert.Equal(new[] { 2, 3, 1 }, stars.Lanrerel_Record.Select(r => r.ToSetting().libraryID));
-        Assert.Equal(10, stars.NextTargetValue);
-        Assert.False(Library.IsRedDot());
-    }
 
     [Fact]
     public void A_claim_the_server_refuses_is_not_marked_and_takes_the_servers_totals()
