@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // J35: the goddess screen and the goddess wish pool from the home screen, on the shipped tables and the project's fake
-// server (summon, change, feed, mood; a wish and the last one); then the rules of exp levels, mood and an empty pool.
+// server (summon, change, feed, mood; the last wish); then the rules of exp levels, mood and an empty pool.
 [Collection("engine")]
 public class GoddessTests : IDisposable
 {
@@ -48,7 +48,7 @@ public class GoddessTests : IDisposable
     }
 
     [Fact]
-    public void A_wish_in_the_pool_pays_its_step_and_the_last_one_leaves_the_codes_message()
+    public void A_wish_in_the_pool_pays_its_step_and_after_the_last_one_the_pool_offers_no_more()
     {
         HomeScreens.ToHome();
         Singleton<GoddessWishPoolModule>.Ins.OpenGoddessWishPoolWindow(() => Singleton<LoadingViewModule>.Ins.Loading(false));
@@ -65,9 +65,12 @@ public class GoddessTests : IDisposable
         Assert.NotEqual(diamonds, Singleton<PlayerModule>.Ins.diamond.amount);
         Assert.Equal(0, Singleton<GoddessWishPoolModule>.Ins.GetLastAmount());
 
+        // Back on the pool: no step left, the spent button instead of the wish button.
         Player.Tap("black");
-        Player.Tap("btn_on");
-        Assert.Equal("剩餘許願次數：0", DialogText());
+        pool = Player.Screen();
+        Assert.Contains("Text_chance: 剩餘許願次數：0", pool);
+        Assert.Contains("btn_off_Text: 已許願", pool);
+        Assert.Equal("no active btn_on in the open views\n", Player.Do("tap btn_on"));
     }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
