@@ -16,7 +16,7 @@ public class GameLoginTests
 
     // Boots (the scheduler and the CDN stand-ins running), agrees to the terms and logs in with the test account (no
     // web login): the fake server answers the account login and the touch-to-start page shows.
-    static Login_Main_UIView ToTheTouchToStartPage()
+    internal static Login_Main_UIView ToTheTouchToStartPage()
     {
         EngineHost.Reset();
         Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
@@ -41,14 +41,14 @@ public class GameLoginTests
 
     // Then taps the touch-to-start page: the server-list page opens, finds nothing to update on the CDN, loads the
     // settings and shows its enter-game page.
-    static Login_Main_serverlist_UIView ToTheEnterGamePage()
+    internal static Login_Main_serverlist_UIView ToTheEnterGamePage()
     {
         Click(ToTheTouchToStartPage(), "AlphaCoverBG");
         EngineHost.Run(FrameLimit, () => Paced(Shown(Find<Login_Main_serverlist_UIView>(), "EnterGamePage")));
         return Find<Login_Main_serverlist_UIView>();
     }
 
-    static void WithStandIns(Action run)
+    internal static void WithStandIns(Action run)
     {
         SchedulerStandIn scheduler = new SchedulerStandIn();
         CdnStandIn cdn = new CdnStandIn();

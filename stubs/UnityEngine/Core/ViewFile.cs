@@ -8,6 +8,7 @@
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - a path starting with '!' is an object that the prefab keeps inactive (`!Btn/Time_Text: Text`).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
 //   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
@@ -60,12 +61,13 @@ namespace UnityEngine
             {
                 GameObject go = root;
                 if (l.Key != ".")
-                    foreach (string part in l.Key.Split('/'))
+                    foreach (string part in l.Key.TrimStart('!').Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
                         Transform ch = go.transform.Find(part);
                         go = (object)ch != null ? ch.m_GameObject : NewObject(part, go, rect);
                     }
+                if (l.Key.StartsWith("!")) go.m_ActiveSelf = false;
                 foreach (string c in l.Value)
                 {
                     Type t = ResolveType(TypeName(c));
