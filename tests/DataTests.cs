@@ -14,7 +14,9 @@ public class DataTests
     [Fact]
     public void The_game_loads_the_listed_tables_links_them_builds_its_texts_and_makes_the_modules_that_need_them()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
+        // A text with the line-break mark '#'.
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: new Dictionary<string, string>
+            { ["GameTextUIPhrase"] = "enumName|text┤\negametext.uiphrase.global.online|在線上#現在┤\n" }));
 
         Assert.Equal(new[] { 1, 2, 3 }, Settings.GetSettingsData<AstrolabeColorLimitData>().ConvertAll(r => r.colorID));
         // DataRelative linked each slot to its colour row; a key with no row leaves the field empty.
@@ -33,7 +35,7 @@ public class DataTests
     {
         Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
 
-        Assert.Equal(5, Settings.GetSettingsObj_ByPrimaryKey<SystemIDData>(ExcelEnum.SystemIDData.systemID, "2").systemUnlockPlayerLv);
+        Assert.Equal(10, Settings.GetSettingsObj_ByPrimaryKey<SystemIDData>(ExcelEnum.SystemIDData.systemID, "8").systemUnlockPlayerLv);
         Assert.Null(Settings.GetSettingsObj_ByPrimaryKey<SystemIDData>(ExcelEnum.SystemIDData.systemID, 99));
         // Two slots share group 1: not a primary key.
         Assert.Null(Settings.GetSettingsObj_ByPrimaryKey<AstrolabeInlayData>(ExcelEnum.AstrolabeInlayData.inlayHoleGroupID, 1));
@@ -60,7 +62,7 @@ public class DataTests
         // The skipped table's step is never counted, so progress stops one step short of 1.
         Assert.NotEqual(1f, SettingsTables.LoadThroughTheGame(extraListed: "BBQData"));
         Assert.Null(Settings.GetSettingsData<BBQData>());
-        Assert.Equal(2, Settings.GetSettingsData<SystemIDData>().Count);
+        Assert.Equal(65, Settings.GetSettingsData<SystemIDData>().Count);
         Assert.False(Singleton<SystemOpenModule>.isSingletonExist());
     }
 

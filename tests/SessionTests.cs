@@ -103,7 +103,8 @@ public class SessionTests
         Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
         PlayerModule player = Singleton<PlayerModule>.Ins;
         AutoRecoverModule recover = Singleton<AutoRecoverModule>.Ins;
-        Singleton<ItemModule>.Ins.SetItemAmmount(-1, (int)eItem.ENERGY, 2);
+        // Level 1 holds 30 energy (PlayerLevelData).
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, (int)eItem.ENERGY, 29);
         Assert.False(recover.IsExistEnergyRecoverTime());
 
         // What ItemModule calls when energy drops from full (it also tells the home screen, which is not shipped).
@@ -111,10 +112,10 @@ public class SessionTests
         // OtherSettingsData row 21: 360 seconds.
         Assert.InRange(recover.EnergyRecoverCountDown.TotalSeconds, 355, 360);
         EngineHost.Run(30);
-        Assert.Equal(2, player.energy.amount);
+        Assert.Equal(29, player.energy.amount);
 
         ReceiveServerTime(DateTime.Now.AddSeconds(365));
-        Assert.Equal(3, player.energy.amount);
+        Assert.Equal(30, player.energy.amount);
         Assert.False(recover.IsExistEnergyRecoverTime());
     }
 
@@ -144,7 +145,11 @@ public class SessionTests
     [Fact]
     public void A_system_is_open_at_start_only_without_a_level_limit_and_the_server_opens_the_others()
     {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: new Dictionary<string, string>
+        {
+            ["SystemIDData"] = "systemID|systemName|uiName|openSystemLimit|systemUnlockPlayerLv|systemIcon|launchBarNumber|barSectionNumber|sequenceNumber|banner┤\n"
+                + "1|角色|RoleMain|NULL|0|NULL|0|0|0|-1┤\n2|背包|Backpack|NULL|5|NULL|0|0|0|-1┤\n",
+        }));
         SystemOpenModule open = Singleton<SystemOpenModule>.Ins;
 
         Assert.True(open.IsSystemOpen(eSystemIDData.RoleMain));

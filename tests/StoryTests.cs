@@ -9,8 +9,8 @@ using Xunit;
 // J57: the Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
 // name, its objects are made from their assets, ParseTakeModule turns its actions into AMTweens, and taps push the
 // tutorial on until its end callback.
-// The project ships no takes and no tables: each test runs on a copy of the shipped Resources with one small take,
-// its actor and the tap area added (asset rows included), and the few settings tables the boot and the player read.
+// The project ships no takes: each test runs on a copy of the shipped Resources with one small take, its actor and the
+// tap area added (asset rows included).
 // J58's type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
 [Collection("engine")]
 public class StoryTests
@@ -28,64 +28,15 @@ public class StoryTests
             + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
         ["Story/story_hero.view"] = ".\n",
         ["UI/Raycast_FullScreenImg.view"] = ".: RectTransform, Image\n",
-        // The tables the boot and the settings load need (as DataTests has them), and row 86 of OtherSettingsData:
-        // the "no data" marker that a dialogue without a take carries.
-        ["Settings_AssetBundle/ExcelList.bytes"] = "GameTextDialogSentence|GameTextGuideSentence|GameTextUIPhrase|ItemMateiralData|ItemData|PlayerLevelData|OtherSettingsData|SystemIDData|GoddessData|GoddessMoodData|AstrolabeColorLimitData|AstrolabeInlayData",
-        ["Settings_AssetBundle/GameTextDialogSentence.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/GameTextGuideSentence.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/GameTextUIPhrase.bytes"] = "enumName|text┤\n",
-        ["Settings_AssetBundle/ItemMateiralData.bytes"] = "itemID┤\n",
-        ["Settings_AssetBundle/ItemData.bytes"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n",
-        ["Settings_AssetBundle/PlayerLevelData.bytes"] = "playerLV|playerEXPSum|maxEnergy┤\n1|100|3┤\n",
-        ["Settings_AssetBundle/OtherSettingsData.bytes"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
-        ["Settings_AssetBundle/SystemIDData.bytes"] = "systemID|systemName|uiName|openSystemLimit|systemUnlockPlayerLv|systemIcon|launchBarNumber|barSectionNumber|sequenceNumber|banner┤\n"
-            + "1|角色|RoleMain|NULL|0|icon_role|1|1|1|-1┤\n",
-        ["Settings_AssetBundle/GoddessData.bytes"] = "goddessID┤\n",
-        ["Settings_AssetBundle/GoddessMoodData.bytes"] = "moodID┤\n",
-        ["Settings_AssetBundle/AstrolabeColorLimitData.bytes"] = "colorID┤\n1┤\n2┤\n3┤\n",
-        ["Settings_AssetBundle/AstrolabeInlayData.bytes"] = "inlayHoleID|inlayHoleGroupID|order|colorID┤\n101|1|1|NULL┤\n102|1|2|NULL┤\n201|2|1|NULL┤\n",
-        ["Settings_AssetBundle/DataRelative.bytes"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n",
     };
 
     const string AddedRows = "tutorial_take|Story┤\nbroken_take|Story┤\nstory_hero|Story┤\nraycast_fullscreenimg|UI┤\n";
 
-    // Boots the "Login" scene on the copy and loads the settings as the login does; returns the copy's folder.
-    static string Boot()
+    // Boots the "Login" scene on a copy of the shipped Resources with these files and loads the settings as the login
+    // does; SettingsTables.Restore() ends it.
+    static void Boot()
     {
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "127.0.0.1");
-        string shipped = EngineHost.ResourcesRoot;
-        string root = Path.Combine(Path.GetTempPath(), "tstory-" + Guid.NewGuid().ToString("N"));
-        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(root, Path.GetRelativePath(shipped, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(file, to);
-        }
-        foreach (KeyValuePair<string, string> added in s_Added)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, added.Key)));
-            File.WriteAllText(Path.Combine(root, added.Key), added.Value);
-        }
-        File.AppendAllText(Path.Combine(root, "AssetRowResourcesNative.txt"), AddedRows);
-        EngineHost.ResourcesRoot = root;
-
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Login_Main_LanguageChoose_UIView>() != null);
-        float progress = 0f;
-        Singleton<DataModuleManager>.Ins.CreateSettingsModule_and_LoadSettings(p => progress = p);
-        EngineHost.Run(3000, () => progress == 1f);
-        Assert.Equal(1f, progress);
-        return shipped;
-    }
-
-    static void End(string shipped)
-    {
-        string root = EngineHost.ResourcesRoot;
-        EngineHost.Reset();
-        EngineHost.ResourcesRoot = shipped;
-        Directory.Delete(root, true);
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreFiles: s_Added, assetRows: AddedRows));
     }
 
     static List<TeachDialogue> Dialogue(string take)
@@ -105,7 +56,7 @@ public class StoryTests
     [Fact]
     public void A_tutorial_take_moves_its_actor_waits_for_a_tap_then_ends_and_clears_up()
     {
-        string shipped = Boot();
+        Boot();
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
@@ -126,13 +77,13 @@ public class StoryTests
             Assert.True(hero == null);
             Assert.False(story.IsStoryPlaying());
         }
-        finally { End(shipped); }
+        finally { SettingsTables.Restore(); }
     }
 
     [Fact]
     public void A_take_naming_an_asset_the_project_lacks_is_not_played_and_ends_at_once()
     {
-        string shipped = Boot();
+        Boot();
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
@@ -143,13 +94,13 @@ public class StoryTests
             Assert.False(story.IsStoryPlaying());
             Assert.Null(GameObject.Find("no_such_asset"));
         }
-        finally { End(shipped); }
+        finally { SettingsTables.Restore(); }
     }
 
     [Fact]
     public void While_a_tutorial_plays_another_is_refused_and_after_it_ends_the_next_one_plays()
     {
-        string shipped = Boot();
+        Boot();
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
@@ -165,13 +116,13 @@ public class StoryTests
             EngineHost.Run(FrameLimit, () => secondEnded > 0);
             Assert.Equal((1, 1), (firstEnded, secondEnded));
         }
-        finally { End(shipped); }
+        finally { SettingsTables.Restore(); }
     }
 
     [Fact]
     public void A_story_seen_before_is_skipped_with_its_callback_unless_stories_are_replayed()
     {
-        string shipped = Boot();
+        Boot();
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
@@ -190,7 +141,7 @@ public class StoryTests
         finally
         {
             StoryPlayModule.IsReplayStory = false;
-            End(shipped);
+            SettingsTables.Restore();
         }
     }
 

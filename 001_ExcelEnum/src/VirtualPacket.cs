@@ -75,7 +75,8 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SetNicknameRes _SetNicknameRes = new SetNicknameRes();
-        _SetNicknameRes.errorCode = 0;
+        // A name with a banned word (SysBanWordData) or a character other than Chinese, letters and digits is refused.
+        _SetNicknameRes.errorCode = Singleton<WordStringCheckModule>.Ins.isNamedLegal(_rootPacket.SetNicknamePacket.nickname) ? SetNicknameRes.NoError : SetNicknameRes.BadWords;
         _rootPacket.SetNicknameRes = _SetNicknameRes;
 
         string _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(_SetNicknameRes);
