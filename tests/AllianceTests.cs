@@ -98,8 +98,7 @@ public class AllianceTests
                 + "610000001|611000001|1|NULL|0|0|0|1┤\n",
             ["CoBattleJointAttackData"] = "jointAttackID|jointAttackGroupID|typeLimit|type|effectGroup|value|triggerSkill|jointAttackType|jointAttackPoint|restrainDesc|finishDesc┤\n"
                 + "1|5|2|7|NULL|3|NULL|0|0|r|破甲┤\n2|5|0|1|NULL|2|NULL|0|0|r|擊破┤\n3|6|0|1|NULL|9|NULL|0|0|r|x┤\n",
-            ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-                + "CoBattleBossData|jointAttackGroupID|CoBattleJointAttackData|jointAttackID\n1\n",
+            ["DataRelative"] = "CoBattleBossData|jointAttackGroupID|CoBattleJointAttackData|jointAttackID\n1\n",
         }));
         CoBattleModule coBattle = Singleton<CoBattleModule>.Ins;
 

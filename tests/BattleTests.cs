@@ -22,8 +22,7 @@ public class BattleTests
             // 30: physical damage of 150% pAtk + 100; 40: hit +500 for 5 s.
             + "30|3|1|10000|2|1|3|15000|100|0|0|1|0|NULL|NULL|NULL|0|NULL|-1|0┤\n"
             + "40|4|1|10000|1|1|0|0|500|0|5000|0|0|NULL|NULL|NULL|0|NULL|-1|0┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "SkillEffectData|effectType|SkillEffectTypeData|effectTypeID\n1|2|3|4\n",
+        ["DataRelative"] = "SkillEffectData|effectType|SkillEffectTypeData|effectTypeID\n1|2|3|4\n",
     };
 
     // A fighter as ActorController adds one to its GameObject, in its own time group: the hidden-NPC seat, the one

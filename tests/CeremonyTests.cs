@@ -27,8 +27,7 @@ public class CeremonyTests
             + "egametext.dialogsentence.message_data_error|資料錯誤┤\negametext.dialogsentence.message_no_this_gift|沒有此禮物┤\n"
             + "egametext.dialogsentence.message_cant_receive|無法領取┤\negametext.dialogsentence.message_item_bag_full|道具已滿┤\n"
             + "egametext.dialogsentence.message_equip_bag_full|裝備已滿┤\negametext.dialogsentence.message_gem_bag_full|寶珠已滿┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "CeremonyQuestData|ceremonyPage|CeremonyPageData|ceremonyPageID\n1|1|2|1\n"
+        ["DataRelative"] = "CeremonyQuestData|ceremonyPage|CeremonyPageData|ceremonyPageID\n1|1|2|1\n"
             + "CeremonyQuestData|rewardPack|OtherRewardData|otherRewardID\n7|7|7|7\n",
     };
 

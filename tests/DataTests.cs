@@ -14,9 +14,13 @@ public class DataTests
     [Fact]
     public void The_game_loads_the_listed_tables_links_them_builds_its_texts_and_makes_the_modules_that_need_them()
     {
-        // A text with the line-break mark '#'.
+        // A text with the line-break mark '#', and a slot whose colour key has no row.
         Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: new Dictionary<string, string>
-            { ["GameTextUIPhrase"] = "enumName|text┤\negametext.uiphrase.global.online|在線上#現在┤\n" }));
+        {
+            ["GameTextUIPhrase"] = "enumName|text┤\negametext.uiphrase.global.online|在線上#現在┤\n",
+            ["AstrolabeInlayData"] = "inlayHoleID|inlayHoleGroupID|order|colorID┤\n101|1|1|NULL┤\n102|1|2|NULL┤\n201|2|1|NULL┤\n",
+            ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n",
+        }));
 
         Assert.Equal(new[] { 1, 2, 3 }, Settings.GetSettingsData<AstrolabeColorLimitData>().ConvertAll(r => r.colorID));
         // DataRelative linked each slot to its colour row; a key with no row leaves the field empty.

@@ -27,8 +27,7 @@ public class MissionTests
         ["ActiveMissionData"] = "dmID|timeGroup|misTitle|misDescription|misSubSorting|nextMisSub|icon|actionID|actionTarget|count|addPoint┤\n"
             + "255000001|1|r|d|1|NULL|i|a|t|1|0┤\n255000002|1|r|d|2|NULL|i|a|t|1|0┤\n255000007|1|r|d|3|NULL|i|a|t|1|0┤\n",
         ["ActivityMissionTimeData"] = "timeGroupID|startDate|endDate|startTime|endTime┤\n1|2020-01-01|2099-12-31|00:00:00|23:59:59┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "ActiveMissionData|timeGroup|ActivityMissionTimeData|timeGroupID\n1|1|1\n",
+        ["DataRelative"] = "ActiveMissionData|timeGroup|ActivityMissionTimeData|timeGroupID\n1|1|1\n",
     };
 
     static DailyMis_AchieveNetWorkModule BootOnFakeServer()

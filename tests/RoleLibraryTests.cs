@@ -14,9 +14,8 @@ public class RoleLibraryTests
         // Star rewards (type 1) at 0, 10 and 20 stars, a power reward (type 2) at 1000; 5 has no reward row.
         ["RoleLibraryRewardData"] = "libraryID|libraryType|count|libraryText┤\n1|1|0|{0}星┤\n2|1|10|{0}星┤\n3|1|20|{0}星┤\n4|2|1000|{0}戰力┤\n5|1|0|{0}星┤\n",
         ["OtherRewardData"] = "otherRewardID|chgToObjID|minAmount|maxAmount┤\n9001|200000001|30|30┤\n9002|200000050|500|500┤\n",
-        // The base link, then each reward row's OtherRewardData key.
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "RoleLibraryRewardData|libraryreward|OtherRewardData|otherRewardID\n9001|9002|9001|9002|0\n",
+        // Each reward row's OtherRewardData key.
+        ["DataRelative"] = "RoleLibraryRewardData|libraryreward|OtherRewardData|otherRewardID\n9001|9002|9001|9002|0\n",
     };
 
     static RoleLibraryNetWorkModule Library { get { return Singleton<RoleLibraryNetWorkModule>.Ins; } }

@@ -15,8 +15,7 @@ public class SocialTests
         ["SocialQuestData"] = "socialQuestID|socialPlatform|socialConditionText|socialCondition┤\n799000000|0|分享1次|1┤\n799000001|0|分享3次|3┤\n799000009|1|推特|1┤\n",
         ["SocialShareData"] = "socialID|socialPlatform|assetID|msg|link|picture|name|description┤\n1|0|fb01|m|https://example.invalid/s|https://example.invalid/p.png|名稱|說明┤\n",
         ["OtherRewardData"] = "otherRewardID|chgToObjID|minAmount|maxAmount┤\n9001|200000001|3|3┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "SocialQuestData|reward|OtherRewardData|otherRewardID\n9001|9001|9001\n",
+        ["DataRelative"] = "SocialQuestData|reward|OtherRewardData|otherRewardID\n9001|9001|9001\n",
         ["GameTextDialogSentence"] = FakeServerBoot.TextTable(eGameText.DialogSentence.title_system, eGameText.DialogSentence.message_activity_close_backhome),
     };
 
