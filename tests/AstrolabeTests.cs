@@ -22,8 +22,12 @@ public class AstrolabeTests : IDisposable
     [Fact]
     public void The_chart_list_leads_to_a_charts_skills_and_the_gem_bag_and_a_gems_details_then_to_gem_compose()
     {
-        HomeScreens.ToHome();
-        AstrolabeList_MainUI list = HomeScreens.Open<AstrolabeList_MainUI>(eSystemIDData.Astrolabe);
+        Scene.Home();
+        // The home screen switches its astrolabe button off (it makes that slot an achievement button), so the test
+        // makes the button's call.
+        Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Astrolabe, ui => Singleton<LoadingViewModule>.Ins.Loading(false));
+        Player.RunUntilIdle();
+        AstrolabeList_MainUI list = UnityEngine.Object.FindObjectOfType<AstrolabeList_MainUI>();
         Text[] names = list.GetComponentsInChildren<Text>().Where(t => t.name == "Text_Tittle_Name").ToArray();
         Assert.Equal(new[] { "大熊座", "天蠍座", "天鵝座" }, names.Select(t => t.text).OrderBy(n => n));
 

@@ -30,8 +30,8 @@ public class BackpackTests : IDisposable
     [Fact]
     public void The_backpack_lists_the_function_page_opens_a_gift_box_and_a_chosen_item_of_a_selection_box()
     {
-        HomeScreens.ToHome();
-        HomeScreens.Open<Backpack_MainUI>(eSystemIDData.Backpack);
+        Scene.Home();
+        Player.Tap("backpack_Btn");
         Assert.Equal(new[] { SelectionBox, GiftBox }, UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>()
             .Where(c => c.gameObject.activeInHierarchy).Select(c => c.Item.itemID).OrderByDescending(i => i));
 
@@ -44,6 +44,10 @@ public class BackpackTests : IDisposable
         // The fake server's gift: the coins' new stock.
         Assert.Equal(200, Amount(Coins));
         Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+        // Closing the gifts asks again how many boxes to open; cancel (it has no action of its own) only closes.
+        Player.Tap("black");
+        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[0]);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>());
         Assert.Contains("NumTotal_Text: " + (boxes - 1), Player.Screen());
 
         int ore = Amount(Ore), selectionBoxes = Amount(SelectionBox);
@@ -63,8 +67,8 @@ public class BackpackTests : IDisposable
     [Fact]
     public void Selling_materials_brings_coins_and_an_equipment_is_composed_from_enough_fragments_only()
     {
-        HomeScreens.ToHome();
-        HomeScreens.Open<Backpack_MainUI>(eSystemIDData.Backpack);
+        Scene.Home();
+        Player.Tap("backpack_Btn");
         Player.Tap("Btn_Item03");
         int ore = Amount(Ore), coins = Amount(Coins);
         HomeScreens.Touch(Cell(Ore));
@@ -99,8 +103,8 @@ public class BackpackTests : IDisposable
     [Fact]
     public void The_compose_screen_makes_a_recipe_times_over_and_a_recipe_short_of_materials_shows_the_codes_hint()
     {
-        HomeScreens.ToHome();
-        HomeScreens.Open<Compose_MainUI>(eSystemIDData.Compose);
+        Scene.Home();
+        Player.Tap("Combine_Btn");
         Compose_MainUI.ReviewIcon[] recipes = UnityEngine.Object.FindObjectsOfType<Compose_MainUI.ReviewIcon>().Where(r => r.gameObject.activeInHierarchy).ToArray();
         Assert.Equal(new[] { 1, 2 }, recipes.Select(r => r.ComposeObj.ID).OrderBy(i => i));
 
@@ -150,30 +154,10 @@ public class BackpackTests : IDisposable
     }
 }
 
-// What the roles-and-items tests share until the shared helper that reaches the home lands: the start's taps to the
-// home screen on the fake server, the call a home button makes, a touch on one given object (the cells of a list
-// repeat their names) and the short hint's text.
+// What the roles-and-items tests share: the active objects of a name (the cells of a list repeat their names), a touch
+// on one given object, and the short hint's text.
 static class HomeScreens
 {
-    public static void ToHome()
-    {
-        PlayerPrefs.DeleteAll();
-        Player.Start();
-        foreach (string tap in new[] { "Btn_English", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
-            Player.Tap(tap);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
-    }
-
-    // As the home's system button: GlobalMainUIModule.CallSystem, the loading view hidden when the screen is made.
-    public static T Open<T>(eSystemIDData system) where T : MainUIBase
-    {
-        Singleton<GlobalMainUIModule>.Ins.CallSystem(system, ui => Singleton<LoadingViewModule>.Ins.Loading(false));
-        Player.RunUntilIdle();
-        T view = UnityEngine.Object.FindObjectOfType<T>();
-        Assert.NotNull(view);
-        return view;
-    }
-
     // The active objects of that name, in hierarchy order.
     public static List<GameObject> Named(string name)
     {

@@ -20,9 +20,10 @@ public class GoddessTests : IDisposable
     [Fact]
     public void The_goddess_screen_summons_a_locked_goddess_changes_to_one_feeds_and_lifts_the_mood()
     {
-        HomeScreens.ToHome();
-        HomeScreens.Open<Goddess_UIView>(eSystemIDData.Goddess);
-        Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<GoddessDataIcon>().Length);
+        Scene.Home();
+        Player.Tap("Goddess_Btn");
+        Assert.Equal(new[] { "天穹女神", "星輝女神", "晨曦女神", "月影女神" }, UnityEngine.Object.FindObjectsOfType<GoddessDataIcon>()
+            .Select(i => i.GetGoddessData().GoddessDataSetting.goddessName).OrderBy(n => n));
         Assert.Contains("Text_status: 愉快", Player.Screen());
 
         // The fourth wants player level 50: the code's dialog, nothing sent.
@@ -30,7 +31,7 @@ public class GoddessTests : IDisposable
         Player.Tap("Btn_liberate");
         Assert.Equal("女神尚未解放", DialogText());
         Assert.Equal(eGoddessState.locked, Goddesses.GetGoddess(190000004).goddessState);
-        Player.Tap("Btn_ok");
+        Player.Tap("Btn_confirm");
 
         HomeScreens.Touch(Icon(190000003));
         Player.Tap("Btn_liberate");
@@ -50,9 +51,8 @@ public class GoddessTests : IDisposable
     [Fact]
     public void A_wish_in_the_pool_pays_its_step_and_after_the_last_one_the_pool_offers_no_more()
     {
-        HomeScreens.ToHome();
-        Singleton<GoddessWishPoolModule>.Ins.OpenGoddessWishPoolWindow(() => Singleton<LoadingViewModule>.Ins.Loading(false));
-        Player.RunUntilIdle();
+        Scene.Home();
+        Player.Tap("GoddessWish_Btn");
         // The fake server's pool 1 has made 9 of its 10 steps: one wish left, for 100 diamonds.
         string pool = Player.Screen();
         Assert.Contains("Text_chance: 剩餘許願次數：1", pool);

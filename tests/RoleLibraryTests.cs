@@ -16,21 +16,23 @@ public class RoleLibraryTests : IDisposable
     [Fact]
     public void The_library_shows_the_roles_met_and_not_and_the_reached_star_reward_is_claimed_from_its_window()
     {
-        HomeScreens.ToHome();
-        HomeScreens.Open<RoleLibrary_Main>(eSystemIDData.RoleLibrary);
+        Scene.Home();
+        Player.Tap("HeroBook_Btn");
         // The login's five roles hold 12 stars.
         Assert.Contains("NumberLText: 12", Player.Screen());
         // The fake server's four library groups: three roles the player owns and one not met.
-        List<string> names = HomeScreens.Named("Text_Name").Select(t => t.GetComponent<Text>().text).ToList();
-        Assert.Equal(4, names.Count);
+        Assert.Equal(4, HomeScreens.Named("Text_Power").Count);
+        Assert.Equal(new[] { false, true, true, true }, new[] { 120000100, 120000101, 120000901, 120001901 }
+            .Select(info => Singleton<RoleMainModule>.Ins.IsOwnedRolebyInfoID(info)));
 
         Player.Tap("Btn_Star");
         Assert.Equal(new[] { "10/10", "12/100" }, HomeScreens.Named("Text_number").Select(t => t.GetComponent<Text>().text).OrderBy(n => n));
         int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
         Player.Tap("Btn_Allreceive");
         Assert.Equal(diamonds + 30, Singleton<PlayerModule>.Ins.diamond.amount);
-        Assert.Single(HomeScreens.Named("Recieved"));
         Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+        Player.Tap("black");
+        Assert.Single(HomeScreens.Named("Recieved"));
     }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {

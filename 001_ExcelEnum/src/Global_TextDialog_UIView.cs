@@ -406,7 +406,7 @@ public sealed class Global_TextDialog_UIView : MainUIBase
 		// The dialog is destroyed before the callback runs, so the callback can open another
 		// dialog without this one still in the way.
 		this.DesrtoyUIView_MySelf();
-		m_ManyBtnInfoList[iManyBtnInfoListIndex].ClickCallBack.Invoke();
+		if (m_ManyBtnInfoList[iManyBtnInfoListIndex].ClickCallBack != null) m_ManyBtnInfoList[iManyBtnInfoListIndex].ClickCallBack.Invoke();
 	}
 
 	/// <summary>
