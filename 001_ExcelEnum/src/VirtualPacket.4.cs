@@ -9,16 +9,21 @@ public partial class VirtualPacket : MonoBehaviour
     // Virtual SnExchangeRes
     private IEnumerator Get_SnExchangeRes(object[] iObjs)
     {
-        // Builds a failed reply: errorCode is -6, yet one reward of 5000 of item 200000050 is
-        // still attached, so receivers see both an error and an add list.
+        // One reward of 5000 of item 200000050, sent as the player's new total as replies give amounts. A gift
+        // code (type 999) that this server holds is taken once: the first time with no error, then as already
+        // exchanged. Any other request gets -6, the reward still attached.
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SnExchangeRes _UseCostumeRes = new SnExchangeRes();
-        _UseCostumeRes.errorCode = -6;
+        SnExchangePacket _request = _rootPacket.SnExchangePacket;
+        bool _isGiftCode = _request.type == 999 && m_giftCodes.Contains(_request.SnNumber);
+        _UseCostumeRes.errorCode = !_isGiftCode ? -6
+            : m_exchangedGiftCodes.Contains(_request.SnNumber) ? SnExchangeRes.YouAreMyPlayer : SnExchangeRes.NoError;
+        if (_isGiftCode) m_exchangedGiftCodes.Add(_request.SnNumber);
 
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
 
@@ -171,7 +176,7 @@ public partial class VirtualPacket : MonoBehaviour
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);
@@ -198,7 +203,7 @@ public partial class VirtualPacket : MonoBehaviour
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);

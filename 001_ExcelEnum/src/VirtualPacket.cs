@@ -22,6 +22,11 @@ public partial class VirtualPacket : MonoBehaviour
     int[] m_ary_RoleMainID = new int[] { 130000101, 130000104, 130000201, 130000303, 130000404, 130000500, 130000601, 130000604, 130000700, 130000802, 130000903, 130001001, 130001103, 130001203, 130001301, 130001400, 130001701, 130001801, 130001903, 130002003 };
     int yimohp = 1500;
     int bossLv = 20;
+    // The representative role the player set (the login's roleRepresentativeSid until then), the gift codes this server
+    // holds and those already taken.
+    int m_roleRepresentativeSid = 1222321;
+    List<string> m_giftCodes = new List<string> { "WELCOME100" };
+    List<string> m_exchangedGiftCodes = new List<string>();
 
     #region Get_GetAccountDataRes
     IEnumerator Get_GetAccountDataRes(params object[] iObjs)
@@ -36,7 +41,7 @@ public partial class VirtualPacket : MonoBehaviour
         _GetAccountDataRes.nickname = Singleton<PlayerModule>.Ins.Name;
         _GetAccountDataRes.playerLV = Singleton<PlayerModule>.Ins.lv;
         _GetAccountDataRes.playerID = Singleton<PlayerModule>.Ins.playerID;
-        _GetAccountDataRes.roleRepresentativeSid = 1222321;
+        _GetAccountDataRes.roleRepresentativeSid = m_roleRepresentativeSid;
         _GetAccountDataRes.vipLV = Singleton<PlayerModule>.Ins.vip;
         _rootPacket.GetAccountDataRes = _GetAccountDataRes;
 
@@ -59,6 +64,7 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SetRepresentativeRes _SetRepresentativeRes = new SetRepresentativeRes();
         _SetRepresentativeRes.errorCode = 0;
+        m_roleRepresentativeSid = _rootPacket.SetRepresentativePacket.roleRepresentativeSid;
         _rootPacket.SetRepresentativeRes = _SetRepresentativeRes;
 
         string _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(_SetRepresentativeRes);
@@ -75,7 +81,8 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SetNicknameRes _SetNicknameRes = new SetNicknameRes();
-        _SetNicknameRes.errorCode = 0;
+        // A name with a banned word (SysBanWordData) or a sign is refused as the game's naming rule says.
+        _SetNicknameRes.errorCode = Singleton<WordStringCheckModule>.Ins.isNamedLegal(_rootPacket.SetNicknamePacket.nickname) ? SetNicknameRes.NoError : SetNicknameRes.BadWords;
         _rootPacket.SetNicknameRes = _SetNicknameRes;
 
         string _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(_SetNicknameRes);

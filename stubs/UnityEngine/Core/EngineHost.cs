@@ -111,6 +111,7 @@ namespace UnityEngine
             Time.Reset();
             SceneManager.ResetScenes();
             Resources.ClearCache();
+            AndroidDevice.Reset();
         }
 
         // ---- errors ----

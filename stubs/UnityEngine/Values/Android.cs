@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: the Android Java bridge. No Java VM exists headless: calls do nothing and return
-// default values, except that a Java object result is a fresh plain AndroidJavaObject so chained calls run on.
+// default values, except that a Java object result is a fresh plain AndroidJavaObject so chained calls run on, and
+// the static calls of the game's own device plugins, which AndroidDevice answers.
 using System;
+using System.Collections.Generic;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -21,8 +24,12 @@ namespace UnityEngine
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
         public FieldType Get<FieldType>(string fieldName) { return Result<FieldType>(fieldName); }
         public void Set<FieldType>(string fieldName, FieldType val) { }
-        public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
+        public void CallStatic(string methodName, params object[] args) { AndroidDevice.Call(javaClassName, methodName, args); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            object result = AndroidDevice.Call(javaClassName, methodName, args);
+            return result is ReturnType value ? value : Result<ReturnType>(methodName);
+        }
         public FieldType GetStatic<FieldType>(string fieldName) { return Result<FieldType>(fieldName); }
         public void SetStatic<FieldType>(string fieldName, FieldType val) { }
         public IntPtr GetRawObject() { return IntPtr.Zero; }
@@ -47,6 +54,58 @@ namespace UnityEngine
         {
             if (typeof(ArrayType).IsArray) return (ArrayType)(object)Array.CreateInstance(typeof(ArrayType).GetElementType(), 0);
             return default(ArrayType);
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    // Stand-in for the device side of the game's own Android plugins: the clipboard plugin puts its text on this
+    // process's clipboard (GUIUtility.systemCopyBuffer); the local notification plugin keeps the alarms it is given
+    // (JSON with secondsFromNow, text and requestCode, the requestCode being the id it answers) until they are
+    // cancelled or the host starts again. Other classes and methods answer nothing.
+    public static class AndroidDevice
+    {
+        public sealed class Notification
+        {
+            public int id;
+            public long secondsFromNow;
+            public string text;
+        }
+
+        static readonly List<Notification> s_Notifications = new List<Notification>();
+
+        // The alarms scheduled and not cancelled, in the order given.
+        public static IReadOnlyList<Notification> Notifications { get { return s_Notifications; } }
+
+        // A fresh device for each start of the host.
+        internal static void Reset() { s_Notifications.Clear(); }
+
+        internal static object Call(string javaClass, string method, object[] args)
+        {
+            switch (javaClass + "." + method)
+            {
+                case "com.teldatia.unityplugin.Clipboard.setClipboard":
+                    GUIUtility.systemCopyBuffer = (string)args[0];
+                    return null;
+                case "com.teldatia.notification.LocalNotification.scheduleNotification":
+                    JsonElement config = JsonDocument.Parse((string)args[0]).RootElement;
+                    Notification alarm = new Notification
+                    {
+                        id = config.GetProperty("requestCode").GetInt32(),
+                        secondsFromNow = config.GetProperty("secondsFromNow").GetInt64(),
+                        text = config.GetProperty("text").GetString(),
+                    };
+                    s_Notifications.Add(alarm);
+                    return alarm.id;
+                case "com.teldatia.notification.LocalNotification.cancelNotification":
+                    s_Notifications.RemoveAll(n => n.id == (int)args[0]);
+                    return null;
+                case "com.teldatia.notification.LocalNotification.cancelAllNotifications":
+                    s_Notifications.Clear();
+                    return null;
+            }
+            return null;
         }
     }
 }
