@@ -162,6 +162,14 @@ public partial class VirtualPacket : MonoBehaviour
 
         mailList.Add(_mail);
 
+        // A second mail, with no attachment.
+        MailClass _noticeMail = new MailClass();
+        _noticeMail.mailID = 2;
+        _noticeMail.isRead = (int)eIsMailRead.UNREAD;
+        _noticeMail.sendTime = "2016.03.06 10:00 am";
+        _noticeMail.message = new MailMessageClass() { from = "GM", subject = "維護公告", body = "伺服器將於週三早上維護。" };
+        mailList.Add(_noticeMail);
+
         res.mailList.AddRange(mailList);
         _rootPacket.MailGetListRes = res;
 

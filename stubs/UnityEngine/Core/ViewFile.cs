@@ -8,6 +8,7 @@
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - the word `inactive` among the components saves the object inactive (a template the code copies, a panel it opens).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
 //   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
@@ -49,7 +50,7 @@ namespace UnityEngine
                         if (c.Trim().Length > 0) comps.Add(c.Trim());
                 if (comps.Contains("RectTransform")) rect = true;
                 foreach (string c in comps)
-                    if (ResolveType(TypeName(c)) == null)
+                    if (c != "inactive" && ResolveType(TypeName(c)) == null)
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
             }
@@ -68,6 +69,7 @@ namespace UnityEngine
                     }
                 foreach (string c in l.Value)
                 {
+                    if (c == "inactive") { go.m_ActiveSelf = false; continue; }
                     Type t = ResolveType(TypeName(c));
                     Component comp = typeof(Transform).IsAssignableFrom(t) && t.IsInstanceOfType(go.transform) ? go.transform : go.AddComponent(t);
                     int open = c.IndexOf('(');
