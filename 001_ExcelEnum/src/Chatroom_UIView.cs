@@ -30,7 +30,6 @@ public class Chatroom_UIView : MainUIBase
         InputField_Message,
         Btn_Send,
         Btn_Close,
-        MAX
     }
 
     private GameObject[] m_chatroomGroup;
@@ -66,9 +65,11 @@ public class Chatroom_UIView : MainUIBase
         {
             case eChatroomUIMessage.OpenPlayerInfo:
                 ChatMember _member = (ChatMember)iObject[1];
-                Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<ChatPlayerInfo_SubUI>("Chat_PlayerInfo", (ChatPlayerInfo_SubUI iInfoUI) =>
+                // The player box never calls UIInitEnd: it is a plain prefab shown inside this window.
+                Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab("Chat_PlayerInfo", (GameObject iInfoGO) =>
                 {
-                    iInfoUI.SetChatMemberData(_member);
+                    Utility.AddChild(iInfoGO, gameObject, false);
+                    iInfoGO.AddComponent<ChatPlayerInfo_SubUI>().SetChatMemberData(_member);
                 });
                 break;
             case eChatroomUIMessage.SetChatChannelType:

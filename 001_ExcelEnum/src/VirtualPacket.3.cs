@@ -435,9 +435,9 @@ public partial class VirtualPacket : MonoBehaviour
         }
         else
         {
-            int _test = 11;
+            int _test = 500;
             // Messages 3, 4 and 7 use the local player's ID, so the client can show them as the
-            // player's own lines. The rest come from player 11.
+            // XX
             int _playerID = Singleton<PlayerModule>.Ins.playerID;
             _getChatHistoryRes.chatMessage.AddRange(new List<ChatMessageClass>()
             {

@@ -603,6 +603,12 @@ public partial class VirtualPacket : MonoBehaviour
             int[] errCodeArr = new int[4] { -4, 0, 3, 4 };
             _friendOperationRes.errorCode = errCodeArr[UnityEngine.Random.Range(0, 4)];
         }
+        else if (_rootPacket.FriendOperationPacket.actionType == (int)FriendNetWorkModule.OperateFuncData.eFuntionType.IsMadeFriend)
+        {
+            // The player's friends are 1 to 100 (the friend list); anyone else is answered 6, not a friend.
+            int _playerID = _rootPacket.FriendOperationPacket.playerID;
+            _friendOperationRes.errorCode = _playerID >= 1 && _playerID <= 100 ? 0 : 6;
+        }
 
         yield return new WaitForSeconds(0.5f);
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
