@@ -9,7 +9,8 @@ public partial class VirtualPacket : MonoBehaviour
     /// Answers a ranking board request by its actionType (eRankType). The first entry is always the player's own (or
     /// the player's alliance), placed 21st; then the top 20, each with a lower value than the one before.
     /// Team power, player level and owned roles fill rankList with the player's values; PvP fills rankList with
-    /// the PvP score; world battle types fill worldBossList; the alliance type fills alliacneList.
+    /// the score this server's PvP home gives, 0; world battle types fill worldBossList; the alliance type fills
+    /// alliacneList.
     /// </summary>
     private IEnumerator Get_GetRankListRes(object[] iObjs)
     {
@@ -34,7 +35,7 @@ public partial class VirtualPacket : MonoBehaviour
                 int _myValue = _type == eRankType.TeamPower ? _player.fightPower
                              : _type == eRankType.PlayerLv ? _player.lv
                              : _type == eRankType.OwnedRole ? Singleton<RoleMainModule>.Ins.GetAllRole().Count
-                             : Singleton<PvPNetWorkModule>.Ins.PvP_Score;
+                             : 0; // this server's PvP home gives no score (myScore stays 0)
                 _res.rankList.Add(new RankClass() { icon = _player.iconClass, ranking = _myRank, value = _myValue });
                 for (int i = 1; i < _myRank; i++)
                 {
