@@ -63,6 +63,8 @@ public class FBShareMain_UIView : SubUIBase, IActivitySubUI
         // Rewards are children of Bg_Rewards, so Activity_Com must be filled first.
         Activity_Com = GetGOs(transform, sActivity_Com);
         Rewards = GetGOs(Activity_Com[(int)eActivity_Com.Rewards].transform, sRewards);
+        for (int i = 0; i < (int)eRewards.MAX; i++)
+            Rewards[i].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(i, OnRewardClick);
         Singleton<SocialShareModule>.Ins.GetSocialQuests(eSocialPlatform.Facebook);
         Activity_Com[(int)eActivity_Com.Btn_ShareOn].AddComponent<BtnClickEvent>().OnBtnClickCall = OnFBShareBtnClick;
         SetTexts();
@@ -119,9 +121,6 @@ public class FBShareMain_UIView : SubUIBase, IActivitySubUI
         Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
         Singleton<SocialShareModule>.Ins.ShareToFacebook(eSocialPlatform.Facebook, () =>
         {
-            // Clear runs on the old list, which may be the same instance GetAllSocialQuest
-            // returns.
-            m_socialQuests.Clear();
             m_socialQuests = Singleton<SocialShareModule>.Ins.GetAllSocialQuest;
             SetRewards();
         });

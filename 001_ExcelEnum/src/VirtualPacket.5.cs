@@ -397,8 +397,7 @@ public partial class VirtualPacket : MonoBehaviour
         _getObj.itemList.AddRange(_itemList);
         _getList.Add(_getObj);
 
-        // Only errorCode is set on the reply. The item list built above is not placed in the
-        // packet.
+        _socialRewardRes.rewardList.AddRange(_getList);
         _rootPacket.SocialRewardRes = _socialRewardRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

@@ -182,7 +182,8 @@ public partial class VirtualPacket : MonoBehaviour
         _loginRes.playerInitClass.loginDays = 1;
         _loginRes.playerInitClass.isTodayFristLogin = 0;
 
-        _loginRes.homePageActivityWebURL = "{0}";
+        // The notice board page; {0} takes the language code.
+        _loginRes.homePageActivityWebURL = "https://notice.game.example/{0}/index.html";
 
         //設定初始的裝備
         EquipData[] _aryOfEquipSettingData = m_SettingModule.GetSettingsData<EquipData>().ToArray();
@@ -379,6 +380,15 @@ public partial class VirtualPacket : MonoBehaviour
                 startDateTime = 0,
                 endDateTime = 0,
                 number = 252000002
+            });
+
+            // The share quests (the activity hub's share tab), open-ended.
+            _loginRes.sysActClass.Add(new SystemActivitiesClass
+            {
+                activityID = (int)eActivityType.FbShare,
+                startDateTime = Utility.DateTimeToServerLong(DateTime.Now),
+                endDateTime = -1,
+                number = 1
             });
         }
         #endregion

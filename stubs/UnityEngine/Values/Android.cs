@@ -20,7 +20,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args) { AndroidDevice.Call(javaClassName, methodName, args); }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Result<ReturnType>(methodName); }
         public FieldType Get<FieldType>(string fieldName) { return Result<FieldType>(fieldName); }
         public void Set<FieldType>(string fieldName, FieldType val) { }
@@ -63,7 +63,8 @@ namespace UnityEngine
     // Stand-in for the device side of the game's own Android plugins: the clipboard plugin puts its text on this
     // process's clipboard (GUIUtility.systemCopyBuffer); the local notification plugin keeps the alarms it is given
     // (JSON with secondsFromNow, text and requestCode, the requestCode being the id it answers) until they are
-    // cancelled or the host starts again. Other classes and methods answer nothing.
+    // cancelled or the host starts again; the inline web view keeps the address it shows until it is closed (nothing
+    // is fetched). Other classes and methods answer nothing.
     public static class AndroidDevice
     {
         public sealed class Notification
@@ -78,8 +79,11 @@ namespace UnityEngine
         // The alarms scheduled and not cancelled, in the order given.
         public static IReadOnlyList<Notification> Notifications { get { return s_Notifications; } }
 
+        // The address the inline web view shows; null while it is closed.
+        public static string WebViewUrl { get; private set; }
+
         // A fresh device for each start of the host.
-        internal static void Reset() { s_Notifications.Clear(); }
+        internal static void Reset() { s_Notifications.Clear(); WebViewUrl = null; }
 
         internal static object Call(string javaClass, string method, object[] args)
         {
@@ -103,6 +107,14 @@ namespace UnityEngine
                     return null;
                 case "com.teldatia.notification.LocalNotification.cancelAllNotifications":
                     s_Notifications.Clear();
+                    return null;
+                case "plugin.teldatia.com.auerwebview.EtceteraPlugin.instance":
+                    return new AndroidJavaObject(javaClass);
+                case "plugin.teldatia.com.auerwebview.EtceteraPlugin.inlineWebViewShow":
+                    WebViewUrl = (string)args[0];
+                    return null;
+                case "plugin.teldatia.com.auerwebview.EtceteraPlugin.inlineWebViewClose":
+                    WebViewUrl = null;
                     return null;
             }
             return null;
