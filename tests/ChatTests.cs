@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
@@ -6,11 +7,14 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J23: chat: ChatroomModule's history and sent lines through the project's fake server VirtualPacket, and the
-// lines that arrive by broadcast.
+// J23: chat: the global bar's chat bubble from the home screen, through the taps the start takes; then ChatroomModule's
+// history and sent lines on the project's fake server VirtualPacket, the private panel, and the lines that arrive by
+// broadcast.
 [Collection("engine")]
-public class ChatTests
+public class ChatTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     // A sent line carries the player's VIP level, read from VipData. OtherSettingsData: the base rows plus 19, the
     // lines a channel shows, 82, the private partners listed, and 83, the letters a line may have.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -80,28 +84,35 @@ public class ChatTests
     }
 
     [Fact]
-    public void The_chat_button_opens_the_world_channel_with_its_history_and_a_sent_line_shows_last()
+    public void The_chat_bubble_shows_the_world_history_a_sent_line_and_a_players_box_asks_that_player_as_a_friend()
     {
-        LoadOnFakeServer();
-        Click(GlobalBar(), "Main/Chat_Btn");
-        Chatroom_UIView view = null;
-        EngineHost.Run(FrameLimit, () => (view = UnityEngine.Object.FindObjectOfType<Chatroom_UIView>()) != null && Shown(view, "Chat_Public").Count == 12);
-        Assert.NotNull(view);
-        EngineHost.Run(1);
+        SocialScreens.Home();
+        Player.Tap("Chat_Btn");
+        Chatroom_UIView view = UnityEngine.Object.FindObjectOfType<Chatroom_UIView>();
+        Assert.Equal(Enumerable.Range(1, 12).Select(i => "測試" + i), Shown(view, "Chat_Public"));
+
+        // A line from player 500, no friend: the player's box, then add friend; the fake server answers at random
+        // (this seed: the other player's friend list is full).
+        Player.Tap("PlayerIcon(Clone)");
+        Assert.Contains("ChatPlayerInfo_SubUI (Chat_PlayerInfo(Clone))\n  Text_name: 玩家名字500", Player.Screen());
+        UnityEngine.Random.InitState(0);
+        Player.Tap("Btn_Addfriend");
+        Assert.Equal("對方的好友已滿。", DialogText());
+        Player.Tap("Btn_confirm");
+
+        // An empty line is not sent; a line is, and shows last.
+        Player.Tap("Btn_Send");
         Assert.Equal(12, Shown(view, "Chat_Public").Count);
-        Assert.False(Child(view, "Main/Chat_Private").activeSelf);
-        Assert.False(Child(view, "Main/Chat_Public/Img_warning").activeSelf);
-
-        Child(view, "Main/InputField_Message").GetComponent<InputField>().text = "hello";
-        Click(view, "Main/Btn_Send");
-        EngineHost.Run(FrameLimit, () => Shown(view, "Chat_Public").Count == 13);
+        Player.Type("InputField_Message", "hello");
+        Player.Tap("Btn_Send");
         Assert.Equal("hello", Shown(view, "Chat_Public").Last());
-        Assert.Equal(string.Empty, Child(view, "Main/InputField_Message").GetComponent<InputField>().text);
 
-        // The system tab shows the system history in the same panel.
-        Click(view, "Main/Btn_System");
-        EngineHost.Run(FrameLimit, () => Shown(view, "Chat_Public").Count == 3);
+        // The system channel takes no line: the code's hint.
+        Player.Tap("Btn_System");
         Assert.Equal(new[] { "測試1", "測試2", "測試3" }, Shown(view, "Chat_Public"));
+        Player.Type("InputField_Message", "hi");
+        Player.Tap("Btn_Send");
+        Assert.Equal("系統頻道不能發言", SocialScreens.LastHint());
     }
 
     [Fact]

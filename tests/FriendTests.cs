@@ -4,10 +4,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J21: friends: the lists from the project's fake server VirtualPacket into FriendNetWorkModule, and a friend operation.
+// J21: friends: the home's friend button, the list with a gift sent, a player's detail, the search and the invitation
+// code through the taps the start takes; then the lists' rules on the project's fake server VirtualPacket.
 [Collection("engine")]
-public class FriendTests
+public class FriendTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     // The fake server gives each listed player a leader role from RoleMainData.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
@@ -33,7 +36,64 @@ public class FriendTests
     }
 
     [Fact]
-    public void My_friends_come_newest_login_first_and_a_sent_gift_closes_that_friends_send_state()
+    public void The_friend_button_lists_the_friends_gifts_go_out_to_all_and_a_row_opens_that_players_detail()
+    {
+        SocialScreens.Home();
+        Player.Tap("Friend_Btn");
+        string screen = Player.Screen();
+        Assert.Contains("Friend_MainUI (Friends_main(Clone))", screen);
+        Assert.Contains("TotalNum_Text: 好友 100/100", screen);
+        Assert.True(screen.Split('\n').Count(l => l.StartsWith("  FriendName_Text: 我是第")) > 1);
+
+        // Send to all: every friend's gift goes out.
+        FriendNetWorkModule friends = Singleton<FriendNetWorkModule>.Ins;
+        Assert.Contains(friends.Lanrerel_MyFriends, f => f.Player_Send_State);
+        Player.Tap("OneKey_GiftsBtn");
+        Assert.DoesNotContain(friends.Lanrerel_MyFriends, f => f.Player_Send_State);
+
+        Player.Tap("box");
+        screen = Player.Screen();
+        Assert.Contains("Global_MainUI_Information (Global_MainUI_Information_new(Clone))", screen);
+        Assert.Contains("Title_Information_Text: 玩家資訊", screen);
+        Assert.Contains("Text_PlayerName: 我是第", screen);
+        Player.Tap("Close_Btn");
+        Assert.DoesNotContain("Global_MainUI_Information", Player.Screen());
+    }
+
+    [Fact]
+    public void The_search_and_the_invite_code_check_their_input_and_a_name_finds_players_a_code_is_taken()
+    {
+        SocialScreens.Home();
+        Player.Tap("Friend_Btn");
+        Player.Tap("Btn_Toggle3");
+        Player.Tap("confirm_Btn");
+        Assert.Equal("名字至少2個字，編號至少4個字。", DialogText());
+        Player.Tap("Btn_confirm");
+
+        // The fake server fails two searches in three at random: this seed finds 52 players, more than the 50 a
+        // search shows.
+        Player.Type("NameSearch_InputField", "player");
+        UnityEngine.Random.InitState(24);
+        Player.Tap("confirm_Btn");
+        Assert.Equal("找到52位玩家，只顯示50位。", DialogText());
+        Player.Tap("Btn_confirm");
+        Assert.Contains("SearchTotalNum_Text: 搜尋到 50/50", Player.Screen());
+        Assert.Equal(50, Singleton<FriendNetWorkModule>.Ins.Lanrerel_SearchPlayer.Count);
+
+        // The invitation: a code too short gets the code's hint, a valid one is taken.
+        Player.Tap("Invitation_Btn");
+        Player.Type("Invitation_InputField", "AB1");
+        Player.Tap("Invitation_EnterBtn");
+        Assert.Equal("邀請碼只能是四個以上的英文或數字。", SocialScreens.LastHint());
+
+        Player.Type("Invitation_InputField", "AB12CD");
+        Player.Tap("Invitation_EnterBtn");
+        Assert.Equal("邀請碼兌換成功。", DialogText());
+        Assert.Equal(new[] { "AB12CD" }, Singleton<FriendNetWorkModule>.Ins.BindingCode);
+    }
+
+    [Fact]
+    public void My_friends_come_newest_login_first_with_the_invite_code_of_the_list()
     {
         FriendNetWorkModule friends = LoadOnFakeServer();
         List<FriendNetWorkModule.Friend> mine = List(friends, FriendNetWorkModule.eListType.MyFriend);
@@ -43,16 +103,6 @@ public class FriendTests
         for (int i = 1; i < mine.Count; i++)
             Assert.True(((IComparable<FriendNetWorkModule.Friend>)mine[i - 1]).CompareTo(mine[i]) <= 0);
         Assert.Equal("ABCDE", friends.MyInviteCode);
-
-        // The gift button of one friend in Friend_MainUI.
-        FriendNetWorkModule.Friend friend = mine.First(f => f.Player_Send_State);
-        bool failed = false;
-        FriendNetWorkModule.OperateFuncData gift = new FriendNetWorkModule.OperateFuncData(FriendNetWorkModule.OperateFuncData.eFuntionType.SendGift, friend);
-        gift.ErrorResAction += code => failed = true;
-        friends.RequestOperateFuntion(gift);
-        EngineHost.Run(FrameLimit, () => !friend.Player_Send_State || failed);
-        Assert.False(failed);
-        Assert.False(friend.Player_Send_State);
     }
 
     [Fact]

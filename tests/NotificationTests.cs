@@ -5,12 +5,14 @@ using UnityEngine;
 using Xunit;
 
 // J52: local notifications. TeldatiaLocalNotification.Schdule (run at the game login and by the settings switch)
-// cancels the alarms it saved, then schedules each NotificationData row through the Android plugin bridge. The
-// bridge has no Java side headless, so what is seen is what the game saves: the ids of the repeating alarms and
-// the first-login alarms' dates.
+// cancels the alarms it saved, then schedules each NotificationData row through the game's Android notification
+// plugin, whose device side (AndroidDevice) keeps them; the game saves the ids of the repeating alarms and the
+// first-login alarms' dates. This edition keeps notifications switched off, so from the start none is scheduled.
 [Collection("engine")]
-public class NotificationTests
+public class NotificationTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     const string AlarmIds = "NotificationModule";
     const string FirstLoginAlarms = "NotificationModule_ForFirstLogin";
 
@@ -49,6 +51,22 @@ public class NotificationTests
 
         Assert.Equal(11, ScheduledRepeating());
         Assert.Equal(string.Empty, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
+        // The device holds them, the weekly ones a week apart.
+        Assert.Equal(new[] { 3, 7, 1 }, new[] { "週一", "每天", "五號" }.Select(m => AndroidDevice.Notifications.Count(n => n.text == m)));
+        long[] monday = AndroidDevice.Notifications.Where(n => n.text == "週一").Select(n => n.secondsFromNow).ToArray();
+        Assert.Equal(7 * 24 * 3600, monday[1] - monday[0]);
+    }
+
+    [Fact]
+    public void From_the_start_this_edition_keeps_notifications_off_so_the_login_schedules_none_and_settings_offer_no_switch()
+    {
+        SocialScreens.Home();
+        Assert.False(Singleton<NotificationModule>.Ins.Notifcation_State);
+        Assert.Empty(AndroidDevice.Notifications);
+
+        Player.Tap("BigHead");
+        Player.Tap("Btn_world");
+        Assert.False(Child(UnityEngine.Object.FindObjectOfType<AccountInfo_UIView>(), "Btn_Notification").activeInHierarchy);
     }
 
     [Fact]
@@ -61,15 +79,5 @@ public class NotificationTests
         DateTime expected = DateTime.Parse(Singleton<TimeModule>.Ins.ServerTime.AddDays(4).ToString("yyyy-MM-dd") + " 20:00:00");
         Assert.Equal("41," + expected.Ticks, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
         Assert.Equal(0, ScheduledRepeating());
-    }
-
-    [Fact]
-    public void Switched_off_nothing_new_is_scheduled()
-    {
-        EngineHost.Reset();
-        LoadAndSchedule("1|1|t|週一|0|1|1|20:00|3┤\n2|41|t|第七天|0|4|7|20:00|1┤\n", switchedOn: false, loginDays: 3);
-
-        Assert.Equal(0, ScheduledRepeating());
-        Assert.Equal(string.Empty, PlayerPrefs.GetString(FirstLoginAlarms, string.Empty));
     }
 }

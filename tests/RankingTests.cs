@@ -5,11 +5,13 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J50: the ranking boards: a board from the server (the player's own entry first, then the others), kept per type
-// until the ranking view clears it; on the project's fake server VirtualPacket.
+// J50: the ranking boards from the home's ranking button: the player's own row apart from the board, a tab per board;
+// then a board kept per type until the ranking view clears it, on the project's fake server VirtualPacket.
 [Collection("engine")]
-public class RankingTests
+public class RankingTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     static RankingModule BootOnFakeServer()
     {
         SettingsTables.LoadOnFakeServer();
@@ -32,17 +34,24 @@ public class RankingTests
     }
 
     [Fact]
-    public void A_board_puts_the_players_own_entry_apart_from_the_others_in_rank_order()
+    public void The_ranking_button_shows_the_team_power_board_with_the_players_row_apart_and_a_tab_switches_boards()
     {
-        RankingModule ranking = BootOnFakeServer();
-        RankCacheData board = Board(ranking, eRankType.PlayerLv);
+        SocialScreens.Home();
+        Player.Tap("Ranking_Btn");
+        string screen = Player.Screen();
+        Assert.Contains("Ranking_UIView (Rank_main(Clone))", screen);
+        Assert.Contains("Text_5: 戰力", screen);
+        // The player's own row, 21st (its rank badge), then the board from first place, each a step of 10 lower.
+        Ranking_UIView view = UnityEngine.Object.FindObjectOfType<Ranking_UIView>();
+        Assert.Equal("21", Child(Child(view, "Root_MyRankInfo").GetComponentInChildren<SimpleIcon>(), "Text").GetComponent<UnityEngine.UI.Text>().text);
+        int power = Singleton<PlayerModule>.Ins.fightPower;
+        Assert.Contains("Text_Value: " + (power + 200) + "\n  Text_PlayerName: 玩家1", screen);
+        Assert.Contains("Text_Value: " + (power + 190) + "\n  Text_PlayerName: 玩家2", screen);
 
-        Assert.Equal("Me", board.GetMyRank().PlayerName);
-        Assert.Equal(21, board.GetMyRank().GetRank());
-        Assert.Equal(Singleton<PlayerModule>.Ins.lv, board.GetMyRank().GetValue());
-        Assert.True(board.IsExistRankLanrerel());
-        Assert.Equal(Enumerable.Range(1, 20), board.GetLanrerel_ServerData().Select(r => r.GetRank()));
-        Assert.False(board.GetMyRank().IsExistWorldBattleTeam());
+        Player.Tap("Btn_Toggle2");
+        screen = Player.Screen();
+        Assert.Contains("Text_5: 等級", screen);
+        Assert.Contains("Text_Value: " + (Singleton<PlayerModule>.Ins.lv + 200) + "\n  Text_PlayerName: 玩家1", screen);
     }
 
     [Fact]

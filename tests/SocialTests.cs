@@ -5,86 +5,111 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J54: the Facebook share quests. The Facebook stand-in has no session, so a share post fails; the quest states,
-// share record and reward claim come from the fake server.
-[Collection("engine")]
-public class SocialTests
+// The home screen as the start reaches it, for the social screens' tests (J19-J23, J50, J52, J54): a first run in
+// Traditional Chinese (the shipped texts), the terms agreed, a visitor's login and the server list's enter game, all as
+// taps. Until the shipped tables carry the role portraits and the home backdrop ships (the home screen's issue), the
+// portraits point at the blank placeholder and a bare object stands for the backdrop.
+static class SocialScreens
 {
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    public static void Home()
     {
-        ["SocialQuestData"] = "socialQuestID|socialPlatform|socialConditionText|socialCondition┤\n799000000|0|分享1次|1┤\n799000001|0|分享3次|3┤\n799000009|1|推特|1┤\n",
-        ["SocialShareData"] = "socialID|socialPlatform|assetID|msg|link|picture|name|description┤\n1|0|fb01|m|https://example.invalid/s|https://example.invalid/p.png|名稱|說明┤\n",
-        ["OtherRewardData"] = "otherRewardID|chgToObjID|minAmount|maxAmount┤\n9001|200000001|3|3┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "SocialQuestData|reward|OtherRewardData|otherRewardID\n9001|9001|9001\n",
-        ["GameTextDialogSentence"] = FakeServerBoot.TextTable(eGameText.DialogSentence.title_system, eGameText.DialogSentence.message_activity_close_backhome),
-    };
-
-    static SocialShareModule Social { get { return Singleton<SocialShareModule>.Ins; } }
-
-    // What the share page does: the Facebook quests from the settings, the activity from the login, the states from the server.
-    static void OpenSharePage(bool activityOpen = true)
-    {
-        FakeServerBoot.Boot(s_Tables);
-        Assert.Equal(2, Social.GetSocialQuests(eSocialPlatform.Facebook).Count);
-        if (!activityOpen) return;
-        Singleton<ActivityModule>.Ins.setSystemActivitiesList(new List<SystemActivitiesClass> {
-            new SystemActivitiesClass { activityID = (int)eActivityType.FbShare, startDateTime = 1, endDateTime = 2 } });
-        bool closed = false;
-        Social.InitSocialQuest(() => { }, () => closed = true);
-        EngineHost.Run(FrameLimit, () => closed);
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string button in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG" })
+            Player.Tap(button);
+        foreach (RoleInfoData role in Singleton<SettingsModule>.Ins.GetSettingsData<RoleInfoData>())
+            if (role.icon1_AssetId == null) { role.icon1_AssetId = "RoleIcon_Blank"; role.icon2_begineUsedQuality = role.icon3_begineUsedQuality = -1; }
+        Player.Tap("Btn_EnterGame");
+        if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
+            Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene = new GameObject("Home_BG");
     }
 
-    static eRewardState StateOf(int questID)
+    // The text of the short hint (HintViewModule), which hides itself after a while.
+    public static string LastHint()
     {
-        return Social.GetAllSocialQuest.Single(q => q.SocialQuest.socialQuestID == questID).State;
+        return GameObject.Find("V_UIView/UI_None_Stack").GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)
+            .Single().GetComponentsInChildren<UnityEngine.UI.Text>(true).Single().text;
+    }
+}
+
+// J54: the notice board (the home's FB_Btn) through the inline web view, and the share tab of the activity hub: the
+// Facebook stand-in never opens a session, so a share records nothing; the share quests' reward from the fake server.
+[Collection("engine")]
+public class SocialTests : IDisposable
+{
+    public void Dispose() { Player.Stop(); }
+
+    // The share tab as the activity hub makes it (ActivityMain_UIView's FbShare page, "ActivityCommunity").
+    static FBShareMain_UIView OpenShareTab()
+    {
+        SocialScreens.Home();
+        FBShareMain_UIView share = null;
+        Singleton<UIPrefabCreatorModule>.Ins.CreateSubUI("ActivityCommunity", go =>
+        {
+            share = go.AddComponent<FBShareMain_UIView>();
+            Utility.AddChild(go, UnityEngine.Object.FindObjectOfType<Home_UIView>().gameObject, false);
+        });
+        Player.RunUntilIdle();
+        return share;
+    }
+
+    static string[] QuestTexts(FBShareMain_UIView share)
+    {
+        return share.GetComponentsInChildren<UnityEngine.UI.Text>(false).Where(t => t.name == "Text_light").Select(t => t.text).ToArray();
     }
 
     [Fact]
-    public void Without_a_Facebook_session_a_share_reports_back_once_and_records_nothing()
+    public void The_notice_board_shows_the_login_s_page_in_the_inline_web_view_and_closes_it()
     {
-        EngineHost.Reset();
-        OpenSharePage();
-        // The server's quests that are in the settings, all not yet claimable.
-        Assert.Equal(new[] { 799000000, 799000001 }, Social.GetAllSocialQuest.Select(q => q.SocialQuest.socialQuestID));
-        Assert.Equal(eRewardState.CannotReceive, StateOf(799000000));
+        SocialScreens.Home();
+        Player.Tap("FB_Btn");
+        Assert.Contains("WebPlacard_MainUI (Placard_MainUI(Clone))\n  Text_title: 公告", Player.Screen());
+        Assert.Equal("https://notice.game.example/zhtw/index.html", AndroidDevice.WebViewUrl);
 
-        int reported = 0;
-        Social.ShareToFacebook(eSocialPlatform.Facebook, () => reported++);
-        EngineHost.Run(300);
+        Player.Tap("Btn_Close");
+        Assert.Null(AndroidDevice.WebViewUrl);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<WebPlacard_MainUI>());
+    }
 
+    [Fact]
+    public void A_share_without_a_Facebook_session_records_nothing_a_reward_not_earned_shows_a_hint_and_an_earned_one_is_given()
+    {
+        FBShareMain_UIView share = OpenShareTab();
+        // The first three share quests the fake server reports, in the settings' words.
+        Assert.Equal(new[] { "分享1次", "分享3次", "邀請1位好友" }, QuestTexts(share));
+
+        Player.Tap("Btn_Share");
         Assert.False(TeldatiaFacebook_PORPG.instance.is_Login);
-        Assert.Equal(1, reported);
-        // No share record went to the server (its answer would make the first quest claimable).
-        Assert.Equal(eRewardState.CannotReceive, StateOf(799000000));
-    }
+        Assert.Equal(new[] { "分享1次", "分享3次", "邀請1位好友" }, QuestTexts(share));
+        Assert.All(Singleton<SocialShareModule>.Ins.GetAllSocialQuest, q => Assert.Equal(eRewardState.CannotReceive, q.State));
 
-    [Fact]
-    public void A_recorded_share_makes_the_first_quest_claimable_and_claiming_it_marks_it_received()
-    {
-        EngineHost.Reset();
-        OpenSharePage();
+        Player.Tap("Btn_Step1");
+        Assert.Equal("還不能領取", SocialScreens.LastHint());
+
+        // A share the server records makes the first quest claimable: its claim shows the fake server's reward.
+        SocialShareModule social = Singleton<SocialShareModule>.Ins;
         bool shared = false;
-        Social.SocialShareRequest(1, () => shared = true);
-        EngineHost.Run(FrameLimit, () => shared);
-        Assert.Equal(eRewardState.CouldReceive, StateOf(799000000));
+        social.SocialShareRequest(1, () => shared = true);
+        Player.RunUntilIdle();
+        Assert.True(shared);
 
-        bool received = false, closed = false;
-        Social.GetReward(799000000, () => received = true, () => closed = true);
-        EngineHost.Run(FrameLimit, () => closed);
-
-        Assert.True(received);
-        Assert.Equal(eRewardState.HaveReceived, StateOf(799000000));
-        Assert.Equal(eRewardState.CannotReceive, StateOf(799000001));
+        Player.Tap("Btn_Step1");
+        string screen = Player.Screen();
+        Assert.Contains("Global_CongratulationGet_UIView (Global_CongratulationGet_Frame(Clone))", screen);
+        Assert.Contains("chip_Text_NormalNum: x3", screen);
+        Assert.Equal(eRewardState.HaveReceived, social.GetAllSocialQuest.Single(q => q.SocialQuest.socialQuestID == 799000000).State);
     }
 
     [Fact]
     public void With_the_share_activity_closed_a_claim_is_not_sent_and_the_closed_message_shows()
     {
-        EngineHost.Reset();
-        OpenSharePage(activityOpen: false);
+        // No login: no activity is open.
+        FakeServerBoot.Boot(new Dictionary<string, string>
+        {
+            ["GameTextDialogSentence"] = FakeServerBoot.TextTable(eGameText.DialogSentence.title_system, eGameText.DialogSentence.message_activity_close_backhome),
+        });
         bool received = false, closed = false;
-        Social.GetReward(799000000, () => received = true, () => closed = true);
+        Singleton<SocialShareModule>.Ins.GetReward(799000000, () => received = true, () => closed = true);
         EngineHost.Run(FrameLimit, () => !string.IsNullOrEmpty(DialogText()));
 
         Assert.Equal(FakeServerBoot.Key(eGameText.DialogSentence.message_activity_close_backhome), DialogText());

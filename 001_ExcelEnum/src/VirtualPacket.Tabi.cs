@@ -191,8 +191,10 @@ public partial class VirtualPacket : MonoBehaviour
 
         res.errorCode = (int)eErrorCode.SUCCEED;
 
-        // SetGetObjItemData supplies the parcel contents, and the reply always reports success.
-        res.addList.Add(this.SetGetObjItemData());
+        // SetGetObjItemData supplies the parcel contents, and the reply always reports success. Of this server's
+        // mails only mail 1 carries attachments; opening the plain mail 2 alone gives nothing.
+        if (_rootPacket.MailOpenParcelPacket.mailIDList.Contains(1))
+            res.addList.Add(this.SetGetObjItemData());
 
         _rootPacket.MailOpenParcelRes = res;
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
