@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // J19: the account info screen from the global bar's player icon: the player's data, the settings stored and read back,
-// copying the invite code, the rename box's checks and the gift code, through the taps the start takes.
+// copying the invite code, the rename box's checks, the representative role and the gift code, through the taps the
+// start takes.
 [Collection("engine")]
 public class AccountInfoTests : IDisposable
 {
@@ -44,7 +45,7 @@ public class AccountInfoTests : IDisposable
     }
 
     [Fact]
-    public void A_rename_checks_an_empty_and_a_banned_name_and_a_gift_code_is_taken_once()
+    public void A_rename_checks_an_empty_and_a_banned_name_a_representative_is_set_and_a_gift_code_is_taken_once()
     {
         OpenAccountInfo();
         Player.Tap("Btn_ChangeName");
@@ -82,5 +83,14 @@ public class AccountInfoTests : IDisposable
         Player.Tap("Btn_confirm");
         Assert.Equal("這個序號已經兌換過了。", DialogText());
         Assert.Equal(coins + 5000, Singleton<PlayerModule>.Ins.coins.amount);
+        Player.Tap("Btn_confirm");
+
+        // The representative role (the info tab): a role of the picker replaces the login's first role.
+        Player.Tap("Btn_system");
+        Player.Tap("Btn_Changehero");
+        Assert.Contains("Global_MainUI_SelectRole (Global_MainUI_SelectBadge(Clone))\n  Tilte_Text: 選擇代表角色", Player.Screen());
+        Player.Tap("Club_CharacterInfo_copy");
+        Assert.NotEqual(1222321, Singleton<PlayerModule>.Ins.iconClass.leaderRole.roleSid);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_MainUI_SelectRole>());
     }
 }
