@@ -17,8 +17,8 @@ public static class Player
     // At most this many frames (100 s of game time) run after a command for the game to become idle.
     public const int FrameLimit = 3000;
 
-    // Idle: no loading view showing and no request awaiting its answer, for this many frames on end (on its way to a
-    // screen the code hides and shows the loading view more than once).
+    // Idle: no loading view showing and no request awaiting its answer (the game server's or HTTP), for this many frames
+    // on end (on its way to a screen the code hides and shows the loading view more than once).
     const int IdleFrames = 30;
 
     static readonly FieldInfo s_AwaitedRequest = typeof(NetWorkModule).GetField("m_LastSendRequestID_waittingReturn", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -164,6 +164,7 @@ public static class Player
 
     static bool Idle()
     {
+        if (EngineHost.HttpInFlight > 0) return false;
         if (!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) return false;
         return !Singleton<NetWorkModule>.isSingletonExist() || (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1;
     }

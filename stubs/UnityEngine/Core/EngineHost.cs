@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset,
-// and PressKey for the player's keys.
+// PressKey for the player's keys, and HttpInFlight, the HTTP requests (WWW, UnityWebRequest) not yet answered.
 // A frame (Step): time advances; loads begun in an earlier frame complete; Start for behaviours that have not
 // started; FixedUpdate; due Invokes; Update; coroutines waiting for null, WaitForSeconds, an AsyncOperation;
 // LateUpdate; coroutines waiting for WaitForEndOfFrame; then Destroy calls whose delay has passed.
@@ -19,6 +19,20 @@ namespace UnityEngine
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static int Frame { get; private set; }
+
+        static int s_HttpInFlight;
+        public static int HttpInFlight { get { return System.Threading.Volatile.Read(ref s_HttpInFlight); } }
+
+        // Runs an HTTP request's work off the frame loop, counted in HttpInFlight until it ends.
+        internal static void RunHttp(Func<System.Threading.Tasks.Task> work)
+        {
+            System.Threading.Interlocked.Increment(ref s_HttpInFlight);
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                try { await work(); }
+                finally { System.Threading.Interlocked.Decrement(ref s_HttpInFlight); }
+            });
+        }
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();

@@ -73,7 +73,7 @@ namespace UnityEngine.Networking
             HttpRequestMessage request;
             try { request = BuildRequest(); }
             catch (Exception e) { m_Error = e.Message; op.Complete(); return op; }
-            Task.Run(async () =>
+            EngineHost.RunHttp(async () =>
             {
                 try
                 {

@@ -111,7 +111,7 @@ namespace UnityEngine
                 Finish(null, e.Message);
                 return;
             }
-            Task.Run(() => Run(request));
+            EngineHost.RunHttp(() => Run(request));
         }
 
         async Task Run(HttpRequestMessage request)
