@@ -60,10 +60,11 @@ public static class Player
 
     // A touch on the active object named name in the open views, topmost view first: the pointer down, up and click
     // each go, as the EventSystem sends them, to the first object from the touched one up through its parents that
-    // handles them.
+    // handles them. The engine's Input sees the touch as the left mouse button, down for a frame and then up.
     public static void Tap(string name)
     {
         GameObject touched = Find(name);
+        EngineHost.PressKey(KeyCode.Mouse0);
         PointerEventData touch = new PointerEventData(EventSystem.current);
         Send<IPointerDownHandler>(touched, h => h.OnPointerDown(touch));
         Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));

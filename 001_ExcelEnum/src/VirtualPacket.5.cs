@@ -262,11 +262,12 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         com.teldatia.game.protobuf.GetDrawMachineDataNewRes _res = new com.teldatia.game.protobuf.GetDrawMachineDataNewRes();
 
-        // Only one machine is listed. Its lastDrawTime of 0 differs from the draw reply, which
+        // Two machines are listed. Their lastDrawTime of 0 differs from the draw reply, which
         // stamps the current server time.
+        foreach (int _machineID in new int[] { 252000002, 252000003 })
         _res.drawMachineDataClass.Add(new com.teldatia.game.protobuf.DrawMachineNewDataClass()
         {
-            drawMachineID = 252000002,
+            drawMachineID = _machineID,
             drawCount = 2,
             lastDrawTime = 0,
             targetCount = 10,

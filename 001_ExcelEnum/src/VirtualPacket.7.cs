@@ -373,6 +373,18 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
+            // The dragon treasure and the energy feast run for 30 days from now.
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat })
+            {
+                _loginRes.sysActClass.Add(new SystemActivitiesClass
+                {
+                    activityID = (int)_activityType,
+                    startDateTime = Utility.DateTimeToServerLong(DateTime.Now),
+                    endDateTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(30, 0, 0, 0)),
+                    number = 1
+                });
+            }
+
             _loginRes.sysActClass.Add(new SystemActivitiesClass
             {
                 activityID = (int)E_SystemActivitiesClassID.purchaseMidasGift,

@@ -13,7 +13,8 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
         public float planeDistance { get; set; } = 100f;
-        public int sortingOrder { get; set; }
+        [SerializeField] int m_SortingOrder;
+        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
         public string sortingLayerName { get; set; } = "Default";
         public bool overrideSorting { get; set; }
 

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: Input. No button or finger is down (a headless run has no touch screen; the host
-// delivers taps to the handlers itself); a key is down only when the host presses it (EngineHost.PressKey): down
-// during the next frame, up during the one after.
+// Stand-in for the Unity engine: Input. No finger is down (a headless run has no touch screen; the host delivers taps
+// to the handlers itself); a key is down only when the host presses it (EngineHost.PressKey): down during the next
+// frame, up during the one after. The left mouse button is the key Mouse0, as on the engine, where a touch also
+// presses it; the pointer stays at the origin.
 using System;
 
 namespace UnityEngine
@@ -38,9 +39,9 @@ namespace UnityEngine
         public static bool anyKeyDown { get { return At(s_Key, s_DownFrame); } }
 
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == 0 && GetKey(KeyCode.Mouse0); }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && GetKeyDown(KeyCode.Mouse0); }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && GetKeyUp(KeyCode.Mouse0); }
         public static bool GetKey(KeyCode key) { return At(key, s_DownFrame); }
         public static bool GetKeyDown(KeyCode key) { return At(key, s_DownFrame); }
         public static bool GetKeyUp(KeyCode key) { return At(key, s_DownFrame + 1); }

@@ -6,5 +6,6 @@ namespace UnityEngine
         None = 0,
         Escape = 27,
         LeftShift = 304,
+        Mouse0 = 323,
     }
 }
