@@ -328,16 +328,18 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         BBQGetFriendListPacketRes m_BBQGetFriendListPacketRes = new BBQGetFriendListPacketRes();
         FriendClass[] m_FriendClass = new FriendClass[10];
-        m_FriendClass[0] = new FriendClass() { playerID = 1, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000100, skillsLV = new SkillClass() } }, name = "好友1", player_lv = 1, vip_lv = 1, fighting_force = 1, last_login_time = 1, send_state = 0, get_state = 0 };
-        m_FriendClass[1] = new FriendClass() { playerID = 2, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000200, skillsLV = new SkillClass() } }, name = "好友2", player_lv = 2, vip_lv = 2, fighting_force = 2, last_login_time = 2, send_state = 0, get_state = 0 };
-        m_FriendClass[2] = new FriendClass() { playerID = 3, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000300, skillsLV = new SkillClass() } }, name = "好友3", player_lv = 3, vip_lv = 3, fighting_force = 3, last_login_time = 3, send_state = 0, get_state = 0 };
-        m_FriendClass[3] = new FriendClass() { playerID = 4, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000400, skillsLV = new SkillClass() } }, name = "好友4", player_lv = 4, vip_lv = 4, fighting_force = 4, last_login_time = 4, send_state = 0, get_state = 0 };
-        m_FriendClass[4] = new FriendClass() { playerID = 5, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000500, skillsLV = new SkillClass() } }, name = "好友5", player_lv = 5, vip_lv = 5, fighting_force = 5, last_login_time = 5, send_state = 0, get_state = 0 };
-        m_FriendClass[5] = new FriendClass() { playerID = 6, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000600, skillsLV = new SkillClass() } }, name = "好友6", player_lv = 6, vip_lv = 6, fighting_force = 6, last_login_time = 6, send_state = 0, get_state = 0 };
-        m_FriendClass[6] = new FriendClass() { playerID = 7, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000700, skillsLV = new SkillClass() } }, name = "好友7", player_lv = 7, vip_lv = 7, fighting_force = 7, last_login_time = 7, send_state = 0, get_state = 0 };
-        m_FriendClass[7] = new FriendClass() { playerID = 8, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000800, skillsLV = new SkillClass() } }, name = "好友8", player_lv = 8, vip_lv = 8, fighting_force = 8, last_login_time = 8, send_state = 0, get_state = 0 };
-        m_FriendClass[8] = new FriendClass() { playerID = 9, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130000900, skillsLV = new SkillClass() } }, name = "好友9", player_lv = 9, vip_lv = 9, fighting_force = 9, last_login_time = 9, send_state = 0, get_state = 0 };
-        m_FriendClass[9] = new FriendClass() { playerID = 10, icon = new IconClass() { leaderRole = new RoleClass() { roleID = 130001000, skillsLV = new SkillClass() } }, name = "好友10", player_lv = 10, vip_lv = 10, fighting_force = 10, last_login_time = 10, send_state = 0, get_state = 0 };
+        // Each friend leads with a role of the settings.
+        List<RoleMainData> m_RoleSettings = Singleton<SettingsModule>.Ins.GetSettingsData<RoleMainData>();
+        m_FriendClass[0] = new FriendClass() { playerID = 1, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[0 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友1", player_lv = 1, vip_lv = 1, fighting_force = 1, last_login_time = 1, send_state = 0, get_state = 0 };
+        m_FriendClass[1] = new FriendClass() { playerID = 2, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[1 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友2", player_lv = 2, vip_lv = 2, fighting_force = 2, last_login_time = 2, send_state = 0, get_state = 0 };
+        m_FriendClass[2] = new FriendClass() { playerID = 3, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[2 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友3", player_lv = 3, vip_lv = 3, fighting_force = 3, last_login_time = 3, send_state = 0, get_state = 0 };
+        m_FriendClass[3] = new FriendClass() { playerID = 4, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[3 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友4", player_lv = 4, vip_lv = 4, fighting_force = 4, last_login_time = 4, send_state = 0, get_state = 0 };
+        m_FriendClass[4] = new FriendClass() { playerID = 5, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[4 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友5", player_lv = 5, vip_lv = 5, fighting_force = 5, last_login_time = 5, send_state = 0, get_state = 0 };
+        m_FriendClass[5] = new FriendClass() { playerID = 6, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[5 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友6", player_lv = 6, vip_lv = 6, fighting_force = 6, last_login_time = 6, send_state = 0, get_state = 0 };
+        m_FriendClass[6] = new FriendClass() { playerID = 7, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[6 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友7", player_lv = 7, vip_lv = 7, fighting_force = 7, last_login_time = 7, send_state = 0, get_state = 0 };
+        m_FriendClass[7] = new FriendClass() { playerID = 8, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[7 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友8", player_lv = 8, vip_lv = 8, fighting_force = 8, last_login_time = 8, send_state = 0, get_state = 0 };
+        m_FriendClass[8] = new FriendClass() { playerID = 9, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[8 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友9", player_lv = 9, vip_lv = 9, fighting_force = 9, last_login_time = 9, send_state = 0, get_state = 0 };
+        m_FriendClass[9] = new FriendClass() { playerID = 10, icon = new IconClass() { leaderRole = new RoleClass() { roleID = m_RoleSettings[9 % m_RoleSettings.Count].roleMainID, skillsLV = new SkillClass() } }, name = "好友10", player_lv = 10, vip_lv = 10, fighting_force = 10, last_login_time = 10, send_state = 0, get_state = 0 };
 
         // All ten array slots are filled above; a null slot would be added to the friend list
         // as-is.
@@ -357,11 +359,20 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         BBQFriendsRes m_BBQFriendsRes = new BBQFriendsRes() { errorCode = 0 };
+        // The meal's energy from its menu: the player's own reward and a friend's reward for each
+        // invited friend. The cost list carries the new totals: the energy, and the menu's item
+        // less its price.
+        ExtraEnergyData m_Menu = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExtraEnergyData>(ExcelEnum.ExtraEnergyData.menuID, _rootPacket.BBQFriendsPacket.menuID);
+        int m_Energy = m_Menu.selfReward.maxAmount + m_Menu.friendReward.maxAmount * _rootPacket.BBQFriendsPacket.bbqFriendList.Count;
         ItemClass[] m_ItemClass = new ItemClass[1];
-        m_ItemClass[0] = new ItemClass() { itemSid = 1, itemID = 200000050, itemAmount = 5000 };
+        m_ItemClass[0] = new ItemClass() { itemSid = 1, itemID = 200000002, itemAmount = m_Energy };
         GetObjClass m_GetObjClass = new GetObjClass();
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_BBQFriendsRes.addList.Add(m_GetObjClass);
+        GetObjClass m_CostObjClass = new GetObjClass();
+        m_CostObjClass.itemList.Add(new ItemClass() { itemID = 200000002, itemAmount = Singleton<ItemModule>.Ins.GetItem(200000002).amount + m_Energy });
+        m_CostObjClass.itemList.Add(new ItemClass() { itemID = m_Menu.useItemID.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(m_Menu.useItemID.itemID).amount - m_Menu.itemAmount });
+        m_BBQFriendsRes.costList.Add(m_CostObjClass);
         _rootPacket.BBQFriendsRes = m_BBQFriendsRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
