@@ -189,9 +189,14 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         com.teldatia.game.protobuf.DrawNewRes _DrawRes = new com.teldatia.game.protobuf.DrawNewRes();
 
-        // actionType 0 answers errorCode 0 with one new role. actionType 1 answers errorCode 1
-        // with the same role plus a repeat role ID. Any other value leaves errorCode unset and
-        // getList empty, but still fills in the machine data below.
+        // The roles come from the machine's pool (DrawSingleData): the single draw's first phase,
+        // or the ten draw's reward. actionType 0 answers errorCode 0 with the pool's first role.
+        // actionType 1 answers errorCode 0 with the same role plus a repeat of a role the player
+        // owns. Any other value leaves errorCode unset and getList empty, but still fills in the
+        // machine data below.
+        DrawMachineData _machine = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<DrawMachineData>(ExcelEnum.DrawMachineData.drawMachineID, _rootPacket.DrawNewPacket.drawMachineID);
+        int _poolID = _rootPacket.DrawNewPacket.actionType == 0 ? _machine.drawSinglePhase1 : _machine.drawTenReward;
+        int _roleID = Singleton<SettingsModule>.Ins.GetSettingsData<DrawSingleData>().Find(d => d.drawID == _poolID && d.objectID.IsRoleMain()).objectID;
         if (_rootPacket.DrawNewPacket.actionType == 0)
         {
             _DrawRes.errorCode = 0;
@@ -199,7 +204,7 @@ public partial class VirtualPacket : MonoBehaviour
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
                 roleSid = -1,
-                roleID = 130002600,
+                roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
                 roleStar = 1,
@@ -210,12 +215,12 @@ public partial class VirtualPacket : MonoBehaviour
         }
         else if (_rootPacket.DrawNewPacket.actionType == 1)
         {
-            _DrawRes.errorCode = 1;
+            _DrawRes.errorCode = 0;
             com.teldatia.game.protobuf.GetObjClass _getObj = new com.teldatia.game.protobuf.GetObjClass();
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
                 roleSid = -1,
-                roleID = 130002600,
+                roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
                 roleStar = 1,
@@ -223,7 +228,12 @@ public partial class VirtualPacket : MonoBehaviour
             });
 
             _DrawRes.getList.Add(_getObj);
-            _DrawRes.repeatRoleID.Add(130000100);
+            _DrawRes.repeatRoleID.Add(Singleton<RoleMainModule>.Ins.GetAllRole()[0].RoleMainID);
+            // The ten draw's price: the cost entry carries the player's amount of the machine's
+            // coin after paying.
+            com.teldatia.game.protobuf.GetObjClass _costObj = new com.teldatia.game.protobuf.GetObjClass();
+            _costObj.itemList.Add(new com.teldatia.game.protobuf.ItemClass() { itemID = _machine.drawCoinPlanB.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_machine.drawCoinPlanB.itemID).amount - _machine.drawRequirePlanB });
+            _DrawRes.costList.Add(_costObj);
         }
 
         // The machine ID is echoed from the request, so the reply always matches whichever machine
