@@ -1241,8 +1241,10 @@ public enum eDragonExchangeStatus
 {
     canExchange = 0,
     haveExchange=1,
-    CouldReceive = canExchange,
-    CouldNotReceive = haveExchange,
+    // A whole-server reward not yet received is 0, as the reward list shows it; receiving them all
+    // marks the reached ones received.
+    CouldNotReceive = canExchange,
+    CouldReceive = haveExchange,
 }
 
 public enum eDragonExchangeType
