@@ -28,26 +28,28 @@ public static class Player
 
     // A new start of the game (PlayerPrefs are kept, as on the device). GAME_HOST points the code's fixed addresses at
     // this machine: the sockets at its host, where the scheduler stand-in answers, and the HTTP requests at its
-    // origin, where the CDN stand-in serves its files. scheduler: false leaves the scheduler off (the login's network
-    // error path).
+    // origin, where the CDN and sign-in stand-ins answer. The servers start with the first start and run on, with the
+    // accounts they keep, until Stop; scheduler: false leaves the scheduler off (the login's network error path).
     public static void Start(bool scheduler = true)
     {
-        Stop();
         EngineHost.Reset();
         Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
-        s_Scheduler = new SchedulerStandIn();
-        if (scheduler) s_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-        s_Cdn = new CdnStandIn();
-        s_Cdn.Start(18080);
-        // The sign-in service's pages, on the CDN's origin; a new one each start, with no accounts.
-        s_WebLogin = new WebLoginStandIn();
-        s_WebLogin.Start(18080);
+        if (s_Cdn == null)
+        {
+            s_Scheduler = new SchedulerStandIn();
+            if (scheduler) s_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+            s_Cdn = new CdnStandIn();
+            s_Cdn.Start(18080);
+            // The sign-in service's pages, on the CDN's origin.
+            s_WebLogin = new WebLoginStandIn();
+            s_WebLogin.Start(18080);
+        }
         // The build's first scene: the splash loads "Login" by its own code (Resources/Scenes/Splash.view, Login.view).
         SceneManager.LoadScene("Splash");
         RunUntilIdle();
     }
 
-    // Stops the stand-ins that Start started.
+    // Stops the stand-ins that Start started; the next start finds new ones, with no accounts.
     public static void Stop()
     {
         if (s_Scheduler != null) s_Scheduler.Stop();
