@@ -5,11 +5,46 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J47: the activities hub's data: the energy feast (BBQ) broadcast with its meal mode, time windows and red dots, and
-// the home banners from the fake server, cached for ten minutes.
+// J47: the activities hub from the home's Food_Btn (CallSystem(ExtraEnergy)): its tabs and the energy feast (BBQ), a meal
+// answered by the project's fake server VirtualPacket; the feast broadcast with its meal mode, time windows and red
+// dots; the home banners from the fake server, cached for ten minutes.
 [Collection("engine")]
-public class ActivityTests
+public class ActivityTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    static int Energy { get { return Singleton<ItemModule>.Ins.GetItem(200000002).amount; } }
+
+    [Fact]
+    public void The_feast_tab_opens_from_the_home_and_a_meal_alone_grants_its_energy()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        string hub = Player.Screen();
+        Assert.Contains("ActivityMain_UIView (Activity_Main(Clone))", hub);
+        Assert.Contains("BBQSystemMain_UIView (ActivityEat(Clone))", hub);
+        Assert.Contains("Text: 體力補給", hub);
+        Assert.Contains("Free_Eat_Text: 免費開動", hub);
+        Assert.Contains("Get_Text: 獲得30體力", hub);
+        // The fake server's friends are listed.
+        Assert.Contains("name_Text: 好友10", hub);
+        int energy = Energy;
+
+        Player.Tap("Btn_Eat");
+        Assert.Equal(energy + 30, Energy);
+        Assert.Contains("chip_Text_NormalNum: x30", Player.Screen());
+    }
+
+    [Fact]
+    public void At_the_energy_cap_a_meal_is_refused_with_the_codes_message()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, 200000002, RPS_Const.ENERGYMAXVALUE);
+        Player.Tap("Btn_Eat");
+        Assert.Equal("體力已達上限100000，無法再獲得體力。", DialogText());
+        Assert.Equal(RPS_Const.ENERGYMAXVALUE, Energy);
+    }
     static NetWorkModule BootOnFakeServer()
     {
         SettingsTables.LoadOnFakeServer();

@@ -1,85 +1,81 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// J36: dragon treasure, the whole-server exchange event: the lists the home button asks for, exchanges, and the
-// event's closed state; answered by the fake server.
+// J36: dragon treasure, the whole-server exchange event, from the home's Dragon_Btn: the exchange list, an exchange, the
+// refresh, the contribution ranking and the whole-server rewards (received all at once), answered by the project's fake server VirtualPacket.
 [Collection("engine")]
-public class DragonTests
+public class DragonTests : IDisposable
 {
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["GameTextDialogSentence"] = "enumName|text┤\negametext.dialogsentence.msg_lv_not_enought_open|等級{0}開放┤\n"
-            + "egametext.dialogsentence.message_title_dragon|龍之寶藏┤\n"
-            + "egametext.dialogsentence.message_content_dragon_not_activity|活動未開啟┤\n",
-    };
+    public void Dispose() { Player.Stop(); }
 
     static DragonModule Dragon { get { return Singleton<DragonModule>.Ins; } }
-    static DragonNetWorkModule DragonNet { get { return Singleton<DragonNetWorkModule>.Ins; } }
 
-    // The login reply lists the event (any start or end time counts as open) or not.
-    static void BootOnFakeServer(bool eventOpen)
+    // The text of the last short hint (HintViewModule), shown for a moment.
+    static string HintText()
     {
-        SettingsTables.LoadOnFakeServer(s_Tables);
-        List<SystemActivitiesClass> activities = new List<SystemActivitiesClass>();
-        if (eventOpen)
-            activities.Add(new SystemActivitiesClass { activityID = (int)eActivityType.DragonBattle, startDateTime = 1, endDateTime = 2, number = 1 });
-        Singleton<ActivityModule>.Ins.setSystemActivitiesList(activities);
+        Global_MainUI_Simple_Hint_New hint = GameObject.Find("V_UIView/UI_None_Stack").GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true).Single();
+        return Child(hint, "Text").GetComponent<UnityEngine.UI.Text>().text;
     }
 
-    [Fact]
-    public void The_home_buttons_lists_arrive_and_an_exchange_marks_its_offer_or_takes_the_servers_count()
-    {
-        BootOnFakeServer(true);
-        // What Btn_DragonTreasure asks for before it opens the event's view.
-        Await(done => DragonNet.RequestWholeServerCPList(done));
-        Await(done => DragonNet.RequestGetExchangeList(1, done));
-        Assert.Equal(2000, Dragon.m_wholeServerTotalCP);
-        Assert.Equal(new[] { 1000, 2000, 3000, 4000, 5000 }, Dragon.GetWholeServerCPExchangeList().Select(t => t.targetContributePoint));
-        Assert.Equal(new[] { 1, 2, 3 }, Dragon.GetContributionExchangeItemList().Select(i => i.sID));
-        // The fake server hides every icon (isShow -1).
-        Assert.Empty(Dragon.GetContributionShowIconList());
-
-        // The normal shop (type 0): the exchanged offer alone is marked.
-        Await(done => DragonNet.RequestGetExchangeList(0, done));
-        DragonNet.RequestExchangeItem(0, 2, () => { });
-        EngineHost.Run(FrameLimit, () => Dragon.GetNormalExchangeItemList()[1].isExchanged == (int)eDragonExchangeStatus.haveExchange);
-        Assert.Equal(new[] { 0, 1, 0 }, Dragon.GetNormalExchangeItemList().Select(i => i.isExchanged));
-
-        // The contribution shop (type 1) keeps the count the server answers (it counts every exchange: 2).
-        DragonNet.RequestExchangeItem(1, 3, () => { });
-        EngineHost.Run(FrameLimit, () => Dragon.GetContributionExchangeItemList()[2].exchangeCount != 0);
-        Assert.Equal(new[] { 0, 0, 2 }, Dragon.GetContributionExchangeItemList().Select(i => i.exchangeCount));
-    }
+    // The offers the screen shows with their exchange button.
+    static int Offers() { return Player.Screen().Split("ExchangeBtnOn").Length - 1; }
 
     [Fact]
-    public void A_refresh_replaces_the_normal_offers_with_the_servers_new_ones()
+    public void An_exchange_marks_its_offer_takes_its_price_and_a_refresh_brings_new_offers()
     {
-        BootOnFakeServer(true);
-        Await(done => DragonNet.RequestGetExchangeList(0, done));
-        Await(done => DragonNet.RequestRefreshExchangeList(done));
+        Home();
+        Player.Tap("Dragon_Btn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<DragonMain_UIView>());
+        Assert.Equal(new[] { 1, 2, 3 }, Dragon.GetNormalExchangeItemList().Select(i => i.sID));
+        Assert.Equal(3, Offers());
+        int coins = Singleton<ItemModule>.Ins.GetItem(200000050).amount;
+
+        // The first offer: the reward shows, closing it marks the offer exchanged.
+        Player.Tap("ExchangeBtnOn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>());
+        Player.Tap("black");
+        Assert.Equal(new[] { 1, 0, 0 }, Dragon.GetNormalExchangeItemList().Select(i => i.isExchanged));
+        Assert.Equal(coins - 100, Singleton<ItemModule>.Ins.GetItem(200000050).amount);
+        Assert.Equal(2, Offers());
+
+        Player.Tap("HeandRefreshBtn");
         Assert.Equal(new[] { 4, 5, 6 }, Dragon.GetNormalExchangeItemList().Select(i => i.sID));
     }
 
     [Fact]
-    public void With_the_event_closed_nothing_is_sent_and_a_dialog_says_so()
+    public void The_reward_list_shows_the_whole_server_goals_and_the_ranking_and_an_unreached_goal_says_so()
     {
-        BootOnFakeServer(false);
-        bool answered = false;
-        DragonNet.RequestWholeServerCPList(() => answered = true);
-        Func<Text> content = () =>
-        {
-            Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-            return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content");
-        };
-        EngineHost.Run(FrameLimit, () => content() != null && content().text != "");
-        Assert.Equal("活動未開啟", content().text);
-        EngineHost.Run(300);
-        Assert.False(answered);
+        Home();
+        Player.Tap("Dragon_Btn");
+        Player.Tap("RewardListBtn");
+        string goals = Player.Screen();
+        Assert.Contains("Text_titlemission: 全服貢獻達5000", goals);
+        // The server total is 2000: two goals reached, three not; the receive-all button is on.
+        Assert.Contains("buttons: Btn_On, Btn_On, Btn_On, Btn_Off, Btn_Off, Btn_Off", goals);
+
+        Player.Tap("Btn_Off");
+        Assert.Equal("全服貢獻值尚未達標。", HintText());
+        // Receive all: the reached goals are received.
+        Player.Tap("Btn_On");
+        Assert.Equal(new[] { 1, 1, 0, 0, 0 }, Dragon.GetWholeServerCPExchangeList().Select(g => g.isExchanged));
+        Player.Tap("black");
+        Assert.Contains("buttons: Btn_Off, Btn_Off, Btn_Off\n", Player.Screen());
+
+        Player.Tap("Btn_RetimeScore");
+        Assert.Equal(5, Player.Screen().Split('\n').Count(l => l.Contains("Ranking_ListTitleName_Text: 我是玩家")));
+    }
+
+    [Fact]
+    public void With_the_event_closed_the_home_button_sends_nothing_and_a_dialog_says_so()
+    {
+        Home();
+        Singleton<ActivityModule>.Ins.RemoveTargetActivity(eActivityType.DragonTreasure);
+        Player.Tap("Dragon_Btn");
+        Assert.Equal("活動未開啟", DialogText());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<DragonMain_UIView>());
         Assert.Empty(Dragon.GetWholeServerCPExchangeList());
     }
 }

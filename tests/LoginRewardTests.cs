@@ -4,11 +4,63 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J48: login rewards (daily check-in): the login day from the server and the queue of check-in pop-ups built after
-// the activity, banner, gift and pop-up settings requests; on the project's fake server VirtualPacket.
+// J48: login rewards (daily check-in): after the home, the check-in views the code queues (an event's login reward, the
+// new player's 7 days, the 15-day loop, the in-game banners), each marking today; the login day from the server and
+// the queue built after the activity, banner, gift and pop-up settings requests; on the project's fake server
+// VirtualPacket.
 [Collection("engine")]
-public class LoginRewardTests
+public class LoginRewardTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    // The check-in now open, once its claim's animation has played and its reward frame shows.
+    static T Shown<T>() where T : MainUIBase
+    {
+        Player.Wait(90);
+        T view = UnityEngine.Object.FindObjectOfType<T>();
+        Assert.NotNull(view);
+        return view;
+    }
+
+    // Closes the reward frame and the check-in: the home shows the next one the code queued.
+    static void Close()
+    {
+        if (UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
+        Player.Tap("Close_Btn");
+    }
+
+    [Fact]
+    public void After_the_home_each_check_in_the_code_queues_opens_in_turn_and_marks_today()
+    {
+        Home();
+        Assert.Equal(1, Singleton<PlayerModule>.Ins.loginDays);
+
+        // The fake server's two events' login rewards, claimed today: day 1 marked, its reward shown.
+        LoginReWardActivity_Main_UIView login = Shown<LoginReWardActivity_Main_UIView>();
+        Assert.Contains("Title_Text: 測試活動登入禮1", Player.Screen());
+        Assert.Contains("message_content_Text: 今日登入獎勵已發送！", Player.Screen());
+        Assert.Single(login.GetComponentsInChildren<Transform>().Where(t => t.name == "select"));
+        Close();
+        Shown<LoginReWardActivity_Main_UIView>();
+        Assert.Contains("Title_Text: 測試活動登入禮2", Player.Screen());
+        Close();
+
+        LoginReWardNewPlayer_Main_UIview newPlayer = Shown<LoginReWardNewPlayer_Main_UIview>();
+        Assert.True(Child(Child(newPlayer, "Item_1").transform, "select").activeSelf);
+        Assert.False(Child(Child(newPlayer, "Item_2").transform, "select").activeSelf);
+        Close();
+
+        LoginReWardLoop_Main_UIview loop = Shown<LoginReWardLoop_Main_UIview>();
+        Assert.True(Child(Child(loop, "Item_1").transform, "select").activeSelf);
+        Close();
+
+        // The in-game banners of the open activity windows: their backend pictures can't be downloaded, so the
+        // background stays blank.
+        Global_MainUI_InGame_Banner banner = Shown<Global_MainUI_InGame_Banner>();
+        Assert.Null(Child(banner, "Bg_root").GetComponent<UnityEngine.UI.Image>().sprite);
+        Assert.Contains("Text: 前往召喚", Player.Screen());
+    }
+
     // A 7-day new-player check-in; one in-game banner, for the fake server's activity group 501000002 (the activity
     // relation names the banner table's type). Settings 86: the tables' "no data" mark.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>

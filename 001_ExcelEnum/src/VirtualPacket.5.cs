@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public partial class VirtualPacket : MonoBehaviour
@@ -197,13 +198,15 @@ public partial class VirtualPacket : MonoBehaviour
         DrawMachineData _machine = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<DrawMachineData>(ExcelEnum.DrawMachineData.drawMachineID, _rootPacket.DrawNewPacket.drawMachineID);
         int _poolID = _rootPacket.DrawNewPacket.actionType == 0 ? _machine.drawSinglePhase1 : _machine.drawTenReward;
         int _roleID = Singleton<SettingsModule>.Ins.GetSettingsData<DrawSingleData>().Find(d => d.drawID == _poolID && d.objectID.IsRoleMain()).objectID;
+        // The drawn role gets the next serial after the player's roles.
+        int _roleSid = Singleton<RoleMainModule>.Ins.GetAllRole().Max(r => r.serialID) + 1;
         if (_rootPacket.DrawNewPacket.actionType == 0)
         {
             _DrawRes.errorCode = 0;
             com.teldatia.game.protobuf.GetObjClass _getObj = new com.teldatia.game.protobuf.GetObjClass();
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
-                roleSid = -1,
+                roleSid = _roleSid,
                 roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
@@ -219,7 +222,7 @@ public partial class VirtualPacket : MonoBehaviour
             com.teldatia.game.protobuf.GetObjClass _getObj = new com.teldatia.game.protobuf.GetObjClass();
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
-                roleSid = -1,
+                roleSid = _roleSid,
                 roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
