@@ -20,14 +20,11 @@ public class ActivityTests : IDisposable
     {
         Home();
         Player.Tap("Food_Btn");
+        // The hub with the feast's tab and sub view: a free meal alone, and the fake server's friends listed.
         string hub = Player.Screen();
-        Assert.Contains("ActivityMain_UIView (Activity_Main(Clone))", hub);
-        Assert.Contains("BBQSystemMain_UIView (ActivityEat(Clone))", hub);
-        Assert.Contains("Text: 體力補給", hub);
-        Assert.Contains("Free_Eat_Text: 免費開動", hub);
-        Assert.Contains("Get_Text: 獲得30體力", hub);
-        // The fake server's friends are listed.
-        Assert.Contains("name_Text: 好友10", hub);
+        foreach (string shown in new[] { "ActivityMain_UIView (Activity_Main(Clone))", "BBQSystemMain_UIView (ActivityEat(Clone))",
+            "Text: 體力補給", "Free_Eat_Text: 免費開動", "Get_Text: 獲得30體力", "name_Text: 好友10" })
+            Assert.Contains(shown, hub);
         int energy = Energy;
 
         Player.Tap("Btn_Eat");
