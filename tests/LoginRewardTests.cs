@@ -38,7 +38,7 @@ public class LoginRewardTests : IDisposable
         // The fake server's two events' login rewards, claimed today: day 1 marked, its reward shown.
         LoginReWardActivity_Main_UIView login = Shown<LoginReWardActivity_Main_UIView>();
         Assert.Contains("Title_Text: 測試活動登入禮1", Player.Screen());
-        Assert.Contains("message_content_Text: 今日登入獎勵已發送！", Player.Screen());
+        Assert.Contains("message_content_Text: 恭喜獲得", Player.Screen());
         Assert.Single(login.GetComponentsInChildren<Transform>().Where(t => t.name == "select"));
         Close();
         Shown<LoginReWardActivity_Main_UIView>();
