@@ -33,6 +33,27 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void A_meal_with_friends_grants_the_menus_energy_and_each_friends_share_for_its_price()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, 200000002, 1000);
+        int diamonds = Singleton<ItemModule>.Ins.GetItem(200000001).amount;
+
+        // A friend's row takes a seat: the two diners' menu; invite-all fills the four seats: the five diners' menu.
+        Player.Tap("bg");
+        Assert.Contains("Eat_NumText: 10\n  Eat_Text: 開動\n  Get_Text: 獲得40體力", Player.Screen());
+        Player.Tap("Btn_invitation_on");
+        Assert.Contains("Eat_NumText: 40\n  Eat_Text: 開動\n  Get_Text: 獲得70體力", Player.Screen());
+
+        // The menu's 70 and 10 for each of the four friends, for 40 diamonds.
+        Player.Tap("Btn_Eat");
+        Assert.Equal(1000 + 110, Energy);
+        Assert.Equal(diamonds - 40, Singleton<ItemModule>.Ins.GetItem(200000001).amount);
+        Assert.Contains("chip_Text_NormalNum: x110", Player.Screen());
+    }
+
+    [Fact]
     public void At_the_energy_cap_a_meal_is_refused_with_the_codes_message()
     {
         Home();

@@ -33,12 +33,13 @@ public class DragonTests : IDisposable
         Assert.Equal(3, Offers());
         int coins = Singleton<ItemModule>.Ins.GetItem(200000050).amount;
 
-        // The first offer: the reward shows, closing it marks the offer exchanged.
+        // The first offer: its reward of 3 coins shows, closing it marks the offer exchanged; the price is 100 coins.
         Player.Tap("ExchangeBtnOn");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>());
+        Assert.Contains("chip_Text_NormalNum: x3\n", Player.Screen());
         Player.Tap("black");
         Assert.Equal(new[] { 1, 0, 0 }, Dragon.GetNormalExchangeItemList().Select(i => i.isExchanged));
-        Assert.Equal(coins - 100, Singleton<ItemModule>.Ins.GetItem(200000050).amount);
+        Assert.Equal(coins + 3 - 100, Singleton<ItemModule>.Ins.GetItem(200000050).amount);
         Assert.Equal(2, Offers());
 
         Player.Tap("HeandRefreshBtn");
@@ -58,9 +59,12 @@ public class DragonTests : IDisposable
 
         Player.Tap("Btn_Off");
         Assert.Equal("全服貢獻值尚未達標。", HintText());
-        // Receive all: the reached goals are received.
+        // Receive all: the reached goals are received, their four rewards of 3 coins.
+        int coins = Singleton<ItemModule>.Ins.GetItem(200000050).amount;
         Player.Tap("Btn_On");
         Assert.Equal(new[] { 1, 1, 0, 0, 0 }, Dragon.GetWholeServerCPExchangeList().Select(g => g.isExchanged));
+        Assert.Equal(coins + 12, Singleton<ItemModule>.Ins.GetItem(200000050).amount);
+        Assert.Contains("chip_Text_NormalNum: x12\n", Player.Screen());
         Player.Tap("black");
         Assert.Contains("buttons: Btn_Off, Btn_Off, Btn_Off\n", Player.Screen());
 

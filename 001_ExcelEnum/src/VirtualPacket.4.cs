@@ -558,11 +558,12 @@ public partial class VirtualPacket : MonoBehaviour
         ExchangeItemRes _exchangeItemRes = new ExchangeItemRes();
 
         _exchangeItemRes.addList.Add(SetGetObjData());
+        // The reward as the item's new total (the client shows the difference from what it holds).
+        _exchangeItemRes.addList[0].itemList[0].itemAmount += Singleton<ItemModule>.Ins.GetItem(200000050).amount;
 
         _exchangeItemRes.costList.Add(new GetObjClass());
-        // The same post-payment balance as in the refresh reply, taken from ItemModule at the
-        // moment of building.
-        int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount - 100;
+        // The balance after the reward and the price of 100.
+        int _moneyAmount = _exchangeItemRes.addList[0].itemList[0].itemAmount - 100;
         _exchangeItemRes.costList[0].itemList.Add(new ItemClass() { itemID = 200000050, itemAmount = _moneyAmount });
 
         _exchangeItemRes.errorCode = 0;

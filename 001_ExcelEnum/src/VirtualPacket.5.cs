@@ -119,6 +119,8 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.GetAllWholeServerRewardRes _getGetAllWholeServerRewardRes = new com.teldatia.game.protobuf.GetAllWholeServerRewardRes();
 
         _getGetAllWholeServerRewardRes.addList.Add(SetGetObjData());
+        // The item's new total (the client shows the difference): the two goals the list reaches, two rewards of 3 each.
+        _getGetAllWholeServerRewardRes.addList[0].itemList[0].itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 2 * 2 * 3;
         _rootPacket.GetAllWholeServerRewardRes = _getGetAllWholeServerRewardRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
