@@ -112,7 +112,7 @@ public class ChatTests : IDisposable
         Assert.Equal(new[] { "測試1", "測試2", "測試3" }, Shown(view, "Chat_Public"));
         Player.Type("InputField_Message", "hi");
         Player.Tap("Btn_Send");
-        Assert.Equal("系統頻道不能發言", SocialScreens.LastHint());
+        Assert.Equal("系統頻道不能發言", LastHint());
     }
 
     [Fact]

@@ -84,7 +84,7 @@ public class FriendTests : IDisposable
         Player.Tap("Invitation_Btn");
         Player.Type("Invitation_InputField", "AB1");
         Player.Tap("Invitation_EnterBtn");
-        Assert.Equal("邀請碼只能是四個以上的英文或數字。", SocialScreens.LastHint());
+        Assert.Equal("邀請碼只能是四個以上的英文或數字。", LastHint());
 
         Player.Type("Invitation_InputField", "AB12CD");
         Player.Tap("Invitation_EnterBtn");

@@ -58,6 +58,7 @@ public class GameLoginTests : IDisposable
         // The alliance opens at level 10 (SystemIDData); the button shows it and a tap only tells it.
         Assert.Contains("LockText: 等級10開放", Player.Screen());
         Player.Tap("Alliance_Btn");
+        Assert.Equal("等級10開放", LastHint());
         Assert.Null(Find<Alliance_MainUI>());
     }
 

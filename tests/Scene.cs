@@ -101,6 +101,13 @@ static class Scene
         return UnityEngine.Object.FindObjectOfType<Home_UIView>();
     }
 
+    // The text of the last short hint (HintViewModule), which hides itself after a while.
+    public static string LastHint()
+    {
+        return GameObject.Find("V_UIView/UI_None_Stack").GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)
+            .Single().GetComponentsInChildren<Text>(true).Single().text;
+    }
+
     // Sends a request and runs frames until its answer arrives.
     public static void Await(Action<Action> send)
     {

@@ -5,17 +5,6 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// What the social screens' tests (J19-J23, J50, J52, J54) share beside Scene.Home.
-static class SocialScreens
-{
-    // The text of the short hint (HintViewModule), which hides itself after a while.
-    public static string LastHint()
-    {
-        return GameObject.Find("V_UIView/UI_None_Stack").GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)
-            .Single().GetComponentsInChildren<UnityEngine.UI.Text>(true).Single().text;
-    }
-}
-
 // J54: the notice board (the home's FB_Btn) through the inline web view, and the share tab of the activity hub: the
 // Facebook stand-in never opens a session, so a share records nothing; the share quests' reward from the fake server.
 [Collection("engine")]
@@ -68,7 +57,7 @@ public class SocialTests : IDisposable
         Assert.All(Singleton<SocialShareModule>.Ins.GetAllSocialQuest, q => Assert.Equal(eRewardState.CannotReceive, q.State));
 
         Player.Tap("Btn_Step1");
-        Assert.Equal("還不能領取", SocialScreens.LastHint());
+        Assert.Equal("還不能領取", LastHint());
 
         // A share the server records makes the first quest claimable: its claim shows the fake server's reward.
         SocialShareModule social = Singleton<SocialShareModule>.Ins;
