@@ -57,7 +57,7 @@ public class BackpackTests : IDisposable
         Assert.Contains("Title_Text: 自選材料箱", Player.Screen());
         // Confirming with nothing chosen: the code's hint.
         Player.Tap("btn_yes");
-        Assert.Equal("請選擇一個獎勵", HomeScreens.Hint());
+        Assert.Equal("請選擇一個獎勵", Scene.LastHint());
         Player.Tap("Toggle");
         Player.Tap("btn_yes");
         Assert.Equal(ore + 50, Amount(Ore));
@@ -96,7 +96,7 @@ public class BackpackTests : IDisposable
         HomeScreens.Touch(Cell(RareFragment));
         Player.Tap("combine_Btn");
         Player.Tap("Combine_Btn");
-        Assert.Equal("精良裝備碎片不足，無法合成", HomeScreens.Hint());
+        Assert.Equal("精良裝備碎片不足，無法合成", Scene.LastHint());
         Assert.Equal(rare, Amount(RareFragment));
     }
 
@@ -124,7 +124,7 @@ public class BackpackTests : IDisposable
         HomeScreens.Touch(UnityEngine.Object.FindObjectsOfType<Compose_MainUI.ReviewIcon>().Single(r => r.gameObject.activeInHierarchy)
             .GetComponentInChildren<IconBase>().gameObject);
         Player.Tap("Combine_Btn");
-        Assert.Equal("合成素材不足", HomeScreens.Hint());
+        Assert.Equal("合成素材不足", Scene.LastHint());
         Assert.Equal(refined + 2, Amount(RefinedOre));
     }
 
@@ -154,8 +154,8 @@ public class BackpackTests : IDisposable
     }
 }
 
-// What the roles-and-items tests share: the active objects of a name (the cells of a list repeat their names), a touch
-// on one given object, and the short hint's text.
+// What the roles-and-items tests share: the active objects of a name (the cells of a list repeat their names) and a
+// touch on one given object.
 static class HomeScreens
 {
     // The active objects of that name, in hierarchy order.
@@ -171,13 +171,5 @@ static class HomeScreens
         foreach (IPointerClickHandler handler in target.GetComponents<Component>().OfType<IPointerClickHandler>())
             handler.OnPointerClick(touch);
         Player.RunUntilIdle();
-    }
-
-    // The short hint's last text (the hint hides itself after two seconds).
-    public static string Hint()
-    {
-        Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
-            .SelectMany(t => t.GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)).FirstOrDefault();
-        return hint == null ? null : hint.GetComponentsInChildren<Text>(true).First(t => t.name == "Text").text;
     }
 }
