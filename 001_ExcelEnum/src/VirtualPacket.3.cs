@@ -94,6 +94,20 @@ public partial class VirtualPacket : MonoBehaviour
             _SellRes.errorCode = 1;
         }
 
+        // Broken down equipment leaves the bag and gives its dust and materials (EquipBreakPowderData,
+        // EquipBreakOreData); the amounts sent are the new totals.
+        Dictionary<int, int> _gained = new Dictionary<int, int>();
+        foreach (EquipClass _equipClz in _rootPacket.SellPacket.equipClass)
+        {
+            m_OwnEquipClass.RemoveAll(iEq => iEq.equipSid == _equipClz.equipSid);
+            BreakdownItem _breakdown = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(new Equip(_equipClz.equipID, _equipClz.equipSid, _equipClz.equipLV, _equipClz.roleSid));
+            _breakdown.Lanrerel_Return.Add(new Item(200200049, _breakdown.ImproveDustAmout));
+            foreach (Item _item in _breakdown.Lanrerel_Return)
+                _gained[_item.itemID] = (_gained.ContainsKey(_item.itemID) ? _gained[_item.itemID] : 0) + _item.amount;
+        }
+        foreach (KeyValuePair<int, int> _item in _gained)
+            _SellRes.itemClass.Add(ItemLeft(_item.Key, -_item.Value));
+
         _rootPacket.SellRes = _SellRes;
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
@@ -249,6 +263,27 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         UpRoleExpRes _UpRoleExpRes = new UpRoleExpRes();
         _UpRoleExpRes.errorCode = 0;
+        // The role gains each book's exp (ExpBooksData) times the books used; the books left go back as the cost,
+        // and the role with its new exp and level. -2 for an unknown role, -3 for more books than the bag holds.
+        RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.UpRoleExpPacket.roleSid);
+        int _gainExp = 0;
+        GetObjClass _books = new GetObjClass();
+        foreach (ItemClass _book in _rootPacket.UpRoleExpPacket.itemClass)
+        {
+            ExpBooksData _bookSetting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExpBooksData>(ExcelEnum.ExpBooksData.itemID, _book.itemID);
+            int _left = Singleton<ItemModule>.Ins.GetItem(_book.itemID).amount - _book.itemAmount;
+            if (_bookSetting == null || _left < 0) { _UpRoleExpRes.errorCode = -3; }
+            else { _gainExp += (int)(_bookSetting.baseValue * (_bookSetting.jobMatchEffectPercent / 10000f)) * _book.itemAmount; }
+            _books.itemList.Add(new ItemClass() { itemSid = _book.itemSid, itemID = _book.itemID, itemAmount = _left });
+        }
+        if (_role == null) { _UpRoleExpRes.errorCode = -2; }
+        if (_UpRoleExpRes.errorCode == 0)
+        {
+            _UpRoleExpRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+            _UpRoleExpRes.roleClass.roleExp += _gainExp;
+            _UpRoleExpRes.roleClass.roleLV = _role.PresumeRoleByExp(_gainExp).Level;
+            _UpRoleExpRes.costList.Add(_books);
+        }
         _rootPacket.UpRoleExpRes = _UpRoleExpRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -279,6 +314,24 @@ public partial class VirtualPacket : MonoBehaviour
         else if (_OverfulfilType == 1)
         {
             _OverfulfilRoleRes.errorCode = 1;
+            // A star-up costs the RoleStarUpData row of the role's star: -4 at the top star, -1 for too few of its
+            // item, -3 for too few coins; otherwise the role one star up and what is left of the item and the coins.
+            RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.OverfulfilRolePacket.roleSid);
+            RoleStarUpData _starUp = Singleton<RoleMainModule>.Ins.GetRoleStarUpDataBy(_role.QulificationId).Find(iStarUp => iStarUp.starLV == _role.StarLv);
+            Item _stone = _starUp == null ? null : Singleton<ItemModule>.Ins.GetItem(_starUp.PromoteItemID);
+            Item _coins = Singleton<PlayerModule>.Ins.coins;
+            if (_starUp == null || _starUp.costItemAmount < 0) { _OverfulfilRoleRes.errorCode = -4; }
+            else if (_stone.amount < _starUp.costItemAmount) { _OverfulfilRoleRes.errorCode = -1; }
+            else if (_coins.amount < _starUp.moneyCost) { _OverfulfilRoleRes.errorCode = -3; }
+            else
+            {
+                _OverfulfilRoleRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+                _OverfulfilRoleRes.roleClass.roleStar++;
+                GetObjClass _cost = new GetObjClass();
+                _cost.itemList.Add(new ItemClass() { itemSid = _stone.serialID, itemID = _stone.itemID, itemAmount = _stone.amount - _starUp.costItemAmount });
+                _cost.itemList.Add(new ItemClass() { itemSid = _coins.serialID, itemID = _coins.itemID, itemAmount = _coins.amount - _starUp.moneyCost });
+                _OverfulfilRoleRes.costList.Add(_cost);
+            }
         }
 
         _rootPacket.OverfulfilRoleRes = _OverfulfilRoleRes;
@@ -310,6 +363,28 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         TransferRoleRes _TransferRoleRes = new TransferRoleRes();
         _TransferRoleRes.errorCode = 0;
+        // The role becomes its next quality (qualityUpRoleSubID) for the materials of its qualityUpMaterial row:
+        // -3 when it has no next quality, -1 for too few materials; what is left of them is the cost.
+        RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.TransferRolePacket.roleSid);
+        RoleQualityMaterialData _materials = _role.RoleDataSetting.qualityUpMaterial;
+        GetObjClass _cost = new GetObjClass();
+        if (!_role.IsExistNextStepModel()) { _TransferRoleRes.errorCode = -3; }
+        else if (_materials != null)
+        {
+            foreach ((ItemData _itemSetting, int _count) in new[] { (_materials.item1, _materials.count1), (_materials.item2, _materials.count2), (_materials.item3, _materials.count3) })
+            {
+                if (_itemSetting == null) continue;
+                Item _item = Singleton<ItemModule>.Ins.GetItem(_itemSetting.itemID);
+                if (_item.amount < _count) _TransferRoleRes.errorCode = -1;
+                _cost.itemList.Add(new ItemClass() { itemSid = _item.serialID, itemID = _item.itemID, itemAmount = _item.amount - _count });
+            }
+        }
+        if (_TransferRoleRes.errorCode == 0)
+        {
+            _TransferRoleRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+            _TransferRoleRes.roleClass.roleID = _role.RoleDataSetting.qualityUpRoleSubID;
+            _TransferRoleRes.costList.Add(_cost);
+        }
         _rootPacket.TransferRoleRes = _TransferRoleRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -366,10 +441,26 @@ public partial class VirtualPacket : MonoBehaviour
         StrengthenEquipRes _StrengthenEquipRes = new StrengthenEquipRes();
 
         _StrengthenEquipRes.errorCode = 0;
-        // The amount sent is the new total, not a delta. A player holding 1000 of item 200000050
-        // receives 1300. The item must already be owned, since GetItem's result is dereferenced
-        // twice.
-        _StrengthenEquipRes.itemClass.Add(new ItemClass() { itemSid = Singleton<ItemModule>.Ins.GetItem(200000050).serialID, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 300 });
+        // Each level up costs its dust and coins (EquipEnhanceData); the amounts sent are what is left. -4 when
+        // the dust is too little.
+        StrengthenEquipPacket _request = _rootPacket.StrengthenEquipPacket;
+        EquipClass _equipClz = m_OwnEquipClass.Find(iEq => iEq.equipSid == _request.equipSid);
+        Equip _equip = new Equip(_equipClz.equipID, _equipClz.equipLV);
+        int _dust = 0, _coin = 0;
+        for (int i = 0; i < _request.count; i++)
+        {
+            ImproveCost _cost = _equip.GetEnhanceConsume();
+            _dust += _cost.Cost_Dust;
+            _coin += _cost.Cost_Coin;
+            _equip.ImproveEquipLv(1);
+        }
+        if (_dust > Singleton<ItemModule>.Ins.GetItem(200200049).amount) { _StrengthenEquipRes.errorCode = -4; }
+        else
+        {
+            _equipClz.equipLV += _request.count;
+            _StrengthenEquipRes.itemClass.Add(ItemLeft(200200049, _dust));
+            _StrengthenEquipRes.itemClass.Add(ItemLeft(200000050, _coin));
+        }
 
         _rootPacket.StrengthenEquipRes = _StrengthenEquipRes;
 
@@ -402,6 +493,14 @@ public partial class VirtualPacket : MonoBehaviour
         else if (_rootPacket.ChangeEquipPacket.actionType == 2)
         {
             _ChangeEquipRes.errorCode = 2;
+        }
+        // The kept pieces follow: action 0 puts one on a role (or takes it off, role -1), 1 takes the role's off,
+        // 2 takes every role's off.
+        ChangeEquipPacket _change = _rootPacket.ChangeEquipPacket;
+        foreach (EquipClass _equipClz in m_OwnEquipClass)
+        {
+            if (_change.actionType == 0 && _equipClz.equipSid == _change.equipSid) _equipClz.roleSid = _change.roleSid;
+            else if ((_change.actionType == 1 && _equipClz.roleSid == _change.roleSid) || _change.actionType == 2) _equipClz.roleSid = -1;
         }
 
         _rootPacket.ChangeEquipRes = _ChangeEquipRes;

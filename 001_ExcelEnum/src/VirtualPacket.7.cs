@@ -162,7 +162,9 @@ public partial class VirtualPacket : MonoBehaviour
         _loginRes.playerInitClass.token = "asddd";
         _loginRes.playerInitClass.playerID = 11;
         _loginRes.playerInitClass.name = "玩家名稱@";
-        _loginRes.playerInitClass.playerExp = 50;
+        // Level 5 in PlayerLevelData: the login's pieces (level 2) can be strengthened, as a piece stays below the
+        // player's level.
+        _loginRes.playerInitClass.playerExp = 1200;
         _loginRes.playerInitClass.icon =0;
         _loginRes.playerInitClass.vipExp = 1800;
         _loginRes.playerInitClass.fightingForce = 11111;
@@ -198,28 +200,16 @@ public partial class VirtualPacket : MonoBehaviour
         {
             _aryOfEquipClass[equipNum] = new EquipClass
             {
-                equipSid = _equipSid,
+                equipSid = _equipSid++,
                 equipID  = _aryOfEquipSettingData[UnityEngine.Random.Range(0, _lengthOfEquipSetting)].equipID,
                 equipLV  = 2,
                 roleSid  = -1
             };
-
-            // For each earlier entry with the same equipment ID the sid is bumped, so sids come
-            // from 1001 plus the count of earlier duplicates; for example the third copy of an ID
-            // gets 1003.
-            for (int equipSidChecker = 0; equipSidChecker < equipNum; equipSidChecker++)
-            {
-                if (_aryOfEquipClass[equipSidChecker].equipID == _aryOfEquipClass[equipNum].equipID)
-                {
-                    _aryOfEquipClass[equipNum].equipSid = ++_equipSid;
-                }
-            }
-
-            // The counter resets for every entry, so sids stay unique only within one equipment ID
-            // and entries with different IDs can share a sid.
-            _equipSid = 1001;
         }
+        // Every entry takes the next sid, so sids are unique: the client finds a piece by its sid alone. The pieces
+        // are kept for the equipment requests that follow.
         _loginRes.equipInitClass.AddRange(_aryOfEquipClass);
+        m_OwnEquipClass = new List<EquipClass>(_aryOfEquipClass);
 
         //設定初始的道具
         ItemData[] _aryOfItemSettingData = m_SettingModule.GetSettingsData<ItemData>().ToArray();
@@ -245,6 +235,8 @@ public partial class VirtualPacket : MonoBehaviour
         // filter or these lines throw; index 0 becomes the diamond ID used by the shop.
         _lanrerel_ItemClass[0].itemID    = 200000001;
         _lanrerel_ItemClass[1].itemID    = 200000050;
+        // The player's exp goes with the items, where the client reads it (its row may be one of the two above).
+        _lanrerel_ItemClass.Add(new ItemClass { itemSid = _aryOfItemSettingData.Length, itemID = 200000017, itemAmount = _loginRes.playerInitClass.playerExp });
 
         _loginRes.itemInitClass.AddRange(_lanrerel_ItemClass);
 
