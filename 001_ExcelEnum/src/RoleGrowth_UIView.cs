@@ -5,7 +5,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The role growth window ("Role_Main") for the role picked before it opens
 /// (UIPreferecneModule.getClickRoleMainData). Its tabs host the Equip, Skill, Transfer and Fate
-/// sub views, which call back here to refresh red dots, fighting power and the role model.
+/// sub views, which call back here to refresh red dots, fighting power and the role model; its
+/// buttons open the ability detail panel and, in the "Role1" window above it, the exp book and the
+/// star-up, which send their updates back here when they close.
 /// </summary>
 public class RoleGrowth_UIView : MainUIBase
 {
@@ -55,10 +57,10 @@ public class RoleGrowth_UIView : MainUIBase
     /// </summary>
     private enum eMain
     {
-        Group_Equip,
-        Group_Skill,
-        Group_Transfer,
-        Group_Fate,
+        Page_Equip,
+        Page_Skill,
+        Page_Transfer,
+        Page_Fate,
         Click_Equip,
         Click_Skill,
         Click_Transfer,
@@ -68,7 +70,11 @@ public class RoleGrowth_UIView : MainUIBase
         Root_RoleModel,
         Txt_FightingPower,
         Btn_Return,
-        MAX
+        Group_AbilityDetail,
+        Click_AbilityDetail,
+        Click_ExpBook,
+        Click_PromoteStar,
+        Vfx_Growth,
     }
 
     private const int TAB_COUNT = 4;
@@ -78,6 +84,8 @@ public class RoleGrowth_UIView : MainUIBase
     private RoleGrowth_Skill m_skillUI;
     private RoleGrowth_Transfer m_transferUI;
     private RoleGrowth_Fate m_fateUI;
+    private RoleGrowth_AbilityDetail m_abilityDetailUI;
+    private ParticleSystem m_vfx;
     private int m_nowTab;
     private GameObject m_roleModel;
 
@@ -126,10 +134,14 @@ public class RoleGrowth_UIView : MainUIBase
     {
         m_layout_MainGO = GetGOs(this.transform, Enum.GetNames(typeof(eMain)));
 
-        m_equipUI = AddSubUI<RoleGrowth_Equip>(eMain.Group_Equip);
-        m_skillUI = AddSubUI<RoleGrowth_Skill>(eMain.Group_Skill);
-        m_transferUI = AddSubUI<RoleGrowth_Transfer>(eMain.Group_Transfer);
-        m_fateUI = AddSubUI<RoleGrowth_Fate>(eMain.Group_Fate);
+        m_equipUI = AddSubUI<RoleGrowth_Equip>(eMain.Page_Equip);
+        m_skillUI = AddSubUI<RoleGrowth_Skill>(eMain.Page_Skill);
+        m_transferUI = AddSubUI<RoleGrowth_Transfer>(eMain.Page_Transfer);
+        m_fateUI = AddSubUI<RoleGrowth_Fate>(eMain.Page_Fate);
+        m_abilityDetailUI = AddSubUI<RoleGrowth_AbilityDetail>(eMain.Group_AbilityDetail);
+        m_vfx = Layout(eMain.Vfx_Growth).GetComponent<ParticleSystem>();
+        m_skillUI.SetVFX_forImproveSkill(m_vfx);
+        m_transferUI.SetVFX_forOnTransfer(m_vfx);
 
         for (int i = 0; i < TAB_COUNT; i++)
         {
@@ -140,10 +152,14 @@ public class RoleGrowth_UIView : MainUIBase
             });
         }
         Layout(eMain.Btn_Return).AddComponent<BtnClickEvent>().OnBtnClickCall = OnEscKeyCalled;
+        Layout(eMain.Click_AbilityDetail).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_AbilityDetail;
+        Layout(eMain.Click_ExpBook).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_ExpBook;
+        Layout(eMain.Click_PromoteStar).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_PromoteStar;
     }
 
     private void Start()
     {
+        Layout(eMain.Group_AbilityDetail).SetActive(false);
         OnSettingRoleFightingPower();
         OnRedDotUpdate_CurrentRoleIcon();
         ReviewNextRankRoleModel(ReviewRole);
@@ -259,14 +275,78 @@ public class RoleGrowth_UIView : MainUIBase
         return _subUI;
     }
 
+    /// <summary>
+    /// The equip view hides itself once its list is built, so it is shown through OnActiveUIView;
+    /// the skill list and the transfer view are filled for the role each time their tab opens.
+    /// </summary>
     private void ShowTab(int iTab)
     {
         m_nowTab = iTab;
         for (int i = 0; i < TAB_COUNT; i++)
         {
-            Layout(eMain.Group_Equip + i).SetActive(i == iTab);
+            Layout(eMain.Page_Equip + i).SetActive(i == iTab);
         }
+        if (iTab == 0) m_equipUI.OnActiveUIView();
+        if (iTab == 1) m_skillUI.OnSkillReviewPage();
+        if (iTab == 2) m_transferUI.ReflashTransferView();
         Layout(eMain.Group_SwitchFuncBtn).SetActive(true);
+    }
+
+    /// <summary>
+    /// The panel reads the role's battle values, worked out here for its present growth.
+    /// </summary>
+    private void OnClick_AbilityDetail()
+    {
+        PlaySE("01_ClickInto");
+        BattleValueFormula.Ins.InitRoleInfo(ReviewRole, -1, false);
+        Layout(eMain.Group_AbilityDetail).SetActive(true);
+        m_abilityDetailUI.SetReviewRoleAbilityDetail(ReviewRole);
+    }
+
+    private void OnClick_ExpBook()
+    {
+        PlaySE("01_ClickInto");
+        OpenGrowthWindow<RoleGrowth_ExpBook>(iExpBook =>
+        {
+            iExpBook.SetVFX_forUseExpBook(m_vfx);
+            iExpBook.OnRoleImproveLevelEvent(OnUpdateLayout);
+            iExpBook.OnInitialSetting();
+        });
+    }
+
+    /// <summary>
+    /// The star-up window leaves the request to its owner: the role's star rises on the server's
+    /// answer (its refusals show their own messages), and the window shows the next star.
+    /// </summary>
+    private void OnClick_PromoteStar()
+    {
+        PlaySE("01_ClickInto");
+        OpenGrowthWindow<RoleGrowth_PromoteStar>(iPromoteStar =>
+        {
+            iPromoteStar.OnSettingLayout(new RoleMainWithShred(ReviewRole));
+            iPromoteStar.SetOnClickPromoteStarEvent(() =>
+            {
+                int _rolePower = ReviewRole.RolePower;
+                Singleton<LoadingViewModule>.Ins.Loading(true);
+                Singleton<RoleGrowthNetWorkModule>.Ins.RequestPromoteRoleStar(ReviewRole.serialID, () =>
+                {
+                    Singleton<LoadingViewModule>.Ins.Loading(false);
+                    iPromoteStar.OnSettingLayout(new RoleMainWithShred(ReviewRole));
+                    OnUpdateLayout();
+                    Singleton<HintForceViewModule>.Ins.ShowFightingForce(_rolePower, ReviewRole.RolePower);
+                });
+            });
+        });
+    }
+
+    private void OpenGrowthWindow<T>(Action<T> iOnOpen) where T : MainUIBase
+    {
+        Singleton<LoadingViewModule>.Ins.Loading(true);
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<T>("Role1", iWindow =>
+        {
+            iOnOpen(iWindow);
+            Singleton<LoadingViewModule>.Ins.Loading(false);
+        });
     }
 
     private void SetTabRedDot(eMain ieClick, bool iIsShow)
