@@ -1,93 +1,164 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// J30: equipment: strengthening a piece as the equipment view (RoleGrowth_Equip) asks it, answered by the project's
-// fake server VirtualPacket, and what the reply changes in the piece and the backpack.
+// J30: equipment, on the role window's equip page (RoleGrowth_Equip) from the home's role button, on the project's fake
+// server: wear and unload a piece, strengthen it, wear the best pieces, break pieces down, rank a piece up; the inherit
+// request that the page sends.
 [Collection("engine")]
 public class EquipmentTests
 {
-    const int Powder = 200000050;
+    const int Dust = 200200049, Material = 200200050;
 
-    // One weapon (part 1, quality 1) of the blade kind, which the roles may wear.
-    static readonly Dictionary<string, string> s_Equips = new Dictionary<string, string>
+    // The list's cells, as the page fills them from the bag.
+    static RoleGrowth_Equip.EquipElement[] Listed(RoleGrowth_UIView view)
     {
-        ["EquipData"] = "equipID|equipGroup|name|descriptionText|armorPart|partCPPercent|equipTier|quality┤\n"
-            + "300000100|1|Sword|sharp|1|100|1|1┤\n",
-        ["EquipAttributeTypeData"] = "equipAttributeTypeID|equipAttributeTypeName┤\n1|Blade┤\n",
-        ["RoleAttributeTypeData"] = "roleAttributeTypeID|roleAttributeTypeName|equipAttributeAllow1|equipAttributeAllow2┤\n1|Fighter|1|1┤\n",
-    };
-    const string EquipLinks = "EquipData|attributeType|EquipAttributeTypeData|equipAttributeTypeID\n1\n"
-        + "RoleInfoData|roleAttributeType|RoleAttributeTypeData|roleAttributeTypeID\n1|1\n";
+        return Child(view, "Equip_Content").GetComponentsInChildren<RoleGrowth_Equip.EquipElement>();
+    }
 
-    // As LoginModule stores the login reply: the backpack, the roles, then the equipment: one piece worn by role 11,
-    // one in the bag.
-    static Equip LoadWithEquip()
+    static void Pick(RoleGrowth_Equip.EquipElement cell)
     {
-        FeatureTables.LoadOnFakeServer(s_Equips, EquipLinks);
-        Singleton<ItemModule>.Ins.AddItemInLogin(new ItemClass { itemSid = 601, itemID = Powder, itemAmount = 1000 });
-        Singleton<RoleMainModule>.Ins.InitialAllRole(new List<RoleClass>
+        RoleScreens.Tap(cell, "EquipIcon(Clone)");
+    }
+
+    static int Worn(RoleMain role) { return role.WearedEquips.Count(e => e != null); }
+
+    [Fact]
+    public void Wearing_a_picked_piece_fills_its_slot_and_strengthening_it_costs_dust_and_coins()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
         {
-            new RoleClass { roleSid = 11, roleID = 130002600, roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() },
+            int power = RoleScreens.Role.RolePower;
+            RoleGrowth_Equip.EquipElement cell = Listed(view)[0];
+            Equip piece = cell.Equip;
+            Pick(cell);
+            RoleScreens.Tap(view, "SmallB_Equipment_Btn2");
+            Assert.Same(piece, RoleScreens.Role.GetRoleEquip(piece.eEquipPart));
+            Assert.True(RoleScreens.Role.RolePower > power);
+            Assert.Equal(RoleScreens.Role.RolePower.ToString(), RoleScreens.Text(view, "Txt_FightingPower"));
+
+            // The slot's piece, then its strengthen page: one level for the cost it shows.
+            RoleScreens.Tap(view, piece.eEquipPart + "_hole");
+            RoleScreens.Tap(Child(view, "SmallBDefaul").transform, "SmallB_Strengthen_Btn");
+            Transform page = Child(view, "Bclass_Equip_Strengthen").transform;
+            int dust = RoleScreens.Amount(Dust), coins = Singleton<PlayerModule>.Ins.coins.amount;
+            Assert.Equal("+3", RoleScreens.Text(page, "Preview_LV_Text"));
+            Assert.Equal("300", RoleScreens.Text(page, "strongNum_Text"));
+            RoleScreens.Tap(page, "on_strong_Btn");
+
+            Assert.Equal(3, piece.equipLV);
+            Assert.Equal(dust - 30, RoleScreens.Amount(Dust));
+            Assert.Equal(coins - 300, Singleton<PlayerModule>.Ins.coins.amount);
         });
-        Singleton<EquipModule>.Ins.InitialAllEquip(new List<EquipClass>
+    }
+
+    [Fact]
+    public void Unloading_the_worn_piece_empties_its_slot()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
         {
-            new EquipClass { equipSid = 71, equipID = 300000100, equipLV = 5, roleSid = 11 },
-            new EquipClass { equipSid = 72, equipID = 300000100, equipLV = 1, roleSid = -1 },
+            RoleGrowth_Equip.EquipElement cell = Listed(view)[0];
+            Equip piece = cell.Equip;
+            Pick(cell);
+            RoleScreens.Tap(view, "SmallB_Equipment_Btn2");
+            RoleScreens.Tap(view, piece.eEquipPart + "_hole");
+
+            RoleScreens.Tap(Child(view, "SmallBDefaul").transform, "SmallB_ChangeEquip_Btn");
+
+            Assert.Null(RoleScreens.Role.GetRoleEquip(piece.eEquipPart));
+            Assert.False(piece.IsEquipped);
         });
-        // The role growth window works on the role picked before it opens.
-        Singleton<UIPreferecneModule>.Ins.setClickRoleMainData(Singleton<RoleMainModule>.Ins.GetRoleBySerialID(11));
-        return Singleton<EquipModule>.Ins.GetEquip(300000100, 71);
     }
 
     [Fact]
-    public void Strengthening_a_piece_on_the_fake_server_raises_its_level_and_stores_the_new_powder_stock()
+    public void Wear_best_puts_the_best_piece_of_every_part_on_the_role()
     {
-        Equip sword = LoadWithEquip();
-        Assert.Equal(5, sword.equipLV);
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            Assert.Equal(0, Worn(RoleScreens.Role));
 
-        bool? done = null;
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestEquipImprove(sword, 3, refreshed => done = refreshed);
-        EngineHost.Run(FrameLimit, () => done != null);
+            RoleScreens.Tap(view, "Equip_Select_Button");
 
-        Assert.NotNull(done);
-        Assert.Equal(8, sword.equipLV);
-        Assert.Equal(1300, Singleton<ItemModule>.Ins.GetItem(Powder).amount);
+            Assert.Equal(6, Worn(RoleScreens.Role));
+            Assert.Equal(6, Child(view, "Equip_HeroRig").GetComponentsInChildren<EquipIcon>().Length);
+        });
     }
 
     [Fact]
-    public void The_login_puts_a_worn_piece_on_its_role_and_unloading_the_role_takes_it_off()
+    public void Breaking_down_picked_pieces_removes_them_for_dust_and_with_none_picked_shows_the_codes_message()
     {
-        Equip sword = LoadWithEquip();
-        RoleMain role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(11);
-        Assert.Contains(sword, role.WearedEquips);
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Strengthen_Button");
+            RoleScreens.Tap(view, "on_breakdown_Btn");
+            Assert.Equal("請選擇要分解的裝備", RoleScreens.Hint());
 
-        bool done = false;
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestUnloadRoleEquips(role, () => done = true);
-        EngineHost.Run(FrameLimit, () => done);
+            RoleGrowth_Equip.EquipElement[] cells = Listed(view);
+            Equip first = cells[0].Equip, second = cells[1].Equip;
+            int count = Singleton<EquipModule>.Ins.GetEquipAmount(), dust = RoleScreens.Amount(Dust);
+            Pick(cells[0]);
+            Pick(cells[1]);
+            Assert.Equal("2", RoleScreens.Text(view, "tip_Text2"));
+            RoleScreens.Tap(view, "on_breakdown_Btn");
 
-        Assert.True(done);
-        Assert.All(role.WearedEquips, e => Assert.Null(e));
+            Assert.Equal(count - 2, Singleton<EquipModule>.Ins.GetEquipAmount());
+            Assert.Null(Singleton<EquipModule>.Ins.GetEquip(first.equipID, first.numberSerialID));
+            Assert.Null(Singleton<EquipModule>.Ins.GetEquip(second.equipID, second.numberSerialID));
+            Assert.Equal(dust + 20, RoleScreens.Amount(Dust));
+        });
     }
 
     [Fact]
-    public void Breaking_down_a_piece_on_the_fake_server_removes_it_and_an_empty_choice_sends_nothing()
+    public void Ranking_up_a_one_star_piece_makes_it_its_next_rank_and_uses_up_a_piece_of_its_group()
     {
-        LoadWithEquip();
-        EquipModule equips = Singleton<EquipModule>.Ins;
-        bool done = false;
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestEquipsBreakdown(new List<Equip>(), () => done = true);
-        EngineHost.Run(300);
-        Assert.False(done);
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            // The list shows the strongest first: scrolled to its end for the weakest, one-star pieces.
+            LoopVerticalScrollRect list = Child(view, "Equip_mask").GetComponent<LoopVerticalScrollRect>();
+            list.RefillCells(list.totalCount - 1);
+            RoleGrowth_Equip.EquipElement cell = Listed(view).First(c => c.Equip.EquipDataSetting.nextRankID > 0
+                && Singleton<EquipModule>.Ins.GetCount_SameGroup(c.Equip.EquipDataSetting) > 1);
+            Equip piece = cell.Equip;
+            int nextRank = piece.EquipDataSetting.nextRankID, count = Singleton<EquipModule>.Ins.GetEquipAmount();
+            int material = RoleScreens.Amount(Material), coins = Singleton<PlayerModule>.Ins.coins.amount;
+            Pick(cell);
+            RoleScreens.Tap(Child(view, "SmallB2").transform, "SmallB_Up_Btn");
 
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestEquipsBreakdown(new List<Equip> { equips.GetEquip(300000100, 72) }, () => done = true);
-        EngineHost.Run(FrameLimit, () => done);
+            RoleScreens.Tap(view, "on_StarUp_Btn_Btn");
+            // The piece used up has been strengthened: the code asks first.
+            Assert.Equal("素材裝備已強化或升星，確定消耗？", DialogText());
+            RoleScreens.Tap(RoleScreens.Find<Global_TextDialog_UIView>(), "Btn_ok");
 
-        Assert.True(done);
-        Assert.Null(equips.GetEquip(300000100, 72));
-        Assert.NotNull(equips.GetEquip(300000100, 71));
+            Assert.Equal(nextRank, piece.equipID);
+            Assert.Equal(count - 1, Singleton<EquipModule>.Ins.GetEquipAmount());
+            Assert.Equal(material - 5, RoleScreens.Amount(Material));
+            Assert.Equal(coins - 500, Singleton<PlayerModule>.Ins.coins.amount);
+        });
+    }
+
+    // The inherit page sends this request (RoleGrowth_Equip.OnRequestInherit), though nothing on the page opens it.
+    [Fact]
+    public void Inheriting_moves_the_worn_piece_onto_the_new_one_and_the_old_piece_leaves_the_bag()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleGrowth_Equip.EquipElement[] cells = Listed(view);
+            Equip worn = cells[0].Equip;
+            Equip next = cells.Select(c => c.Equip).First(e => e != worn && e.eEquipPart == worn.eEquipPart);
+            Pick(cells[0]);
+            RoleScreens.Tap(view, "SmallB_Equipment_Btn2");
+
+            bool done = false;
+            Singleton<RoleGrowthNetWorkModule>.Ins.RequestInheritEquip(RoleScreens.Role, worn, next, () => done = true);
+            // The material's returns show in the "you got" frame; the request's caller goes on when it is closed.
+            EngineHost.Run(FrameLimit, () => RoleScreens.Find<Global_CongratulationGet_UIView>() != null);
+            RoleScreens.Idle();
+            RoleScreens.Tap(RoleScreens.Find<Global_CongratulationGet_UIView>(), "black");
+            Assert.True(done);
+
+            Assert.Same(next, RoleScreens.Role.GetRoleEquip(worn.eEquipPart));
+            Assert.Null(Singleton<EquipModule>.Ins.GetEquip(worn.equipID, worn.numberSerialID));
+        });
     }
 }

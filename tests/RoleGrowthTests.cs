@@ -1,60 +1,185 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-// J29: role growth: a skill upgrade as the skill view (RoleGrowth_Skill) sends it, answered by the project's fake server
-// VirtualPacket, and what the reply changes in the role and the backpack.
+// What the role tests share: the start's way in (Player: the splash, the language, the terms, the visitor's login and
+// the server list to the home screen on the project's fake server), a tap on one of the home's buttons, and taps on
+// the active objects of an open view.
+sealed class RoleScreens : IDisposable
+{
+    public static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    public RoleScreens()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string tap in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
+            Player.Tap(tap);
+        Assert.NotNull(Find<Home_UIView>());
+        // Until the home's backdrop scene ships (issue 12): a stand-in with the object the role screens turn on.
+        if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
+        {
+            GameObject backdrop = new GameObject("home_backdrop");
+            new GameObject("home_hero").transform.SetParent(backdrop.transform);
+            Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene = backdrop;
+        }
+    }
+
+    // The home's button, as the player taps it, and the view it opens.
+    public T Open<T>(string homeButton) where T : Component
+    {
+        Player.Tap(homeButton);
+        return Find<T>();
+    }
+
+    // From the start to the home's role button: the role window it opens, for the test to go on with.
+    public static void OnTheRoleWindow(Action<RoleGrowth_UIView> test)
+    {
+        using (RoleScreens screens = new RoleScreens()) test(screens.Open<RoleGrowth_UIView>("Role_Btn"));
+    }
+
+    public static void Idle()
+    {
+        Player.RunUntilIdle();
+    }
+
+    static GameObject Active(Component root, string name, int nth = 0)
+    {
+        return root.GetComponentsInChildren<Transform>(false).Where(t => t.name == name).Skip(nth).First().gameObject;
+    }
+
+    // A tap on the nth active object of that name under root, as a finger lands on it: every click handler it has.
+    public static void Tap(Component root, string name, int nth = 0)
+    {
+        foreach (IPointerClickHandler handler in Active(root, name, nth).GetComponents<MonoBehaviour>().OfType<IPointerClickHandler>())
+            handler.OnPointerClick(new PointerEventData(EventSystem.current));
+        Idle();
+    }
+
+    public static string Text(Component root, string name, int nth = 0)
+    {
+        return Active(root, name, nth).GetComponent<Text>().text;
+    }
+
+    // The short hint's text (HintViewModule), the code's message for a harmless mistake.
+    public static string Hint()
+    {
+        return Text(Find<Global_MainUI_Simple_Hint_New>(), "Text");
+    }
+
+    public static RoleMain Role { get { return Singleton<UIPreferecneModule>.Ins.getClickRoleMainData(); } }
+
+    public static int Amount(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
+
+    public void Dispose()
+    {
+        Player.Stop();
+    }
+}
+
+// J29: role growth, from the home's role button ("Role_Main", RoleGrowth_UIView) on the project's fake server: the first
+// role of the team in use, its skills, exp book, star-up, transfer, abilities and destinies.
 [Collection("engine")]
 public class RoleGrowthTests
 {
-    const int SkillPoints = 200000014;
+    const int SkillPoints = 200000014, ExpBook = 200100001, StarStone = 200200060, Badge = 200200070;
 
-    // One active skill (slot 2) for both roles, open from quality 1.
-    static readonly Dictionary<string, string> s_Skills = new Dictionary<string, string>
+    [Fact]
+    public void The_role_window_opens_from_the_home_button_and_a_skill_upgrade_spends_a_skill_point()
     {
-        ["SkillData"] = "skillID|skillName|desc|descDetail|targetDetail|remind|cooldown|mainCost|subCost|startType|singingTime|keepCount|keepTime|targetTeam|mainTarget|mainCount|subTarget|subCount|skillEffects┤\n"
-            + "1|Strike|hit|hit|one|NULL|0|0|0|0|0|0|0|0|0|0|0|0|0┤\n",
-        ["SkillGroupData"] = "skillGroupID|normalAtk|critAtk|activeSkill┤\n1|NULL|NULL|NULL┤\n",
-        ["SkillOpenStateData"] = "skillOpenID|normalAtk|activeSkill|loopSkill|passive1Skill|passive2Skill|phase2|awakeningSkill┤\n1|1|1|1|1|1|1|1┤\n",
-    };
-    const string SkillLinks = "SkillGroupData|activeSkill|SkillData|skillID\n1\n"
-        + "RoleInfoData|skillGroup|SkillGroupData|skillGroupID\n1|1\n"
-        + "RoleInfoData|skillOpenID|SkillOpenStateData|skillOpenID\n1|1\n";
-
-    // As LoginModule stores the login reply: the backpack, then the roles.
-    static RoleMain LoadWithRole(int skillPoints)
-    {
-        FeatureTables.LoadOnFakeServer(s_Skills, SkillLinks);
-        Singleton<ItemModule>.Ins.AddItemInLogin(new ItemClass { itemSid = 501, itemID = SkillPoints, itemAmount = skillPoints });
-        Singleton<RoleMainModule>.Ins.InitialAllRole(new List<RoleClass>
+        RoleScreens.OnTheRoleWindow(view =>
         {
-            new RoleClass { roleSid = 11, roleID = 130002600, roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() },
+            Assert.NotNull(view);
+            Assert.Equal(RoleScreens.Role.RolePower.ToString(), RoleScreens.Text(view, "Txt_FightingPower"));
+            Assert.True(RoleScreens.Role.RolePower > 0);
+            Assert.True(Child(view, "Equip_Content").transform.childCount > 1);
+
+            RoleScreens.Tap(view, "Click_Skill");
+            Transform skills = Child(view, "Skill_Content").transform;
+            Assert.Equal(new[] { "[主動]Blast", "[循環]Rally" }, skills.GetComponentsInChildren<Text>().Where(t => t.name == "Skill_Name_Text").Select(t => t.text));
+            int level = RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level, points = RoleScreens.Amount(SkillPoints);
+            RoleScreens.Tap(skills, "Skill_Button");
+
+            Assert.Equal(level + 1, RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level);
+            Assert.Equal(points - 1, RoleScreens.Amount(SkillPoints));
+            Assert.Equal("Lv." + (level + 1), RoleScreens.Text(skills, "Skill_LV_Text"));
         });
-        return Singleton<RoleMainModule>.Ins.GetRoleBySerialID(11);
     }
 
     [Fact]
-    public void A_skill_upgrade_on_the_fake_server_raises_the_skill_and_takes_a_skill_point()
+    public void The_ability_panel_and_the_fate_page_show_the_roles_stats_and_destinies()
     {
-        RoleMain role = LoadWithRole(5);
-        Assert.Equal(1, role.GetSkill(SkillEnum.eSkillType.active).Level);
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Click_AbilityDetail");
+            Transform abilities = Child(view, "Property_Content").transform;
+            Assert.Equal(RoleScreens.Role.InfoSetting.jobType.jobName, RoleScreens.Text(abilities, "ValueColume1"));
+            Assert.Equal("2000", RoleScreens.Text(abilities, "ValueColume1", 4));
 
-        // As the skill view's "+" builds it: the role, the skill, the levels to add.
-        RoleGrowthNetWorkModule.SkillUpgradeReq request = RoleGrowthNetWorkModule.SkillUpgradeReq.ToCreate(role);
-        request.SetType(SkillEnum.eSkillType.active);
-        request.SetImproveLv(1);
-        bool answered = false;
-        request.ResponseAction += () => answered = true;
-        Singleton<RoleGrowthNetWorkModule>.Ins.UpgradeSkill(request);
-        Assert.Equal(1, request.Packet.skillPlace);                 // server places start at 0 for the first upgradable skill
-        Assert.Equal(new[] { 2 }, request.Packet.targetLV);
-        EngineHost.Run(FrameLimit, () => answered);
+            RoleScreens.Tap(view, "Click_Fate");
+            Assert.Equal(new[] { "並肩作戰", "名劍之主" },
+                Child(view, "Fate_Content").GetComponentsInChildren<Text>().Where(t => t.name == "together_Name_Text").Select(t => t.text));
+        });
+    }
 
-        Assert.True(answered);
-        Assert.Equal(2, role.GetSkill(SkillEnum.eSkillType.active).Level);
-        Assert.Equal(4, Singleton<ItemModule>.Ins.GetItem(SkillPoints).amount);
+    [Fact]
+    public void An_exp_book_raises_the_roles_exp_and_level_as_the_fake_server_answers()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Click_ExpBook");
+            RoleGrowth_ExpBook book = RoleScreens.Find<RoleGrowth_ExpBook>();
+            int exp = RoleScreens.Role.Exp, level = RoleScreens.Role.Level, books = RoleScreens.Amount(ExpBook);
+            Assert.Equal("Lv." + level, RoleScreens.Text(book, "LV_Update_Text"));
+
+            RoleScreens.Tap(Child(book, "Book_Content").transform, "ItemIcon(Clone)");
+
+            Assert.Equal(exp + 100, RoleScreens.Role.Exp);
+            Assert.Equal(level + 1, RoleScreens.Role.Level);
+            Assert.Equal(books - 1, RoleScreens.Amount(ExpBook));
+            Assert.Equal("Lv." + (level + 1), RoleScreens.Text(book, "LV_Update_Text"));
+        });
+    }
+
+    [Fact]
+    public void A_transfer_turns_the_role_into_its_next_quality_for_its_materials()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            int badges = RoleScreens.Amount(Badge);
+            RoleScreens.Tap(view, "Click_Transfer");
+            Assert.Equal("品質2", RoleScreens.Text(view, "Text_CurrentHeroJob"));
+            Assert.Equal("品質3", RoleScreens.Text(view, "Text_NextHeroJob"));
+
+            RoleScreens.Tap(Child(view, "Transfer_Btn").transform, "Btn");
+
+            Assert.Equal(130000102, RoleScreens.Role.RoleMainID);
+            Assert.Equal(badges - 5, RoleScreens.Amount(Badge));
+            Assert.NotNull(RoleScreens.Find<Global_Congratulation_UIView>());
+        });
+    }
+
+    [Fact]
+    public void A_star_up_raises_the_star_and_one_past_the_stones_held_shows_the_codes_message()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Click_PromoteStar");
+            RoleGrowth_PromoteStar star = RoleScreens.Find<RoleGrowth_PromoteStar>();
+            int stones = RoleScreens.Amount(StarStone);
+
+            RoleScreens.Tap(star, "PromoteStar_Btn");
+            Assert.Equal(2, RoleScreens.Role.StarLv);
+            Assert.Equal(stones - 10, RoleScreens.Amount(StarStone));
+            Assert.Equal("3星", RoleScreens.Text(star, "Text_NextHeroStep"));
+
+            // The second star costs more stones than the fake server hands out.
+            RoleScreens.Tap(star, "PromoteStar_Btn");
+            Assert.Equal(2, RoleScreens.Role.StarLv);
+            Assert.Equal("角色碎片不足", DialogText());
+        });
     }
 }
