@@ -75,4 +75,43 @@ public class CostumeTests
         Assert.Equal(new[] { 189000002, 189000004, 189000006 }, shown.Take(3).Select(c => c.costumeID));
         Assert.True(shown.Skip(3).All(c => c == null));
     }
+
+    // The role's model under the role window's model root.
+    static string Model(RoleGrowth_UIView view)
+    {
+        return Child(view, "Root_RoleModel").transform.GetChild(0).name;
+    }
+
+    static void Wear(RoleMain role, int costumeID)
+    {
+        bool worn = false;
+        Singleton<CostumeNetworkModule>.Ins.UseCostume(role, Costumes.GetCostume(costumeID), () => worn = true);
+        RoleScreens.Idle();
+        Assert.True(worn || DialogText() != null);
+    }
+
+    // On the role side, with the shipped tables from the start's way in: the wardrobe's list (GetAllCostume, as the
+    // costume shop opens it), then wearing as its wear button does (SpecialSkin_UIView: UseCostume on the role): the
+    // role window shows the worn costume's model; another role's costume is refused with the code's message.
+    [Fact]
+    public void The_role_window_shows_the_worn_costumes_model_and_another_roles_costume_is_refused()
+    {
+        using (RoleScreens screens = new RoleScreens())
+        {
+            GetAll();
+            RoleMain role = RoleScreens.Role;
+            Assert.Equal("Costume_Blank1", role.RoleModelID);
+
+            Wear(role, 189000002);
+            Assert.Equal(eCostumeState.used, Costumes.GetCostume(189000002).costumeState);
+            Assert.Equal(eCostumeState.have, Costumes.GetCostume(189000001).costumeState);
+            RoleGrowth_UIView view = screens.Open<RoleGrowth_UIView>("Role_Btn");
+            Assert.Same(role, RoleScreens.Role);
+            Assert.Equal("Costume_Blank2(Clone)", Model(view));
+
+            Wear(role, 189000003);
+            Assert.Equal("這件時裝不屬於此角色", DialogText());
+            Assert.Equal(eCostumeState.used, Costumes.GetCostume(189000002).costumeState);
+        }
+    }
 }

@@ -638,13 +638,16 @@ public partial class VirtualPacket : MonoBehaviour
         GetAllCostumeRes _GetAllCostumeRes = new GetAllCostumeRes();
 
         // m_OwnCostumeClass is a field kept across calls, so costumes added by Get_BuyCostumeRes
-        // are returned here too. Each call appends these five entries again, and their sids
-        // repeat.
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2501, costumeID = 189000001, roleSid = 1222321 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2502, costumeID = 189000002, roleSid = -1 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2503, costumeID = 189000003, roleSid = 1222323 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2504, costumeID = 189000004, roleSid = -1 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2505, costumeID = 189000005, roleSid = 1222325 });
+        // are returned here too. The five entries are added the first time only, so that a costume
+        // worn or taken off since (Get_UseCostumeRes) stays so.
+        if (!m_OwnCostumeClass.Exists(iCos => iCos.costumeSid == 2501))
+        {
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2501, costumeID = 189000001, roleSid = 1222321 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2502, costumeID = 189000002, roleSid = -1 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2503, costumeID = 189000003, roleSid = 1222323 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2504, costumeID = 189000004, roleSid = -1 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2505, costumeID = 189000005, roleSid = 1222325 });
+        }
 
         _GetAllCostumeRes.costumeClass.AddRange(m_OwnCostumeClass);
         _rootPacket.GetAllCostumeRes = _GetAllCostumeRes;
@@ -705,12 +708,27 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds(1);
     }
 
+    /// <summary>
+    /// Wears (actionType 0) or takes off (1) a held costume on the role; wearing takes off the role's other costume. -1
+    /// for a role the player doesn't have, -2 for a costume not held, -3 for another role's costume.
+    /// </summary>
     private IEnumerator Get_UseCostumeRes(object[] iObjs)
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         UseCostumeRes _UseCostumeRes = new UseCostumeRes();
-        _UseCostumeRes.errorCode = 0;
-        // No costume state changes here. The reply only reports success.
+        UseCostumePacket _request = _rootPacket.UseCostumePacket;
+        CostumeClass _costume = m_OwnCostumeClass.Find(iCos => iCos.costumeSid == _request.costumeSid);
+        RoleMainModule _roles = Singleton<RoleMainModule>.Ins;
+        if (!_roles.IsOwnedRolebySID(_request.roleSid)) { _UseCostumeRes.errorCode = -1; }
+        else if (_costume == null) { _UseCostumeRes.errorCode = -2; }
+        else if (Singleton<CostumeModule>.Ins.GetCostume(_costume.costumeID).CostumesDataSetting.belongRoleInfo
+                 != _roles.GetRoleBySerialID(_request.roleSid).RoleInfoID) { _UseCostumeRes.errorCode = -3; }
+        else
+        {
+            bool _isWear = _request.actionType == (int)CostumeModule.UseActionType.Equip;
+            if (_isWear) { m_OwnCostumeClass.FindAll(iCos => iCos.roleSid == _request.roleSid).ForEach(iCos => iCos.roleSid = -1); }
+            _costume.roleSid = _isWear ? _request.roleSid : -1;
+        }
         _rootPacket.UseCostumeRes = _UseCostumeRes;
 
         string _receiveStr = JsonConvert.SerializeObject(_UseCostumeRes);
