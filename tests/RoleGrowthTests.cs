@@ -77,6 +77,9 @@ sealed class RoleScreens : IDisposable
     public void Dispose()
     {
         Player.Stop();
+        // The login page sets this static from the player's settings (on by default); the engine's reset leaves statics,
+        // and the story tests expect a fresh start's value.
+        StoryPlayModule.IsReplayStory = false;
     }
 }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // J28: team editing: the teams the login reply gives, saving an edited team (SetTeamPacket) and choosing the team in use
@@ -76,5 +78,133 @@ public class TeamTests
         Assert.False(teams.IsTeamExist(TeamType.PVE3));
         Assert.Equal(2, teams.GetAllPVETeamCount());
         Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetTeam(TeamType.PVE1).GetAllMemberID());
+    }
+
+    // The first section and its star conditions, as the stages ship them (J37): a section's Ready button opens the
+    // team screen for it. The test adds them to a copy of the shipped resources until the stage tables merge.
+    const string Section = "sectionID|sectionName|areaID|next|unlockSectionID|mapBonus|sectionBubbleTip|sectionIcon|mapAssetID|beforeMovieID|"
+        + "beforeMovieEasterEggID|beforeMovieEasterEgg2ID|afterMovieID|afterMovieEasterEggID|afterMovieEasterEgg2ID|useMapPath|enemyGroup1|enemyGroup2|"
+        + "enemyGroup3|suggestCP|energyCost|rewardID|chgToObjID|limitItemCount|limitItemMax|limitRefresh|sweepRequireItemAmount|sweepRequireItem|"
+        + "sweepRewardID|bonusGroupExp|bonusExp|starCondition1|starCondition2|starCondition3|camera|bgm|sectionPassTip|sectionPassRoleRCMD|beneficial|adverse┤\n"
+        + "102000001|森林小徑|NULL|NULL|NULL|NULL|0|0|s001_01|-1|-1|-1|-1|-1|-1|1|NULL|NULL|NULL|100|6|NULL|0|0|5|0|0|NULL|0|10|10|NULL|NULL|NULL|NULL|A-Fight1|-1|-1|NULL|NULL┤\n";
+    const string Stars = "starConditionID|conditionType|depiction|value┤\n1|1|通過關卡|0┤\n2|2|三名以上角色存活|3┤\n3|3|30秒內通過關卡|30┤\n";
+
+    static string ResourcesWithTheSection(string shipped)
+    {
+        string root = Path.Combine(Path.GetTempPath(), "team-" + Guid.NewGuid().ToString("N"));
+        foreach (string dir in Directory.GetDirectories(shipped, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(dir.Replace(shipped, root));
+        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories)) File.Copy(file, file.Replace(shipped, root));
+        string settings = Path.Combine(root, "Settings_AssetBundle");
+        File.AppendAllText(Path.Combine(settings, "ExcelList.bytes"), "|StageSectionData|StageStarConditionData");
+        File.WriteAllText(Path.Combine(settings, "StageSectionData.bytes"), Section);
+        File.WriteAllText(Path.Combine(settings, "StageStarConditionData.bytes"), Stars);
+        string links = string.Concat(Enumerable.Range(1, 3).Select(i => "StageSectionData|starCondition" + i + "|StageStarConditionData|starConditionID\n" + i + "\n"));
+        File.WriteAllText(Path.Combine(settings, "DataRelative.bytes"), File.ReadAllText(Path.Combine(settings, "DataRelative.bytes")).TrimEnd('\n') + "\n" + links);
+        return root;
+    }
+
+    // From the start's way in to the home, then as the first section's Ready button does (SectionReady_OB): the section
+    // chosen, the team screen called for a stage team. The home's backdrop is the section's map (a stand-in: the map
+    // with the battle starter and the team's stand), as after the last stage reached.
+    static void OnTheTeamScreen(Action<CharacterGrowth_Steam_UIView> test)
+    {
+        string shipped = EngineHost.ResourcesRoot, root = ResourcesWithTheSection(shipped);
+        EngineHost.ResourcesRoot = root;
+        try
+        {
+            using (new RoleScreens())
+            {
+                GameObject map = Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene;
+                map.name = "s001_01";
+                map.AddComponent<StartBattle>();
+                new GameObject("team_hero").transform.SetParent(map.transform);
+                Singleton<StageModule>.Ins.nowSection = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>(ExcelEnum.StageSectionData.sectionID, 102000001);
+                Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Team, ui => { }, eEditTeamType.PVE);
+                RoleScreens.Idle();
+                test(RoleScreens.Find<CharacterGrowth_Steam_UIView>());
+            }
+        }
+        finally
+        {
+            EngineHost.ResourcesRoot = shipped;
+            Directory.Delete(root, true);
+        }
+    }
+
+    static int[] InUse() { return Singleton<TeamModule>.Ins.GetPVE_InUseTeam().GetAllMemberID(); }
+
+    // A tap on the list's cell of that role, the list scrolled down to it (it shows only the cells in view).
+    static void TapRole(CharacterGrowth_Steam_UIView view, int sid)
+    {
+        LoopVerticalScrollRect list = Child(view, "FriendMask").GetComponent<LoopVerticalScrollRect>();
+        for (int first = 0; first < list.totalCount; first++)
+        {
+            list.RefillCells(first);
+            EditTeamUIView_Base.MyHeroMember cell = view.GetComponentsInChildren<EditTeamUIView_Base.MyHeroMember>().FirstOrDefault(c => c.RoleMain.serialID == sid);
+            if (cell == null) continue;
+            RoleScreens.Tap(cell, "Image_Btn");
+            return;
+        }
+        Assert.Fail("no cell for role " + sid);
+    }
+
+    [Fact]
+    public void The_team_screen_takes_roles_out_and_back_keeps_the_last_one_and_saves_the_team_on_leaving()
+    {
+        OnTheTeamScreen(view =>
+        {
+            int[] team = InUse();
+            Assert.Equal(5, team.Count(sid => sid != -1));
+            Assert.Equal("開始戰鬥", RoleScreens.Text(view, "StartText"));
+            Assert.Equal("6", RoleScreens.Text(view, "NumText"));
+
+            TapRole(view, team[1]);
+            Assert.DoesNotContain(team[1], InUse());
+            TapRole(view, team[1]);
+            Assert.Contains(team[1], InUse());
+
+            foreach (int sid in team.Skip(1)) TapRole(view, sid);
+            Assert.Equal(new[] { team[0], -1, -1, -1, -1 }, InUse());
+            TapRole(view, team[0]);
+            Assert.Equal("隊伍至少要有一名角色", DialogText());
+            Assert.Contains(team[0], InUse());
+            RoleScreens.Tap(RoleScreens.Find<Global_TextDialog_UIView>(), "Btn_confirm");
+
+            // Leaving sends the team (SetTeamPacket); the screen closes once the fake server has taken it, and a role
+            // left out (in no other team) is in no team.
+            Player.Tap("Return_Btn");
+            Assert.False(Singleton<TeamModule>.Ins.IsRoleInTeamBy(team[4]));
+            Assert.True(Singleton<TeamModule>.Ins.IsRoleInTeamBy(team[0]));
+            Assert.Null(RoleScreens.Find<CharacterGrowth_Steam_UIView>());
+        });
+    }
+
+    [Fact]
+    public void A_team_number_tab_makes_that_team_the_one_in_use()
+    {
+        OnTheTeamScreen(view =>
+        {
+            RoleScreens.Tap(Child(view, "select_off_2").transform, "Btn");
+            Assert.Equal(TeamType.PVE2, Singleton<TeamModule>.Ins.GetPVE_InUseTeam().teamType);
+            Assert.Equal(2, InUse().Count(sid => sid != -1));
+        });
+    }
+
+    [Fact]
+    public void The_filter_window_narrows_the_list_to_the_attack_type_picked()
+    {
+        OnTheTeamScreen(view =>
+        {
+            LoopVerticalScrollRect list = Child(view, "FriendMask").GetComponent<LoopVerticalScrollRect>();
+            Assert.Equal(Singleton<RoleMainModule>.Ins.GetAllRole().Count, list.totalCount);
+
+            // The roles' attack type (RoleAttributeTypeData 1) is not the physical one.
+            Player.Tap("Select_Btn");
+            RoleSequence_UIView_CBT2 filter = RoleScreens.Find<RoleSequence_UIView_CBT2>();
+            RoleScreens.Tap(filter, "Phy_Btn");
+            RoleScreens.Tap(filter, "ok_btn");
+            Assert.Null(RoleScreens.Find<RoleSequence_UIView_CBT2>());
+            Assert.Equal(0, list.totalCount);
+        });
     }
 }

@@ -225,11 +225,19 @@ public partial class VirtualPacket : MonoBehaviour
     #endregion
 
     #region SetTeam
+    /// <summary>
+    /// Takes the team's seats as sent (the client keeps the teams): -4 for a team number the player doesn't have, -1 for
+    /// a wrong seat count, -2 for a role the player doesn't have, -3 for a team with no role.
+    /// </summary>
     private IEnumerator Get_SetTeamRes(object[] iObjs)
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SetTeamRes _SetTeamRes = new SetTeamRes();
-        _SetTeamRes.errorCode = 0;
+        SetTeamPacket _request = _rootPacket.SetTeamPacket;
+        if (!Singleton<TeamModule>.Ins.IsTeamExist((TeamType)_request.teamID)) { _SetTeamRes.errorCode = -4; }
+        else if (_request.roleSid.Count != RPS_Const.ROLE_COUNT_IN_PVE_TEAM) { _SetTeamRes.errorCode = -1; }
+        else if (_request.roleSid.Exists(iSid => iSid != -1 && !Singleton<RoleMainModule>.Ins.IsOwnedRolebySID(iSid))) { _SetTeamRes.errorCode = -2; }
+        else if (_request.roleSid.TrueForAll(iSid => iSid == -1)) { _SetTeamRes.errorCode = -3; }
         _rootPacket.SetTeamRes = _SetTeamRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
