@@ -81,6 +81,26 @@ static class Scene
         }
     }
 
+    // A player's way from a first start of the game to the naming window, with the taps the start takes (Player):
+    // Traditional Chinese, the terms agreed, the visitor account, the server list, enter game, and the fake server's new
+    // player skipping the first battle. A test class that uses it stops the stand-ins when done (Player.Stop).
+    public static void ToTheNamingWindow()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame", "Btn_cancel" })
+            Player.Tap(name);
+    }
+
+    // ... then names the player: the finished home screen, where a job's test taps on.
+    public static Home_UIView Home(string name = "小明")
+    {
+        ToTheNamingWindow();
+        Player.Type("Bg_blackcontent", name);
+        Player.Tap("Btn_confirm");
+        return UnityEngine.Object.FindObjectOfType<Home_UIView>();
+    }
+
     // Sends a request and runs frames until its answer arrives.
     public static void Await(Action<Action> send)
     {

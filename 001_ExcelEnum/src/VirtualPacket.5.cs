@@ -397,8 +397,7 @@ public partial class VirtualPacket : MonoBehaviour
         _getObj.itemList.AddRange(_itemList);
         _getList.Add(_getObj);
 
-        // Only errorCode is set on the reply. The item list built above is not placed in the
-        // packet.
+        _socialRewardRes.rewardList.AddRange(_getList);
         _rootPacket.SocialRewardRes = _socialRewardRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -602,6 +601,12 @@ public partial class VirtualPacket : MonoBehaviour
         {
             int[] errCodeArr = new int[4] { -4, 0, 3, 4 };
             _friendOperationRes.errorCode = errCodeArr[UnityEngine.Random.Range(0, 4)];
+        }
+        else if (_rootPacket.FriendOperationPacket.actionType == (int)FriendNetWorkModule.OperateFuncData.eFuntionType.IsMadeFriend)
+        {
+            // The player's friends are 1 to 100 (the friend list); anyone else is answered 6, not a friend.
+            int _playerID = _rootPacket.FriendOperationPacket.playerID;
+            _friendOperationRes.errorCode = _playerID >= 1 && _playerID <= 100 ? 0 : 6;
         }
 
         yield return new WaitForSeconds(0.5f);

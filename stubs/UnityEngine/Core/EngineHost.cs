@@ -116,6 +116,7 @@ namespace UnityEngine
             Time.Reset();
             SceneManager.ResetScenes();
             Resources.ClearCache();
+            AndroidDevice.Reset();
         }
 
         // ---- errors ----
