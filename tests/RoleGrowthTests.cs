@@ -1,31 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// What the role tests share: the start's way in (Player: the splash, the language, the terms, the visitor's login and
-// the server list to the home screen on the project's fake server), a tap on one of the home's buttons, and taps on
-// the active objects of an open view.
+// What the role tests share: the start's way in to the finished home screen on the project's fake server (Scene.Home,
+// the taps the start takes), optionally on the shipped tables with some of the test's own, a tap on one of the home's
+// buttons, and taps on the active objects of an open view.
 sealed class RoleScreens : IDisposable
 {
+    readonly bool m_ownTables;
+
     public static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    public RoleScreens()
+    // tables: the test's own tables (name → text, "DataRelative" for their links) beside or in place of the shipped ones.
+    public RoleScreens(IDictionary<string, string> tables = null)
     {
-        PlayerPrefs.DeleteAll();
-        Player.Start();
-        foreach (string tap in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
-            Player.Tap(tap);
-        Assert.NotNull(Find<Home_UIView>());
-        // Until the home's backdrop scene ships (issue 12): a stand-in with the object the role screens turn on.
-        if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
-        {
-            GameObject backdrop = new GameObject("home_backdrop");
-            new GameObject("home_hero").transform.SetParent(backdrop.transform);
-            Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene = backdrop;
-        }
+        m_ownTables = tables != null;
+        if (m_ownTables) SettingsTables.UseTables(tables);
+        Assert.NotNull(Scene.Home());
     }
 
     // The home's button, as the player taps it, and the view it opens.
@@ -35,10 +30,18 @@ sealed class RoleScreens : IDisposable
         return Find<T>();
     }
 
-    // From the start to the home's role button: the role window it opens, for the test to go on with.
+    // The fake server's new player (50 exp) is level 1, below its roles' levels and its pieces' (level 2): no exp book,
+    // no strengthening. The role tests' player levels are short, so that the same player is level 6.
+    static readonly Dictionary<string, string> s_SeasonedPlayer = new Dictionary<string, string>
+    {
+        ["PlayerLevelData"] = "playerLV|playerEXPSum|maxEnergy|energyFeedback|roleLVMax┤\n"
+            + string.Concat(Enumerable.Range(1, 60).Select(lv => lv + "|" + 10 * lv + "|30|0|60┤\n")),
+    };
+
+    // From the start to the home's role button, the player at level 6: the role window it opens, for the test to go on.
     public static void OnTheRoleWindow(Action<RoleGrowth_UIView> test)
     {
-        using (RoleScreens screens = new RoleScreens()) test(screens.Open<RoleGrowth_UIView>("Role_Btn"));
+        using (RoleScreens screens = new RoleScreens(s_SeasonedPlayer)) test(screens.Open<RoleGrowth_UIView>("Role_Btn"));
     }
 
     public static void Idle()
@@ -64,12 +67,6 @@ sealed class RoleScreens : IDisposable
         return Active(root, name, nth).GetComponent<Text>().text;
     }
 
-    // The short hint's text (HintViewModule), the code's message for a harmless mistake.
-    public static string Hint()
-    {
-        return Text(Find<Global_MainUI_Simple_Hint_New>(), "Text");
-    }
-
     public static RoleMain Role { get { return Singleton<UIPreferecneModule>.Ins.getClickRoleMainData(); } }
 
     public static int Amount(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
@@ -77,9 +74,7 @@ sealed class RoleScreens : IDisposable
     public void Dispose()
     {
         Player.Stop();
-        // The login page sets this static from the player's settings (on by default); the engine's reset leaves statics,
-        // and the story tests expect a fresh start's value.
-        StoryPlayModule.IsReplayStory = false;
+        if (m_ownTables) SettingsTables.Restore();
     }
 }
 

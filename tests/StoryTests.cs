@@ -126,6 +126,8 @@ public class StoryTests
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            // A login page shown before (another test's) set this static from its setting, on by default.
+            StoryPlayModule.IsReplayStory = false;
             Singleton<PlayerPrefsModule>.Ins.SetStringArray("StoryTakeName", "story_a", "story_b");
             bool ended = false;
             story.PlayStoryBeforeBattle("story_b", () => ended = true);

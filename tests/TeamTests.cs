@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
@@ -80,54 +79,32 @@ public class TeamTests
         Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetTeam(TeamType.PVE1).GetAllMemberID());
     }
 
-    // The first section and its star conditions, as the stages ship them (J37): a section's Ready button opens the
-    // team screen for it. The test adds them to a copy of the shipped resources until the stage tables merge.
-    const string Section = "sectionID|sectionName|areaID|next|unlockSectionID|mapBonus|sectionBubbleTip|sectionIcon|mapAssetID|beforeMovieID|"
-        + "beforeMovieEasterEggID|beforeMovieEasterEgg2ID|afterMovieID|afterMovieEasterEggID|afterMovieEasterEgg2ID|useMapPath|enemyGroup1|enemyGroup2|"
-        + "enemyGroup3|suggestCP|energyCost|rewardID|chgToObjID|limitItemCount|limitItemMax|limitRefresh|sweepRequireItemAmount|sweepRequireItem|"
-        + "sweepRewardID|bonusGroupExp|bonusExp|starCondition1|starCondition2|starCondition3|camera|bgm|sectionPassTip|sectionPassRoleRCMD|beneficial|adverse┤\n"
-        + "102000001|森林小徑|NULL|NULL|NULL|NULL|0|0|s001_01|-1|-1|-1|-1|-1|-1|1|NULL|NULL|NULL|100|6|NULL|0|0|5|0|0|NULL|0|10|10|NULL|NULL|NULL|NULL|A-Fight1|-1|-1|NULL|NULL┤\n";
-    const string Stars = "starConditionID|conditionType|depiction|value┤\n1|1|通過關卡|0┤\n2|2|三名以上角色存活|3┤\n3|3|30秒內通過關卡|30┤\n";
-
-    static string ResourcesWithTheSection(string shipped)
+    // The first section (on the home's forest map) with its star conditions, as the stages will ship them (J37): a
+    // section's Ready button opens the team screen for it. The test adds them to the shipped tables until then.
+    static readonly Dictionary<string, string> s_Section = new Dictionary<string, string>
     {
-        string root = Path.Combine(Path.GetTempPath(), "team-" + Guid.NewGuid().ToString("N"));
-        foreach (string dir in Directory.GetDirectories(shipped, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(dir.Replace(shipped, root));
-        foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories)) File.Copy(file, file.Replace(shipped, root));
-        string settings = Path.Combine(root, "Settings_AssetBundle");
-        File.AppendAllText(Path.Combine(settings, "ExcelList.bytes"), "|StageSectionData|StageStarConditionData");
-        File.WriteAllText(Path.Combine(settings, "StageSectionData.bytes"), Section);
-        File.WriteAllText(Path.Combine(settings, "StageStarConditionData.bytes"), Stars);
-        string links = string.Concat(Enumerable.Range(1, 3).Select(i => "StageSectionData|starCondition" + i + "|StageStarConditionData|starConditionID\n" + i + "\n"));
-        File.WriteAllText(Path.Combine(settings, "DataRelative.bytes"), File.ReadAllText(Path.Combine(settings, "DataRelative.bytes")).TrimEnd('\n') + "\n" + links);
-        return root;
-    }
+        ["StageSectionData"] = "sectionID|sectionName|areaID|next|unlockSectionID|mapBonus|sectionBubbleTip|sectionIcon|mapAssetID|beforeMovieID|"
+            + "beforeMovieEasterEggID|beforeMovieEasterEgg2ID|afterMovieID|afterMovieEasterEggID|afterMovieEasterEgg2ID|useMapPath|enemyGroup1|"
+            + "enemyGroup2|enemyGroup3|suggestCP|energyCost|rewardID|chgToObjID|limitItemMax|limitRefresh|sweepRequireItemAmount|"
+            + "sweepRequireItem|sweepRewardID|bonusGroupExp|bonusExp|starCondition1|starCondition2|starCondition3|camera|bgm|sectionPassTip|"
+            + "sectionPassRoleRCMD|beneficial|adverse┤\n"
+            + "102000001|森林入口|NULL|NULL|NULL|NULL|0|1|Stage_Forest|-1|-1|-1|-1|-1|-1|1|NULL|NULL|NULL|100|6|NULL|0|5|0|0|NULL|0|10|10|"
+            + "NULL|NULL|NULL|NULL|A-Fight1|-1|-1|NULL|NULL┤\n",
+        ["StageStarConditionData"] = "starConditionID|conditionType|depiction|value┤\n1|1|通過關卡|0┤\n2|2|三名以上角色存活|3┤\n3|3|30秒內通過關卡|30┤\n",
+        // Its links: the shipped area, and the star conditions.
+        ["DataRelative"] = "StageSectionData|areaID|StageAreaData|areaID\n101000001\n" + string.Concat(Enumerable.Range(1, 3).Select(i => "StageSectionData|starCondition" + i + "|StageStarConditionData|starConditionID\n" + i + "\n")),
+    };
 
     // From the start's way in to the home, then as the first section's Ready button does (SectionReady_OB): the section
-    // chosen, the team screen called for a stage team. The home's backdrop is the section's map (a stand-in: the map
-    // with the battle starter and the team's stand), as after the last stage reached.
+    // chosen, the team screen called for a stage team, on the section's map (the home's backdrop).
     static void OnTheTeamScreen(Action<CharacterGrowth_Steam_UIView> test)
     {
-        string shipped = EngineHost.ResourcesRoot, root = ResourcesWithTheSection(shipped);
-        EngineHost.ResourcesRoot = root;
-        try
+        using (new RoleScreens(s_Section))
         {
-            using (new RoleScreens())
-            {
-                GameObject map = Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene;
-                map.name = "s001_01";
-                map.AddComponent<StartBattle>();
-                new GameObject("team_hero").transform.SetParent(map.transform);
-                Singleton<StageModule>.Ins.nowSection = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>(ExcelEnum.StageSectionData.sectionID, 102000001);
-                Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Team, ui => { }, eEditTeamType.PVE);
-                RoleScreens.Idle();
-                test(RoleScreens.Find<CharacterGrowth_Steam_UIView>());
-            }
-        }
-        finally
-        {
-            EngineHost.ResourcesRoot = shipped;
-            Directory.Delete(root, true);
+            Singleton<StageModule>.Ins.nowSection = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>(ExcelEnum.StageSectionData.sectionID, 102000001);
+            Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Team, ui => { }, eEditTeamType.PVE);
+            RoleScreens.Idle();
+            test(RoleScreens.Find<CharacterGrowth_Steam_UIView>());
         }
     }
 

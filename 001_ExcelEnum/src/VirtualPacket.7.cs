@@ -162,9 +162,7 @@ public partial class VirtualPacket : MonoBehaviour
         _loginRes.playerInitClass.token = "asddd";
         _loginRes.playerInitClass.playerID = 11;
         _loginRes.playerInitClass.name = "玩家名稱@";
-        // Level 5 in PlayerLevelData: the login's pieces (level 2) can be strengthened, as a piece stays below the
-        // player's level.
-        _loginRes.playerInitClass.playerExp = 1200;
+        _loginRes.playerInitClass.playerExp = 50;
         _loginRes.playerInitClass.icon =0;
         _loginRes.playerInitClass.vipExp = 1800;
         _loginRes.playerInitClass.fightingForce = 11111;
