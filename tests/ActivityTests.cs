@@ -5,11 +5,64 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J47: the activities hub's data: the energy feast (BBQ) broadcast with its meal mode, time windows and red dots, and
-// the home banners from the fake server, cached for ten minutes.
+// J47: the activities hub from the home's Food_Btn (CallSystem(ExtraEnergy)): its tabs and the energy feast (BBQ), a meal
+// answered by the project's fake server VirtualPacket; the feast broadcast with its meal mode, time windows and red
+// dots; the home banners from the fake server, cached for ten minutes.
 [Collection("engine")]
-public class ActivityTests
+public class ActivityTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    static int Energy { get { return Singleton<ItemModule>.Ins.GetItem(200000002).amount; } }
+
+    [Fact]
+    public void The_feast_tab_opens_from_the_home_and_a_meal_alone_grants_its_energy()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        // The hub with the feast's tab and sub view: a free meal alone, and the fake server's friends listed.
+        string hub = Player.Screen();
+        foreach (string shown in new[] { "ActivityMain_UIView (Activity_Main(Clone))", "BBQSystemMain_UIView (ActivityEat(Clone))",
+            "Text: 體力補給", "Free_Eat_Text: 免費開動", "Get_Text: 獲得30體力", "name_Text: 好友10" })
+            Assert.Contains(shown, hub);
+        int energy = Energy;
+
+        Player.Tap("Btn_Eat");
+        Assert.Equal(energy + 30, Energy);
+        Assert.Contains("chip_Text_NormalNum: x30", Player.Screen());
+    }
+
+    [Fact]
+    public void A_meal_with_friends_grants_the_menus_energy_and_each_friends_share_for_its_price()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, 200000002, 1000);
+        int diamonds = Singleton<ItemModule>.Ins.GetItem(200000001).amount;
+
+        // A friend's row takes a seat: the two diners' menu; invite-all fills the four seats: the five diners' menu.
+        Player.Tap("bg");
+        Assert.Contains("Eat_NumText: 10\n  Eat_Text: 開動\n  Get_Text: 獲得40體力", Player.Screen());
+        Player.Tap("Btn_invitation_on");
+        Assert.Contains("Eat_NumText: 40\n  Eat_Text: 開動\n  Get_Text: 獲得70體力", Player.Screen());
+
+        // The menu's 70 and 10 for each of the four friends, for 40 diamonds.
+        Player.Tap("Btn_Eat");
+        Assert.Equal(1000 + 110, Energy);
+        Assert.Equal(diamonds - 40, Singleton<ItemModule>.Ins.GetItem(200000001).amount);
+        Assert.Contains("chip_Text_NormalNum: x110", Player.Screen());
+    }
+
+    [Fact]
+    public void At_the_energy_cap_a_meal_is_refused_with_the_codes_message()
+    {
+        Home();
+        Player.Tap("Food_Btn");
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, 200000002, RPS_Const.ENERGYMAXVALUE);
+        Player.Tap("Btn_Eat");
+        Assert.Equal("體力已達上限100000，無法再獲得體力。", DialogText());
+        Assert.Equal(RPS_Const.ENERGYMAXVALUE, Energy);
+    }
     static NetWorkModule BootOnFakeServer()
     {
         SettingsTables.LoadOnFakeServer();
