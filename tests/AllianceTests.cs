@@ -3,88 +3,214 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// J22: the alliance: creating one (paid in diamonds), the alliance ranking, and the alliance battle (CoBattle) state
-// that the domain view shows; on the project's fake server VirtualPacket.
+// J22: the alliance from the home's alliance button, through the taps the start takes, on the project's fake server
+// VirtualPacket: the join page (the list, apply, search, quick join, create with its badge picker), the domain and its
+// pages (lobby with members, applicants, log and recruit settings; donation; rank board; mine pit); then the alliance
+// battle's state and a boss's joint-attack conditions that the battle rests on.
 [Collection("engine")]
-public class AllianceTests
+public class AllianceTests : IDisposable
 {
-    // Alliance settings 691000003/4: creating costs 300 of item 200000001 (diamonds). The texts of the buy-diamonds
-    // dialog.
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["AllianceData"] = "allianceDataID|value┤\n691000003|200000001┤\n691000004|300┤\n",
-        ["GameTextDialogSentence"] = "enumName|text┤\negametext.dialogsentence.msg_lv_not_enought_open|等級{0}開放┤\n"
-            + "egametext.dialogsentence.title_system|系統┤\n",
-        ["GameTextUIPhrase"] = "enumName|text┤\negametext.uiphrase.global.online|在線上#現在┤\n"
-            + "egametext.uiphrase.hinttip.tip_diamond_failure|鑽石不足┤\negametext.uiphrase.global.cancel_text|取消┤\n"
-            + "egametext.uiphrase.specialword.value|儲值┤\n",
-    };
+    public void Dispose() { Player.Stop(); }
 
-    static AllianceNetWorkModule BootOnFakeServer(int diamonds)
+    // The alliance opens at level 10 (SystemIDData row 8). The new player reaches it (4500 experience, PlayerLevelData)
+    // and asks, as the home does, which systems are open: the fake server names those the player's level has reached.
+    static void OpenTheAlliance()
     {
-        SettingsTables.LoadOnFakeServer(s_Tables);
-        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = diamonds });
-        return Singleton<AllianceNetWorkModule>.Ins;
+        Scene.Home();
+        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = RPS_Const.PLAYER_EXP_ID, itemAmount = 4500 });
+        Assert.Equal(10, Singleton<PlayerModule>.Ins.lv);
+        Scene.Await(listed => Singleton<SystemOpenModule>.Ins.InitOpenSysList(listed));
+        Player.Tap("Alliance_Btn");
     }
 
-    [Fact]
-    public void Creating_an_alliance_joins_it_and_takes_its_price_in_diamonds()
+    // ... and joins one at once (quick join): the domain.
+    static void JoinAnAlliance()
     {
-        AllianceNetWorkModule alliance = BootOnFakeServer(500);
-        AllianceNetWorkModule.CreateReq create = new AllianceNetWorkModule.CreateReq("Fox", 1);
-        bool created = false;
-        create.ResponseAction += () => created = true;
-        alliance.Request_CreateAlliance(create);
-        EngineHost.Run(FrameLimit, () => created);
-
-        Assert.True(created);
+        OpenTheAlliance();
+        Player.Tap("Btn_fast");
         Assert.True(Singleton<AllianceModule>.Ins.IsJoinAlliance);
-        Assert.Equal(200, Singleton<PlayerModule>.Ins.diamond.amount);
+    }
+
+    static int Count(string screen, string line)
+    {
+        return screen.Split('\n').Count(l => l.StartsWith("  " + line));
     }
 
     [Fact]
-    public void Without_the_diamonds_the_alliance_is_not_created_nothing_is_taken_and_the_buy_diamonds_dialog_opens()
+    public void A_player_with_no_alliance_sees_the_alliances_and_creates_one_with_a_name_a_badge_and_the_diamonds_it_costs()
     {
-        AllianceNetWorkModule alliance = BootOnFakeServer(299);
-        AllianceNetWorkModule.CreateReq create = new AllianceNetWorkModule.CreateReq("Fox", 1);
-        bool created = false;
-        create.ResponseAction += () => created = true;
-        alliance.Request_CreateAlliance(create);
-        Func<Text> content = () =>
-        {
-            Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-            return dialog == null ? null : dialog.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content");
-        };
-        EngineHost.Run(FrameLimit, () => content() != null && content().text != "");
+        OpenTheAlliance();
+        string screen = Player.Screen();
+        Assert.Contains("Alliance_SubUI_First (Alliance_SubUI_First(Clone))", screen);
+        Assert.True(Count(screen, "Text_AllianceName: 聯盟") > 1);
 
-        Assert.Equal("鑽石不足", content().text);
-        Assert.False(created);
+        // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, nothing sent.
+        Player.Tap("Btn_Create");
+        Assert.Contains("Text_Money: 300", Player.Screen());
+        Player.Tap("Btn_confirm");
+        Assert.Equal("請輸入聯盟名稱", SocialScreens.LastHint());
+        Player.Type("InputField_Name", "狐狸");
+        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 299 });
+        Player.Tap("Btn_confirm");
+        Assert.Equal("鑽石不足", DialogText());
+        Player.Tap("Btn_ok");
         Assert.False(Singleton<AllianceModule>.Ins.IsJoinAlliance);
         Assert.Equal(299, Singleton<PlayerModule>.Ins.diamond.amount);
+
+        // The badge picker lists AlliancebadgeData's badges; the one picked goes with the new alliance.
+        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 500 });
+        Player.Tap("Button_Browse");
+        Assert.Equal(2, Count(Player.Screen(), "buttons: badge_root"));
+        Player.Tap("badge_root");
+        Player.Tap("Confirm_btn");
+        Player.Tap("Btn_confirm");
+        screen = Player.Screen();
+        Assert.Contains("Alliance_SubUI_Domain (Alliance_SubUI(Clone))", screen);
+        Assert.Contains("Text_Name: 狐狸", screen);
+        Assert.Equal(200, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Equal(694000004, UnityEngine.Object.FindObjectOfType<Alliance_SubUI_Domain>().Badge.SettingID);
+    }
+
+    [Fact]
+    public void An_application_turns_its_button_to_cancel_an_empty_search_is_refused_and_the_quick_join_opens_the_domain()
+    {
+        OpenTheAlliance();
+        int applied = Count(Player.Screen(), "Text_Btn_cancel: 取消申請");
+        Player.Tap("Btn_apply");
+        Assert.Equal(applied + 1, Count(Player.Screen(), "Text_Btn_cancel: 取消申請"));
+
+        Player.Tap("Btn_search");
+        Player.Tap("Btn_Confirm");
+        Assert.Equal("請輸入關鍵字", SocialScreens.LastHint());
+        Player.Type("Bg_text", "聯盟");
+        Player.Tap("Btn_Confirm");
+        Assert.True(Count(Player.Screen(), "Text_AllianceName: 聯盟") > 1);
+
+        Player.Tap("Btn_join");
+        Player.Tap("Btn_fast");
+        string screen = Player.Screen();
+        Assert.Contains("Text_Name: 我的聯盟", screen);
+        Assert.Contains("Text_Num: 20/30", screen);
+        Assert.True(Singleton<AllianceModule>.Ins.IsJoinAlliance);
+    }
+
+    [Fact]
+    public void The_lobby_shows_the_members_a_members_detail_the_applicants_to_agree_the_log_and_the_recruit_settings()
+    {
+        JoinAnAlliance();
+        Player.Tap("Btn_lobby");
+        Assert.Contains("Text_alliancename: 我的聯盟", Player.Screen());
+        // The player leads it; the other members stay, so it can't be dismissed.
+        Player.Tap("Btn_Dismiss");
+        Assert.Equal("聯盟還有其他成員，不能解散", DialogText());
+        Player.Tap("Btn_confirm");
+
+        Player.Tap("Btn_Member");
+        Assert.True(Count(Player.Screen(), "Txt_Name: 聯盟成員") > 1);
+        Player.Tap("box");
+        string screen = Player.Screen();
+        Assert.Contains("Text_position_Title: 職位", screen);
+        Assert.Contains("buttons: Close_Btn, Btn_Promotion, Btn_out", screen);
+        Player.Tap("Close_Btn");
+
+        Player.Tap("Btn_Examine");
+        Assert.True(Count(Player.Screen(), "Txt_Name: 審核玩家") > 1);
+        Player.Tap("Agree_BTN");
+        Assert.Contains("Tex_memberNum: 21", Player.Screen());
+
+        // The log: each line a time and the AllianceLogData sentence filled in.
+        Player.Tap("Btn_Log");
+        string[] log = Player.Screen().Split('\n').Where(l => l.StartsWith("  Text_Log: ")).ToArray();
+        Assert.True(log.Length > 1);
+        Assert.All(log, l => Assert.Matches(@"^  Text_Log: \d\d:\d\d \[玩家\d+\]", l));
+
+        // Recruit settings: the lowest level is the alliance's own (10); confirmed, the window closes.
+        Player.Tap("Btn_BaseInfo");
+        Player.Tap("Btn_setup");
+        Player.Tap("plus_btn");
+        Assert.Contains("Text_number: 10", Player.Screen());
+        Player.Tap("Confirm_btn");
+        Assert.DoesNotContain("Alliance_SubUI_Recruit", Player.Screen());
+        Assert.Equal(10, UnityEngine.Object.FindObjectOfType<Alliance_SubUI_Domain>().RecruitReq.LimitLv);
+    }
+
+    [Fact]
+    public void A_donation_pays_its_price_gives_alliance_coins_and_experience_until_the_days_donations_are_used()
+    {
+        JoinAnAlliance();
+        Player.Tap("Btn_donate");
+        string screen = Player.Screen();
+        Assert.Equal(2, Count(screen, "buttons: Btn_contribution"));
+        Assert.Contains("Txt_DonateCount: 今日捐獻次數 2/5", screen);
+        Assert.Contains("Txt_Exp: 15000/40000", screen);
+
+        // The large donation (AllianceDonateData 2): 100 diamonds for 1000 experience and 100 alliance coins.
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount, coins = Singleton<ItemModule>.Ins.GetItem(200000019).amount;
+        Player.Tap("Btn_contribution");
+        screen = Player.Screen();
+        Assert.Contains("Global_CongratulationGet_UIView", screen);
+        Assert.Contains("Txt_DonateCount: 今日捐獻次數 1/5", screen);
+        Assert.Contains("Txt_Exp: 16000/40000", screen);
+        Assert.Equal(diamonds - 100, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Equal(coins + 100, Singleton<ItemModule>.Ins.GetItem(200000019).amount);
+
+        Player.Tap("black");
+        Player.Tap("Btn_contribution");
+        Player.Tap("black");
+        Player.Tap("Btn_contribution");
+        Assert.Equal("今日捐獻次數已用完", SocialScreens.LastHint());
+        Assert.Equal(diamonds - 200, Singleton<PlayerModule>.Ins.diamond.amount);
+    }
+
+    [Fact]
+    public void The_rank_board_ranks_the_members_by_donation_and_the_alliances()
+    {
+        JoinAnAlliance();
+        Player.Tap("Btn_rank");
+        string screen = Player.Screen();
+        Assert.Contains("Text_Value2: 累計貢獻", screen);
+        Assert.True(Count(screen, "Text_PlayerName: 聯盟成員") > 1);
+
+        Player.Tap("Btn_Toggle2");
+        screen = Player.Screen();
+        Assert.Contains("Text_Value2: 聯盟經驗", screen);
+        Assert.True(Count(screen, "Text_PlayerName: Virtual-天 聯盟") > 1);
+    }
+
+    [Fact]
+    public void The_mine_pit_takes_the_player_once_counts_the_digs_and_sends_an_invitation()
+    {
+        JoinAnAlliance();
+        Player.Tap("Btn_pit");
+        Assert.Contains("Text_Number: 剩餘挖礦次數 2/3", Player.Screen());
+
+        Player.Tap("myself");
+        string screen = Player.Screen();
+        Assert.Contains("Text_Number: 剩餘挖礦次數 1/3", screen);
+        Assert.Contains("Text: " + Singleton<PlayerModule>.Ins.Name, screen);
+        Assert.Matches(@"Text_Time: 00:\d\d:\d\d", screen);
+        Player.Tap("friend_1");
+        Assert.Equal("你已經在挖礦了", SocialScreens.LastHint());
+
+        Player.Tap("Btn_invite");
+        Assert.Equal("已在聯盟頻道發出邀請", SocialScreens.LastHint());
     }
 
     [Fact]
     public void The_alliance_battle_state_is_kept_for_the_domain_view_and_a_battle_not_yet_started_is_not_running()
     {
-        BootOnFakeServer(0);
+        SettingsTables.LoadOnFakeServer();
         CoBattleModule coBattle = Singleton<CoBattleModule>.Ins;
-        bool checkedState = false;
-        Singleton<CoBattleNetWorkModule>.Ins.RequestCheckAllianceBattleState(() => checkedState = true);
-        EngineHost.Run(FrameLimit, () => checkedState);
-
-        Assert.True(checkedState);
+        Scene.Await(checkedState => Singleton<CoBattleNetWorkModule>.Ins.RequestCheckAllianceBattleState(checkedState));
         AllianceBattleState state = Assert.Single(coBattle.m_AllianceBattleStateList);
         Assert.Equal(610000001, state.bossId);
         Assert.Equal(0, state.bossState);
         Assert.False(coBattle.GetAllianceCoBattleState());
 
         // Asked again: the list is replaced, not added to.
-        checkedState = false;
-        Singleton<CoBattleNetWorkModule>.Ins.RequestCheckAllianceBattleState(() => checkedState = true);
-        EngineHost.Run(FrameLimit, () => checkedState);
+        Scene.Await(checkedState => Singleton<CoBattleNetWorkModule>.Ins.RequestCheckAllianceBattleState(checkedState));
         Assert.Single(coBattle.m_AllianceBattleStateList);
     }
 

@@ -202,7 +202,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 
 
 		public void OnSettingLayout( BadgeInfo iBadge) {
-			if( this.gameObject.activeSelf) {
+			if( !this.gameObject.activeSelf) {
 				this.gameObject.SetActive( true);
 			}
 

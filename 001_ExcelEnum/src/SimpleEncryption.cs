@@ -6,7 +6,8 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Keeps important values (levels, counts, battle values) masked in memory: each value is stored as
 /// its bytes XOR a random key of this instance. Add sets a key's value whether or not the key is
-/// already there; reading a key that was never set throws, as a dictionary does.
+/// already there; reading a key that was never set gives the value type's default (the alliance domain reads its rank
+/// before anything sets it).
 /// </summary>
 public class SimpleEncryption<TKey, TValue> where TValue : unmanaged
 {
@@ -30,7 +31,7 @@ public class SimpleEncryption<TKey, TValue> where TValue : unmanaged
 
     public TValue this[TKey iKey]
     {
-        get { return Decrypt(m_Values[iKey]); }
+        get { byte[] tBytes; return m_Values.TryGetValue(iKey, out tBytes) ? Decrypt(tBytes) : default(TValue); }
         set { m_Values[iKey] = Encrypt(value); }
     }
 

@@ -87,8 +87,10 @@ public partial class VirtualPacket : MonoBehaviour
 	{
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		GetOpenSystemIDRes _getOpenSystemIDRes = new GetOpenSystemIDRes();
-		// The client is told these three system IDs are already open.
+		// The client is told these three system IDs are already open, and those whose level the player has reached.
 		_getOpenSystemIDRes.SystemID.AddRange(new List<int>() { 9, 15, 42 });
+		foreach (SystemIDData _system in Singleton<SettingsModule>.Ins.GetSettingsData<SystemIDData>())
+			if (_system.systemUnlockPlayerLv > 0 && _system.systemUnlockPlayerLv <= Singleton<PlayerModule>.Ins.lv) _getOpenSystemIDRes.SystemID.Add(_system.systemID);
 		_rootPacket.GetOpenSystemIDRes = _getOpenSystemIDRes;
 
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

@@ -351,6 +351,9 @@ public partial class VirtualPacket : MonoBehaviour
     #endregion
     #endregion
     #region 聯盟
+    // The player's alliance as the lobby reports it: a created alliance's name and badge replace these.
+    string m_allianceName = "我的聯盟";
+    int m_allianceIcon = 694000004;
     #region Get_CreateAllianceRes
     IEnumerator Get_CreateAllianceRes(params object[] iObjs)
     {
@@ -371,6 +374,8 @@ public partial class VirtualPacket : MonoBehaviour
             // amount spent.
             _objClass.itemList.Add(new ItemClass { itemID = 200000001, itemAmount = _nowDiamond-_cost,itemSid = 0});
             _createAllianceRes.nowDiamond.Add(_objClass);
+            m_allianceName = _rootPacket.CreateAlliancePacket.name;
+            m_allianceIcon = _rootPacket.CreateAlliancePacket.icon;
         }
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -463,9 +468,9 @@ public partial class VirtualPacket : MonoBehaviour
 
         _allianceHomeRes.myAlliance = new AllianceClass
         {
-            name = "我的聯盟",
+            name = m_allianceName,
             leaderName = "金正恩",
-            icon = 694000004,
+            icon = m_allianceIcon,
             leaderPlayerID = Singleton<PlayerModule>.Ins.playerID,
             allianceSid = UnityEngine.Random.Range(1, 1000),
             level = 5,
@@ -564,7 +569,8 @@ public partial class VirtualPacket : MonoBehaviour
                 create_date = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime + new System.TimeSpan(Random.Range(0, 3), Random.Range(0, 24), Random.Range(0, 60), Random.Range(0, 60)))
             };
             // Which extra fields are filled depends on the type. Types 1/2 get an amount in
-            // content, 4/5 a target name, 6 both, 7 content only, and type 3 gets neither.
+            // content, 4/5 a target name, 6 both, 7 content only, and type 3 gets neither. The client reads a type 6's
+            // content and a type 7's as numbers.
             if (_ary_Logs[i].type == 692000001 || _ary_Logs[i].type == 692000002)
                 _ary_Logs[i].content = Random.Range(100, 5000).ToString();
             else if (_ary_Logs[i].type == 692000004 || _ary_Logs[i].type == 692000005)
@@ -572,9 +578,9 @@ public partial class VirtualPacket : MonoBehaviour
             else if (_ary_Logs[i].type == 692000006)
             {
                 _ary_Logs[i].targetName = "[指定玩家]";
-                _ary_Logs[i].content = "[副團長/成員]";
+                _ary_Logs[i].content = Random.Range(0, 2).ToString(); // the position given: 0 leader, else second leader
             }
-            else if (_ary_Logs[i].type == 692000007) _ary_Logs[i].content = "[寶箱名稱]";
+            else if (_ary_Logs[i].type == 692000007) _ary_Logs[i].content = "695000001"; // the box sent (AllianceBoxData)
         }
 
         _allianceLogRes.allianceLogList.AddRange(_ary_Logs);
