@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset.
 // A frame (Step): time advances; loads begun in an earlier frame complete; Start for behaviours that have not
-// started; FixedUpdate; due Invokes; Update; coroutines waiting for null, WaitForSeconds, an AsyncOperation;
-// LateUpdate; coroutines waiting for WaitForEndOfFrame; then Destroy calls whose delay has passed.
+// started; FixedUpdate; the trigger checks (Physics); due Invokes; Update; coroutines waiting for null, WaitForSeconds, an AsyncOperation;
+// the played animation clips (their events); LateUpdate; coroutines waiting for WaitForEndOfFrame; then Destroy calls
+// whose delay has passed.
 // Messages (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) are found by reflection
 // on the behaviour's own and inherited methods, public or not; an exception in one is logged and the loop goes on.
 using System;
@@ -25,6 +26,7 @@ namespace UnityEngine
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
         static readonly List<PendingAsync> s_Async = new List<PendingAsync>();
+        static readonly List<Animator> s_Animators = new List<Animator>();
         static bool s_InEndOfFrame;
 
         class InvokeEntry { public MonoBehaviour owner; public string name; public float due, rate; public int frame; }
@@ -54,11 +56,15 @@ namespace UnityEngine
             }
 
             SendToStarted(Message.FixedUpdate);
+            Physics.Simulate();
             RunInvokes();
             SendToStarted(Message.Update);
 
             foreach (Coroutine c in s_Coroutines.ToArray())
                 if (!c.m_Done && Ready(c)) Advance(c);
+
+            foreach (Animator a in s_Animators.ToArray())
+                if (a.m_Destroyed || !a.Advance(Time.deltaTime)) s_Animators.Remove(a);
 
             SendToStarted(Message.LateUpdate);
 
@@ -106,6 +112,8 @@ namespace UnityEngine
             s_Invokes.Clear();
             s_Destroys.Clear();
             s_Async.Clear();
+            s_Animators.Clear();
+            Physics.Reset();
             s_InEndOfFrame = false;
             Frame = 0;
             Time.Reset();
@@ -189,6 +197,24 @@ namespace UnityEngine
             return true;
         }
 
+        // An animation event: the behaviour's method of that name, given the parameter its one parameter takes.
+        internal static void SendAnimationEvent(MonoBehaviour b, AnimationEvent e)
+        {
+            MethodInfo m = NamedMethod(b.GetType(), e.functionName);
+            if (m == null) return;
+            ParameterInfo[] ps = m.GetParameters();
+            Type p = ps.Length == 0 ? null : ps[0].ParameterType;
+            object value = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter
+                : p == typeof(string) ? e.stringParameter : p == typeof(AnimationEvent) ? (object)e : null;
+            CallNamed(b, m, value);
+        }
+
+        // A clip began to play on the Animator: it runs in the frame loop until its events have fired.
+        internal static void Animate(Animator a)
+        {
+            if (!a.m_GameObject.m_IsAsset && !s_Animators.Contains(a)) s_Animators.Add(a);
+        }
+
         internal static IEnumerator CallForRoutine(MonoBehaviour b, string methodName, object value)
         {
             MethodInfo m = NamedMethod(b.GetType(), methodName);
@@ -244,6 +270,8 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
+            if (c is Collider col && !c.m_GameObject.m_IsAsset) Physics.Add(col);
+            if (c is Animator an && !c.m_GameObject.m_IsAsset && c.m_GameObject.activeInHierarchy) an.PlayDefaultState();
             if (!(c is MonoBehaviour b) || c.m_GameObject.m_IsAsset) return;
             s_Behaviours.Add(b);
             Refresh(b);
@@ -284,6 +312,7 @@ namespace UnityEngine
                 bool active = g.activeInHierarchy;
                 foreach (Component c in g.m_Components.ToArray())
                 {
+                    if (c is Animator an && active) an.PlayDefaultState();
                     if (!(c is MonoBehaviour b)) continue;
                     Refresh(b);
                     if (!active) StopCoroutines(b, x => true);

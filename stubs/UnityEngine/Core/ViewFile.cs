@@ -7,9 +7,12 @@
 // - components are named by their simple type name and looked up among all loaded assemblies (UnityEngine first,
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
+// - a path may end with the object's tag in brackets: `Pivot/MainCamera [MainCamera]: Camera`.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
-//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
+//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums; vectors
+//   and colours as numbers split by ',', e.g. `Transform(m_LocalPosition=0,0,5)`; an asset field, such as an Animator's
+//   m_Controller, by its Resources path, e.g. `Animator(m_Controller=Battle/hero_blank)`).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
 //   `StoryTextManager(m_Group_TxtFrame=@Frame; m_lanrerel_TxtFrame=@Frame/Dialog|@Frame/Narration)` - the field gets
 //   that object's GameObject, Transform or component of the field's type; an array or List<T> field takes several
@@ -34,6 +37,7 @@ namespace UnityEngine
         internal static GameObject Build(string file)
         {
             List<KeyValuePair<string, string[]>> lines = new List<KeyValuePair<string, string[]>>();
+            List<string> tags = new List<string>();
             bool rect = false;
             int lineNo = 0;
             foreach (string raw in File.ReadAllLines(file))
@@ -43,6 +47,13 @@ namespace UnityEngine
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 int colon = line.IndexOf(':');
                 string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                string tag = null;
+                int bracket = path.IndexOf('[');
+                if (bracket > 0 && path.EndsWith("]"))
+                {
+                    tag = path.Substring(bracket + 1, path.Length - bracket - 2);
+                    path = path.Substring(0, bracket).Trim();
+                }
                 List<string> comps = new List<string>();
                 if (colon >= 0)
                         foreach (string c in SplitComponents(line.Substring(colon + 1)))
@@ -52,12 +63,14 @@ namespace UnityEngine
                     if (ResolveType(TypeName(c)) == null)
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
+                tags.Add(tag);
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
             List<Action> refs = new List<Action>();
-            foreach (KeyValuePair<string, string[]> l in lines)
+            for (int n = 0; n < lines.Count; n++)
             {
+                KeyValuePair<string, string[]> l = lines[n];
                 GameObject go = root;
                 if (l.Key != ".")
                     foreach (string part in l.Key.Split('/'))
@@ -66,6 +79,7 @@ namespace UnityEngine
                         Transform ch = go.transform.Find(part);
                         go = (object)ch != null ? ch.m_GameObject : NewObject(part, go, rect);
                     }
+                if (tags[n] != null) go.tag = tags[n];
                 foreach (string c in l.Value)
                 {
                     Type t = ResolveType(TypeName(c));
@@ -76,16 +90,41 @@ namespace UnityEngine
                     {
                         string[] kv = pair.Split(new[] { '=' }, 2);
                         if (kv.Length < 2) continue;
-                        FieldInfo f = t.GetField(kv[0].Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                        FieldInfo f = null;
+                        for (Type b = t; f == null && b != null; b = b.BaseType)
+                            f = b.GetField(kv[0].Trim(), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                         if (f == null) throw new InvalidDataException(file + ": " + t.Name + " has no field '" + kv[0].Trim() + "'");
                         string v = kv[1].Trim();
                         if (v.StartsWith("@")) { Component owner = comp; refs.Add(() => f.SetValue(owner, Reference(root, f.FieldType, v, file))); continue; }
-                        f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(comp, Value(f.FieldType, v, file));
                     }
                 }
             }
             foreach (Action set in refs) set();
             return root;
+        }
+
+        // A plain value: an enum member, numbers split by ',' for a vector or colour, a Resources path for an asset.
+        static object Value(Type type, string v, string file)
+        {
+            if (type.IsEnum) return Enum.Parse(type, v);
+            if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Color))
+            {
+                string[] p = v.Split(',');
+                float[] n = new float[4];
+                for (int i = 0; i < p.Length && i < 4; i++) n[i] = float.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture);
+                if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+                if (type == typeof(Vector3)) return new Vector3(n[0], n[1], n[2]);
+                if (type == typeof(Vector4)) return new Vector4(n[0], n[1], n[2], n[3]);
+                return new Color(n[0], n[1], n[2], p.Length > 3 ? n[3] : 1f);
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                Object asset = Resources.Load(v, type);
+                if ((object)asset == null) throw new InvalidDataException(file + ": no " + type.Name + " at Resources path '" + v + "'");
+                return asset;
+            }
+            return Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // "@path" (or "@a|@b" for an array or List<T> field) -> the objects at those paths, as the field's type wants them.

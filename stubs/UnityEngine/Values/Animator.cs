@@ -1,5 +1,8 @@
-// Stand-in for the Unity engine: Animator (holds its parameters and the state last played; no pose is computed),
-// AnimatorStateInfo, AnimatorClipInfo, RuntimeAnimatorController, AnimationClip, legacy Animation, AnimationState, AnimationCurve.
+// Stand-in for the Unity engine: Animator (holds its parameters and the state last played; no pose is computed; the
+// played state's clip runs on the frame clock at the Animator's speed and fires its animation events, as the engine
+// does after Update), AnimatorStateInfo, AnimatorClipInfo, RuntimeAnimatorController (a "<name>.controller" file under
+// Resources: a clip a line, "name length [time:function[:parameter] ...]", e.g. "Attack 1.2 0.4:SkillEffectCheckPoint"),
+// AnimationClip, AnimationEvent, legacy Animation, AnimationState, AnimationCurve.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -17,11 +20,47 @@ namespace UnityEngine
     public class AnimationEvent
     {
         public string functionName { get; set; }
+        public float time { get; set; }
+        public int intParameter { get; set; }
+        public float floatParameter { get; set; }
+        public string stringParameter { get; set; }
     }
 
     public class RuntimeAnimatorController : Object
     {
         public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+
+        // The clips of a .controller file (see the top of this file).
+        internal static RuntimeAnimatorController Parse(string name, string[] lines)
+        {
+            List<AnimationClip> clips = new List<AnimationClip>();
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] parts = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                AnimationClip clip = new AnimationClip { name = parts[0], length = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) };
+                List<AnimationEvent> events = new List<AnimationEvent>();
+                for (int i = 2; i < parts.Length; i++)
+                {
+                    string[] e = parts[i].Split(new[] { ':' }, 3);
+                    AnimationEvent ev = new AnimationEvent { time = float.Parse(e[0], System.Globalization.CultureInfo.InvariantCulture), functionName = e[1] };
+                    if (e.Length > 2)
+                    {
+                        ev.stringParameter = e[2];
+                        int n;
+                        float f;
+                        if (int.TryParse(e[2], out n)) ev.intParameter = n;
+                        if (float.TryParse(e[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) ev.floatParameter = f;
+                    }
+                    events.Add(ev);
+                }
+                events.Sort((a, b) => a.time.CompareTo(b.time));
+                clip.events = events.ToArray();
+                clips.Add(clip);
+            }
+            return new RuntimeAnimatorController { name = name, animationClips = clips.ToArray() };
+        }
     }
 
     public struct AnimatorClipInfo
@@ -49,7 +88,28 @@ namespace UnityEngine
         readonly Dictionary<int, string> m_StateName = new Dictionary<int, string>();
         readonly Dictionary<int, float> m_StateStart = new Dictionary<int, float>();
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        // The controller the prefab names (a view file gives its Resources path).
+        RuntimeAnimatorController m_Controller;
+        // Layer 0's clip as played on the frame clock: the seconds played, and the clip's events fired so far.
+        [NonSerialized] AnimationClip m_Playing;
+        [NonSerialized] float m_Played;
+        [NonSerialized] int m_Fired;
+
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return m_Controller; }
+            set
+            {
+                m_Controller = value;
+                if ((object)m_GameObject != null && !m_GameObject.m_IsAsset && m_GameObject.activeInHierarchy) PlayDefaultState();
+            }
+        }
+
+        // As the engine does when the object becomes active: the controller's first clip (its default state) plays.
+        internal void PlayDefaultState()
+        {
+            if (m_Controller != null && m_Controller.animationClips.Length > 0) Play(m_Controller.animationClips[0].name, 0, 0f);
+        }
         public float speed { get; set; } = 1f;
         public int layerCount { get { return 1; } }
 
@@ -74,6 +134,30 @@ namespace UnityEngine
             AnimationClip clip = FindClip(stateName);
             if (normalizedTime > 0f && clip != null) start -= normalizedTime * clip.length;
             m_StateStart[l] = start;
+            if (l != 0) return;
+            m_Playing = clip;
+            m_Played = normalizedTime > 0f && clip != null ? normalizedTime * clip.length : 0f;
+            m_Fired = 0;
+            if (clip != null)
+                while (m_Fired < clip.events.Length && clip.events[m_Fired].time < m_Played) m_Fired++;
+            EngineHost.Animate(this);
+        }
+
+        // One frame of the played clip: its events that fall due fire on the object's behaviours (the method takes the
+        // event's int, float, string parameter or the event itself). Returns false once the clip has nothing left to fire.
+        internal bool Advance(float deltaTime)
+        {
+            AnimationClip clip = m_Playing;
+            if (clip == null || m_Fired >= clip.events.Length) return false;
+            if (!isActiveAndEnabled) return true;
+            m_Played += deltaTime * speed;
+            while (m_Playing == clip && m_Fired < clip.events.Length && clip.events[m_Fired].time <= m_Played)
+            {
+                AnimationEvent e = clip.events[m_Fired++];
+                foreach (Component c in m_GameObject.m_Components.ToArray())
+                    if (c is MonoBehaviour mb && !mb.m_Destroyed) EngineHost.SendAnimationEvent(mb, e);
+            }
+            return true;
         }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName, -1); }
