@@ -2256,7 +2256,7 @@ public class BattleCenter : DataModuleBase
             }
 
             //打開Battle Main UI
-            SendMsgToUI(eBattleShowEventType.ShowFlowTip, BattleFlowTipType.GameStart);
+            OpenBattleUI(() => SendMsgToUI(eBattleShowEventType.ShowFlowTip, BattleFlowTipType.GameStart));
 
             // Started by name, so DelayToChangeArea can be stopped by name.
             StartCoroutine("DelayToChangeArea");
@@ -2351,6 +2351,22 @@ public class BattleCenter : DataModuleBase
 
             Singleton<BroadcastResNetWorkModule>.Ins.IsShowBroadcast = false;
         }
+    }
+
+    /// <summary>
+    /// Opens the HUD of this battle type from the prefab preloaded with the battle; once it is on
+    /// the stack the battle's messages reach it.
+    /// </summary>
+    void OpenBattleUI(Action iCallBack)
+    {
+        Action<Battle_BaseUIView> tLoaded = (iUI) => { IsLoadBattleUI = true; iCallBack(); };
+        UIPrefabCreatorModule tCreator = Singleton<UIPrefabCreatorModule>.Ins;
+        if (mThisBattleType == eBattleType.PVE) tCreator.CreateUI_OnStack<Battle_PVEUIView>(PVE_UI, tLoaded);
+        else if (mThisBattleType == eBattleType.PVP || mThisBattleType == eBattleType.WuDouPVP) tCreator.CreateUI_OnStack<Battle_PVPUIView>(PVP_UI, tLoaded);
+        else if (IsGlobalFight) tCreator.CreateUI_OnStack<Battle_Global_UIVIew_CBT2>(Global_Battle_UI, tLoaded);
+        else if (mThisBattleType == eBattleType.Experiment) tCreator.CreateUI_OnStack<Battle_ExperimentUIView>(Experiment_UI, tLoaded);
+        else if (mThisBattleType == eBattleType.YiMoBattle) tCreator.CreateUI_OnStack<Battle_YimoUIView>(YimoBattle_UI, tLoaded);
+        else if (mThisBattleType == eBattleType.NewCoBattle) tCreator.CreateUI_OnStack<Battle_CoBattleUIView>(CoBattle_UI, tLoaded);
     }
 
     IEnumerator DelayToChangeArea()

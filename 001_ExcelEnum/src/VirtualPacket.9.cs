@@ -35,12 +35,16 @@ public partial class VirtualPacket : MonoBehaviour
         _netWorkModule.OnReceive_Virtual_RootPacket( _rootPacket );
     }
 
+    // The section whose fight the fake server let start last: a win brings its rewards.
+    int m_fightingSectionID;
+
     //===============================================================================
     //  FightingResponse Offline Test
     //===============================================================================
     IEnumerator Get_FightingResponseRes( object[] iObjs )
     {
         RootPacket _rootPacket = GetDefault_RootPacket( iObjs[0] );
+        m_fightingSectionID = _rootPacket.FightingRequestPacket.sectionID;
         //---------
         FightingResponseRes _fightingResponseRes = new FightingResponseRes();
         _fightingResponseRes.errorCode = 0;
@@ -66,9 +70,15 @@ public partial class VirtualPacket : MonoBehaviour
         //---------
         FightingResultRes _fightingResultRes = new FightingResultRes();
         _fightingResultRes.errorCode = 0;
-        // One role ID is reported as a repeat. It matches the second role handed out in the
-        // fighting response.
-        _fightingResultRes.repeatRoleID.Add( 130000200 );
+        // A win brings the section's rewards, each item as its new held amount.
+        StageSectionData _section = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>( ExcelEnum.StageSectionData.sectionID, m_fightingSectionID );
+        if( _rootPacket.FightingResultPacket.winLose == 1 && _section != null )
+        {
+            GetObjClass _reward = RPSUtility.Convert.ToGetObjClass( _section.rewardID );
+            foreach( ItemClass _item in _reward.itemList )
+                _item.itemAmount += Singleton<ItemModule>.Ins.GetItem( _item.itemID ).amount;
+            _fightingResultRes.rewardList.Add( _reward );
+        }
         //扣除體力
         _fightingResultRes.costList.Add(new GetObjClass() );
         // As with the refresh cost, this is the remaining balance of item 200000002 after taking

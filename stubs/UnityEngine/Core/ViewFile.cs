@@ -2,7 +2,7 @@
 //
 // View file format: plain text, one line per object of the prefab:
 //     path: Component1, Component2
-// - path is relative to the prefab root, with '/' between names; "." is the root itself (named after the file);
+// - path is relative to the prefab root (a space before the colon is part of the last name), with '/' between names; "." is the root itself (named after the file);
 //   parents that have no line of their own are created implicitly; children keep the order of the lines.
 // - components are named by their simple type name and looked up among all loaded assemblies (UnityEngine first,
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
@@ -46,7 +46,8 @@ namespace UnityEngine
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 int colon = line.IndexOf(':');
-                string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                // A space just before the colon belongs to the name (names may end with one).
+                string path = colon < 0 ? line : line.Substring(0, colon).TrimStart();
                 string tag = null;
                 int bracket = path.IndexOf('[');
                 if (bracket > 0 && path.EndsWith("]"))
