@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset.
+// Stand-in for the Unity engine: the player loop. The one entry for a host (start program, tests): EngineHost.Step/Run/Reset,
+// and PressKey for the player's keys.
 // A frame (Step): time advances; loads begun in an earlier frame complete; Start for behaviours that have not
 // started; FixedUpdate; the trigger checks (Physics); due Invokes; Update; coroutines waiting for null, WaitForSeconds, an AsyncOperation;
 // the played animation clips (their events); LateUpdate; coroutines waiting for WaitForEndOfFrame; then Destroy calls
@@ -98,6 +99,9 @@ namespace UnityEngine
             return n;
         }
 
+        // The host presses a key (the Android back key is Escape): down during the next frame, up during the one after.
+        public static void PressKey(KeyCode key) { Input.Press(key); }
+
         public static void Reset()
         {
             foreach (GameObject go in s_Objects.ToArray())
@@ -116,6 +120,7 @@ namespace UnityEngine
             Physics.Reset();
             s_InEndOfFrame = false;
             Frame = 0;
+            Input.Release();
             Time.Reset();
             SceneManager.ResetScenes();
             Resources.ClearCache();

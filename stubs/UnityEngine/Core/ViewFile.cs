@@ -9,10 +9,12 @@
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a path may end with the object's tag in brackets: `Pivot/MainCamera [MainCamera]: Camera`.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - a path starting with '!' marks its object as saved inactive in the prefab (`!Panel_Confirm: Image`).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
-//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums; vectors
-//   and colours as numbers split by ',', e.g. `Transform(m_LocalPosition=0,0,5)`; an asset field, such as an Animator's
-//   m_Controller, by its Resources path, e.g. `Animator(m_Controller=Battle/hero_blank)`).
+//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums, an
+//   array of them split by '|': `splashTimeList=2|2`; vectors and colours as numbers split by ',', e.g.
+//   `Transform(m_LocalPosition=0,0,5)`; an asset field, such as an Animator's m_Controller, by its Resources path,
+//   e.g. `Animator(m_Controller=Battle/hero_blank)`).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
 //   `StoryTextManager(m_Group_TxtFrame=@Frame; m_lanrerel_TxtFrame=@Frame/Dialog|@Frame/Narration)` - the field gets
 //   that object's GameObject, Transform or component of the field's type; an array or List<T> field takes several
@@ -40,6 +42,7 @@ namespace UnityEngine
             List<string> tags = new List<string>();
             bool rect = false;
             int lineNo = 0;
+            List<string> inactive = new List<string>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 lineNo++;
@@ -65,6 +68,7 @@ namespace UnityEngine
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
                 tags.Add(tag);
+                if (path.StartsWith("!")) inactive.Add(path.Substring(1).TrimStart());
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
@@ -73,8 +77,8 @@ namespace UnityEngine
             {
                 KeyValuePair<string, string[]> l = lines[n];
                 GameObject go = root;
-                if (l.Key != ".")
-                    foreach (string part in l.Key.Split('/'))
+                if (l.Key.TrimStart('!') != ".")
+                    foreach (string part in l.Key.TrimStart('!').Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
                         Transform ch = go.transform.Find(part);
@@ -102,12 +106,21 @@ namespace UnityEngine
                 }
             }
             foreach (Action set in refs) set();
+            foreach (string path in inactive) (path == "." ? root : root.transform.Find(path).m_GameObject).m_ActiveSelf = false;
             return root;
         }
 
-        // A plain value: an enum member, numbers split by ',' for a vector or colour, a Resources path for an asset.
+        // A plain value: an enum member, numbers split by ',' for a vector or colour, a Resources path for an asset,
+        // or an array of them split by '|'.
         static object Value(Type type, string v, string file)
         {
+            if (type.IsArray)
+            {
+                string[] parts = v.Split('|');
+                Array values = Array.CreateInstance(type.GetElementType(), parts.Length);
+                for (int i = 0; i < parts.Length; i++) values.SetValue(Value(type.GetElementType(), parts[i].Trim(), file), i);
+                return values;
+            }
             if (type.IsEnum) return Enum.Parse(type, v);
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Color))
             {
