@@ -1627,12 +1627,7 @@ public class BattleFormula
 					while (enumerator2.MoveNext())
 					{
 						TimeToEffect current2 = enumerator2.Current;
-						// Only entries whose key is Awake are collected. Entries of other keys add
-						// nothing to the list.
-						if (current == eSkillEffectTypeData.Awake)
-						{
-							list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
-						}
+						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}

@@ -50,6 +50,8 @@ namespace UnityEngine
                 if (ext == ".view") continue;
                 if (ext == ".mixer" && type.IsAssignableFrom(typeof(Audio.AudioMixer)))
                     return Cached(f, typeof(Audio.AudioMixer), () => new Audio.AudioMixer(Path.GetFileNameWithoutExtension(f), File.ReadAllLines(f)));
+                if (ext == ".asset" && (type.IsAssignableFrom(typeof(ScriptableObject)) || typeof(ScriptableObject).IsAssignableFrom(type)))
+                    return Cached(f, typeof(ScriptableObject), () => ScriptableObject.Read(f));
                 if (ext == ".controller" && type.IsAssignableFrom(typeof(RuntimeAnimatorController)))
                     return Cached(f, typeof(RuntimeAnimatorController), () => RuntimeAnimatorController.Parse(Path.GetFileNameWithoutExtension(f), File.ReadAllLines(f)));
                 Type assetType = type;
