@@ -59,6 +59,12 @@ public class SkipStoryBtn_UIComp : SubUIBase
             GetGameText(eGameText.UIPhrase.StoryUI.skip);
     }
 
+    // The countdown starts whenever the button shows (the story view hides it until its text starts).
+    void OnEnable()
+    {
+        ResetCountdownTime();
+    }
+
     public void ResetCountdownTime()
     {
         // Stopping first keeps two countdown chains from both decrementing the same counter each

@@ -1018,7 +1018,6 @@ public class StoryPlayModule : DataModuleBase
                 Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Story_PerformUI>("Story_PerfromUI", (iMainUI) =>
                 {
                     m_story_PerformUI = iMainUI;
-                   _skipBtn.ResetCountdownTime();
                     b_StoryModule.StartPlayStroy();
                 }, iResource_TakeName, _skipBtn.gameObject);
             });
