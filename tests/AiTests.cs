@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -146,5 +147,24 @@ public class AiTests
         Assert.Equal(1f, mine.fCurrentSpeedPercent);
         EngineHost.Run(30);
         Assert.Equal(1f, theirs.fCurrentSpeedPercent);
+    }
+
+    // The first stage's boss carries the AI that its EnemyTypeData names: the shipped asset loads as an AI_StateManager
+    // and, when the boss first acts, it says its AITextData line, casts its active skill and sets its flag.
+    [Fact]
+    public void The_first_stages_boss_runs_the_AI_its_elite_type_names_it_taunts_casts_its_skill_and_sets_its_flag()
+    {
+        StageFight.Home();
+        StageFight.Request(102000001);
+        Actor boss = null;
+        EngineHost.Run(StageFight.FrameLimit, () => (boss = Singleton<ActorController>.Ins.GetAllActor().FirstOrDefault(a => a != null && a.Name == "Warden")) != null
+            && boss.actorData.AI != null && boss.actorData.AI.AI_Manager.GetFlagStatus(AI_Enum.eStateFlagType.Flag_1)
+            && boss.m_LastUseSkill == SkillEnum.eSkillType.active);
+
+        Assert.Equal("ai_boss01", boss.actorData.AI.AI_Manager.AI_Name);
+        Assert.True(boss.actorData.AI.AI_Manager.GetFlagStatus(AI_Enum.eStateFlagType.Flag_1));
+        Assert.Equal(SkillEnum.eSkillType.active, boss.m_LastUseSkill);
+        Transform talk = Object.FindObjectOfType<Battle_PVEUIView>().transform.Find("Boss_Root/TalkBar/TalkText");
+        Assert.Equal("You shall not pass!", talk.GetComponent<UnityEngine.UI.Text>().text);
     }
 }

@@ -1,5 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 // J55: the battle engine's core as the game calls it: fighters added by ActorController, skill effects ticked by
@@ -146,5 +151,135 @@ public class BattleTests
         Assert.Equal(1f, battle.GetBattleTime());
         Assert.False(battle.WinTheBattle);
         Assert.Equal(2, battle.FailType);
+    }
+
+    static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
+
+    // J55: the fight of the first stage (two waves, the boss last) from its request to its result, then back.
+    [Fact]
+    public void A_stage_fight_runs_from_its_request_through_both_waves_to_the_result_view_and_back()
+    {
+        StageFight.Home();
+        int coins = Singleton<PlayerModule>.Ins.coins.amount;
+        StageFight.Request(102000001);
+        EngineHost.Run(StageFight.FrameLimit, () => Find<Battle_PVEUIView>() != null);
+        Assert.Equal(2, Singleton<BattleCenter>.Ins.TotalWave);
+        EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+
+        Assert.True(Singleton<BattleCenter>.Ins.WinTheBattle);
+        FightingResultPacket sent = StageFight.Sent<FightingResultPacket>();
+        Assert.Equal(1, sent.winLose);
+        Assert.Equal(new List<int> { 1, 1, 1 }, sent.starCount);
+        Assert.Equal(coins + 100, Singleton<PlayerModule>.Ins.coins.amount);
+        string screen = Player.Screen();
+        Assert.Contains("BattleResult_UIView (BattleResult_Main(Clone))", screen);
+        Assert.Contains("Win within 60 seconds", screen);
+
+        Player.Tap("Btn_Leave");
+        Assert.Null(Find<BattleResult_UIView>());
+        Assert.Null(Find<Battle_PVEUIView>());
+        Assert.False(Singleton<BattleCenter>.Ins.BattleScene.activeSelf);
+        Assert.NotNull(Find<Home_UIView>());
+    }
+
+    // The HUD's buttons: pause and continue, the speed, auto, and a hero's active skill cast by a tap on its button.
+    [Fact]
+    public void The_fights_HUD_pauses_and_resumes_speeds_up_turns_auto_on_and_casts_a_heros_skill_on_a_tap()
+    {
+        BattleCenter battle = StageFight.Fighting(102000001);
+
+        Player.Tap("Btn_Pause");
+        float paused = battle.GetBattleTime();
+        EngineHost.Run(30);
+        Assert.True(Scene.Child(Find<Battle_PVEUIView>(), "PausePage_Root").activeSelf);
+        Assert.Equal(paused, battle.GetBattleTime());
+        Player.Tap("Btn_Continue");
+        Assert.False(Scene.Child(Find<Battle_PVEUIView>(), "PausePage_Root").activeSelf);
+        Assert.True(battle.GetBattleTime() > paused);
+
+        Player.Tap("Btn_X1Speed");
+        Assert.Equal(1.5f, Time.timeScale);
+        Player.Tap("Btn_AutoFight");
+        Assert.True(battle.AutoFight);
+
+        // The hero buttons stand right to left: the last one is the first hero's.
+        Actor hero = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Our)[0];
+        EngineHost.Run(StageFight.FrameLimit, () => Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= 1000 && hero.GetNowUseSkillType() == SkillEnum.eSkillType.none);
+        int mana = Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player);
+        Find<Battle_PVEUIView>().GetComponentsInChildren<BtnClickEvent>().Last(b => b.name == "HeroMain").OnPointerClick(new PointerEventData(EventSystem.current));
+        Assert.Equal(SkillEnum.eSkillType.active, hero.GetNowUseSkillType());
+        Assert.Equal(mana - 1000, Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player));
+    }
+
+    // A fight that runs out of time is lost: the fail view, and the result sent as the code's time-out value.
+    [Fact]
+    public void A_stage_fight_that_runs_out_of_time_ends_in_the_fail_view()
+    {
+        BattleCenter battle = StageFight.Fighting(102000001);
+        battle.battleLimitTime = battle.GetBattleTime() + 1f;
+        EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_Fail_UIView>() != null);
+        Player.RunUntilIdle();
+
+        Assert.False(battle.WinTheBattle);
+        Assert.Equal(2, battle.FailType);
+        Assert.Equal(-3, StageFight.Sent<FightingResultPacket>().winLose);
+        Assert.Contains("buttons: Btn_info, Btn_Leave, Btn_Replay", Player.Screen());
+    }
+
+    [Fact]
+    public void A_dodge_buff_raises_the_targets_dodge()
+    {
+        Dictionary<string, string> tables = new Dictionary<string, string>(s_Tables);
+        tables["SkillEffectTypeData"] += "5|128|ddg_Per_Up|5|NULL|NULL|-1|-1|0|0|0|5|0|NULL|NULL┤\n";
+        tables["SkillEffectData"] += "50|5|1|10000|1|1|0|2500|0|0|5000|0|0|NULL|NULL|NULL|0|NULL|-1|0┤\n";
+        tables["DataRelative"] = tables["DataRelative"].Replace("1|2|3|4\n", "1|2|3|4|5\n");
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: tables));
+        Actor from = AddFighter(0), target = AddFighter(1);
+        Singleton<BattleCenter>.Ins.ChangeBattleState(BattleState.Fighting);
+        Assert.Equal(0f, BattleFormula.Get_Final_ddg_Per(target));
+
+        Singleton<SkillEffectManager>.Ins.SetEffect(from, target, new SkillEffect(50), SkillEnum.eSkillType.active);
+        Assert.Equal(0.25f, BattleFormula.Get_Final_ddg_Per(target), 4);
+    }
+}
+
+// The stage fight as the game starts it: a new player at the home screen (the start's taps), the stage's last section
+// synced, the section chosen, and its fight requested as the team screen's fight button does.
+static class StageFight
+{
+    public const int FrameLimit = 6000;
+
+    public static void Home()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string button in new[] { "Btn_English", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
+            Player.Tap(button);
+    }
+
+    public static void Request(int sectionID)
+    {
+        StageModule stage = Singleton<StageModule>.Ins;
+        Scene.Await(done => stage.SyncGetLastSection(done));
+        stage.nowSection = stage.GetSectionBySectionID(sectionID);
+        stage.SyncFightingRequest(sectionID, code => Assert.Equal(0, code));
+    }
+
+    // From the home screen into the section's fight, until its HUD shows and the fighting has begun.
+    public static BattleCenter Fighting(int sectionID)
+    {
+        Home();
+        Request(sectionID);
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_PVEUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
+        return battle;
+    }
+
+    // The request the fake server took last (NetWorkModule keeps it to copy it into the reply).
+    public static T Sent<T>() where T : class
+    {
+        FieldInfo sent = typeof(NetWorkModule).GetField("m_lastSendSubPacket_WitchWaittingForRes", BindingFlags.Instance | BindingFlags.NonPublic);
+        return (T)sent.GetValue(Singleton<NetWorkModule>.Ins);
     }
 }

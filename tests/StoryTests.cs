@@ -154,6 +154,8 @@ public class StoryTests
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            // The login sets the replay setting from the player's preferences (a test that logged in leaves it on).
+            StoryPlayModule.IsReplayStory = false;
             Singleton<PlayerPrefsModule>.Ins.SetStringArray("StoryTakeName", "story_a", "story_b");
             bool ended = false;
             story.PlayStoryBeforeBattle("story_b", () => ended = true);

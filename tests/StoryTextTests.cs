@@ -94,6 +94,8 @@ public class StoryTextTests
         Singleton<StoryPlayModule>.Ins.PlayStoryIndependently("s1", () => last = Said());
 
         EngineHost.Run(300, WaitsForTap);
+        // The skip button takes taps once its countdown, started when it shows, has run.
+        EngineHost.Run(300, () => Part("Root_Skip").GetChild(0).GetComponent<Button>().interactable);
         Part("Root_Skip").GetChild(0).GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
         EngineHost.Run(300, () => last != null);
         Assert.Equal("One", last);
@@ -118,5 +120,31 @@ public class StoryTextTests
         Assert.False(actor.activeSelf);
         Assert.Equal("Alone", Said());
         Assert.False(Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate").gameObject.activeSelf);
+    }
+
+    // J57, J58: the second stage names a story before its fight and one after it: the story view steps through the
+    // rows by taps and the fight starts; after the result the story after it plays and ends back at the home screen.
+    [Fact]
+    public void A_stages_stories_play_before_its_fight_and_after_its_result_each_stepped_through_by_taps()
+    {
+        StageFight.Home();
+        StageFight.Request(102000003);
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Assert.Equal("[b]Quiet.[-] Too quiet.", Said());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_PVEUIView>());
+        Player.Tap("Scene_Bg");
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Assert.Equal("Ivo", Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate/Name").GetComponent<Text>().text);
+        Player.Tap("Scene_Bg");
+
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+        Player.Tap("Btn_Leave");
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Assert.Equal("The road is clear again.", Said());
+        Player.Tap("Scene_Bg");
+        Player.RunUntilIdle();
+        Assert.Null(View());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
 }

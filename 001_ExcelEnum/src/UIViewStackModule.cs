@@ -208,12 +208,11 @@ public sealed class UIViewStackModule : DataModuleBase
         return str == string.Empty ? string.Empty : str;
     }
 
+    // Destroyed screens go too (a view that destroys itself, as the story view does, stays on the stack): List.Contains(null)
+    // finds only null references on this runtime, where Mono's compared through the engine's Equals.
     void RemoveNullUI()
     {
-        while (m_OnStack_UIViewList.Contains(null))
-        {
-            m_OnStack_UIViewList.Remove(null);
-        }
+        m_OnStack_UIViewList.RemoveAll(ui => ui == null);
     }
     
     void DesrtoyCurrentAllUI(){
