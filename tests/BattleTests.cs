@@ -27,8 +27,7 @@ public class BattleTests
             // 30: physical damage of 150% pAtk + 100; 40: hit +500 for 5 s.
             + "30|3|1|10000|2|1|3|15000|100|0|0|1|0|NULL|NULL|NULL|0|NULL|-1|0┤\n"
             + "40|4|1|10000|1|1|0|0|500|0|5000|0|0|NULL|NULL|NULL|0|NULL|-1|0┤\n",
-        ["DataRelative"] = "AstrolabeInlayData|colorID|AstrolabeColorLimitData|colorID\n2|3|9\n"
-            + "SkillEffectData|effectType|SkillEffectTypeData|effectTypeID\n1|2|3|4\n",
+        ["DataRelative"] = "SkillEffectData|effectType|SkillEffectTypeData|effectTypeID\n1|2|3|4\n",
     };
 
     // A fighter as ActorController adds one to its GameObject, in its own time group: the hidden-NPC seat, the one
@@ -179,7 +178,9 @@ public class BattleTests
         Player.Tap("Btn_Leave");
         Assert.Null(Find<BattleResult_UIView>());
         Assert.Null(Find<Battle_PVEUIView>());
-        Assert.False(Singleton<BattleCenter>.Ins.BattleScene.activeSelf);
+        // The fighters are gone; the map stays as the home screen's backdrop (the last stage's map), its hero stand back.
+        Assert.Empty(Object.FindObjectsOfType<Actor>());
+        Assert.True(GameObject.Find("home_hero").activeInHierarchy);
         Assert.NotNull(Find<Home_UIView>());
     }
 
@@ -189,19 +190,26 @@ public class BattleTests
     {
         BattleCenter battle = StageFight.Fighting(102000001);
 
-        Player.Tap("Btn_Pause");
+        // The HUD's buttons are clicked at once and the frames run on (Player.Tap waits for an idle game, which the home
+        // screen's login pop-ups without views keep from coming).
+        Battle_PVEUIView hud = Find<Battle_PVEUIView>();
+        Scene.Click(hud, "Btn_Pause");
+        EngineHost.Run(2);
         float paused = battle.GetBattleTime();
         EngineHost.Run(30);
-        Assert.True(Scene.Child(Find<Battle_PVEUIView>(), "PausePage_Root").activeSelf);
+        Assert.True(Scene.Child(hud, "PausePage_Root").activeSelf);
         Assert.Equal(paused, battle.GetBattleTime());
-        Player.Tap("Btn_Continue");
-        Assert.False(Scene.Child(Find<Battle_PVEUIView>(), "PausePage_Root").activeSelf);
+        Scene.Click(hud, "Btn_Continue");
+        EngineHost.Run(30);
+        Assert.False(Scene.Child(hud, "PausePage_Root").activeSelf);
         Assert.True(battle.GetBattleTime() > paused);
 
-        Player.Tap("Btn_X1Speed");
+        Scene.Click(hud, "Btn_X1Speed");
         Assert.Equal(1.5f, Time.timeScale);
-        Player.Tap("Btn_AutoFight");
+        Scene.Click(hud, "Btn_AutoFight");
         Assert.True(battle.AutoFight);
+        Scene.Click(hud, "Btn_AutoOn");
+        Assert.False(battle.AutoFight);
 
         // The hero buttons stand right to left: the last one is the first hero's.
         Actor hero = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Our)[0];
@@ -250,12 +258,10 @@ static class StageFight
 {
     public const int FrameLimit = 6000;
 
+    // A new player from the first start to the finished home screen (Scene.Home: the first battle skipped, named).
     public static void Home()
     {
-        PlayerPrefs.DeleteAll();
-        Player.Start();
-        foreach (string button in new[] { "Btn_English", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
-            Player.Tap(button);
+        Scene.Home();
     }
 
     public static void Request(int sectionID)

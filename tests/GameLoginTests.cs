@@ -1,123 +1,97 @@
 using System;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
-// J16, J17, J18: from the account choice as a visitor, through the server list, the soft update, the settings
-// load and the game login on the project's fake server, to the home screen and the end of its init chain.
+// J17, J18: from the touch-to-start page through the server list, the soft update, the settings load and the game login
+// on the project's fake server to a finished home screen, with the taps the start takes; on the way the new player's
+// path (the first-battle question, J44, and the naming window).
 [Collection("engine")]
-public class GameLoginTests
+public class GameLoginTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    static bool Shown(Component view, string name) { return view != null && Child(view, name).activeInHierarchy; }
-
-    // Boots (the scheduler, CDN and sign-in stand-ins running), agrees to the terms and logs in as a visitor: the sign-in
-    // stand-in makes the visitor's account, the fake server answers the account login and the touch-to-start page shows.
-    static Login_Main_UIView ToTheTouchToStartPage()
+    [Fact]
+    public void A_new_player_skips_the_first_battle_names_themself_and_reaches_the_finished_home_screen()
     {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
-        LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
-        LoginScene.Build();
-        EngineHost.Run(FrameLimit, () => Paced(Find<Login_Contract_Page_UIView>() != null
-            && Singleton<UIViewStackModule>.Ins.GetActiveUITopest_TwoUI_str(1) == "Login_Contract_Page_UIView"));
-        Login_Contract_Page_UIView terms = Find<Login_Contract_Page_UIView>();
-        Child(terms, "Toggle_CheckBox").GetComponent<Toggle>().OnPointerClick(new PointerEventData(EventSystem.current));
-        Click(terms, "Toggle_CheckBox");
-        Click(terms, "Toggle_agree");
-        EngineHost.Run(FrameLimit, () => Paced(Shown(Find<Login_Main_UIView>(), "ChooseAccountPage")));
+        Home_UIView home = Scene.Home();
+        Assert.Null(home.InitComplete_OutCallBack);
+        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+        Assert.Equal(11, Singleton<PlayerModule>.Ins.playerID);
+        Assert.Equal(1, PlayerPrefs.GetInt("LasetLodgin_Serveid_key", -1));
+        Assert.Equal("Stage_Forest", Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene.name);
 
-        Login_Main_UIView login = Find<Login_Main_UIView>();
-        Click(login, "Btn_Visitor");
-        EngineHost.Run(FrameLimit, () => Paced(Shown(login, "TouchToStartPage")));
-        Assert.Equal(eAccountType.Guest, Singleton<AccountModule>.Ins.GetLastSuccess_AccLogin_AccountInfo().AccountType);
-        return login;
-    }
-
-    // Then taps the touch-to-start page: the server-list page opens, finds nothing to update on the CDN, loads the
-    // settings and shows its enter-game page.
-    static Login_Main_serverlist_UIView ToTheEnterGamePage()
-    {
-        Click(ToTheTouchToStartPage(), "AlphaCoverBG");
-        EngineHost.Run(FrameLimit, () => Paced(Shown(Find<Login_Main_serverlist_UIView>(), "EnterGamePage")));
-        return Find<Login_Main_serverlist_UIView>();
+        PlayerModule player = Singleton<PlayerModule>.Ins;
+        string screen = Player.Screen();
+        Assert.Contains("Name_Text: 小明", screen);
+        Assert.Contains("Lv_Text: " + player.lv, screen);
+        Assert.Contains("Money_Text: " + player.coins.amount, screen);
+        Assert.Contains("Diamond_Text: " + player.diamond.amount, screen);
+        // The team's first role stands on the backdrop with its name and level; the system buttons show.
+        Assert.Contains("艾琳", screen);
+        Assert.Contains("SysText: 角色", screen);
+        Assert.Contains("Role_Btn", screen);
     }
 
     [Fact]
-    public void The_visitor_logs_in_through_the_server_list_and_the_settings_load_to_the_home_screen()
+    public void The_naming_window_refuses_an_empty_name_and_a_banned_word_with_the_codes_messages()
     {
-        WithStandIns(() =>
-        {
-            PlayerPrefs.DeleteAll();
-            Login_Main_serverlist_UIView serverList = ToTheEnterGamePage();
-            Assert.True(Singleton<SettingsModule>.isSingletonExist());
-            Assert.Equal("10", Child(serverList, "InputField_AccountID").GetComponent<InputField>().text);
-            Assert.Equal("Virtual-天", Child(serverList, "ServerText").GetComponent<Text>().text);
-
-            Click(serverList, "Btn_EnterGame");
-            EngineHost.Run(FrameLimit, () => Paced(Find<Home_UIView>() != null));
-            Assert.NotNull(Find<Home_UIView>());
-            Assert.Null(Find<Login_Main_UIView>());
-            Assert.Equal(11, Singleton<PlayerModule>.Ins.playerID);
-            Assert.Equal(1, PlayerPrefs.GetInt("LasetLodgin_Serveid_key", -1));
-        });
+        Scene.ToTheNamingWindow();
+        Player.Type("Bg_blackcontent", string.Empty);
+        Player.Tap("Btn_confirm");
+        Assert.Equal("名稱不能是空白", DialogText());
+        Player.Tap("Btn_confirm");
+        // SysBanWordData lists the word; the fake server refuses the name.
+        Player.Type("Bg_blackcontent", "大笨蛋");
+        Player.Tap("Btn_confirm");
+        Assert.Equal("名稱含有不當文字，請重新輸入", DialogText());
+        Assert.Equal(string.Empty, Singleton<PlayerModule>.Ins.Name);
+        Player.Tap("Btn_confirm");
+        Assert.Contains("Bg_blackcontent: 大笨蛋", Player.Screen());
     }
 
     [Fact]
-    public void The_home_screen_runs_its_init_chain_to_the_end_and_opens_the_broadcasts()
+    public void A_locked_system_button_shows_the_level_that_opens_it()
     {
-        WithStandIns(() =>
-        {
-            PlayerPrefs.DeleteAll();
-            Click(ToTheEnterGamePage(), "Btn_EnterGame");
-            EngineHost.Run(FrameLimit, () => Paced(Singleton<BroadcastResNetWorkModule>.isSingletonExist()
-                && Singleton<BroadcastResNetWorkModule>.Ins.isEnableBroadcast));
-            Assert.NotNull(Find<Home_UIView>());
-            Assert.True(Singleton<BroadcastResNetWorkModule>.Ins.isEnableBroadcast);
-            Assert.NotNull(Find<Global_NoneStackUI_All_UIView>());
-        });
+        Scene.Home();
+        // The alliance opens at level 10 (SystemIDData); the button shows it and a tap only tells it.
+        Assert.Contains("LockText: 等級10開放", Player.Screen());
+        Player.Tap("Alliance_Btn");
+        Assert.Null(Find<Alliance_MainUI>());
     }
 
     [Fact]
     public void The_stored_last_server_is_chosen_and_a_server_under_repair_is_not_entered()
     {
-        WithStandIns(() =>
-        {
-            PlayerPrefs.DeleteAll();
-            // Server 2 of the fake server's list is under repair (state 1).
-            PlayerPrefs.SetInt("LasetLodgin_Serveid_key", 2);
-            Login_Main_serverlist_UIView serverList = ToTheEnterGamePage();
-            Assert.Equal("Virtual-地", Child(serverList, "ServerText").GetComponent<Text>().text);
-            Assert.True(Shown(serverList, "CurrentFixingText"));
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor" }) Player.Tap(name);
+        // Server 2 of the fake server's list is under repair (state 1).
+        PlayerPrefs.SetInt("LasetLodgin_Serveid_key", 2);
+        Player.Tap("AlphaCoverBG");
+        Assert.Contains("ServerText: Virtual-地", Player.Screen());
+        Assert.True(Scene.Child(Find<Login_Main_serverlist_UIView>(), "CurrentFixingText").activeInHierarchy);
 
-            Click(serverList, "Btn_EnterGame");
-            EngineHost.Run(3000, () => Paced(false));
-            Assert.Null(Find<Home_UIView>());
-            Assert.NotNull(Find<Login_Main_serverlist_UIView>());
-            Assert.False(Singleton<PlayerModule>.Ins.playerID == 11);
-        });
+        Player.Tap("Btn_EnterGame");
+        Assert.Null(Find<Home_UIView>());
+        Assert.NotNull(Find<Login_Main_serverlist_UIView>());
+        Assert.NotEqual(11, Singleton<PlayerModule>.Ins.playerID);
     }
 
     [Fact]
-    public void The_visitor_is_remembered_and_the_next_run_logs_it_in_without_the_account_choice()
+    public void The_visitor_is_remembered_and_the_next_start_logs_it_in_without_the_account_choice()
     {
-        WithStandIns(() =>
-        {
-            PlayerPrefs.DeleteAll();
-            ToTheTouchToStartPage();
-            string visitor = Singleton<AccountModule>.Ins.GetLastSuccess_AccLogin_AccountInfo().TeldatiaWebLoginAccountName;
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor" }) Player.Tap(name);
+        string visitor = Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.customAccount;
 
-            EngineHost.Reset();
-            LoginScene.Build();
-            EngineHost.Run(FrameLimit, () => Paced(Shown(Find<Login_Main_UIView>(), "TouchToStartPage")));
-            Login_Main_UIView login = Find<Login_Main_UIView>();
-            Assert.True(Shown(login, "TouchToStartPage"));
-            Assert.False(Shown(login, "ChooseAccountPage"));
-            Assert.Equal((int)eAccountType.Guest, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.socialAccountType);
-            Assert.Equal(visitor, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.customAccount);
-        });
+        Player.Start();
+        string screen = Player.Screen();
+        Assert.Contains("AlphaCoverBG", screen);
+        Assert.DoesNotContain("Btn_Visitor", screen);
+        Assert.Equal((int)eAccountType.Guest, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.socialAccountType);
+        Assert.Equal(visitor, Singleton<AccountModule>.Ins.LastSend_AccountClientInfoLoginPacket_ClientForm.customAccount);
     }
 }

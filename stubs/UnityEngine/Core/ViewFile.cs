@@ -9,7 +9,7 @@
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a path may end with the object's tag in brackets: `Pivot/MainCamera [MainCamera]: Camera`.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
-// - a path starting with '!' marks its object as saved inactive in the prefab (`!Panel_Confirm: Image`).
+// - a path starting with '!' is an object that the prefab keeps inactive (`!Btn/Time_Text: Text`).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
 //   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums, an
 //   array of them split by '|': `splashTimeList=2|2`; vectors and colours as numbers split by ',', e.g.
@@ -42,7 +42,6 @@ namespace UnityEngine
             List<string> tags = new List<string>();
             bool rect = false;
             int lineNo = 0;
-            List<string> inactive = new List<string>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 lineNo++;
@@ -68,7 +67,6 @@ namespace UnityEngine
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
                 tags.Add(tag);
-                if (path.StartsWith("!")) inactive.Add(path.Substring(1).TrimStart());
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
@@ -84,6 +82,7 @@ namespace UnityEngine
                         Transform ch = go.transform.Find(part);
                         go = (object)ch != null ? ch.m_GameObject : NewObject(part, go, rect);
                     }
+                if (l.Key.StartsWith("!")) go.m_ActiveSelf = false;
                 if (tags[n] != null) go.tag = tags[n];
                 foreach (string c in l.Value)
                 {
@@ -106,7 +105,6 @@ namespace UnityEngine
                 }
             }
             foreach (Action set in refs) set();
-            foreach (string path in inactive) (path == "." ? root : root.transform.Find(path).m_GameObject).m_ActiveSelf = false;
             return root;
         }
 
