@@ -124,6 +124,7 @@ namespace UnityEngine
             Time.Reset();
             SceneManager.ResetScenes();
             Resources.ClearCache();
+            AndroidDevice.Reset();
         }
 
         // ---- errors ----
