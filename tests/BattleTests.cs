@@ -250,6 +250,41 @@ public class BattleTests
         Singleton<SkillEffectManager>.Ins.SetEffect(from, target, new SkillEffect(50), SkillEnum.eSkillType.active);
         Assert.Equal(0.25f, BattleFormula.Get_Final_ddg_Per(target), 4);
     }
+
+    // The tutorial battle (Battle.PVE_ForTutorial): a new player who takes the first battle gets the words before it, the
+    // opening scene OPScenes_00, then the fight on the tutorial section, where BattleTurtoise's first step (the teaching
+    // 890000101) pauses for the first hero's skill and a tap on that hero takes the teaching on to its next input.
+    [Fact]
+    public void A_new_player_who_takes_the_first_battle_gets_its_words_the_opening_scene_and_the_tutorial_fight()
+    {
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame", "Btn_ok" })
+            Player.Tap(name);
+
+        // The words take a tap after 1.5 s on their full-screen area.
+        Image tapArea = null;
+        EngineHost.Run(StageFight.FrameLimit, () => GameObject.Find("DialogText") != null
+            && (tapArea = GameObject.Find("DialogText").transform.parent.parent.Find("bg").GetComponent<Image>()).raycastTarget);
+        Assert.Equal("Monsters ahead! Show them what you can do.", GameObject.Find("DialogText").GetComponent<Text>().text);
+        tapArea.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+        EngineHost.Run(StageFight.FrameLimit, () => Object.FindObjectOfType<BattleTurtoise_SceneControl>() != null);
+
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => battle.GetBattleState() == BattleState.Fighting);
+        Assert.True(battle.GetIsTurtorial());
+        Assert.Null(Object.FindObjectOfType<BattleTurtoise_SceneControl>());
+        Assert.Equal(4, Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them).Length);
+
+        TeachingModule teaching = Singleton<TeachingModule>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => battle.GetTurtorial().IsCanTouchUI);
+        // The HUD takes the step's teach button on its next frames.
+        EngineHost.Run(30);
+        Assert.Equal("23_01", teaching.GetCurrentEnableTeachingInputID());
+        Find<Battle_PVEUIView>().GetComponentsInChildren<BtnClickEvent>().Last(b => b.name == "HeroMain").OnPointerClick(new PointerEventData(EventSystem.current));
+        Assert.Equal("23_02", teaching.GetCurrentEnableTeachingInputID());
+        Assert.False(battle.GetTurtorial().IsCanTouchUI);
+    }
 }
 
 // The stage fight as the game starts it: a new player at the home screen (the start's taps), the stage's last section
