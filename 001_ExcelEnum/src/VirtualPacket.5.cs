@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public partial class VirtualPacket : MonoBehaviour
@@ -118,6 +119,8 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.GetAllWholeServerRewardRes _getGetAllWholeServerRewardRes = new com.teldatia.game.protobuf.GetAllWholeServerRewardRes();
 
         _getGetAllWholeServerRewardRes.addList.Add(SetGetObjData());
+        // The item's new total (the client shows the difference): the two goals the list reaches, two rewards of 3 each.
+        _getGetAllWholeServerRewardRes.addList[0].itemList[0].itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 2 * 2 * 3;
         _rootPacket.GetAllWholeServerRewardRes = _getGetAllWholeServerRewardRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -189,17 +192,24 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         com.teldatia.game.protobuf.DrawNewRes _DrawRes = new com.teldatia.game.protobuf.DrawNewRes();
 
-        // actionType 0 answers errorCode 0 with one new role. actionType 1 answers errorCode 1
-        // with the same role plus a repeat role ID. Any other value leaves errorCode unset and
-        // getList empty, but still fills in the machine data below.
+        // The roles come from the machine's pool (DrawSingleData): the single draw's first phase,
+        // or the ten draw's reward. actionType 0 answers errorCode 0 with the pool's first role.
+        // actionType 1 answers errorCode 0 with the same role plus a repeat of a role the player
+        // owns. Any other value leaves errorCode unset and getList empty, but still fills in the
+        // machine data below.
+        DrawMachineData _machine = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<DrawMachineData>(ExcelEnum.DrawMachineData.drawMachineID, _rootPacket.DrawNewPacket.drawMachineID);
+        int _poolID = _rootPacket.DrawNewPacket.actionType == 0 ? _machine.drawSinglePhase1 : _machine.drawTenReward;
+        int _roleID = Singleton<SettingsModule>.Ins.GetSettingsData<DrawSingleData>().Find(d => d.drawID == _poolID && d.objectID.IsRoleMain()).objectID;
+        // The drawn role gets the next serial after the player's roles.
+        int _roleSid = Singleton<RoleMainModule>.Ins.GetAllRole().Max(r => r.serialID) + 1;
         if (_rootPacket.DrawNewPacket.actionType == 0)
         {
             _DrawRes.errorCode = 0;
             com.teldatia.game.protobuf.GetObjClass _getObj = new com.teldatia.game.protobuf.GetObjClass();
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
-                roleSid = -1,
-                roleID = 130002600,
+                roleSid = _roleSid,
+                roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
                 roleStar = 1,
@@ -210,12 +220,12 @@ public partial class VirtualPacket : MonoBehaviour
         }
         else if (_rootPacket.DrawNewPacket.actionType == 1)
         {
-            _DrawRes.errorCode = 1;
+            _DrawRes.errorCode = 0;
             com.teldatia.game.protobuf.GetObjClass _getObj = new com.teldatia.game.protobuf.GetObjClass();
             _getObj.roleList.Add(new com.teldatia.game.protobuf.RoleClass()
             {
-                roleSid = -1,
-                roleID = 130002600,
+                roleSid = _roleSid,
+                roleID = _roleID,
                 roleExp = 0,
                 roleLV = 1,
                 roleStar = 1,
@@ -223,7 +233,12 @@ public partial class VirtualPacket : MonoBehaviour
             });
 
             _DrawRes.getList.Add(_getObj);
-            _DrawRes.repeatRoleID.Add(130000100);
+            _DrawRes.repeatRoleID.Add(Singleton<RoleMainModule>.Ins.GetAllRole()[0].RoleMainID);
+            // The ten draw's price: the cost entry carries the player's amount of the machine's
+            // coin after paying.
+            com.teldatia.game.protobuf.GetObjClass _costObj = new com.teldatia.game.protobuf.GetObjClass();
+            _costObj.itemList.Add(new com.teldatia.game.protobuf.ItemClass() { itemID = _machine.drawCoinPlanB.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_machine.drawCoinPlanB.itemID).amount - _machine.drawRequirePlanB });
+            _DrawRes.costList.Add(_costObj);
         }
 
         // The machine ID is echoed from the request, so the reply always matches whichever machine
@@ -262,11 +277,12 @@ public partial class VirtualPacket : MonoBehaviour
         com.teldatia.game.protobuf.RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         com.teldatia.game.protobuf.GetDrawMachineDataNewRes _res = new com.teldatia.game.protobuf.GetDrawMachineDataNewRes();
 
-        // Only one machine is listed. Its lastDrawTime of 0 differs from the draw reply, which
+        // Two machines are listed. Their lastDrawTime of 0 differs from the draw reply, which
         // stamps the current server time.
+        foreach (int _machineID in new int[] { 252000002, 252000003 })
         _res.drawMachineDataClass.Add(new com.teldatia.game.protobuf.DrawMachineNewDataClass()
         {
-            drawMachineID = 252000002,
+            drawMachineID = _machineID,
             drawCount = 2,
             lastDrawTime = 0,
             targetCount = 10,
