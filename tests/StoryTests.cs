@@ -126,7 +126,7 @@ public class StoryTests
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
-            // A login page shown before (another test's) set this static from its setting, on by default.
+            // The login sets the replay setting from the player's preferences (a test that logged in leaves it on).
             StoryPlayModule.IsReplayStory = false;
             Singleton<PlayerPrefsModule>.Ins.SetStringArray("StoryTakeName", "story_a", "story_b");
             bool ended = false;
