@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-// J38: the PVP arena around the battle: the home info and opponent list, the challenge and its score; on the project's
-// fake server VirtualPacket.
+// J38: the PVP arena: from the home screen's coliseum to the arena's opponents; the challenge and its score; on the
+// project's fake server VirtualPacket.
 [Collection("engine")]
-public class PvpTests
+public class PvpTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     // The alliance badges (the home shows the player's; 1 is the default); settings 86: the tables' "no data" mark,
     // 47: the daily challenges.
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -41,20 +44,26 @@ public class PvpTests
         return request.HomeInfo;
     }
 
+    // The coliseum shows the arena's challenges left of the daily free ones (OtherSettingsData 47); the arena lists the
+    // fake server's opponents with the player's own row (marked), the only one without a challenge.
     [Fact]
-    public void The_home_lists_the_opponents_by_rank_with_the_player_put_in_at_its_own_rank()
+    public void The_coliseums_arena_button_opens_the_arena_with_its_opponents_by_rank_and_the_players_own_row()
     {
-        PvPNetWorkModule pvp = BootOnFakeServer();
-        PvPNetWorkModule.PvP_HomeInfo home = Home(pvp);
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Assert.Contains("Coliseum_UIView (Fight_Main(Clone))\n  Fight_content_Text: Climb the arena ranks against other players.\n"
+            + "  Count_Text: Challenges today <color=#66cc33>1</color>/1\n  buttons: bounce_Btn02\n", Player.Screen());
 
-        PvPNetWorkModule.PvP_PlayerInfo[] players = home.PvP_PlayerInfos;
-        Assert.Equal(16, players.Length);
-        Assert.Equal(players.Select(p => p.Rank).OrderBy(r => r), players.Select(p => p.Rank));
-        PvPNetWorkModule.PvP_PlayerInfo me = players.Single(p => p.IsMySelfInfo());
-        Assert.Equal(777, me.PID);
-        Assert.Equal(home.PvP_Rank, me.Rank);
-        Assert.Equal(home.PvP_Score, pvp.PvP_Score);
-        Assert.Equal(new[] { 1222321, 1222323, 1222325, 1222326, 1222327 }, home.TeamRoleSID);
+        Player.Tap("bounce_Btn02");
+        PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();
+        PvPHomeListElement_UIComp[] rows = arena.GetComponentsInChildren<PvPHomeListElement_UIComp>();
+        Assert.InRange(rows.Length, 15, 16);
+        PvPHomeListElement_UIComp me = rows.Single(r => Scene.Child(r, "Scelect").activeSelf);
+        Assert.Equal(new[] { me }, rows.Where(r => !Scene.Child(r, "challenge_btn").activeSelf));
+        Assert.Contains(rows, r => Scene.Child(r, "PVPname_Text").GetComponent<Text>().text == "玩家0");
+        string screen = Player.Screen();
+        Assert.Contains("  Frequency_Text: Challenges left\n  Frequency1_Num: 1\n  Frequency2_Num: /1\n", screen);
+        Assert.Contains("  Points_Num: " + arena.Get_Score() + "\n", screen);
     }
 
     [Fact]

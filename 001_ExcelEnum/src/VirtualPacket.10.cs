@@ -428,4 +428,27 @@ public partial class VirtualPacket : MonoBehaviour {
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
 	}
+	// The arena's fights today (a bought challenge takes one back): the free ones left make its count.
+	int m_pvpFightsToday;
+	int PvpChallengesLeft () {
+		OtherSettingsData _free = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PVPFreeChallengeNum);
+		return Math.Max(0, _free.value - m_pvpFightsToday);
+	}
+
+	// The coliseum's daily counts: the arena's challenges left, the world boss's as its state gives it, WuDou's
+	// and Yimo's full; the Yimo event runs from yesterday for a week.
+	private IEnumerator Get_GetColiseumCountRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		GetColiseumCountRes _getColiseumCountRes = new GetColiseumCountRes();
+		_getColiseumCountRes.pvp_Count = PvpChallengesLeft();
+		_getColiseumCountRes.wb_Count = 1;
+		_getColiseumCountRes.wudou_Count = RPS_Const.WUDOU_CHALLENGE_COUNT;
+		_getColiseumCountRes.yimo_Count = RPS_Const.YIMO_CHALLENGE_COUNT;
+		_getColiseumCountRes.yimo_StartDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(-1));
+		_getColiseumCountRes.yimo_EndDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(6));
+		_rootPacket.GetColiseumCountRes = _getColiseumCountRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
 }

@@ -186,6 +186,7 @@ public partial class VirtualPacket : MonoBehaviour
 
         Item _diamond = Singleton<PlayerModule>.Ins.diamond;
         int _buyCount = 1;
+        m_pvpFightsToday -= _buyCount;
         // One purchase is charged at the per-challenge diamond price.
         int _costDiamond = _buyCount * Singleton<PvPNetWorkModule>.Ins.GetCostDiamond_ChallengeCount();
         // The cost list carries the diamond balance after purchase, not the amount spent. For
@@ -245,6 +246,7 @@ public partial class VirtualPacket : MonoBehaviour
         _resultClz.winning_streak = UnityEngine.Random.Range(0, 8);
 
         _challengeResultRes.myResults = _resultClz;
+        m_pvpFightsToday++;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
         NetWorkModule netWorkModule = (NetWorkModule)iObjs[1];

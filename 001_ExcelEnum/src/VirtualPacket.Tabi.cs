@@ -420,7 +420,7 @@ public partial class VirtualPacket : MonoBehaviour
                 winning_streak = 2
             },
             myFighting = UnityEngine.Random.Range(100, 5000),
-            challengeCount = 0,
+            challengeCount = PvpChallengesLeft(),
             team = new TeamClass()
             {
                 teamID = 6
