@@ -45,9 +45,9 @@ public class PvpTests : IDisposable
     }
 
     // The coliseum shows the arena's challenges left of the daily free ones (OtherSettingsData 47); the arena lists the
-    // fake server's opponents with the player's own row (marked), the only one without a challenge.
+    // fake server's opponents and the player's own row.
     [Fact]
-    public void The_coliseums_arena_button_opens_the_arena_with_its_opponents_by_rank_and_the_players_own_row()
+    public void The_coliseums_arena_button_opens_the_arena_with_its_opponents_and_the_players_own_row()
     {
         Scene.Home();
         Player.Tap("Fight_Btn");
@@ -58,12 +58,18 @@ public class PvpTests : IDisposable
         PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();
         PvPHomeListElement_UIComp[] rows = arena.GetComponentsInChildren<PvPHomeListElement_UIComp>();
         Assert.InRange(rows.Length, 15, 16);
-        PvPHomeListElement_UIComp me = rows.Single(r => Scene.Child(r, "Scelect").activeSelf);
-        Assert.Equal(new[] { me }, rows.Where(r => !Scene.Child(r, "challenge_btn").activeSelf));
+        // The player's own row is marked and has no challenge (an opponent of the player's own id counts as the player).
+        PvPHomeListElement_UIComp[] mine = rows.Where(r => Scene.Child(r, "Scelect").activeSelf).ToArray();
+        Assert.NotEmpty(mine);
+        Assert.Equal(mine, rows.Where(r => !Scene.Child(r, "challenge_btn").activeSelf));
         Assert.Contains(rows, r => Scene.Child(r, "PVPname_Text").GetComponent<Text>().text == "玩家0");
         string screen = Player.Screen();
         Assert.Contains("  Frequency_Text: Challenges left\n  Frequency1_Num: 1\n  Frequency2_Num: /1\n", screen);
         Assert.Contains("  Points_Num: " + arena.Get_Score() + "\n", screen);
+
+        // Buying a challenge while none has been used: the code's hint.
+        Player.Tap("AddImageON");
+        Assert.Equal("You still have all your challenges for today.", Scene.LastHint());
     }
 
     [Fact]
