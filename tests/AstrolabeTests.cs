@@ -35,7 +35,7 @@ public class AstrolabeTests : IDisposable
         HomeScreens.Touch(names.Single(t => t.text == "大熊座").transform.parent.Find("content_copy_bg").gameObject);
         AstrolabeAssemble_MainUI assemble = UnityEngine.Object.FindObjectOfType<AstrolabeAssemble_MainUI>();
         Assert.Equal("大熊座", TextOf(assemble, "Text_Astrolabe_Name"));
-        Assert.Equal(new[] { "3星階" }, HomeScreens.Named("Text_ReqStarRank").Select(t => t.GetComponent<Text>().text));
+        Assert.Equal(new[] { "+3" }, HomeScreens.Named("Text_ReqStarRank").Select(t => t.GetComponent<Text>().text));
         Assert.Equal("全隊生命提升5%", HomeScreens.Named("Text_SkillDescribe").Single().GetComponent<Text>().text);
         List<Gem> bag = Singleton<GemModule>.Ins.GetGem_All();
         Assert.Equal(100, bag.Count);
