@@ -293,10 +293,17 @@ static class StageFight
 {
     public const int FrameLimit = 6000;
 
-    // A new player from the first start to the finished home screen (Scene.Home: the first battle skipped, named).
+    // A new player from the first start to the finished home screen (Scene.Home: the first battle skipped, named), the
+    // check-in pop-ups that the home queues closed in turn (each with its reward frame) as a player closes them.
     public static void Home()
     {
         Scene.Home();
+        for (Player.Wait(90); Object.FindObjectOfType<LoginReWardActivity_Main_UIView>() != null || Object.FindObjectOfType<LoginReWardNewPlayer_Main_UIview>() != null
+            || Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null; Player.Wait(90))
+        {
+            if (Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
+            Player.Tap("Close_Btn");
+        }
     }
 
     public static void Request(int sectionID)
