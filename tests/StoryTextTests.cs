@@ -147,4 +147,48 @@ public class StoryTextTests
         Assert.Null(View());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
+
+    // J58: a story seen once is not played again until the account's settings turn the replay on (Btn_Story): the
+    // second stage fought again goes straight to its fight; with the replay on, its story plays once more.
+    [Fact]
+    public void A_stages_story_seen_once_plays_again_only_after_the_account_settings_turn_the_replay_on()
+    {
+        StageFight.Home();
+        StoryPlayModule.IsReplayStory = false;
+        StageFight.Request(102000003);
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Player.Tap("Scene_Bg");
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Player.Tap("Scene_Bg");
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+        Player.Tap("Btn_Leave");
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Player.Tap("Scene_Bg");
+        Player.RunUntilIdle();
+
+        // Seen: the fight again starts with no story.
+        StageFight.Request(102000003);
+        EngineHost.Run(StageFight.FrameLimit, () => View() != null || UnityEngine.Object.FindObjectOfType<Battle_PVEUIView>() != null);
+        Assert.Null(View());
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+        Player.Tap("Btn_Leave");
+        Assert.Null(View());
+
+        // The account's settings page: the story replay turned on.
+        Player.Tap("BigHead");
+        Player.Tap("Btn_world");
+        Player.Tap("Btn_Story");
+        Assert.True(StoryPlayModule.IsReplayStory);
+        Assert.Contains("AccountInfo_Btn (Btn_Story)\n  OnText: 開", Player.Screen());
+        Player.Tap("Btn_return");
+        Player.Wait(60);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<AccountInfo_UIView>());
+
+        StageFight.Request(102000003);
+        EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
+        Assert.Equal("[b]Quiet.[-] Too quiet.", Said());
+        StoryPlayModule.IsReplayStory = false;
+    }
 }
