@@ -9,28 +9,21 @@ using Xunit;
 // J57: the Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
 // name, its objects are made from their assets, ParseTakeModule turns its actions into AMTweens, and taps push the
 // tutorial on until its end callback.
-// The project ships no takes: each test runs on a copy of the shipped Resources with one small take, its actor and the
-// tap area added (asset rows included).
+// The takes ship under Resources/Story; a test's own broken take is added to a copy of the shipped Resources.
 // J58's type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
 [Collection("engine")]
 public class StoryTests
 {
+    // A take whose actor's asset the project does not have (the shipped take is Dialog_2, the purchase-failure
+    // dialogue that IAPModule plays: its actor, the blank story actor, placed at the origin, then moved to (5, 0, 0) in
+    // one second).
     static readonly Dictionary<string, string> s_Added = new Dictionary<string, string>
     {
-        // A take with one actor: placed at the origin, then moved to (5, 0, 0) in one second.
-        ["Story/tutorial_take.txt"] = "{\"takeName\":\"tutorial_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
-            + "\"ObjIDs\":[{\"ID\":\"hero\",\"Asset\":\"story_hero\"}],"
-            + "\"inits\":[{\"type\":\"position\",\"Identify\":\"hero\",\"position\":{\"x\":0,\"y\":0,\"z\":0},\"bools\":[false]}],"
-            + "\"actions\":[{\"method\":\"moveto\",\"Identify\":\"hero\",\"delay\":0,\"time\":1,\"StoryBlock\":0,\"easeType\":21,"
-            + "\"path\":[{\"x\":5,\"y\":0,\"z\":0}]}]}",
-        // A take whose actor's asset the project does not have.
         ["Story/broken_take.txt"] = "{\"takeName\":\"broken_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
             + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
-        ["Story/story_hero.view"] = ".\n",
-        ["UI/Raycast_FullScreenImg.view"] = ".: RectTransform, Image\n",
     };
 
-    const string AddedRows = "tutorial_take|Story┤\nbroken_take|Story┤\nstory_hero|Story┤\nraycast_fullscreenimg|UI┤\n";
+    const string AddedRows = "broken_take|Story┤\n";
 
     // Boots the "Login" scene on a copy of the shipped Resources with these files and loads the settings as the login
     // does; SettingsTables.Restore() ends it.
@@ -54,18 +47,18 @@ public class StoryTests
     }
 
     [Fact]
-    public void A_tutorial_take_moves_its_actor_waits_for_a_tap_then_ends_and_clears_up()
+    public void The_shipped_purchase_failure_take_moves_its_actor_waits_for_a_tap_then_ends_and_clears_up()
     {
         Boot();
         try
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
             bool ended = false;
-            // As TeachingModule plays a dialogue group: its end callback closes the take's objects.
-            story.PlayTeachingTakeList(Dialogue("tutorial_take"), () => { ended = true; story.CloseAllTeachingTakeObj(); });
+            // As IAPModule plays the purchase's dialogue: its end callback closes the take's objects.
+            story.PlayTeachingTakeList(Dialogue(RPS_Const.Dialog_2), () => { ended = true; story.CloseAllTeachingTakeObj(); });
 
-            EngineHost.Run(FrameLimit, () => Actor("story_hero") != null && Actor("story_hero").transform.position.x >= 5f);
-            GameObject hero = Actor("story_hero");
+            EngineHost.Run(FrameLimit, () => Actor("StoryActor_Blank") != null && Actor("StoryActor_Blank").transform.position.x >= 5f);
+            GameObject hero = Actor("StoryActor_Blank");
             Assert.Equal(new Vector3(5f, 0f, 0f), hero.transform.position);
             Assert.True(story.IsStoryPlaying());
 
@@ -105,9 +98,9 @@ public class StoryTests
         {
             StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
             int firstEnded = 0, secondEnded = 0;
-            story.PlayTeachingTakeList(Dialogue("tutorial_take"), () => { firstEnded++; story.CloseAllTeachingTakeObj(); });
+            story.PlayTeachingTakeList(Dialogue(RPS_Const.Dialog_2), () => { firstEnded++; story.CloseAllTeachingTakeObj(); });
             story.PlayTeachingTakeList(Dialogue("broken_take"), () => { secondEnded++; story.CloseAllTeachingTakeObj(); });
-            EngineHost.Run(FrameLimit, () => Actor("story_hero") != null && Actor("story_hero").transform.position.x >= 5f);
+            EngineHost.Run(FrameLimit, () => Actor("StoryActor_Blank") != null && Actor("StoryActor_Blank").transform.position.x >= 5f);
             Tap();
             EngineHost.Run(300);
             Assert.Equal((1, 0), (firstEnded, secondEnded));
