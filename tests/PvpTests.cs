@@ -13,37 +13,6 @@ public class PvpTests : IDisposable
 {
     public void Dispose() { Player.Stop(); }
 
-    // The alliance badges (the home shows the player's; 1 is the default); settings 86: the tables' "no data" mark,
-    // 47: the daily challenges.
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["OtherSettingsData"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n47|5|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n"
-            + "86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
-        ["AlliancebadgeData"] = "alliancebadgDataID|iconID|value┤\n1|badge_01|1┤\n2|badge_02|0┤\n",
-    };
-
-    static PvPNetWorkModule BootOnFakeServer()
-    {
-        SettingsTables.LoadOnFakeServer(s_Tables);
-        // The player as the game login leaves it.
-        Singleton<PlayerModule>.Ins.playerID = 777;
-        Singleton<PlayerModule>.Ins.iconClass = new IconClass { leaderRole = new RoleClass() };
-        Singleton<PlayerModule>.Ins.Name = "Me";
-        Singleton<TeamModule>.Ins.AddPVETeam(1, new[] { -1, -1, -1, -1, -1 }, 1);
-        return Singleton<PvPNetWorkModule>.Ins;
-    }
-
-    static PvPNetWorkModule.PvP_HomeInfo Home(PvPNetWorkModule pvp)
-    {
-        PvPNetWorkModule.PvP_HomeRequest request = new PvPNetWorkModule.PvP_HomeRequest();
-        bool answered = false;
-        request.ResponseAction += () => answered = true;
-        pvp.RequestPvPHomepageInfo(request);
-        EngineHost.Run(FrameLimit, () => answered);
-        Assert.True(answered);
-        return request.HomeInfo;
-    }
-
     // The coliseum shows the arena's challenges left of the daily free ones (OtherSettingsData 47); the arena lists the
     // fake server's opponents and the player's own row.
     [Fact]
@@ -72,36 +41,44 @@ public class PvpTests : IDisposable
         Assert.Equal("You still have all your challenges for today.", Scene.LastHint());
     }
 
+    // The challenge as the team screen's fight button sends it (PvPHomeListElement_UIComp.OnRequest_Challenge, after the
+    // team screen): the fight of the player's team against the opponent's three in the frame loop to its end, the score
+    // sent and shown, and back at the arena with the day's challenge used.
     [Fact]
-    public void A_challenge_keeps_its_fight_token_for_the_one_score_that_a_won_fight_sends()
+    public void A_challenge_fights_the_opponent_to_the_end_and_shows_the_score_won_or_lost()
     {
-        PvPNetWorkModule pvp = BootOnFakeServer();
-        PvPNetWorkModule.PvP_HomeInfo home = Home(pvp);
-        int score = pvp.PvP_Score, remain = pvp.PvP_RemainChallengeCount;
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn02");
+        PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();
+        int score = arena.Get_Score();
+        PvPNetWorkModule.PvP_PlayerInfo opponent = arena.GetAry_PlayerInfos().First(p => !p.IsMySelfInfo());
+        arena.Request_ChallengeAndWorship(new PvPNetWorkModule.PvP_ChallengeAndWorshipRequest(PvPNetWorkModule.PvP_ChallengeAndWorshipRequest.eOperateType.ChallengePlayer, opponent));
 
-        PvPNetWorkModule.PvP_ChallengeAndWorshipRequest challenge = new PvPNetWorkModule.PvP_ChallengeAndWorshipRequest(
-            PvPNetWorkModule.PvP_ChallengeAndWorshipRequest.eOperateType.ChallengePlayer, home.PvP_PlayerInfos.First(p => !p.IsMySelfInfo()));
-        bool ready = false;
-        challenge.ResponseAction += () => ready = true;
-        pvp.RequestChallengeAndWorship(challenge);
-        EngineHost.Run(FrameLimit, () => ready);
-        Assert.True(ready);
-        Assert.InRange(pvp.PvPFightToken, 10000, 999999);
-        Assert.InRange(pvp.GetScore_Win(), 1, 29);
-        Assert.InRange(pvp.GetScore_Lose(), -29, -1);
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_PVPUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
+        Assert.Equal(eBattleType.PVP, battle.thisBattleType);
+        Assert.Equal(3, Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1).Length);
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<PVP_BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
 
-        bool scored = false;
-        pvp.RequestChallengeScore(true, () => scored = true);
-        Assert.Equal(-1, pvp.PvPFightToken);
-        EngineHost.Run(FrameLimit, () => scored);
-        Assert.Equal(score + 10, pvp.PvP_Score);
-        Assert.Equal(remain - 1, pvp.PvP_RemainChallengeCount);
-
-        // The token is spent: a second score for the same fight sends nothing and answers at once.
+        bool won = battle.WinTheBattle;
+        ChallengeResultPacket sent = StageFight.Sent<ChallengeResultPacket>();
+        Assert.Equal(won ? 0 : 1, sent.result);
+        Assert.Equal(opponent.PID, sent.playerID);
+        Assert.Equal(score + (won ? 10 : -10), Singleton<PvPNetWorkModule>.Ins.PvP_Score);
+        // The fight's token is spent: a second score sends nothing and answers at once.
         bool again = false;
-        pvp.RequestChallengeScore(false, () => again = true);
+        Singleton<PvPNetWorkModule>.Ins.RequestChallengeScore(!won, () => again = true);
         Assert.True(again);
-        EngineHost.Run(300);
-        Assert.Equal(score + 10, pvp.PvP_Score);
+        Assert.Equal(score + (won ? 10 : -10), Singleton<PvPNetWorkModule>.Ins.PvP_Score);
+        string shown = won ? "+" + Singleton<PvPNetWorkModule>.Ins.GetScore_Win() : "<color=#ff3333>-" + -Singleton<PvPNetWorkModule>.Ins.GetScore_Lose() + "</color>";
+        string screen = Player.Screen();
+        Assert.Contains("PVP_BattleResult_UIView (Battle_PVP_Result_Main(Clone))\n" + (won ? "" : "  Title_Text: Defeated! Grow your team and try again.\n")
+            + "  ScoreInfo_title: Score\n  ScoreInfo: " + shown + "\n", screen);
+
+        Player.Tap("NextLevel_Btn");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<PVP_BattleResult_UIView>());
+        Assert.Contains("  Frequency1_Num: 0\n", Player.Screen());
     }
 }

@@ -495,6 +495,11 @@ public partial class VirtualPacket : MonoBehaviour
             _challengeRes.winIntegral = UnityEngine.Random.Range(1, 30);
             _challengeRes.loseIntegral = -1 * UnityEngine.Random.Range(1, 30);
             _challengeRes.fightToken = UnityEngine.Random.Range(10000, 1000000);
+            // The player's fighters are the team the challenge names; the opponent fields the stage fight's three roles.
+            foreach (RoleMain _role in Singleton<TeamModule>.Ins.GetTeam((TeamType)_rootPacket.ChallengePacket.teamID).GetAllMember())
+                if (_role != null) _challengeRes.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+            foreach (int _roleID in new[] { 130000100, 130000200, 130000300 })
+                _challengeRes.opponentData.Add(new RoleBattleOrDetailClass() { roleClassData = new RoleClass() { roleID = _roleID, roleLV = 1, roleStar = 1, skillsLV = new SkillClass() { activeLV = 1, awakeningLV = 1, loopLV = 1, passive1LV = 1, passive2LV = 1 } }, roleCostumeID = -1 });
         }
         else
         {
