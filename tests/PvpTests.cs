@@ -14,7 +14,7 @@ public class PvpTests : IDisposable
     public void Dispose() { Player.Stop(); }
 
     // The coliseum shows the arena's challenges left of the daily free ones (OtherSettingsData 47); the arena lists the
-    // fake server's opponents and the player's own row.
+    // fake server's opponents and the player's own row; its ranking and rank rewards pages.
     [Fact]
     public void The_coliseums_arena_button_opens_the_arena_with_its_opponents_and_the_players_own_row()
     {
@@ -39,6 +39,15 @@ public class PvpTests : IDisposable
         // Buying a challenge while none has been used: the code's hint.
         Player.Tap("AddImageON");
         Assert.Equal("You still have all your challenges for today.", Scene.LastHint());
+
+        // The ranking: the fake server's first page of players; the daily rank rewards: PVPRewardData's bands.
+        Player.Tap("Rank_Btn");
+        PVP_MainUI_RankAndBonus ranks = UnityEngine.Object.FindObjectOfType<PVP_MainUI_RankAndBonus>();
+        Assert.True(ranks.GetComponentsInChildren<RankElementHandler_UIComp>().Length > 1);
+        Assert.Contains("  Ranking_ListTitleName_Text: 玩家0\n", Player.Screen());
+        Player.Tap("Btn_TopScore");
+        Assert.Equal(2, ranks.GetComponentsInChildren<PVP_MainUI_RankAndBonus.RankBonusElmt_UIComp>().Length);
+        Assert.Contains("  Mail_Text: The daily rank rewards come by mail after the settlement.\n", Player.Screen());
     }
 
     // The challenge as the team screen's fight button sends it (PvPHomeListElement_UIComp.OnRequest_Challenge, after the
