@@ -92,7 +92,7 @@ public class EquipmentTests
         {
             RoleScreens.Tap(view, "Strengthen_Button");
             RoleScreens.Tap(view, "on_breakdown_Btn");
-            Assert.Equal("請選擇要分解的裝備", SocialScreens.LastHint());
+            Assert.Equal("請選擇要分解的裝備", Scene.LastHint());
 
             RoleGrowth_Equip.EquipElement[] cells = Listed(view);
             Equip first = cells[0].Equip, second = cells[1].Equip;
