@@ -50,7 +50,7 @@ public class AllianceTests : IDisposable
         Player.Tap("Btn_Create");
         Assert.Contains("Text_Money: 300", Player.Screen());
         Player.Tap("Btn_confirm");
-        Assert.Equal("請輸入聯盟名稱", SocialScreens.LastHint());
+        Assert.Equal("請輸入聯盟名稱", Scene.LastHint());
         Player.Type("InputField_Name", "狐狸");
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 299 });
         Player.Tap("Btn_confirm");
@@ -83,7 +83,7 @@ public class AllianceTests : IDisposable
 
         Player.Tap("Btn_search");
         Player.Tap("Btn_Confirm");
-        Assert.Equal("請輸入關鍵字", SocialScreens.LastHint());
+        Assert.Equal("請輸入關鍵字", Scene.LastHint());
         Player.Type("Bg_text", "聯盟");
         Player.Tap("Btn_Confirm");
         Assert.True(Count(Player.Screen(), "Text_AllianceName: 聯盟") > 1);
@@ -160,7 +160,7 @@ public class AllianceTests : IDisposable
         Player.Tap("Btn_contribution");
         Player.Tap("black");
         Player.Tap("Btn_contribution");
-        Assert.Equal("今日捐獻次數已用完", SocialScreens.LastHint());
+        Assert.Equal("今日捐獻次數已用完", Scene.LastHint());
         Assert.Equal(diamonds - 200, Singleton<PlayerModule>.Ins.diamond.amount);
     }
 
@@ -192,10 +192,10 @@ public class AllianceTests : IDisposable
         Assert.Contains("Text: " + Singleton<PlayerModule>.Ins.Name, screen);
         Assert.Matches(@"Text_Time: 00:\d\d:\d\d", screen);
         Player.Tap("friend_1");
-        Assert.Equal("你已經在挖礦了", SocialScreens.LastHint());
+        Assert.Equal("你已經在挖礦了", Scene.LastHint());
 
         Player.Tap("Btn_invite");
-        Assert.Equal("已在聯盟頻道發出邀請", SocialScreens.LastHint());
+        Assert.Equal("已在聯盟頻道發出邀請", Scene.LastHint());
     }
 
     [Fact]
