@@ -54,7 +54,7 @@ public class AllianceTests : IDisposable
         Player.Type("InputField_Name", "狐狸");
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 299 });
         Player.Tap("Btn_confirm");
-        Assert.Equal("鑽石不足", DialogText());
+        Assert.Equal("鑽石不足，要前往儲值嗎？", DialogText());
         Player.Tap("Btn_ok");
         Assert.False(Singleton<AllianceModule>.Ins.IsJoinAlliance);
         Assert.Equal(299, Singleton<PlayerModule>.Ins.diamond.amount);
