@@ -1,92 +1,173 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-// J24: the store (in-game currency shop) on the fake server.
+// Reaches the home screen as a player does from the start (the terms, the test account, touch to start, enter game,
+// with the scheduler and CDN stand-ins up) and taps the shops' buttons by name, as the start's taps do.
+static class ShopHome
+{
+    public const int Diamond = 200000001, Coins = 200000050, Energy = 200000002, VipExp = 200000048;
+
+    public static Home_UIView Reach()
+    {
+        SchedulerStandIn scheduler = new SchedulerStandIn();
+        CdnStandIn cdn = new CdnStandIn();
+        scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+        cdn.Start(18080);
+        try
+        {
+            EngineHost.Reset();
+            Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
+            PlayerPrefs.DeleteAll();
+            LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
+            LoginScene.Build();
+            Until(() => Shown("Toggle_agree"));
+            Idle();
+            Tap("Toggle_CheckBox");
+            Tap("Toggle_agree");
+            // The test account's button is hidden on the account choice; the code's own button logs it in.
+            Until(() => Shown("ChooseAccountPage"));
+            Click(UnityEngine.Object.FindObjectOfType<Login_Main_UIView>(), "Btn_TestAccount");
+            Find<InputField>("InputField_TestAccount").text = "tester";
+            Tap("Button_TestAccOK");
+            Until(() => Shown("AlphaCoverBG"));
+            Tap("AlphaCoverBG");
+            Until(() => Shown("Btn_EnterGame"));
+            Tap("Btn_EnterGame");
+            Until(() => UnityEngine.Object.FindObjectOfType<Home_UIView>() != null);
+            Idle();
+        }
+        finally
+        {
+            scheduler.Stop();
+            cdn.Stop();
+        }
+        return UnityEngine.Object.FindObjectOfType<Home_UIView>();
+    }
+
+    // The active object of that name in the open views, topmost first (nth: the nth of them).
+    public static GameObject Active(string name, int nth = 0)
+    {
+        return UnityEngine.Object.FindObjectsOfType<UIViewBase>().Reverse()
+            .Where(v => v.transform.parent == null || v.transform.parent.GetComponentInParent<UIViewBase>() == null)
+            .SelectMany(v => v.GetComponentsInChildren<Transform>(false))
+            .Where(t => t.name == name && t.gameObject.activeInHierarchy).Select(t => t.gameObject).Skip(nth).FirstOrDefault();
+    }
+
+    public static bool Shown(string name) { return Active(name) != null; }
+
+    public static T Find<T>(string name) where T : Component { return Active(name).GetComponent<T>(); }
+
+    public static string TextOf(string name, int nth = 0) { return Active(name, nth).GetComponent<Text>().text; }
+
+    // A touch on the object: its click handlers run as the EventSystem calls them; then the frames run until idle.
+    public static void Tap(string name, int nth = 0)
+    {
+        GameObject target = Active(name, nth);
+        Assert.True(target != null, "nothing named " + name + " is shown in " + string.Join(", ",
+            UnityEngine.Object.FindObjectsOfType<MainUIBase>().Where(v => v.gameObject.activeInHierarchy).Select(v => v.name)));
+        PointerEventData data = new PointerEventData(EventSystem.current);
+        foreach (IPointerClickHandler handler in target.GetComponents<Component>().OfType<IPointerClickHandler>()
+            .Where(h => !(h is Behaviour) || ((Behaviour)h).enabled).ToList())
+            handler.OnPointerClick(data);
+        Idle();
+    }
+
+    // Runs the frames until no loading view is up: at least 45 (the fake server's slowest answers), at most 600.
+    public static void Idle()
+    {
+        int frames = 0;
+        EngineHost.Run(600, () => Paced(++frames > 45 && !Singleton<LoadingViewModule>.Ins.isGameLogicLoading));
+    }
+
+    public static void Until(Func<bool> done)
+    {
+        EngineHost.Run(FrameLimit, () => Paced(done()));
+        Assert.True(done());
+    }
+
+    public static int Amount(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
+
+    // Sets the player's holding of an item, as a server's reply would.
+    public static void Hold(int itemID, int amount)
+    {
+        com.teldatia.game.protobuf.GetObjClass wallet = new com.teldatia.game.protobuf.GetObjClass();
+        wallet.itemList.Add(new com.teldatia.game.protobuf.ItemClass { itemSid = 1, itemID = itemID, itemAmount = amount });
+        RPSUtility.Logic.SetToDataModule_ReturnDiff(wallet);
+    }
+
+    // The text of the short hint (HintViewModule) while it shows.
+    public static string Hint()
+    {
+        Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectOfType<Global_MainUI_Simple_Hint_New>();
+        return hint == null || !Shown("Tip_animation") ? null : hint.GetComponentsInChildren<Text>(true).First().text;
+    }
+}
+
+// J24: the store from the home screen: its tabs and products, a buy, the refresh and their refusals.
 [Collection("engine")]
 public class StoreTests
 {
-    const int Coins = 200000050;
-
-    // Two stores whose page order is the reverse of their table order; promo texts for the 8 products the fake
-    // server lists; the dialog texts of the refusals.
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    static void OpenStore()
     {
-        ["StoreSettingsData"] = "storeID|storePageOrder|storePageName┤\n398000001|2|General┤\n398000002|1|Guild┤\n",
-        ["StoreProductListData"] = "productID|listOrder|productPromo|limitPromo┤\n"
-            + string.Concat(Enumerable.Range(1, 8).Select(i => (399000000 + i) + "|" + i + "|promo" + i + "|-1┤\n")),
-        ["GameTextDialogSentence"] = "enumName|text┤\negametext.dialogsentence.msg_lv_not_enought_open|等級{0}開放┤\n"
-            + "egametext.dialogsentence.title_system|System┤\negametext.dialogsentence.message_buy_time_max|Bought the most times┤\n",
-    };
-
-    // Settings loaded and on the fake server, with 1000 coins, the store tabs and the first tab's products fetched as
-    // the store view fetches them.
-    static StoreModule BootInStore()
-    {
-        SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
-        GetObjClass wallet = new GetObjClass();
-        wallet.itemList.Add(new ItemClass { itemSid = 1, itemID = Coins, itemAmount = 1000 });
-        RPSUtility.Logic.SetToDataModule_ReturnDiff(wallet);
-
-        StoreModule store = Singleton<StoreModule>.Ins;
-        bool tabs = false, listed = false;
-        Singleton<StoreNetWorkModule>.Ins.RequestStoreTypeList(() => tabs = true);
-        EngineHost.Run(FrameLimit, () => tabs);
-        Assert.True(tabs);
-        Singleton<StoreNetWorkModule>.Ins.RequestStoreProductList(store.GetStoreSettingsDataList()[0].storeID, () => listed = true);
-        EngineHost.Run(FrameLimit, () => listed);
-        Assert.True(listed);
-        return store;
+        ShopHome.Reach();
+        ShopHome.Tap("Store_Btn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Store_UIView>());
+        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
     }
 
     [Fact]
-    public void The_tabs_follow_the_page_order_and_a_tab_lists_its_products_with_their_promo()
+    public void The_store_lists_its_tabs_and_products_and_a_buy_takes_the_price_and_grants_the_product()
     {
-        StoreModule store = BootInStore();
-        Assert.Equal(new[] { 398000002, 398000001 }, store.GetStoreSettingsDataList().Select(s => s.storeID));
-        List<Store> products = store.GetStoreTypeProductList(398000002);
-        Assert.Equal(8, products.Count);
-        Assert.Equal("promo3", products[2].productPromo);
-        Assert.Equal(3, products[2].nowBuyCount);
-        Assert.Empty(store.GetStoreTypeProductList(398000001));
-        Assert.Equal(0, store.GetStoreHaveResetCount(398000002));
+        OpenStore();
+        Assert.Equal(new[] { "General store", "Guild store" }, new[] { ShopHome.TextOf("Type_Text"), ShopHome.TextOf("Type_Text", 1) });
+        // Buyable products first: the ad entry, the 800-diamond coin, then the subscribers' ones.
+        Assert.Equal("800", ShopHome.TextOf("btn_Text", 1));
+        int diamonds = ShopHome.Amount(ShopHome.Diamond), coins = ShopHome.Amount(ShopHome.Coins);
+
+        ShopHome.Tap("btn_on", 2);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<StoreBuyDetail_UIView>());
+        Assert.Equal(diamonds.ToString(), ShopHome.TextOf("moneyText"));
+        ShopHome.Tap("btn_on");
+        Assert.Equal(diamonds - 800, ShopHome.Amount(ShopHome.Diamond));
+        Assert.Equal(coins + 1, ShopHome.Amount(ShopHome.Coins));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>());
+        Assert.Equal("x1", ShopHome.TextOf("chip_Text_NormalNum"));
     }
 
     [Fact]
-    public void A_buy_takes_the_cost_the_server_reports_and_sets_the_buy_count()
+    public void A_buy_with_too_few_diamonds_takes_nothing_and_offers_the_diamond_store()
     {
-        StoreModule store = BootInStore();
-        Store product = store.GetStoreTypeProductList(398000002)[2];
-        bool closed = false, done = false;
-        Singleton<StoreNetWorkModule>.Ins.RequestStoreBuyProductPacket(product, () => done = true, () => { }, () => closed = true);
-        EngineHost.Run(FrameLimit, () => closed);
-        Assert.True(done);
-        Assert.Equal(900, Singleton<ItemModule>.Ins.GetItem(Coins).amount);
-        // The fake server counts its sales from 1.
-        Assert.Equal(1, store.GetStoreTypeProductList(398000002)[2].nowBuyCount);
+        OpenStore();
+        ShopHome.Hold(ShopHome.Diamond, 100);
+        int coins = ShopHome.Amount(ShopHome.Coins);
+        ShopHome.Tap("btn_on", 2);
+        ShopHome.Tap("btn_on");
+        Assert.Equal("Not enough diamonds. Buy some?", DialogText());
+        Assert.Equal(100, ShopHome.Amount(ShopHome.Diamond));
+        Assert.Equal(coins, ShopHome.Amount(ShopHome.Coins));
     }
 
     [Fact]
-    public void A_refused_buy_changes_nothing_and_shows_the_reason()
+    public void A_refresh_takes_its_rising_cost_and_past_the_last_one_the_store_says_no_more()
     {
-        StoreModule store = BootInStore();
-        Store product = store.GetStoreTypeProductList(398000002)[2];
-        bool closed = false, done = false;
-        Singleton<StoreNetWorkModule>.Ins.RequestStoreBuyProductPacket(product, () => done = true, () => { }, () => closed = true);
-        // The server's answer: bought the most times (-4); it comes before the fake server's own.
-        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
+        OpenStore();
+        int diamonds = ShopHome.Amount(ShopHome.Diamond);
+        // Two daily offers (20, then 30), then the refresh table's 50; the fake server counts its refreshes from 1.
+        foreach (int cost in new[] { 20, 30, 50 })
         {
-            packetID = (int)ePacketFormat_RPS.BuyProductRes,
-            BuyProductRes = new BuyProductRes { errorCode = -4 },
-        });
-        EngineHost.Run(FrameLimit, () => closed && !string.IsNullOrEmpty(DialogText()));
-        Assert.False(done);
-        Assert.Equal("Bought the most times", DialogText());
-        Assert.Equal(1000, Singleton<ItemModule>.Ins.GetItem(Coins).amount);
-        Assert.Equal(3, store.GetStoreTypeProductList(398000002)[2].nowBuyCount);
+            Assert.Equal(cost.ToString(), ShopHome.TextOf("moneyText"));
+            ShopHome.Tap("Reset_Btn");
+            Assert.Equal("The store has been refreshed.", DialogText());
+            diamonds -= cost;
+            Assert.Equal(diamonds, ShopHome.Amount(ShopHome.Diamond));
+            ShopHome.Tap("Btn_confirm");
+        }
+        ShopHome.Tap("Reset_Btn");
+        Assert.Equal("No more refreshes today.", ShopHome.Hint());
+        Assert.Equal(diamonds, ShopHome.Amount(ShopHome.Diamond));
     }
 }

@@ -298,21 +298,23 @@ public partial class VirtualPacket : MonoBehaviour
         List<ItemClass> _itemList        = new List<ItemClass>();
         // The a counter is shared with the store reset reply. The itemSid keeps rising across both
         // kinds of call.
-        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = 200000050, itemAmount = 3 };
+        // The product bought, as the store list the player was shown names it.
+        Store _product = Singleton<StoreModule>.Ins.GetStoreTypeProductList( Singleton<StoreModule>.Ins.IsStoreID )
+            .Find( _iStore => _iStore.productSID == ( ( BuyProductPacket )iObjs[0] ).productSID );
+        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = _product.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem( _product.itemID ).amount + _product.itemSet };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );
 
-        _buyProductRes.errorCode = 0;
-        // b rises by one per purchase reply, whatever product was bought. The first reply reports
-        // its value from before the increment.
-        _buyProductRes.nowBuyCount = b++;
+        // Refused when the player holds less of the product's currency than its price.
+        _buyProductRes.errorCode = Singleton<ItemModule>.Ins.GetItem( _product.currencyType ).amount < _product.price ? -3 : 0;
+        _buyProductRes.nowBuyCount = _product.nowBuyCount + 1;
         _buyProductRes.itemList.AddRange( _getObjClassList );
         _buyProductRes.costList.Add( new GetObjClass() );
-        // The cost line reports the balance of 200000050 left after subtracting 100 from the local
-        // inventory. It uses the same remaining-amount style as the other cost entries.
-        int _moneyAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount - 100;
-        _buyProductRes.costList[0].itemList.Add( new ItemClass() { itemID = 200000050, itemAmount = _moneyAmount } );
+        // The cost line reports the balance of the product's currency left after its price, in the
+        // same remaining-amount style as the other cost entries.
+        int _moneyAmount = Singleton<ItemModule>.Ins.GetItem( _product.currencyType ).amount - _product.price;
+        _buyProductRes.costList[0].itemList.Add( new ItemClass() { itemID = _product.currencyType, itemAmount = _moneyAmount } );
 
         _rootPacket.BuyProductRes = _buyProductRes;
         //---  In.
@@ -331,16 +333,18 @@ public partial class VirtualPacket : MonoBehaviour
         List<ItemClass> _itemList        = new List<ItemClass>();
         // This uses the same a counter as the buy reply, so the sids of both kinds of reward never
         // repeat within a session.
-        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = 200000050, itemAmount = 3 };
+        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 3 };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );
 
         _getStoreResetRes.errorCode = 0;
         _getStoreResetRes.itemList.AddRange( _getObjClassList );
-        // An empty cost bundle, so a reset reports no deduction while costList still holds one
-        // element.
+        // The cost bundle reports the balance left after the refresh cost the store shows.
+        int _storeID = ( ( StoreResetPacket )iObjs[0] ).storeType;
+        int _costItemID = Singleton<StoreModule>.Ins.GetResetItemID( _storeID );
         _getStoreResetRes.costList.Add( new GetObjClass() );
+        _getStoreResetRes.costList[0].itemList.Add( new ItemClass() { itemID = _costItemID, itemAmount = Singleton<ItemModule>.Ins.GetItem( _costItemID ).amount - int.Parse( Singleton<StoreModule>.Ins.GetResetCost( _storeID ) ) } );
         // The reset products use small SIDs from 6 to 10 and a wider mix of condition prefixes:
         // "vipLv.", "playerLv." and "rankExp.". This exercises the condition parsing paths.
         _getStoreResetRes.productList.Add( new ProductClass() { productSID = 6, itemID = 200000050, itemSet = 100, nowBuyCount = 0, maxBuyCount = 5, currencyType = 200000001, price = 0, condition = "-1", shelfType = 1, productPromo = "-1" } );
