@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -44,18 +45,23 @@ static class ShopHome
         {
             scheduler.Stop();
             cdn.Stop();
+            // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
+            // expect it off.
+            StoryPlayModule.IsReplayStory = false;
         }
         return UnityEngine.Object.FindObjectOfType<Home_UIView>();
     }
 
-    // The active object of that name in the open views, topmost first (nth: the nth of them).
-    public static GameObject Active(string name, int nth = 0)
+    // The active objects of that name in the open views, topmost view first.
+    static IEnumerable<GameObject> AllActive(string name)
     {
         return UnityEngine.Object.FindObjectsOfType<UIViewBase>().Reverse()
             .Where(v => v.transform.parent == null || v.transform.parent.GetComponentInParent<UIViewBase>() == null)
             .SelectMany(v => v.GetComponentsInChildren<Transform>(false))
-            .Where(t => t.name == name && t.gameObject.activeInHierarchy).Select(t => t.gameObject).Skip(nth).FirstOrDefault();
+            .Where(t => t.name == name && t.gameObject.activeInHierarchy).Select(t => t.gameObject);
     }
+
+    public static GameObject Active(string name, int nth = 0) { return AllActive(name).Skip(nth).FirstOrDefault(); }
 
     public static bool Shown(string name) { return Active(name) != null; }
 
@@ -63,15 +69,20 @@ static class ShopHome
 
     public static string TextOf(string name, int nth = 0) { return Active(name, nth).GetComponent<Text>().text; }
 
-    // A touch on the object: its click handlers run as the EventSystem calls them; then the frames run until idle.
+    static IEnumerable<IPointerClickHandler> Handlers(GameObject target)
+    {
+        return target.GetComponents<Component>().OfType<IPointerClickHandler>().Where(h => !(h is Behaviour) || ((Behaviour)h).enabled);
+    }
+
+    // A touch on the nth object of that name that takes touches: its click handlers run as the EventSystem calls them;
+    // then the frames run until idle.
     public static void Tap(string name, int nth = 0)
     {
-        GameObject target = Active(name, nth);
+        GameObject target = AllActive(name).Where(g => Handlers(g).Any()).Skip(nth).FirstOrDefault();
         Assert.True(target != null, "nothing named " + name + " is shown in " + string.Join(", ",
             UnityEngine.Object.FindObjectsOfType<MainUIBase>().Where(v => v.gameObject.activeInHierarchy).Select(v => v.name)));
         PointerEventData data = new PointerEventData(EventSystem.current);
-        foreach (IPointerClickHandler handler in target.GetComponents<Component>().OfType<IPointerClickHandler>()
-            .Where(h => !(h is Behaviour) || ((Behaviour)h).enabled).ToList())
+        foreach (IPointerClickHandler handler in Handlers(target).ToList())
             handler.OnPointerClick(data);
         Idle();
     }
@@ -99,11 +110,11 @@ static class ShopHome
         RPSUtility.Logic.SetToDataModule_ReturnDiff(wallet);
     }
 
-    // The text of the short hint (HintViewModule) while it shows.
+    // The text of the last short hint (HintViewModule shows it for two seconds).
     public static string Hint()
     {
         Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectOfType<Global_MainUI_Simple_Hint_New>();
-        return hint == null || !Shown("Tip_animation") ? null : hint.GetComponentsInChildren<Text>(true).First().text;
+        return hint == null ? null : hint.GetComponentsInChildren<Text>(true).First().text;
     }
 }
 

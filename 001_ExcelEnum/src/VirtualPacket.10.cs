@@ -106,9 +106,14 @@ public partial class VirtualPacket : MonoBehaviour {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		BuyVipGiftPacketRes _getBuyVipGiftPacketRes = new BuyVipGiftPacketRes();
 		_getBuyVipGiftPacketRes.errorCode = 0;
-		_getBuyVipGiftPacketRes.addList.Add(SetGetObjData());
+		// The gift of the VIP tier asked for: its rewards added to what the player holds, its sale price taken.
+		VipData _vipData = Singleton<SettingsModule>.Ins.GetSettingsData<VipData>().Find(_iVip => _iVip.vipLV == ((BuyVipGiftPacket)iObjs[0]).vipGiftID);
+		GetObjClass _gift = new GetObjClass();
+		foreach (OtherRewardData _reward in Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, _vipData.vipGiftReward.otherRewardID))
+			_gift.itemList.Add(new ItemClass(){ itemSid = a++, itemID = _reward.chgToObjID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_reward.chgToObjID).amount + _reward.maxAmount });
+		_getBuyVipGiftPacketRes.addList.Add(_gift);
 		_getBuyVipGiftPacketRes.costList.Add(new GetObjClass());
-		int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - _vipData.sellPrice;
 		_getBuyVipGiftPacketRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _diamondAmount });
 		_rootPacket.BuyVipGiftPacketRes = _getBuyVipGiftPacketRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
