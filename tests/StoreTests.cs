@@ -12,12 +12,31 @@ static class ShopHome
 {
     public const int Diamond = 200000001, Coins = 200000050, Energy = 200000002, VipExp = 200000048;
 
-    public static Home_UIView Reach()
+    // Up while a test runs: the scheduler and CDN stand-ins (the store's terms page downloads from the CDN too).
+    public sealed class Servers : IDisposable
     {
-        SchedulerStandIn scheduler = new SchedulerStandIn();
-        CdnStandIn cdn = new CdnStandIn();
-        scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-        cdn.Start(18080);
+        readonly SchedulerStandIn m_Scheduler = new SchedulerStandIn();
+        readonly CdnStandIn m_Cdn = new CdnStandIn();
+
+        public Servers()
+        {
+            m_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+            m_Cdn.Start(18080);
+        }
+
+        public void Dispose()
+        {
+            m_Scheduler.Stop();
+            m_Cdn.Stop();
+            // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
+            // expect it off.
+            StoryPlayModule.IsReplayStory = false;
+        }
+    }
+
+    public static Servers Reach()
+    {
+        Servers servers = new Servers();
         try
         {
             EngineHost.Reset();
@@ -41,15 +60,12 @@ static class ShopHome
             Until(() => UnityEngine.Object.FindObjectOfType<Home_UIView>() != null);
             Idle();
         }
-        finally
+        catch
         {
-            scheduler.Stop();
-            cdn.Stop();
-            // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
-            // expect it off.
-            StoryPlayModule.IsReplayStory = false;
+            servers.Dispose();
+            throw;
         }
-        return UnityEngine.Object.FindObjectOfType<Home_UIView>();
+        return servers;
     }
 
     // The active objects of that name in the open views, topmost view first.
@@ -122,18 +138,19 @@ static class ShopHome
 [Collection("engine")]
 public class StoreTests
 {
-    static void OpenStore()
+    static ShopHome.Servers OpenStore()
     {
-        ShopHome.Reach();
+        ShopHome.Servers servers = ShopHome.Reach();
         ShopHome.Tap("Store_Btn");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Store_UIView>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+        return servers;
     }
 
     [Fact]
     public void The_store_lists_its_tabs_and_products_and_a_buy_takes_the_price_and_grants_the_product()
     {
-        OpenStore();
+        using ShopHome.Servers servers = OpenStore();
         Assert.Equal(new[] { "General store", "Guild store" }, new[] { ShopHome.TextOf("Type_Text"), ShopHome.TextOf("Type_Text", 1) });
         // Buyable products first: the ad entry, the 800-diamond coin, then the subscribers' ones.
         Assert.Equal("800", ShopHome.TextOf("btn_Text", 1));
@@ -152,7 +169,7 @@ public class StoreTests
     [Fact]
     public void A_buy_with_too_few_diamonds_takes_nothing_and_offers_the_diamond_store()
     {
-        OpenStore();
+        using ShopHome.Servers servers = OpenStore();
         ShopHome.Hold(ShopHome.Diamond, 100);
         int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("btn_on", 2);
@@ -165,7 +182,7 @@ public class StoreTests
     [Fact]
     public void A_refresh_takes_its_rising_cost_and_past_the_last_one_the_store_says_no_more()
     {
-        OpenStore();
+        using ShopHome.Servers servers = OpenStore();
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
         // Two daily offers (20, then 30), then the refresh table's 50; the fake server counts its refreshes from 1.
         foreach (int cost in new[] { 20, 30, 50 })

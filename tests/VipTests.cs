@@ -11,20 +11,19 @@ public class VipTests
     internal const string VipTable = "vipLV|vipName|depiction|vipGiftReward|price|sellPrice|vipExp|pvpChallengeTimes|storeRefreshLimit|trainingSpeedUpTimes|limitsItemResetTimes|speicialStageExtraTimes|speicialStageExtraDrops|staminaBuyTimes|coinBuyTimes|skillPointBuyTimes|wuDouBuyTimes┤\n"
         + "0|V0|NULL|NULL|0|0|100|0|0|0|0|0|0|3|5|2|0┤\n1|V1|NULL|NULL|0|0|1000|0|0|0|0|0|0|6|10|4|0┤\n2|V2|NULL|NULL|0|0|5000|0|0|0|0|0|0|9|20|6|0┤\n";
 
-    static Vip_UIView OpenVip()
+    static ShopHome.Servers OpenVip()
     {
-        ShopHome.Reach();
+        ShopHome.Servers servers = ShopHome.Reach();
         ShopHome.Tap("Honor_Btn");
-        Vip_UIView vip = UnityEngine.Object.FindObjectOfType<Vip_UIView>();
-        Assert.NotNull(vip);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Vip_UIView>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
-        return vip;
+        return servers;
     }
 
     [Fact]
     public void The_vip_screen_lists_the_tiers_and_the_players_tier_gift_is_bought_with_diamonds()
     {
-        OpenVip();
+        using ShopHome.Servers servers = OpenVip();
         // The fake server's player is at VIP 1 of the three tiers VipData lists.
         Assert.Equal("1", ShopHome.TextOf("VIPText"));
         Assert.Equal(new[] { "VIP 0", "VIP 1", "VIP 2" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
@@ -47,7 +46,7 @@ public class VipTests
     [Fact]
     public void A_gift_of_a_higher_tier_is_refused_with_the_codes_hint()
     {
-        OpenVip();
+        using ShopHome.Servers servers = OpenVip();
         ShopHome.Tap("R_arrow");
         Assert.Equal("VIP 2 gift", Child(ShopHome.Active("parent").transform.GetChild(2), "vipGiftText").GetComponent<UnityEngine.UI.Text>().text);
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
@@ -59,7 +58,7 @@ public class VipTests
     [Fact]
     public void Energy_is_bought_with_diamonds_as_many_times_as_the_tier_allows_and_coins_not_at_all()
     {
-        ShopHome.Reach();
+        using ShopHome.Servers servers = ShopHome.Reach();
         // The global bar's energy and coin buttons (Global_Currency_Energy, Global_Currency_Coin) call these.
         int diamonds = ShopHome.Amount(ShopHome.Diamond), energy = ShopHome.Amount(ShopHome.Energy);
         for (int left = 6; left > 0; left--)

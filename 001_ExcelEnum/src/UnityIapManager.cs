@@ -147,10 +147,11 @@ public class UnityIapManager : IStoreListener
         IEnumerable<IAPproduct>     iIAPproduct,
         Action                           iInitialedCallback)
     {
-        // IsInitial is false while an initialization is still running. This guard only skips once
-        // a controller and extensions are held.
+        // IsInitial is false while an initialization is still running. Once a controller and
+        // extensions are held the products stand, and the caller goes on at once.
         if (IsInitial())
         {
+            iInitialedCallback();
             return;
         }
         //

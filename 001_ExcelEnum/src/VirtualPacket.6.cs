@@ -190,7 +190,8 @@ public partial class VirtualPacket : MonoBehaviour
 				name = "我是禮包名稱",
 				explain = "我是禮包說明",
 				banner = "Activity_Gift_03_Icon.png",
-				buyLimit = 1
+				buyLimit = 1,
+				identifier = "pack.gift_" + _giftIDList[i]
 			};
 			GetObjClass _getObjClz = new GetObjClass();
 			// Each gift receives its own GetObjClass with the same three entries for the same item
@@ -239,8 +240,9 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         PurchaseGiftRes _getPurchaseGiftRes = new PurchaseGiftRes();
-        _getPurchaseGiftRes.errorCode = 0;
-        _getPurchaseGiftRes.gotList.Add(SetGetObjItemData());
+        _getPurchaseGiftRes.errorCode = ReceiptErrorCode(((PurchaseGiftPacket)iObjs[0]).billingData);
+        if (_getPurchaseGiftRes.errorCode == 0)
+            _getPurchaseGiftRes.gotList.Add(SetGetObjItemData());
         _rootPacket.PurchaseGiftRes = _getPurchaseGiftRes;
 
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

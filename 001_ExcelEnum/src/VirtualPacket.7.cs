@@ -23,18 +23,18 @@ public partial class VirtualPacket : MonoBehaviour
         // Packs run from 800 down to 100 with extra_amount always half of amount, for example 800
         // plus 400 bonus, and refillActiveID cycles 1, 2, 3 so each of the first three refill
         // activities has shop entries pointing at it.
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 1, sellType = 1, price = "800", price_nt = "800", itemId = idDiamond, amount = 800, extra_amount = 400, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 1, iconbanner = "diamond_08_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 2, sellType = 1, price = "700", price_nt = "700", itemId = idDiamond, amount = 700, extra_amount = 350, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 2, iconbanner = "diamond_07_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 3, sellType = 1, price = "600", price_nt = "600", itemId = idDiamond, amount = 600, extra_amount = 300, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 3, sequence = 3, iconbanner = "diamond_06_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 4, sellType = 1, price = "500", price_nt = "500", itemId = idDiamond, amount = 500, extra_amount = 250, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 4, iconbanner = "diamond_05_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 5, sellType = 1, price = "400", price_nt = "400", itemId = idDiamond, amount = 400, extra_amount = 200, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 5, iconbanner = "diamond_04_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 6, sellType = 1, price = "300", price_nt = "300", itemId = idDiamond, amount = 300, extra_amount = 150, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 3, sequence = 6, iconbanner = "diamond_03_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 7, sellType = 1, price = "200", price_nt = "200", itemId = idDiamond, amount = 200, extra_amount = 100, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 7, iconbanner = "diamond_02_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 8, sellType = 1, price = "100", price_nt = "100", itemId = idDiamond, amount = 100, extra_amount = 50, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 8, iconbanner = "diamond_01_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 1, sellType = 1, price = "800", price_nt = "800", itemId = idDiamond, amount = 800, extra_amount = 400, identifier = "pack.diamond_800", isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 1, iconbanner = "diamond_08_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 2, sellType = 1, price = "700", price_nt = "700", itemId = idDiamond, amount = 700, extra_amount = 350, identifier = "pack.diamond_700", isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 2, iconbanner = "diamond_07_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 3, sellType = 1, price = "600", price_nt = "600", itemId = idDiamond, amount = 600, extra_amount = 300, identifier = "pack.diamond_600", isDouble = 1, first_amount = 104, refillActiveID = 3, sequence = 3, iconbanner = "diamond_06_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 4, sellType = 1, price = "500", price_nt = "500", itemId = idDiamond, amount = 500, extra_amount = 250, identifier = "pack.diamond_500", isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 4, iconbanner = "diamond_05_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 5, sellType = 1, price = "400", price_nt = "400", itemId = idDiamond, amount = 400, extra_amount = 200, identifier = "pack.diamond_400", isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 5, iconbanner = "diamond_04_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 6, sellType = 1, price = "300", price_nt = "300", itemId = idDiamond, amount = 300, extra_amount = 150, identifier = "pack.diamond_300", isDouble = 1, first_amount = 104, refillActiveID = 3, sequence = 6, iconbanner = "diamond_03_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 7, sellType = 1, price = "200", price_nt = "200", itemId = idDiamond, amount = 200, extra_amount = 100, identifier = "pack.diamond_200", isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 7, iconbanner = "diamond_02_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 8, sellType = 1, price = "100", price_nt = "100", itemId = idDiamond, amount = 100, extra_amount = 50, identifier = "pack.diamond_100", isDouble = 1, first_amount = 104, refillActiveID = 2, sequence = 8, iconbanner = "diamond_01_Icon", refillActiveTime = 0 ,dailyDiamond = 0});
         // This sellType 4 entry is the only one whose price and price_nt differ, and amount plus
         // extra_amount is 667 + 53 = 720, matching price_nt; it is also the only entry with a
         // nonzero dailyDiamond.
-        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 9, sellType = 4, price = "100", price_nt = "720", itemId = idDiamond, amount = 667, extra_amount = 53, identifier = string.Empty, isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 9, iconbanner = "-1", refillActiveTime = 0 , dailyDiamond = 100 });
+        getCashItemListRes.itemList.Add(new CashItemClass { serialID = 9, sellType = 4, price = "100", price_nt = "720", itemId = idDiamond, amount = 667, extra_amount = 53, identifier = "pack.monthcard", isDouble = 1, first_amount = 104, refillActiveID = 1, sequence = 9, iconbanner = "-1", refillActiveTime = 0 , dailyDiamond = 100 });
         getCashItemListRes.isReceiveFristGift = 0;
         // A month card with zero days and status zero is sent so the shop always receives one card
         // entry rather than an empty list.
@@ -59,15 +59,18 @@ public partial class VirtualPacket : MonoBehaviour
     }
     /// <summary>
     /// Reports a successful purchase with one granted item and a 30-day month card, whatever was
-    /// bought.
+    /// bought, when the packet carries a store receipt; else refuses it (failLog) and grants nothing.
     /// </summary>
     IEnumerator Get_PurchaseRes(object[] iObjs) 
     {
         RootPacket rootPacket = GetDefault_RootPacket (iObjs [0]);
         PurchaseRes getPurchaseRes = new PurchaseRes();
-        getPurchaseRes.errorCode=0;
-        getPurchaseRes.itemList.Add(SetGetObjItemData());
-        getPurchaseRes.monthCard.Add (new MonthCardClass(){days = 30,status = 0});
+        getPurchaseRes.errorCode = ReceiptErrorCode(((PurchasePacket)iObjs[0]).billingData);
+        if (getPurchaseRes.errorCode == 0)
+        {
+            getPurchaseRes.itemList.Add(SetGetObjItemData());
+            getPurchaseRes.monthCard.Add (new MonthCardClass(){days = 30,status = 0});
+        }
         rootPacket.PurchaseRes = getPurchaseRes;
 
         yield return new WaitForSeconds (TeldatiaDefineStatic.delaySecNetWork);
@@ -82,8 +85,8 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket rootPacket = GetDefault_RootPacket (iObjs [0]);
         SubscriptionListRes getSubscriptionListRes = new SubscriptionListRes ();
-        getSubscriptionListRes.itemList.Add (new SubscriptionClass{ sid = 1, subscriptionID = 745000005, price = "800", price_nt = "800", identifier = string.Empty, state = 0 });
-        getSubscriptionListRes.itemList.Add (new SubscriptionClass{ sid = 2, subscriptionID = 745000004, price = "700", price_nt = "700", identifier = string.Empty, state = 0 });
+        getSubscriptionListRes.itemList.Add (new SubscriptionClass{ sid = 1, subscriptionID = 745000005, price = "800", price_nt = "800", identifier = "pack.subscribe_745000005", state = 0 });
+        getSubscriptionListRes.itemList.Add (new SubscriptionClass{ sid = 2, subscriptionID = 745000004, price = "700", price_nt = "700", identifier = "pack.subscribe_745000004", state = 0 });
         rootPacket.SubscriptionListRes = getSubscriptionListRes;
 
         yield return new WaitForSeconds (TeldatiaDefineStatic.delaySecNetWork);
@@ -91,13 +94,13 @@ public partial class VirtualPacket : MonoBehaviour
         netWorkModule.OnReceive_Virtual_RootPacket(rootPacket);        
     }
     /// <summary>
-    /// Always reports success with error code zero and no other data.
+    /// Reports success with no other data when the packet carries a store receipt; else refuses it (failLog).
     /// </summary>
     IEnumerator Get_SubscriptionRes(object[] iObjs) 
     {
         RootPacket rootPacket = GetDefault_RootPacket (iObjs [0]);
         SubscriptionRes getSubscriptionRes = new SubscriptionRes ();
-        getSubscriptionRes.errorCode = 0;
+        getSubscriptionRes.errorCode = ReceiptErrorCode(((SubscriptionPacket)iObjs[0]).billingData);
         rootPacket.SubscriptionRes = getSubscriptionRes;
 
         yield return new WaitForSeconds (TeldatiaDefineStatic.delaySecNetWork);
