@@ -11,9 +11,9 @@ using Xunit;
 public class IapTests
 {
     // The home's store button first offers the first-purchase gift; its button opens the store.
-    static ShopHome.Servers OpenStore()
+    static ShopHome.Servers OpenStore(bool mailAccount = false)
     {
-        ShopHome.Servers servers = ShopHome.Reach();
+        ShopHome.Servers servers = ShopHome.Reach(mailAccount);
         ShopHome.Tap("Gift_Btn");
         Assert.Equal("Your first purchase brings a gift", ShopHome.TextOf("Tip_Text"));
         ShopHome.Tap("Iap_Btn");
@@ -60,13 +60,25 @@ public class IapTests
     }
 
     [Fact]
-    public void A_subscription_joins_only_when_paid()
+    public void A_visitor_is_asked_to_bind_before_subscribing()
     {
         using ShopHome.Servers servers = OpenStore();
+        ShopHome.Tap("Subscribe_btn");
+        ShopHome.Tap("Btn_Buy");
+        ShopHome.Tap("Toggle_CheckBox");
+        ShopHome.Tap("Toggle_agree");
+        Assert.Equal("Bind your account to join.", DialogText());
+    }
+
+    [Fact]
+    public void A_subscription_joins_only_when_paid()
+    {
+        using ShopHome.Servers servers = OpenStore(mailAccount: true);
         ShopHome.Tap("Subscribe_btn");
         Assert.Equal("Monthly member", ShopHome.TextOf("Title_Text", 1));
         ShopHome.Tap("Btn_Buy");
         // The membership terms, then the purchase.
+        Assert.Equal("Account buyer@mail.example: the membership renews every month until you cancel it.", ShopHome.TextOf("Content_Text"));
         ShopHome.Tap("Toggle_CheckBox");
         ShopHome.Tap("Toggle_agree");
         Assert.Equal("The purchase could not be confirmed. Nothing was charged or granted.", DialogText());

@@ -6,59 +6,42 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Reaches the home screen as a player does from the start (the terms, the test account, touch to start, enter game,
-// with the scheduler and CDN stand-ins up) and taps the shops' buttons by name, as the start's taps do.
+// Reaches the home screen as a player does from the start (Player: the language, the terms, the visitor's login, touch
+// to start, enter game) and taps the shops' buttons by name. The tests' own Tap also takes the nth of several objects of
+// one name that take a touch (list cells, tier pages), where the start's tap takes the first.
 static class ShopHome
 {
     public const int Diamond = 200000001, Coins = 200000050, Energy = 200000002, VipExp = 200000048;
 
-    // Up while a test runs: the scheduler and CDN stand-ins (the store's terms page downloads from the CDN too).
+    // Ends the test's run: stops the stand-ins the start started.
     public sealed class Servers : IDisposable
     {
-        readonly SchedulerStandIn m_Scheduler = new SchedulerStandIn();
-        readonly CdnStandIn m_Cdn = new CdnStandIn();
-
-        public Servers()
-        {
-            m_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-            m_Cdn.Start(18080);
-        }
-
         public void Dispose()
         {
-            m_Scheduler.Stop();
-            m_Cdn.Stop();
+            Player.Stop();
             // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
             // expect it off.
             StoryPlayModule.IsReplayStory = false;
         }
     }
 
-    public static Servers Reach()
+    // mailAccount: logs in with a new e-mail account (registered on the sign-in stand-in) instead of as a visitor.
+    public static Servers Reach(bool mailAccount = false)
     {
         Servers servers = new Servers();
         try
         {
-            EngineHost.Reset();
-            Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
             PlayerPrefs.DeleteAll();
-            LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
-            LoginScene.Build();
-            Until(() => Shown("Toggle_agree"));
-            Idle();
-            Tap("Toggle_CheckBox");
-            Tap("Toggle_agree");
-            // The test account's button is hidden on the account choice; the code's own button logs it in.
-            Until(() => Shown("ChooseAccountPage"));
-            Click(UnityEngine.Object.FindObjectOfType<Login_Main_UIView>(), "Btn_TestAccount");
-            Find<InputField>("InputField_TestAccount").text = "tester";
-            Tap("Button_TestAccOK");
-            Until(() => Shown("AlphaCoverBG"));
-            Tap("AlphaCoverBG");
-            Until(() => Shown("Btn_EnterGame"));
-            Tap("Btn_EnterGame");
-            Until(() => UnityEngine.Object.FindObjectOfType<Home_UIView>() != null);
-            Idle();
+            Player.Start();
+            string[] login = mailAccount
+                ? new[] { "tap Btn_TeldatiaAccount", "tap Regist_Text", "type InputField_RegistNewTeldatiaAccount buyer@mail.example",
+                    "type InputField_NewTeldatiaAccount_PW secret", "type InputField_NewTeldatiaAccount_PW_confirm secret",
+                    "tap Button_NewTeldatiaAccOK", "tap Btn_confirm", "type InputField_TeldatiaAccount_PW secret", "tap Button_TeldatiaAccOK" }
+                : new[] { "tap Btn_Visitor" };
+            foreach (string line in new[] { "tap Btn_English", "tap Btn_yes", "tap Toggle_CheckBox", "tap Toggle_agree" }
+                .Concat(login).Concat(new[] { "tap AlphaCoverBG", "tap Btn_EnterGame" }))
+                Assert.Equal("", Player.Do(line));
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
         }
         catch
         {
