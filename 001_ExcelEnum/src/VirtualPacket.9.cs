@@ -372,7 +372,7 @@ public partial class VirtualPacket : MonoBehaviour
         List<ItemClass>   _itemList        = new List<ItemClass>();
         // e numbers the reward items and d counts the clicks. The two counters advance
         // independently.
-        ItemClass         _item            = new ItemClass() { itemSid = e++, itemID = 200000050, itemAmount = 100 };
+        ItemClass         _item            = new ItemClass() { itemSid = e++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 100 };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );

@@ -19,6 +19,8 @@ public partial class VirtualPacket : MonoBehaviour
     int c = 1;
     int d = 1;
     int e = 1;
+    // The views of each kind of rewarded ad left today, by AdsRewardPacket type (1 skill, 2 store, 3 stage).
+    int[] m_adsRemain = { 0, 4, 4, 4 };
     int[] m_ary_RoleMainID = new int[] { 130000101, 130000104, 130000201, 130000303, 130000404, 130000500, 130000601, 130000604, 130000700, 130000802, 130000903, 130001001, 130001103, 130001203, 130001301, 130001400, 130001701, 130001801, 130001903, 130002003 };
     int yimohp = 1500;
     int bossLv = 20;
@@ -179,9 +181,20 @@ public partial class VirtualPacket : MonoBehaviour
         _rootPacket.AdsRewardRes = _AdsRewardRes;
 
         _AdsRewardRes.errorCode = 0;
-        // A remainCount of 0 against a limit of 5 reports that every ad reward for the period is
-        // used up.
-        _AdsRewardRes.remain = new AdRewardCountClass { limitCount = 5, remainCount = 0 };
+        // A watched ad uses one of its kind's views (type 1 skill points, 2 the diamond store's free
+        // pack, 3 stage drops) and, while views remain, grants its reward: the skill points' top
+        // (OtherSettings 5), the free pack's diamonds (OtherSettings 218); stage drops are reset by
+        // the client itself.
+        int _type = ((AdsRewardPacket)iObjs[0]).type;
+        if (m_adsRemain[_type] > 0)
+        {
+            m_adsRemain[_type]--;
+            int _itemID = _type == 1 ? 200000014 : 200000001;
+            int _amount = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, _type == 1 ? 5 : 218).value;
+            if (_type != 3)
+                _AdsRewardRes.addList.Add(new GetObjClass { itemList = { new ItemClass { itemSid = a++, itemID = _itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_itemID).amount + _amount } } });
+        }
+        _AdsRewardRes.remain = new AdRewardCountClass { limitCount = 5, remainCount = m_adsRemain[_type] };
 
         // Unlike the earlier handlers, this one waits for the network delay before delivering, so
         // the caller sees a delayed reply; the handlers above deliver at once and then wait.
@@ -197,10 +210,10 @@ public partial class VirtualPacket : MonoBehaviour
         AdsRewardCountRes _AdsRewardCountRes = new AdsRewardCountRes();
         _rootPacket.AdsRewardCountRes = _AdsRewardCountRes;
 
-        // All three ad categories report 4 of 5 views left.
-        _AdsRewardCountRes.skillRecover = new AdRewardCountClass { limitCount = 5, remainCount = 4 };
-        _AdsRewardCountRes.stageDrops = new AdRewardCountClass { limitCount = 5, remainCount = 4 };
-        _AdsRewardCountRes.iapStore = new AdRewardCountClass { limitCount = 5, remainCount = 4 };
+        // All three ad categories start with 4 of 5 views left; each watched ad uses one.
+        _AdsRewardCountRes.skillRecover = new AdRewardCountClass { limitCount = 5, remainCount = m_adsRemain[1] };
+        _AdsRewardCountRes.stageDrops = new AdRewardCountClass { limitCount = 5, remainCount = m_adsRemain[3] };
+        _AdsRewardCountRes.iapStore = new AdRewardCountClass { limitCount = 5, remainCount = m_adsRemain[2] };
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
