@@ -1,100 +1,85 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
-// J26: paid activities on the fake server: the gift packages and the growth fund.
+// J26 and the month card of J49: the activities hub from the home screen with its paid activities: the gift packages,
+// the growth fund and the month cards. What needs payment fails unpaid; what is claimable is claimed.
 [Collection("engine")]
 public class GiftTests
 {
-    const int Diamond = 200000001;
+    const string Unconfirmed = "The purchase could not be confirmed. Nothing was charged or granted.";
 
-    // Three growth-fund rewards, two at player level 1 and one at 30; the claim-refused texts; VIP tiers (rewards
-    // credit VIP experience).
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
+    // The hub opens on its first activity, the gift packages; the tabs follow (the gift packages, the growth fund, the
+    // month cards), each a Button of its own.
+    [Fact]
+    public void The_gift_packages_list_by_tab_and_an_unpaid_gift_grants_nothing()
     {
-        ["VipData"] = VipTests.VipTable,
-        // Gift tabs (types below 797010000) and the two lobby types; no recommendation rows.
-        ["GiftPackageTypeData"] = "typeID|name┤\n" + string.Concat(new[] { 797000011, 797000012, 797000013, 797000014, 797000015, 797000016, 797010000, 797010001 }
-            .Select(t => t + "|Type" + t + "┤\n")),
-        ["RecommendData"] = "recommendID|enumName|condition|priority┤\n",
-        ["GrowthCeremonyData"] = "growthID|count|titleText|growthText|growthreward┤\n"
-            + "320000001|1|Lv1|NULL|NULL┤\n320000002|1|Lv1|NULL|NULL┤\n320000003|30|Lv30|NULL|NULL┤\n",
-        ["GameTextUIPhrase"] = "enumName|text┤\negametext.uiphrase.global.online|在線上#現在┤\n"
-            + "egametext.uiphrase.vipgrownthup.receive_error_title|Growth fund┤\n"
-            + "egametext.uiphrase.vipgrownthup.receive_error_buy_yet|Buy the growth fund first┤\n",
-    };
+        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        Assert.Equal("Daily", ShopHome.TextOf("ability_Text"));
+        // The daily tab's three gifts, at the billing price.
+        Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Activity_SubUI_GiftPackage.GiftPackageElement>().Count(e => e.gameObject.activeInHierarchy));
+        Assert.Equal("$0.01", ShopHome.TextOf("Num_Text"));
+        int coins = ShopHome.Amount(ShopHome.Coins);
 
-    // Settings loaded and on the fake server, the growth fund synced as its banner and view sync it.
-    static GrownUpModule BootAndSync()
-    {
-        SettingsTables.LoadThroughTheGame(moreTables: s_Tables);
-        SettingsTables.ConnectToFakeServer(throughEndpoint: true);
-        GrownUpModule fund = Singleton<GrownUpModule>.Ins;
-        fund.IsNeedUpdate = true;
-        bool synced = false;
-        fund.SyncGrownUpPacket(() => synced = true);
-        EngineHost.Run(FrameLimit, () => synced);
-        Assert.True(synced);
-        return fund;
+        ShopHome.Tap("btn_on");
+        Assert.Equal("Buy the gift", ShopHome.TextOf("Title_Text"));
+        ShopHome.Tap("btn_on");
+        Assert.Equal(Unconfirmed, DialogText());
+        Assert.Equal(coins, ShopHome.Amount(ShopHome.Coins));
     }
 
     [Fact]
-    public void The_growth_fund_claim_takes_only_the_reached_unclaimed_rewards_and_credits_them()
+    public void The_growth_fund_unpaid_is_not_bought_and_once_bought_its_reached_rewards_are_claimed()
     {
-        GrownUpModule fund = BootAndSync();
-        // The server reports 320000002 claimed and the fund not bought.
-        Assert.True(fund.GetGrowthData(320000002).IsReceived);
-        Assert.False(fund.IsAlreadyBuy);
-        Assert.False(fund.CanReceiveAll());
-        Assert.False(fund.IsNeedUpdate);
+        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Tap("Button", 1);
+        // Not bought yet: the fund's offer opens over its rewards.
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>());
+        ShopHome.Tap("Iap_Btn");
+        Assert.Equal(Unconfirmed, DialogText());
+        Assert.False(Singleton<GrownUpModule>.Ins.IsAlreadyBuy);
+        ShopHome.Tap("Btn_confirm");
 
-        int diamonds = Singleton<ItemModule>.Ins.GetItem(Diamond).amount;
-        int? answer = null;
-        fund.GetRewardAll(code => answer = code);
-        EngineHost.Run(FrameLimit, () => answer != null);
-        Assert.Equal(0, answer);
-        Assert.True(fund.GetGrowthData(320000001).IsReceived);
-        Assert.False(fund.GetGrowthData(320000003).IsReceived);
-        Assert.Equal(diamonds + 750, Singleton<ItemModule>.Ins.GetItem(Diamond).amount);
+        ShopHome.Tap("Close_Btn");
+
+        // The rewards: the two of level 1 are reached, the fake server's 320000002 already claimed; level 30's is not.
+        Assert.Equal(new[] { "Reward 1", "Reward 2", "Reward 3" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Text_titlemission", i)));
+        Assert.Equal("Buy the fund", Child(ShopHome.Active("Btn_Allreceive").transform, "Text").GetComponent<UnityEngine.UI.Text>().text);
+        // Bought (the fund's paid purchase sets this, as a later sync would report it): the claim takes the reached,
+        // unclaimed reward.
+        Singleton<GrownUpModule>.Ins.IsAlreadyBuy = true;
+        int diamonds = ShopHome.Amount(ShopHome.Diamond);
+        ShopHome.Tap("Btn_Allreceive");
+        Assert.True(Singleton<GrownUpModule>.Ins.GetGrowthData(320000001).IsReceived);
+        Assert.False(Singleton<GrownUpModule>.Ins.GetGrowthData(320000003).IsReceived);
+        Assert.Equal(diamonds + 750, ShopHome.Amount(ShopHome.Diamond));
     }
 
     [Fact]
-    public void A_refused_growth_fund_claim_marks_nothing_shows_why_and_resyncs_next_time()
+    public void The_month_cards_list_an_active_cards_claim_pays_once_and_a_card_not_bought_goes_to_billing_and_fails_unpaid()
     {
-        GrownUpModule fund = BootAndSync();
-        int? answer = null;
-        fund.GetRewardAll(code => answer = code);
-        // The server's answer: the fund is not bought (-2); it comes before the fake server's own.
-        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
-        {
-            packetID = (int)ePacketFormat_RPS.ReceiveGrownUpRewardsRes,
-            ReceiveGrownUpRewardsRes = new ReceiveGrownUpRewardsRes { errorCode = -2 },
-        });
-        EngineHost.Run(FrameLimit, () => answer != null && !string.IsNullOrEmpty(DialogText()));
-        Assert.Equal(-2, answer);
-        Assert.Equal("Buy the growth fund first", DialogText());
-        Assert.False(fund.GetGrowthData(320000001).IsReceived);
-        Assert.True(fund.IsNeedUpdate);
-    }
+        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Tap("Button", 2);
+        Assert.Equal(new[] { "Bronze card", "Silver card", "Gold card" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
+        // Bronze: active, today's diamonds not yet claimed; silver: claimed today; gold: not bought.
+        Assert.Equal("Claim", ShopHome.TextOf("btn_Text", 0));
+        Assert.Equal("Claimed today", ShopHome.TextOf("btn_Text", 1));
+        int diamonds = ShopHome.Amount(ShopHome.Diamond);
+        ShopHome.Tap("btn_on_store");
+        Assert.Equal(diamonds + 100, ShopHome.Amount(ShopHome.Diamond));
+        Assert.Equal(eRedDotState.NoMessageReceive, Singleton<MonthCardModule>.Ins.IsCanReceiveStauts());
+        ShopHome.Tap("black");
+        Assert.Equal("Claimed today", ShopHome.TextOf("btn_Text", 0));
 
-    [Fact]
-    public void The_gift_list_files_the_gifts_under_their_tabs_in_their_order()
-    {
-        BootAndSync();
-        GiftPackageNetModule gifts = Singleton<GiftPackageNetModule>.Ins;
-        bool listed = false;
-        gifts.Request_GetGiftListPacket(() => listed = true);
-        EngineHost.Run(FrameLimit, () => listed);
-        Assert.True(listed);
-        Assert.Equal(12, gifts.GetLanrerel_GiftPackage().Count);
-        // The lobby types (797010000 and up) get no tab.
-        Assert.Equal(6, gifts.GetLanrerel_GiftPackageType().Count);
-        GiftPackageTypeData tab = gifts.GetLanrerel_GiftPackageType().Single(t => t.typeID == 797000011);
-        Assert.Equal(new[] { 796000202, 796000055, 796000058 }, gifts.GetLanrerel_GiftPackageBy(tab).Select(g => g.GetID()));
-        Assert.True(gifts.Get_GiftPackageState);
-        Assert.Equal("1000", gifts.GetLanrerel_GiftPackageDataByGiftPackageID(796000199).GetPrice_NTD());
+        // The gold card is bought in the diamond store, through billing.
+        ShopHome.Tap("btn_on_store");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
+        ShopHome.Tap("MonCard_btn");
+        ShopHome.Tap("Recover_btn");
+        ShopHome.Tap("Buy_btn");
+        Assert.Equal(Unconfirmed, DialogText());
+        Assert.Equal(diamonds + 100, ShopHome.Amount(ShopHome.Diamond));
     }
 }

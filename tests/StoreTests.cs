@@ -51,6 +51,16 @@ static class ShopHome
         return servers;
     }
 
+    // Reaches the home screen and taps the button of a screen, which opens and hides the loading view.
+    public static Servers Open<T>(string button) where T : Component
+    {
+        Servers servers = Reach();
+        Tap(button);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<T>());
+        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+        return servers;
+    }
+
     // The active objects of that name in the open views, topmost view first.
     static IEnumerable<GameObject> AllActive(string name)
     {
@@ -121,19 +131,10 @@ static class ShopHome
 [Collection("engine")]
 public class StoreTests
 {
-    static ShopHome.Servers OpenStore()
-    {
-        ShopHome.Servers servers = ShopHome.Reach();
-        ShopHome.Tap("Store_Btn");
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Store_UIView>());
-        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
-        return servers;
-    }
-
     [Fact]
     public void The_store_lists_its_tabs_and_products_and_a_buy_takes_the_price_and_grants_the_product()
     {
-        using ShopHome.Servers servers = OpenStore();
+        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
         Assert.Equal(new[] { "General store", "Guild store" }, new[] { ShopHome.TextOf("Type_Text"), ShopHome.TextOf("Type_Text", 1) });
         // Buyable products first: the ad entry, the 800-diamond coin, then the subscribers' ones.
         Assert.Equal("800", ShopHome.TextOf("btn_Text", 1));
@@ -152,7 +153,7 @@ public class StoreTests
     [Fact]
     public void A_buy_with_too_few_diamonds_takes_nothing_and_offers_the_diamond_store()
     {
-        using ShopHome.Servers servers = OpenStore();
+        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
         ShopHome.Hold(ShopHome.Diamond, 100);
         int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("btn_on", 2);
@@ -165,7 +166,7 @@ public class StoreTests
     [Fact]
     public void A_refresh_takes_its_rising_cost_and_past_the_last_one_the_store_says_no_more()
     {
-        using ShopHome.Servers servers = OpenStore();
+        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
         // Two daily offers (20, then 30), then the refresh table's 50; the fake server counts its refreshes from 1.
         foreach (int cost in new[] { 20, 30, 50 })

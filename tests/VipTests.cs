@@ -7,23 +7,10 @@ using Xunit;
 [Collection("engine")]
 public class VipTests
 {
-    // The VIP tiers the IAP and gift tests' own tables use.
-    internal const string VipTable = "vipLV|vipName|depiction|vipGiftReward|price|sellPrice|vipExp|pvpChallengeTimes|storeRefreshLimit|trainingSpeedUpTimes|limitsItemResetTimes|speicialStageExtraTimes|speicialStageExtraDrops|staminaBuyTimes|coinBuyTimes|skillPointBuyTimes|wuDouBuyTimes┤\n"
-        + "0|V0|NULL|NULL|0|0|100|0|0|0|0|0|0|3|5|2|0┤\n1|V1|NULL|NULL|0|0|1000|0|0|0|0|0|0|6|10|4|0┤\n2|V2|NULL|NULL|0|0|5000|0|0|0|0|0|0|9|20|6|0┤\n";
-
-    static ShopHome.Servers OpenVip()
-    {
-        ShopHome.Servers servers = ShopHome.Reach();
-        ShopHome.Tap("Honor_Btn");
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Vip_UIView>());
-        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
-        return servers;
-    }
-
     [Fact]
     public void The_vip_screen_lists_the_tiers_and_the_players_tier_gift_is_bought_with_diamonds()
     {
-        using ShopHome.Servers servers = OpenVip();
+        using ShopHome.Servers servers = ShopHome.Open<Vip_UIView>("Honor_Btn");
         // The fake server's player is at VIP 1 of the three tiers VipData lists.
         Assert.Equal("1", ShopHome.TextOf("VIPText"));
         Assert.Equal(new[] { "VIP 0", "VIP 1", "VIP 2" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
@@ -46,7 +33,7 @@ public class VipTests
     [Fact]
     public void A_gift_of_a_higher_tier_is_refused_with_the_codes_hint()
     {
-        using ShopHome.Servers servers = OpenVip();
+        using ShopHome.Servers servers = ShopHome.Open<Vip_UIView>("Honor_Btn");
         ShopHome.Tap("R_arrow");
         Assert.Equal("VIP 2 gift", Child(ShopHome.Active("parent").transform.GetChild(2), "vipGiftText").GetComponent<UnityEngine.UI.Text>().text);
         int diamonds = ShopHome.Amount(ShopHome.Diamond);

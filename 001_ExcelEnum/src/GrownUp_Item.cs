@@ -77,17 +77,17 @@ public class GrownUp_Item : SubUIBase
             // Rows with fewer than two rewards leave the extra slot empty.
             if (data.growthreward.Count <= i) break;
 
-            int objId = data.growthreward[i].chgToObjID;
+            // The icons arrive after the loop has moved on, so each keeps its own slot.
+            int slot = i;
+            int objId = data.growthreward[slot].chgToObjID;
 
             if (ExtendFunction.IsItem(objId))
             {
                 var item = new Item(objId, 0);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
-                    // The icon callback reads the loop variable i, which is declared inside the
-                    // loop, so each callback keeps its own slot.
-                    Utility.AddChild(iItemIcon.gameObject, reward[i]);
-                    iItemIcon.SetNum(data.growthreward[i].minAmount);
+                    Utility.AddChild(iItemIcon.gameObject, reward[slot]);
+                    iItemIcon.SetNum(data.growthreward[slot].minAmount);
 
                 });
             }
@@ -96,7 +96,7 @@ public class GrownUp_Item : SubUIBase
                 var equip = new Equip(objId, 1);
                 Singleton<GlobalIconModule>.Ins.GetEquipIcon(equip, (iEquip, iEquipIcon) =>
                 {
-                    Utility.AddChild(iEquipIcon.gameObject, reward[i]);
+                    Utility.AddChild(iEquipIcon.gameObject, reward[slot]);
                 }
                                 );
 
@@ -111,7 +111,7 @@ public class GrownUp_Item : SubUIBase
                 {
 
                     iRoleMainIcon.SetIconType_Role(false);
-                    Utility.AddChild(iRoleMainIcon.gameObject, reward[i]);
+                    Utility.AddChild(iRoleMainIcon.gameObject, reward[slot]);
                 }
                                , false,true);
             }
@@ -119,7 +119,7 @@ public class GrownUp_Item : SubUIBase
             {
                 Singleton<GlobalIconModule>.Ins.GetCostumeIcon(new Costume(objId, 0, eCostumeState.have), (iCostume, iCostumeIcon) =>
                 {
-                    Utility.AddChild(iCostumeIcon.gameObject, reward[i]);
+                    Utility.AddChild(iCostumeIcon.gameObject, reward[slot]);
                 }
                               );
             }
