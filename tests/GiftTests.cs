@@ -7,7 +7,7 @@ using Xunit;
 // J26 and the month card of J49: the activities hub from the home screen with its paid activities: the gift packages,
 // the growth fund and the month cards. What needs payment fails unpaid; what is claimable is claimed.
 [Collection("engine")]
-public class GiftTests
+public class GiftTests : ShopTest
 {
     const string Unconfirmed = "The purchase could not be confirmed. Nothing was charged or granted.";
 
@@ -16,7 +16,7 @@ public class GiftTests
     [Fact]
     public void The_gift_packages_list_by_tab_and_an_unpaid_gift_grants_nothing()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
         Assert.Equal("Daily", ShopHome.TextOf("ability_Text"));
         // The daily tab's three gifts, at the billing price.
         Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Activity_SubUI_GiftPackage.GiftPackageElement>().Count(e => e.gameObject.activeInHierarchy));
@@ -33,7 +33,7 @@ public class GiftTests
     [Fact]
     public void The_growth_fund_unpaid_is_not_bought_and_once_bought_its_reached_rewards_are_claimed()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
         ShopHome.Tap("Button", 1);
         // Not bought yet: the fund's offer opens over its rewards.
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>());
@@ -60,7 +60,7 @@ public class GiftTests
     [Fact]
     public void The_month_cards_list_an_active_cards_claim_pays_once_and_a_card_not_bought_goes_to_billing_and_fails_unpaid()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
         ShopHome.Tap("Button", 2);
         Assert.Equal(new[] { "Bronze card", "Silver card", "Gold card" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
         // Bronze: active, today's diamonds not yet claimed; silver: claimed today; gold: not bought.

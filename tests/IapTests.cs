@@ -8,24 +8,24 @@ using Xunit;
 // J25: real-money purchases from the home screen. The billing stand-in answers unpaid, so a purchase fails and the fake
 // server refuses its packet; only StandInStore.PayNextPurchase, a test's own call, makes one paid.
 [Collection("engine")]
-public class IapTests
+public class IapTests : ShopTest
 {
-    // The home's store button first offers the first-purchase gift; its button opens the store.
-    static ShopHome.Servers OpenStore(bool mailAccount = false)
+    // The home's first-purchase button offers the first-purchase gift; its button opens the store.
+    static void OpenStore(bool mailAccount = false)
     {
-        ShopHome.Servers servers = ShopHome.Reach(mailAccount);
-        ShopHome.Tap("Gift_Btn");
+        if (mailAccount) ShopHome.ReachWithMailAccount();
+        else Scene.Home();
+        ShopHome.Tap("NewIAP_Btn");
         Assert.Equal("Your first purchase brings a gift", ShopHome.TextOf("Tip_Text"));
         ShopHome.Tap("Iap_Btn");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
-        return servers;
     }
 
     [Fact]
     public void The_store_lists_the_packs_at_the_billing_price_and_an_unpaid_purchase_grants_nothing()
     {
-        using ShopHome.Servers servers = OpenStore();
+        OpenStore();
         // Eight packs from the fake server, priced by the billing stand-in; the ad pack first.
         Assert.Equal(Enumerable.Repeat("USD $0.01", 8), Enumerable.Range(0, 8).Select(i => ShopHome.TextOf("Text_Buy", i)));
         Assert.Equal("1304 diamonds (first purchase bonus included)", ShopHome.TextOf("DiamondText", 1));
@@ -47,7 +47,7 @@ public class IapTests
     [Fact]
     public void A_purchase_the_test_pays_for_credits_the_diamonds_and_ends_the_first_purchase_offer()
     {
-        using ShopHome.Servers servers = OpenStore();
+        OpenStore();
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
         StandInStore.PayNextPurchase("pack.diamond_800");
         ShopHome.Tap("list_Copy(Clone)");
@@ -62,7 +62,7 @@ public class IapTests
     [Fact]
     public void A_visitor_is_asked_to_bind_before_subscribing()
     {
-        using ShopHome.Servers servers = OpenStore();
+        OpenStore();
         ShopHome.Tap("Subscribe_btn");
         ShopHome.Tap("Btn_Buy");
         ShopHome.Tap("Toggle_CheckBox");
@@ -73,12 +73,12 @@ public class IapTests
     [Fact]
     public void A_subscription_joins_only_when_paid()
     {
-        using ShopHome.Servers servers = OpenStore(mailAccount: true);
+        OpenStore(mailAccount: true);
         ShopHome.Tap("Subscribe_btn");
         Assert.Equal("Monthly member", ShopHome.TextOf("Title_Text", 1));
         ShopHome.Tap("Btn_Buy");
         // The membership terms, then the purchase.
-        Assert.Equal("Account buyer@mail.example: the membership renews every month until you cancel it.", ShopHome.TextOf("Content_Text"));
+        Assert.Equal("訂閱帳號：buyer@mail.example", ShopHome.TextOf("Content_Text"));
         ShopHome.Tap("Toggle_CheckBox");
         ShopHome.Tap("Toggle_agree");
         Assert.Equal("The purchase could not be confirmed. Nothing was charged or granted.", DialogText());
@@ -96,7 +96,7 @@ public class IapTests
     [Fact]
     public void A_paid_receipt_the_server_never_got_is_resent_only_for_the_player_who_paid()
     {
-        using ShopHome.Servers servers = OpenStore();
+        OpenStore();
         IAPModule iap = Singleton<IAPModule>.Ins;
         CashItemClass pack = iap.m_cashItemClassList.First(c => c.identifier == "pack.diamond_800");
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
@@ -130,7 +130,7 @@ public class IapTests
     [Fact]
     public void The_store_products_asked_again_after_the_billing_set_up_go_on_at_once()
     {
-        using ShopHome.Servers servers = ShopHome.Reach();
+        Scene.Home();
         // The home's start asks for the products each time the game logs in; the billing was set up the first time.
         bool goneOn = false;
         Singleton<IAPModule>.Ins.RequestAllIapProduct(() => goneOn = true);

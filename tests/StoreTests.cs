@@ -6,59 +6,45 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Reaches the home screen as a player does from the start (Player: the language, the terms, the visitor's login, touch
-// to start, enter game) and taps the shops' buttons by name. The tests' own Tap also takes the nth of several objects of
-// one name that take a touch (list cells, tier pages), where the start's tap takes the first.
+// The shops' tests go from the home screen as the start reaches it (Scene.Home, or a new e-mail account's way for a
+// subscription) and tap by name. Their own Tap also takes the nth of several objects of one name that take a touch (list
+// cells, tier pages), where the start's tap takes the first.
+public abstract class ShopTest : IDisposable
+{
+    public void Dispose()
+    {
+        Player.Stop();
+        // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
+        // expect it off.
+        StoryPlayModule.IsReplayStory = false;
+    }
+}
+
 static class ShopHome
 {
     public const int Diamond = 200000001, Coins = 200000050, Energy = 200000002, VipExp = 200000048;
 
-    // Ends the test's run: stops the stand-ins the start started.
-    public sealed class Servers : IDisposable
+    // The home screen of a new player logged in with a new e-mail account (registered on the sign-in stand-in).
+    public static void ReachWithMailAccount()
     {
-        public void Dispose()
-        {
-            Player.Stop();
-            // The login page sets this process-wide flag from the settings (replay stories: on); tests of other areas
-            // expect it off.
-            StoryPlayModule.IsReplayStory = false;
-        }
-    }
-
-    // mailAccount: logs in with a new e-mail account (registered on the sign-in stand-in) instead of as a visitor.
-    public static Servers Reach(bool mailAccount = false)
-    {
-        Servers servers = new Servers();
-        try
-        {
-            PlayerPrefs.DeleteAll();
-            Player.Start();
-            string[] login = mailAccount
-                ? new[] { "tap Btn_TeldatiaAccount", "tap Regist_Text", "type InputField_RegistNewTeldatiaAccount buyer@mail.example",
-                    "type InputField_NewTeldatiaAccount_PW secret", "type InputField_NewTeldatiaAccount_PW_confirm secret",
-                    "tap Button_NewTeldatiaAccOK", "tap Btn_confirm", "type InputField_TeldatiaAccount_PW secret", "tap Button_TeldatiaAccOK" }
-                : new[] { "tap Btn_Visitor" };
-            foreach (string line in new[] { "tap Btn_English", "tap Btn_yes", "tap Toggle_CheckBox", "tap Toggle_agree" }
-                .Concat(login).Concat(new[] { "tap AlphaCoverBG", "tap Btn_EnterGame" }))
-                Assert.Equal("", Player.Do(line));
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
-        }
-        catch
-        {
-            servers.Dispose();
-            throw;
-        }
-        return servers;
+        PlayerPrefs.DeleteAll();
+        Player.Start();
+        foreach (string line in new[] { "tap Btn_Traditional", "tap Btn_yes", "tap Toggle_CheckBox", "tap Toggle_agree",
+            "tap Btn_TeldatiaAccount", "tap Regist_Text", "type InputField_RegistNewTeldatiaAccount buyer@mail.example",
+            "type InputField_NewTeldatiaAccount_PW secret", "type InputField_NewTeldatiaAccount_PW_confirm secret",
+            "tap Button_NewTeldatiaAccOK", "tap Btn_confirm", "type InputField_TeldatiaAccount_PW secret", "tap Button_TeldatiaAccOK",
+            "tap AlphaCoverBG", "tap Btn_EnterGame", "tap Btn_cancel", "type Bg_blackcontent Buyer", "tap Btn_confirm" })
+            Assert.Equal("", Player.Do(line));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
 
     // Reaches the home screen and taps the button of a screen, which opens and hides the loading view.
-    public static Servers Open<T>(string button) where T : Component
+    public static void Open<T>(string button) where T : Component
     {
-        Servers servers = Reach();
+        Scene.Home();
         Tap(button);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<T>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
-        return servers;
     }
 
     // The active objects of that name in the open views, topmost view first.
@@ -73,8 +59,6 @@ static class ShopHome
     public static GameObject Active(string name, int nth = 0) { return AllActive(name).Skip(nth).FirstOrDefault(); }
 
     public static bool Shown(string name) { return Active(name) != null; }
-
-    public static T Find<T>(string name) where T : Component { return Active(name).GetComponent<T>(); }
 
     public static string TextOf(string name, int nth = 0) { return Active(name, nth).GetComponent<Text>().text; }
 
@@ -96,11 +80,17 @@ static class ShopHome
         Idle();
     }
 
-    // Runs the frames until no loading view is up: at least 45 (the fake server's slowest answers), at most 600.
+    static readonly System.Reflection.FieldInfo s_AwaitedRequest = typeof(NetWorkModule).GetField("m_LastSendRequestID_waittingReturn",
+        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+    // As Player.RunUntilIdle (no loading view showing, no request awaiting its answer, for 30 frames on end), but blind to
+    // the loading counter that a pop-up whose view is not shipped yet leaves raised.
     public static void Idle()
     {
-        int frames = 0;
-        EngineHost.Run(600, () => Paced(++frames > 45 && !Singleton<LoadingViewModule>.Ins.isGameLogicLoading));
+        int idle = 0;
+        EngineHost.Run(Player.FrameLimit, () => Paced((idle = !Singleton<LoadingViewModule>.Ins.isLoading
+            && !Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading
+            && (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1 ? idle + 1 : 0) > 30));
     }
 
     public static void Until(Func<bool> done)
@@ -119,22 +109,23 @@ static class ShopHome
         RPSUtility.Logic.SetToDataModule_ReturnDiff(wallet);
     }
 
-    // The text of the last short hint (HintViewModule shows it for two seconds).
+    // The text of the last short hint (HintViewModule shows it for two seconds, then hides it).
     public static string Hint()
     {
-        Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectOfType<Global_MainUI_Simple_Hint_New>();
+        Global_MainUI_Simple_Hint_New hint = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null)
+            .SelectMany(go => go.GetComponentsInChildren<Global_MainUI_Simple_Hint_New>(true)).FirstOrDefault();
         return hint == null ? null : hint.GetComponentsInChildren<Text>(true).First().text;
     }
 }
 
 // J24: the store from the home screen: its tabs and products, a buy, the refresh and their refusals.
 [Collection("engine")]
-public class StoreTests
+public class StoreTests : ShopTest
 {
     [Fact]
     public void The_store_lists_its_tabs_and_products_and_a_buy_takes_the_price_and_grants_the_product()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
+        ShopHome.Open<Store_UIView>("Store_Btn");
         Assert.Equal(new[] { "General store", "Guild store" }, new[] { ShopHome.TextOf("Type_Text"), ShopHome.TextOf("Type_Text", 1) });
         // Buyable products first: the ad entry, the 800-diamond coin, then the subscribers' ones.
         Assert.Equal("800", ShopHome.TextOf("btn_Text", 1));
@@ -153,7 +144,7 @@ public class StoreTests
     [Fact]
     public void A_buy_with_too_few_diamonds_takes_nothing_and_offers_the_diamond_store()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
+        ShopHome.Open<Store_UIView>("Store_Btn");
         ShopHome.Hold(ShopHome.Diamond, 100);
         int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("btn_on", 2);
@@ -166,7 +157,7 @@ public class StoreTests
     [Fact]
     public void A_refresh_takes_its_rising_cost_and_past_the_last_one_the_store_says_no_more()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Store_UIView>("Store_Btn");
+        ShopHome.Open<Store_UIView>("Store_Btn");
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
         // Two daily offers (20, then 30), then the refresh table's 50; the fake server counts its refreshes from 1.
         foreach (int cost in new[] { 20, 30, 50 })

@@ -5,12 +5,22 @@ using Xunit;
 
 // J49: VIP, currency purchase and the month card, from the home screen.
 [Collection("engine")]
-public class VipTests
+public class VipTests : ShopTest
 {
+    // This edition hides the home's VIP button (RPS_ProjectSettings.Get_VipState); the screen opens with the button's call.
+    static void OpenVip()
+    {
+        Scene.Home();
+        Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Vip, view => Singleton<LoadingViewModule>.Ins.Loading(false));
+        ShopHome.Idle();
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Vip_UIView>());
+        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+    }
+
     [Fact]
     public void The_vip_screen_lists_the_tiers_and_the_players_tier_gift_is_bought_with_diamonds()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Vip_UIView>("Honor_Btn");
+        OpenVip();
         // The fake server's player is at VIP 1 of the three tiers VipData lists.
         Assert.Equal("1", ShopHome.TextOf("VIPText"));
         Assert.Equal(new[] { "VIP 0", "VIP 1", "VIP 2" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
@@ -33,7 +43,7 @@ public class VipTests
     [Fact]
     public void A_gift_of_a_higher_tier_is_refused_with_the_codes_hint()
     {
-        using ShopHome.Servers servers = ShopHome.Open<Vip_UIView>("Honor_Btn");
+        OpenVip();
         ShopHome.Tap("R_arrow");
         Assert.Equal("VIP 2 gift", Child(ShopHome.Active("parent").transform.GetChild(2), "vipGiftText").GetComponent<UnityEngine.UI.Text>().text);
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
@@ -45,13 +55,12 @@ public class VipTests
     [Fact]
     public void Energy_is_bought_with_diamonds_as_many_times_as_the_tier_allows_and_coins_not_at_all()
     {
-        using ShopHome.Servers servers = ShopHome.Reach();
-        // The global bar's energy and coin buttons (Global_Currency_Energy, Global_Currency_Coin) call these.
+        Scene.Home();
         int diamonds = ShopHome.Amount(ShopHome.Diamond), energy = ShopHome.Amount(ShopHome.Energy);
         for (int left = 6; left > 0; left--)
         {
-            Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Energy);
-            ShopHome.Idle();
+            // The global bar's energy button (after the diamonds' one; the start's tap takes it as the topmost).
+            ShopHome.Tap("EnergyAdd_Btn", 1);
             Assert.Equal("Buy 100 energy? " + left + " of 6 buys left today.", DialogText());
             ShopHome.Tap("Btn_diamond_Right");
             ShopHome.Tap("black");
@@ -59,12 +68,12 @@ public class VipTests
         Assert.Equal(diamonds - 600, ShopHome.Amount(ShopHome.Diamond));
         Assert.Equal(energy + 600, ShopHome.Amount(ShopHome.Energy));
         // None left: the dialog says so and offers no buy.
-        Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Energy);
-        ShopHome.Idle();
+        ShopHome.Tap("EnergyAdd_Btn", 1);
         Assert.Equal("Buy 100 energy? 0 of 6 buys left today.", DialogText());
         Assert.False(ShopHome.Shown("Btn_diamond_Right"));
         ShopHome.Tap("Btn_back");
 
+        // The global bar's coin button calls this where coins can be bought (Global_Currency_Coin).
         Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
         EngineHost.Run(10);
         Assert.Equal("Coins cannot be bought.", ShopHome.Hint());
