@@ -76,6 +76,6 @@ public class VipTests : ShopTest
         // The global bar's coin button calls this where coins can be bought (Global_Currency_Coin).
         Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
         EngineHost.Run(10);
-        Assert.Equal("Coins cannot be bought.", ShopHome.Hint());
+        Assert.Equal("金幣不足", ShopHome.Hint());
     }
 }

@@ -64,6 +64,9 @@ public partial class VirtualPacket : MonoBehaviour
             _useItemRes.addList[0].equipList.AddRange(_CurEquips);
         }
 
+        // The used item's stock after the use goes in the cost list (item amounts here are the new stock).
+        _useItemRes.costList.Add(StockAfter(_UseitemType, -_rootPacket.UseItemPacket.itemAmount));
+
         // The response is attached to the same root packet that came in, and that packet is handed
         // back. The receiver reads the reply from the matching Res field.
         _rootPacket.UseItemRes = _useItemRes;
@@ -88,11 +91,33 @@ public partial class VirtualPacket : MonoBehaviour
         if (_rootPacket.SellPacket.itemClass.Count > 0)
         {
             _SellRes.errorCode = 0;
+            // Each sold item's stock after the sale, then the coins it brings (ItemData.soldPrice each).
+            int _coins = 0;
+            foreach (ItemClass _sold in _rootPacket.SellPacket.itemClass)
+            {
+                _SellRes.itemClass.AddRange(StockAfter(_sold.itemID, -_sold.itemAmount).itemList);
+                _coins += Singleton<ItemModule>.Ins.GetItem(_sold.itemID).ItemDataSetting.soldPrice * _sold.itemAmount;
+            }
+            _SellRes.itemClass.AddRange(StockAfter(200000050, _coins).itemList);
         }
         else
         {
             _SellRes.errorCode = 1;
         }
+
+        // Broken down equipment leaves the bag and gives its dust and materials (EquipBreakPowderData,
+        // EquipBreakOreData); the amounts sent are the new totals.
+        Dictionary<int, int> _gained = new Dictionary<int, int>();
+        foreach (EquipClass _equipClz in _rootPacket.SellPacket.equipClass)
+        {
+            m_OwnEquipClass.RemoveAll(iEq => iEq.equipSid == _equipClz.equipSid);
+            BreakdownItem _breakdown = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(new Equip(_equipClz.equipID, _equipClz.equipSid, _equipClz.equipLV, _equipClz.roleSid));
+            _breakdown.Lanrerel_Return.Add(new Item(200200049, _breakdown.ImproveDustAmout));
+            foreach (Item _item in _breakdown.Lanrerel_Return)
+                _gained[_item.itemID] = (_gained.ContainsKey(_item.itemID) ? _gained[_item.itemID] : 0) + _item.amount;
+        }
+        foreach (KeyValuePair<int, int> _item in _gained)
+            _SellRes.itemClass.Add(ItemLeft(_item.Key, -_item.Value));
 
         _rootPacket.SellRes = _SellRes;
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -111,9 +136,33 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         MixItemsRes _MixItemRes = new MixItemsRes();
 
-        // The crafting reply carries empty gain and cost lists and sets no errorCode, so it keeps its default.
-        _MixItemRes.addList = new GetObjClass();
-        _MixItemRes.costList = new GetObjClass();
+        MixItemsPacket _mix = _rootPacket.MixItemsPacket;
+        if (_mix.actionType == 1)
+        {
+            // An equipment's fragments (mixID the fragment item): they are spent and the equipment is added.
+            EquipFragmentData _fragment = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EquipFragmentData>(ExcelEnum.EquipFragmentData.itemID, _mix.mixID);
+            _MixItemRes.costList = StockAfter(_mix.mixID, -_fragment.materialAmount);
+            _MixItemRes.addList = new GetObjClass();
+            _MixItemRes.addList.equipList.Add(new EquipClass() { equipID = _fragment.outputTargetEquip.equipID, equipSid = UnityEngine.Random.Range(100000, 999999), roleSid = -1 });
+        }
+        else
+        {
+            // A recipe (mixID the ComposeData row) made times over: the materials sent are spent, the output added.
+            ComposeData _recipe = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ComposeData>(ExcelEnum.ComposeData.composeID, _mix.mixID);
+            _MixItemRes.costList = new GetObjClass();
+            foreach (ItemClass _use in _mix.useItemList)
+            {
+                _MixItemRes.costList.itemList.AddRange(StockAfter(_use.itemID, -_use.itemAmount).itemList);
+            }
+            _MixItemRes.costList.equipList.AddRange(_mix.useEquipList);
+            _MixItemRes.addList = _recipe.outputTargetItem != null
+                ? StockAfter(_recipe.outputTargetItem.itemID, _recipe.outputTargetAmount * _mix.times)
+                : new GetObjClass();
+            if (_recipe.outputTargetEquip != null)
+            {
+                _MixItemRes.addList.equipList.Add(new EquipClass() { equipID = _recipe.outputTargetEquip.equipID, equipSid = UnityEngine.Random.Range(100000, 999999), roleSid = -1 });
+            }
+        }
         _rootPacket.MixItemsRes = _MixItemRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -126,6 +175,18 @@ public partial class VirtualPacket : MonoBehaviour
     }
     #endregion
 
+    /// <summary>
+    /// An item's stock after a change of iChange, in a GetObjClass as the replies carry it (item amounts there are the
+    /// new stock): from the player's backpack as ItemModule keeps it.
+    /// </summary>
+    GetObjClass StockAfter(int iItemID, int iChange)
+    {
+        Item _item = Singleton<ItemModule>.Ins.GetItem(iItemID);
+        GetObjClass _stock = new GetObjClass();
+        _stock.itemList.Add(new ItemClass() { itemSid = _item.serialID, itemID = iItemID, itemAmount = _item.amount + iChange });
+        return _stock;
+    }
+
     #region Select Box Command
 
     private IEnumerator Get_SelectBoxRes(object[] iObjs)
@@ -135,6 +196,19 @@ public partial class VirtualPacket : MonoBehaviour
         _rootPacket.SelectBoxRes = _res;
 
         _res.errorCode = 0;
+
+        // A chosen item (no role in the request): the box's ItemChangeData row for it, times the boxes opened, and
+        // the boxes spent.
+        if (_rootPacket.SelectBoxPacket.getObjClass.roleList.Count == 0)
+        {
+            int _chosenID = _rootPacket.SelectBoxPacket.getObjClass.itemList[0].itemID;
+            ItemChangeData _choice = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<ItemChangeData>>(ExcelEnum.ItemChangeData.fromItemID, _rootPacket.SelectBoxPacket.boxID, true).Find(iRow => iRow.chgToObjID == _chosenID);
+            _res.addList.Add(StockAfter(_chosenID, _choice.maxAmount * _rootPacket.SelectBoxPacket.amount));
+            _res.costList.Add(StockAfter(_rootPacket.SelectBoxPacket.boxID, -_rootPacket.SelectBoxPacket.amount));
+            yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+            ((NetWorkModule)iObjs[1]).OnReceive_Virtual_RootPacket(_rootPacket);
+            yield break;
+        }
 
         // The request must carry at least one role in getObjClass.roleList. Only the first role is
         // read, and any others are ignored.
@@ -211,11 +285,19 @@ public partial class VirtualPacket : MonoBehaviour
     #endregion
 
     #region SetTeam
+    /// <summary>
+    /// Takes the team's seats as sent (the client keeps the teams): -4 for a team number the player doesn't have, -1 for
+    /// a wrong seat count, -2 for a role the player doesn't have, -3 for a team with no role.
+    /// </summary>
     private IEnumerator Get_SetTeamRes(object[] iObjs)
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SetTeamRes _SetTeamRes = new SetTeamRes();
-        _SetTeamRes.errorCode = 0;
+        SetTeamPacket _request = _rootPacket.SetTeamPacket;
+        if (!Singleton<TeamModule>.Ins.IsTeamExist((TeamType)_request.teamID)) { _SetTeamRes.errorCode = -4; }
+        else if (_request.roleSid.Count != RPS_Const.ROLE_COUNT_IN_PVE_TEAM) { _SetTeamRes.errorCode = -1; }
+        else if (_request.roleSid.Exists(iSid => iSid != -1 && !Singleton<RoleMainModule>.Ins.IsOwnedRolebySID(iSid))) { _SetTeamRes.errorCode = -2; }
+        else if (_request.roleSid.TrueForAll(iSid => iSid == -1)) { _SetTeamRes.errorCode = -3; }
         _rootPacket.SetTeamRes = _SetTeamRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -249,6 +331,27 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         UpRoleExpRes _UpRoleExpRes = new UpRoleExpRes();
         _UpRoleExpRes.errorCode = 0;
+        // The role gains each book's exp (ExpBooksData) times the books used; the books left go back as the cost,
+        // and the role with its new exp and level. -2 for an unknown role, -3 for more books than the bag holds.
+        RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.UpRoleExpPacket.roleSid);
+        int _gainExp = 0;
+        GetObjClass _books = new GetObjClass();
+        foreach (ItemClass _book in _rootPacket.UpRoleExpPacket.itemClass)
+        {
+            ExpBooksData _bookSetting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExpBooksData>(ExcelEnum.ExpBooksData.itemID, _book.itemID);
+            int _left = Singleton<ItemModule>.Ins.GetItem(_book.itemID).amount - _book.itemAmount;
+            if (_bookSetting == null || _left < 0) { _UpRoleExpRes.errorCode = -3; }
+            else { _gainExp += (int)(_bookSetting.baseValue * (_bookSetting.jobMatchEffectPercent / 10000f)) * _book.itemAmount; }
+            _books.itemList.Add(new ItemClass() { itemSid = _book.itemSid, itemID = _book.itemID, itemAmount = _left });
+        }
+        if (_role == null) { _UpRoleExpRes.errorCode = -2; }
+        if (_UpRoleExpRes.errorCode == 0)
+        {
+            _UpRoleExpRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+            _UpRoleExpRes.roleClass.roleExp += _gainExp;
+            _UpRoleExpRes.roleClass.roleLV = _role.PresumeRoleByExp(_gainExp).Level;
+            _UpRoleExpRes.costList.Add(_books);
+        }
         _rootPacket.UpRoleExpRes = _UpRoleExpRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -279,6 +382,24 @@ public partial class VirtualPacket : MonoBehaviour
         else if (_OverfulfilType == 1)
         {
             _OverfulfilRoleRes.errorCode = 1;
+            // A star-up costs the RoleStarUpData row of the role's star: -4 at the top star, -1 for too few of its
+            // item, -3 for too few coins; otherwise the role one star up and what is left of the item and the coins.
+            RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.OverfulfilRolePacket.roleSid);
+            RoleStarUpData _starUp = Singleton<RoleMainModule>.Ins.GetRoleStarUpDataBy(_role.QulificationId).Find(iStarUp => iStarUp.starLV == _role.StarLv);
+            Item _stone = _starUp == null ? null : Singleton<ItemModule>.Ins.GetItem(_starUp.PromoteItemID);
+            Item _coins = Singleton<PlayerModule>.Ins.coins;
+            if (_starUp == null || _starUp.costItemAmount < 0) { _OverfulfilRoleRes.errorCode = -4; }
+            else if (_stone.amount < _starUp.costItemAmount) { _OverfulfilRoleRes.errorCode = -1; }
+            else if (_coins.amount < _starUp.moneyCost) { _OverfulfilRoleRes.errorCode = -3; }
+            else
+            {
+                _OverfulfilRoleRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+                _OverfulfilRoleRes.roleClass.roleStar++;
+                GetObjClass _cost = new GetObjClass();
+                _cost.itemList.Add(new ItemClass() { itemSid = _stone.serialID, itemID = _stone.itemID, itemAmount = _stone.amount - _starUp.costItemAmount });
+                _cost.itemList.Add(new ItemClass() { itemSid = _coins.serialID, itemID = _coins.itemID, itemAmount = _coins.amount - _starUp.moneyCost });
+                _OverfulfilRoleRes.costList.Add(_cost);
+            }
         }
 
         _rootPacket.OverfulfilRoleRes = _OverfulfilRoleRes;
@@ -310,6 +431,28 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         TransferRoleRes _TransferRoleRes = new TransferRoleRes();
         _TransferRoleRes.errorCode = 0;
+        // The role becomes its next quality (qualityUpRoleSubID) for the materials of its qualityUpMaterial row:
+        // -3 when it has no next quality, -1 for too few materials; what is left of them is the cost.
+        RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_rootPacket.TransferRolePacket.roleSid);
+        RoleQualityMaterialData _materials = _role.RoleDataSetting.qualityUpMaterial;
+        GetObjClass _cost = new GetObjClass();
+        if (!_role.IsExistNextStepModel()) { _TransferRoleRes.errorCode = -3; }
+        else if (_materials != null)
+        {
+            foreach ((ItemData _itemSetting, int _count) in new[] { (_materials.item1, _materials.count1), (_materials.item2, _materials.count2), (_materials.item3, _materials.count3) })
+            {
+                if (_itemSetting == null) continue;
+                Item _item = Singleton<ItemModule>.Ins.GetItem(_itemSetting.itemID);
+                if (_item.amount < _count) _TransferRoleRes.errorCode = -1;
+                _cost.itemList.Add(new ItemClass() { itemSid = _item.serialID, itemID = _item.itemID, itemAmount = _item.amount - _count });
+            }
+        }
+        if (_TransferRoleRes.errorCode == 0)
+        {
+            _TransferRoleRes.roleClass = RPSUtility.Convert.ToRoleClass(_role);
+            _TransferRoleRes.roleClass.roleID = _role.RoleDataSetting.qualityUpRoleSubID;
+            _TransferRoleRes.costList.Add(_cost);
+        }
         _rootPacket.TransferRoleRes = _TransferRoleRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -366,10 +509,26 @@ public partial class VirtualPacket : MonoBehaviour
         StrengthenEquipRes _StrengthenEquipRes = new StrengthenEquipRes();
 
         _StrengthenEquipRes.errorCode = 0;
-        // The amount sent is the new total, not a delta. A player holding 1000 of item 200000050
-        // receives 1300. The item must already be owned, since GetItem's result is dereferenced
-        // twice.
-        _StrengthenEquipRes.itemClass.Add(new ItemClass() { itemSid = Singleton<ItemModule>.Ins.GetItem(200000050).serialID, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 300 });
+        // Each level up costs its dust and coins (EquipEnhanceData); the amounts sent are what is left. -4 when
+        // the dust is too little.
+        StrengthenEquipPacket _request = _rootPacket.StrengthenEquipPacket;
+        EquipClass _equipClz = m_OwnEquipClass.Find(iEq => iEq.equipSid == _request.equipSid);
+        Equip _equip = new Equip(_equipClz.equipID, _equipClz.equipLV);
+        int _dust = 0, _coin = 0;
+        for (int i = 0; i < _request.count; i++)
+        {
+            ImproveCost _cost = _equip.GetEnhanceConsume();
+            _dust += _cost.Cost_Dust;
+            _coin += _cost.Cost_Coin;
+            _equip.ImproveEquipLv(1);
+        }
+        if (_dust > Singleton<ItemModule>.Ins.GetItem(200200049).amount) { _StrengthenEquipRes.errorCode = -4; }
+        else
+        {
+            _equipClz.equipLV += _request.count;
+            _StrengthenEquipRes.itemClass.Add(ItemLeft(200200049, _dust));
+            _StrengthenEquipRes.itemClass.Add(ItemLeft(200000050, _coin));
+        }
 
         _rootPacket.StrengthenEquipRes = _StrengthenEquipRes;
 
@@ -402,6 +561,14 @@ public partial class VirtualPacket : MonoBehaviour
         else if (_rootPacket.ChangeEquipPacket.actionType == 2)
         {
             _ChangeEquipRes.errorCode = 2;
+        }
+        // The kept pieces follow: action 0 puts one on a role (or takes it off, role -1), 1 takes the role's off,
+        // 2 takes every role's off.
+        ChangeEquipPacket _change = _rootPacket.ChangeEquipPacket;
+        foreach (EquipClass _equipClz in m_OwnEquipClass)
+        {
+            if (_change.actionType == 0 && _equipClz.equipSid == _change.equipSid) _equipClz.roleSid = _change.roleSid;
+            else if ((_change.actionType == 1 && _equipClz.roleSid == _change.roleSid) || _change.actionType == 2) _equipClz.roleSid = -1;
         }
 
         _rootPacket.ChangeEquipRes = _ChangeEquipRes;
@@ -539,13 +706,16 @@ public partial class VirtualPacket : MonoBehaviour
         GetAllCostumeRes _GetAllCostumeRes = new GetAllCostumeRes();
 
         // m_OwnCostumeClass is a field kept across calls, so costumes added by Get_BuyCostumeRes
-        // are returned here too. Each call appends these five entries again, and their sids
-        // repeat.
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2501, costumeID = 189000001, roleSid = 1222321 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2502, costumeID = 189000002, roleSid = -1 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2503, costumeID = 189000003, roleSid = 1222323 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2504, costumeID = 189000004, roleSid = -1 });
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2505, costumeID = 189000005, roleSid = 1222325 });
+        // are returned here too. The five entries are added the first time only, so that a costume
+        // worn or taken off since (Get_UseCostumeRes) stays so.
+        if (!m_OwnCostumeClass.Exists(iCos => iCos.costumeSid == 2501))
+        {
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2501, costumeID = 189000001, roleSid = 1222321 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2502, costumeID = 189000002, roleSid = -1 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2503, costumeID = 189000003, roleSid = 1222323 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2504, costumeID = 189000004, roleSid = -1 });
+            m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass() { costumeSid = 2505, costumeID = 189000005, roleSid = 1222325 });
+        }
 
         _GetAllCostumeRes.costumeClass.AddRange(m_OwnCostumeClass);
         _rootPacket.GetAllCostumeRes = _GetAllCostumeRes;
@@ -606,12 +776,27 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds(1);
     }
 
+    /// <summary>
+    /// Wears (actionType 0) or takes off (1) a held costume on the role; wearing takes off the role's other costume. -1
+    /// for a role the player doesn't have, -2 for a costume not held, -3 for another role's costume.
+    /// </summary>
     private IEnumerator Get_UseCostumeRes(object[] iObjs)
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         UseCostumeRes _UseCostumeRes = new UseCostumeRes();
-        _UseCostumeRes.errorCode = 0;
-        // No costume state changes here. The reply only reports success.
+        UseCostumePacket _request = _rootPacket.UseCostumePacket;
+        CostumeClass _costume = m_OwnCostumeClass.Find(iCos => iCos.costumeSid == _request.costumeSid);
+        RoleMainModule _roles = Singleton<RoleMainModule>.Ins;
+        if (!_roles.IsOwnedRolebySID(_request.roleSid)) { _UseCostumeRes.errorCode = -1; }
+        else if (_costume == null) { _UseCostumeRes.errorCode = -2; }
+        else if (Singleton<CostumeModule>.Ins.GetCostume(_costume.costumeID).CostumesDataSetting.belongRoleInfo
+                 != _roles.GetRoleBySerialID(_request.roleSid).RoleInfoID) { _UseCostumeRes.errorCode = -3; }
+        else
+        {
+            bool _isWear = _request.actionType == (int)CostumeModule.UseActionType.Equip;
+            if (_isWear) { m_OwnCostumeClass.FindAll(iCos => iCos.roleSid == _request.roleSid).ForEach(iCos => iCos.roleSid = -1); }
+            _costume.roleSid = _isWear ? _request.roleSid : -1;
+        }
         _rootPacket.UseCostumeRes = _UseCostumeRes;
 
         string _receiveStr = JsonConvert.SerializeObject(_UseCostumeRes);
