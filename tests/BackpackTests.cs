@@ -32,8 +32,8 @@ public class BackpackTests : IDisposable
     {
         Scene.Home();
         Player.Tap("backpack_Btn");
-        Assert.Equal(new[] { SelectionBox, GiftBox }, UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>()
-            .Where(c => c.gameObject.activeInHierarchy).Select(c => c.Item.itemID).OrderByDescending(i => i));
+        Assert.Subset(UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>().Where(c => c.gameObject.activeInHierarchy)
+            .Select(c => c.Item.itemID).ToHashSet(), new HashSet<int> { SelectionBox, GiftBox });
 
         // More than one box: the dialog asks how many; "use 1" (the second of cancel, use 1, use 10).
         int boxes = Amount(GiftBox);

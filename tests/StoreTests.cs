@@ -149,7 +149,7 @@ public class StoreTests : ShopTest
         int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("btn_on", 2);
         ShopHome.Tap("btn_on");
-        Assert.Equal("鑽石不足", DialogText());
+        Assert.Equal("鑽石不足，要前往儲值嗎？", DialogText());
         Assert.Equal(100, ShopHome.Amount(ShopHome.Diamond));
         Assert.Equal(coins, ShopHome.Amount(ShopHome.Coins));
     }
