@@ -21,7 +21,7 @@ public class PvpTests : IDisposable
         Scene.Home();
         Player.Tap("Fight_Btn");
         Assert.Contains("Coliseum_UIView (Fight_Main(Clone))\n  Fight_content_Text: Climb the arena ranks against other players.\n"
-            + "  Count_Text: Challenges today <color=#66cc33>1</color>/1\n  buttons: bounce_Btn02\n", Player.Screen());
+            + "  Count_Text: Challenges today 1/1\n  buttons: bounce_Btn02\n", Player.Screen());
 
         Player.Tap("bounce_Btn02");
         PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();
@@ -81,7 +81,7 @@ public class PvpTests : IDisposable
         Singleton<PvPNetWorkModule>.Ins.RequestChallengeScore(!won, () => again = true);
         Assert.True(again);
         Assert.Equal(score + (won ? 10 : -10), Singleton<PvPNetWorkModule>.Ins.PvP_Score);
-        string shown = won ? "+" + Singleton<PvPNetWorkModule>.Ins.GetScore_Win() : "<color=#ff3333>-" + -Singleton<PvPNetWorkModule>.Ins.GetScore_Lose() + "</color>";
+        string shown = won ? "+" + Singleton<PvPNetWorkModule>.Ins.GetScore_Win() : "-" + -Singleton<PvPNetWorkModule>.Ins.GetScore_Lose();
         string screen = Player.Screen();
         Assert.Contains("PVP_BattleResult_UIView (Battle_PVP_Result_Main(Clone))\n" + (won ? "" : "  Title_Text: Defeated! Grow your team and try again.\n")
             + "  ScoreInfo_title: Score\n  ScoreInfo: " + shown + "\n", screen);
