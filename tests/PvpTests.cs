@@ -50,9 +50,9 @@ public class PvpTests : IDisposable
         Assert.Contains("  Mail_Text: The daily rank rewards come by mail after the settlement.\n", Player.Screen());
     }
 
-    // The challenge as the team screen's fight button sends it (PvPHomeListElement_UIComp.OnRequest_Challenge, after the
-    // team screen): the fight of the player's team against the opponent's three in the frame loop to its end, the score
-    // sent and shown, and back at the arena with the day's challenge used.
+    // A challenge from the arena: an opponent's challenge button, the team screen's arena start button, the fight of the
+    // player's team against the opponent's three in the frame loop to its end, the score sent and shown, and back at the
+    // arena with the day's challenge used.
     [Fact]
     public void A_challenge_fights_the_opponent_to_the_end_and_shows_the_score_won_or_lost()
     {
@@ -61,8 +61,9 @@ public class PvpTests : IDisposable
         Player.Tap("bounce_Btn02");
         PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();
         int score = arena.Get_Score();
-        PvPNetWorkModule.PvP_PlayerInfo opponent = arena.GetAry_PlayerInfos().First(p => !p.IsMySelfInfo());
-        arena.Request_ChallengeAndWorship(new PvPNetWorkModule.PvP_ChallengeAndWorshipRequest(PvPNetWorkModule.PvP_ChallengeAndWorshipRequest.eOperateType.ChallengePlayer, opponent));
+        Player.Tap("challenge_btn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<CharacterGrowth_Steam_UIView>());
+        Player.Tap("PVP_Btn");
 
         BattleCenter battle = Singleton<BattleCenter>.Ins;
         EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_PVPUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
@@ -74,7 +75,7 @@ public class PvpTests : IDisposable
         bool won = battle.WinTheBattle;
         ChallengeResultPacket sent = StageFight.Sent<ChallengeResultPacket>();
         Assert.Equal(won ? 0 : 1, sent.result);
-        Assert.Equal(opponent.PID, sent.playerID);
+        Assert.Contains(arena.GetAry_PlayerInfos(), p => p.PID == sent.playerID && !p.IsMySelfInfo());
         Assert.Equal(score + (won ? 10 : -10), Singleton<PvPNetWorkModule>.Ins.PvP_Score);
         // The fight's token is spent: a second score sends nothing and answers at once.
         bool again = false;
