@@ -10,7 +10,7 @@ public class AdTests : ShopTest
     [Fact]
     public void The_diamond_stores_free_pack_grants_its_diamonds_per_video_until_no_view_is_left()
     {
-        Scene.Home();
+        ShopHome.Home();
         ShopHome.Tap("NewIAP_Btn");
         ShopHome.Tap("Iap_Btn");
         Assert.Equal("Today: 4/5", ShopHome.TextOf("NumText"));
@@ -31,7 +31,7 @@ public class AdTests : ShopTest
     [Fact]
     public void The_stores_ad_entry_grants_its_coins_and_counts_the_view()
     {
-        Scene.Home();
+        ShopHome.Home();
         ShopHome.Tap("Store_Btn");
         int coins = ShopHome.Amount(ShopHome.Coins);
         // The first product is the ad entry (shelfType 1): watch, then the store's reward.
@@ -45,7 +45,7 @@ public class AdTests : ShopTest
     [Fact]
     public void The_skill_point_video_refills_skill_points_and_uses_a_view()
     {
-        Scene.Home();
+        ShopHome.Home();
         AdModule ads = Singleton<AdModule>.Ins;
         // The role screen's skill page asks this when skill points run out (RoleGrowth_Skill).
         Assert.True(ads.IsRemainCount(eAdReward.SkillRecover));

@@ -55,7 +55,7 @@ public class AllianceTests : IDisposable
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 299 });
         Player.Tap("Btn_confirm");
         Assert.Equal("鑽石不足", DialogText());
-        Player.Tap("Btn_ok");
+        Player.Tap("Btn_cancel");
         Assert.False(Singleton<AllianceModule>.Ins.IsJoinAlliance);
         Assert.Equal(299, Singleton<PlayerModule>.Ins.diamond.amount);
 

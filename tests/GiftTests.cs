@@ -12,7 +12,7 @@ public class GiftTests : ShopTest
     const string Unconfirmed = "The purchase could not be confirmed. Nothing was charged or granted.";
 
     // The hub opens on its first activity, the gift packages; the tabs follow (the gift packages, the growth fund, the
-    // month cards), each a Button of its own.
+    // energy feast, the month cards, ...), each a Button of its own.
     [Fact]
     public void The_gift_packages_list_by_tab_and_an_unpaid_gift_grants_nothing()
     {
@@ -61,7 +61,7 @@ public class GiftTests : ShopTest
     public void The_month_cards_list_an_active_cards_claim_pays_once_and_a_card_not_bought_goes_to_billing_and_fails_unpaid()
     {
         ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
-        ShopHome.Tap("Button", 2);
+        ShopHome.Tap("Button", 3);
         Assert.Equal(new[] { "Bronze card", "Silver card", "Gold card" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
         // Bronze: active, today's diamonds not yet claimed; silver: claimed today; gold: not bought.
         Assert.Equal("Claim", ShopHome.TextOf("btn_Text", 0));

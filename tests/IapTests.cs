@@ -14,7 +14,7 @@ public class IapTests : ShopTest
     static void OpenStore(bool mailAccount = false)
     {
         if (mailAccount) ShopHome.ReachWithMailAccount();
-        else Scene.Home();
+        else ShopHome.Home();
         ShopHome.Tap("NewIAP_Btn");
         Assert.Equal("Your first purchase brings a gift", ShopHome.TextOf("Tip_Text"));
         ShopHome.Tap("Iap_Btn");
@@ -130,7 +130,7 @@ public class IapTests : ShopTest
     [Fact]
     public void The_store_products_asked_again_after_the_billing_set_up_go_on_at_once()
     {
-        Scene.Home();
+        ShopHome.Home();
         // The home's start asks for the products each time the game logs in; the billing was set up the first time.
         bool goneOn = false;
         Singleton<IAPModule>.Ins.RequestAllIapProduct(() => goneOn = true);

@@ -24,6 +24,20 @@ static class ShopHome
 {
     public const int Diamond = 200000001, Coins = 200000050, Energy = 200000002, VipExp = 200000048;
 
+    // The home screen as Scene.Home reaches it, with the pop-ups the login queues (check-ins, banners, the first-purchase
+    // offer) closed in turn.
+    public static void Home()
+    {
+        Scene.Home();
+        ClosePopUps();
+    }
+
+    static void ClosePopUps()
+    {
+        for (int i = 0; i < 12 && (UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null || Shown("Close_Btn")); i++)
+            Tap(Shown("black") ? "black" : "Close_Btn");
+    }
+
     // The home screen of a new player logged in with a new e-mail account (registered on the sign-in stand-in).
     public static void ReachWithMailAccount()
     {
@@ -36,12 +50,13 @@ static class ShopHome
             "tap AlphaCoverBG", "tap Btn_EnterGame", "tap Btn_cancel", "type Bg_blackcontent Buyer", "tap Btn_confirm" })
             Assert.Equal("", Player.Do(line));
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
+        ClosePopUps();
     }
 
     // Reaches the home screen and taps the button of a screen, which opens and hides the loading view.
     public static void Open<T>(string button) where T : Component
     {
-        Scene.Home();
+        Home();
         Tap(button);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<T>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);

@@ -10,7 +10,7 @@ public class VipTests : ShopTest
     // This edition hides the home's VIP button (RPS_ProjectSettings.Get_VipState); the screen opens with the button's call.
     static void OpenVip()
     {
-        Scene.Home();
+        ShopHome.Home();
         Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Vip, view => Singleton<LoadingViewModule>.Ins.Loading(false));
         ShopHome.Idle();
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Vip_UIView>());
@@ -55,7 +55,7 @@ public class VipTests : ShopTest
     [Fact]
     public void Energy_is_bought_with_diamonds_as_many_times_as_the_tier_allows_and_coins_not_at_all()
     {
-        Scene.Home();
+        ShopHome.Home();
         int diamonds = ShopHome.Amount(ShopHome.Diamond), energy = ShopHome.Amount(ShopHome.Energy);
         for (int left = 6; left > 0; left--)
         {
