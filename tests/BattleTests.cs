@@ -136,22 +136,6 @@ public class BattleTests
         Assert.Equal(0.2f + realHit, BattleFormula.Get_Final_crit(from, realHit, out overflow), 4);
     }
 
-    [Fact]
-    public void A_fight_outside_PVP_that_reaches_its_time_limit_stops_the_clock_there_and_ends_as_a_timeout_loss()
-    {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        BattleCenter battle = Singleton<BattleCenter>.Ins;
-        AddFighter(0);
-        battle.battleLimitTime = 1f;
-        battle.ChangeBattleState(BattleState.Fighting);
-
-        EngineHost.Run(FrameLimit, () => battle.GetBattleState() == BattleState.AfterBattle);
-        Assert.Equal(BattleState.AfterBattle, battle.GetBattleState());
-        Assert.Equal(1f, battle.GetBattleTime());
-        Assert.False(battle.WinTheBattle);
-        Assert.Equal(2, battle.FailType);
-    }
-
     static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
     // J55: the fight of the first stage (two waves, the boss last) from its request to its result, then back.
@@ -229,6 +213,8 @@ public class BattleTests
         EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_Fail_UIView>() != null);
         Player.RunUntilIdle();
 
+        // The clock stops at the limit.
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
         Assert.False(battle.WinTheBattle);
         Assert.Equal(2, battle.FailType);
         Assert.Equal(-3, StageFight.Sent<FightingResultPacket>().winLose);
