@@ -145,6 +145,7 @@ public class StoryTextTests
         Player.Tap("Scene_Bg");
         Player.RunUntilIdle();
         Assert.Null(View());
+        StageFight.ClosePopUps();
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
 
@@ -165,7 +166,7 @@ public class StoryTextTests
         Player.Tap("Btn_Leave");
         EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
         Player.Tap("Scene_Bg");
-        Player.RunUntilIdle();
+        StageFight.ClosePopUps();
 
         // Seen: the fight again starts with no story.
         StageFight.Request(102000003);
@@ -175,6 +176,7 @@ public class StoryTextTests
         Player.RunUntilIdle();
         Player.Tap("Btn_Leave");
         Assert.Null(View());
+        StageFight.ClosePopUps();
 
         // The account's settings page: the story replay turned on.
         Player.Tap("BigHead");
