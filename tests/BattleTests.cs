@@ -136,22 +136,6 @@ public class BattleTests
         Assert.Equal(0.2f + realHit, BattleFormula.Get_Final_crit(from, realHit, out overflow), 4);
     }
 
-    [Fact]
-    public void A_fight_outside_PVP_that_reaches_its_time_limit_stops_the_clock_there_and_ends_as_a_timeout_loss()
-    {
-        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: s_Tables));
-        BattleCenter battle = Singleton<BattleCenter>.Ins;
-        AddFighter(0);
-        battle.battleLimitTime = 1f;
-        battle.ChangeBattleState(BattleState.Fighting);
-
-        EngineHost.Run(FrameLimit, () => battle.GetBattleState() == BattleState.AfterBattle);
-        Assert.Equal(BattleState.AfterBattle, battle.GetBattleState());
-        Assert.Equal(1f, battle.GetBattleTime());
-        Assert.False(battle.WinTheBattle);
-        Assert.Equal(2, battle.FailType);
-    }
-
     static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
     // J55: the fight of the first stage (two waves, the boss last) from its request to its result, then back.
@@ -176,6 +160,7 @@ public class BattleTests
         Assert.Contains("Win within 60 seconds", screen);
 
         Player.Tap("Btn_Leave");
+        StageFight.ClosePopUps();
         Assert.Null(Find<BattleResult_UIView>());
         Assert.Null(Find<Battle_PVEUIView>());
         // The fighters are gone; the map stays as the home screen's backdrop (the last stage's map), its hero stand back.
@@ -229,6 +214,8 @@ public class BattleTests
         EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_Fail_UIView>() != null);
         Player.RunUntilIdle();
 
+        // The clock stops at the limit.
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
         Assert.False(battle.WinTheBattle);
         Assert.Equal(2, battle.FailType);
         Assert.Equal(-3, StageFight.Sent<FightingResultPacket>().winLose);
@@ -294,12 +281,20 @@ static class StageFight
     public const int FrameLimit = 6000;
 
     // A new player from the first start to the finished home screen (Scene.Home: the first battle skipped, named), the
-    // check-in pop-ups that the home queues closed in turn (each with its reward frame) as a player closes them.
+    // pop-ups that the home queues closed.
     public static void Home()
     {
         Scene.Home();
+        ClosePopUps();
+    }
+
+    // The check-in and banner pop-ups that the home queues, closed in turn (each with its reward frame) as a player
+    // closes them.
+    public static void ClosePopUps()
+    {
         for (Player.Wait(90); Object.FindObjectOfType<LoginReWardActivity_Main_UIView>() != null || Object.FindObjectOfType<LoginReWardNewPlayer_Main_UIview>() != null
-            || Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null; Player.Wait(90))
+            || Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null
+            || Object.FindObjectOfType<Global_MainUI_FirstIAP_Banner>() != null || Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>() != null; Player.Wait(90))
         {
             if (Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
             Player.Tap("Close_Btn");
