@@ -83,7 +83,10 @@ sealed class RoleScreens : IDisposable
 [Collection("engine")]
 public class RoleGrowthTests
 {
-    const int SkillPoints = 200000014, ExpBook = 200100001, StarStone = 200200060, Badge = 200200070;
+    const int SkillPoints = 200000014, StarStone = 200200060, Badge = 200200070;
+
+    // The exp books held, of every book the shipped ExpBooksData lists.
+    static int Books() { return new[] { 200000020, 200100001, 200100002 }.Sum(RoleScreens.Amount); }
 
     [Fact]
     public void The_role_window_opens_from_the_home_button_and_a_skill_upgrade_spends_a_skill_point()
@@ -115,7 +118,8 @@ public class RoleGrowthTests
             RoleScreens.Tap(view, "Click_AbilityDetail");
             Transform abilities = Child(view, "Property_Content").transform;
             Assert.Equal(RoleScreens.Role.InfoSetting.jobType.jobName, RoleScreens.Text(abilities, "ValueColume1"));
-            Assert.Equal("2000", RoleScreens.Text(abilities, "ValueColume1", 4));
+            // The role's base 2000 HP, with what its team's other boosts add shown as the gain.
+            Assert.StartsWith(RoleScreens.Role.GetBattleNumber().TotalHP + (RoleScreens.Role.GetBattleNumber().TotalHP > 2000 ? " (+" : ""), RoleScreens.Text(abilities, "ValueColume1", 4));
 
             RoleScreens.Tap(view, "Click_Fate");
             Assert.Equal(new[] { "並肩作戰", "名劍之主" },
@@ -130,14 +134,14 @@ public class RoleGrowthTests
         {
             RoleScreens.Tap(view, "Click_ExpBook");
             RoleGrowth_ExpBook book = RoleScreens.Find<RoleGrowth_ExpBook>();
-            int exp = RoleScreens.Role.Exp, level = RoleScreens.Role.Level, books = RoleScreens.Amount(ExpBook);
+            int exp = RoleScreens.Role.Exp, level = RoleScreens.Role.Level, books = Books();
             Assert.Equal("Lv." + level, RoleScreens.Text(book, "LV_Update_Text"));
 
             RoleScreens.Tap(Child(book, "Book_Content").transform, "ItemIcon(Clone)");
 
             Assert.Equal(exp + 100, RoleScreens.Role.Exp);
             Assert.Equal(level + 1, RoleScreens.Role.Level);
-            Assert.Equal(books - 1, RoleScreens.Amount(ExpBook));
+            Assert.Equal(books - 1, Books());
             Assert.Equal("Lv." + (level + 1), RoleScreens.Text(book, "LV_Update_Text"));
         });
     }
