@@ -6,8 +6,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J28: team editing: the teams the login reply gives, saving an edited team (SetTeamPacket) and choosing the team in use
-// (SetUseTeamIDPacket) on the project's fake server VirtualPacket, as the team view (CharacterGrowth_Steam_UIView) does.
+// J28: team editing on the team screen (CharacterGrowth_Steam_UIView, Role0_team) over the project's fake server
+// VirtualPacket: a role taken out and put back, the last one kept, the team saved on leaving (SetTeamPacket), a team
+// tab choosing the team in use (SetUseTeamIDPacket), the filter window; and the teams' own rules as the login loads them.
 [Collection("engine")]
 public class TeamTests
 {
@@ -28,46 +29,6 @@ public class TeamTests
     }
 
     [Fact]
-    public void A_saved_team_goes_to_the_fake_server_and_its_roles_then_count_as_in_a_team()
-    {
-        TeamModule teams = LoadWithTeams();
-        Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetPVE_InUseTeam().GetAllMemberID());   // packed to the front
-        Assert.True(teams.IsRoleInTeamBy(12));
-
-        // The view edits the team in use, then sends its seats.
-        SetTeam edit = teams.Get_SetTeam(eEditTeamType.PVE);
-        edit.Arr_TeamRole = new[] { 11, -1, -1, -1, -1 };
-        Team team = teams.SetTeam(edit);
-        Assert.Null(team.GetAllMember()[1]);
-        SetTeamPacket packet = new SetTeamPacket { teamID = (int)team.teamType };
-        packet.roleSid.AddRange(team.GetAllMemberID());
-        RootPacket reply = null;
-        Singleton<NetWorkModule>.Ins.SendPacket(packet, root => reply = root);
-        EngineHost.Run(FrameLimit, () => reply != null);
-
-        Assert.Equal(0, reply.SetTeamRes.errorCode);
-        Assert.True(teams.IsRoleInTeamBy(12));            // the cache still holds the old seats until the reply is applied
-        teams.SetCacheLanrerel_InTeamRole();
-        Assert.False(teams.IsRoleInTeamBy(12));
-        Assert.True(teams.IsRoleInTeamBy(11));
-    }
-
-    [Fact]
-    public void Choosing_another_team_on_the_fake_server_leaves_only_that_team_in_use()
-    {
-        TeamModule teams = LoadWithTeams();
-        SetTeam edit = teams.Get_SetTeam(eEditTeamType.PVE);
-        int? code = null;
-        Singleton<RoleGrowthNetWorkModule>.Ins.SetUseTeamID((int)TeamType.PVE2, c => code = c);
-        EngineHost.Run(FrameLimit, () => code != null);
-
-        Assert.Equal(0, code);
-        Assert.Equal(TeamType.PVE2, teams.GetPVE_InUseTeam().teamType);
-        Assert.False(teams.GetTeam(TeamType.PVE1).isInUse);
-        Assert.Equal(TeamType.PVE2, edit.eTeamType);      // the open edit follows the team in use
-    }
-
-    [Fact]
     public void A_team_of_the_wrong_size_or_a_second_team_of_the_same_number_is_refused()
     {
         TeamModule teams = LoadWithTeams();
@@ -79,27 +40,11 @@ public class TeamTests
         Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetTeam(TeamType.PVE1).GetAllMemberID());
     }
 
-    // The first section (on the home's forest map) with its star conditions, as the stages will ship them (J37): a
-    // section's Ready button opens the team screen for it. The test adds them to the shipped tables until then.
-    static readonly Dictionary<string, string> s_Section = new Dictionary<string, string>
-    {
-        ["StageSectionData"] = "sectionID|sectionName|areaID|next|unlockSectionID|mapBonus|sectionBubbleTip|sectionIcon|mapAssetID|beforeMovieID|"
-            + "beforeMovieEasterEggID|beforeMovieEasterEgg2ID|afterMovieID|afterMovieEasterEggID|afterMovieEasterEgg2ID|useMapPath|enemyGroup1|"
-            + "enemyGroup2|enemyGroup3|suggestCP|energyCost|rewardID|chgToObjID|limitItemMax|limitRefresh|sweepRequireItemAmount|"
-            + "sweepRequireItem|sweepRewardID|bonusGroupExp|bonusExp|starCondition1|starCondition2|starCondition3|camera|bgm|sectionPassTip|"
-            + "sectionPassRoleRCMD|beneficial|adverse┤\n"
-            + "102000001|森林入口|NULL|NULL|NULL|NULL|0|1|Stage_Forest|-1|-1|-1|-1|-1|-1|1|NULL|NULL|NULL|100|6|NULL|0|5|0|0|NULL|0|10|10|"
-            + "NULL|NULL|NULL|NULL|A-Fight1|-1|-1|NULL|NULL┤\n",
-        ["StageStarConditionData"] = "starConditionID|conditionType|depiction|value┤\n1|1|通過關卡|0┤\n2|2|三名以上角色存活|3┤\n3|3|30秒內通過關卡|30┤\n",
-        // Its links: the shipped area, and the star conditions.
-        ["DataRelative"] = "StageSectionData|areaID|StageAreaData|areaID\n101000001\n" + string.Concat(Enumerable.Range(1, 3).Select(i => "StageSectionData|starCondition" + i + "|StageStarConditionData|starConditionID\n" + i + "\n")),
-    };
-
     // From the start's way in to the home, then as the first section's Ready button does (SectionReady_OB): the section
     // chosen, the team screen called for a stage team, on the section's map (the home's backdrop).
     static void OnTheTeamScreen(Action<CharacterGrowth_Steam_UIView> test)
     {
-        using (new RoleScreens(s_Section))
+        using (new RoleScreens())
         {
             Singleton<StageModule>.Ins.nowSection = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>(ExcelEnum.StageSectionData.sectionID, 102000001);
             Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Team, ui => { }, eEditTeamType.PVE);
@@ -133,7 +78,7 @@ public class TeamTests
             int[] team = InUse();
             Assert.Equal(5, team.Count(sid => sid != -1));
             Assert.Equal("開始戰鬥", RoleScreens.Text(view, "StartText"));
-            Assert.Equal("6", RoleScreens.Text(view, "NumText"));
+            Assert.Equal("5", RoleScreens.Text(view, "NumText"));
 
             TapRole(view, team[1]);
             Assert.DoesNotContain(team[1], InUse());
