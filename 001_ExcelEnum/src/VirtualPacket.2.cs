@@ -424,6 +424,8 @@ public partial class VirtualPacket : MonoBehaviour
         // timeLeft is sent as an absolute time five days and twenty hours from the local clock,
         // not as a remaining duration.
         _res.timeLeft = (DateTime.Now + new TimeSpan(5, 20, 0, 0)).DateTimeToServerLong();
+        // The days open so far: the client unlocks the day buttons up to this one.
+        _res.daysSinceStart = 2;
         CeremonyData _setting_Ceremony = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, _res.ceremonyID);
         // Each of the five quest groups is tagged with its day number 1 to 5 in order; groups set
         // to the empty marker add no quests.
@@ -439,6 +441,28 @@ public partial class VirtualPacket : MonoBehaviour
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+    }
+    /// <summary>
+    /// 前端申請新手慶典任務清單成功: the newbie ceremony 599000002, its first day open, its quests by day as the
+    /// carnival's.
+    /// </summary>
+    IEnumerator Get_NewbieCeremonyQuestRes(object[] iObjs)
+    {
+        CeremonyData _setting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, 599000002);
+        NewbieCeremonyQuestRes _res = new NewbieCeremonyQuestRes()
+        {
+            ceremonyID = _setting.ceremonyID,
+            daysSinceStart = 1,
+            timeLeft = (DateTime.Now + new TimeSpan(6, 0, 0, 0)).DateTimeToServerLong(),
+        };
+        int[] _groups = { _setting.questGroupID1, _setting.questGroupID2, _setting.questGroupID3, _setting.questGroupID4, _setting.questGroupID5 };
+        for (int _day = 1; _day <= _groups.Length; _day++)
+            _res.quests.AddRange(GetCeremonyMissionSetting(_groups[_day - 1], _day));
+
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        _rootPacket.NewbieCeremonyQuestRes = _res;
+        yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+        ((NetWorkModule)iObjs[1]).OnReceive_Virtual_RootPacket(_rootPacket);
     }
     List<CeremonyClass> GetCeremonyMissionSetting(int iMissionGroupId, int iDay)
     {

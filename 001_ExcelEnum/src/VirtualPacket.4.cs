@@ -238,6 +238,27 @@ public partial class VirtualPacket : MonoBehaviour
 
 
 
+    // // Virtual AchievementRes(成就列表): every achievement of the table, the first of each group done (its status is
+    // the table's count), the others under way.
+    private IEnumerator Get_AchievementRes(object[] iObjs)
+    {
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        AchievementRes _achievementRes = new AchievementRes();
+
+        HashSet<AchievementGroupData> _groupsSeen = new HashSet<AchievementGroupData>();
+        foreach (AchievementData _achievement in Singleton<SettingsModule>.Ins.GetSettingsData<AchievementData>())
+        {
+            int _status = _groupsSeen.Add(_achievement.groupID) ? _achievement.count : _achievement.count / 2;
+            _achievementRes.AchievementList.Add(new AchievementClass() { achiID = _achievement.subID, achiStatus = _status });
+        }
+        _rootPacket.AchievementRes = _achievementRes;
+
+        yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+
+        NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+        _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+    }
+
     // // Virtual AchievementSysDoneBC(任務觸發後)
     private IEnumerator Get_AchievementSysDoneBC(object[] iObjs)
     {
