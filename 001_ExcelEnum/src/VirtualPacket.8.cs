@@ -762,6 +762,12 @@ public partial class VirtualPacket : MonoBehaviour
                 receiveStarReward = { 0, 0, -1, },
             },
         });
+        // The daily special stages ask with difficulty -1: they get today's daily area, no play used yet.
+        if (_rootPacket.GetAreaByDifficultyPacket.difficultyType == (int)eStageDifficulty.Daily)
+        {
+            getAreaByDifficultyRes.areaStateList.Clear();
+            getAreaByDifficultyRes.areaStateList.Add(new AreaStateClass { areaID = TodaysDailyArea().areaID, areaState = 1, receiveStarReward = { -1, -1, -1 } });
+        }
 
         _rootPacket.GetAreaByDifficultyRes = getAreaByDifficultyRes;
 
@@ -769,6 +775,33 @@ public partial class VirtualPacket : MonoBehaviour
         NetWorkModule netWorkModule = (NetWorkModule)iObjs[1];
 
         netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+    }
+
+    /// <summary>
+    /// The daily special stages: today's weekday and its area's sections, each open (a level requirement may still lock
+    /// one), none played.
+    /// </summary>
+    private IEnumerator Get_GetAllSpecialStageRes(object[] iObjs)
+    {
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        GetAllSpecialStageRes _res = new GetAllSpecialStageRes();
+        SpecialAreaData _today = TodaysDailyArea();
+        _res.weekDay = _today.weekDay;
+        foreach (SpecialSectionData _section in Singleton<StageModule>.Ins.GetSpecialSectionListByAreaID(_today.areaID))
+            _res.sectionStateList.Add(new SectionStateClass { sectionID = _section.sectionID, sectionState = 0, mapBonusState = -2, colorEgg = -2, starCount = { 0, 0, 0 }, extraRefreshCoin = new ItemClass() });
+        _rootPacket.GetAllSpecialStageRes = _res;
+
+        yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+        ((NetWorkModule)iObjs[1]).OnReceive_Virtual_RootPacket(_rootPacket);
+    }
+
+    /// <summary>
+    /// The daily special area open on today's weekday (eWeekType: Monday 1 to Sunday 7).
+    /// </summary>
+    SpecialAreaData TodaysDailyArea()
+    {
+        int _weekDay = (int)Singleton<TimeModule>.Ins.ServerTime.DayOfWeek;
+        return Singleton<StageModule>.Ins.GetAllSpecialAreaList(StageModule.eSpAreaType.Daily).Find(_area => _area.weekDay == (_weekDay == 0 ? 7 : _weekDay));
     }
 
     /// <summary>

@@ -241,7 +241,7 @@ public partial class VirtualPacket : MonoBehaviour
         //---------
         GetAllStageByDifficultyRes _res = new GetAllStageByDifficultyRes();
 
-        // This section state is built with three zero star counts below.
+        // The one section state: the first section, open, with three zero star counts below.
         SectionStateClass _clz = new SectionStateClass()
         {
             sectionID = 102000001, sectionState = 0, limitItemCount = 0, mapBonusState = -2, colorEgg = -2,
@@ -252,6 +252,7 @@ public partial class VirtualPacket : MonoBehaviour
         _clz.starCount.Add( 0 );
         _clz.starCount.Add( 0 );
         _clz.starCount.Add( 0 );
+        _res.sectionStateList.Add( _clz );
 
         _rootPacket.GetAllStageByDifficultyRes = _res;
         //---  In.
