@@ -13,6 +13,7 @@ public static class LoginScene
             new GameObject(name).transform.SetParent(uiView.transform, false);
         new GameObject("TeldatiaDefineStatic").AddComponent<TeldatiaDefineStatic>();
         new GameObject("EventSystem").AddComponent<EventSystem>();
+        new GameObject("ToggleComponentCollector").AddComponent<ToggleComponentCollector>();
 
         GameObject manager = new GameObject("DataModuleManager");
         foreach (string name in new[] { "SystemModules", "GameLogicModules", "MessageModules", "BattleModules" })

@@ -240,6 +240,11 @@ public class NetWorkModule : DataModuleBase
             { }
             else
             {
+                // A request awaiting its reply carries the pending teaching step to the fake server too.
+                if (_eSendPacketType == eSendPacketType.returnPacket)
+                {
+                    Client_Additional_TeachingInfo_Progress(VirtualPacket.ins.TeachingInfo);
+                }
                 SendPacket_ToVirtualServer(iSubPacket, _CurrentSendRequestID);
             }
         }

@@ -527,6 +527,14 @@ public partial class VirtualPacket : MonoBehaviour
         // throws.
         Root_Packet.GetType().GetProperty(_pName).SetValue(Root_Packet, iPacket, null);  // Reflection
         Root_Packet.packetID = _PacketID;
+        // The teaching step the request carried is recorded and sent back with the reply, as the server does.
+        if (TeachingInfo.teachingActionID != 0 && TeachingInfo.teachingCheckID != 0)
+        {
+            KeepTeachingStep(TeachingInfo.teachingCheckID, TeachingInfo.teachingActionID);
+            Root_Packet.teachingActionID = TeachingInfo.teachingActionID;
+            Root_Packet.teachingCheckID = TeachingInfo.teachingCheckID;
+            TeachingInfo = new RootPacket();
+        }
         #region Log
         Utility.ShowPacketLog( Root_Packet, "Send" );
         #endregion

@@ -434,13 +434,27 @@ public partial class VirtualPacket : MonoBehaviour
     /// 教學測試
     //===============================================================================
     //===============================================================================
+    // The teaching record this fake server keeps: the lessons finished and skipped, and each lesson's latest step (its
+    // action ID by lesson ID), from the completion and skip requests and the steps that requests carry.
+    TeachingRecordRes m_teachingRecord = new TeachingRecordRes();
+    Dictionary<int, int> m_teachingSteps = new Dictionary<int, int>();
+
+    // The step a request carries (NetWorkModule hands it over with the request) is kept and goes back on its reply.
+    public RootPacket TeachingInfo = new RootPacket();
+
+    void KeepTeachingStep(int iTeachingCheckID, int iTeachingActionID)
+    {
+        m_teachingSteps[iTeachingCheckID] = iTeachingActionID;
+    }
+
     IEnumerator Get_TeachingRecordRes( object[] iObjs )
     {
         RootPacket _rootPacket = GetDefault_RootPacket( iObjs[0] );
         //---------
         TeachingRecordRes _getTeachingRecordRes = new TeachingRecordRes();
-        
-        // An empty record reply, so every field keeps its protobuf default.
+        _getTeachingRecordRes.finishTriggerTeachingCheckIDList.AddRange( m_teachingRecord.finishTriggerTeachingCheckIDList );
+        _getTeachingRecordRes.SkipTriggerTeachingCheckIDList_byPlayer.AddRange( m_teachingRecord.SkipTriggerTeachingCheckIDList_byPlayer );
+        _getTeachingRecordRes.currentTeachingActionIDList.AddRange( m_teachingSteps.Values );
         _rootPacket.TeachingRecordRes = _getTeachingRecordRes;
         //---  In.
         yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
@@ -454,6 +468,7 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         //---------
         TeachingPreGetObjPacketRes _getTeachingPreGetObjPacketRes = new TeachingPreGetObjPacketRes();
+        KeepTeachingStep( _rootPacket.TeachingPreGetObjPacket.teachingCheckID, _rootPacket.TeachingPreGetObjPacket.teachingActionID );
 
         _getTeachingPreGetObjPacketRes.errorCode = 0;
         // The tutorial pre-grant reply carries one bundle from SetGetObjData.
@@ -487,6 +502,10 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         //---------
         TriggerTeachingCheckIDCompleteRes _getTriggerTeachingCheckIDCompleteRes = new TriggerTeachingCheckIDCompleteRes();
+        int _finished = _rootPacket.TriggerTeachingCheckIDCompletePacket.finishTriggerTeachingCheckID;
+        m_teachingRecord.finishTriggerTeachingCheckIDList.Add( _finished );
+        m_teachingRecord.SkipTriggerTeachingCheckIDList_byPlayer.Remove( _finished );
+        m_teachingSteps.Remove( _finished );
        
         // Only the error code is set, so the reply reports success with no payload.
         _getTriggerTeachingCheckIDCompleteRes.errorCode = 0;
@@ -504,6 +523,7 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         //---------
         TriggerTeachingCheckIDSkipRes _getTriggerTeachingCheckIDSkipRes = new TriggerTeachingCheckIDSkipRes();
+        m_teachingRecord.SkipTriggerTeachingCheckIDList_byPlayer.Add( _rootPacket.TriggerTeachingCheckIDSkipPacket.finishTriggerTeachingCheckID );
 
         // As with the complete reply, only success is reported.
         _getTriggerTeachingCheckIDSkipRes.errorCode = 0;

@@ -13,7 +13,9 @@ namespace UnityEngine.UI
         [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual Material material { get { return m_Material; } set { m_Material = value; } }
+        // As on the engine, a graphic with no material of its own draws with the shared default UI material.
+        static readonly Material s_DefaultMaterial = new Material(Shader.Find("UI/Default"));
+        public virtual Material material { get { return m_Material != null ? m_Material : s_DefaultMaterial; } set { m_Material = value; } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
