@@ -1,71 +1,267 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-// J37: the stage PVE around the battle: the adventure map's area state by difficulty and region, and the sweep; on the
-// project's fake server VirtualPacket.
+// The way the stages, experiment, training, tutorial, mission and ceremony tests reach their screens: the start's taps
+// to the home screen on the project's fake server (the test account, the server list, enter game), then the home's
+// own buttons. The home backdrop scene is not shipped yet (the home issue), so a bare stand-in holds its place.
+static class FromTheHome
+{
+    sealed class StandIns : IDisposable
+    {
+        readonly SchedulerStandIn m_scheduler = new SchedulerStandIn();
+        readonly CdnStandIn m_cdn = new CdnStandIn();
+
+        public StandIns()
+        {
+            m_scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+            m_cdn.Start(18080);
+        }
+
+        public void Dispose()
+        {
+            m_scheduler.Stop();
+            m_cdn.Stop();
+        }
+    }
+
+    public static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    // Frames to wait for a screen or an answer: the paced frames wait a millisecond each, so about half a minute.
+    const int Frames = 30000;
+
+    // Runs frames until the view exists and (idle) the loading views are down.
+    public static T Until<T>(Func<T, bool> ready = null, bool idle = true) where T : Component
+    {
+        EngineHost.Run(Frames, () => Paced(Find<T>() != null && (ready == null || ready(Find<T>())) && (!idle || Idle())));
+        return Find<T>();
+    }
+
+    static bool Idle()
+    {
+        LoadingViewModule loading = Singleton<LoadingViewModule>.Ins;
+        return !loading.isLoading && !loading.isAlphaLoading && !loading.isSystemGlobalDialog_AlphaLoading && !loading.isSystemIcon_AlphaLoading;
+    }
+
+    // Starts the stand-ins and reaches the home screen; dispose to stop them.
+    public static IDisposable Start()
+    {
+        StandIns standIns = new StandIns();
+        try { ToTheHome(); }
+        catch
+        {
+            standIns.Dispose();
+            throw;
+        }
+        return standIns;
+    }
+
+    static void ToTheHome()
+    {
+        EngineHost.Reset();
+        PlayerPrefs.DeleteAll();
+        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
+        LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
+        LoginScene.Build();
+        Login_Contract_Page_UIView terms = Until<Login_Contract_Page_UIView>(t => Singleton<UIViewStackModule>.Ins.GetActiveUITopest_TwoUI_str(1) == "Login_Contract_Page_UIView");
+        Tap(terms, "Toggle_CheckBox");
+        Tap(terms, "Toggle_agree");
+        Login_Main_UIView login = Until<Login_Main_UIView>(l => Child(l, "ChooseAccountPage").activeInHierarchy);
+        Tap(login, "Btn_TestAccount");
+        Child(login, "InputField_TestAccount").GetComponent<InputField>().text = "tester";
+        Tap(login, "Button_TestAccOK");
+        EngineHost.Run(Frames, () => Paced(Child(login, "TouchToStartPage").activeInHierarchy));
+        Tap(login, "AlphaCoverBG");
+        Login_Main_serverlist_UIView servers = Until<Login_Main_serverlist_UIView>(s => Child(s, "EnterGamePage").activeInHierarchy);
+        Child(servers, "Btn_EnterGame").GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+        // The home screen does not yet hide its loading view (the home issue): its buttons are there once it exists.
+        EngineHost.Run(Frames, () => Paced(Find<Home_UIView>() != null));
+        EngineHost.Run(300);
+        if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
+        {
+            GameObject backdrop = new GameObject("home_backdrop_stand_in");
+            new GameObject("home_hero").transform.SetParent(backdrop.transform);
+            Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene = backdrop;
+        }
+    }
+
+    // A touch on the active object of that name in the view, as the EventSystem delivers it; then (idle) the frames run
+    // until the loading views are down.
+    public static void Tap(Component view, string name, bool idle = true)
+    {
+        GameObject target = (view.GetComponentsInChildren<Transform>(false).FirstOrDefault(t => t.name == name) ?? Child(view, name).transform).gameObject;
+        foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+            handler.OnPointerClick(new PointerEventData(EventSystem.current));
+        if (idle) EngineHost.Run(Frames, () => Paced(Idle()));
+        EngineHost.Run(60);
+    }
+
+    // A home button by name, then the view it opens.
+    public static T Open<T>(string homeButton) where T : Component
+    {
+        Tap(Find<Home_UIView>(), homeButton);
+        return Until<T>();
+    }
+
+    // The active texts of the view, as the screen shows them.
+    public static List<string> Texts(Component view)
+    {
+        return view.GetComponentsInChildren<Text>(false).Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)).ToList();
+    }
+
+    public static bool Shows(Component view, string name)
+    {
+        return view.GetComponentsInChildren<Transform>(false).Any(t => t.name == name);
+    }
+}
+
+// J37: the stages, from the home's adventure button: the hub, a region's areas and their map, a section's page and the
+// fight request, the sweep, the star chests, the daily and the activity stages; on the project's fake server.
 [Collection("engine")]
 public class StageTests
 {
-    // Region 1 (normal) with two areas: the fake server gives each 20 stars; chests open at 9/15/30 and 25/30/40 stars.
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["StageRegionData"] = "regionID|difficultyType|regionName|bgAssetID|bgm┤\n1|1|第一章|bg|bgm┤\n",
-        ["StageAreaData"] = "areaID|regionID|areaName|mapAssetID|unlockLV|starCount1|rewardData1|starCount2|rewardData2|starCount3|rewardData3|areaDescribe|url┤\n"
-            + "101000001|1|森林|map1|1|9|NULL|15|NULL|30|NULL|說明|NULL┤\n"
-            + "101000002|1|山谷|map2|1|25|NULL|30|NULL|40|NULL|說明|NULL┤\n",
-        // The fake server's rewards draw from the equipment, role, gem, costume and item tables (items from the 11th row).
-        ["ItemData"] = "itemID┤\n200000017┤\n200000048┤\n200000050┤\n200000001┤\n200000002┤\n200000014┤\n200000003┤\n200000004┤\n200000005┤\n200000006┤\n200000007┤\n",
-        ["EquipData"] = "equipID┤\n110000001┤\n",
-        ["RoleMainData"] = "roleMainID┤\n130000101┤\n",
-        ["GemTypeData"] = "gemTypeID┤\n1┤\n",
-        ["CostumesData"] = "costumesID┤\n1┤\n",
-    };
+    static StageModule Stage { get { return Singleton<StageModule>.Ins; } }
 
-
-    static StageModule BootOnFakeServer(IDictionary<string, string> tables)
+    // The hub's story stages: the region's last area shows first; its map turns back to the first area.
+    static Area_UIView_OB ToTheFirstArea()
     {
-        SettingsTables.LoadOnFakeServer(tables);
-        return Singleton<StageModule>.Ins;
+        AdventureSystem_UIView hub = FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
+        FromTheHome.Tap(hub, "Level");
+        Area_UIView_OB area = FromTheHome.Until<Area_UIView_OB>();
+        while (Stage.nowArea.areaID != 101000001)
+            FromTheHome.Tap(area, "PreArea_btn");
+        return area;
+    }
+
+    // The first section's page.
+    static SectionReady_OB ToTheFirstSection()
+    {
+        FromTheHome.Tap(ToTheFirstArea(), "Touch");
+        return FromTheHome.Until<SectionReady_OB>();
     }
 
     [Fact]
-    public void The_map_syncs_a_regions_areas_opens_star_chests_by_the_stars_and_then_answers_from_its_cache()
+    public void A_sections_page_shows_its_stars_rewards_and_cost_and_its_fight_request_is_answered_with_the_fight()
     {
-        StageModule stage = BootOnFakeServer(s_Tables);
-        bool synced = false;
-        stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 1, () => synced = true);
-        Assert.False(synced);
-        EngineHost.Run(FrameLimit, () => synced);
-        Assert.True(synced);
+        using (FromTheHome.Start())
+        {
+            SectionReady_OB page = ToTheFirstSection();
+            List<string> texts = FromTheHome.Texts(page);
+            // The star conditions, the energy cost of one and ten sweeps, the limited drop.
+            Assert.Contains("通過關卡", texts);
+            Assert.Contains("30秒內通過關卡", texts);
+            Assert.Contains("6", texts);
+            Assert.Contains("60", texts);
+            Assert.Contains("5/5", texts);
 
-        StageAreaData first = stage.GetStageAreaDataByAreaID(101000001), second = stage.GetStageAreaDataByAreaID(101000002);
-        Assert.True(first.isSync);
-        Assert.Equal(20, first.allStar);
-        Assert.Equal(new[] { 0, 0, -1 }, first.receiveStarReward);
-        Assert.Equal(new[] { -1, -1, -1 }, second.receiveStarReward);
-        Assert.Equal(1, stage.nowRegion.regionID);
-        Assert.Equal(eStageDifficulty.Normal, stage.nowStageDifficulty);
-
-        // The same region and difficulty again: answered at once, without the server.
-        bool again = false;
-        stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 1, () => again = true);
-        Assert.True(again);
+            // Ready opens the team with the section chosen; the team's fight button asks the server.
+            // (The team screen is the roles issue's: its view is not on this branch, so no wait for it.)
+            FromTheHome.Tap(page, "Ready_Btn", false);
+            Assert.Equal(102000001, Stage.nowSection.sectionID);
+            Stage.SyncFightingRequest(Stage.nowSection.sectionID, code => { });
+            EngineHost.Run(FrameLimit, () => Paced(Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID == 102000001));
+            // The answer took the section to the fight (Battle.PVE: the battle issue's, with its enemies and roles).
+            Assert.Equal(102000001, Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID);
+        }
     }
 
     [Fact]
-    public void A_claimed_star_chest_is_marked_received_and_the_others_keep_their_state()
+    public void A_section_not_cleared_with_three_stars_is_not_swept_and_says_so()
     {
-        StageModule stage = BootOnFakeServer(s_Tables);
-        bool synced = false;
-        stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 1, () => synced = true);
-        EngineHost.Run(FrameLimit, () => synced);
+        using (FromTheHome.Start())
+        {
+            SectionReady_OB page = ToTheFirstSection();
+            FromTheHome.Tap(page, "OneSweep_Btn_Lock");
+            Assert.Equal("三星通關後才能掃蕩", DialogText());
+            Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
+        }
+    }
 
-        com.teldatia.game.protobuf.ReceiveStarRewardRes reply = null;
-        stage.SyncReceiveStarReward(101000001, 0, false, res => reply = res);
-        EngineHost.Run(FrameLimit, () => reply != null);
-        Assert.NotNull(reply);
-        Assert.Equal(new[] { 1, 0, -1 }, stage.GetStageAreaDataByAreaID(101000001).receiveStarReward);
+    [Fact]
+    public void A_three_star_section_without_the_energy_for_a_sweep_turns_to_the_energy_purchase()
+    {
+        using (FromTheHome.Start())
+        {
+            SectionReady_OB page = ToTheFirstSection();
+            // As a won fight leaves it. (A sweep's rewards hold roles, which need the roles issue's role settings.)
+            Stage.GetSectionBySectionID(102000001).starCount = new List<int> { 1, 1, 1 };
+            // Spent, as runs leave it. (Through ItemModule a full energy's first spending starts the global bar's
+            // recovery timer, whose bar the home's player portrait, the roles issue's role settings, keeps from starting.)
+            Item energy = Singleton<PlayerModule>.Ins.energy;
+            energy.AddAmount(energy.serialID, -energy.amount);
+            Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000009, itemAmount = 0 });
+            FromTheHome.Tap(page, "OneSweep_Btn_Lock");
+            // The purchase asks the server how many energy buys are left today, and offers 100 for diamonds.
+            Assert.StartsWith("花費鑽石購買100體力", DialogText());
+            Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
+        }
+    }
+
+    [Fact]
+    public void A_star_chest_is_claimed_where_the_area_has_the_stars_and_refused_where_it_has_not()
+    {
+        using (FromTheHome.Start())
+        {
+            Area_UIView_OB area = ToTheFirstArea();
+            // The first area has no stars yet: its first chest is locked.
+            FromTheHome.Tap(area, "Chest_lock");
+            Global_TextDialogWithIconList_UIView preview = FromTheHome.Until<Global_TextDialogWithIconList_UIView>();
+            Assert.Contains("星星不足，無法領取", FromTheHome.Texts(preview));
+            FromTheHome.Tap(preview, "Btn_confirm_Only");
+
+            // The next area has the fake server's 20 stars: its chest opens.
+            FromTheHome.Tap(area, "NextArea_btn");
+            Assert.Equal(0, Stage.nowArea.receiveStarReward[0]);
+            FromTheHome.Tap(area, "Chest_open_all");
+            // (The chest's role rewards open the new-role screens, the gacha issue's: no wait for them.)
+            FromTheHome.Tap(FromTheHome.Until<Global_TextDialogWithIconList_UIView>(), "Btn_confirm", false);
+            EngineHost.Run(FrameLimit, () => Paced(Stage.nowArea.receiveStarReward[0] == 1));
+            Assert.Equal(1, Stage.nowArea.receiveStarReward[0]);
+        }
+    }
+
+    [Fact]
+    public void The_daily_stages_show_todays_area_and_the_activity_stages_their_running_area()
+    {
+        using (FromTheHome.Start())
+        {
+            AdventureSystem_UIView hub = FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
+            FromTheHome.Tap(hub, "Day");
+            DailyMissionArea_OB daily = FromTheHome.Until<DailyMissionArea_OB>();
+            int weekDay = (int)Singleton<TimeModule>.Ins.ServerTime.DayOfWeek;
+            SpecialAreaData today = Stage.GetAllSpecialAreaList(StageModule.eSpAreaType.Daily).Single(a => a.weekDay == (weekDay == 0 ? 7 : weekDay));
+            Assert.Contains(today.areaName, FromTheHome.Texts(daily));
+            Assert.Contains(today.areaName + "初級", FromTheHome.Texts(daily));
+            daily.OnEscKeyCalled();
+            EngineHost.Run(60);
+
+            FromTheHome.Tap(FromTheHome.Find<AdventureSystem_UIView>(), "Activity");
+            ActivityArea_UIVIew_New activity = FromTheHome.Until<ActivityArea_UIVIew_New>();
+            Assert.Contains("遺跡探索", FromTheHome.Texts(activity));
+            Assert.Equal(0, Stage.GetSpecialSectionBySectionID(105000001).sectionState);
+        }
+    }
+
+    [Fact]
+    public void The_map_syncs_a_regions_areas_once_and_then_answers_from_its_cache()
+    {
+        using (FromTheHome.Start())
+        {
+            bool synced = false;
+            Stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 100000001, () => synced = true);
+            Assert.False(synced);
+            EngineHost.Run(FrameLimit, () => Paced(synced));
+            Assert.Equal(20, Stage.GetStageAreaDataByAreaID(101000002).allStar);
+            Assert.Equal(new[] { 0, 0, 0 }, Stage.GetStageAreaDataByAreaID(101000002).receiveStarReward);
+
+            bool again = false;
+            Stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 100000001, () => again = true);
+            Assert.True(again);
+        }
     }
 }
