@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J45: daily missions: the mission lists and their order, and claiming a reward; on the project's fake server
-// VirtualPacket.
+// J45: daily missions and achievements: the mission lists and their order; from the home's task and achievement
+// buttons, the missions' pages, claiming their rewards, the achievements and an achievement's broadcast; on the
+// project's fake server VirtualPacket.
 [Collection("engine")]
 public class MissionTests
 {
@@ -54,14 +56,98 @@ public class MissionTests
         Assert.Equal(3, missions.Lanrerel_RestrictMission.Count);
     }
 
-    [Fact]
-    public void Claiming_a_mission_reward_puts_the_reward_in_the_bag_and_calls_back()
+    static int Coins { get { return Singleton<ItemModule>.Ins.GetItem(200000050).amount; } }
+
+    static int Claimable(Component view)
     {
-        DailyMis_AchieveNetWorkModule missions = BootOnFakeServer();
-        bool claimed = false;
-        missions.RequestDailyReward(missions.Lanrerel_DailyMission[0], () => claimed = true);
-        EngineHost.Run(FrameLimit, () => claimed);
-        Assert.True(claimed);
-        Assert.Equal(5000, Singleton<ItemModule>.Ins.GetItem(200000050).amount);
+        return view.GetComponentsInChildren<Transform>(false).Count(t => t.name == "Btn_Receive");
+    }
+
+    [Fact]
+    public void The_task_button_lists_the_missions_and_a_claim_gives_the_reward_and_leaves_the_mission_taken()
+    {
+        using (FromTheHome.Start())
+        {
+            DailyMission_UIView missions = FromTheHome.Open<DailyMission_UIView>("Task_Btn");
+            List<string> texts = FromTheHome.Texts(missions);
+            Assert.Contains("每日登入", texts);
+            Assert.Contains("登入遊戲1次", texts);
+            Assert.Contains("3/5", texts);
+            // Two of the fake server's daily missions are done and not yet claimed.
+            Assert.Equal(2, Claimable(missions));
+
+            int coins = Coins;
+            FromTheHome.Tap(missions, "Btn_Receive");
+            Global_CongratulationGet_UIView got = FromTheHome.Until<Global_CongratulationGet_UIView>();
+            Assert.Contains("x5000", FromTheHome.Texts(got));
+            Assert.Equal(coins + 5000, Coins);
+            // Closing the reward asks the server for the missions again: the claimed one is taken.
+            FromTheHome.Tap(got, "black");
+            EngineHost.Run(FrameLimit, () => Paced(FromTheHome.Find<Global_CongratulationGet_UIView>() == null && Claimable(missions) == 1));
+            Assert.Equal(1, Claimable(missions));
+
+            // Claim all takes the rest.
+            FromTheHome.Tap(missions, "Btn_Allreceive");
+            FromTheHome.Tap(FromTheHome.Until<Global_CongratulationGet_UIView>(), "black");
+            EngineHost.Run(FrameLimit, () => Paced(FromTheHome.Find<Global_CongratulationGet_UIView>() == null && Claimable(missions) == 0));
+            Assert.Equal(0, Claimable(missions));
+            Assert.Equal(coins + 10000, Coins);
+        }
+    }
+
+    [Fact]
+    public void The_main_and_limited_time_tabs_show_their_missions()
+    {
+        using (FromTheHome.Start())
+        {
+            DailyMission_UIView missions = FromTheHome.Open<DailyMission_UIView>("Task_Btn");
+            FromTheHome.Tap(missions, "Btn_Main");
+            Assert.Contains("初出茅廬", FromTheHome.Texts(missions));
+            Assert.DoesNotContain("每日登入", FromTheHome.Texts(missions));
+            Assert.Equal(2, Claimable(missions));
+
+            FromTheHome.Tap(missions, "Btn_Limmit");
+            Assert.Contains("限時登入", FromTheHome.Texts(missions));
+            Assert.Contains("活動期間冒險5次", FromTheHome.Texts(missions));
+            Assert.Equal(0, Claimable(missions));
+        }
+    }
+
+    [Fact]
+    public void The_achievement_button_shows_each_groups_progress_and_a_groups_detail_its_achievements()
+    {
+        using (FromTheHome.Start())
+        {
+            Achievment_UIView achievements = FromTheHome.Open<Achievment_UIView>("Achievement_Btn");
+            List<string> texts = FromTheHome.Texts(achievements);
+            Assert.Contains("冒險", texts);
+            Assert.Contains("冒險新手", texts);
+            Assert.Contains("1/2", texts);
+            Assert.DoesNotContain("通過10個關卡", texts);
+
+            FromTheHome.Tap(achievements, "Btn_detail");
+            texts = FromTheHome.Texts(achievements);
+            Assert.Contains("通過1個關卡", texts);
+            Assert.Contains("通過10個關卡", texts);
+            Assert.Contains("5/10", texts);
+        }
+    }
+
+    [Fact]
+    public void An_achievement_done_broadcast_shows_the_achievement_on_the_congratulation_frame()
+    {
+        using (FromTheHome.Start())
+        {
+            Singleton<BroadcastResNetWorkModule>.Ins.IsShowBroadcast = true;
+            Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
+            {
+                packetID = (int)ePacketFormat_RPS.Broadcast_AchievementSysDoneBC,
+                AchievementSysDoneBC = new AchievementSysDoneBC { subID = 245000002 },
+            });
+            // (Not waiting for the loading view: the home does not hide it yet, the home issue's.)
+            Global_Congratulation_UIView frame = FromTheHome.Until<Global_Congratulation_UIView>(
+                f => FromTheHome.Texts(f).Contains("通過10個關卡"), idle: false);
+            Assert.Contains("通過10個關卡", FromTheHome.Texts(frame));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using com.teldatia.game.protobuf;
 using UnityEngine;
@@ -84,17 +85,16 @@ public partial class VirtualPacket : MonoBehaviour
 
 
 
-    //　// Virtual DailyMissionRes(登入檢查，每日重置後登入)
-    private IEnumerator Get_DailyMissionRes(object[] iObjs)
-    {
-        // Each routine here yields the network delay before logging and delivering, unlike the
-        // costume and exchange replies above, which deliver first and wait after.
-        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
-        DailyMissionRes m_DailyMissionRes = new DailyMissionRes();
+    // The missions whose rewards were claimed, kept as a server keeps them: the mission list reports them taken.
+    private readonly HashSet<int> m_claimedMissions = new HashSet<int>();
 
+    // The fake server's daily (type 0), main (1) and limited-time (2) missions, with the claimed ones marked taken.
+    private void FakeMissions(out DailyMissionListClass[] m_DailyMissionListClass, out DailyMissionListClass[] m_MainMissionListClass,
+        out ActivityMissionListClass[] _activityMissionListClass)
+    {
         // Daily missions with mixed progress; only 249000007 is marked as reward already taken
         // (isGotReward = 1).
-        DailyMissionListClass[] m_DailyMissionListClass = new DailyMissionListClass[5] {
+        m_DailyMissionListClass = new DailyMissionListClass[5] {
                 new DailyMissionListClass()
                 { misID = 249000001, completedTimes = 1, isGotReward = 0 },
                 new DailyMissionListClass()
@@ -108,7 +108,7 @@ public partial class VirtualPacket : MonoBehaviour
             };
         // Main missions share the daily list type; 243000008 and 243000014 have zero completions,
         // and only 243000010 has its reward taken.
-        DailyMissionListClass[] m_MainMissionListClass = new DailyMissionListClass[5] {
+        m_MainMissionListClass = new DailyMissionListClass[5] {
                 new DailyMissionListClass()
                 { misID = 243000001, completedTimes = 1, isGotReward = 0 },
                 new DailyMissionListClass()
@@ -123,7 +123,7 @@ public partial class VirtualPacket : MonoBehaviour
         // Every event mission starts one hour before the current server time. The first ends 30
         // seconds after it, so it expires soon after the reply arrives; the other two end one day
         // and 30 seconds later.
-        ActivityMissionListClass[] _activityMissionListClass = new ActivityMissionListClass[3] {
+        _activityMissionListClass = new ActivityMissionListClass[3] {
                 new ActivityMissionListClass()
                 { misID = 255000001, completedTimes = 0, isGotReward = 0,
                   startDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime-new System.TimeSpan(1, 0, 0)),
@@ -140,6 +140,39 @@ public partial class VirtualPacket : MonoBehaviour
                   endDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime+new System.TimeSpan(1, 0, 0, 30))
                     }
                 };
+        foreach (DailyMissionListClass _mission in m_DailyMissionListClass.Concat(m_MainMissionListClass))
+        {
+            if (m_claimedMissions.Contains(_mission.misID)) _mission.isGotReward = 1;
+        }
+        foreach (ActivityMissionListClass _mission in _activityMissionListClass)
+        {
+            if (m_claimedMissions.Contains(_mission.misID)) _mission.isGotReward = 1;
+        }
+    }
+
+    // How many times a mission of the type (0 daily, 1 main, 2 limited-time) must be done, from its table.
+    private static int MissionCount(int iType, int iMissionID)
+    {
+        SettingsModule _settings = Singleton<SettingsModule>.Ins;
+        switch (iType)
+        {
+            case 0: return _settings.GetSettingsObj_ByPrimaryKey<DailyMissionData>(ExcelEnum.DailyMissionData.dmID, iMissionID).count;
+            case 1: return _settings.GetSettingsObj_ByPrimaryKey<MainMissionData>(ExcelEnum.MainMissionData.mainMisID, iMissionID).count;
+            default: return _settings.GetSettingsObj_ByPrimaryKey<ActiveMissionData>(ExcelEnum.ActiveMissionData.dmID, iMissionID).count;
+        }
+    }
+
+    //　// Virtual DailyMissionRes(登入檢查，每日重置後登入)
+    private IEnumerator Get_DailyMissionRes(object[] iObjs)
+    {
+        // Each routine here yields the network delay before logging and delivering, unlike the
+        // costume and exchange replies above, which deliver first and wait after.
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        DailyMissionRes m_DailyMissionRes = new DailyMissionRes();
+
+        DailyMissionListClass[] m_DailyMissionListClass, m_MainMissionListClass;
+        ActivityMissionListClass[] _activityMissionListClass;
+        FakeMissions(out m_DailyMissionListClass, out m_MainMissionListClass, out _activityMissionListClass);
         m_DailyMissionRes.dmInitList.AddRange(m_DailyMissionListClass);
         m_DailyMissionRes.mmInitList.AddRange(m_MainMissionListClass);
         m_DailyMissionRes.amInitList.AddRange(_activityMissionListClass);
@@ -151,9 +184,7 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
         string _receiveStr = JsonConvert.SerializeObject(m_DailyMissionRes);
-        // The log label reads GetFriendListRes although the payload is DailyMissionRes; the same
-        // label is reused by the next several routines.
-        Debug.Log("GetFriendListRes(VirtualServer) = " + _receiveStr);
+        Debug.Log("DailyMissionRes(VirtualServer) = " + _receiveStr);
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
@@ -165,13 +196,13 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         DMActRewardRes m_DMActRewardRes = new DMActRewardRes();
 
-        // Same single reward of 5000 of item 200000050 as the exchange reply, here with errorCode
-        // 0.
+        // A single reward of 5000 coins (item 200000050). Item amounts in a reply are the totals
+        // held afterwards, so it is sent as the coins held plus 5000.
         List<GetObjClass> m_GetObjClassList = new List<GetObjClass>(); ;
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);
@@ -182,7 +213,7 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
         string _receiveStr = JsonConvert.SerializeObject(m_DMActRewardRes);
-        Debug.Log("GetFriendListRes(VirtualServer) = " + _receiveStr);
+        Debug.Log("DMActRewardRes(VirtualServer) = " + _receiveStr);
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
@@ -194,22 +225,41 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         DMRewardRes m_DMRewardRes = new DMRewardRes();
 
+        // The mission asked for, or with no such mission (the claim-all button) every done and unclaimed mission of the
+        // page's type: a taken one is refused as taken, one not done as not complete.
+        DMReward _request = _rootPacket.DMReward;
+        DailyMissionListClass[] _daily, _main;
+        ActivityMissionListClass[] _limited;
+        FakeMissions(out _daily, out _main, out _limited);
+        List<(int misID, int completedTimes, int isGotReward)> _missions = _request.mistypeID == 2
+            ? _limited.Select(m => (m.misID, m.completedTimes, m.isGotReward)).ToList()
+            : (_request.mistypeID == 0 ? _daily : _main).Select(m => (m.misID, m.completedTimes, m.isGotReward)).ToList();
+        var _asked = _missions.Where(m => m.misID == _request.misID).ToList();
+        var _claimable = (_asked.Count > 0 ? _asked : _missions).Where(m => m.isGotReward == 0 && m.completedTimes >= MissionCount(_request.mistypeID, m.misID)).ToList();
+        if (_asked.Count > 0 && _asked[0].isGotReward == 1) m_DMRewardRes.errorCode = eErrorCode.haveGet;
+        else if (_claimable.Count == 0) m_DMRewardRes.errorCode = eErrorCode.notComplete;
+        else m_DMRewardRes.errorCode = eErrorCode.complete;
+        foreach (var _mission in _claimable) m_claimedMissions.Add(_mission.misID);
+
+        // 5000 coins a mission, sent as the total held afterwards like the welfare reward above.
         List<GetObjClass> m_GetObjClassList = new List<GetObjClass>(); ;
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 5000 * _claimable.Count  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);
-        m_DMRewardRes.errorCode = 0;
-        m_DMRewardRes.rewardList.AddRange(m_GetObjClassList);
+        if (m_DMRewardRes.errorCode == eErrorCode.complete)
+        {
+            m_DMRewardRes.rewardList.AddRange(m_GetObjClassList);
+        }
         _rootPacket.DMRewardRes = m_DMRewardRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
         string _receiveStr = JsonConvert.SerializeObject(m_DMRewardRes);
-        Debug.Log("GetFriendListRes(VirtualServer) = " + _receiveStr);
+        Debug.Log("DMRewardRes(VirtualServer) = " + _receiveStr);
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
