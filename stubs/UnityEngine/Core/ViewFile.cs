@@ -8,8 +8,10 @@
 //   then the game's); each object always has its Transform. When any line names RectTransform, every object of the
 //   prefab gets a RectTransform (a UI prefab), else a Transform.
 // - a line starting with '#' is a comment; blank lines are skipped; a line with no ':' is an object without components.
+// - a path starting with '!' marks its object as saved inactive in the prefab (`!Panel_Confirm: Image`).
 // - a component may carry the values the prefab serializes for it, in brackets after its name:
-//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums).
+//   `TeldatiaPartyTrackController(IsUseCustomization=true; isEnable=false)` (fields of plain types and enums, an
+//   array of them split by '|': `splashTimeList=2|2`).
 // - a field may reference another object of the same prefab by its path from the root ("@." is the root):
 //   `StoryTextManager(m_Group_TxtFrame=@Frame; m_lanrerel_TxtFrame=@Frame/Dialog|@Frame/Narration)` - the field gets
 //   that object's GameObject, Transform or component of the field's type; an array or List<T> field takes several
@@ -36,6 +38,7 @@ namespace UnityEngine
             List<KeyValuePair<string, string[]>> lines = new List<KeyValuePair<string, string[]>>();
             bool rect = false;
             int lineNo = 0;
+            List<string> inactive = new List<string>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 lineNo++;
@@ -52,6 +55,7 @@ namespace UnityEngine
                     if (ResolveType(TypeName(c)) == null)
                         throw new InvalidDataException(file + ":" + lineNo + ": no component type named '" + c + "'");
                 lines.Add(new KeyValuePair<string, string[]>(path, comps.ToArray()));
+                if (path.StartsWith("!")) inactive.Add(path.Substring(1).Trim());
             }
 
             GameObject root = NewObject(Path.GetFileNameWithoutExtension(file), null, rect);
@@ -59,8 +63,8 @@ namespace UnityEngine
             foreach (KeyValuePair<string, string[]> l in lines)
             {
                 GameObject go = root;
-                if (l.Key != ".")
-                    foreach (string part in l.Key.Split('/'))
+                if (l.Key.TrimStart('!') != ".")
+                    foreach (string part in l.Key.TrimStart('!').Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
                         Transform ch = go.transform.Find(part);
@@ -80,12 +84,23 @@ namespace UnityEngine
                         if (f == null) throw new InvalidDataException(file + ": " + t.Name + " has no field '" + kv[0].Trim() + "'");
                         string v = kv[1].Trim();
                         if (v.StartsWith("@")) { Component owner = comp; refs.Add(() => f.SetValue(owner, Reference(root, f.FieldType, v, file))); continue; }
-                        f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, v) : Convert.ChangeType(v, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(comp, Value(f.FieldType, v));
                     }
                 }
             }
             foreach (Action set in refs) set();
+            foreach (string path in inactive) (path == "." ? root : root.transform.Find(path).m_GameObject).m_ActiveSelf = false;
             return root;
+        }
+
+        // A plain value or an enum, or an array of them split by '|'.
+        static object Value(Type type, string v)
+        {
+            if (!type.IsArray) return type.IsEnum ? Enum.Parse(type, v) : Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
+            string[] parts = v.Split('|');
+            Array values = Array.CreateInstance(type.GetElementType(), parts.Length);
+            for (int i = 0; i < parts.Length; i++) values.SetValue(Value(type.GetElementType(), parts[i].Trim()), i);
+            return values;
         }
 
         // "@path" (or "@a|@b" for an array or List<T> field) -> the objects at those paths, as the field's type wants them.
