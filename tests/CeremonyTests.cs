@@ -5,18 +5,19 @@ using UnityEngine;
 using Xunit;
 using Mission = CeremonyNetWorkModule.Mission;
 
-// J46: the ceremony (carnival): the mission list the fake server sends, grouped by day and page, and claiming a
-// mission's reward, with the error dialog when the claim is refused.
+// J46: the ceremony (carnival) and the newbie ceremony from the home's buttons: a day's quests, claiming one, an undone
+// quest and a locked day; the quest list grouped by day and page, the final reward and a claim the server refuses.
 [Collection("engine")]
 public class CeremonyTests
 {
     // Ceremony 599000001: day 1 from quest group 1 (two pages), day 2 from group 2; days 3 to 5 empty (-1, the
-    // tables' empty mark, OtherSettingsData row 86). Every quest rewards 100 coins (reward 7).
+    // tables' empty mark, OtherSettingsData row 86); a phase of the final reward is one claimed quest. Every quest
+    // rewards 100 coins (reward 7).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         ["OtherSettingsData"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n86|-1|NULL|NULL|NULL┤\n99|60|NULL|NULL|NULL┤\n",
         ["CeremonyData"] = "ceremonyID|ceremonyTitle|questGroupID1|questGroupID2|questGroupID3|questGroupID4|questGroupID5|rewardItem|perPhasePercent|perPhaseIncrease|ceremonyBanner┤\n"
-            + "599000001|Carnival|1|2|-1|-1|-1|200000001|10|5|banner┤\n",
+            + "599000001|Carnival|1|2|-1|-1|-1|200000001|1|5|banner┤\n",
         ["CeremonyQuestData"] = "ceremonyQuestID|questGroupID|ceremonyPage|questOrder|questText|actionID|actionTarget|count|rewardPack|swichToSystem┤\n"
             + "598000001|1|NULL|2|Win {0}|a|t|3|NULL|NULL┤\n598000002|1|NULL|1|Buy {0}|a|t|1|NULL|NULL┤\n"
             + "598000003|1|NULL|1|Talk {0}|a|t|2|NULL|NULL┤\n598000004|2|NULL|1|Run {0}|a|t|5|NULL|NULL┤\n",
@@ -54,22 +55,6 @@ public class CeremonyTests
         return Missions(1, 1).Concat(Missions(1, 2)).Concat(Missions(2, 1)).ToList();
     }
 
-    // The fake server draws the claim's outcome from the engine's random numbers: seeds them so that its first draw
-    // says success (1) or not, and the second picks the error code's index.
-    static void SeedTheClaim(bool success, int errorIndex = 0)
-    {
-        for (int seed = 0; ; seed++)
-        {
-            UnityEngine.Random.InitState(seed);
-            bool won = UnityEngine.Random.Range(0, 2) == 1;
-            if (won == success && (success || UnityEngine.Random.Range(0, 7) == errorIndex))
-            {
-                UnityEngine.Random.InitState(seed);
-                return;
-            }
-        }
-    }
-
     [Fact]
     public void The_missions_are_grouped_by_day_and_page_and_each_received_one_counts_a_percent()
     {
@@ -85,30 +70,12 @@ public class CeremonyTests
     }
 
     [Fact]
-    public void A_claimed_mission_is_received_and_counts_one_more_percent()
-    {
-        BootAndLoadTheMissions();
-        Mission mission = AllMissions().FirstOrDefault(m => !m.IsBeReceived());
-        Assert.NotNull(mission);
-        int before = Ceremony.GetCompletedPercentage();
-
-        SeedTheClaim(true);
-        bool claimed = false;
-        Ceremony.RequestReceiveMissReward(mission, () => claimed = true);
-        EngineHost.Run(FrameLimit, () => claimed);
-        Assert.True(claimed);
-        Assert.True(mission.IsBeReceived());
-        Assert.Equal(before + 1, Ceremony.GetCompletedPercentage());
-    }
-
-    [Fact]
     public void Claiming_the_bonus_marks_it_received_and_leaves_the_missions_alone()
     {
         BootAndLoadTheMissions();
         int before = Ceremony.GetCompletedPercentage();
         Assert.False(Ceremony.IsReceivedBonusReward());
 
-        SeedTheClaim(true);
         bool claimed = false;
         Ceremony.RequestReceiveBonusReward(() => claimed = true);
         EngineHost.Run(FrameLimit, () => claimed);
@@ -117,24 +84,77 @@ public class CeremonyTests
     }
 
     [Fact]
-    public void A_refused_claim_shows_its_reason_and_changes_nothing()
+    public void A_claim_of_a_claimed_quest_is_refused_with_its_reason_and_changes_nothing()
     {
         BootAndLoadTheMissions();
-        Mission mission = AllMissions().FirstOrDefault(m => !m.IsBeReceived());
+        // A quest the fake server has claimed already (the screen shows it without a claim button).
+        Mission mission = AllMissions().First(m => m.IsBeReceived());
         int before = Ceremony.GetCompletedPercentage();
 
-        SeedTheClaim(false, 2);   // -3: received already
         bool claimed = false;
         Ceremony.RequestReceiveMissReward(mission, () => claimed = true);
-        Func<string> content = () =>
-        {
-            Global_TextDialog_UIView dialog = UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>();
-            return dialog == null ? null : dialog.GetComponentsInChildren<UnityEngine.UI.Text>(true).First(t => t.name == "Text_content").text;
-        };
-        EngineHost.Run(FrameLimit, () => !string.IsNullOrEmpty(content()));
-        Assert.Equal("已領取過", content());
+        EngineHost.Run(FrameLimit, () => Paced(!string.IsNullOrEmpty(DialogText())));
+        Assert.Equal("已領取過", DialogText());
         Assert.False(claimed);
-        Assert.False(mission.IsBeReceived());
         Assert.Equal(before, Ceremony.GetCompletedPercentage());
+    }
+
+    static int Coins { get { return Singleton<ItemModule>.Ins.GetItem(200000050).amount; } }
+
+    [Fact]
+    public void The_carnival_button_shows_the_first_days_quests_and_a_claim_gives_the_reward_and_counts_a_percent()
+    {
+        using (FromTheHome.Start())
+        {
+            Ceremony_MainUI carnival = FromTheHome.Open<Ceremony_MainUI>("Carnival_Btn");
+            string screen = Player.Screen();
+            Assert.Contains("Text_titlemission: 贏得3場戰鬥\n  Num1: 3\n  Num2: /3\n  Strengthen_Text: 領取\n  buttons: Btn_On", screen);
+            Assert.Contains("Text_titlemission: 購買1次\n  Num1: 0\n  Num2: /1\n  Strengthen_Text: 領取\n  buttons: Btn_Off", screen);
+            // One quest of each open day is claimed.
+            Assert.Contains("Text_Percentage: 2%", screen);
+
+            int coins = Coins;
+            Player.Tap("Btn_On");
+            Assert.NotNull(FromTheHome.Find<Global_CongratulationGet_UIView>());
+            Assert.Equal(coins + 2000, Coins);
+            Player.Tap("black");
+            screen = Player.Screen();
+            Assert.Contains("Text_titlemission: 贏得3場戰鬥\n  Num1: 3\n  Num2: /3\n", screen);
+            Assert.DoesNotContain("Btn_On", screen);
+            Assert.Contains("Text_Percentage: 3%", screen);
+        }
+    }
+
+    [Fact]
+    public void An_undone_quest_and_a_day_not_open_yet_say_so()
+    {
+        using (FromTheHome.Start())
+        {
+            FromTheHome.Open<Ceremony_MainUI>("Carnival_Btn");
+            Player.Tap("Btn_Off");
+            Assert.Contains("Text: 任務尚未完成", Player.Screen());
+            Assert.Null(FromTheHome.Find<Global_CongratulationGet_UIView>());
+
+            // The fake server's carnival has two days open.
+            Player.Tap("Btn_Item02");
+            Assert.Contains("Text_titlemission: 掃蕩5次", Player.Screen());
+            Player.Wait(600);
+            Player.Tap("Btn_Item03");
+            Assert.Contains("Text: 第三天尚未開放", Player.Screen());
+            Assert.Contains("Text_titlemission: 掃蕩5次", Player.Screen());
+        }
+    }
+
+    [Fact]
+    public void The_newbie_carnival_button_shows_the_newbie_ceremonys_first_day()
+    {
+        using (FromTheHome.Start())
+        {
+            FromTheHome.Open<Ceremony_MainUI>("NewbieCarnival_Btn");
+            string screen = Player.Screen();
+            Assert.Contains("Text_titlemission: 通過1個關卡\n  Num1: 1\n  Num2: /1\n  Strengthen_Text: 領取\n  buttons: Btn_On", screen);
+            Assert.DoesNotContain("贏得3場戰鬥", screen);
+            Assert.Contains("Text_Percentage: 1%", screen);
+        }
     }
 }

@@ -77,18 +77,18 @@ public class MissionTests
             Assert.Equal(2, Claimable(missions));
 
             int coins = Coins;
-            FromTheHome.Tap(missions, "Btn_Receive");
+            Player.Tap("Btn_Receive");
             Global_CongratulationGet_UIView got = FromTheHome.Until<Global_CongratulationGet_UIView>();
             Assert.Contains("x5000", FromTheHome.Texts(got));
             Assert.Equal(coins + 5000, Coins);
             // Closing the reward asks the server for the missions again: the claimed one is taken.
-            FromTheHome.Tap(got, "black");
+            Player.Tap("black");
             EngineHost.Run(FrameLimit, () => Paced(FromTheHome.Find<Global_CongratulationGet_UIView>() == null && Claimable(missions) == 1));
             Assert.Equal(1, Claimable(missions));
 
             // Claim all takes the rest.
-            FromTheHome.Tap(missions, "Btn_Allreceive");
-            FromTheHome.Tap(FromTheHome.Until<Global_CongratulationGet_UIView>(), "black");
+            Player.Tap("Btn_Allreceive");
+            Player.Tap("black");
             EngineHost.Run(FrameLimit, () => Paced(FromTheHome.Find<Global_CongratulationGet_UIView>() == null && Claimable(missions) == 0));
             Assert.Equal(0, Claimable(missions));
             Assert.Equal(coins + 10000, Coins);
@@ -101,12 +101,12 @@ public class MissionTests
         using (FromTheHome.Start())
         {
             DailyMission_UIView missions = FromTheHome.Open<DailyMission_UIView>("Task_Btn");
-            FromTheHome.Tap(missions, "Btn_Main");
+            Player.Tap("Btn_Main");
             Assert.Contains("初出茅廬", FromTheHome.Texts(missions));
             Assert.DoesNotContain("每日登入", FromTheHome.Texts(missions));
             Assert.Equal(2, Claimable(missions));
 
-            FromTheHome.Tap(missions, "Btn_Limmit");
+            Player.Tap("Btn_Limmit");
             Assert.Contains("限時登入", FromTheHome.Texts(missions));
             Assert.Contains("活動期間冒險5次", FromTheHome.Texts(missions));
             Assert.Equal(0, Claimable(missions));
@@ -123,13 +123,15 @@ public class MissionTests
             Assert.Contains("冒險", texts);
             Assert.Contains("冒險新手", texts);
             Assert.Contains("1/2", texts);
-            Assert.DoesNotContain("通過10個關卡", texts);
+            Assert.Contains("連戰連勝", texts);
+            Assert.DoesNotContain("贏得5場戰鬥", texts);
 
-            FromTheHome.Tap(achievements, "Btn_detail");
+            // The topmost group's detail (the later of the two): its one achievement, done.
+            Player.Tap("Btn_detail");
             texts = FromTheHome.Texts(achievements);
-            Assert.Contains("通過1個關卡", texts);
-            Assert.Contains("通過10個關卡", texts);
-            Assert.Contains("5/10", texts);
+            Assert.Contains("贏得5場戰鬥", texts);
+            Assert.Contains("5/5", texts);
+            Assert.DoesNotContain("通過10個關卡", texts);
         }
     }
 
@@ -146,7 +148,7 @@ public class MissionTests
             });
             // (Not waiting for the loading view: the home does not hide it yet, the home issue's.)
             Global_Congratulation_UIView frame = FromTheHome.Until<Global_Congratulation_UIView>(
-                f => FromTheHome.Texts(f).Contains("通過10個關卡"), idle: false);
+                f => FromTheHome.Texts(f).Contains("通過10個關卡"));
             Assert.Contains("通過10個關卡", FromTheHome.Texts(frame));
         }
     }

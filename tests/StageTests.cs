@@ -7,104 +7,58 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// The way the stages, experiment, training, tutorial, mission and ceremony tests reach their screens: the start's taps
-// to the home screen on the project's fake server (the test account, the server list, enter game), then the home's
-// own buttons. The home backdrop scene is not shipped yet (the home issue), so a bare stand-in holds its place.
+// The way the stages, experiment, training, tutorial, mission and ceremony tests reach their screens: the player's
+// taps from the start to the home screen on the project's fake server (the language, the terms, the visitor login, the
+// server list), then the home's own buttons. The home backdrop scene is not shipped yet (the home issue), so a bare
+// stand-in holds its place.
 static class FromTheHome
 {
-    sealed class StandIns : IDisposable
+    sealed class Stopper : IDisposable
     {
-        readonly SchedulerStandIn m_scheduler = new SchedulerStandIn();
-        readonly CdnStandIn m_cdn = new CdnStandIn();
-
-        public StandIns()
-        {
-            m_scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-            m_cdn.Start(18080);
-        }
-
-        public void Dispose()
-        {
-            m_scheduler.Stop();
-            m_cdn.Stop();
-        }
+        public void Dispose() { Player.Stop(); }
     }
 
     public static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    // Frames to wait for a screen or an answer: the paced frames wait a millisecond each, so about half a minute.
-    const int Frames = 30000;
-
-    // Runs frames until the view exists and (idle) the loading views are down.
-    public static T Until<T>(Func<T, bool> ready = null, bool idle = true) where T : Component
+    // Runs frames until the view exists and (ready) shows what it should; then until the game is idle.
+    public static T Until<T>(Func<T, bool> ready = null) where T : Component
     {
-        EngineHost.Run(Frames, () => Paced(Find<T>() != null && (ready == null || ready(Find<T>())) && (!idle || Idle())));
+        EngineHost.Run(Player.FrameLimit, () => Paced(Find<T>() != null && (ready == null || ready(Find<T>()))));
+        Player.RunUntilIdle();
         return Find<T>();
     }
 
-    static bool Idle()
-    {
-        LoadingViewModule loading = Singleton<LoadingViewModule>.Ins;
-        return !loading.isLoading && !loading.isAlphaLoading && !loading.isSystemGlobalDialog_AlphaLoading && !loading.isSystemIcon_AlphaLoading;
-    }
-
-    // Starts the stand-ins and reaches the home screen; dispose to stop them.
+    // Starts the game and reaches the home screen; dispose to stop the stand-ins.
     public static IDisposable Start()
     {
-        StandIns standIns = new StandIns();
-        try { ToTheHome(); }
-        catch
-        {
-            standIns.Dispose();
-            throw;
-        }
-        return standIns;
-    }
-
-    static void ToTheHome()
-    {
-        EngineHost.Reset();
         PlayerPrefs.DeleteAll();
-        Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
-        LanguageModule.CurrentLanguageCodeEnum = eLanguageCode.zhtw;
-        LoginScene.Build();
-        Login_Contract_Page_UIView terms = Until<Login_Contract_Page_UIView>(t => Singleton<UIViewStackModule>.Ins.GetActiveUITopest_TwoUI_str(1) == "Login_Contract_Page_UIView");
-        Tap(terms, "Toggle_CheckBox");
-        Tap(terms, "Toggle_agree");
-        Login_Main_UIView login = Until<Login_Main_UIView>(l => Child(l, "ChooseAccountPage").activeInHierarchy);
-        Tap(login, "Btn_TestAccount");
-        Child(login, "InputField_TestAccount").GetComponent<InputField>().text = "tester";
-        Tap(login, "Button_TestAccOK");
-        EngineHost.Run(Frames, () => Paced(Child(login, "TouchToStartPage").activeInHierarchy));
-        Tap(login, "AlphaCoverBG");
-        Login_Main_serverlist_UIView servers = Until<Login_Main_serverlist_UIView>(s => Child(s, "EnterGamePage").activeInHierarchy);
-        Child(servers, "Btn_EnterGame").GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
-        // The home screen does not yet hide its loading view (the home issue): its buttons are there once it exists.
-        EngineHost.Run(Frames, () => Paced(Find<Home_UIView>() != null));
-        EngineHost.Run(300);
+        Player.Start();
+        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
+            Player.Tap(name);
+        // The new player's first run asks whether to skip the fight tutorial (the home issue's): skipped.
+        Player.Tap("Btn_cancel");
+        // Until the home issue lands, the home screen leaves its loading view up, and the new player's naming window,
+        // whose view is not on this branch, the tip loading it counted: let down as the finished home will, else every
+        // tap waits out Player's frame limit.
+        LoadingViewModule loading = Singleton<LoadingViewModule>.Ins;
+        if (loading.isGameLogicLoading && Find<Global_MainUI_ChangeName>() == null)
+        {
+            loading.Loading(false);
+            loading.Tip_LoadingCount_Sub();
+        }
         if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
         {
             GameObject backdrop = new GameObject("home_backdrop_stand_in");
             new GameObject("home_hero").transform.SetParent(backdrop.transform);
             Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene = backdrop;
         }
-    }
-
-    // A touch on the active object of that name in the view, as the EventSystem delivers it; then (idle) the frames run
-    // until the loading views are down.
-    public static void Tap(Component view, string name, bool idle = true)
-    {
-        GameObject target = (view.GetComponentsInChildren<Transform>(false).FirstOrDefault(t => t.name == name) ?? Child(view, name).transform).gameObject;
-        foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
-            handler.OnPointerClick(new PointerEventData(EventSystem.current));
-        if (idle) EngineHost.Run(Frames, () => Paced(Idle()));
-        EngineHost.Run(60);
+        return new Stopper();
     }
 
     // A home button by name, then the view it opens.
     public static T Open<T>(string homeButton) where T : Component
     {
-        Tap(Find<Home_UIView>(), homeButton);
+        Player.Tap(homeButton);
         return Until<T>();
     }
 
@@ -130,18 +84,19 @@ public class StageTests
     // The hub's story stages: the region's last area shows first; its map turns back to the first area.
     static Area_UIView_OB ToTheFirstArea()
     {
-        AdventureSystem_UIView hub = FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
-        FromTheHome.Tap(hub, "Level");
+        FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
+        Player.Tap("Level");
         Area_UIView_OB area = FromTheHome.Until<Area_UIView_OB>();
         while (Stage.nowArea.areaID != 101000001)
-            FromTheHome.Tap(area, "PreArea_btn");
+            Player.Tap("PreArea_btn");
         return area;
     }
 
     // The first section's page.
     static SectionReady_OB ToTheFirstSection()
     {
-        FromTheHome.Tap(ToTheFirstArea(), "Touch");
+        ToTheFirstArea();
+        Player.Tap("Touch");
         return FromTheHome.Until<SectionReady_OB>();
     }
 
@@ -161,7 +116,7 @@ public class StageTests
 
             // Ready opens the team with the section chosen; the team's fight button asks the server.
             // (The team screen is the roles issue's: its view is not on this branch, so no wait for it.)
-            FromTheHome.Tap(page, "Ready_Btn", false);
+            Player.Tap("Ready_Btn");
             Assert.Equal(102000001, Stage.nowSection.sectionID);
             Stage.SyncFightingRequest(Stage.nowSection.sectionID, code => { });
             EngineHost.Run(FrameLimit, () => Paced(Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID == 102000001));
@@ -175,8 +130,8 @@ public class StageTests
     {
         using (FromTheHome.Start())
         {
-            SectionReady_OB page = ToTheFirstSection();
-            FromTheHome.Tap(page, "OneSweep_Btn_Lock");
+            ToTheFirstSection();
+            Player.Tap("OneSweep_Btn_Lock");
             Assert.Equal("三星通關後才能掃蕩", DialogText());
             Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
         }
@@ -187,7 +142,7 @@ public class StageTests
     {
         using (FromTheHome.Start())
         {
-            SectionReady_OB page = ToTheFirstSection();
+            ToTheFirstSection();
             // As a won fight leaves it. (A sweep's rewards hold roles, which need the roles issue's role settings.)
             Stage.GetSectionBySectionID(102000001).starCount = new List<int> { 1, 1, 1 };
             // Spent, as runs leave it. (Through ItemModule a full energy's first spending starts the global bar's
@@ -195,7 +150,7 @@ public class StageTests
             Item energy = Singleton<PlayerModule>.Ins.energy;
             energy.AddAmount(energy.serialID, -energy.amount);
             Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000009, itemAmount = 0 });
-            FromTheHome.Tap(page, "OneSweep_Btn_Lock");
+            Player.Tap("OneSweep_Btn_Lock");
             // The purchase asks the server how many energy buys are left today, and offers 100 for diamonds.
             Assert.StartsWith("花費鑽石購買100體力", DialogText());
             Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
@@ -209,17 +164,17 @@ public class StageTests
         {
             Area_UIView_OB area = ToTheFirstArea();
             // The first area has no stars yet: its first chest is locked.
-            FromTheHome.Tap(area, "Chest_lock");
+            Player.Tap("Chest_lock");
             Global_TextDialogWithIconList_UIView preview = FromTheHome.Until<Global_TextDialogWithIconList_UIView>();
             Assert.Contains("星星不足，無法領取", FromTheHome.Texts(preview));
-            FromTheHome.Tap(preview, "Btn_confirm_Only");
+            Player.Tap("Btn_confirm_Only");
 
             // The next area has the fake server's 20 stars: its chest opens.
-            FromTheHome.Tap(area, "NextArea_btn");
+            Player.Tap("NextArea_btn");
             Assert.Equal(0, Stage.nowArea.receiveStarReward[0]);
-            FromTheHome.Tap(area, "Chest_open_all");
+            Player.Tap("Chest_open_all");
             // (The chest's role rewards open the new-role screens, the gacha issue's: no wait for them.)
-            FromTheHome.Tap(FromTheHome.Until<Global_TextDialogWithIconList_UIView>(), "Btn_confirm", false);
+            Player.Tap("Btn_confirm");
             EngineHost.Run(FrameLimit, () => Paced(Stage.nowArea.receiveStarReward[0] == 1));
             Assert.Equal(1, Stage.nowArea.receiveStarReward[0]);
         }
@@ -230,17 +185,16 @@ public class StageTests
     {
         using (FromTheHome.Start())
         {
-            AdventureSystem_UIView hub = FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
-            FromTheHome.Tap(hub, "Day");
+            FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
+            Player.Tap("Day");
             DailyMissionArea_OB daily = FromTheHome.Until<DailyMissionArea_OB>();
             int weekDay = (int)Singleton<TimeModule>.Ins.ServerTime.DayOfWeek;
             SpecialAreaData today = Stage.GetAllSpecialAreaList(StageModule.eSpAreaType.Daily).Single(a => a.weekDay == (weekDay == 0 ? 7 : weekDay));
             Assert.Contains(today.areaName, FromTheHome.Texts(daily));
             Assert.Contains(today.areaName + "初級", FromTheHome.Texts(daily));
-            daily.OnEscKeyCalled();
-            EngineHost.Run(60);
+            Player.Back();
 
-            FromTheHome.Tap(FromTheHome.Find<AdventureSystem_UIView>(), "Activity");
+            Player.Tap("Activity");
             ActivityArea_UIVIew_New activity = FromTheHome.Until<ActivityArea_UIVIew_New>();
             Assert.Contains("遺跡探索", FromTheHome.Texts(activity));
             Assert.Equal(0, Stage.GetSpecialSectionBySectionID(105000001).sectionState);

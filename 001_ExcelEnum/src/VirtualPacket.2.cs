@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using UnityEngine;
 using com.teldatia.game.protobuf;
 
@@ -410,8 +411,15 @@ public partial class VirtualPacket : MonoBehaviour
     #endregion
 
     #region 活动 - 慶典 - 集盖章
+    // The ceremony quests claimed (by questSid, which is the quest's ID) and the ceremonies whose final reward was
+    // claimed, kept as a server keeps them.
+    readonly HashSet<int> m_claimedCeremonyQuests = new HashSet<int>();
+    readonly HashSet<int> m_claimedCeremonyBonus = new HashSet<int>();
+
+    const int GeneralCeremonyID = 599000001, NewbieCeremonyID = 599000002;
+
     /// <summary>
-    /// 前端申請慶典任務清單成功
+    /// 前端申請慶典任務清單成功: the carnival 599000001, its first two days open, ending in five days and twenty hours.
     /// </summary>
     IEnumerator Get_CeremonyQuestRes(object[] iObjs)
     {
@@ -419,25 +427,18 @@ public partial class VirtualPacket : MonoBehaviour
         CeremonyQuestRes _res = new CeremonyQuestRes();
         _rootPacket.CeremonyQuestRes = _res;
 
-        _res.ceremonyID = 599000001;
-        _res.gotFinalReward = 0;
+        _res.ceremonyID = GeneralCeremonyID;
+        _res.gotFinalReward = m_claimedCeremonyBonus.Contains(GeneralCeremonyID) ? 1 : 0;
         // timeLeft is sent as an absolute time five days and twenty hours from the local clock,
         // not as a remaining duration.
         _res.timeLeft = (DateTime.Now + new TimeSpan(5, 20, 0, 0)).DateTimeToServerLong();
         // The days open so far: the client unlocks the day buttons up to this one.
         _res.daysSinceStart = 2;
-        CeremonyData _setting_Ceremony = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, _res.ceremonyID);
-        // Each of the five quest groups is tagged with its day number 1 to 5 in order; groups set
-        // to the empty marker add no quests.
-        _res.quests.AddRange(GetCeremonyMissionSetting(_setting_Ceremony.questGroupID1, 1));
-        _res.quests.AddRange(GetCeremonyMissionSetting(_setting_Ceremony.questGroupID2, 2));
-        _res.quests.AddRange(GetCeremonyMissionSetting(_setting_Ceremony.questGroupID3, 3));
-        _res.quests.AddRange(GetCeremonyMissionSetting(_setting_Ceremony.questGroupID4, 4));
-        _res.quests.AddRange(GetCeremonyMissionSetting(_setting_Ceremony.questGroupID5, 5));
+        _res.quests.AddRange(CeremonyQuests(GeneralCeremonyID));
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
         string _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(_res);
-        Debug.Log("GetFriendListRes(VirtualServer) = " + _receiveStr);
+        Debug.Log("CeremonyQuestRes(VirtualServer) = " + _receiveStr);
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
@@ -448,27 +449,37 @@ public partial class VirtualPacket : MonoBehaviour
     /// </summary>
     IEnumerator Get_NewbieCeremonyQuestRes(object[] iObjs)
     {
-        CeremonyData _setting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, 599000002);
         NewbieCeremonyQuestRes _res = new NewbieCeremonyQuestRes()
         {
-            ceremonyID = _setting.ceremonyID,
+            ceremonyID = NewbieCeremonyID,
             daysSinceStart = 1,
+            gotFinalReward = m_claimedCeremonyBonus.Contains(NewbieCeremonyID) ? 1 : 0,
             timeLeft = (DateTime.Now + new TimeSpan(6, 0, 0, 0)).DateTimeToServerLong(),
         };
-        int[] _groups = { _setting.questGroupID1, _setting.questGroupID2, _setting.questGroupID3, _setting.questGroupID4, _setting.questGroupID5 };
-        for (int _day = 1; _day <= _groups.Length; _day++)
-            _res.quests.AddRange(GetCeremonyMissionSetting(_groups[_day - 1], _day));
+        _res.quests.AddRange(CeremonyQuests(NewbieCeremonyID));
 
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         _rootPacket.NewbieCeremonyQuestRes = _res;
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
         ((NetWorkModule)iObjs[1]).OnReceive_Virtual_RootPacket(_rootPacket);
     }
+    // A ceremony's quests (none for a ceremony not in the table), its five quest groups being its days 1 to 5 (a group
+    // set to the empty marker adds none).
+    List<CeremonyClass> CeremonyQuests(int iCeremonyID)
+    {
+        CeremonyData _setting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, iCeremonyID);
+        if (_setting == null) return new List<CeremonyClass>();
+        int[] _groups = { _setting.questGroupID1, _setting.questGroupID2, _setting.questGroupID3, _setting.questGroupID4, _setting.questGroupID5 };
+        List<CeremonyClass> _quests = new List<CeremonyClass>();
+        for (int _day = 1; _day <= _groups.Length; _day++)
+            _quests.AddRange(GetCeremonyMissionSetting(_groups[_day - 1], _day));
+        return _quests;
+    }
+    // A day's quests in table order: the first done (gotReward 0), the second under way (-1, half its count done), the
+    // third done and claimed (1), and so on; a quest claimed here is claimed (1).
     List<CeremonyClass> GetCeremonyMissionSetting(int iMissionGroupId, int iDay)
     {
         List<CeremonyClass> _lanrerel_Res = new List<CeremonyClass>();
-        // A group ID equal to RPS_Const.NullDataOnSetting means the day has no quests, and an
-        // empty list is returned so AddRange adds nothing.
         if (iMissionGroupId.Equals(RPS_Const.NullDataOnSetting) == false)
         {
             List<CeremonyQuestData> _setting_Quest = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<CeremonyQuestData>>(
@@ -477,61 +488,84 @@ public partial class VirtualPacket : MonoBehaviour
                 true);
             for (int _i = 0; _i < _setting_Quest.Count; _i++)
             {
+                CeremonyQuestData _quest = _setting_Quest[_i];
+                int _state = _i % 3 == 1 ? -1 : _i % 3 == 2 || m_claimedCeremonyQuests.Contains(_quest.ceremonyQuestID) ? 1 : 0;
                 _lanrerel_Res.Add(new CeremonyClass()
                 {
-                    questID = _setting_Quest[_i].ceremonyQuestID,
-                    completedTimes = UnityEngine.Random.Range(0, 10),
+                    questSid = _quest.ceremonyQuestID,
+                    questID = _quest.ceremonyQuestID,
+                    completedTimes = _state == -1 ? _quest.count / 2 : _quest.count,
                     day = iDay,
-                    gotReward = UnityEngine.Random.Range(-1, 3),
+                    gotReward = _state,
                 });
             }
         }
         return _lanrerel_Res;
     }
     /// <summary>
-    /// 前端申請獎勵結果成功
+    /// 前端申請獎勵結果成功: a quest (questSid its ID) gives its reward pack if done and not claimed; questSid 0 (the
+    /// carnival) and -1 (the newbie ceremony) ask for the final reward, the ceremony's reward item by the phases of
+    /// claimed quests, once at least one phase is claimed. Codes: -1 no such quest, -3 claimed already, -4 not done.
     /// </summary>
     IEnumerator Get_CQRewardRes(object[] iObjs)
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         CQRewardRes _res = new CQRewardRes();
+        int _sid = _rootPacket.CQReward.questSid;
         _rootPacket.CQRewardRes = _res;
 
-        // Success and failure are equally likely. On failure one of the seven error codes is
-        // chosen at random, because Range(0, 7) covers every index of the array.
-        bool _isSuccess = UnityEngine.Random.Range(0, 2) == 1;
-        int[] _ary_Error = new int[] { -1, -2, -3, -4, -197, -198, -199 };
-        _res.errorCode = _isSuccess ? 0 : _ary_Error[UnityEngine.Random.Range(0, 7)];
-
-        if (_isSuccess)
+        GetObjClass _objs_reward = new GetObjClass();
+        if (_sid <= 0)
         {
-            // The reward always comes from this fixed quest row, whatever quest the request names.
-            int _ceremonyQuestId = 598000001;
-
-            GetObjClass _objs_reward = new GetObjClass();
-            _res.rewardList.Add(_objs_reward);
-
-            CeremonyQuestData _setting_CQuest = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyQuestData>(ExcelEnum.CeremonyQuestData.ceremonyQuestID, _ceremonyQuestId);
-            // Each reward item is returned as the player's current amount plus the reward's
-            // maxAmount, so the client receives new totals; every reward item must already exist
-            // in the item module.
-            for (int _i = 0, _max_i = _setting_CQuest.rewardPack.Count; _i < _max_i; _i++)
+            int _ceremonyID = _sid == 0 ? GeneralCeremonyID : NewbieCeremonyID;
+            CeremonyData _setting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyData>(ExcelEnum.CeremonyData.ceremonyID, _ceremonyID);
+            int _claimed = Math.Min(100, CeremonyQuests(_ceremonyID).Count(_q => _q.gotReward == 1));
+            if (m_claimedCeremonyBonus.Contains(_ceremonyID)) _res.errorCode = -3;
+            else if (_claimed < _setting.perPhasePercent) _res.errorCode = -4;
+            else
             {
-                OtherRewardData _rewardMission = _setting_CQuest.rewardPack[_i];
-                Item _userItem = Singleton<ItemModule>.Ins.GetItem(_rewardMission.chgToObjID);
-
-                _objs_reward.itemList.Add( new ItemClass() 
+                m_claimedCeremonyBonus.Add(_ceremonyID);
+                Item _userItem = Singleton<ItemModule>.Ins.GetItem(_setting.rewardItem);
+                _objs_reward.itemList.Add(new ItemClass()
                 {
                     itemSid = _userItem.serialID,
-                    itemID = _rewardMission.chgToObjID,
-                    itemAmount = _userItem.amount + _rewardMission.maxAmount,
+                    itemID = _setting.rewardItem,
+                    itemAmount = _userItem.amount + _setting.perPhaseIncrease * (_claimed / _setting.perPhasePercent),
                 });
             }
         }
+        else
+        {
+            CeremonyClass _quest = CeremonyQuests(GeneralCeremonyID).Concat(CeremonyQuests(NewbieCeremonyID)).FirstOrDefault(_q => _q.questSid == _sid);
+            if (_quest == null) _res.errorCode = -1;
+            else if (_quest.gotReward == 1) _res.errorCode = -3;
+            else if (_quest.gotReward < 0) _res.errorCode = -4;
+            else
+            {
+                m_claimedCeremonyQuests.Add(_sid);
+                CeremonyQuestData _setting_CQuest = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyQuestData>(ExcelEnum.CeremonyQuestData.ceremonyQuestID, _quest.questID);
+                // Each reward item is returned as the player's current amount plus the reward's
+                // maxAmount, so the client receives new totals.
+                for (int _i = 0, _max_i = _setting_CQuest.rewardPack.Count; _i < _max_i; _i++)
+                {
+                    OtherRewardData _rewardMission = _setting_CQuest.rewardPack[_i];
+                    Item _userItem = Singleton<ItemModule>.Ins.GetItem(_rewardMission.chgToObjID);
+
+                    _objs_reward.itemList.Add( new ItemClass() 
+                    {
+                        itemSid = _userItem.serialID,
+                        itemID = _rewardMission.chgToObjID,
+                        itemAmount = _userItem.amount + _rewardMission.maxAmount,
+                    });
+                }
+            }
+        }
+        if (_res.errorCode == 0)
+            _res.rewardList.Add(_objs_reward);
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
         string _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(_res);
-        Debug.Log("GetFriendListRes(VirtualServer) = " + _receiveStr);
+        Debug.Log("CQRewardRes(VirtualServer) = " + _receiveStr);
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
