@@ -17,8 +17,8 @@ public static class Player
     // At most this many frames (100 s of game time) run after a command for the game to become idle.
     public const int FrameLimit = 3000;
 
-    // Idle: no loading view showing and no request awaiting its answer, for this many frames on end (on its way to a
-    // screen the code hides and shows the loading view more than once).
+    // Idle: no loading view showing and no request awaiting its answer (the game server's or HTTP), for this many frames
+    // on end (on its way to a screen the code hides and shows the loading view more than once).
     const int IdleFrames = 30;
 
     static readonly FieldInfo s_AwaitedRequest = typeof(NetWorkModule).GetField("m_LastSendRequestID_waittingReturn", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -28,26 +28,28 @@ public static class Player
 
     // A new start of the game (PlayerPrefs are kept, as on the device). GAME_HOST points the code's fixed addresses at
     // this machine: the sockets at its host, where the scheduler stand-in answers, and the HTTP requests at its
-    // origin, where the CDN stand-in serves its files. scheduler: false leaves the scheduler off (the login's network
-    // error path).
+    // origin, where the CDN and sign-in stand-ins answer. The servers start with the first start and run on, with the
+    // accounts they keep, until Stop; scheduler: false leaves the scheduler off (the login's network error path).
     public static void Start(bool scheduler = true)
     {
-        Stop();
         EngineHost.Reset();
         Environment.SetEnvironmentVariable("GAME_HOST", "http://127.0.0.1:18080");
-        s_Scheduler = new SchedulerStandIn();
-        if (scheduler) s_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
-        s_Cdn = new CdnStandIn();
-        s_Cdn.Start(18080);
-        // The sign-in service's pages, on the CDN's origin; a new one each start, with no accounts.
-        s_WebLogin = new WebLoginStandIn();
-        s_WebLogin.Start(18080);
+        if (s_Cdn == null)
+        {
+            s_Scheduler = new SchedulerStandIn();
+            if (scheduler) s_Scheduler.Start(RPS_ProjectSettings.FirstConnect_SchedulerServer_PORT);
+            s_Cdn = new CdnStandIn();
+            s_Cdn.Start(18080);
+            // The sign-in service's pages, on the CDN's origin.
+            s_WebLogin = new WebLoginStandIn();
+            s_WebLogin.Start(18080);
+        }
         // The build's first scene: the splash loads "Login" by its own code (Resources/Scenes/Splash.view, Login.view).
         SceneManager.LoadScene("Splash");
         RunUntilIdle();
     }
 
-    // Stops the stand-ins that Start started.
+    // Stops the stand-ins that Start started; the next start finds new ones, with no accounts.
     public static void Stop()
     {
         if (s_Scheduler != null) s_Scheduler.Stop();
@@ -60,10 +62,11 @@ public static class Player
 
     // A touch on the active object named name in the open views, topmost view first: the pointer down, up and click
     // each go, as the EventSystem sends them, to the first object from the touched one up through its parents that
-    // handles them.
+    // handles them. The engine's Input sees the touch as the left mouse button, down for a frame and then up.
     public static void Tap(string name)
     {
         GameObject touched = Find(name);
+        EngineHost.PressKey(KeyCode.Mouse0);
         PointerEventData touch = new PointerEventData(EventSystem.current);
         Send<IPointerDownHandler>(touched, h => h.OnPointerDown(touch));
         Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
@@ -162,6 +165,7 @@ public static class Player
 
     static bool Idle()
     {
+        if (EngineHost.HttpInFlight > 0) return false;
         if (!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) return false;
         return !Singleton<NetWorkModule>.isSingletonExist() || (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1;
     }

@@ -8,14 +8,13 @@ using UnityEngine.UI;
 using Xunit;
 
 // The way the stages, experiment, training, tutorial, mission and ceremony tests reach their screens: the player's
-// taps from the start to the home screen on the project's fake server (the language, the terms, the visitor login, the
-// server list), then the home's own buttons. The home backdrop scene is not shipped yet (the home issue), so a bare
-// stand-in holds its place.
+// taps from the start to the home screen on the project's fake server (Scene.Home), then the home's own buttons.
 static class FromTheHome
 {
     sealed class Stopper : IDisposable
     {
-        public void Dispose() { Player.Stop(); }
+        // The login sets the static story replay choice from the player's settings: back to its default for the tests after.
+        public void Dispose() { Player.Stop(); StoryPlayModule.IsReplayStory = false; }
     }
 
     public static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
@@ -28,24 +27,12 @@ static class FromTheHome
         return Find<T>();
     }
 
-    // Starts the game and reaches the home screen; dispose to stop the stand-ins.
+    // Starts the game and reaches the home screen (Scene.Home); dispose to stop the stand-ins.
     public static IDisposable Start()
     {
-        PlayerPrefs.DeleteAll();
-        Player.Start();
-        foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame" })
-            Player.Tap(name);
-        // The new player's first run asks whether to skip the fight tutorial (the home issue's): skipped.
-        Player.Tap("Btn_cancel");
-        // Until the home issue lands, the home screen leaves its loading view up, and the new player's naming window,
-        // whose view is not on this branch, the tip loading it counted: let down as the finished home will, else every
-        // tap waits out Player's frame limit.
-        LoadingViewModule loading = Singleton<LoadingViewModule>.Ins;
-        if (loading.isGameLogicLoading && Find<Global_MainUI_ChangeName>() == null)
-        {
-            loading.Loading(false);
-            loading.Tip_LoadingCount_Sub();
-        }
+        Scene.Home();
+        // The home backdrop scene is not shipped (the home issue), so a bare stand-in holds its place: the stage map
+        // hides it without a check.
         if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
         {
             GameObject backdrop = new GameObject("home_backdrop_stand_in");

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
-// J44: the tutorial record (TeachingRecordPacket, asked for at the game login) and the steps it keeps, on the fake
-// server.
+// J44: from the home screen, a lesson that locks the screens to one button a step, with its spotlight, until it is
+// done; skipping a lesson; the record the fake server keeps so that a done or skipped lesson does not come back. The
+// record (TeachingRecordPacket, asked for at the game login) and the steps it keeps, against the tables' own lessons.
 [Collection("engine")]
 public class TutorialTests
 {
@@ -115,5 +118,116 @@ public class TutorialTests
         // Its completion is sent to the server; the answer changes nothing more.
         EngineHost.Run(300);
         Assert.False(Teaching.isTeachingID_CanBeTrigger(890000104));
+    }
+
+    // The texts on screen, the story's and the teaching's included (they are in no view).
+    static List<string> ShownTexts()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled).Select(t => t.text).ToList();
+    }
+
+    // A touch on the story's full-screen tap area, which takes the talk on. (It is in no view, so Player's taps, which
+    // look in the open views, do not reach it.)
+    static void TapTheStory()
+    {
+        GameObject.Find("StoryUICamera").GetComponentsInChildren<BtnClickEvent>().Single().OnPointerClick(new PointerEventData(EventSystem.current));
+        Player.RunUntilIdle();
+    }
+
+    // The record the fake server keeps, asked for as the game login asks for it.
+    static void AskForTheRecord()
+    {
+        bool done = false;
+        Singleton<TeachingNetWorkModule>.Ins.RequestTeachingRecordPacket(() => done = true);
+        Player.RunUntilIdle();
+        Assert.True(done);
+    }
+
+    // The adventure lesson 890000001, which the new player's naming starts: its talk, then a step on the home's
+    // adventure button and one on the hub's story stages. Not shipped: it would hold every other job's test from the
+    // home screen to its steps.
+    static readonly Dictionary<string, string> s_Lesson = new Dictionary<string, string>
+    {
+        ["TeachingData"] = "teachingAction_ID|teachingTriggerCheck_ID|takeName|talkStr|talkVoice|touchSmallTalkStr|range|enableInputID|repeatable┤\n"
+            + "891000001|890000101|NULL|NULL|NULL|NULL|0|0|1┤\n"
+            + "892000001|890000001|Teach_Talk|名字真好聽！接下來帶你認識冒險。|NULL|-1|100|storybtn|0┤\n"
+            + "892000002|890000001|Teach_Talk|點這裡前往冒險|NULL|點這裡前往冒險|150|25_01|0┤\n"
+            + "892000003|890000001|Teach_Talk|從主線關卡開始吧|NULL|從主線關卡開始吧|150|10_04|0┤\n",
+    };
+
+    // A new player's first run with the lesson: named, the lesson's talk shows; a tap on it, and its first step waits on
+    // the home's adventure button. Dispose to stop.
+    static IDisposable StartTheAdventureLesson()
+    {
+        SettingsTables.LoadThroughTheGame(moreTables: s_Lesson, moreFiles: new Dictionary<string, string>());
+        IDisposable started = FromTheHome.Start();
+        Assert.Equal("storybtn", Teaching.GetCurrentEnableTeachingInputID());
+        Assert.Contains("名字真好聽！接下來帶你認識冒險。", ShownTexts());
+        TapTheStory();
+        Assert.Equal("25_01", Teaching.GetCurrentEnableTeachingInputID());
+        return started;
+    }
+
+    static void Stop(IDisposable started)
+    {
+        started.Dispose();
+        SettingsTables.Restore();
+    }
+
+    [Fact]
+    public void A_lesson_locks_the_screens_to_its_button_a_step_and_once_done_the_record_keeps_it_done()
+    {
+        IDisposable started = StartTheAdventureLesson();
+        try
+        {
+            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<GuideSpotLight>());
+            // Another button is refused.
+            Player.Tap("Task_Btn");
+            Assert.Equal("請依照教學指示操作", Scene.LastHint());
+            Assert.Null(FromTheHome.Find<DailyMission_UIView>());
+
+            Player.Tap("Adventure_Btn");
+            Assert.Contains("TeachingText: 從主線關卡開始吧", Player.Screen());
+            Assert.Equal("10_04", Teaching.GetCurrentEnableTeachingInputID());
+            // Neither the back key nor the daily stages leave the lesson's way.
+            Player.Back();
+            Player.Tap("Day");
+            Assert.Null(FromTheHome.Find<DailyMissionArea_OB>());
+            Assert.NotNull(FromTheHome.Find<AdventureSystem_UIView>());
+
+            Player.Tap("Level");
+            Assert.NotNull(FromTheHome.Until<Area_UIView_OB>());
+            // The last step done completes the lesson with the server.
+            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
+            AskForTheRecord();
+            Assert.False(Teaching.isTeachingID_CanBeTrigger(890000001));
+            Assert.Equal(0, Teaching.GetNowTeachingActionID());
+            Teaching.CheckTeachingPoint_And_Trigger(890000001, null);
+            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
+        }
+        finally { Stop(started); }
+    }
+
+    [Fact]
+    public void A_skipped_lesson_frees_the_screens_and_the_record_keeps_it_skipped()
+    {
+        IDisposable started = StartTheAdventureLesson();
+        try
+        {
+            // The skip panel, as the lesson opens it when its button stays out of sight through the player's taps.
+            // (The engine stand-in's mouse is never down, so the taps that count toward it can't be given.)
+            Singleton<UIPrefabCreatorModule>.Ins.CreateUI_NoneStack<Global_TeachSkip>("Global_TeachSkip", panel => { });
+            Player.RunUntilIdle();
+            Player.Tap("Btn_confirm");
+            Assert.Contains("Text_content: 確定要跳過這段教學嗎？", Player.Screen());
+            Player.Tap("Btn_ok");
+            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
+
+            Assert.NotNull(FromTheHome.Open<DailyMission_UIView>("Task_Btn"));
+            AskForTheRecord();
+            Assert.False(Teaching.isTeachingID_CanBeTrigger(890000001));
+            Assert.Equal(0, Teaching.GetNowTeachingActionID());
+        }
+        finally { Stop(started); }
     }
 }

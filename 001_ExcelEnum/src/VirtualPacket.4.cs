@@ -10,16 +10,21 @@ public partial class VirtualPacket : MonoBehaviour
     // Virtual SnExchangeRes
     private IEnumerator Get_SnExchangeRes(object[] iObjs)
     {
-        // Builds a failed reply: errorCode is -6, yet one reward of 5000 of item 200000050 is
-        // still attached, so receivers see both an error and an add list.
+        // One reward of 5000 of item 200000050, sent as the player's new total as replies give amounts. A gift
+        // code (type 999) that this server holds is taken once: the first time with no error, then as already
+        // exchanged. Any other request gets -6, the reward still attached.
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         SnExchangeRes _UseCostumeRes = new SnExchangeRes();
-        _UseCostumeRes.errorCode = -6;
+        SnExchangePacket _request = _rootPacket.SnExchangePacket;
+        bool _isGiftCode = _request.type == 999 && m_giftCodes.Contains(_request.SnNumber);
+        _UseCostumeRes.errorCode = !_isGiftCode ? -6
+            : m_exchangedGiftCodes.Contains(_request.SnNumber) ? SnExchangeRes.YouAreMyPlayer : SnExchangeRes.NoError;
+        if (_isGiftCode) m_exchangedGiftCodes.Add(_request.SnNumber);
 
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
 
@@ -202,7 +207,7 @@ public partial class VirtualPacket : MonoBehaviour
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 5000  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);
@@ -246,7 +251,7 @@ public partial class VirtualPacket : MonoBehaviour
         GetObjClass m_GetObjClass = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[1] {
                 new ItemClass()
-                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 5000 * _claimable.Count  }
+                 {  itemSid = 1,  itemID = 200000050,  itemAmount = Singleton<PlayerModule>.Ins.coins.amount + 5000 * _claimable.Count  }
             };
         m_GetObjClass.itemList.AddRange(m_ItemClass);
         m_GetObjClassList.Add(m_GetObjClass);
@@ -624,11 +629,12 @@ public partial class VirtualPacket : MonoBehaviour
         ExchangeItemRes _exchangeItemRes = new ExchangeItemRes();
 
         _exchangeItemRes.addList.Add(SetGetObjData());
+        // The reward as the item's new total (the client shows the difference from what it holds).
+        _exchangeItemRes.addList[0].itemList[0].itemAmount += Singleton<ItemModule>.Ins.GetItem(200000050).amount;
 
         _exchangeItemRes.costList.Add(new GetObjClass());
-        // The same post-payment balance as in the refresh reply, taken from ItemModule at the
-        // moment of building.
-        int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount - 100;
+        // The balance after the reward and the price of 100.
+        int _moneyAmount = _exchangeItemRes.addList[0].itemList[0].itemAmount - 100;
         _exchangeItemRes.costList[0].itemList.Add(new ItemClass() { itemID = 200000050, itemAmount = _moneyAmount });
 
         _exchangeItemRes.errorCode = 0;

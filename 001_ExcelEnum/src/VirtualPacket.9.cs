@@ -523,7 +523,10 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         //---------
         TriggerTeachingCheckIDSkipRes _getTriggerTeachingCheckIDSkipRes = new TriggerTeachingCheckIDSkipRes();
-        m_teachingRecord.SkipTriggerTeachingCheckIDList_byPlayer.Add( _rootPacket.TriggerTeachingCheckIDSkipPacket.finishTriggerTeachingCheckID );
+        int _skipped = _rootPacket.TriggerTeachingCheckIDSkipPacket.finishTriggerTeachingCheckID;
+        m_teachingRecord.SkipTriggerTeachingCheckIDList_byPlayer.Add( _skipped );
+        // A skipped lesson is no longer under way.
+        m_teachingSteps.Remove( _skipped );
 
         // As with the complete reply, only success is reported.
         _getTriggerTeachingCheckIDSkipRes.errorCode = 0;

@@ -162,6 +162,14 @@ public partial class VirtualPacket : MonoBehaviour
 
         mailList.Add(_mail);
 
+        // A second mail, with no attachment.
+        MailClass _noticeMail = new MailClass();
+        _noticeMail.mailID = 2;
+        _noticeMail.isRead = (int)eIsMailRead.UNREAD;
+        _noticeMail.sendTime = "2016.03.06 10:00 am";
+        _noticeMail.message = new MailMessageClass() { from = "GM", subject = "維護公告", body = "伺服器將於週三早上維護。" };
+        mailList.Add(_noticeMail);
+
         res.mailList.AddRange(mailList);
         _rootPacket.MailGetListRes = res;
 
@@ -183,8 +191,10 @@ public partial class VirtualPacket : MonoBehaviour
 
         res.errorCode = (int)eErrorCode.SUCCEED;
 
-        // SetGetObjItemData supplies the parcel contents, and the reply always reports success.
-        res.addList.Add(this.SetGetObjItemData());
+        // SetGetObjItemData supplies the parcel contents, and the reply always reports success. Of this server's
+        // mails only mail 1 carries attachments; opening the plain mail 2 alone gives nothing.
+        if (_rootPacket.MailOpenParcelPacket.mailIDList.Contains(1))
+            res.addList.Add(this.SetGetObjItemData());
 
         _rootPacket.MailOpenParcelRes = res;
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

@@ -26,6 +26,7 @@ public class AMTween : MonoBehaviour
     bool isRunning;
     bool isDone;
     float waited;
+    bool begun;
     float elapsed;
     float delay;
     float time;
@@ -209,6 +210,7 @@ public class AMTween : MonoBehaviour
             return;
         isRunning = true;
         waited = 0f;
+        begun = false;
         elapsed = 0f;
     }
 
@@ -238,12 +240,13 @@ public class AMTween : MonoBehaviour
         if (!isRunning || isDone)
             return;
         float dt = Time.deltaTime;
-        if (waited < delay)
+        if (!begun)
         {
             waited += dt;
             if (waited < delay)
                 return;
             dt = waited - delay;
+            begun = true;
             OnBegin();
         }
         elapsed += dt;
