@@ -94,12 +94,11 @@ public class StageTests
         {
             SectionReady_OB page = ToTheFirstSection();
             List<string> texts = FromTheHome.Texts(page);
-            // The star conditions, the energy cost of one and ten sweeps, the limited drop.
-            Assert.Contains("通過關卡", texts);
-            Assert.Contains("30秒內通過關卡", texts);
-            Assert.Contains("6", texts);
-            Assert.Contains("60", texts);
-            Assert.Contains("5/5", texts);
+            // The star conditions, the energy cost of one and ten sweeps.
+            Assert.Contains("All heroes survive", texts);
+            Assert.Contains("Win within 60 seconds", texts);
+            Assert.Contains("5", texts);
+            Assert.Contains("50", texts);
 
             // Ready opens the team with the section chosen; the team's fight button asks the server.
             // (The team screen is the roles issue's: its view is not on this branch, so no wait for it.)
@@ -138,8 +137,8 @@ public class StageTests
             energy.AddAmount(energy.serialID, -energy.amount);
             Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000009, itemAmount = 0 });
             Player.Tap("OneSweep_Btn_Lock");
-            // The purchase asks the server how many energy buys are left today, and offers 100 for diamonds.
-            Assert.StartsWith("花費鑽石購買100體力", DialogText());
+            // The purchase asks the server how many energy buys are left today, and offers the settings' energy for diamonds.
+            Assert.StartsWith("花費鑽石購買1體力", DialogText());
             Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
         }
     }

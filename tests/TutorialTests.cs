@@ -183,7 +183,7 @@ public class TutorialTests
             Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<GuideSpotLight>());
             // Another button is refused.
             Player.Tap("Task_Btn");
-            Assert.Equal("請依照教學指示操作", Scene.LastHint());
+            Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_teaching_warning), Scene.LastHint());
             Assert.Null(FromTheHome.Find<DailyMission_UIView>());
 
             Player.Tap("Adventure_Btn");

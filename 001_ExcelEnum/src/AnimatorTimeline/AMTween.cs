@@ -26,7 +26,6 @@ public class AMTween : MonoBehaviour
     bool isRunning;
     bool isDone;
     float waited;
-    bool begun;
     float elapsed;
     float delay;
     float time;
@@ -210,7 +209,6 @@ public class AMTween : MonoBehaviour
             return;
         isRunning = true;
         waited = 0f;
-        begun = false;
         elapsed = 0f;
     }
 
@@ -240,13 +238,12 @@ public class AMTween : MonoBehaviour
         if (!isRunning || isDone)
             return;
         float dt = Time.deltaTime;
-        if (!begun)
+        if (waited < delay)
         {
             waited += dt;
             if (waited < delay)
                 return;
             dt = waited - delay;
-            begun = true;
             OnBegin();
         }
         elapsed += dt;
