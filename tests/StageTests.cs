@@ -138,7 +138,7 @@ public class StageTests
             Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000009, itemAmount = 0 });
             Player.Tap("OneSweep_Btn_Lock");
             // The purchase asks the server how many energy buys are left today, and offers the settings' energy for diamonds.
-            Assert.StartsWith("花費鑽石購買1體力", DialogText());
+            Assert.StartsWith("Buy 100 energy?", DialogText());
             Assert.Null(FromTheHome.Find<SweepReward_MainUI>());
         }
     }
