@@ -154,7 +154,7 @@ public class BattleTests
         FightingResultPacket sent = StageFight.Sent<FightingResultPacket>();
         Assert.Equal(1, sent.winLose);
         Assert.Equal(new List<int> { 1, 1, 1 }, sent.starCount);
-        Assert.Equal(coins + 100, Singleton<PlayerModule>.Ins.coins.amount);
+        Assert.Equal(coins + 500, Singleton<PlayerModule>.Ins.coins.amount);
         string screen = Player.Screen();
         Assert.Contains("BattleResult_UIView (BattleResult_Main(Clone))", screen);
         Assert.Contains("Win within 60 seconds", screen);
