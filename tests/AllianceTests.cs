@@ -46,7 +46,8 @@ public class AllianceTests : IDisposable
         Assert.Contains("Alliance_SubUI_First (Alliance_SubUI_First(Clone))", screen);
         Assert.True(Count(screen, "Text_AllianceName: 聯盟") > 1);
 
-        // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, nothing sent.
+        // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, whose go-ahead opens the
+        // diamond store; nothing sent.
         Player.Tap("Btn_Create");
         Assert.Contains("Text_Money: 300", Player.Screen());
         Player.Tap("Btn_confirm");
@@ -56,6 +57,9 @@ public class AllianceTests : IDisposable
         Player.Tap("Btn_confirm");
         Assert.Equal("鑽石不足，要前往儲值嗎？", DialogText());
         Player.Tap("Btn_ok");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
+        Player.Back();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
         Assert.False(Singleton<AllianceModule>.Ins.IsJoinAlliance);
         Assert.Equal(299, Singleton<PlayerModule>.Ins.diamond.amount);
 
@@ -196,6 +200,24 @@ public class AllianceTests : IDisposable
 
         Player.Tap("Btn_invite");
         Assert.Equal("已在聯盟頻道發出邀請", LastHint());
+    }
+
+    [Fact]
+    public void The_store_button_opens_the_store_on_the_alliance_store_page_and_its_return_goes_back_to_the_domain()
+    {
+        // The domain asks for the store's page by eStoreSettingsData.AllianceStore: StoreSettingsData's eighth row.
+        JoinAnAlliance();
+        Player.Tap("Btn_store");
+        string screen = Player.Screen();
+        Assert.Contains("Store_UIView (Store_Main(Clone))", screen);
+        Assert.Contains("  Text: Alliance store", screen);
+        Assert.True(Count(screen, "buttons: btn_on") > 1);
+        Assert.Equal(200000019, Singleton<PlayerModule>.Ins.activityCoinItemID);
+
+        Player.Tap("Return_Btn");
+        screen = Player.Screen();
+        Assert.DoesNotContain("Store_UIView", screen);
+        Assert.Contains("Text_Name: 我的聯盟", screen);
     }
 
     [Fact]
