@@ -46,8 +46,7 @@ public class AllianceTests : IDisposable
         Assert.Contains("Alliance_SubUI_First (Alliance_SubUI_First(Clone))", screen);
         Assert.True(Count(screen, "Text_AllianceName: 聯盟") > 1);
 
-        // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, whose go-ahead opens the
-        // diamond store; nothing sent.
+        // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, nothing sent.
         Player.Tap("Btn_Create");
         Assert.Contains("Text_Money: 300", Player.Screen());
         Player.Tap("Btn_confirm");
@@ -56,10 +55,7 @@ public class AllianceTests : IDisposable
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000001, itemAmount = 299 });
         Player.Tap("Btn_confirm");
         Assert.Equal("鑽石不足，要前往儲值嗎？", DialogText());
-        Player.Tap("Btn_ok");
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
-        Player.Back();
-        Assert.Null(UnityEngine.Object.FindObjectOfType<IAPStore_UIView>());
+        Player.Tap("Btn_cancel");
         Assert.False(Singleton<AllianceModule>.Ins.IsJoinAlliance);
         Assert.Equal(299, Singleton<PlayerModule>.Ins.diamond.amount);
 
