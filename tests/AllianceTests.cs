@@ -199,6 +199,24 @@ public class AllianceTests : IDisposable
     }
 
     [Fact]
+    public void The_store_button_opens_the_store_on_the_alliance_store_page_and_its_return_goes_back_to_the_domain()
+    {
+        // The domain asks for the store's page by eStoreSettingsData.AllianceStore: StoreSettingsData's eighth row.
+        JoinAnAlliance();
+        Player.Tap("Btn_store");
+        string screen = Player.Screen();
+        Assert.Contains("Store_UIView (Store_Main(Clone))", screen);
+        Assert.Contains("  Text: Alliance store", screen);
+        Assert.True(Count(screen, "buttons: btn_on") > 1);
+        Assert.Equal(200000019, Singleton<PlayerModule>.Ins.activityCoinItemID);
+
+        Player.Tap("Return_Btn");
+        screen = Player.Screen();
+        Assert.DoesNotContain("Store_UIView", screen);
+        Assert.Contains("Text_Name: 我的聯盟", screen);
+    }
+
+    [Fact]
     public void The_alliance_battle_state_is_kept_for_the_domain_view_and_a_battle_not_yet_started_is_not_running()
     {
         SettingsTables.LoadOnFakeServer();
