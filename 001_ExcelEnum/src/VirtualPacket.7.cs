@@ -367,8 +367,8 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
-            // The dragon treasure, the energy feast and the two carnivals (the ceremonies) run for 30 days from now.
-            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.Carnival, eActivityType.NewCarnival })
+            // The dragon treasure and the energy feast run for 30 days from now.
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat })
             {
                 _loginRes.sysActClass.Add(new SystemActivitiesClass
                 {
