@@ -160,7 +160,7 @@ public class BattleTests
         Assert.Contains("Win within 60 seconds", screen);
 
         Player.Tap("Btn_Leave");
-        StageFight.ClosePopUps();
+        ClosePopUps();
         Assert.Null(Find<BattleResult_UIView>());
         Assert.Null(Find<Battle_PVEUIView>());
         // The fighters are gone; the map stays as the home screen's backdrop (the last stage's map), its hero stand back.
@@ -285,20 +285,7 @@ static class StageFight
     public static void Home()
     {
         Scene.Home();
-        ClosePopUps();
-    }
-
-    // The check-in and banner pop-ups that the home queues, closed in turn (each with its reward frame) as a player
-    // closes them.
-    public static void ClosePopUps()
-    {
-        for (Player.Wait(90); Object.FindObjectOfType<LoginReWardActivity_Main_UIView>() != null || Object.FindObjectOfType<LoginReWardNewPlayer_Main_UIview>() != null
-            || Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null
-            || Object.FindObjectOfType<Global_MainUI_FirstIAP_Banner>() != null || Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>() != null; Player.Wait(90))
-        {
-            if (Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
-            Player.Tap("Close_Btn");
-        }
+        Scene.ClosePopUps();
     }
 
     public static void Request(int sectionID)

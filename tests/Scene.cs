@@ -101,6 +101,19 @@ static class Scene
         return UnityEngine.Object.FindObjectOfType<Home_UIView>();
     }
 
+    // The check-in and banner pop-ups that the home queues, closed in turn (each with its reward frame) as a player
+    // closes them.
+    public static void ClosePopUps()
+    {
+        for (Player.Wait(90); UnityEngine.Object.FindObjectOfType<LoginReWardActivity_Main_UIView>() != null || UnityEngine.Object.FindObjectOfType<LoginReWardNewPlayer_Main_UIview>() != null
+            || UnityEngine.Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || UnityEngine.Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null
+            || UnityEngine.Object.FindObjectOfType<Global_MainUI_FirstIAP_Banner>() != null || UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>() != null; Player.Wait(90))
+        {
+            if (UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
+            Player.Tap("Close_Btn");
+        }
+    }
+
     // The text of the last short hint (HintViewModule), which hides itself after a while.
     public static string LastHint()
     {

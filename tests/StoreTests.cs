@@ -29,13 +29,7 @@ static class ShopHome
     public static void Home()
     {
         Scene.Home();
-        ClosePopUps();
-    }
-
-    static void ClosePopUps()
-    {
-        for (int i = 0; i < 12 && (UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null || Shown("Close_Btn")); i++)
-            Tap(Shown("black") ? "black" : "Close_Btn");
+        Scene.ClosePopUps();
     }
 
     // The home screen of a new player logged in with a new e-mail account (registered on the sign-in stand-in).
@@ -50,7 +44,7 @@ static class ShopHome
             "tap AlphaCoverBG", "tap Btn_EnterGame", "tap Btn_cancel", "type Bg_blackcontent Buyer", "tap Btn_confirm" })
             Assert.Equal("", Player.Do(line));
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
-        ClosePopUps();
+        Scene.ClosePopUps();
     }
 
     // Reaches the home screen and taps the button of a screen, which opens and hides the loading view.

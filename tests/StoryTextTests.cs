@@ -145,7 +145,7 @@ public class StoryTextTests
         Player.Tap("Scene_Bg");
         Player.RunUntilIdle();
         Assert.Null(View());
-        StageFight.ClosePopUps();
+        ClosePopUps();
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
 
@@ -166,7 +166,7 @@ public class StoryTextTests
         Player.Tap("Btn_Leave");
         EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
         Player.Tap("Scene_Bg");
-        StageFight.ClosePopUps();
+        ClosePopUps();
 
         // Seen: the fight again starts with no story.
         StageFight.Request(102000003);
@@ -176,7 +176,7 @@ public class StoryTextTests
         Player.RunUntilIdle();
         Player.Tap("Btn_Leave");
         Assert.Null(View());
-        StageFight.ClosePopUps();
+        ClosePopUps();
 
         // The account's settings page: the story replay turned on.
         Player.Tap("BigHead");
