@@ -97,8 +97,8 @@ public static class Player
         RunUntilIdle();
     }
 
-    // Frames run, each waiting a millisecond of real time (the code's time-outs count game time; the stand-ins answer
-    // in real time), until the game is idle or FrameLimit frames have run.
+    // Frames run until the game is idle or FrameLimit frames have run; until it is idle each frame waits a millisecond
+    // of real time (the code's time-outs count game time; the stand-ins answer in real time).
     public static void RunUntilIdle()
     {
         int idle = 0;
@@ -159,14 +159,15 @@ public static class Player
 
     static bool Paced(bool done)
     {
-        Thread.Sleep(1);
+        if (!Idle()) Thread.Sleep(1);
         return done;
     }
 
     static bool Idle()
     {
         if (EngineHost.HttpInFlight > 0) return false;
-        if (!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) return false;
+        // The loading view showing: idle only where a dialog over it awaits the player's answer.
+        if ((!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) && !(Views().FirstOrDefault() is SystemDialog_Text_UIView)) return false;
         return !Singleton<NetWorkModule>.isSingletonExist() || (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1;
     }
 
