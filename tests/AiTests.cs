@@ -154,7 +154,7 @@ public class AiTests
     [Fact]
     public void The_first_stages_boss_runs_the_AI_its_elite_type_names_it_taunts_casts_its_skill_and_sets_its_flag()
     {
-        StageFight.Home();
+        ShopHome.Home();
         StageFight.Request(102000001);
         Actor boss = null;
         EngineHost.Run(StageFight.FrameLimit, () => (boss = Singleton<ActorController>.Ins.GetAllActor().FirstOrDefault(a => a != null && a.Name == "Warden")) != null

@@ -142,7 +142,7 @@ public class BattleTests
     [Fact]
     public void A_stage_fight_runs_from_its_request_through_both_waves_to_the_result_view_and_back()
     {
-        StageFight.Home();
+        ShopHome.Home();
         int coins = Singleton<PlayerModule>.Ins.coins.amount;
         StageFight.Request(102000001);
         EngineHost.Run(StageFight.FrameLimit, () => Find<Battle_PVEUIView>() != null);
@@ -280,14 +280,6 @@ static class StageFight
 {
     public const int FrameLimit = 6000;
 
-    // A new player from the first start to the finished home screen (Scene.Home: the first battle skipped, named), the
-    // pop-ups that the home queues closed.
-    public static void Home()
-    {
-        Scene.Home();
-        Scene.ClosePopUps();
-    }
-
     public static void Request(int sectionID)
     {
         StageModule stage = Singleton<StageModule>.Ins;
@@ -299,7 +291,7 @@ static class StageFight
     // From the home screen into the section's fight, until its HUD shows and the fighting has begun.
     public static BattleCenter Fighting(int sectionID)
     {
-        Home();
+        ShopHome.Home();
         Request(sectionID);
         BattleCenter battle = Singleton<BattleCenter>.Ins;
         EngineHost.Run(FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_PVEUIView>() != null && battle.GetBattleState() == BattleState.Fighting);

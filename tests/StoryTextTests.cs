@@ -127,7 +127,7 @@ public class StoryTextTests
     [Fact]
     public void A_stages_stories_play_before_its_fight_and_after_its_result_each_stepped_through_by_taps()
     {
-        StageFight.Home();
+        ShopHome.Home();
         StageFight.Request(102000003);
         EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
         Assert.Equal("[b]Quiet.[-] Too quiet.", Said());
@@ -154,7 +154,7 @@ public class StoryTextTests
     [Fact]
     public void A_stages_story_seen_once_plays_again_only_after_the_account_settings_turn_the_replay_on()
     {
-        StageFight.Home();
+        ShopHome.Home();
         StoryPlayModule.IsReplayStory = false;
         StageFight.Request(102000003);
         EngineHost.Run(StageFight.FrameLimit, WaitsForTap);
