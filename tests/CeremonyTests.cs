@@ -100,7 +100,7 @@ public class CeremonyTests
 
     static int Coins { get { return Singleton<ItemModule>.Ins.GetItem(200000050).amount; } }
 
-    [Fact(Skip = "The fake server announces no carnival at the login: with one running, the home shows none of its buttons once the login's banners close (not traced yet), which cuts off the store")]
+    [Fact]
     public void The_carnival_button_shows_the_first_days_quests_and_a_claim_gives_the_reward_and_counts_a_percent()
     {
         using (FromTheHome.Start())
@@ -124,7 +124,7 @@ public class CeremonyTests
         }
     }
 
-    [Fact(Skip = "The fake server announces no carnival at the login: with one running, the home shows none of its buttons once the login's banners close (not traced yet), which cuts off the store")]
+    [Fact]
     public void An_undone_quest_and_a_day_not_open_yet_say_so()
     {
         using (FromTheHome.Start())
@@ -144,7 +144,7 @@ public class CeremonyTests
         }
     }
 
-    [Fact(Skip = "The fake server announces no carnival at the login: with one running, the home shows none of its buttons once the login's banners close (not traced yet), which cuts off the store")]
+    [Fact]
     public void The_newbie_carnival_button_shows_the_newbie_ceremonys_first_day()
     {
         using (FromTheHome.Start())

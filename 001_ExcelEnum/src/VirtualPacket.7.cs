@@ -367,15 +367,16 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
-            // The dragon treasure and the energy feast run for 30 days from now.
-            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat })
+            // The dragon treasure, the energy feast and the two carnivals (the ceremonies) run for 30 days from now; a
+            // carnival's number is its CeremonyData row (the home's carnival button takes its title from it).
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.Carnival, eActivityType.NewCarnival })
             {
                 _loginRes.sysActClass.Add(new SystemActivitiesClass
                 {
                     activityID = (int)_activityType,
                     startDateTime = Utility.DateTimeToServerLong(DateTime.Now),
                     endDateTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(30, 0, 0, 0)),
-                    number = 1
+                    number = _activityType == eActivityType.Carnival ? GeneralCeremonyID : _activityType == eActivityType.NewCarnival ? NewbieCeremonyID : 1
                 });
             }
 
