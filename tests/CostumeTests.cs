@@ -1,117 +1,93 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J34: costumes (skins): the owned and worn costumes the fake server sends, what goes on sale, buying one, and the
-// costumes shown for preview.
+// J24's skin shop and J34 costumes, from the home screen. The home's Fashion_Btn is wired to nothing in this edition
+// (Home_UIView.OnBtnClick has no case for it and CallSystem(Costumes) is empty); the game opens the skin shop from a
+// home banner (a system banner of value 6), whose tap makes the call these tests make, CostumeModule.GoToCostumeView.
+// The shipped tables give 席拉 (the team's third role, the fake server's 1222325) her worn 制服 and two costumes on
+// sale, 女僕裝 for 300 diamonds and 禮服 for 500000.
 [Collection("engine")]
-public class CostumeTests
+public class CostumeTests : IDisposable
 {
-    // The five costumes the fake server says the player holds (189000001..05, no price), one more with a price
-    // (06) and one without (07).
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["CostumesData"] = "costumesID|name|belongRoleInfo|qualityStar|iconID|assetID|battleAssetID|unlockPrice|unlockCredit0|unlockPrice0|unlockCredit1|unlockPrice1|productSalesType|unlockConditon|propertyID|costumesCPBonusPercent|costumesCPBonus┤\n"
-            + string.Concat(Enumerable.Range(1, 5).Select(i => "18900000" + i + "|c" + i + "|1|1|i|a|b|-1|-1|-1|-1|-1|0|NULL|NULL|0|0┤\n"))
-            + "189000006|c6|1|1|i|a|b|300|200000001|300|-1|-1|0|NULL|NULL|0|0┤\n"
-            + "189000007|c7|1|1|i|a|b|-1|-1|-1|-1|-1|0|NULL|NULL|0|0┤\n",
-    };
+    public void Dispose() { Player.Stop(); }
 
-    static CostumeModule Costumes { get { return Singleton<CostumeModule>.Ins; } }
+    static int Diamonds { get { return Singleton<ItemModule>.Ins.GetItem(200000001).amount; } }
 
-    static void BootOnFakeServer()
+    // The model on the home screen's third stand, where 席拉 stands.
+    static string ThirdStand()
     {
-        SettingsTables.LoadOnFakeServer(s_Tables);
+        return GameObject.Find("hero_03").transform.GetChild(0).name;
     }
 
-    static void GetAll()
+    // From the home screen, the skin shop as the costume banner opens it, then 席拉's page (the role list's first cell).
+    static void OpenHerPage(bool fromTheStart = true)
     {
-        bool done = false;
-        Singleton<CostumeNetworkModule>.Ins.GetAllCostume(() => done = true);
-        EngineHost.Run(FrameLimit, () => done);
-        Assert.True(done);
-    }
-
-    [Fact]
-    public void The_servers_costumes_are_worn_or_owned_a_priced_missing_one_goes_on_sale_and_buying_it_owns_it()
-    {
-        BootOnFakeServer();
-        GetAll();
-        Assert.Equal(eCostumeState.used, Costumes.GetCostume(189000001).costumeState);
-        Assert.Equal(2501, Costumes.GetCostume(189000001).costumeSID);
-        Assert.Equal(eCostumeState.have, Costumes.GetCostume(189000002).costumeState);
-        Assert.Equal(eCostumeState.onsale, Costumes.GetCostume(189000006).costumeState);
-        Assert.Equal(eCostumeState.locked, Costumes.GetCostume(189000007).costumeState);
-        Assert.Equal(-1, Costumes.GetCostume(189000007).costumeSID);
-
-        bool bought = false;
-        Singleton<CostumeNetworkModule>.Ins.BuyCostume(Costumes.GetCostume(189000006), () => bought = true);
-        EngineHost.Run(FrameLimit, () => bought);
-        Assert.True(bought);
-        Costume costume = Costumes.GetCostume(189000006);
-        Assert.Equal(eCostumeState.have, costume.costumeState);
-        Assert.InRange(costume.costumeSID, 2506, 2598);
-        Assert.False(Singleton<LoadingViewModule>.Ins.isGameLogicLoading);
-
-        // The next full list (which now holds the bought costume) leaves one entry per costume.
-        GetAll();
-        Assert.Equal(1, Costumes.GetPlayerCostumeAmount(189000006));
-        Assert.Equal(eCostumeState.have, Costumes.GetCostume(189000006).costumeState);
-    }
-
-    [Fact]
-    public void The_preview_list_keeps_the_servers_order_with_null_for_a_costume_the_tables_lack()
-    {
-        BootOnFakeServer();
-        bool done = false;
-        Singleton<CostumeNetworkModule>.Ins.GetCostumeShow(() => done = true);
-        EngineHost.Run(FrameLimit, () => done);
-        Assert.True(done);
-        // The fake server shows 189000002, 04, 06, 08, ... 14; the tables know only up to 07.
-        List<Costume> shown = Costumes.GetCostumeShowList();
-        Assert.Equal(7, shown.Count);
-        Assert.Equal(new[] { 189000002, 189000004, 189000006 }, shown.Take(3).Select(c => c.costumeID));
-        Assert.True(shown.Skip(3).All(c => c == null));
-    }
-
-    // The role's model under the role window's model root.
-    static string Model(RoleGrowth_UIView view)
-    {
-        return Child(view, "Root_RoleModel").transform.GetChild(0).name;
-    }
-
-    static void Wear(RoleMain role, int costumeID)
-    {
-        bool worn = false;
-        Singleton<CostumeNetworkModule>.Ins.UseCostume(role, Costumes.GetCostume(costumeID), () => worn = true);
-        RoleScreens.Idle();
-        Assert.True(worn || DialogText() != null);
-    }
-
-    // On the role side, with the shipped tables from the start's way in: the wardrobe's list (GetAllCostume, as the
-    // costume shop opens it), then wearing as its wear button does (SpecialSkin_UIView: UseCostume on the role): the
-    // role window shows the worn costume's model; another role's costume is refused with the code's message.
-    [Fact]
-    public void The_role_window_shows_the_worn_costumes_model_and_another_roles_costume_is_refused()
-    {
-        using (RoleScreens screens = new RoleScreens())
+        if (fromTheStart)
         {
-            GetAll();
-            RoleMain role = RoleScreens.Role;
-            Assert.Equal("Costume_Blank1", role.RoleModelID);
-
-            Wear(role, 189000002);
-            Assert.Equal(eCostumeState.used, Costumes.GetCostume(189000002).costumeState);
-            Assert.Equal(eCostumeState.have, Costumes.GetCostume(189000001).costumeState);
-            RoleGrowth_UIView view = screens.Open<RoleGrowth_UIView>("Role_Btn");
-            Assert.Same(role, RoleScreens.Role);
-            Assert.Equal("Costume_Blank2(Clone)", Model(view));
-
-            Wear(role, 189000003);
-            Assert.Equal("這件時裝不屬於此角色", DialogText());
-            Assert.Equal(eCostumeState.used, Costumes.GetCostume(189000002).costumeState);
+            Scene.Home();
+            Scene.ClosePopUps();
         }
+        Singleton<CostumeModule>.Ins.GoToCostumeView(null);
+        Player.RunUntilIdle();
+        string roles = Player.Screen();
+        Assert.Contains("SkinShop_UIView", roles);
+        Assert.Contains("Role_name: 艾琳", roles);
+        Assert.Contains("Role_name: 布蘭", roles);
+        Player.Tap("Btn_skinshop_hero");
+        string page = Player.Screen();
+        Assert.Contains("Text_name: 席拉", page);
+        Assert.Contains("RoleName: 制服", page);
+        Assert.Contains("Text_number: 300", page);
+        Assert.Contains("Text_number: 500000", page);
+    }
+
+    [Fact]
+    public void A_skin_bought_with_diamonds_is_worn_and_the_home_shows_it_too_few_diamonds_offer_the_diamond_store()
+    {
+        OpenHerPage();
+        int diamonds = Diamonds;
+
+        Player.Tap("Btn_Buy");
+        Assert.Equal("要花費300鑽石購買時裝「女僕裝」嗎？", Scene.DialogText());
+        Player.Tap("Btn_ok");
+        Assert.Equal(diamonds - 300, Diamonds);
+        string bought = Player.Screen();
+        Assert.Contains("Text_Apply: 穿上", bought);
+        // The wardrobe adds up the abilities of what she holds: 制服's and 女僕裝's 生命 +100 each.
+        Assert.Contains("Text_ability1: 生命\n  Text_ability1_num: +200", bought);
+
+        Player.Tap("Btn_Buy");
+        Player.Tap("Btn_ok");
+        Assert.Equal("鑽石不足，要前往儲值嗎？", Scene.DialogText());
+        Player.Tap("Btn_cancel");
+        Assert.Equal(diamonds - 300, Diamonds);
+
+        Player.Tap("Btn_Apply");
+        Assert.Equal(eCostumeState.used, Singleton<CostumeModule>.Ins.GetCostume(189000007).costumeState);
+        Assert.Equal(eCostumeState.have, Singleton<CostumeModule>.Ins.GetCostume(189000005).costumeState);
+        Assert.Contains("Text_skinname: 女僕裝", Player.Screen());
+        Player.Tap("Return_Btn");
+        Player.Tap("Return_Btn");
+        Assert.Equal("Costume_Blank2(Clone)", ThirdStand());
+    }
+
+    // Once the shop has fetched the costumes, the home shows her in her worn 制服; its 脫下 takes it off
+    // (UseCostumePacket's take-off) and she stands in her own model again.
+    [Fact]
+    public void A_costume_taken_off_leaves_the_role_in_her_own_model()
+    {
+        OpenHerPage();
+        Player.Tap("Return_Btn");
+        Player.Tap("Return_Btn");
+        Assert.Equal("Costume_Blank1(Clone)", ThirdStand());
+        OpenHerPage(false);
+        Player.Tap("Img_Using");
+        Assert.Equal(eCostumeState.have, Singleton<CostumeModule>.Ins.GetCostume(189000005).costumeState);
+        Assert.DoesNotContain("Text_Using", Player.Screen());
+        Player.Tap("Return_Btn");
+        Player.Tap("Return_Btn");
+        Assert.Equal("hero_blank(Clone)", ThirdStand());
     }
 }

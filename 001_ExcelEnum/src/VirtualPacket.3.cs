@@ -737,30 +737,27 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         BuyCostumeRes _BuyCostumeRes = new BuyCostumeRes();
         _BuyCostumeRes.errorCode = 0;
-        m_OwnCostumeClass.Add(new com.teldatia.game.protobuf.CostumeClass()
+        CostumeClass _bought = new com.teldatia.game.protobuf.CostumeClass()
         {
             costumeSid = UnityEngine.Random.Range(2506, 2599),
             costumeID = _rootPacket.BuyCostumePacket.costumeID,
             roleSid = -1
-        });
+        };
+        m_OwnCostumeClass.Add(_bought);
 
         GetObjClass _tmp = new GetObjClass();
-        _tmp.costumeList.Add(new com.teldatia.game.protobuf.CostumeClass()
-        {
-            costumeSid = UnityEngine.Random.Range(2506, 2599),
-            costumeID = _rootPacket.BuyCostumePacket.costumeID,
-            roleSid = -1
-        });
+        _tmp.costumeList.Add(_bought);
 
         GetObjClass _cost = new GetObjClass();
-        // The cost is the costume's unlockPrice paid in item 200000001, charged against the
-        // player's diamond serialID. GetCostume must find the requested costumeID, since its data
-        // setting is read directly.
+        // The cost is the costume's sale price in its sale item, the player's amount left after it. GetCostume must
+        // find the requested costumeID, since its data setting is read directly.
+        Costume _costume = Singleton<CostumeModule>.Ins.GetCostume(_rootPacket.BuyCostumePacket.costumeID);
+        Item _saleItem = _costume.GetSaleItem();
         _cost.itemList.Add(new com.teldatia.game.protobuf.ItemClass()
         {
-            itemSid=Singleton<PlayerModule>.Ins.diamond.serialID,
-            itemID=200000001,
-            itemAmount=Singleton<CostumeModule>.Ins.GetCostume(_rootPacket.BuyCostumePacket.costumeID).CostumesDataSetting.unlockPrice
+            itemSid=_saleItem.serialID,
+            itemID=_saleItem.itemID,
+            itemAmount=_saleItem.amount - _costume.GetSaleCost()
         });
         _BuyCostumeRes.addList.Add(_tmp);
         _BuyCostumeRes.costList.Add(_cost);
