@@ -107,7 +107,8 @@ static class Scene
     {
         for (Player.Wait(90); UnityEngine.Object.FindObjectOfType<LoginReWardActivity_Main_UIView>() != null || UnityEngine.Object.FindObjectOfType<LoginReWardNewPlayer_Main_UIview>() != null
             || UnityEngine.Object.FindObjectOfType<LoginReWardLoop_Main_UIview>() != null || UnityEngine.Object.FindObjectOfType<Global_MainUI_InGame_Banner>() != null
-            || UnityEngine.Object.FindObjectOfType<Global_MainUI_FirstIAP_Banner>() != null || UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>() != null; Player.Wait(90))
+            || UnityEngine.Object.FindObjectOfType<Global_MainUI_FirstIAP_Banner>() != null || UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>() != null
+            || UnityEngine.Object.FindObjectOfType<Global_MainUI_HomeGiftPackage>() != null; Player.Wait(90))
         {
             if (UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>() != null) Player.Tap("black");
             Player.Tap("Close_Btn");

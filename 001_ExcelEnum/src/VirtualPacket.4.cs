@@ -340,8 +340,8 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         GetReceiveStateRes m_ReceiveStateRes = new GetReceiveStateRes();
         m_ReceiveStateRes.errorCode = 0;
-        // nowAmount is fixed at 10000 on every call.
-        m_ReceiveStateRes.nowAmount = 10000;
+        // The consumption activities report 10000 spent; the deposit ones what this server was paid: nothing.
+        m_ReceiveStateRes.nowAmount = IsDepositAction(((GetReceiveStatePacket)iObjs[0]).actionType) ? 0 : 10000;
         _rootPacket.GetReceiveStateRes = m_ReceiveStateRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -406,7 +406,7 @@ public partial class VirtualPacket : MonoBehaviour
     // // Virtual GetListRes(GetListRes 禮包收工)
     private IEnumerator Get_GetListRes(object[] iObjs)
     {
-        // All six deposit missions share this one reward ID.
+        // All the deposit missions share this one reward ID.
         int _rewardID = 804040000;
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         GetListRes m_GetListRes = new GetListRes();
@@ -418,6 +418,9 @@ public partial class VirtualPacket : MonoBehaviour
         m_GetListRes.missionList.Add(new DepositMissionClass { dc_id = 601000022, name = "每日消費", action = 4, goalValue = 300, rewardID = _rewardID });
         m_GetListRes.missionList.Add(new DepositMissionClass { dc_id = 611000001, name = "新手儲值活動", action = 5, goalValue = 230, rewardID = _rewardID });
         m_GetListRes.missionList.Add(new DepositMissionClass { dc_id = 611000005, name = "新手消耗活動", action = 6, goalValue = 2300, rewardID = _rewardID });
+        m_GetListRes.missionList.Add(new DepositMissionClass { dc_id = 611000006, name = "新手消耗活動", action = 6, goalValue = 10, rewardID = _rewardID });
+        // The list of the activity asked for.
+        m_GetListRes.missionList.RemoveAll(_mission => _mission.action != ((GetListPacket)iObjs[0]).actionType);
         _rootPacket.GetListRes = m_GetListRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -436,7 +439,7 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         NewIAPGetReceiveStateRes m_NewIAPGetReceiveStateRes = new NewIAPGetReceiveStateRes();
         m_NewIAPGetReceiveStateRes.errorCode = 0;
-        m_NewIAPGetReceiveStateRes.nowAmount = 10;
+        m_NewIAPGetReceiveStateRes.nowAmount = IsDepositAction(((NewIAPGetReceiveStatePacket)iObjs[0]).actionType) ? 0 : 10;
         // 7 × 10,000,000 ticks × 3600 × 24 = 6,048,000,000,000 ticks, which is seven days. The L
         // suffix keeps the product in long; without it the int multiplication would overflow. This
         // uses local DateTime.Now, not the TimeModule server time used for the missions above.
@@ -648,5 +651,14 @@ public partial class VirtualPacket : MonoBehaviour
 
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+    }
+
+    /// <summary>
+    /// The deposit activities' action types (the others count what was spent).
+    /// </summary>
+    static bool IsDepositAction(int iActionType)
+    {
+        eDepositType _type = (eDepositType)iActionType;
+        return _type == eDepositType.AccumulateDeposit || _type == eDepositType.EveryDayDeposit || _type == eDepositType.NewIAPAccumulateDeposit;
     }
 }

@@ -269,7 +269,7 @@ public partial class VirtualPacket : MonoBehaviour
 				{ 
 					sid = 1, 									// 標題排序
 					background = string.Empty, 					// 背景
-					roleInfoId = 133000100, 					// 顯示女王立繪
+					roleInfoId = 120000100, 					// 顯示女王立繪
 					mainTitle = "我是主標題", 				    // 專屬推薦－主要標題
 					secondTitle = "我是副標題", 				// 專屬推薦－副標題
 					tipTitle = "我是小標題",					// 專屬推薦－小標題
@@ -285,7 +285,7 @@ public partial class VirtualPacket : MonoBehaviour
                 {
                     sid = 2,                                    // 標題排序
                     background = string.Empty,                  // 背景
-					roleInfoId = 133000200,                     // 顯示女王立繪
+					roleInfoId = 120000901,                     // 顯示女王立繪
                     mainTitle = "我是主標題",                    // 專屬推薦－主要標題
                     secondTitle = "我是副標題",                  // 專屬推薦－副標題
                     tipTitle = "我是小標題",                     // 專屬推薦－小標題

@@ -395,6 +395,18 @@ public partial class VirtualPacket : MonoBehaviour
                 endDateTime = -1,
                 number = 1
             });
+
+            // The deposit and consumption rewards (the activity hub's deposit tab), for 30 days.
+            for (eActivityType _activityType = eActivityType.EveryDayDeposit; _activityType <= eActivityType.AccumulateConsume; _activityType++)
+            {
+                _loginRes.sysActClass.Add(new SystemActivitiesClass
+                {
+                    activityID = (int)_activityType,
+                    startDateTime = Utility.DateTimeToServerLong(DateTime.Now),
+                    endDateTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(30, 0, 0, 0)),
+                    number = 1
+                });
+            }
         }
         #endregion
 
