@@ -114,7 +114,10 @@ public class GiftTests : ShopTest
         // Spent 10: the tier of 10 is claimed, the one of 2300 not reached.
         ShopHome.Tap("Button(Clone)", 1);
         Assert.Equal(new[] { "2300", "10" }, Enumerable.Range(0, 2).Select(i => ShopHome.TextOf("NumText", i)));
+        int coins = ShopHome.Amount(ShopHome.Coins), diamonds = ShopHome.Amount(ShopHome.Diamond);
         ShopHome.Tap("Btn_On");
+        // The tier's reward as its icons show it (OtherRewardData 804040000).
+        Assert.Equal(new[] { coins + 1000, diamonds + 20 }, new[] { ShopHome.Amount(ShopHome.Coins), ShopHome.Amount(ShopHome.Diamond) });
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>());
         Assert.Contains(611000006, Singleton<NewIAPModule>.Ins.GetNewIAPDepositDataByType(eDepositType.NewIAPAccumulateConsume).dcID);
         ShopHome.Tap("black");
@@ -136,7 +139,9 @@ public class GiftTests : ShopTest
         // Today's spending, 10000, passed the tier of 300.
         ShopHome.Tap("Button(Clone)", 1);
         Assert.Equal("10000", ShopHome.TextOf("TextValue"));
+        int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("Btn_On");
+        Assert.Equal(coins + 1000, ShopHome.Amount(ShopHome.Coins));
         Assert.Contains(601000022, Singleton<DepositModule>.Ins.GetDepositDataByType(eActivityType.EveryDayConsume).dcID);
         ShopHome.Tap("black");
         Assert.True(ShopHome.Shown("Recieved"));

@@ -363,13 +363,12 @@ public partial class VirtualPacket : MonoBehaviour
         m_ReceiveGiftRes.errorCode = 0;
 
         GetObjClass _GetObjClass = new GetObjClass();
-        // Five entries of the same item; itemSid comes from Random.Range(1, 99), which excludes
-        // 99, so values run 1 to 98 and may repeat. itemAmount runs 1 to 19.
-        for (int i = 0; i < 5; ++i)
+        // The tier's reward, 804040000 for every deposit mission (Get_GetListRes), as the amounts the player now holds.
+        foreach (OtherRewardData _reward in Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, 804040000))
         {
             _GetObjClass.itemList.Add(
                     new ItemClass()
-                    { itemSid = UnityEngine.Random.Range(1, 99), itemID = 200000050, itemAmount = UnityEngine.Random.Range(1, 20) }
+                    { itemID = _reward.chgToObjID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_reward.chgToObjID).amount + _reward.minAmount }
                 );
         }
         m_ReceiveGiftRes.getList.Add(_GetObjClass);
