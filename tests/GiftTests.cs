@@ -149,7 +149,7 @@ public class GiftTests : ShopTest
 
     // The login's last offers over the home: a gift package each, bought through billing.
     [Fact]
-    public void The_logins_gift_package_offer_fails_unpaid_and_dont_show_today_moves_on_to_the_next()
+    public void The_logins_gift_package_offer_fails_unpaid_is_bought_when_paid_and_dont_show_today_moves_on_to_the_next()
     {
         Scene.Home();
         for (Player.Wait(90); UnityEngine.Object.FindObjectOfType<Global_MainUI_HomeGiftPackage>() == null; Player.Wait(90))
@@ -160,6 +160,12 @@ public class GiftTests : ShopTest
         Assert.Equal(new[] { "我是主標題", "10%OFF", "1/1 left" }, new[] { "MainTittle_Text", "Offer_Text", "BuyCounts_Tittle" }.Select(t => ShopHome.TextOf(t)));
         Assert.Equal(new[] { "x5000", "x10", "x30" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("NumText", i)));
         FailsUnpaid(ShopHome.Coins, "Iap_Btn");
+        // Paid (the test's own call): the package is bought, none left.
+        StandInStore.PayNextPurchase("pack.gift_796000601");
+        ShopHome.Tap("Iap_Btn");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>());
+        ShopHome.Tap("black");
+        Assert.Equal("0/1 left", ShopHome.TextOf("BuyCounts_Tittle"));
 
         ShopHome.Tap("Display");
         Player.Wait(90);
