@@ -34,6 +34,25 @@ public class RoleLibraryTests : IDisposable
         Player.Tap("black");
         Assert.Single(HomeScreens.Named("Recieved"));
     }
+
+    [Fact]
+    public void A_roles_icon_opens_its_page_at_its_first_stage_talks_and_the_arrow_shows_the_next()
+    {
+        Scene.Home();
+        Scene.ClosePopUps();
+        Player.Tap("HeroBook_Btn");
+        // 艾琳 (130000101) is the first stage of two; her page starts there, as the quality of the stage says.
+        HomeScreens.Touch(UnityEngine.Object.FindObjectsOfType<RoleMainIcon>().Single(i => i.GetRoleMainData().RoleMainID == 130000101).gameObject);
+        string page = Player.Screen();
+        Assert.Contains("Global_MainUI_LongPress_Tip_Role (Role1_HeroTip(Clone))", page);
+        Assert.Contains("CurrentQualityLv_Text: 1", page);
+
+        // The role's line (RoleDialogData), shown for two seconds.
+        Player.Tap("Talk_Btn");
+        Assert.Equal("今天也一起努力吧！", Child(RoleScreens.Find<Global_MainUI_LongPress_Tip_Role>(), "Talk").transform.Find("Text").GetComponent<Text>().text);
+        Player.Tap("Arrow_Right_Btn");
+        Assert.Contains("CurrentQualityLv_Text: 2", Player.Screen());
+    }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // Star rewards (type 1) at 0, 10 and 20 stars, a power reward (type 2) at 1000; 5 has no reward row.
