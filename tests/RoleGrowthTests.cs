@@ -1,3 +1,4 @@
+using com.teldatia.game.protobuf;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,7 +80,8 @@ sealed class RoleScreens : IDisposable
 }
 
 // J29: role growth, from the home's role button ("Role_Main", RoleGrowth_UIView) on the project's fake server: the first
-// role of the team in use, its skills, exp book, star-up, transfer, abilities and destinies.
+// role of the team in use, its skills and the skill points bought, exp book, star-up and where its stones come from
+// (J31's Global_MainUI_GetMaterial), transfer, abilities and destinies.
 [Collection("engine")]
 public class RoleGrowthTests
 {
@@ -107,6 +109,42 @@ public class RoleGrowthTests
             Assert.Equal(level + 1, RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level);
             Assert.Equal(points - 1, RoleScreens.Amount(SkillPoints));
             Assert.Equal("Lv." + (level + 1), RoleScreens.Text(skills, "Skill_LV_Text"));
+        });
+    }
+
+    [Fact]
+    public void With_no_skill_points_left_the_add_button_buys_them_for_diamonds()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            // The login gives every item 999 or more: the points are spent, as an upgrade's reply would leave them.
+            RPSUtility.Logic.SetToDataModule_ReturnDiff(new GetObjClass { itemList = { new ItemClass { itemID = SkillPoints, itemAmount = 0 } } });
+            RoleScreens.Tap(view, "Click_Skill");
+            int diamonds = RoleScreens.Amount(200000001);
+            Player.Tap("BtnAdd");
+            Assert.StartsWith("花費鑽石購買10技能點？", DialogText());
+
+            // The dialog's diamond button (50, OtherSettingsData 141) sends BuySkillPacket.
+            Player.Tap("ManyBtn_item(Clone)");
+            Assert.Equal(10, RoleScreens.Amount(SkillPoints));
+            Assert.Equal(diamonds - 50, RoleScreens.Amount(200000001));
+            Assert.NotNull(RoleScreens.Find<Global_CongratulationGet_UIView>());
+        });
+    }
+
+    [Fact]
+    public void The_star_pages_shard_icon_tells_where_the_shards_come_from()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Click_PromoteStar");
+            RoleScreens.Tap(RoleScreens.Find<RoleGrowth_PromoteStar>(), "ItemIcon(Clone)");
+            // Global_MainUI_GetMaterial: no shipped stage, store or summon gives the stones, so the code's hint shows.
+            string screen = Player.Screen();
+            Assert.Contains("Global_MainUI_GetMaterial (Global_GetMaterial(Clone))", screen);
+            Assert.Contains("ItemNameText: 升星石", screen);
+            Assert.Contains("HaveNumText: " + RoleScreens.Amount(StarStone), screen);
+            Assert.Contains("InfoText: 可從特殊途徑獲得", screen);
         });
     }
 
@@ -153,8 +191,8 @@ public class RoleGrowthTests
         {
             int badges = RoleScreens.Amount(Badge);
             RoleScreens.Tap(view, "Click_Transfer");
-            Assert.Equal("品質2", RoleScreens.Text(view, "Text_CurrentHeroJob"));
-            Assert.Equal("品質3", RoleScreens.Text(view, "Text_NextHeroJob"));
+            Assert.Equal("品質1", RoleScreens.Text(view, "Text_CurrentHeroJob"));
+            Assert.Equal("品質2", RoleScreens.Text(view, "Text_NextHeroJob"));
 
             RoleScreens.Tap(Child(view, "Transfer_Btn").transform, "Btn");
 

@@ -210,14 +210,14 @@ public partial class VirtualPacket : MonoBehaviour {
 		ItemClass _item = new ItemClass();
 		_item.itemSid = m++;
 		_item.itemID = 200000014;
-		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000014).amount + 10;
+		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000014).amount + Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PuchaseSkillPoint_Gain).value;
 		_itemList.Add(_item);
 		_getObjClass.itemList.AddRange(_itemList);
 		_getObjClassList.Add(_getObjClass);
 		_getBuySkillRes.errorCode = 0;
 		_getBuySkillRes.addList.AddRange(_getObjClassList);
 		_getBuySkillRes.costList.Add(new GetObjClass());
-		int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
+		int _moneyAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PuchaseSkillPoint).value;
 		_getBuySkillRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _moneyAmount });
 		_rootPacket.BuySkillRes = _getBuySkillRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
