@@ -40,16 +40,19 @@ public class TeamTests
         Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetTeam(TeamType.PVE1).GetAllMemberID());
     }
 
-    // From the start's way in to the home, then as the first section's Ready button does (SectionReady_OB): the section
-    // chosen, the team screen called for a stage team, on the section's map (the home's backdrop).
+    // From the start's way in to the home, by the home's adventure button to the story stages, back to the first area,
+    // its first section's page and its Ready button: the team screen for that stage.
     static void OnTheTeamScreen(Action<CharacterGrowth_Steam_UIView> test)
     {
-        using (new RoleScreens())
+        using (FromTheHome.Start())
         {
-            Singleton<StageModule>.Ins.nowSection = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>(ExcelEnum.StageSectionData.sectionID, 102000001);
-            Singleton<GlobalMainUIModule>.Ins.CallSystem(eSystemIDData.Team, ui => { }, eEditTeamType.PVE);
-            RoleScreens.Idle();
-            test(RoleScreens.Find<CharacterGrowth_Steam_UIView>());
+            Player.Tap("Adventure_Btn");
+            Player.Tap("Level");
+            while (Singleton<StageModule>.Ins.nowArea.areaID != 101000001) Player.Tap("PreArea_btn");
+            Player.Tap("Touch");
+            Player.Tap("Ready_Btn");
+            Assert.Equal(102000001, Singleton<StageModule>.Ins.nowSection.sectionID);
+            test(FromTheHome.Until<CharacterGrowth_Steam_UIView>());
         }
     }
 
