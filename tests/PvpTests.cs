@@ -21,7 +21,7 @@ public class PvpTests : IDisposable
         Scene.Home();
         Player.Tap("Fight_Btn");
         Assert.Contains("Coliseum_UIView (Fight_Main(Clone))\n  Fight_content_Text: Climb the arena ranks against other players.\n"
-            + "  Count_Text: Challenges today 1/1\n  buttons: bounce_Btn02\n", Player.Screen());
+            + "  Count_Text: Challenges today 1/1\n", Player.Screen());
 
         Player.Tap("bounce_Btn02");
         PvP_MainUI arena = UnityEngine.Object.FindObjectOfType<PvP_MainUI>();

@@ -5,12 +5,53 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J39: WuDou PvP's challenge page (the list, counts, cool-downs, rank change and the price of more attempts).
-// The fake server's WuDou replies pick ranks and roles at random (and the home page needs owned roles), so the
-// replies here are the server's, given through the network module's receive path.
+// J39: WuDou PvP from the coliseum to a fight's result; then its challenge page's rules (the list, counts, cool-downs, rank
+// change and the price of more attempts), where the fake server's replies pick ranks at random, so the replies are the
+// server's, given through the network module's receive path.
 [Collection("engine")]
-public class WuDouTests
+public class WuDouTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    // J39 from the home screen (the server's json switches WuDou on): the coliseum's WuDou button, its home page, the fight
+    // page with the fake server's opponents, a challenge through the team screen's start button, the fight in the frame
+    // loop to its end, the result sent and the rank shown; back on the fight page a second challenge waits for the
+    // cool-down (OtherSettingsData 163).
+    [Fact]
+    public void A_WuDou_challenge_from_the_coliseum_fights_the_opponent_to_the_end_and_shows_the_rank()
+    {
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn03");
+        Assert.Contains("WuDouPvP_MainUI (WuDouPVP_MainUI(Clone))\n  Text_MyServer: Server\n  Text_MyServer_Num: Virtual-天\n  Text_Battle: Defence power\n", Player.Screen());
+        Player.Tap("Btn_PVP");
+        string page = Player.Screen();
+        Assert.True(page.Split("PVPname_Text: 金正恩複製人2_").Length > 2);
+        Assert.Contains("  Frequency_Text: Challenges left\n  Frequency1_Num: 2\n  Frequency2_Num: /2\n", page);
+
+        Player.Tap("challenge_btn");
+        Player.Tap("PVP_Btn");
+        // The fake server's opponent fields three roles; the HUD is the arena's.
+        Func<bool> fighting = () => UnityEngine.Object.FindObjectOfType<Battle_PVPUIView>() != null
+            && Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1).Length == 3;
+        EngineHost.Run(StageFight.FrameLimit, fighting);
+        Assert.True(fighting());
+        Assert.Equal(eBattleType.WuDouPVP, Singleton<BattleCenter>.Ins.thisBattleType);
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<PVP_BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+        bool won = Singleton<BattleCenter>.Ins.WinTheBattle;
+        WuDouChallenge sent = StageFight.Sent<WuDouChallenge>();
+        Assert.Equal(won ? 0 : 1, sent.result);
+        Assert.Equal(WuDou.Token_Fighting, sent.fightToken);
+        Assert.Contains("PVP_BattleResult_UIView (Battle_PVP_Result_Main(Clone))\n" + (won ? "  Rank_Text: Rank\n  RankNumber_Text: " + WuDou.MyCurrentRank + "\n"
+            : "  Title_Text: Defeated! Grow your team and try again.\n  Rank_Text: Rank\n"), Player.Screen());
+
+        Player.Tap("NextLevel_Btn");
+        Assert.Contains("  Frequency1_Num: 1\n", Player.Screen());
+        Player.Tap("challenge_btn");
+        Assert.Equal("Wait for the cool-down before your next challenge.", Scene.LastHint());
+    }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // Store 570000009: the price of the 1st, 2nd-3rd and later extra attempts.

@@ -73,6 +73,11 @@ public partial class VirtualPacket : MonoBehaviour
 
         // UnityEngine.Random.Range with ints excludes the upper bound, giving a token in 10..999.
         _challengeRes.fightToken = UnityEngine.Random.Range(10, 1000);
+        // The player's fighters are the team the challenge names; the opponent fields three of the other players' roles.
+        foreach (RoleMain _role in Singleton<TeamModule>.Ins.GetTeam((TeamType)_rootPacket.WuDouChallengeReady.teamID).GetAllMember())
+            if (_role != null) _challengeRes.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+        for (int i = 0; i < 3; i++)
+            _challengeRes.opponentData.Add(new RoleBattleOrDetailClass() { roleClassData = new RoleClass() { roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)], roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() }, roleCostumeID = -1 });
 
         yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
 

@@ -21,7 +21,8 @@ public partial class VirtualPacket : MonoBehaviour
     int e = 1;
     // The views of each kind of rewarded ad left today, by AdsRewardPacket type (1 skill, 2 store, 3 stage).
     int[] m_adsRemain = { 0, 4, 4, 4 };
-    int[] m_ary_RoleMainID = new int[] { 130000101, 130000104, 130000201, 130000303, 130000404, 130000500, 130000601, 130000604, 130000700, 130000802, 130000903, 130001001, 130001103, 130001203, 130001301, 130001400, 130001701, 130001801, 130001903, 130002003 };
+    // Other players' roles: the heroes RoleMainData ships.
+    int[] m_ary_RoleMainID = new int[] { 130000101, 130000102, 130000200, 130000300, 130000901, 130001901, 130003701, 130003801 };
     int yimohp = 1500;
     int bossLv = 20;
     // The representative role the player set (the login's roleRepresentativeSid until then), the gift codes this server
