@@ -5,10 +5,12 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J41: the Yimo boss battle's state, open time and extra attempts, on the fake server.
+// J41: the Yimo boss battle from the coliseum; its state, open time and extra attempts, on the fake server.
 [Collection("engine")]
-public class YimoTests
+public class YimoTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // The base items plus the extra attempt's price item.
@@ -40,20 +42,30 @@ public class YimoTests
         if (reply != null)
             Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.GetYimoStateRes, GetYimoStateRes = reply });
         EngineHost.Run(FrameLimit, () => answer != null);
-        // The fake server's own (bossless) reply still comes; let it pass before the next request.
+        // The fake server's own reply still comes; let it pass before the next request.
         if (reply != null) EngineHost.Run(300);
         return answer;
     }
 
+    // J41 from the home screen (the server's json switches Yimo on; the fake server's coliseum count opens its week): the
+    // coliseum's Yimo button, the boss at its level with its parts' HP (YimoBossData, YimoPartData), the kill chests, rank,
+    // score and attacks left (OtherSettingsData 177); buying an attack while all are left gets the code's hint.
     [Fact]
-    public void The_fake_servers_state_has_no_boss_so_the_caller_hears_false_and_no_state_is_kept()
+    public void The_coliseums_Yimo_button_shows_the_boss_its_parts_and_the_attacks_left()
     {
-        EngineHost.Reset();
-        FakeServerBoot.Boot(s_Tables);
-        Assert.False(RequestState());
-        Assert.Null(Yimo.NowBossData.BossData);
-        Assert.Equal(-1, Yimo.RemainCount);   // still unset
-        Assert.Empty(Yimo.PopUpStrs);
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn04");
+        string screen = Player.Screen();
+        Assert.Contains("YimoBossPartInfo_SubUI (Yimo_PartRoot(Clone))\n  Text_PartName: 左爪\n  Text_PartHp: 14%\n  Text: Attack\n"
+            + "  Text_PartName: 右爪\n  Text_PartHp: 14%\n  Text: Attack\n  buttons: Btn_Atk, Btn_Atk\n"
+            + "YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.20 異魔\n", screen);
+        Assert.Contains("  Step_Chest_Text: 1\n  Step_Chest_Text: 3\n  Step_Chest_Text: 5\n", screen);
+        Assert.Contains("  Text_RemainCount: 3/3\n", screen);
+        Assert.Equal(3, Yimo.RemainCount);
+
+        Player.Tap("Btn_AddCount");
+        Assert.Equal("You have all your attacks for today.", Scene.LastHint());
     }
 
     [Fact]

@@ -277,13 +277,16 @@ public partial class VirtualPacket : MonoBehaviour
         item.itemAmount = Singleton<ItemModule>.Ins.GetItem(item.itemID).amount + UnityEngine.Random.Range(0, 100);
 
         resPacket.nextDiamondCost = item;
-        resPacket.bossData = null;
         // The boss HP is lowered by 100 per state request while it stays above 100, so it never
         // drops below 1 this way.
         if (yimohp > 100)
         {
             yimohp -= 100;
         }
+        // This week's boss (YimoBossData) at its level, its two parts (YimoPartData) at that HP in ten-thousandths.
+        resPacket.bossData = new YimoBossDataClass() { bossID = 661000001, bossLv = bossLv };
+        resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000001, bossPartHp = yimohp });
+        resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000002, bossPartHp = yimohp });
 
         // Each popup entry is a text and a number joined by a semicolon.
         resPacket.popUpInfo.Add("打我阿笨蛋;5000");
