@@ -11,6 +11,40 @@ public class YimoTests : IDisposable
 {
     public void Dispose() { Player.Stop(); }
 
+    // A part's attack button: the Yimo team screen, its start button, the fight against the part (YimoPartData: its map,
+    // the boss role at the part's level plus the boss's) in the frame loop to its end (a new player's team misses a
+    // level-40 boss until the time runs out), the part's HP loss and score sent, the result shown; back at Yimo.
+    [Fact]
+    public void A_parts_attack_fights_the_boss_part_to_the_end_and_shows_the_score_and_rank()
+    {
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn04");
+        Player.Tap("Btn_Atk");
+        Assert.Contains("Yimo_EditTeam_MainUI (Role0_team_Yimo(Clone))", Player.Screen());
+        Player.Tap("Experiment_Btn");
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_YimoUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
+        Assert.Equal(eBattleType.YiMoBattle, battle.thisBattleType);
+        Assert.Equal(663000001, battle.NowYiMoPart);
+        Actor boss = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them).Single();
+        Assert.Equal(40, boss.memberData.Level);
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>() != null);
+        Player.RunUntilIdle();
+
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
+        YimoBattleResult sent = StageFight.Sent<YimoBattleResult>();
+        Assert.Equal(999, sent.fightToken);
+        Assert.Equal(0, sent.score);
+        Assert.Contains("BattleResult_Yimo (Battle_Yimo_Result_Main(Clone))\n  RewardItem_Text: Items won\n", Player.Screen());
+        Assert.Contains("  NowScoreText: This fight\n  NumText: 0\n  TotalScoreText: Total score\n  NumText: 19999\n"
+            + "  RankText: Rank on all servers\n  NumText: 8\n  detailed_Text: Back\n  buttons: Btn_Detail, Btn_Next\n", Player.Screen());
+
+        Player.Tap("Btn_Next");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>());
+        Assert.Contains("YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.21 異魔\n", Player.Screen());
+    }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // The base items plus the extra attempt's price item.

@@ -283,8 +283,9 @@ public partial class VirtualPacket : MonoBehaviour
         {
             yimohp -= 100;
         }
-        // This week's boss (YimoBossData) at its level, its two parts (YimoPartData) at that HP in ten-thousandths.
-        resPacket.bossData = new YimoBossDataClass() { bossID = 661000001, bossLv = bossLv };
+        // This week's boss (YimoBossData) at its level and strength (a part's HP scales by its lvPlus times bossRate / 3),
+        // its two parts (YimoPartData) at that HP in ten-thousandths.
+        resPacket.bossData = new YimoBossDataClass() { bossID = 661000001, bossLv = bossLv, bossRate = 3 };
         resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000001, bossPartHp = yimohp });
         resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000002, bossPartHp = yimohp });
 
