@@ -15,7 +15,7 @@ using ProtoBuf;
 
 public class SchedulerStandIn
 {
-    // The switches LoginModule.SetServerAdditionalInfo_to_client reads: "0" turns one off, "1" on, "" leaves the client's own value.
+    // The switches LoginModule.SetServerAdditionalInfo_to_client reads: "0" off, "1" on, "" keeps the client's value.
     const string JsonInfo = "{\"loginAnnouncement\":\"\",\"notifyNewVer\":\"0\",\"YimoBattle\":\"1\",\"WuDouPVP\":\"1\","
         + "\"udp_pve_log\":\"0\",\"udp_notpve_log\":\"0\",\"udp_log_ip\":\"\",\"udp_log_port\":\"\",\"Official_Vse\":\"\","
         + "\"IOSHami\":\"0\",\"AndroidHami\":\"0\",\"HamiTest\":\"0\"}";
