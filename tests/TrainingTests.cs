@@ -1,94 +1,91 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J43: training (stakes and role training) on the fake server.
+// J43: the training hall from the home's Train_Btn: the stakes, a stake upgraded, a role trained, the alarm rescheduled.
 [Collection("engine")]
-public class TrainingTests
+public class TrainingTests : IDisposable
 {
-    static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
-    {
-        ["TrainingSetData"] = "trainingID|unlockPlayerLv|vipLv┤\n112000001|1|0┤\n112000002|1|0┤\n112000003|1|0┤\n112000004|1|0┤\n112000005|20|0┤\n112000006|30|3┤\n",
-        ["TrainingData"] = "trainingID|trainingName|coolDown|trainingExpMultiple┤\n110000001|初級|60|1┤\n110000002|中級|240|2┤\n110000003|高級|480|3┤\n",
-        ["TrainingBaseData"] = "trainingLV|trainingExp┤\n1|10┤\n2|20┤\n3|30┤\n",
-        ["GameTextDialogSentence"] = "enumName|text┤\negametext.dialogsentence.msg_lv_not_enought_open|等級{0}開放┤\n"
-            + "egametext.dialogsentence.title_system|系統┤\negametext.dialogsentence.message_train_room_cant_upgrade|訓練室已無法升級┤\n",
-    };
+    public void Dispose() { Player.Stop(); }
 
-    static TrainingModule.TrainingPuppet[] OpenTraining()
+    static string Text(object key) { return Singleton<SettingsModule>.Ins.GetGameText(key); }
+
+    static long TrainingAlarm()
     {
-        FakeServerBoot.Boot(s_Tables);
-        TrainingModule.TrainingPuppet[] rooms = null;
-        Singleton<TrainingNetWorkModule>.Ins.RequestOpenTrainingPacket(r => rooms = r);
-        EngineHost.Run(FrameLimit, () => rooms != null);
-        return rooms;
+        return AndroidDevice.Notifications.Single(n => n.text == "訓練已經結束了！").secondsFromNow;
     }
 
     [Fact]
-    public void Opening_the_hall_lists_the_servers_rooms_queues_the_unused_ones_and_marks_idle_rooms_on_the_home_page()
+    public void The_hall_lists_the_stakes_upgrades_the_empty_one_trains_a_role_in_it_and_leaving_reschedules_the_alarm()
     {
-        EngineHost.Reset();
-        TrainingModule.TrainingPuppet[] rooms = OpenTraining();
-        TrainingModule training = Singleton<TrainingModule>.Ins;
+        Home();
+        ClosePopUps();
+        // This edition keeps the alarms off (RPS_ProjectSettings.isNotifcationState, the account page's switch hidden): on
+        // here as that switch would set them.
+        Singleton<NotificationModule>.Ins.Notifcation_State = true;
+        Player.Tap("Train_Btn");
 
-        Assert.Equal(new[] { 112000001, 112000002, 112000003, 112000004 }, rooms.Select(r => r.RoomID));
-        Assert.Equal(new[] { 6, 2, 4, 6 }, rooms.Select(r => r.PuppetLv));
-        Assert.Equal("中級", rooms[1].TrainingType.trainingName);
-        // A room with no training type (-1) gets an empty setting, not null.
-        Assert.Equal(0, rooms[3].TrainingType.trainingID);
-        // The rooms not held by the server's stakes wait in order to be unsealed.
-        Assert.Equal(112000005, training.GetQueue_SealTrainingRoom().trainingID);
-        Assert.Equal(112000006, training.GetQueue_SealTrainingRoom().trainingID);
-        // None of the stakes' roles is owned, so every room counts as idle and the home page shows the dot.
-        Assert.Empty(training.GetNoneTrainingRole());
-        Assert.True(Singleton<RedDotModule>.Ins.IsNeedRedDot_HomePage(eSystemIDData.Traning));
-        Assert.False(Singleton<TrainingNetWorkModule>.Ins.IsCanAccelerateTraining());
-    }
+        // The fake server's four stakes: three roles in training (the soonest first), the empty level 6 stake last.
+        string hall = Player.Screen();
+        Assert.Contains("TrainingMain_UIView (ActivityTrain(Clone))", hall);
+        Assert.Equal(3, hall.Split('\n').Count(l => l.Contains("Text_TimeTitle: " + Text(eGameText.UIPhrase.TrainingUI.remain_coundown_time))));
+        Assert.Contains("Text_GainExpPerMinute: 每分鐘經驗+8", hall);
+        // The room chosen first is in training, and the server left no speed-ups: the code's hint.
+        Player.Tap("Btn_Shortcut");
+        Assert.Equal(Text(eGameText.UIPhrase.TrainingUI.tip_accelerate_times), LastHint());
 
-    [Fact]
-    public void A_stake_upgrade_raises_that_rooms_level_and_reports_the_diamonds_the_reply_took()
-    {
-        EngineHost.Reset();
-        TrainingModule.TrainingPuppet[] rooms = OpenTraining();
-        Singleton<ItemModule>.Ins.AddItemInLogin(new ItemClass { itemID = 200000001, itemAmount = 500 });
-        int spent = -1;
-        Action offLoading = null;
-        Singleton<TrainingNetWorkModule>.Ins.RequestUseStakePacket(TrainingNetWorkModule.eUseStake.StakeUpgrade, 112000002,
-            (diamonds, off) => { spent = diamonds; offLoading = off; });
-        EngineHost.Run(FrameLimit, () => spent >= 0);
+        // The empty stake: its puppet upgraded for the 100 diamonds its level asks.
+        Player.Tap("bg");
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("Btn_WoodUpdate");
+        Player.Tap("Btn_diamond");
+        Assert.Equal(diamonds - 100, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Contains("Text_evolution_number_01: Lv.7", Player.Screen());
+        Player.Tap("LeaveBlackBG");
+        Assert.Contains("Name_Text: Lv.7 金木樁", Player.Screen());
 
-        Assert.Equal(100, spent);
-        Assert.Equal(400, Singleton<PlayerModule>.Ins.diamond.amount);
-        Assert.Equal(3, rooms[1].PuppetLv);
-        Assert.Equal(6, rooms[0].PuppetLv);
-        // On success the caller turns the loading off.
-        Assert.True(Singleton<LoadingViewModule>.Ins.isLoading);
-        offLoading();
-        Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+        // A role chosen for it and trained on the first course: its cost is the role's level times 10 coins.
+        Player.Tap("Btn_Add");
+        Player.Tap("Club_CharacterInfo_copy");
+        int coins = Singleton<PlayerModule>.Ins.coins.amount;
+        Player.Tap("Btn_elementary");
+        Assert.Contains("Text_Exp: 600", Player.Screen());
+        Player.Tap("Btn_Confirm_Train");
+        TrainingModule.TrainingPuppet stake = Singleton<TrainingModule>.Ins.FindTargetTrainingPuppet(112000004);
+        Assert.NotNull(stake.RegisterRole);
+        Assert.Equal(coins - 10 * stake.RegisterRole.Level, Singleton<PlayerModule>.Ins.coins.amount);
+        string trained = Player.Screen();
+        Assert.Contains("Text_Name: " + stake.RegisterRole.Name_byQuality + "\n  Text_Lv: Lv." + stake.RegisterRole.Level, trained.Replace("\r", ""));
+        Assert.Contains("Text_Time: 00:59:", trained);
+
+        // Leaving the hall sets the alarm for the hour this training ends.
+        Player.Tap("Return_Btn");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<TrainingMain_UIView>());
+        Assert.InRange(TrainingAlarm(), 3500, 3600);
     }
 
     [Fact]
     public void A_refused_stake_action_shows_its_reason_and_leaves_the_room_and_the_callback_alone()
     {
         EngineHost.Reset();
-        TrainingModule.TrainingPuppet[] rooms = OpenTraining();
+        FakeServerBoot.Boot();
+        TrainingModule.TrainingPuppet[] rooms = null;
+        Singleton<TrainingNetWorkModule>.Ins.RequestOpenTrainingPacket(r => rooms = r);
+        EngineHost.Run(FrameLimit, () => rooms != null);
         bool called = false;
-        UseStakePacket request = null;
         Singleton<TrainingNetWorkModule>.Ins.RequestUseStakePacket(TrainingNetWorkModule.eUseStake.StakeUpgrade, 112000002, (d, off) => called = true);
         // The server refuses (-5: the room can't level up) before the fake server's own answer comes.
-        RootPacket refusal = new RootPacket
+        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
         {
             packetID = (int)ePacketFormat_RPS.UseStakeRes,
-            UseStakePacket = request = new UseStakePacket { actionType = 1, trainingSetDataID = 112000002 },
+            UseStakePacket = new UseStakePacket { actionType = 1, trainingSetDataID = 112000002 },
             UseStakeRes = new UseStakeRes { errorCode = -5 },
-        };
-        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(refusal);
+        });
         EngineHost.Run(FrameLimit, () => DialogText() != null && DialogText() != "");
 
-        Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_train_room_cant_upgrade), DialogText());
+        Assert.Equal(Text(eGameText.DialogSentence.message_train_room_cant_upgrade), DialogText());
         Assert.False(called);
         Assert.Equal(2, rooms[1].PuppetLv);
         Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);

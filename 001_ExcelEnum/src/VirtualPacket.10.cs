@@ -10,7 +10,8 @@ public partial class VirtualPacket : MonoBehaviour {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		OpenTrainingRes _OpenTrainingRes = new OpenTrainingRes();
 		_rootPacket.OpenTrainingRes = _OpenTrainingRes;
-		m_openStake = new StakeClass[]{
+		// The stakes are the server's state: made on the first open, kept as roles train and stakes are used.
+		if (m_openStake == null) m_openStake = new StakeClass[]{
 			new StakeClass(){
 				stakeLV = 6,
 				roleSID = 1222325,
@@ -52,15 +53,8 @@ public partial class VirtualPacket : MonoBehaviour {
 		_rootPacket.UseStakeRes = _UseStakeRes;
 		_UseStakeRes.errorCode = 0;
 		_UseStakeRes.costList.Add(new GetObjClass());
+		StakeClass _stake = Array.Find(m_openStake, _each => _each.trainingSetDataID == _packet.trainingSetDataID);
 		if (_packet.actionType == 3) {
-			int _trainingSetDataID = _packet.trainingSetDataID;
-			StakeClass _stake = null;
-			foreach (StakeClass _each in m_openStake) {
-				if (_each.trainingSetDataID == _trainingSetDataID) {
-					_stake = _each;
-					break;
-				}
-			}
 			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_stake.roleSID);
 			_UseStakeRes.costList[0].roleList.Add(new RoleClass(){
 				roleID = _role.RoleDataSetting.roleMainID,
@@ -76,9 +70,17 @@ public partial class VirtualPacket : MonoBehaviour {
 					awakeningLV = 1
 				}
 			});
+			_stake.roleSID = 0;
+			_stake.nextTrainingTime = 0;
+		} else if (_packet.actionType == 1) {
+			// The upgrade costs what the stake's level asks, in its coin.
+			TrainingBaseData _base = Singleton<TrainingModule>.Ins.GetTrainingBaseSetting(_stake.stakeLV);
+			_UseStakeRes.costList[0].itemList.Add(new ItemClass(){ itemID = _base.coinType.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_base.coinType.itemID).amount - _base.amount });
+			_stake.stakeLV++;
 		} else {
 			int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - 100;
 			_UseStakeRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _diamondAmount });
+			_stake.nextTrainingTime = 0;
 		}
 		_UseStakeRes.addList.Add(SetGetObjRoleData());
 		yield return new WaitForSeconds(0.5f);
@@ -97,6 +99,10 @@ public partial class VirtualPacket : MonoBehaviour {
 		_RoleTrainingRes.costList.Add(new GetObjClass());
 		int _coinAmount = Singleton<PlayerModule>.Ins.coins.amount - _trainingRole.Level * _data.itemAmount;
 		_RoleTrainingRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000050, itemAmount = _coinAmount });
+		StakeClass _stake = Array.Find(m_openStake, _each => _each.trainingSetDataID == _packet.trainingSetDataID);
+		_stake.roleSID = _packet.roleSID;
+		_stake.trainingType = _packet.trainingType;
+		_stake.nextTrainingTime = Utility.DateTimeToServerLong(DateTime.Now.AddMinutes(_data.coolDown));
 		yield return new WaitForSeconds(0.5f);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
