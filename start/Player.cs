@@ -179,11 +179,21 @@ public static class Player
         return views.OrderByDescending(v => { Canvas c = v.GetComponentInParent<Canvas>(); return c == null ? 0 : c.sortingOrder; }).ToList();
     }
 
+    // name is an object's name, or a path to it (PARENT/NAME: the NAME below an object named PARENT, where names repeat).
     static GameObject Find(string name)
     {
-        Transform found = Views().SelectMany(v => Walk(v.transform)).FirstOrDefault(t => t.name == name);
+        string[] path = name.Split('/');
+        Transform found = Views().SelectMany(v => Walk(v.transform)).FirstOrDefault(t => t.name == path[path.Length - 1] && Below(t.parent, path, path.Length - 2));
         if (found == null) throw new InvalidOperationException("no active " + name + " in the open views");
         return found.gameObject;
+    }
+
+    // Whether the path's names up to index last stand above t, in order.
+    static bool Below(Transform t, string[] path, int last)
+    {
+        if (last < 0) return true;
+        while (t != null && t.name != path[last]) t = t.parent;
+        return t != null && Below(t.parent, path, last - 1);
     }
 
     // The object and its active descendants, depth first.
