@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J42: the experiment (research rounds) on the fake server.
+// J42: the experiment (research rounds): from the adventure hub through its fight, then its module's rules on the fake server.
 [Collection("engine")]
 public class ExperimentTests
 {
@@ -32,30 +32,44 @@ public class ExperimentTests
         Assert.True(done);
     }
 
+    // J42 from the home: the adventure hub's laboratory, its rooms, the team editor, "Go" and the fight in the frame loop
+    // to its result; the fallen team can't go again.
     [Fact]
-    public void The_section_list_and_info_set_the_weeks_stages_both_sides_health_the_team_and_the_restores()
+    public void The_laboratory_from_the_adventure_hub_sends_the_team_to_its_room_fights_to_the_result_and_refuses_a_fallen_team()
     {
-        EngineHost.Reset();
-        LoadTheWeek();
+        try
+        {
+            Home();
+            ClosePopUps();
+            Player.Tap("Adventure_Btn");
+            Player.Tap("Experiment");
+            // The week's auto-pass reward shows first.
+            Assert.Contains("message_content_Text: " + Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_experiment_auto_pass_reward), Player.Screen());
+            Player.Tap("black");
+            string lab = Player.Screen();
+            Assert.Contains("Experiment_Main_UIView (Experiment_Main(Clone))", lab);
+            Assert.Contains("SectionTilteText: 第一實驗室", lab);
+            // The rooms in the scroll, numbered.
+            Assert.True(lab.Contains("TilteText: 第1室") && lab.Contains("TilteText: 第2室"), lab);
 
-        // Normal stages come first, then the final one, each paired in order with the server's lineup and buff.
-        Assert.Equal(new[] { 671000000, 671000001, 671000099 }, Experiment.GetAllWeekEnemyData().Select(s => s.ExPerimentSectionID));
-        Assert.Equal(672000033, Experiment.GetAllWeekEnemyData()[2].ExPerimentLineUpID);
-        Assert.Equal(3, Experiment.GetSectionIsNumber(671000099));
-        Assert.Equal(671000000, Experiment.GetNowExperimentSection());
-        Assert.Equal(1, Experiment.ExperimentAutoReward);
-        Assert.Equal(456, Experiment.AllAutoReward[0].itemList[1].itemAmount);
+            Player.Tap("Ready_Btn");
+            string team = Player.Screen();
+            Assert.Contains("LevelText: 第一實驗室", team);
+            Assert.Equal(new[] { 1222321, 1222323, 1222325, 1222326 }, Experiment.GetNowExperimentTeam());
+            Player.Tap("Experiment_Btn");
+            for (int i = 0; i < 40 && UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentFail>() == null
+                && UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentUIView>() == null; i++)
+                Player.Wait(500);
 
-        // Health comes as whole percentages.
-        Assert.Equal(0.5f, Experiment.GetOneEnemyTeamHpRate(3));
-        Assert.Equal(4250, Experiment.GetEnemyTeamHpRate().TeamEnergy);
-        Assert.Equal(0.7f, Experiment.GetOneRoleHpRate(1222327));
-        Assert.Equal(0f, Experiment.GetOneRoleHpRate(42));
-        // Only roles flagged as in the team make the team.
-        Assert.Equal(new[] { 1222321, 1222323, 1222325, 1222326 }, Experiment.GetNowExperimentTeam());
-        Assert.Equal(1, Experiment.GetAllReset());
-        Assert.Equal(3, Experiment.GetMaxRestCount());
-        Assert.Equal(1, Experiment.GetFinallyCount());
+            // The level 10 lab beats the new player's team: the fail view, and the result the fake server took left
+            // every fighter at no health.
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentFail>());
+            Assert.All(new[] { 1222321, 1222323, 1222325, 1222326 }, sid => Assert.Equal(0f, Experiment.GetOneRoleHpRate(sid)));
+            Player.Tap("Btn_Replay");
+            Player.Tap("Experiment_Btn");
+            Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Experiment.BATTLE_OVER_ONE), DialogText());
+        }
+        finally { Player.Stop(); }
     }
 
     [Fact]

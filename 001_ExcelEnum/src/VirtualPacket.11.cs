@@ -574,8 +574,8 @@ public partial class VirtualPacket : MonoBehaviour
             isAutoReward = 1,
         };
         List<ExperimentSectionClass> SectionList = new List<ExperimentSectionClass>();
-        // 49 identical sections with the same lineup and buff ids.
-        for (int i = 0; i < 49; i++)
+        // One section a row of the week's stages, each with the same lineup and buff ids.
+        for (int i = 0; i < Singleton<SettingsModule>.Ins.GetSettingsData<ExperimentSectionData>().Count; i++)
         {
             ExperimentSectionClass m_ExperimentSection = new ExperimentSectionClass
             {
@@ -646,6 +646,12 @@ public partial class VirtualPacket : MonoBehaviour
             fightToken = 1,
             errorCode = 0,
         };
+        // The team that fights: the roles the request names, as the player holds them.
+        foreach (int _sid in _rootPacket.ExperimentFightingRequest.teamSid)
+        {
+            RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_sid);
+            if (_role != null) ResPacket.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+        }
         _rootPacket.ExperimentFightingRequestRes = ResPacket;
         yield return new WaitForSeconds(1.0f);
         var _receiveStr = Newtonsoft.Json.JsonConvert.SerializeObject(ResPacket);
