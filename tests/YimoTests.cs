@@ -5,10 +5,46 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J41: the Yimo boss battle's state, open time and extra attempts, on the fake server.
+// J41: the Yimo boss battle from the coliseum; its state, open time and extra attempts, on the fake server.
 [Collection("engine")]
-public class YimoTests
+public class YimoTests : IDisposable
 {
+    public void Dispose() { Player.Stop(); }
+
+    // A part's attack button: the Yimo team screen, its start button, the fight against the part (YimoPartData: its map,
+    // the boss role at the part's level plus the boss's) in the frame loop to its end (a new player's team misses a
+    // level-40 boss until the time runs out), the part's HP loss and score sent, the result shown; back at Yimo.
+    [Fact]
+    public void A_parts_attack_fights_the_boss_part_to_the_end_and_shows_the_score_and_rank()
+    {
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn04");
+        Player.Tap("Btn_Atk");
+        Assert.Contains("Yimo_EditTeam_MainUI (Role0_team_Yimo(Clone))", Player.Screen());
+        Player.Tap("Experiment_Btn");
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_YimoUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
+        Assert.Equal(eBattleType.YiMoBattle, battle.thisBattleType);
+        Assert.Equal(663000001, battle.NowYiMoPart);
+        Actor boss = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them).Single();
+        Assert.Equal(40, boss.memberData.Level);
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>() != null);
+        Player.RunUntilIdle();
+
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
+        YimoBattleResult sent = StageFight.Sent<YimoBattleResult>();
+        Assert.Equal(999, sent.fightToken);
+        Assert.Equal(0, sent.score);
+        Assert.Contains("BattleResult_Yimo (Battle_Yimo_Result_Main(Clone))\n  RewardItem_Text: Items won\n", Player.Screen());
+        Assert.Contains("  NowScoreText: This fight\n  NumText: 0\n  TotalScoreText: Total score\n  NumText: 19999\n"
+            + "  RankText: Rank on all servers\n  NumText: 8\n  detailed_Text: Back\n  buttons: Btn_Detail, Btn_Next\n", Player.Screen());
+
+        Player.Tap("Btn_Next");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>());
+        Assert.Contains("YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.21 異魔\n", Player.Screen());
+    }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // The base items plus the extra attempt's price item.
@@ -40,20 +76,30 @@ public class YimoTests
         if (reply != null)
             Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.GetYimoStateRes, GetYimoStateRes = reply });
         EngineHost.Run(FrameLimit, () => answer != null);
-        // The fake server's own (bossless) reply still comes; let it pass before the next request.
+        // The fake server's own reply still comes; let it pass before the next request.
         if (reply != null) EngineHost.Run(300);
         return answer;
     }
 
+    // J41 from the home screen (the server's json switches Yimo on; the fake server's coliseum count opens its week): the
+    // coliseum's Yimo button, the boss at its level with its parts' HP (YimoBossData, YimoPartData), the kill chests, rank,
+    // score and attacks left (OtherSettingsData 177); buying an attack while all are left gets the code's hint.
     [Fact]
-    public void The_fake_servers_state_has_no_boss_so_the_caller_hears_false_and_no_state_is_kept()
+    public void The_coliseums_Yimo_button_shows_the_boss_its_parts_and_the_attacks_left()
     {
-        EngineHost.Reset();
-        FakeServerBoot.Boot(s_Tables);
-        Assert.False(RequestState());
-        Assert.Null(Yimo.NowBossData.BossData);
-        Assert.Equal(-1, Yimo.RemainCount);   // still unset
-        Assert.Empty(Yimo.PopUpStrs);
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn04");
+        string screen = Player.Screen();
+        Assert.Contains("YimoBossPartInfo_SubUI (Yimo_PartRoot(Clone))\n  Text_PartName: 左爪\n  Text_PartHp: 14%\n  Text: Attack\n"
+            + "  Text_PartName: 右爪\n  Text_PartHp: 14%\n  Text: Attack\n  buttons: Btn_Atk, Btn_Atk\n"
+            + "YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.20 異魔\n", screen);
+        Assert.Contains("  Step_Chest_Text: 1\n  Step_Chest_Text: 3\n  Step_Chest_Text: 5\n", screen);
+        Assert.Contains("  Text_RemainCount: 3/3\n", screen);
+        Assert.Equal(3, Yimo.RemainCount);
+
+        Player.Tap("Btn_AddCount");
+        Assert.Equal("You have all your attacks for today.", Scene.LastHint());
     }
 
     [Fact]

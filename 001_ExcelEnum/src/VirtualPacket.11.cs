@@ -73,6 +73,11 @@ public partial class VirtualPacket : MonoBehaviour
 
         // UnityEngine.Random.Range with ints excludes the upper bound, giving a token in 10..999.
         _challengeRes.fightToken = UnityEngine.Random.Range(10, 1000);
+        // The player's fighters are the team the challenge names; the opponent fields three of the other players' roles.
+        foreach (RoleMain _role in Singleton<TeamModule>.Ins.GetTeam((TeamType)_rootPacket.WuDouChallengeReady.teamID).GetAllMember())
+            if (_role != null) _challengeRes.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+        for (int i = 0; i < 3; i++)
+            _challengeRes.opponentData.Add(new RoleBattleOrDetailClass() { roleClassData = new RoleClass() { roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)], roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() }, roleCostumeID = -1 });
 
         yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
 
@@ -272,13 +277,17 @@ public partial class VirtualPacket : MonoBehaviour
         item.itemAmount = Singleton<ItemModule>.Ins.GetItem(item.itemID).amount + UnityEngine.Random.Range(0, 100);
 
         resPacket.nextDiamondCost = item;
-        resPacket.bossData = null;
         // The boss HP is lowered by 100 per state request while it stays above 100, so it never
         // drops below 1 this way.
         if (yimohp > 100)
         {
             yimohp -= 100;
         }
+        // This week's boss (YimoBossData) at its level and strength (a part's HP scales by its lvPlus times bossRate / 3),
+        // its two parts (YimoPartData) at that HP in ten-thousandths.
+        resPacket.bossData = new YimoBossDataClass() { bossID = 661000001, bossLv = bossLv, bossRate = 3 };
+        resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000001, bossPartHp = yimohp });
+        resPacket.bossData.bossPart.Add(new YimoBossPartDataClass() { bossPartID = 663000002, bossPartHp = yimohp });
 
         // Each popup entry is a text and a number joined by a semicolon.
         resPacket.popUpInfo.Add("打我阿笨蛋;5000");
