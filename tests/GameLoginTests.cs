@@ -63,7 +63,7 @@ public class GameLoginTests : IDisposable
     }
 
     [Fact]
-    public void The_stored_last_server_is_chosen_and_a_server_under_repair_is_not_entered()
+    public void The_enter_game_page_shows_the_announcement_and_the_stored_last_server_and_a_server_under_repair_is_not_entered()
     {
         PlayerPrefs.DeleteAll();
         Player.Start();
@@ -71,7 +71,9 @@ public class GameLoginTests : IDisposable
         // Server 2 of the fake server's list is under repair (state 1).
         PlayerPrefs.SetInt("LasetLodgin_Serveid_key", 2);
         Player.Tap("AlphaCoverBG");
-        Assert.Contains("ServerText: Virtual-地", Player.Screen());
+        string screen = Player.Screen();
+        Assert.Contains("announcementText: 歡迎來到測試伺服器。", screen);
+        Assert.Contains("ServerText: Virtual-地", screen);
         Assert.True(Scene.Child(Find<Login_Main_serverlist_UIView>(), "CurrentFixingText").activeInHierarchy);
 
         Player.Tap("Btn_EnterGame");
