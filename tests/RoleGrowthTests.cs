@@ -133,7 +133,7 @@ public class RoleGrowthTests
     }
 
     [Fact]
-    public void The_star_pages_shard_icon_tells_where_the_shards_come_from()
+    public void The_star_pages_shard_icon_tells_where_the_shards_come_from_and_its_icon_tips_the_item()
     {
         RoleScreens.OnTheRoleWindow(view =>
         {
@@ -145,6 +145,9 @@ public class RoleGrowthTests
             Assert.Contains("ItemNameText: 升星石", screen);
             Assert.Contains("HaveNumText: " + RoleScreens.Amount(StarStone), screen);
             Assert.Contains("InfoText: 可從特殊途徑獲得", screen);
+            // A touch on the icon tips the item: its name, the count held.
+            Player.Tap("ItemIcon(Clone)");
+            Assert.Contains("Item_content: 擁有：" + RoleScreens.Amount(StarStone), Player.Screen());
         });
     }
 
