@@ -115,7 +115,7 @@ public class ActivityTests : IDisposable
         List<HomeBannerClass> first = null;
         banners.GetHomeBannerList(list => first = list);
         EngineHost.Run(FrameLimit, () => first != null);
-        Assert.Equal(Enumerable.Range(1, 8), first.Select(b => b.id));
+        Assert.Equal(Enumerable.Range(1, 9), first.Select(b => b.id));
 
         // Within ten minutes the kept list answers at once.
         List<HomeBannerClass> again = null;
@@ -130,7 +130,7 @@ public class ActivityTests : IDisposable
         Assert.Null(refreshed);
         EngineHost.Run(FrameLimit, () => refreshed != null);
         Assert.NotSame(first, refreshed);
-        Assert.Equal(8, refreshed.Count);
+        Assert.Equal(9, refreshed.Count);
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 // J24's skin shop and J34 costumes, from the home screen. The home's Fashion_Btn is wired to nothing in this edition
 // (Home_UIView.OnBtnClick has no case for it and CallSystem(Costumes) is empty); the game opens the skin shop from a
-// home banner (a system banner of value 6), whose tap makes the call these tests make, CostumeModule.GoToCostumeView.
+// home banner (a system banner of value 6, the fake server's first), which calls CostumeModule.GoToCostumeView.
 // The shipped tables give 席拉 (the team's third role, the fake server's 1222325) her worn 制服 and two costumes on
 // sale, 女僕裝 for 300 diamonds and 禮服 for 500000.
 [Collection("engine")]
@@ -29,8 +29,7 @@ public class CostumeTests : IDisposable
             Scene.Home();
             Scene.ClosePopUps();
         }
-        Singleton<CostumeModule>.Ins.GoToCostumeView(null);
-        Player.RunUntilIdle();
+        Player.Tap("banner1(Clone)");
         string roles = Player.Screen();
         Assert.Contains("SkinShop_UIView", roles);
         Assert.Contains("Role_name: 艾琳", roles);

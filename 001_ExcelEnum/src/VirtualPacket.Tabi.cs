@@ -27,6 +27,9 @@ public partial class VirtualPacket : MonoBehaviour
         // This is the only video banner. Its value is passed through as is.
         hoempageBannerRes.bannerList.Add(new HomeBannerClass() { id = 8, homeBannerId = "Level_Activity_Banner_01.png", bannerType = (int)eHomeBanenrtype.VIDEO, value = 128000017, bannerOrder = 3, bannerStartDate = "2017-01-11 00:00:00Z", bannerEndDate = "2017-12-30 16:59:59Z" });
 
+        // The costume banner: a system banner whose value 6 opens the skin shop.
+        hoempageBannerRes.bannerList.Add(new HomeBannerClass() { id = 9, homeBannerId = "Level_Activity_Banner_01.png", bannerType = (int)eHomeBanenrtype.JUMPPAGE, value = 6, bannerOrder = 0, bannerStartDate = "-1", bannerEndDate = "-1" });
+
         _rootPacket.HomepageBannerRes = hoempageBannerRes;
         
         // The delay imitates network latency before the reply is handed to the networking layer.
