@@ -1,11 +1,12 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // J24's skin shop and J34 costumes, from the home screen. The home's Fashion_Btn is wired to nothing in this edition
 // (Home_UIView.OnBtnClick has no case for it and CallSystem(Costumes) is empty); the game opens the skin shop from a
-// home banner (a system banner of value 6, the fake server's first), which calls CostumeModule.GoToCostumeView.
+// home banner (a system banner of value 6), which calls CostumeModule.GoToCostumeView.
 // The shipped tables give 席拉 (the team's third role, the fake server's 1222325) her worn 制服 and two costumes on
 // sale, 女僕裝 for 300 diamonds and 禮服 for 500000.
 [Collection("engine")]
@@ -29,7 +30,10 @@ public class CostumeTests : IDisposable
             Scene.Home();
             Scene.ClosePopUps();
         }
-        Player.Tap("banner1(Clone)");
+        // The carousel's banners are all banner1(Clone), placed as their pictures arrive: the costume one is told by its data.
+        ActivityArea_Banner costumes = UnityEngine.Object.FindObjectsOfType<ActivityArea_Banner>().First(b => b.isActiveAndEnabled && b.activityData.value == 6);
+        costumes.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
+        Player.RunUntilIdle();
         string roles = Player.Screen();
         Assert.Contains("SkinShop_UIView", roles);
         Assert.Contains("Role_name: 艾琳", roles);
