@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using com.teldatia.game.protobuf;
@@ -49,5 +50,34 @@ public class CoBattleTests : IDisposable
         Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("Star_Root").GetComponentsInChildren<Image>().Length));
         Player.Tap("ListBtn");
         Assert.DoesNotContain("levelText", Player.Screen());
+    }
+
+    // The fight (Battle.NewCoBattleFight has no caller in this edition: the difficulty screen has no fight button): the
+    // team against the boss (CoBattleBossData: its role, stars and level) on its map (the placeholder CoBattle_Scene),
+    // with the HUD and its hero buttons, in the frame loop to its end (a new player's team misses a level-20 boss until
+    // the time runs out), then the result view; it sends nothing in this edition (BattleResultModule.SetCoBattleResult).
+    [Fact]
+    public void The_alliance_battle_fights_the_boss_to_the_time_limit_and_shows_its_result()
+    {
+        AllianceBattleState state = TheDomainsBattleState();
+        CoBattleBossData bossData = Singleton<CoBattleModule>.Ins.GetCoBattleBossDataByBossID(state.bossId);
+        RoleMain boss = RPSUtility.Convert.ToElite(bossData.boss1_Info.roleMainID, bossData.boss1_StarRank, bossData.boss1_Lv,
+            new int[9], new List<EnemyTypeData>());
+        RoleMain[] team = Singleton<TeamModule>.Ins.GetPVE_InUseTeam().GetAllMember().ToArray();
+        Singleton<Battle>.Ins.NewCoBattleFight(0, null, state.bossId, 999, team, new[] { boss }, null, (go, win, back) => { });
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_CoBattleUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
+        Assert.Equal(eBattleType.NewCoBattle, battle.thisBattleType);
+        Assert.Contains("Battle_CoBattleUIView (CoBattle_Main_V7.0R(Clone))\n", Player.Screen());
+        Assert.Contains("  buttons: HeroMain, HeroMain, HeroMain, HeroMain, HeroMain, Btn_AutoFight\n", Player.Screen());
+        Actor foe = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them).Single();
+        Assert.Equal(20, foe.memberData.Level);
+
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_CoBattle_UIView>() != null);
+        Player.RunUntilIdle();
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
+        Assert.False(foe.IsDead);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_CoBattleUIView>());
+        Assert.Contains("BattleResult_CoBattle_UIView (CoBattle_Result_Main_V7.0R(Clone))", Player.Screen());
     }
 }
