@@ -50,6 +50,11 @@ public class CoBattleTests : IDisposable
         Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).Find("Star_Root").GetComponentsInChildren<Image>().Length));
         Player.Tap("ListBtn");
         Assert.DoesNotContain("levelText", Player.Screen());
+
+        // The tip tabs: the one tapped shows its checkmark.
+        Player.Tap("TabBtn_Point");
+        Assert.False(GameObject.Find("TabBtn_Plus").transform.Find("Checkmark").gameObject.activeSelf);
+        Assert.True(GameObject.Find("TabBtn_Point").transform.Find("Checkmark").gameObject.activeSelf);
     }
 
     // The fight (Battle.NewCoBattleFight has no caller in this edition: the difficulty screen has no fight button): the
