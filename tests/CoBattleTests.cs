@@ -32,7 +32,9 @@ public class CoBattleTests : IDisposable
     public void The_domains_battle_button_shows_the_boss_its_difficulties_and_the_countdown_to_the_start()
     {
         AllianceBattleState state = TheDomainsBattleState();
-        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<CoBattle_SetDifficulty_UIView>("CoBattle_SetDifficulty", null, state);
+        Singleton<LoadingViewModule>.Ins.Loading(true);
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<CoBattle_SetDifficulty_UIView>("CoBattle_SetDifficulty",
+            view => Singleton<LoadingViewModule>.Ins.Loading(false), state);
         Player.RunUntilIdle();
         string screen = Player.Screen();
         Assert.Contains("CoBattle_SetDifficulty_UIView (CoBattle_SetDifficulty(Clone))\n", screen);
