@@ -26,7 +26,7 @@ public class AllianceTests : IDisposable
     }
 
     // ... and joins one at once (quick join): the domain.
-    static void JoinAnAlliance()
+    internal static void JoinAnAlliance()
     {
         OpenTheAlliance();
         Player.Tap("Btn_fast");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using com.teldatia.game.protobuf;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ public class CoBattleTests : IDisposable
     // the domain would ask for it: the fake server's boss 610000001, waiting to start.
     static AllianceBattleState TheDomainsBattleState()
     {
-        typeof(AllianceTests).GetMethod("JoinAnAlliance", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        AllianceTests.JoinAnAlliance();
         Assert.Contains("Alliance_SubUI_Domain", Player.Screen());
         Scene.Await(checkedState => Singleton<CoBattleNetWorkModule>.Ins.RequestCheckAllianceBattleState(checkedState));
         return Assert.Single(Singleton<CoBattleModule>.Ins.m_AllianceBattleStateList);
