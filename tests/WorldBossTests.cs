@@ -8,10 +8,41 @@ using Xunit;
 // J40: the world boss around the battle: its state (attempts, the arena red dot, the attempt recovery) and the fight
 // result; on the project's fake server VirtualPacket.
 [Collection("engine")]
-public class WorldBossTests
+public class WorldBossTests : IDisposable
 {
-    // Settings 43: most attempts held; 148: minutes for one attempt to come back. The rest are the base rows.
-    // The fake server's rewards draw from the equipment, role, gem, costume and item tables (items from the 11th row on).
+    public void Dispose() { Player.Stop(); }
+
+    // J40 from the coliseum: the world boss's own button is hidden by the coliseum's Start in this edition, so the
+    // screen opens by the call that button makes.
+    static void OpenWorldBoss()
+    {
+        Scene.Home();
+        Player.Tap("Fight_Btn");
+        Assert.True(Singleton<SystemOpenModule>.Ins.IsSystemOpen(eSystemIDData.WorldBoss));
+        Singleton<LoadingViewModule>.Ins.Loading(true);
+        Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<WorldBoss_UIView_CBT2>("WorldFight_Main_OB", (iUIView) =>
+        {
+            Singleton<LoadingViewModule>.Ins.Loading(false);
+        });
+        Player.RunUntilIdle();
+    }
+
+    // The boss of the activity's group (WorldBossGroupData 1, its first boss in WorldBossData), the attempts the fake
+    // server's state leaves, the player's rank title (WorldBossRankData), the two modes from their levels, the week's
+    // countdown from the fake server's activity time.
+    [Fact]
+    public void The_world_boss_screen_shows_the_boss_the_attempts_the_rank_and_the_activity_time()
+    {
+        OpenWorldBoss();
+        string screen = Player.Screen();
+        Assert.Contains("WorldBoss_UIView_CBT2 (WorldFight_Main_OB(Clone))\n  ActivtyTitle_Text: Event\n  Text: Ends in\n  ActivityTime_Text: 14", screen);
+        Assert.Contains("  BossName_Text: Warden\n", screen);
+        Assert.Contains("  BattleCountTitle_Text: Fights left\n  BattleCount_Text: 1/", screen);
+        Assert.Contains("  Title_Text: Rank title\n  TitleName_Text: 見習\n  Att_Text: Rank bonus\n  AttNum_Text: 攻擊加成 0%\n  RankExp_Text: 0/100\n", screen);
+        Assert.True(Singleton<WorldBossModule>.Ins.IsOpenActivity);
+        Assert.Equal(new[] { 1, 30 }, Singleton<WorldBossModule>.Ins.WorldBoss_DataDef.Select(b => b.boss1_LimitLv));
+    }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         ["OtherSettingsData"] = "otherSettingsID|value|str|str_jp|str_asia┤\n21|360|NULL|NULL|NULL┤\n43|3|NULL|NULL|NULL┤\n58|5|NULL|NULL|NULL┤\n"

@@ -250,6 +250,29 @@ public partial class VirtualPacket : MonoBehaviour {
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
 	}
 
+	// The world boss's week: from a day ago to six days on, as the coliseum's count gives the Yimo week; the shipped enemy
+	// type, no restraint.
+	private IEnumerator Get_GetWorldBossActivityRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		GetWorldBossActivityRes _getWorldBossActivityRes = new GetWorldBossActivityRes();
+		WorldBossActivityClass _activity = new WorldBossActivityClass() {
+			groupID = 1,
+			startDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(-1)),
+			endDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(6)),
+			bannerUrl = "-1",
+			restrainDesc = "-1",
+			sex = 0,
+			attributeType = -1,
+			specialEnemyType = 1,
+		};
+		_activity.roleInfoIDs.Add(-1);
+		_getWorldBossActivityRes.worldBossActivityClass.Add(_activity);
+		_rootPacket.GetWorldBossActivityRes = _getWorldBossActivityRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
 	private IEnumerator Get_InvitedListRes (object[] iObjs) {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		InvitedListRes _invitedListRes = new InvitedListRes();

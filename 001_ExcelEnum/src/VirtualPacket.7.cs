@@ -367,9 +367,10 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
-            // The dragon treasure, the energy feast and the two carnivals (the ceremonies) run for 30 days from now; a
-            // carnival's number is its CeremonyData row (the home's carnival button takes its title from it).
-            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.Carnival, eActivityType.NewCarnival })
+            // The dragon treasure, the energy feast, the world boss (its WorldBossGroupData row 1) and the two carnivals (the
+            // ceremonies) run for 30 days from now; a carnival's number is its CeremonyData row (the home's carnival button
+            // takes its title from it).
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.WorldBoss, eActivityType.Carnival, eActivityType.NewCarnival })
             {
                 _loginRes.sysActClass.Add(new SystemActivitiesClass
                 {
