@@ -5,8 +5,8 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J40: the world boss around the battle: its state (attempts, the arena red dot, the attempt recovery) and the fight
-// result; on the project's fake server VirtualPacket.
+// J40: the world boss from the coliseum: its screen, the team, the fight and its result; the state's attempt recovery;
+// on the project's fake server VirtualPacket.
 [Collection("engine")]
 public class WorldBossTests : IDisposable
 {
@@ -41,6 +41,43 @@ public class WorldBossTests : IDisposable
         Assert.Contains("  Title_Text: Rank title\n  TitleName_Text: 見習\n  Att_Text: Rank bonus\n  AttNum_Text: 攻擊加成 0%\n  RankExp_Text: 0/100\n", screen);
         Assert.True(Singleton<WorldBossModule>.Ins.IsOpenActivity);
         Assert.Equal(new[] { 1, 30 }, Singleton<WorldBossModule>.Ins.WorldBoss_DataDef.Select(b => b.boss1_LimitLv));
+    }
+
+    // Mode 2 asks level 30 of a new player: the code's hint. Mode 1: the team screen with the leader in the team, its start
+    // button fights the boss (WorldBossData 100100: the Warden at level 10) on the scene's attack map in the frame loop to
+    // the time limit; the score sent, the result shown (the fake server's rank); next goes back with the day's fight used.
+    [Fact]
+    public void Mode_1s_team_fights_the_boss_to_the_time_limit_and_shows_the_score_mode_2_below_its_level_hints()
+    {
+        OpenWorldBoss();
+        Player.Tap("Mode2_Btn");
+        Assert.Equal("等級30開放", Scene.LastHint());
+        Player.Tap("Mode1_Btn");
+        Assert.Contains("WorldBoss_EditTeamUIView_CBT2 (Role0_team_Fight(Clone))\n", Player.Screen());
+        Assert.Contains("  StartText: 開始戰鬥\n  NumText: 1/1\n", Player.Screen());
+        Assert.Equal(new[] { 1222321 }, Singleton<WorldBossModule>.Ins.MyTeam);
+
+        Player.Tap("World_Btn");
+        BattleCenter battle = Singleton<BattleCenter>.Ins;
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_Global_UIVIew_CBT2>() != null && battle.GetBattleState() == BattleState.Fighting);
+        Assert.Equal(eBattleType.Global_Attack, battle.thisBattleType);
+        Actor boss = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Enemy, eTargetTeam.Our).Single();
+        Assert.Equal("Warden", boss.Name);
+        Assert.Equal(10, boss.memberData.Level);
+        EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<Global_BattleResult_UIVIew_CBT2>() != null);
+        Player.RunUntilIdle();
+
+        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
+        ChallegneResult sent = StageFight.Sent<ChallegneResult>();
+        Assert.Equal(50, sent.fightToken);
+        string screen = Player.Screen();
+        Assert.Contains("Global_BattleResult_UIVIew_CBT2 (Battle_Global_Result_Main(Clone))\n  RankExpText: +0\n  ClearingTime_Text: 00:30\n", screen);
+        Assert.Contains("  NumText: " + sent.totalValue + "\n  NumText: " + sent.totalValue + "\n  NumText: 5\n  buttons: detailed_Btn, NextLevel_Btn\n", screen);
+
+        Player.Tap("NextLevel_Btn");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_BattleResult_UIVIew_CBT2>());
+        Assert.Contains("  BattleCount_Text: 0/", Player.Screen());
+        Assert.False(ArenaRedDot());
     }
 
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
@@ -80,23 +117,5 @@ public class WorldBossTests : IDisposable
         Assert.InRange(boss.nowTimes, 1, 3);
         EngineHost.Run(10);
         Assert.Equal(3, boss.nowTimes);
-    }
-
-    [Fact]
-    public void A_fight_result_sets_the_attempts_left_and_with_none_left_the_red_dot_goes()
-    {
-        WorldBossModule boss = BootOnFakeServer();
-        bool synced = false;
-        boss.SyncWorldBossState(() => synced = true);
-        EngineHost.Run(FrameLimit, () => synced);
-        Assert.True(ArenaRedDot());
-
-        ChallegneResultRes result = null;
-        boss.SyncChallegneResult(50, 12345, res => result = res);
-        EngineHost.Run(FrameLimit, () => result != null);
-        Assert.NotNull(result);
-        Assert.Equal(5, result.rank);
-        Assert.Equal(0, boss.nowTimes);
-        Assert.False(ArenaRedDot());
     }
 }

@@ -240,10 +240,16 @@ public partial class VirtualPacket : MonoBehaviour {
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
 	}
 
+	// The world boss's fights left today, when the last used one began to come back, and the player's total score this week.
+	int m_WorldBossRemainCount = 1;
+	long m_WorldBossRecoverTime = 0;
+	int m_WorldBossTotalScore = 0;
+
 	private IEnumerator Get_GetWorldBossStateRes (object[] iObjs) {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		GetWorldBossStateRes _getWorldBossStateRes = new GetWorldBossStateRes();
-		_getWorldBossStateRes.remainCount = 1;
+		_getWorldBossStateRes.remainCount = m_WorldBossRemainCount;
+		_getWorldBossStateRes.recoverTime = m_WorldBossRecoverTime;
 		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -260,7 +266,7 @@ public partial class VirtualPacket : MonoBehaviour {
 			startDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(-1)),
 			endDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(6)),
 			bannerUrl = "-1",
-			restrainDesc = "-1",
+			restrainDesc = "全角色皆可出戰",
 			sex = 0,
 			attributeType = -1,
 			specialEnemyType = 1,
@@ -310,6 +316,11 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneRequestRes _challegneRequestRes = new ChallegneRequestRes();
 		_challegneRequestRes.errorCode = 0;
 		_challegneRequestRes.fightToken = 50;
+		// The fighters are the player's roles the request names (the client builds its team from this list).
+		foreach (int _roleSid in _rootPacket.ChallegneRequest.roleSid) {
+			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_roleSid);
+			if (_role != null) _challegneRequestRes.worldBossAssistsList.Add(new WorldBossAssistsClass() { battleClass = new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 } });
+		}
 		_rootPacket.ChallegneRequestRes = _challegneRequestRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -321,6 +332,13 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneResultRes _challegneResultRes = new ChallegneResultRes();
 		_challegneResultRes.rewardList.Add(SetReward());
 		_challegneResultRes.rank = 5;
+		// A fight uses one of the day's fights and adds its score to the week's total.
+		m_WorldBossRemainCount = Mathf.Max(m_WorldBossRemainCount - 1, 0);
+		m_WorldBossRecoverTime = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
+		m_WorldBossTotalScore += _rootPacket.ChallegneResult.totalValue;
+		_challegneResultRes.remainCount = m_WorldBossRemainCount;
+		_challegneResultRes.recoverTime = m_WorldBossRecoverTime;
+		_challegneResultRes.totalValue = m_WorldBossTotalScore;
 		_rootPacket.ChallegneResultRes = _challegneResultRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];

@@ -172,11 +172,14 @@ public partial class VirtualPacket : MonoBehaviour
         _loginRes.playerInitClass.lastLoginTime = 0L;
         _loginRes.playerInitClass.roleRepresentativeSid = 1222321;
 
+        // The leader is the representative role (the world boss's team starts with it).
         _loginRes.myIconInfo = new IconClass ()
         {
             leaderRole = new RoleClass()
             {
-                roleID   = 130000100,
+                roleSid  = 1222321,
+                roleID   = 130000101,
+                roleLV   = 14,
                 skillsLV = new SkillClass()
             }
         };
