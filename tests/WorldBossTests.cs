@@ -41,6 +41,10 @@ public class WorldBossTests : IDisposable
         Assert.Contains("  Title_Text: Rank title\n  TitleName_Text: 見習\n  Att_Text: Rank bonus\n  AttNum_Text: 攻擊加成 0%\n  RankExp_Text: 0/100\n", screen);
         Assert.True(Singleton<WorldBossModule>.Ins.IsOpenActivity);
         Assert.Equal(new[] { 1, 30 }, Singleton<WorldBossModule>.Ins.WorldBoss_DataDef.Select(b => b.boss1_LimitLv));
+
+        // With every fight of the day left the fake server sells none: the count-full button and its message.
+        Player.Tap("AddImageOff");
+        Assert.Equal("重置次數已滿", Scene.DialogText());
     }
 
     // Mode 2 asks level 30 of a new player: the code's hint. Mode 1: the team screen with the leader in the team, its start
@@ -78,6 +82,14 @@ public class WorldBossTests : IDisposable
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_BattleResult_UIVIew_CBT2>());
         Assert.Contains("  BattleCount_Text: 0/", Player.Screen());
         Assert.False(ArenaRedDot());
+
+        // An extra fight for 50 diamonds: the code's dialog, the fight back and the diamonds the fake server took.
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("AddImageON");
+        Assert.EndsWith("x50重置次數？", Scene.DialogText());
+        Player.Tap("Btn_diamond");
+        Assert.Contains("  BattleCount_Text: 1/", Player.Screen());
+        Assert.Equal(diamonds - 50, Singleton<PlayerModule>.Ins.diamond.amount);
     }
 
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>

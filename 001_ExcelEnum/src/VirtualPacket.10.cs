@@ -250,6 +250,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		GetWorldBossStateRes _getWorldBossStateRes = new GetWorldBossStateRes();
 		_getWorldBossStateRes.remainCount = m_WorldBossRemainCount;
 		_getWorldBossStateRes.recoverTime = m_WorldBossRecoverTime;
+		_getWorldBossStateRes.nextDiamondCost = WorldBossExtraCost();
 		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -274,6 +275,31 @@ public partial class VirtualPacket : MonoBehaviour {
 		_activity.roleInfoIDs.Add(-1);
 		_getWorldBossActivityRes.worldBossActivityClass.Add(_activity);
 		_rootPacket.GetWorldBossActivityRes = _getWorldBossActivityRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	// An extra fight costs 50 diamonds; none is sold while all the day's fights are left (a price of 0: the count is full).
+	ItemClass WorldBossExtraCost () {
+		int _max = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WorldBossMaxFightNum).value;
+		return new ItemClass() { itemID = 200000001, itemAmount = m_WorldBossRemainCount < _max ? 50 : 0 };
+	}
+
+	// The purchase takes the price from the diamonds held (-1: too few); the fight comes back at once.
+	private IEnumerator Get_BuyExtraCountRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		BuyExtraCountRes _buyExtraCountRes = new BuyExtraCountRes();
+		ItemClass _cost = WorldBossExtraCost();
+		Item _diamond = Singleton<ItemModule>.Ins.GetItem(_cost.itemID);
+		_buyExtraCountRes.errorCode = _cost.itemAmount > 0 && _diamond.amount >= _cost.itemAmount ? 0 : -1;
+		if (_buyExtraCountRes.errorCode == 0) {
+			m_WorldBossRemainCount++;
+			_buyExtraCountRes.diamondCost = new ItemClass() { itemSid = _diamond.serialID, itemID = _cost.itemID, itemAmount = _diamond.amount - _cost.itemAmount };
+		}
+		_buyExtraCountRes.remainCount = m_WorldBossRemainCount;
+		_buyExtraCountRes.nextCost = WorldBossExtraCost();
+		_rootPacket.BuyExtraCountRes = _buyExtraCountRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
