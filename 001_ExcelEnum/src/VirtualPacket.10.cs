@@ -289,17 +289,16 @@ public partial class VirtualPacket : MonoBehaviour {
 	// The purchase takes the price from the diamonds held (-1: too few); the fight comes back at once.
 	private IEnumerator Get_BuyExtraCountRes (object[] iObjs) {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
-		BuyExtraCountRes _buyExtraCountRes = new BuyExtraCountRes();
 		ItemClass _cost = WorldBossExtraCost();
 		Item _diamond = Singleton<ItemModule>.Ins.GetItem(_cost.itemID);
-		_buyExtraCountRes.errorCode = _cost.itemAmount > 0 && _diamond.amount >= _cost.itemAmount ? 0 : -1;
-		if (_buyExtraCountRes.errorCode == 0) {
-			m_WorldBossRemainCount++;
-			_buyExtraCountRes.diamondCost = new ItemClass() { itemSid = _diamond.serialID, itemID = _cost.itemID, itemAmount = _diamond.amount - _cost.itemAmount };
-		}
-		_buyExtraCountRes.remainCount = m_WorldBossRemainCount;
-		_buyExtraCountRes.nextCost = WorldBossExtraCost();
-		_rootPacket.BuyExtraCountRes = _buyExtraCountRes;
+		bool _bought = _cost.itemAmount > 0 && _diamond.amount >= _cost.itemAmount;
+		if (_bought) m_WorldBossRemainCount++;
+		_rootPacket.BuyExtraCountRes = new BuyExtraCountRes() {
+			errorCode = _bought ? 0 : -1,
+			diamondCost = _bought ? new ItemClass() { itemSid = _diamond.serialID, itemID = _cost.itemID, itemAmount = _diamond.amount - _cost.itemAmount } : null,
+			remainCount = m_WorldBossRemainCount,
+			nextCost = WorldBossExtraCost(),
+		};
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
