@@ -240,11 +240,65 @@ public partial class VirtualPacket : MonoBehaviour {
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
 	}
 
+	// The world boss's fights left today, when the last used one began to come back, and the player's total score this week.
+	int m_WorldBossRemainCount = 1;
+	long m_WorldBossRecoverTime = 0;
+	int m_WorldBossTotalScore = 0;
+
 	private IEnumerator Get_GetWorldBossStateRes (object[] iObjs) {
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		GetWorldBossStateRes _getWorldBossStateRes = new GetWorldBossStateRes();
-		_getWorldBossStateRes.remainCount = 1;
+		_getWorldBossStateRes.remainCount = m_WorldBossRemainCount;
+		_getWorldBossStateRes.recoverTime = m_WorldBossRecoverTime;
+		_getWorldBossStateRes.nextDiamondCost = WorldBossExtraCost();
 		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	// The world boss's week: from a day ago to six days on, as the coliseum's count gives the Yimo week; the shipped enemy
+	// type, no restraint.
+	private IEnumerator Get_GetWorldBossActivityRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		GetWorldBossActivityRes _getWorldBossActivityRes = new GetWorldBossActivityRes();
+		WorldBossActivityClass _activity = new WorldBossActivityClass() {
+			groupID = 1,
+			startDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(-1)),
+			endDate = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddDays(6)),
+			bannerUrl = "-1",
+			restrainDesc = "全角色皆可出戰",
+			sex = 0,
+			attributeType = -1,
+			specialEnemyType = 1,
+		};
+		_activity.roleInfoIDs.Add(-1);
+		_getWorldBossActivityRes.worldBossActivityClass.Add(_activity);
+		_rootPacket.GetWorldBossActivityRes = _getWorldBossActivityRes;
+		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+	}
+
+	// An extra fight costs 50 diamonds; none is sold while all the day's fights are left (a price of 0: the count is full).
+	ItemClass WorldBossExtraCost () {
+		int _max = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WorldBossMaxFightNum).value;
+		return new ItemClass() { itemID = 200000001, itemAmount = m_WorldBossRemainCount < _max ? 50 : 0 };
+	}
+
+	// The purchase takes the price from the diamonds held (-1: too few); the fight comes back at once.
+	private IEnumerator Get_BuyExtraCountRes (object[] iObjs) {
+		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+		ItemClass _cost = WorldBossExtraCost();
+		Item _diamond = Singleton<ItemModule>.Ins.GetItem(_cost.itemID);
+		bool _bought = _cost.itemAmount > 0 && _diamond.amount >= _cost.itemAmount;
+		if (_bought) m_WorldBossRemainCount++;
+		_rootPacket.BuyExtraCountRes = new BuyExtraCountRes() {
+			errorCode = _bought ? 0 : -1,
+			diamondCost = _bought ? new ItemClass() { itemSid = _diamond.serialID, itemID = _cost.itemID, itemAmount = _diamond.amount - _cost.itemAmount } : null,
+			remainCount = m_WorldBossRemainCount,
+			nextCost = WorldBossExtraCost(),
+		};
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
@@ -287,6 +341,11 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneRequestRes _challegneRequestRes = new ChallegneRequestRes();
 		_challegneRequestRes.errorCode = 0;
 		_challegneRequestRes.fightToken = 50;
+		// The fighters are the player's roles the request names (the client builds its team from this list).
+		foreach (int _roleSid in _rootPacket.ChallegneRequest.roleSid) {
+			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_roleSid);
+			if (_role != null) _challegneRequestRes.worldBossAssistsList.Add(new WorldBossAssistsClass() { battleClass = new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 } });
+		}
 		_rootPacket.ChallegneRequestRes = _challegneRequestRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -298,6 +357,13 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneResultRes _challegneResultRes = new ChallegneResultRes();
 		_challegneResultRes.rewardList.Add(SetReward());
 		_challegneResultRes.rank = 5;
+		// A fight uses one of the day's fights and adds its score to the week's total.
+		m_WorldBossRemainCount = Mathf.Max(m_WorldBossRemainCount - 1, 0);
+		m_WorldBossRecoverTime = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
+		m_WorldBossTotalScore += _rootPacket.ChallegneResult.totalValue;
+		_challegneResultRes.remainCount = m_WorldBossRemainCount;
+		_challegneResultRes.recoverTime = m_WorldBossRecoverTime;
+		_challegneResultRes.totalValue = m_WorldBossTotalScore;
 		_rootPacket.ChallegneResultRes = _challegneResultRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];

@@ -172,11 +172,14 @@ public partial class VirtualPacket : MonoBehaviour
         _loginRes.playerInitClass.lastLoginTime = 0L;
         _loginRes.playerInitClass.roleRepresentativeSid = 1222321;
 
+        // The leader is the representative role (the world boss's team starts with it).
         _loginRes.myIconInfo = new IconClass ()
         {
             leaderRole = new RoleClass()
             {
-                roleID   = 130000100,
+                roleSid  = 1222321,
+                roleID   = 130000101,
+                roleLV   = 14,
                 skillsLV = new SkillClass()
             }
         };
@@ -367,9 +370,10 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
-            // The dragon treasure, the energy feast and the two carnivals (the ceremonies) run for 30 days from now; a
-            // carnival's number is its CeremonyData row (the home's carnival button takes its title from it).
-            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.Carnival, eActivityType.NewCarnival })
+            // The dragon treasure, the energy feast, the world boss (its WorldBossGroupData row 1) and the two carnivals (the
+            // ceremonies) run for 30 days from now; a carnival's number is its CeremonyData row (the home's carnival button
+            // takes its title from it).
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.WorldBoss, eActivityType.Carnival, eActivityType.NewCarnival })
             {
                 _loginRes.sysActClass.Add(new SystemActivitiesClass
                 {
