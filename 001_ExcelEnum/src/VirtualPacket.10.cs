@@ -344,7 +344,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		// The fighters are the player's roles the request names (the client builds its team from this list).
 		foreach (int _roleSid in _rootPacket.ChallegneRequest.roleSid) {
 			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_roleSid);
-			if (_role != null) _challegneRequestRes.worldBossAssistsList.Add(new WorldBossAssistsClass() { battleClass = new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 } });
+			if (_role != null) _challegneRequestRes.worldBossAssistsList.Add(new WorldBossAssistsClass() { battleClass = Fighter(_role) });
 		}
 		_rootPacket.ChallegneRequestRes = _challegneRequestRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

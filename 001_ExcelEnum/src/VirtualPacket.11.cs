@@ -75,7 +75,7 @@ public partial class VirtualPacket : MonoBehaviour
         _challengeRes.fightToken = UnityEngine.Random.Range(10, 1000);
         // The player's fighters are the team the challenge names; the opponent fields three of the other players' roles.
         foreach (RoleMain _role in Singleton<TeamModule>.Ins.GetTeam((TeamType)_rootPacket.WuDouChallengeReady.teamID).GetAllMember())
-            if (_role != null) _challengeRes.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+            if (_role != null) _challengeRes.battleClass.Add(Fighter(_role));
         for (int i = 0; i < 3; i++)
             _challengeRes.opponentData.Add(new RoleBattleOrDetailClass() { roleClassData = new RoleClass() { roleID = m_ary_RoleMainID[UnityEngine.Random.Range(0, m_ary_RoleMainID.Length)], roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() }, roleCostumeID = -1 });
 
@@ -659,7 +659,7 @@ public partial class VirtualPacket : MonoBehaviour
         foreach (int _sid in _rootPacket.ExperimentFightingRequest.teamSid)
         {
             RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_sid);
-            if (_role != null) ResPacket.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+            if (_role != null) ResPacket.battleClass.Add(Fighter(_role));
         }
         _rootPacket.ExperimentFightingRequestRes = ResPacket;
         yield return new WaitForSeconds(1.0f);

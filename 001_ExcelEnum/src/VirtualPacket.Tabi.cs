@@ -5,6 +5,12 @@ using UnityEngine;
 
 public partial class VirtualPacket : MonoBehaviour
 {
+    // A held role as a fight reply names it for the player's side (no costume).
+    private static RoleBattleOrDetailClass Fighter(RoleMain iRole)
+    {
+        return new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(iRole), roleCostumeID = -1 };
+    }
+
     /// <summary>
     /// Each Get_ coroutine follows the same pattern. iObjs[0] seeds the root packet, and iObjs[1]
     /// must be the NetWorkModule that receives the reply after delaySecNetWork.
@@ -500,7 +506,7 @@ public partial class VirtualPacket : MonoBehaviour
             _challengeRes.fightToken = UnityEngine.Random.Range(10000, 1000000);
             // The player's fighters are the team the challenge names; the opponent fields the stage fight's three roles.
             foreach (RoleMain _role in Singleton<TeamModule>.Ins.GetTeam((TeamType)_rootPacket.ChallengePacket.teamID).GetAllMember())
-                if (_role != null) _challengeRes.battleClass.Add(new RoleBattleOrDetailClass() { roleClassData = RPSUtility.Convert.ToRoleClass(_role), roleCostumeID = -1 });
+                if (_role != null) _challengeRes.battleClass.Add(Fighter(_role));
             foreach (int _roleID in new[] { 130000100, 130000200, 130000300 })
                 _challengeRes.opponentData.Add(new RoleBattleOrDetailClass() { roleClassData = new RoleClass() { roleID = _roleID, roleLV = 1, roleStar = 1, skillsLV = new SkillClass() { activeLV = 1, awakeningLV = 1, loopLV = 1, passive1LV = 1, passive2LV = 1 } }, roleCostumeID = -1 });
         }
