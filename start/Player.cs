@@ -93,7 +93,7 @@ public static class Player
 
     public static void Wait(int frames)
     {
-        EngineHost.Run(frames, () => Paced(false));
+        EngineHost.Run(frames, () => Paced(Idle(), false));
         RunUntilIdle();
     }
 
@@ -102,7 +102,12 @@ public static class Player
     public static void RunUntilIdle()
     {
         int idle = 0;
-        EngineHost.Run(FrameLimit, () => Paced((idle = Idle() ? idle + 1 : 0) > IdleFrames));
+        EngineHost.Run(FrameLimit, () =>
+        {
+            bool now = Idle();
+            idle = now ? idle + 1 : 0;
+            return Paced(now, idle > IdleFrames);
+        });
     }
 
     // The open views, topmost first: class and prefab name, then the view's active texts and input fields (object name:
@@ -157,9 +162,9 @@ public static class Player
         return "unknown command: " + line + " (tap NAME, type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
     }
 
-    static bool Paced(bool done)
+    static bool Paced(bool idle, bool done)
     {
-        if (!Idle()) Thread.Sleep(1);
+        if (!idle) Thread.Sleep(1);
         return done;
     }
 
