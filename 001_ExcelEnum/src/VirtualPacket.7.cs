@@ -370,10 +370,11 @@ public partial class VirtualPacket : MonoBehaviour
                 number = 688000001
             });
 
-            // The dragon treasure, the energy feast, the world boss (its WorldBossGroupData row 1) and the two carnivals (the
-            // ceremonies) run for 30 days from now; a carnival's number is its CeremonyData row (the home's carnival button
-            // takes its title from it).
-            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.WorldBoss, eActivityType.Carnival, eActivityType.NewCarnival })
+            // The dragon treasure, the energy feast, the world boss (its WorldBossGroupData row 1), the two carnivals (the
+            // ceremonies) and the deposit and consumption rewards (the activity hub's deposit tab) run for 30 days from now;
+            // a carnival's number is its CeremonyData row (the home's carnival button takes its title from it).
+            foreach (eActivityType _activityType in new eActivityType[] { eActivityType.DragonTreasure, eActivityType.Eat, eActivityType.WorldBoss, eActivityType.Carnival, eActivityType.NewCarnival,
+                eActivityType.EveryDayDeposit, eActivityType.EveryDayConsume, eActivityType.AccumulateDeposit, eActivityType.AccumulateConsume })
             {
                 _loginRes.sysActClass.Add(new SystemActivitiesClass
                 {
@@ -400,18 +401,6 @@ public partial class VirtualPacket : MonoBehaviour
                 endDateTime = -1,
                 number = 1
             });
-
-            // The deposit and consumption rewards (the activity hub's deposit tab), for 30 days.
-            for (eActivityType _activityType = eActivityType.EveryDayDeposit; _activityType <= eActivityType.AccumulateConsume; _activityType++)
-            {
-                _loginRes.sysActClass.Add(new SystemActivitiesClass
-                {
-                    activityID = (int)_activityType,
-                    startDateTime = Utility.DateTimeToServerLong(DateTime.Now),
-                    endDateTime = Utility.DateTimeToServerLong(DateTime.Now + new TimeSpan(30, 0, 0, 0)),
-                    number = 1
-                });
-            }
         }
         #endregion
 
