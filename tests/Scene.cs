@@ -96,6 +96,14 @@ static class Scene
     public static Home_UIView Home(string name = "小明")
     {
         ToTheNamingWindow();
+        return Named(name);
+    }
+
+    // The naming of a player who has taken the home's lesson (890000001, which the naming starts; TutorialTests follow
+    // it): the lesson is recorded done first, on the game and on the fake server, as the game does at a lesson's end.
+    public static Home_UIView Named(string name)
+    {
+        Singleton<TeachingModule>.Ins.AllRepeatableEqualOne_SendComplete(890000001);
         Player.Type("Bg_blackcontent", name);
         Player.Tap("Btn_confirm");
         return UnityEngine.Object.FindObjectOfType<Home_UIView>();

@@ -41,9 +41,9 @@ static class ShopHome
             "tap Btn_TeldatiaAccount", "tap Regist_Text", "type InputField_RegistNewTeldatiaAccount buyer@mail.example",
             "type InputField_NewTeldatiaAccount_PW secret", "type InputField_NewTeldatiaAccount_PW_confirm secret",
             "tap Button_NewTeldatiaAccOK", "tap Btn_confirm", "type InputField_TeldatiaAccount_PW secret", "tap Button_TeldatiaAccOK",
-            "tap AlphaCoverBG", "tap Btn_EnterGame", "tap Btn_cancel", "type Bg_blackcontent Buyer", "tap Btn_confirm" })
+            "tap AlphaCoverBG", "tap Btn_EnterGame", "tap Btn_cancel" })
             Assert.Equal("", Player.Do(line));
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
+        Assert.NotNull(Scene.Named("Buyer"));
         Scene.ClosePopUps();
     }
 

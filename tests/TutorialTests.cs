@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using com.teldatia.game.protobuf;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
-// J44: from the home screen, a lesson that locks the screens to one button a step, with its spotlight, until it is
-// done; skipping a lesson; the record the fake server keeps so that a done or skipped lesson does not come back. The
+// J44: from a new player's naming, the home's lesson that locks the screens to one button a step, with its spotlight,
+// until it is done; a stuck lesson's way out (a new login, then its skip); the record the fake server keeps so that a
+// done or skipped lesson does not come back. The
 // record (TeachingRecordPacket, asked for at the game login) and the steps it keeps, against the tables' own lessons.
 [Collection("engine")]
 public class TutorialTests
@@ -120,20 +118,6 @@ public class TutorialTests
         Assert.False(Teaching.isTeachingID_CanBeTrigger(890000104));
     }
 
-    // The texts on screen, the story's and the teaching's included (they are in no view).
-    static List<string> ShownTexts()
-    {
-        return UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled).Select(t => t.text).ToList();
-    }
-
-    // A touch on the story's full-screen tap area, which takes the talk on. (It is in no view, so Player's taps, which
-    // look in the open views, do not reach it.)
-    static void TapTheStory()
-    {
-        GameObject.Find("StoryUICamera").GetComponentsInChildren<BtnClickEvent>().Single().OnPointerClick(new PointerEventData(EventSystem.current));
-        Player.RunUntilIdle();
-    }
-
     // The record the fake server keeps, asked for as the game login asks for it.
     static void AskForTheRecord()
     {
@@ -143,48 +127,34 @@ public class TutorialTests
         Assert.True(done);
     }
 
-    // The adventure lesson 890000001, which the new player's naming starts: its talk, then a step on the home's
-    // adventure button and one on the hub's story stages. Not shipped: it would hold every other job's test from the
-    // home screen to its steps.
-    static readonly Dictionary<string, string> s_Lesson = new Dictionary<string, string>
+    // A new player named: the home's lesson (890000001, which the naming starts) waits on the home's adventure button,
+    // with its spotlight and the guide's line.
+    static void NameANewPlayer()
     {
-        ["TeachingData"] = "teachingAction_ID|teachingTriggerCheck_ID|takeName|talkStr|talkVoice|touchSmallTalkStr|range|enableInputID|repeatable┤\n"
-            + "891000001|890000101|NULL|NULL|NULL|NULL|0|0|1┤\n"
-            + "892000001|890000001|Teach_Talk|名字真好聽！接下來帶你認識冒險。|NULL|-1|100|storybtn|0┤\n"
-            + "892000002|890000001|Teach_Talk|點這裡前往冒險|NULL|點這裡前往冒險|150|25_01|0┤\n"
-            + "892000003|890000001|Teach_Talk|從主線關卡開始吧|NULL|從主線關卡開始吧|150|10_04|0┤\n",
-    };
-
-    // A new player's first run with the lesson: named, the lesson's talk shows; a tap on it, and its first step waits on
-    // the home's adventure button. Dispose to stop.
-    static IDisposable StartTheAdventureLesson()
-    {
-        SettingsTables.LoadThroughTheGame(moreTables: s_Lesson, moreFiles: new Dictionary<string, string>());
-        IDisposable started = FromTheHome.Start();
-        Assert.Equal("storybtn", Teaching.GetCurrentEnableTeachingInputID());
-        Assert.Contains("名字真好聽！接下來帶你認識冒險。", ShownTexts());
-        TapTheStory();
-        Assert.Equal("25_01", Teaching.GetCurrentEnableTeachingInputID());
-        return started;
+        Scene.ToTheNamingWindow();
+        Name();
     }
 
-    static void Stop(IDisposable started)
+    static void Name()
     {
-        started.Dispose();
-        SettingsTables.Restore();
+        Player.Type("Bg_blackcontent", "小明");
+        Player.Tap("Btn_confirm");
+        Assert.Equal("25_01", Teaching.GetCurrentEnableTeachingInputID());
+        Assert.Contains("TeachingText: 點這裡前往冒險", Player.Screen());
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<GuideSpotLight>());
     }
 
     [Fact]
     public void A_lesson_locks_the_screens_to_its_button_a_step_and_once_done_the_record_keeps_it_done()
     {
-        IDisposable started = StartTheAdventureLesson();
         try
         {
-            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<GuideSpotLight>());
+            NameANewPlayer();
             // Another button is refused.
             Player.Tap("Task_Btn");
             Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.DialogSentence.message_teaching_warning), Scene.LastHint());
             Assert.Null(FromTheHome.Find<DailyMission_UIView>());
+            Assert.Null(FromTheHome.Find<LoginReWardActivity_Main_UIView>());
 
             Player.Tap("Adventure_Btn");
             Assert.Contains("TeachingText: 從主線關卡開始吧", Player.Screen());
@@ -195,39 +165,77 @@ public class TutorialTests
             Assert.Null(FromTheHome.Find<DailyMissionArea_OB>());
             Assert.NotNull(FromTheHome.Find<AdventureSystem_UIView>());
 
+            // The last step completes the lesson with the server (SendTeachingTriggerIDCompletePacket).
             Player.Tap("Level");
             Assert.NotNull(FromTheHome.Until<Area_UIView_OB>());
-            // The last step done completes the lesson with the server.
-            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
+            Assert.False(Teaching.GetTeachingStatus());
             AskForTheRecord();
             Assert.False(Teaching.isTeachingID_CanBeTrigger(890000001));
-            Assert.Equal(0, Teaching.GetNowTeachingActionID());
-            Teaching.CheckTeachingPoint_And_Trigger(890000001, null);
-            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
+
+            // Back home, the home's check starts it no more: the screens are free and the login's pop-ups show.
+            Player.Back();
+            Player.Back();
+            Assert.False(Teaching.GetTeachingStatus());
+            Assert.NotNull(FromTheHome.Find<LoginReWardActivity_Main_UIView>());
+            Scene.ClosePopUps();
+            Assert.NotNull(FromTheHome.Open<DailyMission_UIView>("Task_Btn"));
         }
-        finally { Stop(started); }
+        finally { Player.Stop(); }
+    }
+
+    // The home's lesson with a second step on a control the hub doesn't have (the story stages' first section): the
+    // player who followed it to the hub is stuck there.
+    static readonly Dictionary<string, string> s_StuckLesson = new Dictionary<string, string>
+    {
+        ["TeachingData"] = "teachingAction_ID|teachingTriggerCheck_ID|takeName|talkStr|talkVoice|touchSmallTalkStr|range|enableInputID|repeatable┤\n"
+            + "891000001|890000101|NULL|NULL|NULL|-1|0|23_01|1┤\n"
+            + "892000001|890000001|NULL|NULL|NULL|點這裡前往冒險|150|25_01|1┤\n"
+            + "892000002|890000001|NULL|NULL|NULL|點第一關|150|10_02|1┤\n",
+    };
+
+    // Taps on the hub, all refused, as a stuck player's: the third, a second after the second, brings the lesson's way
+    // out (OtherSettingsData 107: taps, 108: seconds).
+    static void TapWhileStuck()
+    {
+        Player.Tap("Level");
+        Player.Tap("Level");
+        System.Threading.Thread.Sleep(1100);
+        Player.Tap("Level");
     }
 
     [Fact]
-    public void A_skipped_lesson_frees_the_screens_and_the_record_keeps_it_skipped()
+    public void A_stuck_lesson_offers_a_new_login_then_its_skip_which_frees_the_screens_and_the_record_keeps_it_skipped()
     {
-        IDisposable started = StartTheAdventureLesson();
+        SettingsTables.UseTables(s_StuckLesson);
         try
         {
-            // The skip panel, as the lesson opens it when its button stays out of sight through the player's taps.
-            // (The engine stand-in's mouse is never down, so the taps that count toward it can't be given.)
-            Singleton<UIPrefabCreatorModule>.Ins.CreateUI_NoneStack<Global_TeachSkip>("Global_TeachSkip", panel => { });
-            Player.RunUntilIdle();
+            NameANewPlayer();
+            Player.Tap("Adventure_Btn");
+            TapWhileStuck();
+            // The first time: a new login, after which the lesson may be skipped (the device keeps it in mind).
+            Assert.Contains("Text_content: 教學卡住了嗎？重新登入後可跳過此段教學。", Player.Screen());
+            Player.Tap("Btn_ok");
+            // The game starts again at its login (the fake server, which the restart ends, with a new account).
+            foreach (string name in new[] { "AlphaCoverBG", "Btn_EnterGame", "Btn_cancel" })
+                Player.Tap(name);
+            Name();
+            Player.Tap("Adventure_Btn");
+            TapWhileStuck();
+
+            // The second time: the skip panel, its question, and the skip sent.
             Player.Tap("Btn_confirm");
             Assert.Contains("Text_content: 確定要跳過這段教學嗎？", Player.Screen());
             Player.Tap("Btn_ok");
-            Assert.Equal("", Teaching.GetCurrentEnableTeachingInputID());
-
-            Assert.NotNull(FromTheHome.Open<DailyMission_UIView>("Task_Btn"));
+            Assert.False(Teaching.GetTeachingStatus());
+            Assert.NotNull(FromTheHome.Open<Area_UIView_OB>("Level"));
             AskForTheRecord();
             Assert.False(Teaching.isTeachingID_CanBeTrigger(890000001));
             Assert.Equal(0, Teaching.GetNowTeachingActionID());
         }
-        finally { Stop(started); }
+        finally
+        {
+            Player.Stop();
+            SettingsTables.Restore();
+        }
     }
 }

@@ -1169,12 +1169,16 @@ public sealed class TeachingModule : DataModuleBase
 				SetTeachingFingerOnScreen(gameObject, GetCurrentEnableTeachingInputID(), GetCurrentEnableTeachingFingerRange(), GetCurrentEnableTouchSmallTakeStr());
 			}
 		}
+		else if (GetTeachingStatus())
+		{
+			CheckTeachSkip();
+		}
 	}
 
 	/// <summary>
 	/// After value taps and value2 seconds, the first time it offers a restart that records the
 	/// lesson as skipped. After that it shows the skip panel. A counter of -1 stops further
-	/// counting until ReSetTempSkipTime runs. Nothing in this file calls it.
+	/// counting until ReSetTempSkipTime runs. Update calls it while the lesson's control is not on screen.
 	/// </summary>
 	private void CheckTeachSkip()
 	{

@@ -32,6 +32,7 @@ public class TeachingNetWorkModule : DataModuleBase
             TeachingModule ins2 = Singleton<TeachingModule>.Ins;
             // The raw reply packet is passed through; TeachingModule reads the record from it.
             ins2.SetServerTeachingRecord(iResPackt);
+            ins2.GetTempSkipListKeysRecord();
 
             if (iCompleteCallBack != null)
             {
