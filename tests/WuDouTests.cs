@@ -24,6 +24,9 @@ public class WuDouTests : IDisposable
         Player.Tap("Fight_Btn");
         Player.Tap("bounce_Btn03");
         Assert.Contains("WuDouPvP_MainUI (WuDouPVP_MainUI(Clone))\n  Text_MyServer: Server\n  Text_MyServer_Num: Virtual-天\n  Text_Battle: Defence power\n", Player.Screen());
+        // The fake server picks the player's rank at random, and a rank in the top 20 lists the top players instead of
+        // the opponents: this seed gives rank 125.
+        UnityEngine.Random.InitState(1);
         Player.Tap("Btn_PVP");
         string page = Player.Screen();
         Assert.True(page.Split("PVPname_Text: 金正恩複製人2_").Length > 2);
