@@ -14,7 +14,7 @@ public class WorldBossTests : IDisposable
 
     // J40 from the coliseum: the world boss's own button is hidden by the coliseum's Start in this edition, so the
     // screen opens by the call that button makes.
-    static void OpenWorldBoss()
+    internal static void OpenWorldBoss()
     {
         Scene.Home();
         Player.Tap("Fight_Btn");
