@@ -76,5 +76,18 @@ public class WorldBossDefenceTests : IDisposable
         Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_Global_UIVIew_CBT2>());
     }
 
+    // The world boss's info button on its return bar: the rule page (Global_MainUI_Rule) with the world boss's rules;
+    // back closes it.
+    [Fact]
+    public void The_world_boss_info_button_shows_its_rules_and_back_closes_them()
+    {
+        WorldBossTests.OpenWorldBoss();
+        Player.Tap("Info_Btn");
+        Assert.Contains("Global_MainUI_Rule (Global_MainUI_Rule(Clone))\n  Text_Title: 規則說明\n  content_Text: 每天可挑戰世界王：", Player.Screen());
+        Player.Tap("Btn_back");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_MainUI_Rule>());
+        Assert.Contains("WorldBoss_UIView_CBT2 (WorldFight_Main_OB(Clone))\n", Player.Screen());
+    }
+
     public void Dispose() { Player.Stop(); }
 }
