@@ -23,7 +23,7 @@ public class WorldBossDefenceTests : IDisposable
 
     // The start button fights the level-40 Warden as a defence (its start tip), on the map's defence path, to the time
     // limit: the team holds out 30 s and scores by time, the boss's base score (2) a second; the score sent, the result
-    // shown. Next: back with the day's fight used; the team's start is then the paid one.
+    // shown with its details. Next: back with the day's fight used; the team's start is then the paid one.
     [Fact]
     public void Mode_2_defends_against_the_boss_to_the_time_limit_scores_by_time_then_buys_the_next_fight_at_its_start()
     {
@@ -47,6 +47,16 @@ public class WorldBossDefenceTests : IDisposable
         Assert.Equal(60, sent.totalValue);
         Assert.Contains("Global_BattleResult_UIVIew_CBT2 (Battle_Global_Result_Main(Clone))\n  RankExpText: +0\n  ClearingTime_Text: 00:30\n", Player.Screen());
         Assert.Contains("  NumText: 60\n  NumText: 60\n  NumText: 5\n  buttons: detailed_Btn, NextLevel_Btn\n", Player.Screen());
+
+        // The details: the team's damage dealt, then its damage taken (the defence's tab), as the fight counted them; close.
+        Player.Tap("detailed_Btn");
+        Assert.Contains("BattleResultCountInfo_UIView (BattleResultInfo(Clone))\n", Player.Screen());
+        Assert.Contains("  List_Text_Title: DPS\n", Player.Screen());
+        Player.Tap("Btn_Injury");
+        int taken = Singleton<ActorController>.Ins.GetBattleCountDatas(eBattleTeam.T_Player).Values.Sum(c => c.TotalTank);
+        Assert.Contains("  AllCountValue_Text: " + taken + "\n  Mian_Text: 總受傷\n  AllPerValue_title: TPS\n", Player.Screen());
+        Player.Tap("Close_Btn");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<BattleResultCountInfo_UIView>());
 
         Player.Tap("NextLevel_Btn");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_Global_UIVIew_CBT2>());
