@@ -90,6 +90,83 @@ public class WorldBossTests : IDisposable
         Player.Tap("Btn_diamond");
         Assert.Contains("  BattleCount_Text: 1/", Player.Screen());
         Assert.Equal(diamonds - 50, Singleton<PlayerModule>.Ins.diamond.amount);
+
+        // The fight's score puts the player on the attack board: its own row, and its place among the others.
+        Player.Tap("Ranking_Btn");
+        Player.Tap("Btn_Dps");
+        Assert.Contains("  Text: 5\n  PlayerName_Text: 小明\n  InfoText: " + sent.totalValue + "\n  PlayerName_Text: 玩家1\n", Player.Screen());
+    }
+
+    // J40's rank page from the screen's Ranking_Btn: the defence board's best fights from the fake server (the player, with
+    // no score there, not on it: the code's message), the roles its players lead, the rank rewards' bands
+    // (WorldBossSeasonRewardData); the screen's two rotating top players come from the same boards.
+    [Fact]
+    public void The_rank_page_shows_the_boards_the_roles_used_and_the_rewards_the_player_without_a_score_is_not_on_rank()
+    {
+        OpenWorldBoss();
+        WorldBossModule boss = Singleton<WorldBossModule>.Ins;
+        Assert.Equal(new[] { "玩家1", "玩家2", "玩家3", "玩家4" }, boss.DpsRanks.Select(r => r.icon[0].accNickName));
+        Assert.Equal(new[] { "玩家4", "玩家3", "玩家2", "玩家1" }, boss.TankRanks.Select(r => r.icon[0].accNickName));
+        Assert.Matches("  ScoreText: Score\n  NameText: 玩家[1-4]\n  NowScoreText: [0-9]+00\n", Player.Screen());
+
+        Player.Tap("Ranking_Btn");
+        string screen = Player.Screen();
+        Assert.Contains("WorldBoss_Rank_CBT2 (WorldFightRank_main(Clone))\n  Text: 攻擊\n  Text: 防守\n", screen);
+        Assert.Contains("  Mode_NotOnRank: 沒有排名資料\n  PlayerName_Text: 玩家4\n  InfoText: 400\n  PlayerName_Text: 玩家3\n  InfoText: 300\n", screen);
+        Assert.DoesNotContain("小明", screen);
+
+        Player.Tap("Btn_FightRate");
+        Assert.Contains("  PlayerName_Text: 艾琳\n  InfoText: 2\n  PlayerName_Text: 席拉\n  InfoText: 1\n  PlayerName_Text: 布蘭\n  InfoText: 1\n", Player.Screen());
+
+        Player.Tap("Btn_TotalReward");
+        screen = Player.Screen();
+        Assert.Contains("  Text: 4\n  Text: 10\n  Text: 11\n  Text: and below\n", screen);
+        Assert.Contains("ItemIcon (ItemIcon(Clone))\n  chip_Text_NormalNum: x10000\n", screen);
+    }
+
+    // J40's chests from the screen's Rule_Btn: the boxes of WorldBossIntegralRewardData against the week's score the fake
+    // server keeps (0: only the first box opens, the others are locked; nothing to reset yet); open it (ten others
+    // around its prize), open it again for the box store's 100 diamonds, take the prize; once a box is taken the
+    // reset (OtherSettingsData 146: 1 diamond) closes every box again.
+    [Fact]
+    public void A_chest_within_the_weeks_score_opens_again_for_diamonds_gives_its_prize_and_the_reset_closes_the_taken_box()
+    {
+        OpenWorldBoss();
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("Rule_Btn");
+        WorldBoss_ChestSubUIView chests = UnityEngine.Object.FindObjectOfType<WorldBoss_ChestSubUIView>();
+        Assert.Contains("WorldBoss_ChestSubUIView (ChestInfo)\n  Frequency2_Num: 5天23:59:5", Player.Screen());
+        Assert.Contains("  Frequency2_Num: 0\n  moneyText: 1\n  List_Text1: 自選材料箱\n  number_Text: 0\n", Player.Screen());
+        Assert.Equal(new[] { true, false, false }, Boxes(chests).Select(b => b.Find("btn_on").gameObject.activeSelf));
+        Assert.True(Boxes(chests)[1].Find("btn_off").gameObject.activeSelf);
+        Assert.True(chests.transform.Find("Reset_Btn/Unavailale").gameObject.activeSelf);
+
+        Player.Tap("btn_on");
+        Assert.Contains("  moneyText: 100\n  buttons: Home_Btn, AddImageOff, Mode1_Btn, Mode2_Btn, Btn_change, Rule_Btn, Ranking_Btn, Store_Btn, Again_Btn, Confirm_Btn\n", Player.Screen());
+        Player.Tap("Again_Btn");
+        Assert.Equal(diamonds - 100, Singleton<PlayerModule>.Ins.diamond.amount);
+        Player.Tap("Confirm_Btn");
+        ItemClass prize = Singleton<WorldBossModule>.Ins.AllBox[0].ServerBoxData.getObjClass.itemList[0];
+        Assert.Contains((prize.itemID, prize.itemAmount), new[] { (200000030, 50), (200000031, 10) });
+        Assert.Contains("Global_CongratulationGet_UIView (Global_CongratulationGet_Frame(Clone))\n", Player.Screen());
+        Assert.Contains("  List_Text1: " + new Item(prize.itemID, 1).Name + "\n  number_Text: 0\n", Player.Screen());
+        Assert.True(Boxes(chests)[0].Find("Complete").gameObject.activeSelf);
+
+        Player.Tap("black");
+        Player.Back();
+        Player.Tap("Rule_Btn");
+        Assert.False(chests.transform.Find("Reset_Btn/Unavailale").gameObject.activeSelf);
+        Player.Tap("Reset_Btn");
+        Assert.Equal(diamonds - 101, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Contains("  List_Text1: 自選材料箱\n  number_Text: 0\n", Player.Screen());
+        Assert.Equal(new[] { true, false, false }, Boxes(chests).Select(b => b.Find("btn_on").gameObject.activeSelf));
+    }
+
+    // The chest panel's box cells, in the loop scroll's order.
+    static List<Transform> Boxes(WorldBoss_ChestSubUIView iChests)
+    {
+        Transform content = iChests.transform.Find("mask/Content");
+        return Enumerable.Range(0, content.childCount).Select(i => content.GetChild(i)).Where(c => c.gameObject.activeSelf).ToList();
     }
 
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>

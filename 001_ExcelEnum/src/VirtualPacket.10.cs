@@ -251,6 +251,11 @@ public partial class VirtualPacket : MonoBehaviour {
 		_getWorldBossStateRes.remainCount = m_WorldBossRemainCount;
 		_getWorldBossStateRes.recoverTime = m_WorldBossRecoverTime;
 		_getWorldBossStateRes.nextDiamondCost = WorldBossExtraCost();
+		// The boards' week totals: the attack board's (power) and the defence board's (tank), the player's place on each.
+		_getWorldBossStateRes.powerRank.AddRange(WorldBossRanks(0));
+		_getWorldBossStateRes.tankRank.AddRange(WorldBossRanks(1));
+		_getWorldBossStateRes.powerScoreClass = WorldBossScore(0);
+		_getWorldBossStateRes.tankScoreClass = WorldBossScore(1);
 		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -361,6 +366,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		m_WorldBossRemainCount = Mathf.Max(m_WorldBossRemainCount - 1, 0);
 		m_WorldBossRecoverTime = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
 		m_WorldBossTotalScore += _rootPacket.ChallegneResult.totalValue;
+		m_WorldBossTopScore = Mathf.Max(m_WorldBossTopScore, _rootPacket.ChallegneResult.totalValue);
 		_challegneResultRes.remainCount = m_WorldBossRemainCount;
 		_challegneResultRes.recoverTime = m_WorldBossRecoverTime;
 		_challegneResultRes.totalValue = m_WorldBossTotalScore;
