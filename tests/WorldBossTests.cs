@@ -162,6 +162,33 @@ public class WorldBossTests : IDisposable
         Assert.Equal(new[] { true, false, false }, Boxes(chests).Select(b => b.Find("btn_on").gameObject.activeSelf));
     }
 
+    // J40's friend buff: a friend's world boss fight asks the player for a buff (the server's broadcast, as the network hands
+    // it on): the tip shows the friend and the buffs of its group (WorldBossFriendBuffData 1: one free, one for 50
+    // diamonds); too few diamonds: the code's hint; the free one: the fake server's rank exp (the buff's rank, 10), the
+    // code's hint, the tip gone.
+    [Fact]
+    public void A_friends_buff_request_shows_its_buffs_one_too_dear_hints_and_the_free_one_earns_rank_exp()
+    {
+        OpenWorldBoss();
+        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
+        {
+            packetID = (int)ePacketFormat_RPS.Broadcast_WorldBossBuffNoticeBC,
+            WorldBossBuffNoticeBC = new WorldBossBuffNoticeBC { battlePlayerID = 7, battlePlayerName = "玩家1", buffGroup = 1, token = 3 },
+        });
+        Player.RunUntilIdle();
+        Assert.Contains("Global_WorldFight_Tip (WorldFight_Tip(Clone))\n  FriendName_Text: 玩家1\n  SkillDesc_Text: 全隊生命提升5%\n  SkillDesc_Text: 全隊物理防禦提升5%\n  Num_Text: 50\n  buttons: Btn_Close, Btn_1, Btn_2\n", Player.Screen());
+
+        Singleton<ItemModule>.Ins.SetItemAmmount(-1, 200000001, 10);
+        Player.Tap("Btn_2");
+        Assert.Equal("鑽石不足", Scene.LastHint());
+
+        int rankExp = Math.Max(Singleton<PlayerModule>.Ins.RankExp, 0);
+        Player.Tap("Btn_1");
+        Assert.Equal(rankExp + 10, Singleton<PlayerModule>.Ins.RankExp);
+        Assert.Equal("軍銜經驗 +10", Scene.LastHint());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_WorldFight_Tip>());
+    }
+
     // The chest panel's box cells, in the loop scroll's order.
     static List<Transform> Boxes(WorldBoss_ChestSubUIView iChests)
     {

@@ -211,4 +211,23 @@ public partial class VirtualPacket : MonoBehaviour
         NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
     }
+
+    // A buff for a friend's world boss fight (a WorldBossFriendBuffData row of that skill; -2: none) for its price (-1: too
+    // few): the player's rank exp grows by the buff's rank.
+    private IEnumerator Get_SendWorldBossBuffRes(object[] iObjs)
+    {
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        WorldBossFriendBuffData _buff = Singleton<SettingsModule>.Ins.GetSettingsData<WorldBossFriendBuffData>().Find(b => b.buff.skillID == _rootPacket.SendWorldBossBuffPacket.buffID);
+        SendWorldBossBuffRes _res = new SendWorldBossBuffRes();
+        if (_buff == null)
+            _res.errorCode = -2;
+        else if (Singleton<ItemModule>.Ins.GetItem(_buff.buff_Currency.itemID).amount < _buff.buff_CurAmount)
+            _res.errorCode = -1;
+        else
+            _res.rankExp = Mathf.Max(Singleton<PlayerModule>.Ins.RankExp, 0) + _buff.buffRank;
+        _rootPacket.SendWorldBossBuffRes = _res;
+        yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+        NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+        _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+    }
 }
