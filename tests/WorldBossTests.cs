@@ -5,8 +5,8 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J40: the world boss from the coliseum: its screen, the team, the fight and its result; the state's attempt recovery;
-// on the project's fake server VirtualPacket.
+// J40: the world boss from the coliseum: its screen, the team, the fight and its result, the rank page, the chests, a
+// friend's buff request; the state's attempt recovery; on the project's fake server VirtualPacket.
 [Collection("engine")]
 public class WorldBossTests : IDisposable
 {
@@ -135,8 +135,8 @@ public class WorldBossTests : IDisposable
         int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
         Player.Tap("Rule_Btn");
         WorldBoss_ChestSubUIView chests = UnityEngine.Object.FindObjectOfType<WorldBoss_ChestSubUIView>();
-        Assert.Contains("WorldBoss_ChestSubUIView (ChestInfo)\n  Frequency2_Num: 5天23:59:5", Player.Screen());
-        Assert.Contains("  Frequency2_Num: 0\n  moneyText: 1\n  List_Text1: 自選材料箱\n  number_Text: 0\n", Player.Screen());
+        Assert.Contains("WorldBoss_ChestSubUIView (ChestInfo)\n  Text: Ends in\n  Frequency2_Num: 5天23:59:5", Player.Screen());
+        Assert.Contains("  Text: Total score\n  Frequency2_Num: 0\n  Text: Reset\n  moneyText: 1\n  List_Text1: 自選材料箱\n  number_Text: 0\n", Player.Screen());
         Assert.Equal(new[] { true, false, false }, Boxes(chests).Select(b => b.Find("btn_on").gameObject.activeSelf));
         Assert.True(Boxes(chests)[1].Find("btn_off").gameObject.activeSelf);
         Assert.True(chests.transform.Find("Reset_Btn/Unavailale").gameObject.activeSelf);
