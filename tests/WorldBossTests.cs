@@ -125,7 +125,8 @@ public class WorldBossTests : IDisposable
     }
 
     // J40's chests from the screen's Rule_Btn: the boxes of WorldBossIntegralRewardData against the week's score the fake
-    // server keeps (0: only the first box opens, the others are locked; nothing to reset yet); open it (ten others
+    // server keeps (0: only the first box opens, the others are locked; nothing to reset yet; the button's red dot from
+    // the state's waiting box); open it (ten others
     // around its prize), open it again for the box store's 100 diamonds, take the prize; once a box is taken the
     // reset (OtherSettingsData 146: 1 diamond) closes every box again.
     [Fact]
@@ -133,6 +134,8 @@ public class WorldBossTests : IDisposable
     {
         OpenWorldBoss();
         int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        GameObject newTip = Scene.Child(UnityEngine.Object.FindObjectOfType<WorldBoss_UIView_CBT2>(), "NewTip");
+        Assert.True(newTip.activeSelf);
         Player.Tap("Rule_Btn");
         WorldBoss_ChestSubUIView chests = UnityEngine.Object.FindObjectOfType<WorldBoss_ChestSubUIView>();
         Assert.Contains("WorldBoss_ChestSubUIView (ChestInfo)\n  Text: Ends in\n  Frequency2_Num: 5天23:59:5", Player.Screen());
@@ -154,6 +157,7 @@ public class WorldBossTests : IDisposable
 
         Player.Tap("black");
         Player.Back();
+        Assert.False(newTip.activeSelf);
         Player.Tap("Rule_Btn");
         Assert.False(chests.transform.Find("Reset_Btn/Unavailale").gameObject.activeSelf);
         Player.Tap("Reset_Btn");

@@ -256,6 +256,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		_getWorldBossStateRes.tankRank.AddRange(WorldBossRanks(1));
 		_getWorldBossStateRes.powerScoreClass = WorldBossScore(0);
 		_getWorldBossStateRes.tankScoreClass = WorldBossScore(1);
+		_getWorldBossStateRes.hasIntegralReward = WorldBossBoxesWaiting();
 		_rootPacket.GetWorldBossStateRes = _getWorldBossStateRes;
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];

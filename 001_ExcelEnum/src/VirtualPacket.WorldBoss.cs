@@ -100,6 +100,12 @@ public partial class VirtualPacket : MonoBehaviour
         return m_WorldBossBoxes[iIntegralID];
     }
 
+    // How many boxes the week's score reaches that are not yet taken.
+    int WorldBossBoxesWaiting()
+    {
+        return Singleton<SettingsModule>.Ins.GetSettingsData<WorldBossIntegralRewardData>().Count(d => d.integration <= m_WorldBossTotalScore && WorldBossBox(d.integralID).isGet != 2);
+    }
+
     // The next opening again of a box: the box store's price (OtherSettingsData 147 names it) for the next time.
     ItemClass WorldBossBoxReopenCost()
     {
