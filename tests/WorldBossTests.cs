@@ -77,6 +77,8 @@ public class WorldBossTests : IDisposable
         string screen = Player.Screen();
         Assert.Contains("Global_BattleResult_UIVIew_CBT2 (Battle_Global_Result_Main(Clone))\n  RankExpText: +0\n  ClearingTime_Text: 00:30\n", screen);
         Assert.Contains("  NumText: " + sent.totalValue + "\n  NumText: " + sent.totalValue + "\n  NumText: 5\n  buttons: detailed_Btn, NextLevel_Btn\n", screen);
+        // The fake server's reward roles come with serials of their own, as the result's icons read them.
+        Assert.Equal(2, Singleton<BattleResultModule>.Ins.GetRoles().Count(r => r.serialID > 0));
 
         Player.Tap("NextLevel_Btn");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_BattleResult_UIVIew_CBT2>());

@@ -143,7 +143,10 @@ public partial class VirtualPacket : MonoBehaviour
         //=== RoleClass ===
         _role = new RoleClass();
         RoleMainData[] _roleDataArray = _settingsModule.GetSettingsData<RoleMainData>().ToArray();
-        // The two roles are drawn independently, so both can get the same roleID.
+        // The two roles are drawn independently, so both can get the same roleID; each gets the next serial after the
+        // player's roles.
+        int _roleSid = System.Linq.Enumerable.Max( Singleton<RoleMainModule>.Ins.GetAllRole(), r => r.serialID );
+        _role.roleSid = ++_roleSid;
         _role.roleID = _roleDataArray[ UnityEngine.Random.Range( 0, _roleDataArray.Length ) ].roleMainID;
         _role.roleLV = 20;
         _role.roleStar = 3;
@@ -158,6 +161,7 @@ public partial class VirtualPacket : MonoBehaviour
 
         //=== RoleClass ===
         _role = new RoleClass();
+        _role.roleSid = ++_roleSid;
         _role.roleID = _roleDataArray[ UnityEngine.Random.Range( 0, _roleDataArray.Length ) ].roleMainID;
         _role.roleLV = 20;
         _role.roleStar = 3;
