@@ -61,6 +61,8 @@ public class WorldBossDefenceTests : IDisposable
         Player.Tap("NextLevel_Btn");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_Global_UIVIew_CBT2>());
         Assert.Contains("  BattleCount_Text: 0/", Player.Screen());
+        // The defence fight counts on the defence board alone.
+        Assert.Equal(new[] { 60, 0 }, new[] { Singleton<WorldBossModule>.Ins.MyTankRank.sumScore, Singleton<WorldBossModule>.Ins.MyDpsRank.sumScore });
 
         // With no fight left the team's start is the paid one (the fake server's price): bought, the fight starts.
         int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;

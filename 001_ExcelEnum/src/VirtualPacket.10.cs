@@ -347,6 +347,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneRequestRes _challegneRequestRes = new ChallegneRequestRes();
 		_challegneRequestRes.errorCode = 0;
 		_challegneRequestRes.fightToken = 50;
+		m_WorldBossMode = _rootPacket.ChallegneRequest.mode;
 		// The fighters are the player's roles the request names (the client builds its team from this list).
 		foreach (int _roleSid in _rootPacket.ChallegneRequest.roleSid) {
 			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_roleSid);
@@ -363,11 +364,12 @@ public partial class VirtualPacket : MonoBehaviour {
 		ChallegneResultRes _challegneResultRes = new ChallegneResultRes();
 		_challegneResultRes.rewardList.Add(SetReward());
 		_challegneResultRes.rank = 5;
-		// A fight uses one of the day's fights and adds its score to the week's total.
+		// A fight uses one of the day's fights and adds its score to the week's total and to its mode's.
 		m_WorldBossRemainCount = Mathf.Max(m_WorldBossRemainCount - 1, 0);
 		m_WorldBossRecoverTime = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
 		m_WorldBossTotalScore += _rootPacket.ChallegneResult.totalValue;
-		m_WorldBossTopScore = Mathf.Max(m_WorldBossTopScore, _rootPacket.ChallegneResult.totalValue);
+		m_WorldBossWeekScore[m_WorldBossMode] += _rootPacket.ChallegneResult.totalValue;
+		m_WorldBossTopScore[m_WorldBossMode] = Mathf.Max(m_WorldBossTopScore[m_WorldBossMode], _rootPacket.ChallegneResult.totalValue);
 		_challegneResultRes.remainCount = m_WorldBossRemainCount;
 		_challegneResultRes.recoverTime = m_WorldBossRecoverTime;
 		_challegneResultRes.totalValue = m_WorldBossTotalScore;

@@ -6,8 +6,11 @@ using UnityEngine;
 
 public partial class VirtualPacket : MonoBehaviour
 {
-    // The player's best single world boss fight this week (the week's total is m_WorldBossTotalScore).
-    int m_WorldBossTopScore = 0;
+    // The player's best single world boss fight this week and the week's total, by mode (0 attack, 1 defence; the week's
+    // total of both is m_WorldBossTotalScore), and the mode of the fight under way.
+    int[] m_WorldBossTopScore = new int[2];
+    int[] m_WorldBossWeekScore = new int[2];
+    int m_WorldBossMode = 0;
 
     // The other players on the world boss's boards and their leader roles.
     static readonly string[] s_WorldBossRivals = { "玩家1", "玩家2", "玩家3", "玩家4" };
@@ -16,13 +19,13 @@ public partial class VirtualPacket : MonoBehaviour
     /// <summary>
     /// A world boss board (gameMode 0 attack, 1 defence; actionType 0 the best single fight, else the week's total):
     /// the player's own entry first (ranking 0: not on the board), then everyone on it by score, ranked from 1. The
-    /// player's fights count on the attack board; the other players' scores are made up (the first
+    /// player's fights count on their mode's board; the other players' scores are made up (the first
     /// leads the attack board, the last the defence board).
     /// </summary>
     List<WorldBossRankClass> WorldBossBoard(int iGameMode, int iActionType)
     {
         IconClass _myIcon = Singleton<PlayerModule>.Ins.iconClass ?? new IconClass(); // none before a login
-        int _myScore = iGameMode != 0 ? 0 : iActionType == 0 ? m_WorldBossTopScore : m_WorldBossTotalScore;
+        int _myScore = iActionType == 0 ? m_WorldBossTopScore[iGameMode] : m_WorldBossWeekScore[iGameMode];
         List<WorldBossRankClass> _board = new List<WorldBossRankClass>();
         for (int i = 0; i < s_WorldBossRivals.Length; i++)
         {
