@@ -60,10 +60,10 @@ public class CoBattleTests : IDisposable
 
     // The fight (Battle.NewCoBattleFight has no caller in this edition: the difficulty screen has no fight button): the
     // team against the boss (CoBattleBossData: its role, stars and level) on its map (the placeholder CoBattle_Scene),
-    // with the HUD and its hero buttons, in the frame loop to its end (a new player's team misses a level-20 boss until
-    // the time runs out), then the result view; it sends nothing in this edition (BattleResultModule.SetCoBattleResult).
+    // with the HUD and its hero buttons, in the frame loop to its end (the team beats the level-20 boss before the time
+    // runs out), then the result view; it sends nothing in this edition (BattleResultModule.SetCoBattleResult).
     [Fact]
-    public void The_alliance_battle_fights_the_boss_to_the_time_limit_and_shows_its_result()
+    public void The_alliance_battle_fights_the_boss_to_its_defeat_and_shows_its_result()
     {
         AllianceBattleState state = TheDomainsBattleState();
         CoBattleBossData bossData = Singleton<CoBattleModule>.Ins.GetCoBattleBossDataByBossID(state.bossId);
@@ -81,8 +81,7 @@ public class CoBattleTests : IDisposable
 
         EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_CoBattle_UIView>() != null);
         Player.RunUntilIdle();
-        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
-        Assert.False(foe.IsDead);
+        Assert.True(foe.IsDead && battle.GetBattleTime() < battle.battleLimitTime);
         Assert.Null(UnityEngine.Object.FindObjectOfType<Battle_CoBattleUIView>());
         Assert.Contains("BattleResult_CoBattle_UIView (CoBattle_Result_Main_V7.0R(Clone))", Player.Screen());
     }

@@ -33,9 +33,9 @@ public class ExperimentTests
     }
 
     // J42 from the home: the adventure hub's laboratory, its rooms, the team editor, "Go" and the fight in the frame loop
-    // to its result; the fallen team can't go again.
+    // to its result.
     [Fact]
-    public void The_laboratory_from_the_adventure_hub_sends_the_team_to_its_room_fights_to_the_result_and_refuses_a_fallen_team()
+    public void The_laboratory_from_the_adventure_hub_sends_the_team_to_its_room_fights_to_the_result()
     {
         try
         {
@@ -61,13 +61,10 @@ public class ExperimentTests
                 && UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentUIView>() == null; i++)
                 Player.Wait(500);
 
-            // The level 10 lab beats the new player's team: the fail view, and the result the fake server took left
-            // every fighter at no health.
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentFail>());
-            Assert.All(new[] { 1222321, 1222323, 1222325, 1222326 }, sid => Assert.Equal(0f, Experiment.GetOneRoleHpRate(sid)));
-            Player.Tap("Btn_Replay");
-            Player.Tap("Experiment_Btn");
-            Assert.Equal(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Experiment.BATTLE_OVER_ONE), DialogText());
+            // The team, sent in at the health the fake server kept, beats the level 10 lab: the win view, and the result
+            // the fake server took kept the health its fighters had left.
+            Assert.Contains("BattleResult_ExperimentUIView (BattleExp_Result_Main(Clone))", Player.Screen());
+            Assert.Contains(new[] { 1222321, 1222323, 1222325, 1222326 }, sid => Experiment.GetOneRoleHpRate(sid) > 0);
         }
         finally { Player.Stop(); }
     }

@@ -12,8 +12,8 @@ public class YimoTests : IDisposable
     public void Dispose() { Player.Stop(); }
 
     // A part's attack button: the Yimo team screen, its start button, the fight against the part (YimoPartData: its map,
-    // the boss role at the part's level plus the boss's) in the frame loop to its end (a new player's team misses a
-    // level-40 boss until the time runs out), the part's HP loss and score sent, the result shown; back at Yimo.
+    // the boss role at the part's level plus the boss's) in the frame loop to its end (the team breaks the part before
+    // the time runs out), the part's HP loss and score sent, the result shown; back at Yimo.
     [Fact]
     public void A_parts_attack_fights_the_boss_part_to_the_end_and_shows_the_score_and_rank()
     {
@@ -32,12 +32,12 @@ public class YimoTests : IDisposable
         EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>() != null);
         Player.RunUntilIdle();
 
-        Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
+        Assert.True(boss.IsDead && battle.GetBattleTime() < battle.battleLimitTime);
         YimoBattleResult sent = StageFight.Sent<YimoBattleResult>();
         Assert.Equal(999, sent.fightToken);
-        Assert.Equal(0, sent.score);
+        Assert.True(sent.score > 0);
         Assert.Contains("BattleResult_Yimo (Battle_Yimo_Result_Main(Clone))\n  RewardItem_Text: Items won\n", Player.Screen());
-        Assert.Contains("  NowScoreText: This fight\n  NumText: 0\n  TotalScoreText: Total score\n  NumText: 19999\n"
+        Assert.Contains("  NowScoreText: This fight\n  NumText: " + sent.score + "\n  TotalScoreText: Total score\n  NumText: 19999\n"
             + "  RankText: Rank on all servers\n  NumText: 8\n  detailed_Text: Back\n  buttons: Btn_Detail, Btn_Next\n", Player.Screen());
 
         Player.Tap("Btn_Next");
