@@ -678,8 +678,9 @@ public partial class VirtualPacket : MonoBehaviour
         };
         GetObjClass AutoReward = new GetObjClass();
         ItemClass[] m_ItemClass = new ItemClass[2];
-        m_ItemClass[0] = (new ItemClass { itemSid = 0, itemID = 200000050, itemAmount = 500 });
-        m_ItemClass[1] = (new ItemClass { itemSid = 1, itemID = 200000001, itemAmount = 500 });
+        // The amounts are the player's new totals, as the client sets them.
+        m_ItemClass[0] = (new ItemClass { itemSid = 0, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 500 });
+        m_ItemClass[1] = (new ItemClass { itemSid = 1, itemID = 200000001, itemAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount + 500 });
         AutoReward.itemList.AddRange(m_ItemClass);
         ResPacket.rewardList.Add(AutoReward);
         _rootPacket.ExperimentFightingResultRes = ResPacket;
