@@ -301,7 +301,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		if (_bought) m_WorldBossRemainCount++;
 		_rootPacket.BuyExtraCountRes = new BuyExtraCountRes() {
 			errorCode = _bought ? 0 : -1,
-			diamondCost = _bought ? new ItemClass() { itemSid = _diamond.serialID, itemID = _cost.itemID, itemAmount = _diamond.amount - _cost.itemAmount } : null,
+			diamondCost = _bought ? WorldBossPaid(_cost.itemID, _cost.itemAmount) : null,
 			remainCount = m_WorldBossRemainCount,
 			nextCost = WorldBossExtraCost(),
 		};

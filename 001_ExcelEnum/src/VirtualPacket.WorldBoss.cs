@@ -57,11 +57,12 @@ public partial class VirtualPacket : MonoBehaviour
     // The player's place and scores on a board, as the world boss's state gives them.
     WorldBossPersonalScoreClass WorldBossScore(int iGameMode)
     {
+        WorldBossRankClass _week = WorldBossBoard(iGameMode, 2)[0];
         return new WorldBossPersonalScoreClass()
         {
-            nowRanking = WorldBossBoard(iGameMode, 2)[0].ranking,
-            topScore = WorldBossBoard(iGameMode, 0)[0].integral,
-            sumScore = WorldBossBoard(iGameMode, 2)[0].integral,
+            nowRanking = _week.ranking,
+            topScore = m_WorldBossTopScore[iGameMode],
+            sumScore = _week.integral,
         };
     }
 
