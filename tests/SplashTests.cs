@@ -47,7 +47,8 @@ public class SplashTests : IDisposable
         Assert.DoesNotContain("Login_Contract_Page_UIView", choice);
         Assert.Contains("Login_Main_UIView (Login_Main(Clone))", choice);
         Assert.Contains("  Text: Guest\\nLogin\n", choice);
-        Assert.Contains("buttons: Btn_Visitor, Btn_Fb, Btn_TeldatiaAccount, Btn_Bind", choice);
+        // The Asia edition's bind button (its SDK is not in this one) stays hidden.
+        Assert.Contains("buttons: Btn_Visitor, Btn_Fb, Btn_TeldatiaAccount\n", choice);
 
         // The login's Escape handling does nothing.
         Player.Do("back");
