@@ -30,6 +30,12 @@ public class AccountInfoTests : IDisposable
         Player.Tap("Btn_Copy_Invite");
         Assert.Equal("EW92X6C", GUIUtility.systemCopyBuffer);
 
+        // The diamond record: the fake server's paid and free diamonds.
+        Player.Tap("Btn_DiamondInfo");
+        Assert.Contains("Global_DiamondInfo_UIView (AccountInfo_DiamondCkeck(Clone))\n  Text: 付費鑽石 100，免費鑽石 500", Player.Screen());
+        Player.Tap("Btn_Close");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_DiamondInfo_UIView>());
+
         // The settings tab (the code reads Btn_world as that tab): music off, low quality.
         Player.Tap("Btn_world");
         Player.Tap("Btn_GameMusic");

@@ -83,6 +83,16 @@ public class BackpackTests : IDisposable
         Player.Tap("black");
         Player.Tap("Btn_Item06");
         int fragments = Amount(Fragment), equipment = Singleton<EquipModule>.Ins.GetPlayerEquipAmount(150000001);
+        // Held, a fragment shows the tip of the equipment it makes: the fragments held and how many make one.
+        LongPressEvent press = Cell(Fragment).GetComponentInParent<LongPressEvent>();
+        press.OnPointerDown(new PointerEventData(EventSystem.current));
+        Player.Wait(30);
+        string tip = Player.Screen();
+        Assert.Contains("Global_MainUI_LongPress_Tip_Equip (ClickTip(Clone))", tip);
+        Assert.Contains("Fragment_num: 擁有：" + fragments + "\n  Fragment_info: 集滿10個可合成", tip);
+        press.OnPointerUp(new PointerEventData(EventSystem.current));
+        Player.Tap("Btn_close");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_MainUI_LongPress_Tip_Equip>());
         HomeScreens.Touch(Cell(Fragment));
         Player.Tap("combine_Btn");
         Assert.Contains("Num02_Text: /10", Player.Screen());

@@ -82,6 +82,11 @@ public class EquipmentTests
 
             Assert.Equal(6, Worn(RoleScreens.Role));
             Assert.Equal(6, Child(view, "Equip_HeroRig").GetComponentsInChildren<EquipIcon>().Length);
+            // The pieces worn fulfil a destiny: its frame shows it until the background is touched.
+            Assert.Contains("ElementGO_Fate (together_fate(Clone))\n  together_Name_Text: 名劍之主", Player.Screen());
+            Player.Tap("LeaveBlackBG");
+            Assert.Null(RoleScreens.Find<Global_Congratulation_UIView>());
+            Assert.False(Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading);
         });
     }
 

@@ -159,10 +159,19 @@ public class StageTests
             Player.Tap("NextArea_btn");
             Assert.Equal(0, Stage.nowArea.receiveStarReward[0]);
             Player.Tap("Chest_open_all");
-            // (The chest's role rewards open the new-role screens, the gacha issue's: no wait for them.)
             Player.Tap("Btn_confirm");
             EngineHost.Run(FrameLimit, () => Paced(Stage.nowArea.receiveStarReward[0] == 1));
             Assert.Equal(1, Stage.nowArea.receiveStarReward[0]);
+            // Its new roles show one by one on their backdrop (Goddess_GetChar), each touch the next, then its rewards.
+            RoleShow_UIView show = FromTheHome.Until<RoleShow_UIView>(v => FromTheHome.Texts(v).Count > 0);
+            string shown = Child(show, "Text_Title").GetComponent<Text>().text;
+            Assert.Contains(Singleton<SettingsModule>.Ins.GetSettingsData<RoleInfoData>(), r => r.name == shown);
+            for (int roles = 0; FromTheHome.Find<Global_CongratulationGet_UIView>() == null && roles < 5; roles++)
+            {
+                FromTheHome.Until<RoleShow_UIView>(v => Child(v, "Screen").GetComponent<Image>().raycastTarget);
+                Player.Tap("Screen");
+            }
+            Assert.NotNull(FromTheHome.Find<Global_CongratulationGet_UIView>());
         }
     }
 
@@ -202,6 +211,20 @@ public class StageTests
             bool again = false;
             Stage.SyncAreaByDifficulty(eStageDifficulty.Normal, 100000001, () => again = true);
             Assert.True(again);
+        }
+    }
+
+    [Fact]
+    public void A_locked_section_says_it_opens_after_the_one_before()
+    {
+        using (FromTheHome.Start())
+        {
+            ToTheFirstArea();
+            // The first area's third section: the new player has not won the one before it, so it is locked.
+            Player.Tap("Level_03/Touch");
+            SectionReady_OB page = FromTheHome.Until<SectionReady_OB>();
+            Assert.Contains("通關前一關後開啟", FromTheHome.Texts(page));
+            Assert.False(FromTheHome.Shows(page, "Ready_Btn"));
         }
     }
 }

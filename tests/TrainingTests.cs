@@ -67,6 +67,28 @@ public class TrainingTests : IDisposable
     }
 
     [Fact]
+    public void A_finished_training_is_collected_and_its_frame_shows_the_role_and_the_exp_it_gained()
+    {
+        Home();
+        ClosePopUps();
+        Player.Tap("Train_Btn");
+        // The room chosen first, the fake server's first stake, ends its training ten seconds after the hall opens.
+        TrainingModule.TrainingPuppet stake = Singleton<TrainingModule>.Ins.FindTargetTrainingPuppet(112000001);
+        RoleMain role = stake.RegisterRole;
+        int exp = role.Exp;
+        EngineHost.Run(FrameLimit, () => Paced(Singleton<TimeModule>.Ins.ServerTime > stake.NextTime.AddSeconds(1)));
+        Player.RunUntilIdle();
+
+        Player.Tap("Btn_Confirm");
+        string frame = Player.Screen();
+        Assert.Contains("Global_Congratulation_UIView (Global_Congratulation_Frame(Clone))\n  Text_name: " + role.Name, frame);
+        Assert.Contains("Text_Exp: 經驗+" + (Singleton<TrainingModule>.Ins.TrainingOverRole.Exp - exp), frame);
+        Player.Tap("LeaveBlackBG");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Global_Congratulation_UIView>());
+        Assert.False(Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading);
+    }
+
+    [Fact]
     public void A_refused_stake_action_shows_its_reason_and_leaves_the_room_and_the_callback_alone()
     {
         EngineHost.Reset();
