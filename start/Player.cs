@@ -60,15 +60,18 @@ public static class Player
         s_WebLogin = null;
     }
 
-    // A touch on the active object named name in the open views, topmost view first: the pointer down, up and click
-    // each go, as the EventSystem sends them, to the first object from the touched one up through its parents that
-    // handles them. The engine's Input sees the touch as the left mouse button, down for a frame and then up.
-    public static void Tap(string name)
+    // A touch on the active object named name on screen (see Screen), topmost view first; n: the nth of that name, in the
+    // order Screen lists them. As the EventSystem does, the touch reaches only what the engine's raycast hits (not an
+    // object whose Graphic is no raycast target); the pointer down goes in one frame, the up and click in the next, each
+    // to the first object from the touched one up through its parents that handles them; a handler's exception is
+    // logged and the game goes on. The engine's Input sees the touch as the left mouse button, down for a frame and then up.
+    public static void Tap(string name, int n = 1)
     {
-        GameObject touched = Find(name);
+        GameObject touched = Find(name, n);
         EngineHost.PressKey(KeyCode.Mouse0);
         PointerEventData touch = new PointerEventData(EventSystem.current);
         Send<IPointerDownHandler>(touched, h => h.OnPointerDown(touch));
+        EngineHost.Step();
         Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
         Send<IPointerClickHandler>(touched, h => h.OnPointerClick(touch));
         RunUntilIdle();
@@ -110,42 +113,47 @@ public static class Player
         });
     }
 
-    // The open views, topmost first: class and prefab name, then the view's active texts and input fields (object name:
-    // text) and the names of its active buttons (the objects that take a touch).
+    // What is on screen, topmost first: each open view (class and prefab name) and plain prefab (its name), then its
+    // active texts and input fields (object name: text) and the names of its active buttons (the objects that take a touch).
     public static string Screen()
     {
         StringBuilder screen = new StringBuilder();
-        foreach (UIViewBase view in Views())
+        foreach (Transform root in Screens())
         {
-            screen.AppendLine(view.GetType().Name + " (" + view.name + ")");
+            UIViewBase view = root.GetComponent<UIViewBase>();
+            screen.AppendLine(view == null ? root.name : view.GetType().Name + " (" + view.name + ")");
             List<string> buttons = new List<string>();
-            foreach (Transform t in Walk(view.transform).Where(t => t.GetComponentInParent<UIViewBase>() == view))
+            foreach (Transform t in Objects(root))
             {
                 InputField field = t.GetComponent<InputField>();
                 Text text = t.GetComponent<Text>();
                 string shown = field != null ? field.text : text != null && text.enabled ? text.text : null;
                 if (!string.IsNullOrEmpty(shown)) screen.AppendLine("  " + t.name + ": " + shown.Replace("\r", "").Replace("\n", "\\n"));
-                if (Handlers<IPointerClickHandler>(t).Any() || Handlers<IPointerDownHandler>(t).Any()) buttons.Add(t.name);
+                if (Touched(t) && (Handlers<IPointerClickHandler>(t).Any() || Handlers<IPointerDownHandler>(t).Any())) buttons.Add(t.name);
             }
             if (buttons.Count > 0) screen.AppendLine("  buttons: " + string.Join(", ", buttons));
         }
         return screen.ToString();
     }
 
-    // One command line, as the start reads them: tap NAME, type NAME TEXT, back, screen, wait N. Returns what it prints
+    // One command line, as the start reads them: tap NAME [N], type NAME TEXT, back, screen, wait N. Returns what it prints
     // (the screen, or why the command could not be done).
     public static string Do(string commandLine)
     {
         string line = commandLine.Trim();
         int space = line.IndexOf(' ');
         string command = space < 0 ? line : line.Substring(0, space), rest = space < 0 ? "" : line.Substring(space + 1).Trim();
-        int frames;
+        int frames, n;
         try
         {
             switch (command)
             {
                 case "": return "";
-                case "tap": Tap(rest); return "";
+                case "tap":
+                    space = rest.LastIndexOf(' ');
+                    if (space > 0 && int.TryParse(rest.Substring(space + 1), out n)) Tap(rest.Substring(0, space).TrimEnd(), n);
+                    else Tap(rest);
+                    return "";
                 case "type":
                     space = rest.IndexOf(' ');
                     Type(space < 0 ? rest : rest.Substring(0, space), space < 0 ? "" : rest.Substring(space + 1));
@@ -159,7 +167,7 @@ public static class Player
             }
         }
         catch (InvalidOperationException e) { return e.Message + Environment.NewLine; }
-        return "unknown command: " + line + " (tap NAME, type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
+        return "unknown command: " + line + " (tap NAME [N], type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
     }
 
     static bool Paced(bool idle, bool done)
@@ -172,25 +180,42 @@ public static class Player
     {
         if (EngineHost.HttpInFlight > 0) return false;
         // The loading view showing: idle only where a dialog over it awaits the player's answer.
-        if ((!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) && !(Views().FirstOrDefault() is SystemDialog_Text_UIView)) return false;
+        if ((!Singleton<LoadingViewModule>.isSingletonExist() || Singleton<LoadingViewModule>.Ins.isGameLogicLoading) && Screens().FirstOrDefault()?.GetComponent<SystemDialog_Text_UIView>() == null) return false;
         return !Singleton<NetWorkModule>.isSingletonExist() || (int)s_AwaitedRequest.GetValue(Singleton<NetWorkModule>.Ins) == -1;
     }
 
-    // The active views, topmost first: the higher canvas sorting order, then the later in the hierarchy (drawn later).
-    static List<UIViewBase> Views()
+    // What is on screen, topmost first (the higher canvas sorting order, then the later in the hierarchy, drawn later): the
+    // active views, and the plain prefabs that the UI creator leaves at the scene's root, each with its own canvas
+    // (UIPrefabCreatorModule.CreateSimplePrefab with no parent).
+    static List<Transform> Screens()
     {
-        IEnumerable<UIViewBase> views = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null)
-            .SelectMany(go => Walk(go.transform)).Select(t => t.GetComponent<UIViewBase>()).Where(v => v != null && v.isActiveAndEnabled).Reverse();
-        return views.OrderByDescending(v => { Canvas c = v.GetComponentInParent<Canvas>(); return c == null ? 0 : c.sortingOrder; }).ToList();
+        IEnumerable<Transform> screens = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null).SelectMany(go => Walk(go.transform))
+            .Where(t => t.GetComponent<UIViewBase>() is UIViewBase v ? v.isActiveAndEnabled : t.parent == null && t.GetComponent<Canvas>() != null).Reverse();
+        return screens.OrderByDescending(t => { Canvas c = t.GetComponentInParent<Canvas>(); return c == null ? 0 : c.sortingOrder; }).ToList();
     }
 
-    // name is an object's name, or a path to it (PARENT/NAME: the NAME below an object named PARENT, where names repeat).
-    static GameObject Find(string name)
+    // The active objects of a view or plain prefab on screen, less those of the views inside it.
+    static IEnumerable<Transform> Objects(Transform root)
+    {
+        UIViewBase view = root.GetComponent<UIViewBase>();
+        return Walk(root).Where(t => t.GetComponentInParent<UIViewBase>() == view);
+    }
+
+    // name is an object's name, or a path to it (PARENT/NAME: the NAME below an object named PARENT, where names repeat);
+    // the nth of the objects so named that the engine's raycast hits.
+    static GameObject Find(string name, int n = 1)
     {
         string[] path = name.Split('/');
-        Transform found = Views().SelectMany(v => Walk(v.transform)).FirstOrDefault(t => t.name == path[path.Length - 1] && Below(t.parent, path, path.Length - 2));
-        if (found == null) throw new InvalidOperationException("no active " + name + " in the open views");
+        Transform found = Screens().SelectMany(Objects).Where(t => t.name == path[path.Length - 1] && Below(t.parent, path, path.Length - 2) && Touched(t)).Skip(n - 1).FirstOrDefault();
+        if (found == null) throw new InvalidOperationException("no active " + name + (n == 1 ? "" : " " + n) + " in the open views");
         return found.gameObject;
+    }
+
+    // Whether the engine's raycast hits the object: not where its Graphic is no raycast target.
+    static bool Touched(Transform t)
+    {
+        Graphic graphic = t.GetComponent<Graphic>();
+        return graphic == null || graphic.raycastTarget;
     }
 
     // Whether the path's names up to index last stand above t, in order.
@@ -216,13 +241,19 @@ public static class Player
         return t.GetComponents<Component>().Where(c => c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)).Cast<T>();
     }
 
+    // The event to the first object from the touched one up through its parents that handles it; a handler's exception
+    // is logged, as the EventSystem logs it, and the next handler and command go on.
     static void Send<T>(GameObject touched, Action<T> send) where T : class
     {
         for (Transform t = touched.transform; t != null; t = t.parent)
         {
             T[] handlers = Handlers<T>(t).ToArray();
             if (handlers.Length == 0) continue;
-            foreach (T h in handlers) send(h);
+            foreach (T h in handlers)
+            {
+                try { send(h); }
+                catch (Exception e) { Debug.LogError(e); }
+            }
             return;
         }
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 // standard input, one a line, and after each runs the frames until the game is idle (see Player). End of input ends
 // the run. The engine's log prints as it goes.
 // Usage: dotnet run --project start [-- --no-scheduler]
-//   tap NAME         a touch on the active object named NAME in the open views, the topmost view first
+//   tap NAME [N]     a touch on the active object named NAME on screen, the topmost view first (the Nth of that name)
 //   type NAME TEXT   the active input field named NAME gets TEXT
 //   back             the Android back key
 //   screen           prints the open views, topmost first, with their texts and buttons

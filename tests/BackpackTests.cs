@@ -39,21 +39,21 @@ public class BackpackTests : IDisposable
         int boxes = Amount(GiftBox);
         HomeScreens.Touch(Cell(GiftBox));
         Player.Tap("UseMide_Btn");
-        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[1]);
+        Player.Tap("ManyBtn_ok(Clone)", 2);
         Assert.Equal(boxes - 1, Amount(GiftBox));
         // The fake server's gift: the coins' new stock.
         Assert.Equal(200, Amount(Coins));
         Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
         // Closing the gifts asks again how many boxes to open; cancel (it has no action of its own) only closes.
         Player.Tap("black");
-        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[0]);
+        Player.Tap("ManyBtn_ok(Clone)");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>());
         Assert.Contains("NumTotal_Text: " + (boxes - 1), Player.Screen());
 
         int ore = Amount(Ore), selectionBoxes = Amount(SelectionBox);
         HomeScreens.Touch(Cell(SelectionBox));
         Player.Tap("UseMide_Btn");
-        HomeScreens.Touch(HomeScreens.Named("ManyBtn_ok(Clone)")[1]);
+        Player.Tap("ManyBtn_ok(Clone)", 2);
         Assert.Contains("Title_Text: 自選材料箱", Player.Screen());
         // Confirming with nothing chosen: the code's hint.
         Player.Tap("btn_yes");

@@ -249,13 +249,15 @@ public class BattleTests
         foreach (string name in new[] { "Btn_Traditional", "Btn_yes", "Toggle_CheckBox", "Toggle_agree", "Btn_Visitor", "AlphaCoverBG", "Btn_EnterGame", "Btn_ok" })
             Player.Tap(name);
 
-        // The words take a tap after 1.5 s on their full-screen area.
-        Image tapArea = null;
-        EngineHost.Run(StageFight.FrameLimit, () => GameObject.Find("DialogText") != null
-            && (tapArea = GameObject.Find("DialogText").transform.parent.parent.Find("bg").GetComponent<Image>()).raycastTarget);
-        Assert.Equal("Monsters ahead! Show them what you can do.", GameObject.Find("DialogText").GetComponent<Text>().text);
-        tapArea.GetComponent<BtnClickEvent>().OnPointerClick(new PointerEventData(EventSystem.current));
-        EngineHost.Run(StageFight.FrameLimit, () => Object.FindObjectOfType<BattleTurtoise_SceneControl>() != null);
+        // The words, a plain prefab of the UI creator; their full-screen area takes a tap after 1.5 s. The opening scene
+        // plays before the fight: at its end its control's callback logs the 2D camera's return.
+        Assert.Contains("BeforeBattleTutorial(Clone)\n  DialogText: Monsters ahead! Show them what you can do.\n  buttons: bg", Player.Screen().Replace("\r", ""));
+        List<string> logs = new List<string>();
+        Application.LogCallback listen = (text, stack, type) => logs.Add(text);
+        Application.logMessageReceivedThreaded += listen;
+        Player.Tap("bg");
+        Application.logMessageReceivedThreaded -= listen;
+        Assert.Contains("設定2D Camera為true", logs);
 
         BattleCenter battle = Singleton<BattleCenter>.Ins;
         EngineHost.Run(StageFight.FrameLimit, () => battle.GetBattleState() == BattleState.Fighting);
@@ -268,7 +270,8 @@ public class BattleTests
         // The HUD takes the step's teach button on its next frames.
         EngineHost.Run(30);
         Assert.Equal("23_01", teaching.GetCurrentEnableTeachingInputID());
-        Find<Battle_PVEUIView>().GetComponentsInChildren<BtnClickEvent>().Last(b => b.name == "HeroMain").OnPointerClick(new PointerEventData(EventSystem.current));
+        // The first hero's skill button, the fifth HeroMain on screen.
+        Player.Tap("HeroMain", 5);
         Assert.Equal("23_02", teaching.GetCurrentEnableTeachingInputID());
         Assert.False(battle.GetTurtorial().IsCanTouchUI);
     }

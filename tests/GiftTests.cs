@@ -46,7 +46,7 @@ public class GiftTests : ShopTest
     public void The_growth_fund_unpaid_is_not_bought_and_once_bought_its_reached_rewards_are_claimed()
     {
         ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
-        ShopHome.Tap("Button", 3);
+        Player.Tap("Button", 4);
         // Not bought yet: the fund's offer opens over its rewards.
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Global_MainUI_GrownUp_Banner>());
         ShopHome.Tap("Iap_Btn");
@@ -73,7 +73,7 @@ public class GiftTests : ShopTest
     public void The_month_cards_list_an_active_cards_claim_pays_once_and_a_card_not_bought_goes_to_billing_and_fails_unpaid()
     {
         ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
-        ShopHome.Tap("Button", 5);
+        Player.Tap("Button", 6);
         Assert.Equal(new[] { "Bronze card", "Silver card", "Gold card" }, Enumerable.Range(0, 3).Select(i => ShopHome.TextOf("Title_Text", i)));
         // Bronze: active, today's diamonds not yet claimed; silver: claimed today; gold: not bought.
         Assert.Equal("Claim", ShopHome.TextOf("btn_Text", 0));
@@ -100,7 +100,7 @@ public class GiftTests : ShopTest
     public void The_new_players_top_up_sends_an_unreached_tier_to_the_store_and_a_reached_spending_tier_is_claimed()
     {
         ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
-        ShopHome.Tap("Button", 1);
+        Player.Tap("Button", 2);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<NewIAP_UIView>());
         // Topped up: nothing (the billing was never paid); the tier of 230 offers the store.
         Assert.Equal("0", ShopHome.TextOf("TextValue"));
@@ -112,7 +112,7 @@ public class GiftTests : ShopTest
         ShopHome.Tap("Return_Btn");
 
         // Spent 10: the tier of 10 is claimed, the one of 2300 not reached.
-        ShopHome.Tap("Button(Clone)", 1);
+        Player.Tap("Button(Clone)", 2);
         Assert.Equal(new[] { "2300", "10" }, Enumerable.Range(0, 2).Select(i => ShopHome.TextOf("NumText", i)));
         int coins = ShopHome.Amount(ShopHome.Coins), diamonds = ShopHome.Amount(ShopHome.Diamond);
         ShopHome.Tap("Btn_On");
@@ -129,7 +129,7 @@ public class GiftTests : ShopTest
     public void The_deposit_rewards_list_each_open_activity_a_deposit_tier_waits_for_payment_and_a_spending_tier_is_claimed()
     {
         ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
-        ShopHome.Tap("Button", 2);
+        Player.Tap("Button", 3);
         Assert.Equal(new[] { "每日累儲", "每日累花", "額外累儲", "額外累花" }, UnityEngine.Object.FindObjectOfType<DepositMain_UIView>().transform.Find("Sort_Mask/content")
             .Cast<Transform>().Select(tab => tab.Find("Text").GetComponent<UnityEngine.UI.Text>().text));
         Assert.Equal("今日儲值", ShopHome.TextOf("NowSpendText"));
@@ -137,7 +137,7 @@ public class GiftTests : ShopTest
         Assert.Equal("儲值", ShopHome.TextOf("Strengthen_Text"));
 
         // Today's spending, 10000, passed the tier of 300.
-        ShopHome.Tap("Button(Clone)", 1);
+        Player.Tap("Button(Clone)", 2);
         Assert.Equal("10000", ShopHome.TextOf("TextValue"));
         int coins = ShopHome.Amount(ShopHome.Coins);
         ShopHome.Tap("Btn_On");

@@ -39,7 +39,7 @@ public class IapTests : ShopTest
         Assert.Equal(0, Singleton<IAPModule>.Ins.isReceiveFristGift);
         // The store is free for the next purchase, which fails the same way.
         ShopHome.Tap("Btn_confirm");
-        ShopHome.Tap("list_Copy(Clone)", 1);
+        Player.Tap("list_Copy(Clone)", 2);
         ShopHome.Tap("Buy_btn");
         Assert.Equal("The purchase could not be confirmed. Nothing was charged or granted.", DialogText());
     }

@@ -104,7 +104,8 @@ public class RoleGrowthTests
             Transform skills = Child(view, "Skill_Content").transform;
             Assert.Equal(new[] { "[主動]Blast", "[循環]Rally" }, skills.GetComponentsInChildren<Text>().Where(t => t.name == "Skill_Name_Text").Select(t => t.text));
             int level = RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level, points = RoleScreens.Amount(SkillPoints);
-            RoleScreens.Tap(skills, "Skill_Button");
+            // The active skill's cell is listed second (Screen: the later cell first).
+            Player.Tap("Skill_Button", 2);
 
             Assert.Equal(level + 1, RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level);
             Assert.Equal(points - 1, RoleScreens.Amount(SkillPoints));
@@ -145,8 +146,9 @@ public class RoleGrowthTests
             Assert.Contains("ItemNameText: 升星石", screen);
             Assert.Contains("HaveNumText: " + RoleScreens.Amount(StarStone), screen);
             Assert.Contains("InfoText: 可從特殊途徑獲得", screen);
-            // A touch on the icon tips the item: its name, the count held.
-            Player.Tap("ItemIcon(Clone)");
+            // A press held on the icon (LongPressEvent, past its 0.3 s) tips the item: its name, the count held.
+            RoleScreens.Find<Global_MainUI_GetMaterial>().GetComponentInChildren<LongPressEvent>().OnPointerDown(new PointerEventData(EventSystem.current));
+            EngineHost.Run(15);
             Assert.Contains("Item_content: 擁有：" + RoleScreens.Amount(StarStone), Player.Screen());
         });
     }

@@ -7,8 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The shops' tests go from the home screen as the start reaches it (Scene.Home, or a new e-mail account's way for a
-// subscription) and tap by name. Their own Tap also takes the nth of several objects of one name that take a touch (list
-// cells, tier pages), where the start's tap takes the first.
+// subscription) and tap by name (the nth of several objects of one name, list cells and tier pages, by the start's tap).
 public abstract class ShopTest : IDisposable
 {
     public void Dispose()
@@ -76,11 +75,11 @@ static class ShopHome
         return target.GetComponents<Component>().OfType<IPointerClickHandler>().Where(h => !(h is Behaviour) || ((Behaviour)h).enabled);
     }
 
-    // A touch on the nth object of that name that takes touches: its click handlers run as the EventSystem calls them;
+    // A touch on the first object of that name that takes touches: its click handlers run as the EventSystem calls them;
     // then the frames run until idle.
-    public static void Tap(string name, int nth = 0)
+    public static void Tap(string name)
     {
-        GameObject target = AllActive(name).Where(g => Handlers(g).Any()).Skip(nth).FirstOrDefault();
+        GameObject target = AllActive(name).FirstOrDefault(g => Handlers(g).Any());
         Assert.True(target != null, "nothing named " + name + " is shown in " + string.Join(", ",
             UnityEngine.Object.FindObjectsOfType<MainUIBase>().Where(v => v.gameObject.activeInHierarchy).Select(v => v.name)));
         PointerEventData data = new PointerEventData(EventSystem.current);
@@ -140,7 +139,7 @@ public class StoreTests : ShopTest
         Assert.Equal("800", ShopHome.TextOf("btn_Text", 1));
         int diamonds = ShopHome.Amount(ShopHome.Diamond), coins = ShopHome.Amount(ShopHome.Coins);
 
-        ShopHome.Tap("btn_on", 2);
+        Player.Tap("btn_on", 2);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<StoreBuyDetail_UIView>());
         Assert.Equal(diamonds.ToString(), ShopHome.TextOf("moneyText"));
         ShopHome.Tap("btn_on");
@@ -156,7 +155,7 @@ public class StoreTests : ShopTest
         ShopHome.Open<Store_UIView>("Store_Btn");
         ShopHome.Hold(ShopHome.Diamond, 100);
         int coins = ShopHome.Amount(ShopHome.Coins);
-        ShopHome.Tap("btn_on", 2);
+        Player.Tap("btn_on", 2);
         ShopHome.Tap("btn_on");
         Assert.Equal("鑽石不足，要前往儲值嗎？", DialogText());
         Assert.Equal(100, ShopHome.Amount(ShopHome.Diamond));

@@ -59,8 +59,8 @@ public class VipTests : ShopTest
         int diamonds = ShopHome.Amount(ShopHome.Diamond), energy = ShopHome.Amount(ShopHome.Energy);
         for (int left = 6; left > 0; left--)
         {
-            // The global bar's energy button (after the diamonds' one; the start's tap takes it as the topmost).
-            ShopHome.Tap("EnergyAdd_Btn", 1);
+            // The global bar's energy button (the start's tap takes it as the topmost of the two EnergyAdd_Btn).
+            Player.Tap("EnergyAdd_Btn");
             Assert.Equal("Buy 100 energy? " + left + " of 6 buys left today.", DialogText());
             ShopHome.Tap("Btn_diamond_Right");
             ShopHome.Tap("black");
@@ -68,7 +68,7 @@ public class VipTests : ShopTest
         Assert.Equal(diamonds - 600, ShopHome.Amount(ShopHome.Diamond));
         Assert.Equal(energy + 600, ShopHome.Amount(ShopHome.Energy));
         // None left: the dialog says so and offers no buy.
-        ShopHome.Tap("EnergyAdd_Btn", 1);
+        Player.Tap("EnergyAdd_Btn");
         Assert.Equal("Buy 100 energy? 0 of 6 buys left today.", DialogText());
         Assert.False(ShopHome.Shown("Btn_diamond_Right"));
         ShopHome.Tap("Btn_back");
