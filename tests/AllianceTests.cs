@@ -14,14 +14,23 @@ public class AllianceTests : IDisposable
 {
     public void Dispose() { Player.Stop(); }
 
-    // The alliance opens at level 10 (SystemIDData row 8). The new player reaches it (4500 experience, PlayerLevelData)
-    // and asks, as the home does, which systems are open: the fake server names those the player's level has reached.
+    // The alliance opens at level 10 (SystemIDData row 8). The new player, 30 experience short of it (4500,
+    // PlayerLevelData), wins the first section's fight (30 experience, StageRewardData 1): the fake server's notice of
+    // the systems that level opens (SystemOpenBC) follows the result; back home its window names the alliance, and then
+    // the alliance button opens it.
     static void OpenTheAlliance()
     {
         Scene.Home();
-        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = RPS_Const.PLAYER_EXP_ID, itemAmount = 4500 });
+        Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = RPS_Const.PLAYER_EXP_ID, itemAmount = 4470 });
+        Assert.False(Singleton<SystemOpenModule>.Ins.IsSystemOpen(eSystemIDData.Alliance));
+        StageFight.Request(102000001);
+        EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
         Assert.Equal(10, Singleton<PlayerModule>.Ins.lv);
-        Scene.Await(listed => Singleton<SystemOpenModule>.Ins.InitOpenSysList(listed));
+        Player.Tap("Btn_Leave");
+        ClosePopUps();
+        Assert.StartsWith("Global_NewSystemOpen_UIView (Global_NewSystemOpen_Dialog(Clone))\n  TitleText: New system open\n  Text: 公會\n", Player.Screen());
+        Player.Tap("Btn_info");
         Player.Tap("Alliance_Btn");
     }
 

@@ -52,7 +52,7 @@ public class PvpTests : IDisposable
 
     // A challenge from the arena: an opponent's challenge button, the team screen's arena start button, the fight of the
     // player's team against the opponent's three in the frame loop to its end, the score sent and shown, and back at the
-    // arena with the day's challenge used.
+    // arena with the day's challenge used, and one more bought.
     [Fact]
     public void A_challenge_fights_the_opponent_to_the_end_and_shows_the_score_won_or_lost()
     {
@@ -90,5 +90,14 @@ public class PvpTests : IDisposable
         Player.Tap("NextLevel_Btn");
         Assert.Null(UnityEngine.Object.FindObjectOfType<PVP_BattleResult_UIView>());
         Assert.Contains("  Frequency1_Num: 0\n", Player.Screen());
+
+        // With none left, the purchase button offers one for its price (StepTollSystemData store 570000001) and buys it.
+        int diamonds = Singleton<PlayerModule>.Ins.diamond.amount;
+        Player.Tap("AddImageON");
+        Assert.Contains("  Tilte: Buy a challenge\n", Player.Screen());
+        Assert.Contains("  Text_Number: 100\n", Player.Screen());
+        Player.Tap("Btn_diamond");
+        Assert.Equal(diamonds - 100, Singleton<PlayerModule>.Ins.diamond.amount);
+        Assert.Contains("  Frequency1_Num: 1\n", Player.Screen());
     }
 }

@@ -187,6 +187,66 @@ public class StageTests
         }
     }
 
+    // The open section page's fight, as the player starts it: Ready, the team screen's start, the fight to its result.
+    static void FightFromTheSectionPage()
+    {
+        Player.Tap("Ready_Btn");
+        Player.Tap("PVE_Btn");
+        EngineHost.Run(StageFight.FrameLimit, () => Paced(FromTheHome.Find<BattleResult_UIView>() != null));
+        Player.RunUntilIdle();
+        Assert.True(Singleton<BattleCenter>.Ins.WinTheBattle);
+    }
+
+    // A first win with three stars is kept and leaves for the map; the fake server names the next section, whose page
+    // offers its fight; after a second win the section is swept.
+    [Fact]
+    public void A_section_won_twice_with_three_stars_is_swept_and_its_first_win_opens_the_next_section()
+    {
+        using (FromTheHome.Start())
+        {
+            ToTheFirstSection();
+            FightFromTheSectionPage();
+            Player.Tap("Btn_Leave");
+            Assert.NotNull(FromTheHome.Find<Area_UIView_OB>());
+            Assert.Null(FromTheHome.Find<CharacterGrowth_Steam_UIView>());
+            StageSectionData first = Stage.GetSectionBySectionID(102000001);
+            Assert.Equal((int)StageModule.eSectionStateType.Finish, first.sectionState);
+            Assert.Equal(new List<int> { 1, 1, 1 }, first.starCount);
+            Assert.Equal(102000002, Stage.lastSection.sectionID);
+
+            Player.Tap("Level_02/Touch");
+            Assert.Equal(102000002, Stage.nowSection.sectionID);
+            Assert.True(FromTheHome.Shows(FromTheHome.Until<SectionReady_OB>(), "Ready_Btn"));
+            Player.Tap("Close_btn");
+
+            Player.Tap("Level_01/Touch");
+            FightFromTheSectionPage();
+            Player.Tap("Btn_Leave");
+            Assert.Equal(new List<int> { 1, 1, 1 }, first.starCount);
+            Player.Tap("Level_01/Touch");
+            Player.Tap("OneSweep_Btn_Lock");
+            Assert.NotNull(FromTheHome.Find<SweepReward_MainUI>());
+        }
+    }
+
+    // Today's first daily section (as the fake server gives it, open) is fought from its page to its result.
+    [Fact]
+    public void A_daily_section_is_fought_from_its_page_to_its_result()
+    {
+        using (FromTheHome.Start())
+        {
+            FromTheHome.Open<AdventureSystem_UIView>("Adventure_Btn");
+            Player.Tap("Day");
+            FromTheHome.Until<DailyMissionArea_OB>();
+            Player.Tap("Level");
+            FightFromTheSectionPage();
+            Assert.Equal(eStageDifficulty.Daily, Stage.nowStageDifficulty);
+            Assert.InRange(Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID, 104000001, 104000014);
+            Player.Tap("Btn_Leave");
+            Assert.NotNull(FromTheHome.Find<AdventureSystem_UIView>());
+        }
+    }
+
     [Fact]
     public void The_map_syncs_a_regions_areas_once_and_then_answers_from_its_cache()
     {

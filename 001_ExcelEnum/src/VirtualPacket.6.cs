@@ -102,13 +102,16 @@ public partial class VirtualPacket : MonoBehaviour
 	/// 解鎖系統ID
 	/// </summary>
 	/// <returns>The system open bc.</returns>
-	/// <param name="iObjs">0:Packet、1:NetWorkModule</param>
+	/// <param name="iObjs">0:Packet、1:NetWorkModule、2:the level before、3:the level reached</param>
 	private IEnumerator Get_SystemOpenBC(object[] iObjs)
 	{
 		RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 		SystemOpenBC _getSystemOpenBC = new SystemOpenBC();
-		// These four IDs are pushed as newly unlocked systems, in the order given by the comment.
-		_getSystemOpenBC.SystemID.AddRange(new List<int>() { 21, 22, 31, 42 });		// 寵物合成、寶寶升級、解鎖法陣寶寶、女王系統
+		// The systems whose level the player has just reached, as the open list at login picks them.
+		foreach (SystemIDData _system in Singleton<SettingsModule>.Ins.GetSettingsData<SystemIDData>())
+			if (_system.systemUnlockPlayerLv > (int)iObjs[2] && _system.systemUnlockPlayerLv <= (int)iObjs[3]) _getSystemOpenBC.SystemID.Add(_system.systemID);
+		if (_getSystemOpenBC.SystemID.Count == 0)
+			yield break;
 		_rootPacket.SystemOpenBC = _getSystemOpenBC;
 		
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);

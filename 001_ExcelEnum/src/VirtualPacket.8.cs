@@ -182,6 +182,9 @@ public partial class VirtualPacket : MonoBehaviour
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
 
         BuyChallengeRes _buyChallengeRes = new BuyChallengeRes();
+        // Both lists are created up front because the item adds below would fail on a null list.
+        _buyChallengeRes.costList = new GetObjClass();
+        _buyChallengeRes.gotList = new GetObjClass();
         _rootPacket.BuyChallengeRes = _buyChallengeRes;
 
         Item _diamond = Singleton<PlayerModule>.Ins.diamond;
@@ -1008,7 +1011,7 @@ public partial class VirtualPacket : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns only the first section as unplayed: no stars, no items and no bonus.
+    /// Returns only the player's last section (VirtualPacket.9's progress) as unplayed: no stars, no items and no bonus.
     /// receiveStarReward is { 1, 0, -1 }.
     /// </summary>
     private IEnumerator Get_GetLastSectionRes(object[] iObjs)
@@ -1025,7 +1028,7 @@ public partial class VirtualPacket : MonoBehaviour
             {
                 // extraRefreshCoin reports a price of 300 of item 200000001, with
                 // extraRefreshCount at 0.
-                sectionID = 102000001,
+                sectionID = m_lastSectionID,
                 sectionState = 0,
                 
                 starCount = { 0, 0, 0, },

@@ -37,6 +37,9 @@ public partial class VirtualPacket : MonoBehaviour
 
     // The section whose fight the fake server let start last: a win brings its rewards.
     int m_fightingSectionID;
+    // The player's progress: the last story section opened (its first win opens the next), and the stars each section won keeps.
+    int m_lastSectionID = 102000001;
+    Dictionary<int, List<int>> m_sectionStars = new Dictionary<int, List<int>>();
 
     //===============================================================================
     //  FightingResponse Offline Test
@@ -72,12 +75,26 @@ public partial class VirtualPacket : MonoBehaviour
         _fightingResultRes.errorCode = 0;
         // A win brings the section's rewards, each item as its new held amount.
         StageSectionData _section = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>( ExcelEnum.StageSectionData.sectionID, m_fightingSectionID );
+        int _lv = Singleton<PlayerModule>.Ins.lv;
+        int _exp = Singleton<PlayerModule>.Ins.exp.amount;
         if( _rootPacket.FightingResultPacket.winLose == 1 && _section != null )
         {
             GetObjClass _reward = RPSUtility.Convert.ToGetObjClass( _section.rewardID );
             foreach( ItemClass _item in _reward.itemList )
                 _item.itemAmount += Singleton<ItemModule>.Ins.GetItem( _item.itemID ).amount;
             _fightingResultRes.rewardList.Add( _reward );
+            ItemClass _expItem = _reward.itemList.Find( _item => _item.itemID == Singleton<PlayerModule>.Ins.exp.itemID );
+            if( _expItem != null ) _exp = _expItem.itemAmount;
+            // The section keeps each star it was won with; the first win of the last section opens its next one.
+            List<int> _stars;
+            if( !m_sectionStars.TryGetValue( m_fightingSectionID, out _stars ) ) m_sectionStars[m_fightingSectionID] = _stars = new List<int> { 0, 0, 0 };
+            for( int i = 0; i < _stars.Count && i < _rootPacket.FightingResultPacket.starCount.Count; i++ )
+                _stars[i] = Mathf.Max( _stars[i], _rootPacket.FightingResultPacket.starCount[i] );
+            if( m_fightingSectionID == m_lastSectionID && _section.next != null )
+            {
+                m_lastSectionID = _section.next.sectionID;
+                _fightingResultRes.newSections.Add( m_lastSectionID );
+            }
         }
         //扣除體力
         _fightingResultRes.costList.Add(new GetObjClass() );
@@ -90,6 +107,18 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
         NetWorkModule _netWorkModule = ( NetWorkModule )iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket( _rootPacket );
+        // A level the win's experience reaches opens its systems: the notice follows the result.
+        int _newLv = LevelOfExp( _exp );
+        if( _newLv > _lv )
+            StartCoroutine( Get_SystemOpenBC( new object[] { ( int )ePacketFormat_RPS.Broadcast_SystemOpenBC, _netWorkModule, _lv, _newLv } ) );
+    }
+
+    // The player's level at an amount of experience, as PlayerModule counts it from PlayerLevelData.
+    int LevelOfExp( int iExp )
+    {
+        List<PlayerLevelData> _levels = Singleton<SettingsModule>.Ins.GetSettingsData<PlayerLevelData>();
+        PlayerLevelData _level = _levels.Find( _data => iExp < _data.playerEXPSum ) ?? _levels[_levels.Count - 1];
+        return Mathf.Min( RPS_Const.MAX_PlAYER_LEVEL, _level.playerLV );
     }
 
     //===============================================================================
@@ -255,18 +284,23 @@ public partial class VirtualPacket : MonoBehaviour
         //---------
         GetAllStageByDifficultyRes _res = new GetAllStageByDifficultyRes();
 
-        // The one section state: the first section, open, with three zero star counts below.
-        SectionStateClass _clz = new SectionStateClass()
+        // The story sections from the first to the player's last one: those before it finished with the stars they
+        // keep, the last one open with three zero star counts.
+        StageSectionData _section = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>( ExcelEnum.StageSectionData.sectionID, 102000001 );
+        while( _section != null )
         {
-            sectionID = 102000001, sectionState = 0, limitItemCount = 0, mapBonusState = -2, colorEgg = -2,
-            extraRefreshCoin = new ItemClass() { itemSid = -1, itemID = 200000001, itemAmount = 30 },
-            extraRefreshCount = 0, weekDay = -1
-        };
-        // Three entries, one for each star slot, all unearned.
-        _clz.starCount.Add( 0 );
-        _clz.starCount.Add( 0 );
-        _clz.starCount.Add( 0 );
-        _res.sectionStateList.Add( _clz );
+            bool _won = _section.sectionID != m_lastSectionID;
+            SectionStateClass _clz = new SectionStateClass()
+            {
+                sectionID = _section.sectionID, sectionState = _won ? 2 : 0, limitItemCount = 0, mapBonusState = -2, colorEgg = -2,
+                extraRefreshCoin = new ItemClass() { itemSid = -1, itemID = 200000001, itemAmount = 30 },
+                extraRefreshCount = 0, weekDay = -1
+            };
+            List<int> _stars;
+            _clz.starCount.AddRange( m_sectionStars.TryGetValue( _section.sectionID, out _stars ) ? _stars : new List<int> { 0, 0, 0 } );
+            _res.sectionStateList.Add( _clz );
+            _section = _won ? _section.next : null;
+        }
 
         _rootPacket.GetAllStageByDifficultyRes = _res;
         //---  In.
