@@ -44,6 +44,19 @@ public class AccountInfoTests : IDisposable
         Assert.False(Singleton<SoundModule>.Ins.BGM_State);
     }
 
+    // The settings tab's switch of the player's own social icon: each flip is sent, and the answer sets the player's icon.
+    [Fact]
+    public void The_social_icon_switch_is_sent_and_its_answer_sets_the_players_icon()
+    {
+        OpenAccountInfo();
+        Player.Tap("Btn_world");
+        Player.Tap("Btn_SocialPic");
+        Assert.False(Singleton<PlayerModule>.Ins.iconClass.isShowMySocialIcon);
+        Player.Tap("Btn_SocialPic");
+        Assert.True(Singleton<PlayerModule>.Ins.iconClass.isShowMySocialIcon);
+        Assert.True(PlayerIcon.isShowSocialPic);
+    }
+
     [Fact]
     public void A_rename_checks_an_empty_and_a_banned_name_a_representative_is_set_and_a_gift_code_is_taken_once()
     {

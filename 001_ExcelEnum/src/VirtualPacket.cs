@@ -179,6 +179,19 @@ public partial class VirtualPacket : MonoBehaviour
     }
     #endregion
 
+    #region Get_SwitchShowMySocialIconRes
+    IEnumerator Get_SwitchShowMySocialIconRes(params object[] iObjs)
+    {
+        RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
+        // The switch is taken as sent; the answer has no fields.
+        _rootPacket.SwitchShowMySocialIconRes = new SwitchShowMySocialIconRes();
+
+        NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
+        _netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
+        yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
+    }
+    #endregion
+
     #region Get_AdsRewardRes
     IEnumerator Get_AdsRewardRes(params object[] iObjs)
     {

@@ -33,6 +33,7 @@ public enum ePacketFormat_RPS
     SyncPlayerSettingsPacket = 2013,
     SyncPlayerSettingsRes = 2014,
     SwitchShowMySocialIconPacket = 2015,
+    SwitchShowMySocialIconRes = 2016,
     GetAllItemPacket = 3001,
     GetAllItemRes = 3002,
     UseItemPacket = 3003,

@@ -335,6 +335,14 @@ namespace com.teldatia.game.protobuf
             set { _SwitchShowMySocialIconPacket = value; }
         }
 
+        private SwitchShowMySocialIconRes _SwitchShowMySocialIconRes = null;
+        [global::ProtoBuf.ProtoMember(2016, IsRequired = false, Name=@"SwitchShowMySocialIconRes", DataFormat = global::ProtoBuf.DataFormat.Default), global::System.ComponentModel.DefaultValue(default(SwitchShowMySocialIconRes))]
+        public SwitchShowMySocialIconRes SwitchShowMySocialIconRes
+        {
+            get { return _SwitchShowMySocialIconRes; }
+            set { _SwitchShowMySocialIconRes = value; }
+        }
+
         private GetAllItemPacket _GetAllItemPacket = null;
         [global::ProtoBuf.ProtoMember(3001, IsRequired = false, Name=@"GetAllItemPacket", DataFormat = global::ProtoBuf.DataFormat.Default), global::System.ComponentModel.DefaultValue(default(GetAllItemPacket))]
         public GetAllItemPacket GetAllItemPacket
