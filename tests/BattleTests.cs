@@ -222,6 +222,20 @@ public class BattleTests
         Assert.Contains("buttons: Btn_info, Btn_Leave, Btn_Replay", Player.Screen());
     }
 
+    // Auto on: the heroes cast their skills on their own, each cut-in pausing the others until its effect has played
+    // (with this seed a hero's cut-in once used a strike effect left still in its pool, and held the pause to the time
+    // limit), and the fight is won in time.
+    [Fact]
+    public void A_stage_fight_with_auto_on_goes_through_the_heros_cut_ins_to_its_result()
+    {
+        BattleCenter battle = StageFight.Fighting(102000001);
+        UnityEngine.Random.InitState(10);
+        Scene.Click(Find<Battle_PVEUIView>(), "Btn_AutoFight");
+        EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_UIView>() != null || Find<BattleResult_Fail_UIView>() != null);
+
+        Assert.True(battle.WinTheBattle);
+    }
+
     [Fact]
     public void A_dodge_buff_raises_the_targets_dodge()
     {

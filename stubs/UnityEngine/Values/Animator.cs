@@ -74,6 +74,7 @@ namespace UnityEngine
         internal int m_NameHash;
 
         public float length { get; internal set; }
+        // The state's own playback speed (1: a controller file gives no state a speed of its own), not the Animator's.
         public float speed { get; internal set; }
         public float normalizedTime { get; internal set; }
         public int shortNameHash { get { return m_NameHash; } }
@@ -180,7 +181,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             string state;
-            if (!m_StateName.TryGetValue(layerIndex, out state)) return new AnimatorStateInfo { speed = speed };
+            if (!m_StateName.TryGetValue(layerIndex, out state)) return new AnimatorStateInfo { speed = 1f };
             AnimationClip clip = FindClip(state);
             float length = clip == null ? 0f : clip.length;
             float elapsed = (Time.time - m_StateStart[layerIndex]) * speed;
@@ -188,7 +189,7 @@ namespace UnityEngine
             {
                 m_NameHash = StringToHash(state),
                 length = length,
-                speed = speed,
+                speed = 1f,
                 normalizedTime = length > 0f ? elapsed / length : 1f,
             };
         }
