@@ -74,6 +74,13 @@ public class WorldBossTests : IDisposable
         Assert.Equal(battle.battleLimitTime, battle.GetBattleTime());
         ChallegneResult sent = StageFight.Sent<ChallegneResult>();
         Assert.Equal(50, sent.fightToken);
+        // The Warden strikes the team; the score is the boss's base score (1) a second and a point for each damage the
+        // team dealt (WB_AtkPointRate 10000).
+        Dictionary<RoleMain, BattleCountData> counts = Singleton<ActorController>.Ins.GetBattleCountDatas(eBattleTeam.T_Player);
+        Assert.True(counts.Values.Sum(c => c.TotalTank) > 0);
+        int dealt = counts.Values.Sum(c => c.TotalDmg);
+        Assert.True(dealt > 0);
+        Assert.Equal(30 + dealt, sent.totalValue);
         string screen = Player.Screen();
         Assert.Contains("Global_BattleResult_UIVIew_CBT2 (Battle_Global_Result_Main(Clone))\n  RankExpText: +0\n  ClearingTime_Text: 00:30\n", screen);
         Assert.Contains("  NumText: " + sent.totalValue + "\n  NumText: " + sent.totalValue + "\n  NumText: 5\n  buttons: detailed_Btn, NextLevel_Btn\n", screen);
@@ -93,10 +100,11 @@ public class WorldBossTests : IDisposable
         Assert.Contains("  BattleCount_Text: 1/", Player.Screen());
         Assert.Equal(diamonds - 50, Singleton<PlayerModule>.Ins.diamond.amount);
 
-        // The fight's score puts the player on the attack board: its own row, and its place among the others.
+        // The fight's score puts the player on the attack board: its own row, and first among the others.
         Player.Tap("Ranking_Btn");
         Player.Tap("Btn_Dps");
-        Assert.Contains("  Text: 5\n  PlayerName_Text: 小明\n  InfoText: " + sent.totalValue + "\n  PlayerName_Text: 玩家1\n", Player.Screen());
+        string mine = "  PlayerName_Text: 小明\n  InfoText: " + sent.totalValue + "\n";
+        Assert.Contains(mine + mine + "  PlayerName_Text: 玩家1\n  InfoText: 400\n", Player.Screen());
     }
 
     // J40's rank page from the screen's Ranking_Btn: the defence board's best fights from the fake server (the player, with
