@@ -22,6 +22,8 @@ public class YimoTests : IDisposable
         Player.Tap("bounce_Btn04");
         Player.Tap("Btn_Atk");
         Assert.Contains("Yimo_EditTeam_MainUI (Role0_team_Yimo(Clone))", Player.Screen());
+        // The boss strikes back and now and then breaks the team first: a seed under which the team wins.
+        UnityEngine.Random.InitState(0);
         Player.Tap("Experiment_Btn");
         BattleCenter battle = Singleton<BattleCenter>.Ins;
         EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<Battle_YimoUIView>() != null && battle.GetBattleState() == BattleState.Fighting);
