@@ -67,13 +67,37 @@ public static class Player
     // logged and the game goes on. The engine's Input sees the touch as the left mouse button, down for a frame and then up.
     public static void Tap(string name, int n = 1)
     {
+        Touch(name, n, (touched, touch) =>
+        {
+            Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
+            Send<IPointerClickHandler>(touched, h => h.OnPointerClick(touch));
+        });
+    }
+
+    // A finger drawn up from the object named name (the nth of that name) as the EventSystem delivers a drag: the pointer
+    // down in one frame; in the next the drag begins, moves a quarter of the screen up, ends, and the finger lifts away
+    // from the object (no click).
+    public static void Swipe(string name, int n = 1)
+    {
+        Touch(name, n, (touched, touch) =>
+        {
+            Send<IBeginDragHandler>(touched, h => h.OnBeginDrag(touch));
+            touch.position += new Vector2(0, UnityEngine.Screen.height / 4f);
+            Send<IDragHandler>(touched, h => h.OnDrag(touch));
+            Send<IEndDragHandler>(touched, h => h.OnEndDrag(touch));
+            Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
+        });
+    }
+
+    // The touch of Tap and Swipe: the pointer down on the object found in one frame, then the rest of it in the next.
+    static void Touch(string name, int n, Action<GameObject, PointerEventData> rest)
+    {
         GameObject touched = Find(name, n);
         EngineHost.PressKey(KeyCode.Mouse0);
         PointerEventData touch = new PointerEventData(EventSystem.current);
         Send<IPointerDownHandler>(touched, h => h.OnPointerDown(touch));
         EngineHost.Step();
-        Send<IPointerUpHandler>(touched, h => h.OnPointerUp(touch));
-        Send<IPointerClickHandler>(touched, h => h.OnPointerClick(touch));
+        rest(touched, touch);
         RunUntilIdle();
     }
 
@@ -136,8 +160,8 @@ public static class Player
         return screen.ToString();
     }
 
-    // One command line, as the start reads them: tap NAME [N], type NAME TEXT, back, screen, wait N. Returns what it prints
-    // (the screen, or why the command could not be done).
+    // One command line, as the start reads them: tap NAME [N], swipe NAME [N], type NAME TEXT, back, screen, wait N. Returns
+    // what it prints (the screen, or why the command could not be done).
     public static string Do(string commandLine)
     {
         string line = commandLine.Trim();
@@ -150,9 +174,13 @@ public static class Player
             {
                 case "": return "";
                 case "tap":
+                case "swipe":
                     space = rest.LastIndexOf(' ');
-                    if (space > 0 && int.TryParse(rest.Substring(space + 1), out n)) Tap(rest.Substring(0, space).TrimEnd(), n);
-                    else Tap(rest);
+                    string name = rest;
+                    if (space > 0 && int.TryParse(rest.Substring(space + 1), out n)) name = rest.Substring(0, space).TrimEnd();
+                    else n = 1;
+                    if (command == "tap") Tap(name, n);
+                    else Swipe(name, n);
                     return "";
                 case "type":
                     space = rest.IndexOf(' ');
@@ -167,7 +195,7 @@ public static class Player
             }
         }
         catch (InvalidOperationException e) { return e.Message + Environment.NewLine; }
-        return "unknown command: " + line + " (tap NAME [N], type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
+        return "unknown command: " + line + " (tap NAME [N], swipe NAME [N], type NAME TEXT, back, screen, wait N)" + Environment.NewLine;
     }
 
     static bool Paced(bool idle, bool done)

@@ -6,6 +6,7 @@ using UnityEngine;
 // the run. The engine's log prints as it goes.
 // Usage: dotnet run --project start [-- --no-scheduler]
 //   tap NAME [N]     a touch on the active object named NAME on screen, the topmost view first (the Nth of that name)
+//   swipe NAME [N]   a finger drawn up from that object (a drag, no click)
 //   type NAME TEXT   the active input field named NAME gets TEXT
 //   back             the Android back key
 //   screen           prints the open views, topmost first, with their texts and buttons

@@ -253,10 +253,11 @@ public class BattleTests
     }
 
     // The tutorial battle (Battle.PVE_ForTutorial): a new player who takes the first battle gets the words before it, the
-    // opening scene OPScenes_00, then the fight on the tutorial section, where BattleTurtoise's first step (the teaching
-    // 890000101) pauses for the first hero's skill and a tap on that hero takes the teaching on to its next input.
+    // opening scene OPScenes_00, then the fight on the tutorial section, where BattleTurtoise's steps (the teaching
+    // 890000101) pause for the first hero's skill, the second's, then the third's awakening; the Warden's awakening ends
+    // the lesson and the fight, and the scene after it leads to the naming window.
     [Fact]
-    public void A_new_player_who_takes_the_first_battle_gets_its_words_the_opening_scene_and_the_tutorial_fight()
+    public void A_new_player_who_takes_the_first_battle_plays_its_lesson_to_the_naming_window()
     {
         PlayerPrefs.DeleteAll();
         Player.Start();
@@ -288,6 +289,26 @@ public class BattleTests
         Player.Tap("HeroMain", 5);
         Assert.Equal("23_02", teaching.GetCurrentEnableTeachingInputID());
         Assert.False(battle.GetTurtorial().IsCanTouchUI);
+
+        // The first hero's skill guards him; when his barrier ends the next step waits for the second hero's skill, then
+        // the third step for the third hero's awakening, a swipe up on his button.
+        EngineHost.Run(StageFight.FrameLimit, () => battle.GetTurtorial().IsCanTouchUI);
+        Player.Tap("HeroMain", 4);
+        Assert.Equal("23_03", teaching.GetCurrentEnableTeachingInputID());
+        EngineHost.Run(StageFight.FrameLimit, () => battle.GetTurtorial().IsCanTouchUI);
+        Player.Swipe("HeroMain", 3);
+        Assert.Equal(TeachingModule.FighttingBtnID, teaching.GetCurrentEnableTeachingInputID());
+
+        // The Warden's awakening, forced by the last step, ends the lesson and the fight before its time runs out; the
+        // scene after it (OPScenes_01) leads home, to the naming window.
+        EngineHost.Run(StageFight.FrameLimit, () => !teaching.isTeachingID_CanBeTrigger(890000101));
+        Assert.True(battle.GetBattleTime() < battle.GetBattleSettingValue(eBattleSettingsData.BattleLimitTime) / 1000f);
+        EngineHost.Run(StageFight.FrameLimit, () => Object.FindObjectOfType<Global_MainUI_ChangeName>() != null);
+        Player.RunUntilIdle();
+        // The naming window on top, its name field where the player types the name.
+        string screen = Player.Screen();
+        Assert.StartsWith("Global_MainUI_ChangeName (Global_MainUI_ChangeName(Clone))", screen);
+        Assert.Contains("  Bg_blackcontent: ", screen);
     }
 }
 

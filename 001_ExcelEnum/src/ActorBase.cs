@@ -131,6 +131,7 @@ public class ActorBase : MonoBehaviour
         myAnimator = gameObject.GetComponent<Animator>();
         myRoots = gameObject.GetComponent<ActorRoots>();
         myMaterials = gameObject.GetComponent<ActorMaterial>();
+        mTimeObject = gameObject.GetComponent<SWP_TimedGameObject>();
         // The setting is in milliseconds, turned into seconds for WaitForSeconds. For example, 150
         // gives 0.15 s.
         mColorDisplayTime = Singleton<BattleCenter>.Ins.GetBattleSettingValue(eBattleSettingsData.HurtDisplayTime) / 1000f;
