@@ -48,11 +48,16 @@ public class PlayerModule : DataModuleBase
     public int playerID { get; set; }
     public int lv
     {
-        // The table result is capped at the game's maximum player level.
-        get { return Mathf.Min(RPS_Const.MAX_PlAYER_LEVEL, GetRealLV()); }
+        get { return LevelOfExp(exp.amount); }
     }
 
-    int GetRealLV()
+    // The level at an amount of experience, capped at the game's maximum player level.
+    public int LevelOfExp(int iExp)
+    {
+        return Mathf.Min(RPS_Const.MAX_PlAYER_LEVEL, GetRealLV(iExp));
+    }
+
+    int GetRealLV(int iExp)
     {
         List<PlayerLevelData> _list = Singleton<SettingsModule>.Ins.GetSettingsData<PlayerLevelData>();
         for (int i = 0; i < _list.Count; i++)
@@ -60,7 +65,7 @@ public class PlayerModule : DataModuleBase
             // Returns the first level whose cumulative experience sum is still above the current
             // amount. Past the last row it returns the last level, and with an empty table it
             // returns 1.
-            if (exp.amount < _list[i].playerEXPSum)
+            if (iExp < _list[i].playerEXPSum)
             {
                 return _list[i].playerLV;
             }

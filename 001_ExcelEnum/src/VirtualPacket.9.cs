@@ -108,17 +108,9 @@ public partial class VirtualPacket : MonoBehaviour
         NetWorkModule _netWorkModule = ( NetWorkModule )iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket( _rootPacket );
         // A level the win's experience reaches opens its systems: the notice follows the result.
-        int _newLv = LevelOfExp( _exp );
+        int _newLv = Singleton<PlayerModule>.Ins.LevelOfExp( _exp );
         if( _newLv > _lv )
             StartCoroutine( Get_SystemOpenBC( new object[] { ( int )ePacketFormat_RPS.Broadcast_SystemOpenBC, _netWorkModule, _lv, _newLv } ) );
-    }
-
-    // The player's level at an amount of experience, as PlayerModule counts it from PlayerLevelData.
-    int LevelOfExp( int iExp )
-    {
-        List<PlayerLevelData> _levels = Singleton<SettingsModule>.Ins.GetSettingsData<PlayerLevelData>();
-        PlayerLevelData _level = _levels.Find( _data => iExp < _data.playerEXPSum ) ?? _levels[_levels.Count - 1];
-        return Mathf.Min( RPS_Const.MAX_PlAYER_LEVEL, _level.playerLV );
     }
 
     //===============================================================================
