@@ -15,18 +15,25 @@ public class AllianceTests : IDisposable
     public void Dispose() { Player.Stop(); }
 
     // The alliance opens at level 10 (SystemIDData row 8). The new player, 30 experience short of it (4500,
-    // PlayerLevelData), wins the first section's fight (30 experience, StageRewardData 1): the fake server's notice of
-    // the systems that level opens (SystemOpenBC) follows the result; back home its window names the alliance, and then
-    // the alliance button opens it.
+    // PlayerLevelData), wins the first section's fight (30 experience, StageRewardData 1): the fake server's level-up
+    // notice (LvUpReturnEnergyBC) follows the result, whose frame shows over it the levels and the energy before and
+    // after level 10's refund (48, PlayerLevelData energyFeedback), and so does the notice of the systems that level
+    // opens (SystemOpenBC): back home its window names the alliance, and then the alliance button opens it.
     static void OpenTheAlliance()
     {
         Scene.Home();
         Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = RPS_Const.PLAYER_EXP_ID, itemAmount = 4470 });
         Assert.False(Singleton<SystemOpenModule>.Ins.IsSystemOpen(eSystemIDData.Alliance));
+        int energy = Singleton<PlayerModule>.Ins.energy.amount - Singleton<StageModule>.Ins.GetSectionBySectionID(102000001).energyCost;
         StageFight.Request(102000001);
         EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
         Player.RunUntilIdle();
         Assert.Equal(10, Singleton<PlayerModule>.Ins.lv);
+        Assert.Equal(energy + 48, Singleton<PlayerModule>.Ins.energy.amount);
+        string screen = Player.Screen();
+        foreach (string text in new[] { "Global_Congratulation_UIView (Global_Congratulation_Frame(Clone))\n  Text_content_title: 等級提升", "Text_content_origin_level: Lv.9", "Text_content_evolution_level: Lv.10", "Text_content_01: 體力上限：46", "Text_content_01_up: 體力上限：48", "Text_content_02: 原有體力：" + energy, "Text_content_02_up: 現有體力：" + (energy + 48) })
+            Assert.Contains(text + "\n", screen);
+        Player.Tap("LeaveBlackBG");
         Player.Tap("Btn_Leave");
         ClosePopUps();
         Assert.StartsWith("Global_NewSystemOpen_UIView (Global_NewSystemOpen_Dialog(Clone))\n  TitleText: New system open\n  Text: 公會\n", Player.Screen());

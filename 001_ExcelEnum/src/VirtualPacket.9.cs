@@ -107,10 +107,31 @@ public partial class VirtualPacket : MonoBehaviour
         yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
         NetWorkModule _netWorkModule = ( NetWorkModule )iObjs[1];
         _netWorkModule.OnReceive_Virtual_RootPacket( _rootPacket );
-        // A level the win's experience reaches opens its systems: the notice follows the result.
+        // A level the win's experience reaches returns energy and opens its systems: the notices follow the result.
         int _newLv = Singleton<PlayerModule>.Ins.LevelOfExp( _exp );
         if( _newLv > _lv )
+        {
+            StartCoroutine( Get_LvUpReturnEnergyBC( new object[] { ( int )ePacketFormat_RPS.Broadcast_LvUpReturnEnergyBC, _netWorkModule, _lv, _newLv } ) );
             StartCoroutine( Get_SystemOpenBC( new object[] { ( int )ePacketFormat_RPS.Broadcast_SystemOpenBC, _netWorkModule, _lv, _newLv } ) );
+        }
+    }
+
+    /// <summary>
+    /// 冒險團升級: the energy held, plus the refund of each level reached (PlayerLevelData energyFeedback), as the new held amount.
+    /// </summary>
+    /// <param name="iObjs">0:Packet、1:NetWorkModule、2:the level before、3:the level reached</param>
+    IEnumerator Get_LvUpReturnEnergyBC( object[] iObjs )
+    {
+        RootPacket _rootPacket = GetDefault_RootPacket( iObjs[0] );
+        //---  In.
+        yield return new WaitForSeconds( TeldatiaDefineStatic.delaySecNetWork );
+        Item _energy = Singleton<PlayerModule>.Ins.energy;
+        int _energyAmount = _energy.amount;
+        foreach( PlayerLevelData _level in Singleton<SettingsModule>.Ins.GetSettingsData<PlayerLevelData>() )
+            if( _level.playerLV > ( int )iObjs[2] && _level.playerLV <= ( int )iObjs[3] ) _energyAmount += _level.energyFeedback;
+        _rootPacket.LvUpReturnEnergyBC = new LvUpReturnEnergyBC() { beforeLevel = iObjs[2].ToString(), afterLevel = ( int )iObjs[3], energy = new ItemClass() { itemID = _energy.itemID, itemAmount = _energyAmount } };
+        NetWorkModule _netWorkModule = ( NetWorkModule )iObjs[1];
+        _netWorkModule.OnReceive_Virtual_RootPacket( _rootPacket );
     }
 
     //===============================================================================
