@@ -174,6 +174,7 @@ public class StoryTextTests
         Assert.Null(View());
         EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_UIView>() != null);
         Player.RunUntilIdle();
+        Player.Tap("LeaveBlackBG");
         Player.Tap("Btn_Leave");
         Assert.Null(View());
         ClosePopUps();
