@@ -23,9 +23,21 @@ public class WuDouTests : IDisposable
         Scene.Home();
         Player.Tap("Fight_Btn");
         Player.Tap("bounce_Btn03");
-        Assert.Contains("WuDouPvP_MainUI (WuDouPVP_MainUI(Clone))\n  Text_MyServer: Server\n  Text_MyServer_Num: Virtual-天\n  Text_Battle: Defence power\n", Player.Screen());
+        Assert.Contains("WuDouPvP_MainUI (WuDouPVP_MainUI(Clone))\n  Text: 武鬥商店\n  Text: 排名獎勵\n  Text_MyServer: Server\n  Text_MyServer_Num: Virtual-天\n"
+            + "  Text_MyName: 編組隊伍\n  Text_Battle: Defence power\n", Player.Screen());
         // The fake server picks the player's rank at random, and a rank in the top 20 lists the top players instead of
-        // the opponents: this seed gives rank 125.
+        // the opponents, none of them ranked below the player to be challenged, under the trainer of the player's rank
+        // (WuDouTrainerData, its challenges less the fake server's 2 used): seed 146 gives rank 1.
+        UnityEngine.Random.InitState(146);
+        Player.Tap("Btn_PVP");
+        string top = Player.Screen();
+        Assert.Contains("  PVPname_Text: 金正恩複製人Top_0\n", top);
+        Assert.Matches("  PVPname_Text: 訓練師\n  FightingForce_Text: Defence power\n  FightingForce_Num_Text: \\d+\n"
+            + "  Text_Player_Server: 剩餘次數\n  Text_Num_Player_Server: 3\n  buttons: Frame_Gold, challenge_btn\n", top);
+        Assert.Equal(2, top.Split("challenge_btn").Length);
+        Player.Back();
+        Player.Tap("bounce_Btn03");
+        // This seed gives rank 125.
         UnityEngine.Random.InitState(1);
         Player.Tap("Btn_PVP");
         string page = Player.Screen();
