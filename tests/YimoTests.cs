@@ -31,6 +31,10 @@ public class YimoTests : IDisposable
         Assert.Equal(663000001, battle.NowYiMoPart);
         Actor boss = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them).Single();
         Assert.Equal(40, boss.memberData.Level);
+        // The attack ticker shows the fake server's broadcast lines over the fight.
+        Transform ticker = UnityEngine.Object.FindObjectOfType<Battle_YimoUIView>().GetComponentInChildren<Yimo_AutoSetTip>().transform;
+        EngineHost.Run(StageFight.FrameLimit, () => ticker.childCount > 0);
+        Assert.Contains(ticker.GetChild(0).GetComponentInChildren<UnityEngine.UI.Text>().text, Yimo.PopUpStrs);
         EngineHost.Run(StageFight.FrameLimit * 5, () => UnityEngine.Object.FindObjectOfType<BattleResult_Yimo>() != null);
         Player.RunUntilIdle();
 
