@@ -64,7 +64,7 @@ public class ExperimentTests
             // The team, sent in at the health the fake server kept, beats the level 10 lab: the win view, and the result
             // the fake server took kept the health its fighters had left.
             // The win's coins are counted from the totals the reply set (the fake server's 500 more).
-            Assert.Contains("BattleResult_ExperimentUIView (BattleExp_Result_Main(Clone))\n  SpText: 3\n  ItemText: Items won\n  Text: 500\n", Player.Screen());
+            Assert.Contains("BattleResult_ExperimentUIView (BattleExp_Result_Main(Clone))\n  Text: 隊伍狀態\n  SpText: 3\n  ItemText: Items won\n  Text: 500\n", Player.Screen());
             Assert.Contains(new[] { 1222321, 1222323, 1222325, 1222326 }, sid => Experiment.GetOneRoleHpRate(sid) > 0);
         }
         finally { Player.Stop(); }
