@@ -41,9 +41,20 @@ public class GoddessTests : IDisposable
         Player.Tap("Btn_change");
         Assert.Same(Goddesses.GetGoddess(190000002), Goddesses.GetGoddessInUse());
 
+        // Two goddesses in a row given a crystal each: one crystal a gift, her model dances and nothing is logged (the
+        // model list once kept the models it destroyed).
         int exp = Goddesses.GoddessExpSum;
+        int crystals = Singleton<ItemModule>.Ins.GetItem(200000060).amount;
+        List<string> errors = new List<string>();
+        Application.LogCallback keep = (text, stack, type) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
+        Application.logMessageReceivedThreaded += keep;
         Player.Tap("Btn_One");
+        HomeScreens.Touch(Icon(190000003));
+        Player.Tap("Btn_One");
+        Application.logMessageReceivedThreaded -= keep;
+        Assert.Equal(new string[0], errors);
         Assert.True(Goddesses.GoddessExpSum > exp);
+        Assert.Equal(crystals - 2, Singleton<ItemModule>.Ins.GetItem(200000060).amount);
         Player.Tap("Btn_Update");
         Assert.Contains("Text_status: 歡欣", Player.Screen());
     }
@@ -62,7 +73,8 @@ public class GoddessTests : IDisposable
         Player.Tap("btn_on");
         Player.Wait(300);
         Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
-        Assert.NotEqual(diamonds, Singleton<PlayerModule>.Ins.diamond.amount);
+        // The 100 diamonds the button shows are taken, the wish's 769 are added.
+        Assert.Equal(diamonds - 100 + 769, Singleton<PlayerModule>.Ins.diamond.amount);
         Assert.Equal(0, Singleton<GoddessWishPoolModule>.Ins.GetLastAmount());
 
         // Back on the pool: no step left, the spent button instead of the wish button.

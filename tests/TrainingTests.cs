@@ -75,14 +75,23 @@ public class TrainingTests : IDisposable
         // The room chosen first, the fake server's first stake, ends its training ten seconds after the hall opens.
         TrainingModule.TrainingPuppet stake = Singleton<TrainingModule>.Ins.FindTargetTrainingPuppet(112000001);
         RoleMain role = stake.RegisterRole;
-        int exp = role.Exp;
+        RoleMain before = role.Clone();
+        // Its course's gain: the course's minutes times the stake's exp a minute times the course's multiple.
+        int gain = Mathf.RoundToInt(stake.TrainingType.coolDown * Singleton<TrainingModule>.Ins.GetTrainingBaseSetting(stake.PuppetLv).trainingExp
+            * stake.TrainingType.trainingExpMultiple / 100f);
+        var others = Singleton<RoleMainModule>.Ins.GetAllRole().Where(r => r != role).ToDictionary(r => r, r => (r.Exp, r.Level, r.StarLv));
         EngineHost.Run(FrameLimit, () => Paced(Singleton<TimeModule>.Ins.ServerTime > stake.NextTime.AddSeconds(1)));
         Player.RunUntilIdle();
 
         Player.Tap("Btn_Confirm");
         string frame = Player.Screen();
         Assert.Contains("Global_Congratulation_UIView (Global_Congratulation_Frame(Clone))\n  Text_name: " + role.Name, frame);
-        Assert.Contains("Text_Exp: 經驗+" + (Singleton<TrainingModule>.Ins.TrainingOverRole.Exp - exp), frame);
+        Assert.Contains("Text_Exp: 經驗+" + gain, frame);
+        // The trained role alone rose, by its course's gain; every other role is as it was.
+        Assert.Equal(before.Exp + gain, role.Exp);
+        Assert.Equal(before.PresumeRoleByExp(gain).Level, role.Level);
+        Assert.True(role.Level > before.Level);
+        Assert.All(others, o => Assert.Equal(o.Value, (o.Key.Exp, o.Key.Level, o.Key.StarLv)));
         Player.Tap("LeaveBlackBG");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_Congratulation_UIView>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading);

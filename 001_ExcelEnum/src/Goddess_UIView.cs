@@ -308,9 +308,9 @@ public class Goddess_UIView : MainUIBase
             {
                 Destroy(models);
             }
+            m_GoddessModel.Clear();
 
-            // The list is never cleared, so it also keeps references to destroyed models; index 0
-            // is always the first model ever added.
+            // The list holds only the goddess on screen; index 0 is her model.
             m_GoddessModel.Add(_GO);
             Utility.AddChild(_GO, m_goddess_model_root, false);
 

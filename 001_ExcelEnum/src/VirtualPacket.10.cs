@@ -55,21 +55,13 @@ public partial class VirtualPacket : MonoBehaviour {
 		_UseStakeRes.costList.Add(new GetObjClass());
 		StakeClass _stake = Array.Find(m_openStake, _each => _each.trainingSetDataID == _packet.trainingSetDataID);
 		if (_packet.actionType == 3) {
-			RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_stake.roleSID);
-			_UseStakeRes.costList[0].roleList.Add(new RoleClass(){
-				roleID = _role.RoleDataSetting.roleMainID,
-				roleSid = _role.serialID,
-				roleLV = 10,
-				roleExp = _role.Exp + 1000,
-				roleStar = _role.StarLv,
-				skillsLV = new SkillClass(){
-					activeLV = 5,
-					loopLV = 4,
-					passive1LV = 3,
-					passive2LV = 1,
-					awakeningLV = 1
-				}
-			});
+			// The trained role, in addList as a collect reads it, with the exp its course gave: the course's minutes times
+			// the stake's exp a minute times the course's multiple, as the hall showed it.
+			TrainingData _course = Singleton<TrainingModule>.Ins.GetTrainingSetting(_stake.trainingType);
+			RoleClass _trained = RPSUtility.Convert.ToRoleClass(Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_stake.roleSID));
+			_trained.roleExp += Mathf.RoundToInt(_course.coolDown * Singleton<TrainingModule>.Ins.GetTrainingBaseSetting(_stake.stakeLV).trainingExp * _course.trainingExpMultiple / 100.0f);
+			_UseStakeRes.addList.Add(new GetObjClass());
+			_UseStakeRes.addList[0].roleList.Add(_trained);
 			_stake.roleSID = 0;
 			_stake.nextTrainingTime = 0;
 		} else if (_packet.actionType == 1) {
@@ -82,7 +74,6 @@ public partial class VirtualPacket : MonoBehaviour {
 			_UseStakeRes.costList[0].itemList.Add(new ItemClass(){ itemID = 200000001, itemAmount = _diamondAmount });
 			_stake.nextTrainingTime = 0;
 		}
-		_UseStakeRes.addList.Add(SetGetObjRoleData());
 		yield return new WaitForSeconds(0.5f);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);

@@ -363,7 +363,8 @@ public partial class VirtualPacket : MonoBehaviour
 			_lanrerel_process.Add (_exp);
 			_UpGoddessExpRes.process.AddRange (_lanrerel_process);
 
-			_UpGoddessExpRes.costList.Add (new GetObjClass ());
+			// A gift is one goddess crystal (200000060) for each step of exp.
+			_UpGoddessExpRes.costList.Add (StockAfter (200000060, -_lanrerel_process.Count));
 		} 
 		else 
 		{
@@ -383,7 +384,7 @@ public partial class VirtualPacket : MonoBehaviour
 			// total of 40 gives 91, while process lists each step in order.
 			_UpGoddessExpRes.goddessExp = Singleton< GoddessModule >.Ins.GoddessExpSum + _list_Exp;
 			_UpGoddessExpRes.process.AddRange (_value);
-			_UpGoddessExpRes.costList.Add (new GetObjClass ());
+			_UpGoddessExpRes.costList.Add (StockAfter (200000060, -_value.Length));
 		}
 		_rootPacket.UpGoddessExpRes = _UpGoddessExpRes;
 		string _receiveStr = JsonConvert.SerializeObject(_UpGoddessExpRes);
@@ -478,11 +479,11 @@ public partial class VirtualPacket : MonoBehaviour
         BuyGoddessWishRewardRes resPacket = new BuyGoddessWishRewardRes();
         resPacket.errorCode = 0;
         resPacket.gotList.Add(SetGetObjItemData());
-		// This indexes the first item of the first reward, which SetGetObjItemData always fills
-		// with the diamond entry, so the diamond amount grows by 19 beyond what that helper adds,
-		// e.g. 100 diamonds gives 100 + 750 + 19 = 869.
-		resPacket.gotList[0].itemList[0].itemAmount += 19;			// 鑽石獎勵
         resPacket.costList.Add(SetGetObjCostItemData());
+		// This indexes the first item of the first reward, which SetGetObjItemData always fills
+		// with the diamond entry: 750 + 19 diamonds more than the cost leaves, as the client takes
+		// the cost first, e.g. 300 diamonds and a cost of 100 give 200 + 750 + 19 = 969.
+		resPacket.gotList[0].itemList[0].itemAmount = resPacket.costList[0].itemList[0].itemAmount + 750 + 19;			// 鑽石獎勵
         _rootPacket.BuyGoddessWishRewardRes = resPacket;
 
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
@@ -497,9 +498,8 @@ public partial class VirtualPacket : MonoBehaviour
 	private GetObjClass SetGetObjCostItemData()
 	{
 		GetObjClass _getObjClz = new GetObjClass();
-		// The amount is the player's diamond total minus 50, e.g. 300 gives 250, and it can go
-		// below zero when the player holds fewer than 50.
-		_getObjClz.itemList.Add(new ItemClass() { itemSid = a++, itemID = 200000001, itemAmount = Singleton<PlayerModule>.Ins.diamond.amount - 50 });  // 鑽石
+		// The wish's step price as its button shows it (the pool's StepTollSystemData row for this wish), in diamonds.
+		_getObjClz.itemList.Add(new ItemClass() { itemSid = a++, itemID = 200000001, itemAmount = Singleton<PlayerModule>.Ins.diamond.amount - Singleton<GoddessWishPoolModule>.Ins.GetUsedItemCost() });  // 鑽石
 		return _getObjClz;
 	}
 
