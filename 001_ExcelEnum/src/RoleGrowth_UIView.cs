@@ -333,6 +333,7 @@ public class RoleGrowth_UIView : MainUIBase
                     Singleton<LoadingViewModule>.Ins.Loading(false);
                     iPromoteStar.OnSettingLayout(new RoleMainWithShred(ReviewRole));
                     OnUpdateLayout();
+                    Singleton<GlobalUIModule>.Ins.RoleStarUp_Frame(ReviewRole, () => { });
                     Singleton<HintForceViewModule>.Ins.ShowFightingForce(_rolePower, ReviewRole.RolePower);
                 });
             });

@@ -23,23 +23,13 @@ public partial class VirtualPacket : MonoBehaviour
         int _UseitemType = _rootPacket.UseItemPacket.itemID;
 
         // Only IDs 200000006 to 200000008 match, because both bounds are exclusive. These IDs get
-        // errorCode 0 and a fixed grant of items. An ID outside both ranges gets no branch, so
-        // errorCode keeps its default and addList stays empty.
+        // errorCode 0 and a fixed grant for each box used (200 coins, 2 energy), sent as the new stock.
+        // An ID outside both ranges gets no branch, so errorCode keeps its default and addList stays empty.
         if (_UseitemType > 200000005 && _UseitemType < 200000009)
         {
             _useItemRes.errorCode = 0;
-            ItemClass[] _CurItems = new ItemClass[] { 
-                new ItemClass() { itemID = 200000050, itemAmount = 200 },
-                new ItemClass() { itemID = 200000002, itemAmount = 2 }
-            };
-
-            EquipClass[] _CurEquips = new EquipClass[0];
-            GetObjClass _CurGetObj = new GetObjClass();
-            _useItemRes.addList.Add(_CurGetObj);
-            // Index 0 is the entry added just above. The response is freshly built, so addList
-            // held nothing before that Add.
-            _useItemRes.addList[0].itemList.AddRange(_CurItems);
-            _useItemRes.addList[0].equipList.AddRange(_CurEquips);
+            _useItemRes.addList.Add(StockAfter(200000050, 200 * _rootPacket.UseItemPacket.itemAmount));
+            _useItemRes.addList.Add(StockAfter(200000002, 2 * _rootPacket.UseItemPacket.itemAmount));
         }
 
         // Only IDs 200000001 to 200000003 match. These reply with errorCode 1 while still carrying
@@ -273,6 +263,10 @@ public partial class VirtualPacket : MonoBehaviour
         // of item 200000014 gets 4 back. The item must already be owned, because its serialID and
         // amount are read directly.
         _UpgradeSkillRes.itemClass.Add(new ItemClass() { itemSid = TempSkillPoint.serialID, itemID = TempSkillPoint.itemID, itemAmount = TempSkillPoint.amount - 1 });
+        // The coins the skill page shows for the skill's next level.
+        UpgradeSkillPacket _request = _rootPacket.UpgradeSkillPacket;
+        RoleMain _role = Singleton<RoleMainModule>.Ins.GetRoleBySerialID(_request.roleSid);
+        _UpgradeSkillRes.itemClass.AddRange(StockAfter(200000050, -new RoleMainInGrowth.SkillUpgrade(_role, (SkillEnum.eSkillType)(_request.skillPlace + 1)).GetCost_UpgradeSkill()).itemList);
         _rootPacket.UpgradeSkillRes = _UpgradeSkillRes;
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
