@@ -13,7 +13,7 @@ using Xunit;
 [Collection("engine")]
 public class BackpackTests : IDisposable
 {
-    const int Coins = 200000050, GiftBox = 200000007, SelectionBox = 200000009, Ore = 200000030, RefinedOre = 200000031,
+    const int Coins = 200000050, Energy = 200000002, GiftBox = 200000007, SelectionBox = 200000009, Ore = 200000030, RefinedOre = 200000031,
         Fragment = 200000040, RareFragment = 200000041;
 
     public void Dispose() { Player.Stop(); }
@@ -35,20 +35,21 @@ public class BackpackTests : IDisposable
         Assert.Subset(UnityEngine.Object.FindObjectsOfType<Backpack_MainUI.ItemElement>().Where(c => c.gameObject.activeInHierarchy)
             .Select(c => c.Item.itemID).ToHashSet(), new HashSet<int> { SelectionBox, GiftBox });
 
-        // More than one box: the dialog asks how many; "use 1" (the second of cancel, use 1, use 10).
-        int boxes = Amount(GiftBox);
+        // More than one box: the dialog asks how many; "use 10" (the third of cancel, use 1, use 10).
+        int boxes = Amount(GiftBox), coins = Amount(Coins), energy = Amount(Energy);
         HomeScreens.Touch(Cell(GiftBox));
         Player.Tap("UseMide_Btn");
-        Player.Tap("ManyBtn_ok(Clone)", 2);
-        Assert.Equal(boxes - 1, Amount(GiftBox));
-        // The fake server's gift: the coins' new stock.
-        Assert.Equal(200, Amount(Coins));
-        Assert.Contains("Global_CongratulationGet_UIView", Player.Screen());
+        Player.Tap("ManyBtn_ok(Clone)", 3);
+        Assert.Equal(boxes - 10, Amount(GiftBox));
+        // Each box gives 200 coins and 2 energy, added to what is held; the gifts' window shows the counts.
+        Assert.Equal(new[] { coins + 2000, energy + 20 }, new[] { Amount(Coins), Amount(Energy) });
+        Assert.Equal(new[] { "x20", "x2000" }, UnityEngine.Object.FindObjectOfType<Global_CongratulationGet_UIView>()
+            .GetComponentsInChildren<Text>().Where(t => t.name == "chip_Text_NormalNum").Select(t => t.text).OrderBy(t => t));
         // Closing the gifts asks again how many boxes to open; cancel (it has no action of its own) only closes.
         Player.Tap("black");
         Player.Tap("ManyBtn_ok(Clone)");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_TextDialog_UIView>());
-        Assert.Contains("NumTotal_Text: " + (boxes - 1), Player.Screen());
+        Assert.Contains("NumTotal_Text: " + (boxes - 10), Player.Screen());
 
         int ore = Amount(Ore), selectionBoxes = Amount(SelectionBox);
         HomeScreens.Touch(Cell(SelectionBox));

@@ -104,11 +104,13 @@ public class RoleGrowthTests
             Transform skills = Child(view, "Skill_Content").transform;
             Assert.Equal(new[] { "[主動]Blast", "[循環]Rally" }, skills.GetComponentsInChildren<Text>().Where(t => t.name == "Skill_Name_Text").Select(t => t.text));
             int level = RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level, points = RoleScreens.Amount(SkillPoints);
+            int coins = RoleScreens.Amount(200000050), cost = int.Parse(RoleScreens.Text(skills, "skillNum_Text"));
             // The active skill's cell is listed second (Screen: the later cell first).
             Player.Tap("Skill_Button", 2);
 
             Assert.Equal(level + 1, RoleScreens.Role.GetSkill(SkillEnum.eSkillType.active).Level);
             Assert.Equal(points - 1, RoleScreens.Amount(SkillPoints));
+            Assert.Equal(coins - cost, RoleScreens.Amount(200000050));
             Assert.Equal("Lv." + (level + 1), RoleScreens.Text(skills, "Skill_LV_Text"));
         });
     }
@@ -219,6 +221,12 @@ public class RoleGrowthTests
             RoleScreens.Tap(star, "PromoteStar_Btn");
             Assert.Equal(2, RoleScreens.Role.StarLv);
             Assert.Equal(stones - 10, RoleScreens.Amount(StarStone));
+            // The star-up frame over the page: the role's two stars, its title; a tap closes it.
+            Global_Congratulation_UIView frame = RoleScreens.Find<Global_Congratulation_UIView>();
+            Assert.Equal("星級提升", RoleScreens.Text(frame, "Text_content_heroStarUP"));
+            Assert.Equal(2, frame.GetComponentsInChildren<Transform>().Count(t => t.name == "Star"));
+            Player.Tap("LeaveBlackBG");
+            Assert.Null(RoleScreens.Find<Global_Congratulation_UIView>());
             Assert.Equal("3星", RoleScreens.Text(star, "Text_NextHeroStep"));
 
             // The second star costs more stones than the fake server hands out.
