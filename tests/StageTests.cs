@@ -176,7 +176,7 @@ public class StageTests
     }
 
     [Fact]
-    public void The_daily_stages_show_todays_area_and_the_activity_stages_their_running_area()
+    public void The_daily_stages_show_todays_area_the_activity_stages_their_running_area_whose_first_win_opens_the_next()
     {
         using (FromTheHome.Start())
         {
@@ -193,17 +193,40 @@ public class StageTests
             ActivityArea_UIVIew_New activity = FromTheHome.Until<ActivityArea_UIVIew_New>();
             Assert.Contains("遺跡探索", FromTheHome.Texts(activity));
             Assert.Equal(0, Stage.GetSpecialSectionBySectionID(105000001).sectionState);
+
+            // The first section is fought from its page to its result; its first win opens the next section, whose page
+            // offers its fight.
+            Player.Tap("Touch");
+            FightFromTheSectionPage();
+            Player.Tap("Btn_Leave");
+            Assert.Equal((int)StageModule.eSectionStateType.Finish, Stage.GetSpecialSectionBySectionID(105000001).sectionState);
+            Player.Tap("Touch", 2);
+            SectionReady_OB next = FromTheHome.Until<SectionReady_OB>();
+            Assert.Contains("遺跡探索 遺跡迴廊", FromTheHome.Texts(next));
+            Assert.DoesNotContain("通關前一關後開啟", FromTheHome.Texts(next));
+            Assert.True(FromTheHome.Shows(next, "Ready_Btn"));
         }
     }
 
-    // The open section page's fight, as the player starts it: Ready, the team screen's start, the fight to its result.
+    static int Held(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
+
+    // The open section page's fight, as the player starts it: Ready, the team screen with the team's roles, its start, the
+    // fight to its result. The win brings the section's rewards, added to what the player holds, and takes its energy cost.
     static void FightFromTheSectionPage()
     {
         Player.Tap("Ready_Btn");
+        CharacterGrowth_Steam_UIView team = FromTheHome.Until<CharacterGrowth_Steam_UIView>(v => FromTheHome.Texts(v).Contains("席拉"));
+        Assert.Contains("席拉", FromTheHome.Texts(team));
+        StageSectionData section = Stage.nowSection;
+        Dictionary<int, int> held = section.rewardID.ToDictionary(r => r.chgToObjID, r => Held(r.chgToObjID));
+        int energy = Held(200000002);
         Player.Tap("PVE_Btn");
         EngineHost.Run(StageFight.FrameLimit, () => Paced(FromTheHome.Find<BattleResult_UIView>() != null));
         Player.RunUntilIdle();
         Assert.True(Singleton<BattleCenter>.Ins.WinTheBattle);
+        Assert.Equal(energy - section.energyCost, Held(200000002));
+        foreach (StageRewardData reward in section.rewardID)
+            Assert.Equal(held[reward.chgToObjID] + reward.maxAmount, Held(reward.chgToObjID));
     }
 
     // A first win with three stars is kept and leaves for the map; the fake server names the next section, whose page
@@ -251,6 +274,8 @@ public class StageTests
             FightFromTheSectionPage();
             Assert.Equal(eStageDifficulty.Daily, Stage.nowStageDifficulty);
             Assert.InRange(Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID, 104000001, 104000014);
+            // The result shows the rewards of its own table (SpecialSectionData): its 500 coins.
+            Assert.Contains("500", FromTheHome.Texts(FromTheHome.Find<BattleResult_UIView>()));
             Player.Tap("Btn_Leave");
             Assert.NotNull(FromTheHome.Find<AdventureSystem_UIView>());
         }

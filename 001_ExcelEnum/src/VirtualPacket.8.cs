@@ -897,13 +897,22 @@ public partial class VirtualPacket : MonoBehaviour
         getSectionByAreaRes.sectionStateList[5].starCount.AddRange(new List<int> { 0, 1, 0, });
         getSectionByAreaRes.sectionStateList[6].starCount.AddRange(new List<int> { 0, 0, 1, });
         getSectionByAreaRes.sectionStateList[7].starCount.AddRange(new List<int> { 0, 0, 0, });
-        // A special (activity) area asks for its own sections: the first one open, the others not yet.
+        // A special (activity) area asks for its own sections: those won finished with the stars they keep, the first one
+        // and the one after a won one open, the others not yet.
         List<SpecialSectionData> _specialSections = Singleton<StageModule>.Ins.GetAllSpecialSectionList().FindAll(_section => _section.areaID != null && _section.areaID.areaID == _rootPacket.GetSectionByAreaPacket.areaID);
         if (_specialSections.Count > 0)
         {
             getSectionByAreaRes.sectionStateList.Clear();
+            bool _open = true;
             foreach (SpecialSectionData _section in _specialSections)
-                getSectionByAreaRes.sectionStateList.Add(new SectionStateClass { sectionID = _section.sectionID, sectionState = getSectionByAreaRes.sectionStateList.Count == 0 ? 0 : -1, mapBonusState = -2, colorEgg = -2, starCount = { 0, 0, 0 }, extraRefreshCoin = new ItemClass() });
+            {
+                List<int> _stars;
+                bool _won = m_sectionStars.TryGetValue(_section.sectionID, out _stars);
+                SectionStateClass _state = new SectionStateClass { sectionID = _section.sectionID, sectionState = _won ? 2 : _open ? 0 : -1, mapBonusState = -2, colorEgg = -2, extraRefreshCoin = new ItemClass() };
+                _state.starCount.AddRange(_won ? _stars : new List<int> { 0, 0, 0 });
+                getSectionByAreaRes.sectionStateList.Add(_state);
+                _open = _won;
+            }
         }
         _rootPacket.GetSectionByAreaRes = getSectionByAreaRes;
 

@@ -73,8 +73,9 @@ public partial class VirtualPacket : MonoBehaviour
         //---------
         FightingResultRes _fightingResultRes = new FightingResultRes();
         _fightingResultRes.errorCode = 0;
-        // A win brings the section's rewards, each item as its new held amount.
-        StageSectionData _section = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>( ExcelEnum.StageSectionData.sectionID, m_fightingSectionID );
+        // A win brings the section's rewards, each item as its new held amount; a daily or activity section's are in its own table.
+        SpecialSectionData _special = Singleton<StageModule>.Ins.GetSpecialSectionBySectionID( m_fightingSectionID );
+        StageSectionData _section = _special != null ? new StageSectionData( _special, false ) : Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<StageSectionData>( ExcelEnum.StageSectionData.sectionID, m_fightingSectionID );
         int _lv = Singleton<PlayerModule>.Ins.lv;
         int _exp = Singleton<PlayerModule>.Ins.exp.amount;
         if( _rootPacket.FightingResultPacket.winLose == 1 && _section != null )
@@ -85,9 +86,15 @@ public partial class VirtualPacket : MonoBehaviour
             _fightingResultRes.rewardList.Add( _reward );
             ItemClass _expItem = _reward.itemList.Find( _item => _item.itemID == Singleton<PlayerModule>.Ins.exp.itemID );
             if( _expItem != null ) _exp = _expItem.itemAmount;
-            // The section keeps each star it was won with; the first win of the last section opens its next one.
+            // The section keeps each star it was won with; the first win of the last section opens its next one, as the first
+            // win of an activity section does (the daily sections are all open).
             List<int> _stars;
-            if( !m_sectionStars.TryGetValue( m_fightingSectionID, out _stars ) ) m_sectionStars[m_fightingSectionID] = _stars = new List<int> { 0, 0, 0 };
+            if( !m_sectionStars.TryGetValue( m_fightingSectionID, out _stars ) )
+            {
+                m_sectionStars[m_fightingSectionID] = _stars = new List<int> { 0, 0, 0 };
+                if( _special != null && _special.next != null && _special.areaID.areaType != ( int )StageModule.eSpAreaType.Daily )
+                    _fightingResultRes.newSections.Add( _special.next.sectionID );
+            }
             for( int i = 0; i < _stars.Count && i < _rootPacket.FightingResultPacket.starCount.Count; i++ )
                 _stars[i] = Mathf.Max( _stars[i], _rootPacket.FightingResultPacket.starCount[i] );
             if( m_fightingSectionID == m_lastSectionID && _section.next != null )
@@ -99,8 +106,8 @@ public partial class VirtualPacket : MonoBehaviour
         //扣除體力
         _fightingResultRes.costList.Add(new GetObjClass() );
         // As with the refresh cost, this is the remaining balance of item 200000002 after taking
-        // 5, read from the current local inventory.
-        int _energyAmount = Singleton<ItemModule>.Ins.GetItem( 200000002 ).amount - 5;
+        // the section's energy cost, read from the current local inventory.
+        int _energyAmount = Singleton<ItemModule>.Ins.GetItem( 200000002 ).amount - ( _section != null ? _section.energyCost : 0 );
         _fightingResultRes.costList[0].itemList.Add(new ItemClass() { itemID = 200000002, itemAmount = _energyAmount } );
         _rootPacket.FightingResultRes = _fightingResultRes;
         //---  In.
