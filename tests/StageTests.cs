@@ -211,7 +211,8 @@ public class StageTests
     static int Held(int itemID) { return Singleton<ItemModule>.Ins.GetItem(itemID).amount; }
 
     // The open section page's fight, as the player starts it: Ready, the team screen with the team's roles, its start, the
-    // fight to its result. The win brings the section's rewards, added to what the player holds, and takes its energy cost.
+    // fight to its result. The win brings the section's rewards, added to what the player holds, and takes its energy cost
+    // (a level reached gives back its refund).
     static void FightFromTheSectionPage()
     {
         Player.Tap("Ready_Btn");
@@ -219,12 +220,13 @@ public class StageTests
         Assert.Contains("席拉", FromTheHome.Texts(team));
         StageSectionData section = Stage.nowSection;
         Dictionary<int, int> held = section.rewardID.ToDictionary(r => r.chgToObjID, r => Held(r.chgToObjID));
-        int energy = Held(200000002);
+        int energy = Held(200000002), lv = Singleton<PlayerModule>.Ins.lv;
         Player.Tap("PVE_Btn");
         EngineHost.Run(StageFight.FrameLimit, () => Paced(FromTheHome.Find<BattleResult_UIView>() != null));
         Player.RunUntilIdle();
         Assert.True(Singleton<BattleCenter>.Ins.WinTheBattle);
-        Assert.Equal(energy - section.energyCost, Held(200000002));
+        int refund = Singleton<SettingsModule>.Ins.GetSettingsData<PlayerLevelData>().Where(l => l.playerLV > lv && l.playerLV <= Singleton<PlayerModule>.Ins.lv).Sum(l => l.energyFeedback);
+        Assert.Equal(energy - section.energyCost + refund, Held(200000002));
         foreach (StageRewardData reward in section.rewardID)
             Assert.Equal(held[reward.chgToObjID] + reward.maxAmount, Held(reward.chgToObjID));
     }
@@ -253,6 +255,7 @@ public class StageTests
 
             Player.Tap("Level_01/Touch");
             FightFromTheSectionPage();
+            Player.Tap("LeaveBlackBG");
             Player.Tap("Btn_Leave");
             Assert.Equal(new List<int> { 1, 1, 1 }, first.starCount);
             Player.Tap("Level_01/Touch");
