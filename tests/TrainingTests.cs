@@ -95,6 +95,13 @@ public class TrainingTests : IDisposable
         Player.Tap("LeaveBlackBG");
         Assert.Null(UnityEngine.Object.FindObjectOfType<Global_Congratulation_UIView>());
         Assert.False(Singleton<LoadingViewModule>.Ins.isSystemGlobalDialog_AlphaLoading);
+
+        // Back in the hall the collected room is empty as the empty stake is, and the room whose training ends soonest is chosen.
+        string hall = Player.Screen();
+        Assert.Equal(2, hall.Split('\n').Count(l => l.Contains("Text_TimeTitle: " + Text(eGameText.UIPhrase.TrainingUI.plz_choice_role))));
+        Assert.DoesNotContain("Text_Name: " + role.Name, hall);
+        TrainingModule.TrainingPuppet next = Singleton<TrainingModule>.Ins.LanrerelToAry_TrainingPuppet().Where(p => p.RegisterRole != null).OrderBy(p => p.NextTime).First();
+        Assert.Contains("Name_Text: Lv." + next.PuppetLv + " " + Singleton<TrainingModule>.Ins.GetTrainingBaseSetting(next.PuppetLv).trainingName, hall);
     }
 
     [Fact]
