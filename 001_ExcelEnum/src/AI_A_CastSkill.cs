@@ -89,8 +89,8 @@ public class AI_A_CastSkill : AI_BaseAction {
 
             if (SkillVfxID > 0) {
                 // The effect backup follows the same rule as the skill backup, compared by vfxID.
-                if (mDefVfxSkill == null ||
-                    (mDefVfxSkill.vfxID != mAI_StateManager.AI_Controller.AI_Holder.memberData.SkillVfxs[UseSkillType.GetHashCode()].vfxID)) {
+                if (mAI_StateManager.AI_Controller.AI_Holder.memberData.SkillVfxs != null && (mDefVfxSkill == null ||
+                    (mDefVfxSkill.vfxID != mAI_StateManager.AI_Controller.AI_Holder.memberData.SkillVfxs[UseSkillType.GetHashCode()].vfxID))) {
                     mDefVfxSkill = mAI_StateManager.AI_Controller.AI_Holder.memberData.SkillVfxs[UseSkillType.GetHashCode()];
                 }
 
