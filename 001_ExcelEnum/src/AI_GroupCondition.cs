@@ -169,9 +169,8 @@ public class AI_GroupCondition
         {
             System.Random _r = new System.Random();
             // Draws 0 to total-1 and subtracts weights in order; a group is picked once the
-            // remainder reaches 0 or below. With weights 3 and 1, draws 0 to 3 all pick the first
-            // group and none reaches the second, so a roll of 0 picks the first group even when
-            // its weight is 0.
+            // remainder drops below 0. With weights 3 and 1, draws 0 to 2 pick the first group
+            // and a draw of 3 picks the second, and a group of weight 0 is never picked.
             int _reduceValue = _r.Next(0, _maxPriority);
 
             foreach (AI_GroupAction _group in _randomGroup)
@@ -179,7 +178,7 @@ public class AI_GroupCondition
                 if (_group != null)
                 {
                     _reduceValue -= _group.Piority;
-                    if (_reduceValue <= 0)
+                    if (_reduceValue < 0)
                     {
                         _executeGroup.Add(_group);
                         break;
