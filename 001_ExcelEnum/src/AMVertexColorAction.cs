@@ -23,7 +23,7 @@ public class AMVertexColorAction : AMAction
 	public Color EndColor{ get{ return endColor; } set{ endColor = value; } }
 		
 	public override void execute( int frameRate, float delay ){
-		if(Obj == null){
+		if(Obj == null || endFrame == -1){
 			return;	
 		}
 		// Delay and time are passed to AMTween in seconds, not frames.
