@@ -46,6 +46,11 @@ public class AMVertexColorTrack : AMTrack
     /// </summary>
     void InitMeshs()
     {
+        if (obj == null)
+        {
+            meshs = new Mesh[0];
+            return;
+        }
         MeshFilter[] mfs = Obj.GetComponents<MeshFilter>();
         SkinnedMeshRenderer[] smrs = obj.GetComponents<SkinnedMeshRenderer>();
 
