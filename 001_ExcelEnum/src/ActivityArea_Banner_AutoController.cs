@@ -152,6 +152,7 @@ public class ActivityArea_Banner_AutoController : SubUIBase, IBeginDragHandler, 
             // bannerCount is the number of distinct banners, n, and MoveToIndex wraps by it;
             // bannerList later holds 3n.
             bannerCount = needList.Count;
+            var doneCount = 0;
             foreach (var b in needList)
             {
                 var go = GameObject.Instantiate(obj);
@@ -163,12 +164,13 @@ public class ActivityArea_Banner_AutoController : SubUIBase, IBeginDragHandler, 
                     {
                         bannerList.Add(bannerObj);
                     }
+                    doneCount++;
                     // Banners are added as their images arrive, so order can differ from
                     // bannerOrder. Failed images still call back and are counted here but are not
-                    // in the list, so one failure keeps the total below needList.Count and
-                    // CopyForCircle never runs.
-                    if (bannerList.Count >= needList.Count)
+                    // in the list, so bannerCount is set to the banners that actually loaded.
+                    if (doneCount >= needList.Count)
                     {
+                        bannerCount = bannerList.Count;
                         CopyForCircle();
                     }
                 });
@@ -197,17 +199,17 @@ public class ActivityArea_Banner_AutoController : SubUIBase, IBeginDragHandler, 
                 // Two extra copies are made. With n = 3 the list becomes 9 objects: slots 0–2, 3–5
                 // and 6–8 show the same three banners.
                 var newBanner = GameObject.Instantiate(items);
+                newList.Add(newBanner);
                 newBanner.GetComponent<ActivityArea_Banner>().SetupActivityData(items.GetComponent<ActivityArea_Banner>().activityData, (obj) =>
                 {
-                    newList.Add(newBanner);
                 });
             }
             foreach (var items in bannerList)
             {
                 var newBanner = GameObject.Instantiate(items);
+                newList.Add(newBanner);
                 newBanner.GetComponent<ActivityArea_Banner>().SetupActivityData(items.GetComponent<ActivityArea_Banner>().activityData, (obj) =>
                 {
-                    newList.Add(newBanner);
                 });
             }
             bannerList.AddRange(newList);
