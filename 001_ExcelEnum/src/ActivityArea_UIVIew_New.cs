@@ -949,6 +949,7 @@ public class ActivityArea_UIVIew_New : MainUIBase
             // the image and the callback are skipped.
             if (gameObject == null || !gameObject.activeInHierarchy || mCenterBG == null)
             {
+                Singleton<LoadingViewModule>.Ins.LoadingCount_Sub();
                 return;
             }
             Image image = GetGO(mCenterBG.transform, "Image").GetComponent<Image>();
@@ -1011,12 +1012,12 @@ public class ActivityArea_UIVIew_New : MainUIBase
     private void SetDetailForActivitySection(StageModule.ActivityAreaMember iAreaMember)
     {
         //*** 設置側邊區域資訊
-        mSectionLevel.SetUI_SectionStatus(iAreaMember.ClientAreaData, m_stageModule.GetActivityNewSection(iAreaMember.AreaID), (SpecialSectionData selectSectionData) =>
+        mSectionLevel.SetUI_SectionStatus(iAreaMember == null ? null : iAreaMember.ClientAreaData, iAreaMember == null ? null : m_stageModule.GetActivityNewSection(iAreaMember.AreaID), (SpecialSectionData selectSectionData) =>
         {
             Debug.Log("打開 關卡嚕~!!");
         });
 
-        if (m_starBar != null)
+        if (m_starBar != null && iAreaMember != null)
         {
             m_starBar.SetChestStatus(iAreaMember.ClientAreaData);
         }
