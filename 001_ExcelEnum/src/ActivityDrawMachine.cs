@@ -58,6 +58,7 @@ public class ActivityDrawMachine : DrawMachineUI
     // front 3DRoleModule
     private SmoothCameraMove m_smoothCameraMove;
     private GameObject m_group_RTCamera;
+    private RenderTexture m_renderTxture_role3DModule;
     private RoleMainIcon m_lastClickRoleIcon;
     
     private DrawMachine m_drawMachine;
@@ -145,6 +146,11 @@ public class ActivityDrawMachine : DrawMachineUI
         // The RT camera is created outside this hierarchy, so it has to be destroyed here or it
         // outlives the screen.
         GameObject.Destroy(m_group_RTCamera);
+        if (m_renderTxture_role3DModule != null)
+        {
+            RenderTexture.ReleaseTemporary(m_renderTxture_role3DModule);
+            m_renderTxture_role3DModule = null;
+        }
     }
 
     // --------------------------------------------------
@@ -202,6 +208,7 @@ public class ActivityDrawMachine : DrawMachineUI
 
             // 320x275 with a 24-bit depth buffer so the 3D model renders with correct depth order.
             RenderTexture _renderTxture_role3DModule = RenderTexture.GetTemporary(320, 275, 24, RenderTextureFormat.ARGB32);
+            m_renderTxture_role3DModule = _renderTxture_role3DModule;
             GetGO("Screen_Charactor").GetComponent<RawImage>().texture = _renderTxture_role3DModule;
 
             Singleton<UIPrefabCreatorModule>.Ins.CreateRTCamera("RTCamera_Drawcard", (iRTCamera) =>
