@@ -392,7 +392,7 @@ public class ActivityMain_UIView : MainUIBase
         // 依據ActivityType載入不同的ResourcePath
         if ((ActivityType >= eActivityType.EveryDayDeposit) && (ActivityType <= eActivityType.AccumulateConsume))
         {
-            ActivityType = eActivityType.EveryDayDeposit;
+            m_activityType = eActivityType.EveryDayDeposit;
         }
 
         m_btnreturn.GetComponent<ReturnBtnScript>().SetReturnBtnTitleName(m_activityString[GetBtnNum(ActivityType), (int)eStringType.ActivityName]);
