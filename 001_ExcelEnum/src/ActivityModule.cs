@@ -81,7 +81,7 @@ public class ActivityModule : DataModuleBase
           m_systemActivitiesList.Add(_sysActClass);
 
           //更新現在活動狀況.
-          com.teldatia.game.protobuf.SystemActivitiesClass sysActClass = getSystemActivitiesTypeData(_sysActClass.activityID);
+          com.teldatia.game.protobuf.SystemActivitiesClass sysActClass = m_systemActivitiesList.FirstOrDefault(_iAct => _iAct.activityID == _sysActClass.activityID && _iAct.event_deadline_id == _sysActClass.event_deadline_id);
           if (sysActClass != null)
           {
               sysActClass.startDateTime = _sysActClass.startDateTime;
