@@ -370,6 +370,8 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
                 OnUpdate_RemainDays();
             }
 
+            OnSettingPreviewObjIcon();
+
             OnUpdate_RemainCount();
         }
 
