@@ -41,7 +41,7 @@ public class Activity_SubUI_UpgradePuppet : SubUIBase
 		backBtn.SetBtnClick_CallWithCustomObj(0,(isBool,value)=> OnCloseSubUI(), "-1");
 
 		var infoBtn = Layout(eMain.Btn_diamond).GetorAddComponent<BtnClickEvent>();
-		infoBtn.OnBtnClickCall = m_clickAction;
+		infoBtn.OnBtnClickCall = () => { if (m_clickAction != null) m_clickAction(); };
 
 		Layout(eMain.Txt_Title).SetText(eGameText.UIPhrase.TrainingUI.puppe_up);
 		Layout(eMain.Txt_PuppetLv).SetText(eGameText.UIPhrase.TrainingUI.puppet_lv);
