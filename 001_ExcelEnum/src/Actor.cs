@@ -1807,7 +1807,7 @@ public class Actor : ActorBase
                         StartCoroutine(UseSkill());
                         break;
                     case eStartType.Singing:
-                        StartCoroutine(SpellSkill());
+                        StartCoroutine("SpellSkill");
                         break;
                     case eStartType.CounterAttack:
                         StartCoroutine(CounterAtk());
@@ -3104,7 +3104,7 @@ public class Actor : ActorBase
         eStartType tType = GetSkill(m_NowUseSkill).SkillData.GetStartType();
         if (tType == eStartType.Singing)
         {
-            StartCoroutine(SpellSkill());
+            StartCoroutine("SpellSkill");
         }
         else if (tType == eStartType.CounterAttack)
         {
