@@ -448,8 +448,8 @@ public class ActorController : DataModuleBase
         }
         else if (_teamType == eBattleTeam.T_Both)
         {
-            this.SetMana(_teamType, this.mMyManaPool_Max);
-            this.SetMana(_teamType, this.mEnemyManaPool_Max);
+            this.SetMana(eBattleTeam.T_Player, this.mMyManaPool_Max);
+            this.SetMana(eBattleTeam.T_Enemy, this.mEnemyManaPool_Max);
         }
     }
     /// <summary>
@@ -1497,6 +1497,7 @@ public class ActorController : DataModuleBase
         else
         {
             Debug.Log("該場異魔戰沒有展演NPC : " + Singleton<BattleCenter>.Ins.NowYiMoPart);
+            this.mNeedFinishCount++;
             iCallBack();
         }
     }
@@ -1710,6 +1711,8 @@ public class ActorController : DataModuleBase
                     if (_Go == null)
                     {
                         Debug.LogError("角色讀取錯誤 ID : " + iMember[0].RoleName);
+                        iMember.RemoveAt(0);
+                        this.LoadEnemyActorCheck(iMember, iWaveObj, iPath, iWave, iCount + 1, iCallBack, iActors);
                     }
                     else
                     {
