@@ -888,11 +888,11 @@ public class ActorData
 	{
 		get
 		{
-			// The argument is 1 - TotalCrit, which is below zero when crit is over 1. For example,
-			// 1.3 gives -0.3. The block version below passes TotalBlk - 1 instead.
+			// The crit chance above 1 is passed on, for example 1.3 gives 0.3; otherwise 0 is
+			// passed.
 			if (this.TotalCrit > 1f)
 			{
-				return BattleFormula.Get_Final_critAmp(this.mActor, 1f - this.TotalCrit);
+				return BattleFormula.Get_Final_critAmp(this.mActor, this.TotalCrit - 1f);
 			}
 			return BattleFormula.Get_Final_critAmp(this.mActor, 0f);
 		}
