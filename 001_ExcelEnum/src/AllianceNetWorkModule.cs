@@ -811,10 +811,11 @@ public class AllianceNetWorkModule : DataModuleBase
                 if( ieErrCode == eResErrCode.Re_Request_MiningPit)
                 {
                     // Shows the pit-full dialog, then runs the request's error action when the
-                    // dialog is dismissed. This stored action does not clear itself.
+                    // dialog is dismissed. The action clears itself after running.
                     m_ErrResAction = () =>
                     {
                         iMiningPitReq.ExcuteErrorResAction();
+                        m_ErrResAction = null;
                     };
                 }
 
@@ -1025,8 +1026,8 @@ public class AllianceNetWorkModule : DataModuleBase
                 Singleton<VipModule>.Ins.OpenBuyCurrencyWindow(eCurrencyType.Coin);
                 return true;
             case eResErrCode.NonAchieve_Sovereignty:
-                dialog = eGameText.DialogSentence.message_unachievable_sovereignty;
-                break;
+                m_warningDialog.OneBtnOK_Message_TextDialog(GetSystemTitle(), GetGameTxt(eGameText.DialogSentence.message_unachievable_sovereignty, iParamStr), m_ErrResAction);
+                return true;
             case eResErrCode.NonAchieve_HV_Lv:
                 dialog = eGameText.DialogSentence.message_HV_lv_none_engouh;
                 break;
