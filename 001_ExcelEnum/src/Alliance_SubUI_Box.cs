@@ -359,8 +359,10 @@ public class Alliance_SubUI_Box : SubUIBase
     void RemoveTargetRewardBox(AllianceNetWorkModule.RewardBox iTargetBox)
     {
         // Matched by reference equality. If the box is already gone, FindIndex returns -1 and
-        // RemoveAt throws.
+        // nothing is removed.
         int tIdx = m_lanrerel_RewardBox.FindIndex(iBox => iBox == iTargetBox);
+        if (tIdx < 0)
+            return;
         m_lanrerel_RewardBox.RemoveAt(tIdx);
         // The scroll count is decremented rather than reset, so it must stay in step with the
         // list.
