@@ -27,6 +27,8 @@ public class Alliance_SubUI_Domain : SubUIBase
 
     private AllianceNetWorkModule.Domain m_domain;
 
+    private Coroutine m_limitCountCoroutine;
+
     private enum eMain
     {
         Group_Domain,
@@ -714,6 +716,11 @@ public class Alliance_SubUI_Domain : SubUIBase
         // Every section is hidden and its label text set before the state checks, so each refresh
         // starts from a hidden layout and only the matching parts are turned back on.
         m_layout_CoBattles[1].SetActive(false);
+        if (m_limitCountCoroutine != null)
+        {
+            StopCoroutine(m_limitCountCoroutine);
+            m_limitCountCoroutine = null;
+        }
         m_layout_CoBattles[2].SetActive(false);
         ExtendFunction.SetText(GetGO(m_layout_CoBattles[2].transform, "Text_Name"), eGameText.UIPhrase.CoBattle.killTime);
         m_layout_CoBattles[3].SetActive(false);
@@ -813,7 +820,7 @@ public class Alliance_SubUI_Domain : SubUIBase
                         {
                             m_layout_CoBattles[2].SetActive(true);
                             GameObject _limmitTimeText = GetGO(m_layout_CoBattles[2].transform, "Text_Time");
-                            StartCoroutine(showCountTime(_endTimeLimit, delegate
+                            m_limitCountCoroutine = StartCoroutine(showCountTime(_endTimeLimit, delegate
                             {
                                 // The limit panel is set active again on each tick, in case
                                 // something else hid it while the countdown runs.
