@@ -130,6 +130,7 @@ public class Alliance_SubUI_Lobby_Log : SubUIBase
         /// </summary>
         public void OnSettingLayout(AllianceNetWorkModule.LogDetl iLogDetl)
         {
+            gameObject.SetActive(true);
             m_dateLogGO.SetActive(iLogDetl.IsDateLog());    // 日期文字
             m_msgLogGO.SetActive(!iLogDetl.IsDateLog());    // 訊息文字
 
