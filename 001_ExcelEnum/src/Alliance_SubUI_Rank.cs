@@ -247,13 +247,9 @@ public class Alliance_SubUI_Rank : SubUIBase
 		// otherwise.
 		if (lanrerel_AllianceOrMember == null)
 		{
-			// The handler is added with += each time a page is fetched, so handlers from earlier
-			// fetches may still be attached when the response arrives.
-			m_rankBoardReq.ResponseAction += () =>
-			{
-				SetMyTemplateInfo();
-				SetScroll(m_rankBoardReq.GetLanrerel_AllianceOrMember());
-			};
+			// The handler is removed before it is added, so only one stays attached across fetches.
+			m_rankBoardReq.ResponseAction -= OnRankBoardResponse;
+			m_rankBoardReq.ResponseAction += OnRankBoardResponse;
 			m_subUI_Domain.AllianceNet.Request_RankBoard(m_rankBoardReq);
 		}
 		else
@@ -261,6 +257,15 @@ public class Alliance_SubUI_Rank : SubUIBase
 			SetMyTemplateInfo();
 			SetScroll(lanrerel_AllianceOrMember);
 		}
+	}
+
+	void OnRankBoardResponse()
+	{
+		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetLanrerel_AllianceOrMember();
+		if (lanrerel_AllianceOrMember == null)
+			return;
+		SetMyTemplateInfo();
+		SetScroll(lanrerel_AllianceOrMember);
 	}
 
 	void OnUpdateTitleTxt()
