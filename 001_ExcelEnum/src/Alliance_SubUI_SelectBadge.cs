@@ -22,6 +22,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
     UnityEngine.UI.LoopVerticalScrollRect m_loopScroll_Badges;
 	List< BadgeInfo> m_lanrerel_AllianceBadge;
 	Elememt_Badge m_current_Elemt;
+	int m_current_Idx = -1;
 	Alliance_SubUI_Create m_subUI_Create;
 	Alliance_SubUI_Lobby_InfoBase m_subUI_BaseInfo;
 	#region DataFunction
@@ -81,8 +82,18 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	void OnUpdateScrollElmt_Badges( Transform iElmtTrans, int iIdx) {
 		var elmt_Badge = iElmtTrans.GetComponent<Elememt_Badge>();
 		elmt_Badge.OnSettingLayout( m_lanrerel_AllianceBadge[iIdx]);
+		// A recycled cell that no longer shows the selected badge drops its highlight.
+		if( m_current_Elemt == elmt_Badge && m_current_Idx != iIdx) {
+			m_current_Elemt.OffHightLight();
+			m_current_Elemt = null;
+		}
+		if( m_current_Idx >= 0) {
+			if( m_current_Idx == iIdx) {
+				OnEvent_ClickBadge(elmt_Badge);
+			}
+		}
 		//將宣告創建時的徽章，可以決定是否要Click這顆徽章.
-		if(m_subUI_Create && m_subUI_Create.IsSameBadge(elmt_Badge.Badge)) {
+		else if(m_subUI_Create && m_subUI_Create.IsSameBadge(elmt_Badge.Badge)) {
 			OnEvent_ClickBadge(elmt_Badge);
 		}
 		//將宣告基本info時的徽章，可以決定是否要Click這顆徽章.
@@ -97,6 +108,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	/// At most one element stays highlighted. Clicking the current one again changes nothing.
 	/// </summary>
 	void OnEvent_ClickBadge( Elememt_Badge iElmt_Badge) {
+		m_current_Idx = m_lanrerel_AllianceBadge.IndexOf( iElmt_Badge.Badge);
 		if( m_current_Elemt != iElmt_Badge) {
 			
 			if( m_current_Elemt != null) {
@@ -106,6 +118,14 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 			m_current_Elemt = iElmt_Badge ;
 			m_current_Elemt.OnHighLight();
 		}
+	}
+
+	void ClearSelection() {
+		if( m_current_Elemt != null) {
+			m_current_Elemt.OffHightLight();
+		}
+		m_current_Elemt = null;
+		m_current_Idx = -1;
 	}
 
 
@@ -126,10 +146,12 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	void OnClick_Confirm() {
 		PlaySE( "04_ClickToUse1");
 		OffActive();
+		if( m_current_Idx < 0)
+			return;
 		if(m_subUI_Create)
-			m_subUI_Create.OnEvent_ConfirmSelectedBadge( m_current_Elemt.Badge);
+			m_subUI_Create.OnEvent_ConfirmSelectedBadge( m_lanrerel_AllianceBadge[m_current_Idx]);
 		else if(m_subUI_BaseInfo)
-			m_subUI_BaseInfo.OnEvent_ConfirmSelectedBadge( m_current_Elemt.Badge);
+			m_subUI_BaseInfo.OnEvent_ConfirmSelectedBadge( m_lanrerel_AllianceBadge[m_current_Idx]);
 	}
 	#endregion
 
@@ -137,6 +159,8 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	public void OnSettingLayout( Alliance_SubUI_Create iSubUI_Create) {
 		this.gameObject.SetActive(true);
 		m_subUI_Create = iSubUI_Create;
+		m_subUI_BaseInfo = null;
+		ClearSelection();
 		// RefillCells(0) rebinds from the first badge, so the caller's current badge is matched
 		// and highlighted again.
 		m_loopScroll_Badges.RefillCells(0);
@@ -146,6 +170,8 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	public void OnSettingLayout( Alliance_SubUI_Lobby_InfoBase iSubUI_BaseInfo) {
 		this.gameObject.SetActive(true);
 		m_subUI_BaseInfo = iSubUI_BaseInfo;
+		m_subUI_Create = null;
+		ClearSelection();
 		m_loopScroll_Badges.RefillCells(0);
 	}
 	#endregion
