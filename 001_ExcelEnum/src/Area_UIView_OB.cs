@@ -1756,7 +1756,8 @@ public class Area_UIView_OB : MainUIBase
     {
         m_stageModule.nowArea = iAreaData;
 
-        mSectionLevel.SetUI_SectionStatus(iAreaData, m_stageModule.NeedShowNewID, m_stageModule.lastSection.sectionID, () =>
+        int _lastSectionID = m_stageModule.lastSection != null ? m_stageModule.lastSection.sectionID : -1;
+        mSectionLevel.SetUI_SectionStatus(iAreaData, m_stageModule.NeedShowNewID, _lastSectionID, () =>
         {
             SetEnableDrage(false);
         });
@@ -1770,7 +1771,7 @@ public class Area_UIView_OB : MainUIBase
 
         // The list scrolls so the last stage played is near view. With 10 stages and the last at
         // index 3, the position is (10 - 3) / 10 = 0.7.
-        int _index = _secions.FindIndex(x => x.sectionID == m_stageModule.lastSection.sectionID);
+        int _index = _secions.FindIndex(x => x.sectionID == _lastSectionID);
         float _count = (float)_secions.Count;
 
         if (_count > 0 && _index >= 0)
