@@ -245,8 +245,8 @@ public sealed class AssetCreatorModule : DataModuleBase
     }
 
     /// <summary>
-    /// The wait ends only when the load callback runs. Load is called without the null-callback
-    /// flag, so an ID with no source keeps this loop waiting.
+    /// The wait ends only when the load callback runs. Load is called with the null-callback
+    /// flag, so an ID with no source still ends the wait with a null result.
     /// </summary>
     private IEnumerator LoadRoutine(string iAssetID, Action<UnityEngine.Object> iCompleteCallBack)
     {
@@ -258,6 +258,7 @@ public sealed class AssetCreatorModule : DataModuleBase
                 iCompleteCallBack(iObj);
                 _isLoadEnd = true;
             }
+            , true
             );
 
         while (_isLoadEnd == false)
@@ -452,6 +453,7 @@ public sealed class AssetCreatorModule : DataModuleBase
                 break;
             default:
                 Debug.LogError("資源不存在：" + _ID);
+                iObjs.Add(null);
                 if (iAssetIDList != null && iAssetIDList.Count > 0)
                     iAssetIDList.RemoveAt(0);
                 LoadForBattle(iAssetIDList, iObjs, iCallBack);
@@ -527,7 +529,8 @@ public sealed class AssetCreatorModule : DataModuleBase
                 }
             }
 
-            (m_bundleCollection[e.Key] as AssetBundle).Unload(iIsForcedUnLoad);
+            if (m_bundleCollection[e.Key] != null)
+                (m_bundleCollection[e.Key] as AssetBundle).Unload(iIsForcedUnLoad);
         }
 
         // The collection cannot change while it is enumerated, so survivors are copied into a new
@@ -572,6 +575,11 @@ public sealed class AssetCreatorModule : DataModuleBase
                 );
 
             var _bundle = GetTargetBundle(_bundleDirPath);
+            if (_bundle == null)
+            {
+                iCompleteCallback(null);
+                return null;
+            }
 
             // A streamed scene bundle cannot serve LoadAsset, so the caller gets null.
             if (_bundle.isStreamedSceneAssetBundle) // 150827開始，場景無法用iAssetID讀取物件，必須指定型態是null凹掉，但也會噴：
@@ -611,12 +619,11 @@ public sealed class AssetCreatorModule : DataModuleBase
         foreach (var _depenFilePath in _depens)
         {
             var _path = Utility.TeldatiaBundle.AssetBundle_FullPath + "/" + _depenFilePath;
-            // Hashtable.Add throws on a duplicate key, hence the check. Already-open dependencies
-            // are reused.
+            // Already-open dependencies are reused.
             if (m_bundleCollection[_depenFilePath] == null)
             {
                 var _depen = AssetBundle.LoadFromFile(_path);
-                m_bundleCollection.Add(_depenFilePath, _depen);
+                m_bundleCollection[_depenFilePath] = _depen;
             }
         }
     }
