@@ -175,9 +175,9 @@ public class AssetRowModule : DataModuleBase
 			AssetRowData _tempData = new AssetRowData();
 			_tempData.SetValueTypeField( _lines[i] );
 
-			// The Hashtable indexer returns null for a missing key. This check stops Add from
+			// ContainsKey also sees keys whose stored value is null. This check stops Add from
 			// throwing on a repeated ID: the first row wins and later repeats are skipped.
-			if ( iAssetID_Hash[ _tempData.assetID ] != null )
+			if ( iAssetID_Hash.ContainsKey( _tempData.assetID ) )
 			{
                 if ( iIsLog )
                 {
