@@ -231,7 +231,7 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 				.Append( GetGameText( colorCode, Mathf.Abs( iPropertyType.IsPercentage 
 				                                           ? iPropertyType.ToPercentageValue()
 				                                           : iPropertyType.Value).ToString()))
-					.AppendLine( (iPropertyType.IsPercentage) ? string.Empty : "%");
+					.AppendLine( (iPropertyType.IsPercentage) ? "%" : string.Empty);
 		}
 
 
@@ -250,15 +250,15 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 
 
 	/// <summary>
-	/// iLastIdx is -1 on the first click, before any gem has been selected. The new gem is marked
-	/// before the old one is cleared, and the info panel follows the new gem.
+	/// iLastIdx is -1 on the first click, before any gem has been selected. The old gem is cleared
+	/// before the new one is marked, and the info panel follows the new gem.
 	/// </summary>
 	void OnClickEvent_ElementGem( int iLastIdx, Element_Gem iElememt) {
-		iElememt.OnSelect();
 		var lastGO = FindScrollObj( iLastIdx);
 		var lastElmt = lastGO.GetComponent< Element_Gem>();
 		if( lastElmt)
 			lastElmt.OffSelect();
+		iElememt.OnSelect();
 
 		OnSettingGemInfo( iElememt.Gem);	
 	}
