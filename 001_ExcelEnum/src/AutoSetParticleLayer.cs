@@ -42,9 +42,9 @@ public class AutoSetParticleLayer : MonoBehaviour
 				}
 				particleRenderer.sortingLayerName = "Default";
 				particleRenderer.sortingOrder = canvas.sortingOrder + 1;
-				// The loop keeps climbing after a match, so an outer Canvas overwrites the order
-				// and the last Canvas found wins.
+				// The loop stops at the first match, so the nearest Canvas wins.
 				this.alreadySetted = true;
+				break;
 			}
 		}
 	}
