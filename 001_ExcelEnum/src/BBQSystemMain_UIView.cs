@@ -408,6 +408,8 @@ public class BBQSystemMain_UIView : SubUIBase, IActivitySubUI
                     }
                 }
 
+                m_count = Math.Min(m_count, EatFriendList.Count(x => !x.iSelectState));
+
                 if (m_count != 0)
                 {
                     //裡面有空位
