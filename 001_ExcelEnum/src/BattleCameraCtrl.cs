@@ -929,9 +929,8 @@ public class BattleCameraCtrl : MonoBehaviour
 
     float DefaultY = 0.0f;
     /// <summary>
-    /// Eases the yaw back toward DefaultY, then sets Draging to true. This means each
-    /// CameraGoBackDefault call allows only one eased step, at a fraction of 0.6 per second times
-    /// one frame. It also zeroes the X and Z rotation.
+    /// Eases the yaw back toward DefaultY at a fraction of 0.6 per second, then sets Draging to
+    /// true once the return is complete. It also zeroes the X and Z rotation.
     /// </summary>
     void CameraBackDefault()
     {
@@ -941,7 +940,10 @@ public class BattleCameraCtrl : MonoBehaviour
             //相机恢复到默认位置
             float angleY = Mathf.LerpAngle(CameraEulerAngle, DefaultY, CameraRotateTime);
             CameraTargetCenter.localEulerAngles = new Vector3(0, angleY, 0);
-            Draging = true;
+            if (CameraRotateTime >= 1f)
+            {
+                Draging = true;
+            }
         }
     }
 
@@ -1075,6 +1077,8 @@ public class BattleCameraCtrl : MonoBehaviour
                 iDefY,
                 CameraTargetCenter.localEulerAngles.z);
         CameraTargetCenter.localEulerAngles = iEuler;
+        DefaultY = CameraTargetCenter.localEulerAngles.y;
+        CameraEulerAngle = CameraTargetCenter.localEulerAngles.y;
     }
     /// <summary>
     /// 获取 相机角度
