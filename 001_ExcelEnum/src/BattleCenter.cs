@@ -1723,7 +1723,14 @@ public class BattleCenter : DataModuleBase
         }
         else if(thisBattleType == eBattleType.NewCoBattle)
         {
-			tRoomInCamera = Asset_Creator.LoadForBattle(mCoBattleBossData.battleRoomInCamera);
+            if (mCoBattleBossData != null)
+            {
+			    tRoomInCamera = Asset_Creator.LoadForBattle(mCoBattleBossData.battleRoomInCamera);
+            }
+            else
+            {
+                tRoomInCamera = Asset_Creator.LoadForBattle(BattleRoomInCameraAID);
+            }
 		}
         else
         {
@@ -3454,13 +3461,15 @@ public class BattleCenter : DataModuleBase
             mBattke_SingleRecord = new Dictionary<Actor, int>();
         }
 
-        // A fixed 5% share. Example: level 2 gives 0.05 × 1.2 × 10000 = 600. When an actor is
-        // given, the points are credited to that actor's record only, not to the battle total.
+        // A fixed 5% share. Example: level 2 gives 0.05 × 1.2 × 10000 = 600. The points always go
+        // to the battle total, and also to the actor's record when an actor is given.
         int tScore = BattleFormula.FloatToInt(0.05f * (1.0f + 0.1f * Singleton<YimoBattleModule>.Ins.BossNowLv) * 10000.0f);
+
+        mYimo_NowScore += tScore;
 
         if (iActor == null)
         {
-            mYimo_NowScore += tScore;
+            return;
         }
         else if (!mBattke_SingleRecord.ContainsKey(iActor))
         {
