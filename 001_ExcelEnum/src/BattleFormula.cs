@@ -768,9 +768,9 @@ public class BattleFormula
 		{
 			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
 		}
-		// Get_Final_sum_Dmg already includes effectValue. The flat value is added to that sum
-		// here, and true damage skips amp, reduction and penetration.
-		return num + iEffect.skillEffect.effectValue;
+		// Get_Final_sum_Dmg already includes effectValue, and true damage skips amp, reduction and
+		// penetration.
+		return num;
 	}
 
 	/// <summary>
@@ -2781,7 +2781,7 @@ public class BattleFormula
 		float num = BattleFormula.Get_Final_healAmp(iActor);
 		// The restore fraction of iFinalHp is scaled by heal amp. Max HP 1000, fraction 0.1 and
 		// amp 0.2 give 120.
-		return BattleFormula.FloatToInt((float)iFinalHp * (totalHPRcv + iActor.actorData.HPRcv_Pre + iActor.actorData.HPRcv_Pre) * (1f + num));
+		return BattleFormula.FloatToInt((float)iFinalHp * (totalHPRcv + iActor.actorData.HPRcv_Pre + iActor.actorData.HPRcv) * (1f + num));
 	}
 
 	/// <summary>
