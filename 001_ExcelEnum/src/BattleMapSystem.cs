@@ -250,8 +250,9 @@ public class BattleMapSystem : DataModuleBase{
             if(path == null)
             {
                 Debug.LogError("地圖上找不到" + path + " 路徑請檢察~!!");
-                // Returns without calling MapInitComplete, so BattleCenter is never told the map
-                // finished initializing.
+                // Still tells BattleCenter the map finished initializing, with no waypoints set.
+                mDisplayNpcPos = null;
+                BCins.MapInitComplete();
                 return;
             }
             //路徑點0~3
