@@ -581,6 +581,9 @@ public class BattleResultCountInfo_UIView : MainUIBase
                 }
             }
 
+            // Waits one frame so every team started in the same call has added its values before
+            // any bar reads the maximum.
+            yield return null;
 
             foreach (KeyValuePair<RoleMain, BattleCountData> iValue in iRoleBattleDatas)
             {
