@@ -399,7 +399,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
 
         // Waits out the current clip of the root animator plus one frame before the bars start to
         // move. If there is no animator, it waits one frame only.
-        if (myAnimatorClip != null)
+        if (myAnimatorClip != null && myAnimatorClip.Length > 0)
         {
             yield return new WaitForSeconds(myAnimatorClip[0].clip.length + Time.deltaTime);
         }
@@ -415,12 +415,12 @@ public class BattleResult_UIView : BattleResult_BaseUIView
 
         for (int i = 0; i < iRoles.Length; ++i)
         {
-            if (iRoles[i] == null)
+            if (iRoles[i] == null || i >= m_dataModule.RoleListExp.Length)
                 continue;
 
             // The starting values are built again from the same RoleListExp and RoleListStarLv
             // entries used for the icons, so the animation starts from the value the icon already
-            // shows. Unlike the opening loop, there is no bounds check against RoleListExp here.
+            // shows. As in the opening loop, a slot with no entry in RoleListExp is skipped.
             TempRole[i] = RPSUtility.Convert.ToRoleExpCstrct(iRoles[i].RoleMainID, iRoles[i].StarLv, m_dataModule.RoleListExp[i], iRoles[i].GetAllSkillLv());
             TempRole[i].StarLv = m_dataModule.RoleListStarLv[i];
             _roleLv[i] = TempRole[i].Level;
@@ -444,7 +444,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             //2.開始快速增值
             for (int i = 0; i < iRoles.Length; ++i)
             {
-                if (iRoles[i] == null)
+                if (iRoles[i] == null || TempRole[i] == null)
                     continue;
 
                 if (_addExpFinish.ContainsKey(iRoles[i].serialID) && _addExpFinish[iRoles[i].serialID])
@@ -535,7 +535,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             
             for (int i = 0; i < iRoles.Length; ++i)
             {
-                if (iRoles[i] == null)
+                if (iRoles[i] == null || TempRole[i] == null)
                     continue;
                 if (_addExpFinish.ContainsKey(iRoles[i].serialID))
                 {
@@ -640,7 +640,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             if (iRole != null)  // 表示經驗有異動 決定是否要顯示黃色經驗條
             {
                 iRoleMainIcon.SetIconType_Role(false);
-                if (iOldRole.ExpMax > 0)
+                if (iOldRole != null && iOldRole.ExpMax > 0)
                 {
                     iRoleMainIcon.SetRoleProgressBar_Yellow(iOldRole.ExpDiff, iOldRole.ExpMax);
                 }
