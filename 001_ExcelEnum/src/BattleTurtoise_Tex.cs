@@ -39,15 +39,17 @@ public class BattleTurtoise_Tex : MonoBehaviour {
 
 	void CallBack()
 	{
-		if ( mCallBack != null )
-		{
-			mCallBack();
-		}
+		System.Action tCallBack = mCallBack;
 
 		mStartTime = -1f;
 		CloseAllTex();
-		// Cleared after the call so a later key press cannot fire it again.
+		// Cleared before the call so a later key press cannot fire it again.
 		mCallBack = null;
+
+		if ( tCallBack != null )
+		{
+			tCallBack();
+		}
 	}
 
 	void CloseAllTex()
