@@ -618,9 +618,8 @@ public class BattleValueFormula
 
         foreach (var item in iParams_OtherBuff)
         {
-            // Extra values are cut to int and then read as basis points. A fractional value such
-            // as the diminished ddg from GetTotalDDg is below 1 and truncates to 0, so it is
-            // skipped.
+            // Extra values are cut to int and then read as basis points. A fractional value below
+            // 1 truncates to 0, so it is skipped.
             int paramesValue = (int)item;
             if (paramesValue != 0)
             {
@@ -856,7 +855,7 @@ public class BattleValueFormula
 
         // Dodge combines the diminished flat dodge with the role's own dodge percent as extra
         // decrease factors, on top of the shared ddg_per sources.
-        return GetPecentageRate_Decrease(ePropertyTypeData.ddg_per, GetRoleForTypeValue(ePropertyTypeData.ddg_per), v2);
+        return GetPecentageRate_Decrease(ePropertyTypeData.ddg_per, GetRoleForTypeValue(ePropertyTypeData.ddg_per), v2 * ValuePercent);
     }
 
     /// <summary>
