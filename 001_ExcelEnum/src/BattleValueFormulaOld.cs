@@ -631,9 +631,9 @@ public class BattleValueFormulaOld
         int m_GemMaxHP = GetGemForTypeValue(iRoleMain, ePropertyTypeData.hpMax);
         int m_CostomsHP = GetCostomsForTypeValue(iRoleMain, ePropertyTypeData.hpMax);
         int m_DestinyHP = GetDestinyForTypeValue(iRoleMain.GetAllRoleDestiny(), ePropertyTypeData.hpMax);
-        // The flat star-chart HP is added whether or not iNeedCalAstro is set, unlike the
+        // The flat star-chart HP is added only when iNeedCalAstro is set, like the
         // star-chart percentage above it.
-        int m_AstrolabeHP = GetAstrolabeForTypeValue(ePropertyTypeData.hpMax);
+        int m_AstrolabeHP = iNeedCalAstro ? GetAstrolabeForTypeValue(ePropertyTypeData.hpMax) : 0;
         float m_Percent_Value = BattleFormula.Add_Formula(new List<int> { m_RoleMaxHP_per, m_DestinyHP_per, m_CostomsHP_per, m_AstrolabeHP_per, m_GoddessHP_per, m_RoleHP_per }) / ValuePercent;//加乘 百分比
         // Example: growth 1000 with percent sum 2500 gives 1000 × 1.25 = 1250, then equipment,
         // costume, destiny and star-chart flats are added. The result is floored.
