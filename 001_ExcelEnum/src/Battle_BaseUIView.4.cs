@@ -337,7 +337,7 @@ public partial class Battle_BaseUIView : MainUIBase
 							}
 						}
 					}
-					else if (iActor.GetActorState() != eActorState.Spell && !this.IsSpell)
+					else if (iActor.GetActorState() != eActorState.Spell && this.IsSpell)
 					{
 						this.StopShowSkillDeadlyModInfo();
 						this.IsSpell = false;
