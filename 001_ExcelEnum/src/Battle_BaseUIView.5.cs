@@ -850,9 +850,12 @@ public partial class Battle_BaseUIView : MainUIBase
 			{
 				Singleton<AssetCreatorModule>.Ins.LoadForBattle(iID, delegate(Object iGo)
 				{
-					// Two loads of the same id before either callback runs would both Add the same
-					// key, and Dictionary.Add throws on the second.
-					mCG_Pool.Add(iID, Object.Instantiate(iGo) as GameObject);
+					// Two loads of the same id may both finish; a later callback reuses the cached
+					// instance unless it was destroyed.
+					if (!mCG_Pool.ContainsKey(iID) || mCG_Pool[iID] == null)
+					{
+						mCG_Pool[iID] = Object.Instantiate(iGo) as GameObject;
+					}
 					cgRoot.SetCGRoot(mCG_Pool[iID], iCGType);
 				});
 			}
