@@ -41,7 +41,7 @@ public partial class Battle_BaseUIView : MainUIBase
     public GameObject AwakeTipEnemy;
     [TeldatiaUIAutoFindObj("AwakeName_Text", TeldatiaUIAutoFindObj.eObjType.ByOtherObj, "AwakeTipEnemy")]
     public Text AwakeNameEnemy_Text;
-    [TeldatiaUIAutoFindObj("AwakeName_TextBack", TeldatiaUIAutoFindObj.eObjType.ByOtherObj, "AwakeTip")]
+    [TeldatiaUIAutoFindObj("AwakeName_TextBack", TeldatiaUIAutoFindObj.eObjType.ByOtherObj, "AwakeTipEnemy")]
     public Text AwakeNameEnemy_TextBack;
     [TeldatiaUIAutoFindObj("MaskOfMove_Root", TeldatiaUIAutoFindObj.eObjType.Obj, "")]
     public GameObject MaskOfMove;
