@@ -797,7 +797,7 @@ public class Battle_BuffSubUIView : SubUIBase
 
         //---BadgeIcon--
         string IconID = Utility.GetJobBadgeAssetID(iActor.memberData.RoleMain);
-        if (IconID.Equals(string.Empty) || IconID == null) {
+        if (IconID == null || IconID.Equals(string.Empty)) {
             return;
         }
 
