@@ -824,26 +824,26 @@ public class Battle_Global_UIVIew_CBT2 : Battle_BaseUIView
             if (EnemyEnergy.EnergyBar != null)
             {
                 float _fillment = 1f;
-                if (!Singleton<ActorController>.Ins.IsMaxMana(eBattleTeam.T_Player))
+                if (!Singleton<ActorController>.Ins.IsMaxMana(eBattleTeam.T_Enemy))
                 {
                     // The fill shows only the fractional part of the mana. For example, 2.75 mana
                     // fills 0.75, and the whole number is shown as text.
                     _fillment = _mana % 1f;
-                    MyEnergy.EnergyMax.SetActive(false);
+                    EnemyEnergy.EnergyMax.SetActive(false);
                     if (_mana >= 3)
                     {
-                        MyEnergy.EnergyMax3.SetActive(true);
+                        EnemyEnergy.EnergyMax3.SetActive(true);
                     }
                     else
                     {
-                        MyEnergy.EnergyMax3.SetActive(false);
+                        EnemyEnergy.EnergyMax3.SetActive(false);
                     }
                 }
                 else
                 {
                     _fillment = 1f;
-                    MyEnergy.EnergyMax.SetActive(true);
-                    MyEnergy.EnergyMax3.SetActive(false);
+                    EnemyEnergy.EnergyMax.SetActive(true);
+                    EnemyEnergy.EnergyMax3.SetActive(false);
                 }
                 EnemyEnergy.EnergyBar.fillAmount = _fillment;
                 // The water effect rises with the fill, up to 100 units above its base position. A
