@@ -82,9 +82,8 @@ public class BroadcastResNetWorkModule : DataModuleBase
                         Global_Marquee_UIView.eMarqueeType.ShowMsg, showContent, iRootPacket.MarqueesBC.times);
 
                         ChatMessageClass msg = new ChatMessageClass();
-                        // The chat line keeps the raw placeholders because it takes the message
-                        // without the glossary substitution used for the ticker.
-                        msg.message = Utility.JsonConvert2Language(iRootPacket.MarqueesBC.message);
+                        // The chat line takes the same glossary-substituted text as the ticker.
+                        msg.message = showContent;
                         msg.messageTime = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
 
 
