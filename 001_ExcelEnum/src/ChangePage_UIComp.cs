@@ -356,10 +356,14 @@ public class ChangePage_UIComp: MonoBehaviour
 
         if (isExistPage)
         {
-            // Each call removes at most one empty page, so the loop repeats it per cached page.
+            // Each call removes at most one empty page, so the same index is checked again after a removal.
             for (int i = 0; i < m_cache_AmountOfPage; i++)
             {
-                tmp |= IsDeletedInvalidPage(i);
+                if (IsDeletedInvalidPage(i))
+                {
+                    tmp = true;
+                    i--;
+                }
             }
         }
 
