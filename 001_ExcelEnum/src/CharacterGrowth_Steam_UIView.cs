@@ -469,8 +469,12 @@ public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base
         for (int i = 0; i < iTeamRoleMain.Length; i++)
         {
             if (iTeamRoleMain[i] != null)
-            {
                 m_3DModelChangeCount++;
+        }
+        for (int i = 0; i < iTeamRoleMain.Length; i++)
+        {
+            if (iTeamRoleMain[i] != null)
+            {
                 StartCoroutine(OnCreate3DModel(i, iTeamRoleMain[i]));
             }
         }
@@ -1634,7 +1638,7 @@ public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base
                 CacheRoleMain = Singleton<RoleMainModule>.Ins.GetRoleMainOnlySort(CacheRoleMain, NowNeedRestrainSexType, NowNeedRestrainAbleType,
                     NowSortType, NowJobData, NowAttackType, NowHelpType);
             }
-            else
+            else if (NeedRestrainRoleNum.Count == 0)
             {
                 CacheRoleMain = Singleton<RoleMainModule>.Ins.GetAllRole();
             }
