@@ -55,11 +55,16 @@ public class ClickAndLongPress_ComplexEvent_Old : MonoBehaviour, IPointerDownHan
 	{
 		#region 解決因為prefab 重複add 腳本 造成事件重複呼叫
 		Component[] ccList = this.GetComponents<Component>();
+		bool foundSelf = false;
 		foreach (var item in ccList)
 		{
+			if (ReferenceEquals(item, this))
+			{
+				foundSelf = true;
+			}
 			if (item.GetType().ToString() == this.GetType().ToString())
 			{
-				if (item.GetHashCode() != this.GetHashCode())
+				if (foundSelf && item.GetHashCode() != this.GetHashCode())
 				{
 					Debug.LogError("腳本：" + item.GetType().ToString() + "重複Add");
 					GameObject.Destroy(item);
