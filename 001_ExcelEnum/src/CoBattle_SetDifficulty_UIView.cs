@@ -106,9 +106,8 @@ public class CoBattle_SetDifficulty_UIView : MainUIBase
     private void SetAllUI()
     {
         string _name = m_CoBattleBossData.boss1_Info.info.name;
-        // This second SetText overwrites the boss name written just above, so the Title slot ends
-        // up showing the countdown label.
-        ExtendFunction.SetText(m_CountDowns[(int)eCountDownUI.Title], _name);
+        // The boss name goes to the BossName slot, and the Title slot shows the countdown label.
+        ExtendFunction.SetText(m_BossInfos[(int)eBossInfoUI.BossName], _name);
         ExtendFunction.SetText(m_CountDowns[(int)eCountDownUI.Title], eGameText.UIPhrase.CoBattle.countText);
         ExtendFunction.SetText(m_CountDowns[(int)eCountDownUI.DayText], eGameText.UIPhrase.CoBattle.dayText);
         ExtendFunction.SetText(m_CountDowns[(int)eCountDownUI.OpenText], eGameText.UIPhrase.CoBattle.openText);
