@@ -28,7 +28,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask {
 
 			// First load or no local file, no need compare.
 			if (TordaRixUpdatesData.Instance.CurrentList == null) {
-				foreach (DictionaryEntry _data in TordaRixUpdatesData.Instance.DestList) {
+				foreach (DictionaryEntry _data in new ArrayList(TordaRixUpdatesData.Instance.DestList)) {
 
 					if (string.IsNullOrEmpty ((_data.Key as string))) {
 						oldDebug.LogWarning(string.Format("There is a illegal key({0}) in latest NodeList.", _data.Key));
@@ -48,7 +48,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask {
 			else
 			{
 				// Find new files which are no local at now, and delete old files which are no longer used.
-				foreach (DictionaryEntry _data in TordaRixUpdatesData.Instance.CurrentList) {
+				foreach (DictionaryEntry _data in new ArrayList(TordaRixUpdatesData.Instance.CurrentList)) {
 
 					if (string.IsNullOrEmpty ((_data.Key as string))) {
 						oldDebug.LogWarning(string.Format("There is a illegal key({0}) in current NodeList.", _data.Key));
@@ -64,7 +64,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask {
 					_deleteFileData.Add((string)_data.Key);
 				}
 
-				foreach (DictionaryEntry _data in TordaRixUpdatesData.Instance.DestList) {
+				foreach (DictionaryEntry _data in new ArrayList(TordaRixUpdatesData.Instance.DestList)) {
 
 					if (string.IsNullOrEmpty ((_data.Key as string))) {
 						oldDebug.LogWarning(string.Format("There is a illegal key({0}) in latest NodeList.", _data.Key));
