@@ -150,7 +150,7 @@ public class CostumeModule : DataModuleBase
     /// <param name="iCostumeID"></param>
     public int GetPlayerCostumeAmount(int iCostumeID)
     {
-        List<Costume> iList = m_allCostumesList.Where(_costume => _costume.costumeID == iCostumeID).ToList();
+        List<Costume> iList = m_allCostumesList.Where(_costume => _costume.costumeID == iCostumeID && (_costume.costumeState == eCostumeState.have || _costume.costumeState == eCostumeState.used)).ToList();
         return iList.Count;
     }
 
