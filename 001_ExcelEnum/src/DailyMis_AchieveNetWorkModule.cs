@@ -138,7 +138,7 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
         var _currentTime = m_timeModule.ServerTime;
 
         // Keeps only missions whose end time is still in the future and collects their start
-        // times. Duplicate start times are kept, which is why equal values are skipped below.
+        // times. Duplicate start times are kept; they do not change the result below.
         var lanrerel = new List<DateTime>(Singleton<SettingsModule>.Ins.GetSettingsData<ActiveMissionData>().Where(iSetting =>
          {
              return iSetting.timeGroup.DateTime_End.CompareTo(_currentTime) > 0;
@@ -158,23 +158,23 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
 
             foreach (var iDateTime_Start in lanrerel)
             {
-                //如果＜開啟時間＞不是預設值而且與下個＜開啟時間＞不相等
-                if (m_dateTime_OpenRestrict.Ticks != 0 && !m_dateTime_OpenRestrict.Equals(iDateTime_Start))
+                //如果＜開啟時間＞晚於目前時間
+                if (iDateTime_Start.CompareTo(_currentTime) > 0)
                 {
                     m_dateTime_NextStart_Restrict = iDateTime_Start;
                     break;
                 }
 
-                if (iDateTime_Start.CompareTo(_currentTime) <= 0)
-                {
-                    m_dateTime_OpenRestrict = iDateTime_Start;
+                m_dateTime_OpenRestrict = iDateTime_Start;
+            }
 
-                    // The red dot is added only when the stored open time differs from the current
-                    // one, and only if it is not already showing.
-                    if (IsRedDot_RestrictOpen() && !Singleton<RedDotModule>.Ins.IsNeedRedDot_HomePage(eSystemIDData.DailyMission))
-                    {
-                        Singleton<RedDotModule>.Ins.AddHomePageRedDot(eSystemIDData.DailyMission);
-                    }
+            if (m_dateTime_OpenRestrict.Ticks != 0)
+            {
+                // The red dot is added only when the stored open time differs from the current
+                // one, and only if it is not already showing.
+                if (IsRedDot_RestrictOpen() && !Singleton<RedDotModule>.Ins.IsNeedRedDot_HomePage(eSystemIDData.DailyMission))
+                {
+                    Singleton<RedDotModule>.Ins.AddHomePageRedDot(eSystemIDData.DailyMission);
                 }
             }
         }
