@@ -102,7 +102,10 @@ public class DailyMissionArea_OB : MainUIBase
             SyncAreaByDifficulty(mStageModule.nowDailyArea.regionID.regionID);
             return;
        }
-        SetSectionInfo(mSectionIndex);
+        if (mSectionIndex >= 0)
+            SetSectionInfo(mSectionIndex);
+        else
+            Singleton<LoadingViewModule>.Ins.Loading(false);
     }
 
     public override void OnEscKeyCalled()
@@ -365,6 +368,10 @@ public class DailyMissionArea_OB : MainUIBase
         if (Index >= 0)
         {
             SetSectionInfo(Index, iNeedInit);
+        }
+        else
+        {
+            Singleton<LoadingViewModule>.Ins.Loading(false);
         }
     }
 
