@@ -234,7 +234,7 @@ public class DailyMission_UIView : MainUIBase
             // twice.
             foreach (Mission mission in m_lanrerel_NowReviewPageMission)
             {
-                if (mission.IsCanReceive())
+                if (mission.IsCanReceive() && !mission.IsLimitByVIP())
                 {
                     mission.OnSuccessReceiveReward();
                 }
