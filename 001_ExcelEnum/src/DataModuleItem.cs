@@ -666,13 +666,13 @@ public class ItemModule : DataModuleBase
 
                         if (iItem1.eUseType == eItemUseType.composebooks)//Item1為合成書
                         {
-                            // A book that cannot be composed returns 0 rather than ranking below
-                            // pieces, so it never pushes a composable piece down.
-                            return IsCompose_ComposeBook(iItem1) ?  (-1) : 0;
+                            // A book that cannot be composed ranks below a composable piece and
+                            // equal to anything else, so it never pushes a composable piece down.
+                            return IsCompose_ComposeBook(iItem1) ?  (-1) : (IsCompose_Item(iItem2) ? 1 : 0);
                         }
                         if (iItem2.eUseType == eItemUseType.composebooks)//Item2為合成書
                         {
-                            return IsCompose_ComposeBook(iItem2) ? 1 : 0;
+                            return IsCompose_ComposeBook(iItem2) ? 1 : (IsCompose_Item(iItem1) ? (-1) : 0);
                         }
 
                         if (iItem1.eUseType == eItemUseType.pieces && iItem2.eUseType == eItemUseType.pieces)
