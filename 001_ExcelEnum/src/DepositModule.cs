@@ -442,8 +442,9 @@ public class DepositModule : DataModuleBase
             actionType = t_iActionType
         }, iResPacket =>
         {
-            // Appends with no de-duplication, so fetching twice without clearing doubles the
-            // missions.
+            // Replaces any missions already held for this action type, so fetching twice keeps a
+            // single copy.
+            DepositMissionClassDataList.RemoveAll(x => x.action == t_iActionType);
             DepositMissionClassDataList.AddRange(iResPacket.GetListRes.missionList);
 
             iCallBack();
