@@ -623,6 +623,11 @@ public class DragonMain_UIView : MainUIBase
 
 
             List<ExchangeItemClass> exchangeList = m_dragonModule.GetNormalExchangeItemList();
+            iconLoadCount = 0;
+            for (int i = 0; i < exchangeList.Count; i++)
+            {
+                iconLoadCount += 1 + exchangeList[i].exchangeItemList.Count;
+            }
             // Rows are added in list order. UpdateBtn relies on child i matching list entry i.
             for (int i = 0; i < exchangeList.Count; i++)
             {
@@ -637,7 +642,7 @@ public class DragonMain_UIView : MainUIBase
                     //目標
                     SetIcon(exchangeList[i], _iconObj, () =>
                     {
-                        // The overlay stays up until iconLoadOkCount reaches iconLoadCount.
+                        // The overlay stays up until iconLoadOkCount reaches iconLoadCount or an icon fails.
                         if (iconLoadOkCount >= iconLoadCount)
                         {
                             m_dragonModule.iconIsLoading = false;
@@ -714,6 +719,11 @@ public class DragonMain_UIView : MainUIBase
                         iconObj_S.SetActive(false);
                     }
                 }
+            }
+            if (!m_dragonModule.iconIsLoading || iconLoadOkCount >= iconLoadCount)
+            {
+                m_dragonModule.iconIsLoading = false;
+                Singleton<LoadingViewModule>.Ins.AlphaLoading_Betty(false);
             }
             #endregion
         }
