@@ -233,8 +233,8 @@ public class DrawCardModule : DataModuleBase
                     }
                     break;
                 default:
-                    // This reads DrawRes, while the cases above read DrawNewRes.
-                    RPSUtility.Logic.UniversalErrorCode((eErrorCodeType)iRootPacket.DrawRes.errorCode);
+                    // This reads DrawNewRes, like the cases above.
+                    RPSUtility.Logic.UniversalErrorCode((eErrorCodeType)_drawRes.errorCode);
                     break;
             }
 
