@@ -141,8 +141,8 @@ public class DrawCardReward_UIView : MainUIBase
 
         if (TeldatiaDefineStatic.IsiPhoneXMode && m_scroll_Reward != null)
         {
-            // Z scale 0 is harmless for flat UI but flattens any depth.
-            m_scroll_Reward.content.transform.localScale = new Vector3(0.9f, 0.9f, 0);
+            // Z scale stays 1 so the content transform remains invertible.
+            m_scroll_Reward.content.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
         }
 
         m_layout_RewardUI[(int)eRewardUI.Close_Btn].GetorAddComponent<BtnClickEvent>().OnBtnClickCall = OnEscKeyCalled;      // esc 關閉 UI 的按鍵事件綁定
