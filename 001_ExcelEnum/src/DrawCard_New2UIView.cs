@@ -2047,7 +2047,7 @@ public class DrawCard_New2UIView : MainUIBase {
     float mRefreshGapTime = 1f;
     /// <summary>
     /// Refreshes only the rows visible on screen. With iNeedReMachine, each row fetches the machine
-    /// again by id, and a row whose id no longer exists gives null at the tip check.
+    /// again by id, and a row whose id no longer exists is left without a machine and skipped.
     /// </summary>
     void UpdateDrawList(bool iNeedReMachine = false) {
         if (mDrawMachineList != null) {
@@ -2058,6 +2058,9 @@ public class DrawCard_New2UIView : MainUIBase {
                     if (tmpContent != null && tmpContent.DrawMachine != null) {
                         if (iNeedReMachine) {
                             tmpContent.DrawMachine = m_drawCardModule.GetDrawMachine(tmpContent.DrawMachine.MachineID);
+                            if (tmpContent.DrawMachine == null) {
+                                continue;
+                            }
                             if (string.IsNullOrEmpty(tmpContent.DrawMachine.Str_DrawMachingTip)) {
                                 tmpContent.ContentUIs[(int)DC_NewListContent.eUIs.Txt_Tip].transform.parent.gameObject.SetActive(false);
                             }
