@@ -759,7 +759,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
     {
         iOut_UseDrawItem = new DrawMachine.UseDrawItem();
 
-        if (IsRemainDrawRollItem_OnceDraw(out iOut_ItemAmount))
+        if (IsRemainDrawRollItem_OnceDraw(out iOut_ItemAmount) && iOut_ItemAmount >= GetCost_DrawRoll_OnceDraw())
         {
             iOut_UseDrawItem.ItemSetting = GetDrawRollItem_OnceDraw();
             iOut_UseDrawItem.FormatCount = GetFormateCountForDrawRoll(iOut_ItemAmount, GetCost_DrawRoll_OnceDraw());
