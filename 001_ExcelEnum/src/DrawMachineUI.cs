@@ -141,6 +141,7 @@ public abstract class DrawMachineUI : SubUIBase
             DrawMachineId = iDrawExpense.DrawMachineId,
             CostItem = iDrawExpense.CostItem,
             DrawCost = iDrawExpense.DrawCost,
+            MachineSubUI = iDrawExpense.MachineSubUI,
             NewMachineUI = iDrawExpense.NewMachineUI,
             ResetTimes = iDrawExpense.ResetTimes
         };
