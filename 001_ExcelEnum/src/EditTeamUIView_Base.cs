@@ -410,9 +410,9 @@ public class EditTeamUIView_Base : MainUIBase
             Btn_AttributeFilter[(int)item] = GetGO(item.ToString());
             if (mSetRoleTeamInfo == null)
             {
-                // This indexes the looked-up object without a null check. A missing button object
-                // throws here when no team-info callback was given.
-                Btn_AttributeFilter[(int)item].SetActive(false);
+                // Hidden when no team-info callback was given. A missing button object is skipped.
+                if (Btn_AttributeFilter[(int)item] != null)
+                    Btn_AttributeFilter[(int)item].SetActive(false);
             }
             else if (Btn_AttributeFilter[(int)item]!=null)
             {
@@ -1582,8 +1582,8 @@ public class EditTeamUIView_Base : MainUIBase
                     return;
                 iRT_WorldFight.gameObject.SetActive(true);
                 mRT_Root = iRT_WorldFight;
-                // mRT_Camera is per-instance but is only set when the static root is created. A
-                // later instance that reuses the root keeps a null camera for its HUDs.
+                // mRT_Camera is per-instance, so an instance that reuses the root looks it up
+                // again in the else branch below.
                 mRT_Camera = GetGO(mRT_Root.transform, "main_Camera").GetComponent<Camera>();
 
                 Check_HUD(iRoleHUD_Root, iCallBack);
@@ -1591,6 +1591,7 @@ public class EditTeamUIView_Base : MainUIBase
         }
         else
         {
+            mRT_Camera = GetGO(mRT_Root.transform, "main_Camera").GetComponent<Camera>();
             Check_HUD(iRoleHUD_Root, iCallBack);
         }        
     }
