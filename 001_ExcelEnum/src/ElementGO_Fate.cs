@@ -136,7 +136,7 @@ public class ElementGO_Fate : SubUIBase {
 		iFateLength = _lanrerel_fateRole.Count;
 
 		OnSettingRoleIcon(eFate.Root_Fate1, _lanrerel_fateRole[0]);
-		if (_lanrerel_fateRole.Count == 2) {
+		if (_lanrerel_fateRole.Count >= 2) {
 			OnSettingRoleIcon(eFate.Root_Fate2, _lanrerel_fateRole[1]);
 		}
 		SetTxtFateBy(eGameText.UIPhrase.CharacterGrowth.fate_role);
