@@ -98,7 +98,7 @@ public class Equip : BagGoods
     }
     /// <summary>
     /// Order matters: SetEquipSetting must load EquipDataSetting before SetQuality reads it. Cached
-    /// tables and the description are not cleared here, so they keep any earlier values after a
+    /// tables and the description are not cleared here; OnServerResetEvent clears them before a
     /// server reset.
     /// </summary>
     private void SetInitialData(int iEquipID, int iEquipSID, int iEquipLv, int iRoleIdWhoEquippedIt)
@@ -112,6 +112,14 @@ public class Equip : BagGoods
     }
     public void OnServerResetEvent(EquipClass iEqClzFormServer)
     {
+        m_lanrerel_EnhanceData = null;
+        m_lanrerel_BreakdownData = null;
+        m_cache_description = null;
+        m_lanrerel_starUpSetting = null;
+        m_lanrerel_BreakdownSetting = null;
+        m_cache_forStar = 0;
+        m_promoteCost = 0;
+        m_fightingPower = -1;
         SetInitialData(iEqClzFormServer.equipID, iEqClzFormServer.equipSid, iEqClzFormServer.equipLV, iEqClzFormServer.roleSid);
     }
     private void SetEquipRoleSID(int iRoleSID)
