@@ -629,6 +629,6 @@ public class EquipData
 		/// <summary>
 		/// A propertyTypeId of 0 marks an unused slot.
 		/// </summary>
-		bool IsExistProperty( PropertyTypeData iPropertData ){ return !iPropertData.propertyTypeId.Equals(0); }
+		bool IsExistProperty( PropertyTypeData iPropertData ){ return iPropertData != null && !iPropertData.propertyTypeId.Equals(0); }
 
 }
