@@ -1079,25 +1079,35 @@ public class EquipModule : DataModuleBase
         int jCount = 0;
         // _tempLanrerel is filled but never read.
         var _tempLanrerel = new List<Item>(10);
+        var _lanrerelDeduct = new List<KeyValuePair<Item, int>>(10);
         foreach (var _itemSupply in iSupplyItem.Lanrerel_Return)
         {
             _tempLanrerel.Add(_itemSupply);
-            foreach (Item _itemPromoteReq in iPromoteReqItem.Lanrerel_Request)
+            foreach (Item _itemPromoteReq in iPromoteReqItem.Lanrerel_Request.OfType<Item>())
             {
                 if (_itemSupply.itemID.Equals(_itemPromoteReq.itemID) &&
                     (_itemSupply.amount - _itemPromoteReq.amount >= 0))
                 {
                     // Matching requirements are subtracted from the supplied Item instances
                     // themselves. That mutates the BreakdownItem shared across iterations, so
-                    // every later step sees the reduced supply.
+                    // every later step sees the reduced supply when this step succeeds.
                     _itemSupply.AddAmount(_itemSupply.serialID, -1 * _itemPromoteReq.amount);
+                    _lanrerelDeduct.Add(new KeyValuePair<Item, int>(_itemSupply, _itemPromoteReq.amount));
                     jCount++;
                 }
             }
         }
         // Promotion is possible only if every requested entry found a supply item with enough
         // amount. A single supply item that covers two entries counts twice.
-        return (iPromoteReqItem.Lanrerel_Request.Count == jCount);
+        if (iPromoteReqItem.Lanrerel_Request.Count != jCount)
+        {
+            foreach (var _deduct in _lanrerelDeduct)
+            {
+                _deduct.Key.AddAmount(_deduct.Key.serialID, _deduct.Value);
+            }
+            return false;
+        }
+        return true;
     }
     #endregion
 
@@ -1623,11 +1633,11 @@ public class EquipModule : DataModuleBase
                     {//不被裝備(直接戰力其實就是比較card power，可以為了效率省去角色身上卡牌的資訊，原封不動去拿第一位會比較快)
                         // Scans the whole list rather than taking index 0, because the sorted
                         // order ignores the role: it skips equips worn by others and adds
-                        // role-specific fate power. SetRole runs on the shared SortEquip, so the
-                        // cached role follows the last query.
+                        // role-specific fate power. SetRole runs on a separate SortEquip, so each
+                        // role keeps its own cached role.
                         if (_bestEquipForRole == null || _bestEquipForRole.WorseThan(_sortedEq) < 0)
                         {
-                            _bestEquipForRole = _sortedEq;
+                            _bestEquipForRole = new SortEquip(_sortedEq.GetEquip());
                             _bestEquipForRole.SetRole(iTargetRole);
                         }
                     }
