@@ -467,11 +467,14 @@ public class ExperimentModule : DataModuleBase
                 finalmonster_mana = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)OtherSettingsData.eOtherID.experimentMonsterRateForUltimateSkill).value;
             }
 
-            // mIsAllClear is only ever set to true here and never reset, so a fresh session on the
-            // last stage keeps the flag from any earlier all-clear.
+            // mIsAllClear follows the state reported for the current stage in this response.
             if (isAllClear)
             {
                 mIsAllClear = true;
+            }
+            else
+            {
+                mIsAllClear = false;
             }
             EnemyTeamHpRate = new ExperimentTeamData(iMonsterBlood, finalmonster_mana);
             // This throws if the stage returned by the server is not in NowWeekSectionData, so the
