@@ -472,6 +472,11 @@ public class Experiment_Editor_UIView : EditTeamUIView_Base
             // callback, possibly after later positions have finished.
             Singleton<RolePrefabCreatorModule>.Ins.Create3DModel(iRoleMain.RoleModelID, iRoleMain.StarLv, (GameObject iGO) =>
             {
+                if (RoleModelList.ContainsKey(iRoleMain.serialID) || GetModelInPool(iRoleMain.serialID))
+                {
+                    Object.Destroy(iGO);
+                    return;
+                }
                 Set2DHUDInfo(iGO, iPos, iRoleMain);
             },false);
         }
