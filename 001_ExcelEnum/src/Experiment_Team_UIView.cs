@@ -98,7 +98,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         // scroll has been built.
         OnInitialScroll(
             eEditTeamType.Experiment,
-            GetLanrerel_ScrollRole(),
+            m_lanrerel_SortRole = GetLanrerel_ScrollRole(),
             OnScrollElementUpdate,
             OnClickEvent_StartBattle,
             () =>
@@ -354,7 +354,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
             {
                 iRoleIcon.gameObject.AddComponent<BtnClickEvent>().OnBtnClickCall = () =>
                 {
-                    OnClickEvent_RoleOutOfBattle(iRoleMain);
+                    OnClickEvent_RoleOutOfBattle(iRoleIcon.GetRoleMainData());
                 };
             }
 
