@@ -256,7 +256,7 @@ public class FateEquipState
             else if (!_eq.IsEquipped)
             {
                 iOut_IsCanEquip = true;
-                break;
+                continue;
             }
         }
         return false;
