@@ -12,7 +12,7 @@ public class FingerInput : MonoBehaviour{bool isTouchStart = false;bool isStartH
     /// NeedHoldTime, and its clean-up ends the hold.
     /// </summary>
     void HoldFinger(){isStartHold = true;CallEvent(TouchType.T_Holding);if (KeepHoldTime > NeedHoldTime){CallEvent(TouchType.T_HoldDone);}}
-    void TouchOneFinger(TouchPhase phase){switch (phase){case TouchPhase.Began:isTouchStart = true;StartPosition = Input.GetTouch(0).position;NowPosition = Input.GetTouch(0).position;CallEvent(TouchType.T_Began);break;case TouchPhase.Moved:NowPosition = Input.GetTouch(0).position;CheckSlideDistance();break;case TouchPhase.Canceled:CallEvent(TouchType.T_Cancel);break;}}
+    void TouchOneFinger(TouchPhase phase){switch (phase){case TouchPhase.Began:isTouchStart = true;StartPosition = Input.GetTouch(0).position;NowPosition = Input.GetTouch(0).position;CallEvent(TouchType.T_Began);break;case TouchPhase.Moved:NowPosition = Input.GetTouch(0).position;CheckSlideDistance();break;case TouchPhase.Canceled:CallEvent(TouchType.T_Cancel);break;case TouchPhase.Ended:ClearData(TouchType.T_Cancel);break;}}
     void TouchTwoFinger()
     {
         if (!isTouchStart) { return; }
