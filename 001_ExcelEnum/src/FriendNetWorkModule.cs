@@ -90,8 +90,8 @@ public class FriendNetWorkModule : DataModuleBase
         long m_lastLoginTime;
         string m_lastLoginTimeStr = string.Empty;
         /// <summary>
-        /// Sorts newest login first: last_login_time 200 comes before 100. Friend.TranslateBy, the
-        /// list Sort calls and the BinarySearch removal all rely on this order.
+        /// Sorts newest login first: last_login_time 200 comes before 100. Friend.TranslateBy and the
+        /// list Sort calls rely on this order.
         /// </summary>
         int IComparable<Friend>.CompareTo(Friend iOther) { return -1 * m_lastLoginTime.CompareTo(iOther.m_lastLoginTime); }
 
@@ -753,12 +753,12 @@ public class FriendNetWorkModule : DataModuleBase
     }
 
     /// <summary>
-    /// Looks up by login time through CompareTo, not by Player_ID, so the list must stay sorted. It
+    /// Matches by Player_ID in a linear scan. It
     /// returns Friend.None, not null, when nothing matches.
     /// </summary>
     Friend RemoveTargetPlayer_fromLanrerel(List<Friend> iLanrerel_Players, Friend iTargetPlayer)
     {
-        int _index = iLanrerel_Players.BinarySearch(iTargetPlayer);
+        int _index = iLanrerel_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayer.Player_ID);
         if (_index > -1)
         {
             Friend _target_Aply = iLanrerel_Players[_index];
