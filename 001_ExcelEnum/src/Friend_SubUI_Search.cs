@@ -137,7 +137,7 @@ public class Friend_SubUI_Search : SubUIBase
         Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
         // A disabled placeholder is used here to mean the field has text; when neither placeholder
         // is disabled, a hint is shown instead of searching.
-        if(!m_keywordByName.placeholder.enabled && !m_KeywordByID.placeholder.enabled){
+        if(m_keywordByName.placeholder.enabled && m_KeywordByID.placeholder.enabled){
             // 此段文字，表示 "請輸入搜尋關鍵字"
             Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(GetGameText(eGameText.DialogSentence.title_system),GetGameText(eGameText.DialogSentence.message_search_one_keypoint), null);
             return;
