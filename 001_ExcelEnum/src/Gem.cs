@@ -32,6 +32,7 @@ public class Gem : BagGoods
     public Gem(GemClass iGem)
     {
         this.TypeID = iGem.gemID;
+        this.SerialID = iGem.serialID;
         GemProperties = new List<GemProperty>(5);
         foreach (GemaPropertyClass _property in iGem.property)
         {
@@ -174,8 +175,7 @@ public class Gem : BagGoods
     }
 
     /// <summary>
-    /// SerialID is never set in the code shown, so the converted GemClass always carries serialID
-    /// 0.
+    /// The converted GemClass carries the serialID the gem was built from.
     /// </summary>
     public static implicit operator GemClass(Gem iGem)
     {
