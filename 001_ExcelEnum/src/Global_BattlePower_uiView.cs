@@ -82,7 +82,7 @@ public class Global_BattlePower_uiView : MainUIBase
 		m_lastPowerValue = -1;
 
 		//0.9秒時達成顯示最終戰鬥力 減1 是扣除0秒 初始化 創造出駄筷陣列
-		int t_SecondValue = decimal.ToInt32 (new decimal (0.9f / Time.deltaTime));
+		int t_SecondValue = Mathf.Max (1, decimal.ToInt32 (new decimal (0.9f / (Time.deltaTime > 0f ? Time.deltaTime : 0.9f))));
 		int t_SecondValueMinusOne = t_SecondValue - 1;
 		m_ary_BattlePower = new int[t_SecondValue];
 
