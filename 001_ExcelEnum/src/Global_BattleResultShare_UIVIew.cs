@@ -80,14 +80,14 @@ public class Global_BattleResultShare_UIVIew : MainUIBase
         }
 
 		/// <summary>
-		/// Friendly-hero variant: hides the player icon root, then fills it when the role icon
+		/// Friendly-hero variant: shows the icon root, then fills it when the role icon
 		/// arrives.
 		/// </summary>
 		public void SetUIInfo(RoleMain iRoleMain ,int iScore){
             this.Hero2DMainRoot.SetActive(true);
 
             this.Hero2DGO[(int)e2DHeroGo.Name_Text].GetComponent<Text>().text = iRoleMain.Name;
-            this.Hero2DGO[(int)e2DHeroGo.IconRoot].SetActive(false);
+            this.Hero2DGO[(int)e2DHeroGo.IconRoot].SetActive(true);
 			this.Hero2DGO[(int)e2DHeroGo.Num_Text].GetComponent<Text>().text = iScore.ToString();
 
 		   	Singleton<GlobalIconModule>.Ins.GetRoleMainIcon(iRoleMain, (iICon , iRoleMainIcon) => {
