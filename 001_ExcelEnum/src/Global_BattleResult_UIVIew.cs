@@ -154,9 +154,8 @@ public class Global_BattleResult_UIVIew : BattleResult_BaseUIView
     int GetActorValue(Dictionary<RoleMain, BattleCountData> iBattleCount , int iSid)
     {
         RoleMain _tempRole = null;
-        // Fixed at PVE, not read from the current battle, so this always returns TotalTank while
-        // GetMaxValue may use TotalDmg.
-        eBattleType _battleType = eBattleType.PVE;
+        // Read from the current battle so this matches GetMaxValue: damage in attack battles, otherwise tank.
+        eBattleType _battleType = Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.Global_Attack ? eBattleType.Global_Attack : eBattleType.PVE;
 
         // Matches by serialID because the dictionary keys are RoleMain objects, not the actor's
         // own instance.
@@ -229,7 +228,7 @@ public class Global_BattleResult_UIVIew : BattleResult_BaseUIView
                 Utility.AddChild(iRoleMainIcon.gameObject, _heroPic.transform.parent.gameObject, false);
             }
         }, false, true);
-        if (iMinScore >= iMaxScore)
+        if (iRole != null && iMinScore >= iMaxScore)
         {
             Image _noMyNormalScoreIcon = GetGO(iResultHero.transform, "no1").GetComponent<Image>();
             if (_noMyNormalScoreIcon != null)
