@@ -307,6 +307,8 @@ public class Global_CongratulationGet_UIView : MainUIBase
         m_gameObjectGroup[(int)eCongratulationViewGroup.Obj_IconView].SetActive(true);
         m_gameObjectGroup[(int)eCongratulationViewGroup.Obj_TenIcon].SetActive(false);
         m_gameObjectGroup[(int)eCongratulationViewGroup.Obj_Text].SetActive(true);
+        m_gameObjectGroup[(int)eCongratulationViewGroup.Btn_BG].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<eCongratulationViewGroup>(eCongratulationViewGroup.Btn_BG, OnBtnClick);
+        m_gameObjectGroup[(int)eCongratulationViewGroup.Btn_BG].GetComponent<BtnClickEvent>().InputID = "1";
 
         ExtendFunction.SetText(GetGO(m_gameObjectGroup[(int)eCongratulationViewGroup.Obj_Text].transform, "Text_Content"),
                                iTextContent);
