@@ -43,6 +43,8 @@ public class Global_MainUI_LongPress_Tip : MonoBehaviour
     {
         m_Id = iId;
         m_Sid = sid;
+        m_skill = null;
+        m_OtherRoleMain = null;
         // The content kind is derived from the id here. The skill overload sets it directly, and
         // the text-only setter forces textOnly.
         m_type = ConvertIdToType(iId);
@@ -433,6 +435,7 @@ public class Global_MainUI_LongPress_Tip : MonoBehaviour
     /// <param name="bi"></param>
     void OnLongPressStart<T>(bool bi, T iObj)
     {
+        isCloseUp = false;
         // Removes a tip left over from the previous press before opening a new one.
         if(m_TipView != null)
         {
