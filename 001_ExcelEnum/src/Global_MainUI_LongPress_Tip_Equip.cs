@@ -113,7 +113,8 @@ public class Global_MainUI_LongPress_Tip_Equip : MainUIBase
         ExtendFunction.SetText(Layout(eMain.Txt_Title_RoleIcon), eGameText.UIPhrase.LongPressTip.fate_role);
         // This is only an initial value, since OnSettingEquipInfo replaces the state text whenever
         // it shows the line.
-        ExtendFunction.SetText(Layout(eMain.Txt_EquipState), eGameText.UIPhrase.LongPressTip.not_hold);
+        if (!Layout(eMain.Txt_EquipState).activeSelf)
+            ExtendFunction.SetText(Layout(eMain.Txt_EquipState), eGameText.UIPhrase.LongPressTip.not_hold);
 
         // UI 初始化完成: 作最後總呼叫
         UIInitEnd(); 
