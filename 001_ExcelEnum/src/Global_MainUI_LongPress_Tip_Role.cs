@@ -618,10 +618,14 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
                 iCgRoot.SetActive(m_clickGO_LastSwitch == Layout(eMain.Click_CGBtn));
                 Utility.AddChild(iCgRoot, Layout(eMain.Root_CgRoot));
 
+                if (m_cache_CG)
+                {
+                    Destroy(m_cache_CG);
+                }
                 m_cache_CG = iCgRoot;
                 var _root_HeroCG = iCgRoot.transform.Find("Hero");
                 // The inner artwork is added only when the Hero node exists and is still empty.
-                // The completion callback, which turns off loading, fires only on that path.
+                // The completion callback, which turns off loading, fires on either path.
                 if (_root_HeroCG && _root_HeroCG.childCount == 0)
                 {
                     Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(GetRole().InfoSetting.cg_assetId, (iCg) =>
@@ -629,6 +633,10 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
                         Utility.AddChild(iCg, _root_HeroCG.gameObject);
                         iCreateOverEvent();
                     });
+                }
+                else
+                {
+                    iCreateOverEvent();
                 }
             });
         }
