@@ -155,6 +155,7 @@ public class GoddessNetWorkModule : DataModuleBase
                         // The level sent by the server is not used; level is recomputed from exp.
                         Singleton<GoddessModule>.Ins.ReSetGoddess(Res.GetGoddessExpRes.goddessLV, Res.GetGoddessExpRes.goddessExp, Res.GetGoddessExpRes.moodBuffCount);
                         _afterGetPacket();
+                        Singleton<LoadingViewModule>.Ins.Loading(false);
                 }, false);
         }
 
