@@ -726,13 +726,13 @@ public class Goddess_UIView : MainUIBase
         for (int i = 0; i < iList.Count; i++)//就播放次數
         {
             _show_expSum += iList[i];
-            if (_show_expSum >= _currentNeedExp)//要升級啦！
+            if (_show_expSum >= _currentNeedExp && m_OldGoddessLv < Singleton<GoddessModule>.Ins.GoddessLV)//要升級啦！
             {
                 Singleton<GlobalUIModule>.Ins.GoddessLevelUp_Frame(m_OldGoddessLv, m_OldGoddessLv + 1, null);
                 m_OldGoddessLv++;
-                // After a level-up, the sum and the need switch to the module's current values,
-                // not to the leftover of the running sum.
-                _show_expSum = Singleton<GoddessModule>.Ins.expCurrent;
+                // After a level-up, the leftover of the running sum carries over and the need
+                // switches to the module's current value.
+                _show_expSum -= _currentNeedExp;
                 _currentNeedExp = Singleton<GoddessModule>.Ins.expRequire;
                 // Index 1 is LV_Text.
                 Status[1].GetComponent<Text>().text = m_OldGoddessLv.ToString();
