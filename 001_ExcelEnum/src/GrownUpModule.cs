@@ -314,10 +314,9 @@ public class GrownUpModule : DataModuleBase
                         break;
                 }
             }
-            // Unlike GetReward, this callback runs on both paths. On success it runs here straight
-            // away and again with 0 once the congratulation frame closes, so callers may see two
-            // calls.
-            if (callback != null)
+            // Like GetReward, this callback runs here only on failure. On success it runs with 0
+            // once the congratulation frame closes.
+            if (callback != null && iResPacket.ReceiveGrownUpRewardsRes.errorCode != 0)
             {
                 callback(iResPacket.ReceiveGrownUpRewardsRes.errorCode);
             }
