@@ -1497,15 +1497,15 @@ public sealed class Home_UIView : MainUIBase
                     iRole.SetAllGameObjectMask();
                 }else
                 {
-                    // Incremented before the model request, so the count cannot reach zero until
-                    // every requested model reports back.
-                    m_HomeViewRoleCurrentLeftCount++;
                     var Role_Main = roleMainTeam[i];
                     if(Role_Main == null)
                     {
                         Debug.LogError("Home Hero要顯示非擁有的角色 sid："+ iSidIDs[i]);
                         continue;
                     }
+                    // Incremented before the model request, so the count cannot reach zero until
+                    // every requested model reports back.
+                    m_HomeViewRoleCurrentLeftCount++;
 
                     iRole.OnSettingInfo(Role_Main);
                     
@@ -1527,6 +1527,13 @@ public sealed class Home_UIView : MainUIBase
         {
             iFinishCallBack();
             return;
+        }
+
+        // When no model was requested, the counter never changes, so the callback runs here.
+        if (m_HomeViewRoleCurrentLeftCount == 0 && mSetAllRoleFinishCallBack != null)
+        {
+            mSetAllRoleFinishCallBack();
+            mSetAllRoleFinishCallBack = null;
         }
 
     }
