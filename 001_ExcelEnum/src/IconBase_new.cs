@@ -213,11 +213,11 @@ public class IconBase_new : UIViewBase
 			m_icon.GetComponent<Image>().raycastTarget = true;
 			m_quality.GetComponent<Image>().raycastTarget = true;
 
-			// AddComponent is used each call, so calling again on the same icon stacks extra click
-			// handlers.
-			m_quality.AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(0, this.OnBtnClick, "-1");
+			// An existing click component is reused, so calling again on the same icon keeps a single
+			// click handler.
+			m_quality.GetorAddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(0, this.OnBtnClick, "-1");
 		
-			m_icon.AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(0, this.OnBtnClick, "-1");
+			m_icon.GetorAddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(0, this.OnBtnClick, "-1");
 
 			m_quality.GetComponent<BtnClickEvent>().InputID = iTeachID;
 		}
@@ -272,9 +272,9 @@ public class IconBase_new : UIViewBase
 			m_icon.GetComponent<Image>().raycastTarget = true;
 			m_quality.GetComponent<Image>().raycastTarget = true;
 			
-			m_quality.AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<T>(iCustomObj, iBtnCommand, "-1");
+			m_quality.GetorAddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<T>(iCustomObj, iBtnCommand, "-1");
 			
-			m_icon.AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<T>(iCustomObj, iBtnCommand, "-1");
+			m_icon.GetorAddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<T>(iCustomObj, iBtnCommand, "-1");
 			
 			m_quality.GetComponent<BtnClickEvent>().InputID = iTeachID;
 		}
