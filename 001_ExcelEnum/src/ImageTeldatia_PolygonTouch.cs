@@ -22,10 +22,11 @@ public class ImageTeldatia_PolygonTouch : Image
 
 	/// <summary>
 	/// Clicks count only inside the polygon collider, not the whole rect. The screen point is
-	/// mapped into world space through eventCamera.
+	/// mapped into world space through eventCamera, or used as is when there is no camera.
 	/// </summary>
 	public override bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
 	{
-		return polygon.OverlapPoint(eventCamera.ScreenToWorldPoint(screenPoint));
+		Vector3 worldPoint = eventCamera != null ? eventCamera.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint;
+		return polygon.OverlapPoint(worldPoint);
 	}
 }
