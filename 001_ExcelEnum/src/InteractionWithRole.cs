@@ -75,6 +75,7 @@ public class InteractionWithRole : SubUIBase
             RoleDialogData _roleDialog;
             _roleDialog = m_lanrerel_RoleDialog[m_lastPlayIdx];
 
+            CancelInvoke("CloseRoleInteractionDialogue");
             gameObject.SetActive(true);
             m_roleInteractionCtrller.PlayListOf(m_lastPlayIdx);
 
