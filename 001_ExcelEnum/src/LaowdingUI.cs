@@ -193,7 +193,10 @@ public class LaowdingUI : MainUIBase
 	{
 		SetAlphaLoading();
 		yield return new WaitForSeconds(iWaitTime);
-		SetGrayLoading();
+		if (m_LoadingViewState == eLoadingViewState.GrayLoading)
+		{
+			SetGrayLoading();
+		}
 	}
 
 	//============================  Tip 相關  ============================
@@ -212,6 +215,14 @@ public class LaowdingUI : MainUIBase
 
 		_container_Tip = GetGO("picture_LoadingRoot_Type2").transform;
 		GetGO("picture_LoadingText_Type2").GetComponent<Text>().text = string.Empty;
+
+		foreach (Transform _childTran in _container_Tip)
+		{
+			Destroy(_childTran.gameObject);
+		}
+
+		_container_Tip = GetGO("picture_LoadingRoot_Type3").transform;
+		GetGO("picture_LoadingText_Type3").GetComponent<Text>().text = string.Empty;
 
 		foreach (Transform _childTran in _container_Tip)
 		{
