@@ -64,9 +64,19 @@ public class Login_Contract_PageModule : DataModuleBase
             _textAll = _textAll.Replace("　", string.Empty); // 2016.10.17日文全形下線，空白判斷
             _textAll = _textAll.Replace(" ", string.Empty); // 1601.24三星手機裝置沒辦法判斷全形下線，空白判斷，所以採取兩種判斷方式
 
-            // This throws on text that is not JSON, and the callback is then never invoked. The
+            // Text that is not a JSON object is treated like a failed download. The
             // parsed object is not used.
-            JObject _nodeContainFileList_JObject = Newtonsoft.Json.JsonConvert.DeserializeObject<JObject>(_textAll.Trim());
+            JObject _nodeContainFileList_JObject;
+            try
+            {
+                _nodeContainFileList_JObject = Newtonsoft.Json.JsonConvert.DeserializeObject<JObject>(_textAll.Trim());
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("使用者條款檔案解析錯誤：" + e.Message);
+                iResultCallBack(true); // 回傳，需要合約
+                yield break; // 中斷
+            }
 
             Debug.Log(RPS_ProjectSettings.termsFileName);
             //讀取前次使用者的同意條款之Hash
