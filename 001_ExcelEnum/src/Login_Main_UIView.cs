@@ -626,11 +626,16 @@ public class Login_Main_UIView : MainUIBase
                             m_accountModule.GetAsiaAccount_OrCreateNew(mId, (bool iResult, string iLogin_Sid, string iLogin_Acc) =>
                             {
                                 Debug.Log("登入遊戲帳號 透過東南亞MobikuID :" + mId);
-                                if (string.IsNullOrEmpty(mId) == false)
+                                if (iResult == true && string.IsNullOrEmpty(mId) == false)
                                 {
                                     Singleton<LoadingViewModule>.Ins.Loading(false, false);
                                     m_accountModule.UserCurrent_ManualWantToUse_AccountInfo = ToAsiaAccountRecordInfo(eAccountType.Brabevel, iLogin_Acc, mId);
                                     Procress_ServerChooseAndConnect();
+                                }
+                                else
+                                {
+                                    Singleton<LoadingViewModule>.Ins.Loading(false, false);
+                                    ShowLoginError();
                                 }
                             });
                         }
