@@ -609,6 +609,7 @@ public class Login_Main_serverlist_UIView : MainUIBase {
     private IEnumerator Download_OneNode(int iSoftUpdateNodeID) {
         //啟動下載方式
         bool _downLoadThisNode_ok = false;
+        bool _downLoadThisNode_failed = false;
         // The download starts only after the info query for this node answers, so the module is
         // primed for this node before DownloadAll runs.
         Action<int, bool, long> _GetDownLoadInfoAction = (iActSoftUpdateNodeID, iResult, iSize) => {
@@ -620,10 +621,12 @@ public class Login_Main_serverlist_UIView : MainUIBase {
                 } else {
                     Debug.LogError("下載錯誤  重開處理，ID:" + iActSoftUpdateNodeID);
                     _downLoadThisNode_ok = false;
+                    if (!_downLoadThisNode_failed) { _downLoadThisNode_failed = true; ShowNetWorkErrorWindows(); }
                 }
             },
             (string str) => {
                 Debug.LogError("SoftUpdateError = " + str);
+                if (!_downLoadThisNode_failed) { _downLoadThisNode_failed = true; ShowNetWorkErrorWindows(); }
             },
             OnUpdateSoftUpatePercentageProgress
         );
