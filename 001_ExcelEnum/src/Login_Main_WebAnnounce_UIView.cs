@@ -68,13 +68,13 @@ public class Login_Main_WebAnnounce_UIView : MainUIBase
         using (WWW _www = new WWW(_announcement_Url))
         {
             yield return _www;
-            // If the download fails, the coroutine stops here, so UIInitEnd and the maintenance
-            // dialog are never reached.
+            // If the download fails, parsing is skipped, but UIInitEnd and the maintenance
+            // dialog are still reached.
             if (_www.error != null)
             {
                 Debug.LogError("_announcement_Url 檔案下載錯誤");
-                yield break;
             }
+            else
             try
             {
                 string _fileStr = _www.text;
