@@ -100,7 +100,7 @@ public class LongPressEvent : MonoBehaviour, IPointerUpHandler
 	private void ClickOverProcess()
 	{
 		// Ignores release or exit when nothing is pressed, so no status change is queued.
-		if (LongPressStatus != eStatus.None)
+		if (LongPressStatus != eStatus.None || m_NextNewStatus != eStatus.None)
 		{
 			m_NextNewStatus = eStatus.None;
 		}
