@@ -13,6 +13,7 @@ public class Mail_UIView : MainUIBase
     Text text_mailCount;
 
     List<GameObject> m_listObj = new List<GameObject>();
+    Dictionary<Mail, int> m_mailBlockStart = new Dictionary<Mail, int>();
 
     private string[] str_scrollRectContent =
     {
@@ -184,9 +185,15 @@ public class Mail_UIView : MainUIBase
         // GetGOs returns children in the order of str_scrollRectContent, so the scrollRectContent
         // enum values index this array and both lists must keep the same order and length.
         GameObject[] _obj_scrollRectContent = GetGOs(iGobj.transform, str_scrollRectContent);
-        // Each filled row appends one block of str_scrollRectContent.Length objects;
-        // UpdateBtnStatus finds a mail's widgets by assuming block i belongs to mail i.
-        m_listObj.AddRange(_obj_scrollRectContent);
+        // Each row's widgets are stored once as a block of str_scrollRectContent.Length objects;
+        // UpdateBtnStatus finds a mail's widgets through the block start recorded for that mail.
+        int _blockStart = m_listObj.IndexOf(_obj_scrollRectContent[0]);
+        if (_blockStart < 0)
+        {
+            _blockStart = m_listObj.Count;
+            m_listObj.AddRange(_obj_scrollRectContent);
+        }
+        m_mailBlockStart[iMailData] = _blockStart;
 
         // A mail whose icon is not the NullDataOnSetting marker gets a generated prefab and the
         // default icon is hidden; otherwise the default icon is shown.
@@ -282,9 +289,11 @@ public class Mail_UIView : MainUIBase
             if (!scrollObject.IsExistOnScreen())
                 continue;
 
-            // Block offset for mail i, e.g. with 9 names per row, mail 2 starts at 18, so its
-            // btnOn_read is at 5 + 18 = 23 and its textOff_read at 8 + 18 = 26.
-            int count = i * str_scrollRectContent.Length;
+            // Block offset of the row showing mail i, e.g. with 9 names per row, a block starting
+            // at 18 has its btnOn_read at 5 + 18 = 23 and its textOff_read at 8 + 18 = 26.
+            int count;
+            if (!m_mailBlockStart.TryGetValue(m_mailList[i], out count))
+                continue;
 
             int bntOnIndex = (int)scrollRectContent.btnOn_read + count;
             int bntOffIndex = (int)scrollRectContent.btnOff_read + count;
