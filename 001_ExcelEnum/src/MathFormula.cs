@@ -34,7 +34,7 @@ public class MathFormula{
     /// The angle is measured from +X toward +Z. The y value is taken from cPoint unchanged, because
     /// adding cPoint afterwards would otherwise double it.
     /// </summary>
-    public static Vector3 GetPositionByAngle(Vector3 cPoint, float radius, float angle){angle = angle * Mathf.PI / 180f;Vector3 result = Vector3.zero;result.x = radius * Mathf.Cos(angle);result.y = cPoint.y;result.z = radius * Mathf.Sin(angle);
+    public static Vector3 GetPositionByAngle(Vector3 cPoint, float radius, float angle){angle = angle * Mathf.PI / 180f;Vector3 result = Vector3.zero;result.x = radius * Mathf.Cos(angle);result.y = 0f;result.z = radius * Mathf.Sin(angle);
         result += cPoint;return result;}
     #endregion
 }
