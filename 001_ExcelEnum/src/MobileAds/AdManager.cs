@@ -20,6 +20,8 @@ namespace MobileAds
         {
             GoogleMobileAds.Api.MobileAds.Initialize(appId);
             rewardedVideoAds = new RewardedVideoAds();
+            interstitialAds = new InterstitialAds(false);
+            bannerAds = new BannerAds(false);
         }
  
         public void RequestInterstitial(Action onAdCompleted)
