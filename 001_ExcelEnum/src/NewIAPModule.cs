@@ -183,6 +183,7 @@ public class NewIAPModule : DataModuleBase
             int index = sended;
             GetSendPacketNewIAPDepositDataList((eDepositType)sended, () =>
             {
+                if (GetNewIAPSettingsData((eDepositType)index).Count > 0) { ++received; return; }
                 RequestNewIAPDepositMissionClassData((eDepositType)index, () =>
                 {
                     ++received;
