@@ -21,8 +21,9 @@ public abstract class PacketDataBase
 	/// </summary>
 	public void ExcuteResponseAction ()
 	{
+		if (ResponseAction != null)
 		{
-			// Throws if nothing has subscribed, because there is no null check here, unlike
+			// Does nothing if nothing has subscribed, like
 			// ExcuteErrorResAction.
 			ResponseAction ();
 			// Clearing after the call makes each subscription run at most once.
