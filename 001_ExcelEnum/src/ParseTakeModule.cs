@@ -1042,7 +1042,7 @@ public class ParseTakeModule : DataModuleBase
         setupHashEase(hash, a);
         if (a.strings.Length >= 1)
         {
-            Debug.LogError("~ Looktarget ~");
+            hash.Add("looktarget", GetGO(a.strings[0]).transform);
         }
         else
         {
@@ -1071,7 +1071,7 @@ public class ParseTakeModule : DataModuleBase
         setupHashEase(hash, a);
         if (a.strings.Length >= 1)
         {
-            Debug.LogError("~ Looktarget ~");
+            hash.Add("looktarget", GetGO(a.strings[0]).transform);
         }
         else
         {
@@ -1489,56 +1489,56 @@ public class ParseTakeModule : DataModuleBase
                 hash.Add("to", a.floatsExtra);
                 break;
             case "integer":
-                if (a.ints == null || a.ints.Length < 2) { missingToOrFromTarget = true; }
+                if (a.ints == null || a.ints.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.ints[0]);
                 hash.Add("to", a.ints[1]);
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "long":
-                if (a.longs == null || a.longs.Length < 2) { missingToOrFromTarget = true; }
+                if (a.longs == null || a.longs.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.longs[0]);
                 hash.Add("to", a.longs[1]);
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "float":
-                if (a.floats == null || a.floats.Length < 2) { missingToOrFromTarget = true; }
+                if (a.floats == null || a.floats.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.floats[0]);
                 hash.Add("to", a.floats[1]);
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "double":
-                if (a.doubles == null || a.doubles.Length < 2) { missingToOrFromTarget = true; }
+                if (a.doubles == null || a.doubles.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.doubles[0]);
                 hash.Add("to", a.doubles[1]);
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "vector2":
-                if (a.vect2s == null || a.vect2s.Length < 2) { missingToOrFromTarget = true; }
+                if (a.vect2s == null || a.vect2s.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.vect2s[0].toVector2());
                 hash.Add("to", a.vect2s[1].toVector2());
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "vector3":
-                if (a.path == null || a.path.Length < 2) { missingToOrFromTarget = true; }
+                if (a.path == null || a.path.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.path[0].toVector3());
                 hash.Add("to", a.path[1].toVector3());
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "color":
-                if (a.colors == null || a.colors.Length < 2) { missingToOrFromTarget = true; }
+                if (a.colors == null || a.colors.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.colors[0].toColor());
                 hash.Add("to", a.colors[1].toColor());
                 setupHashFieldOrPropertyInfo(hash, a);
                 break;
             case "rect":
-                if (a.rects == null || a.rects.Length < 2) { missingToOrFromTarget = true; }
+                if (a.rects == null || a.rects.Length < 2) { missingToOrFromTarget = true; break; }
 
                 hash.Add("from", a.rects[0].toRect());
                 hash.Add("to", a.rects[1].toRect());
