@@ -120,13 +120,13 @@ public class PlayerIcon : IconBase {
 					LoadFbPic(iIconClass.socialOpenId);
 				}else{
 					Debug.LogError("社群帳號是Facebook，Social id欄位卻沒有Fb id， accName："+iIconClass.accName);
-					// These fallbacks read leaderRole without a null check, unlike the
+					// These fallbacks handle a missing leaderRole like the
 					// LEADER_ROLE_PIC branch.
-					LoadLeaderRolePic(iIconClass.leaderRole.roleID,iIconClass.accLV);
+					LoadLeaderRolePic_OrMarkReady(iIconClass);
 				}
 				break;
 			default:
-				LoadLeaderRolePic(iIconClass.leaderRole.roleID,iIconClass.accLV);
+				LoadLeaderRolePic_OrMarkReady(iIconClass);
 				break;
 			}
 			break;
@@ -149,6 +149,16 @@ public class PlayerIcon : IconBase {
 		Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<string>(tLeaderRoleAssetId,tLeaderRoleAssetId,AddIconGo,false);
 		
 		SetAccountLv(iAccLv);
+	}
+	private void LoadLeaderRolePic_OrMarkReady(IconClass iIconClass) {
+		if (iIconClass.leaderRole!=null) {
+			LoadLeaderRolePic(iIconClass.leaderRole.roleID,iIconClass.accLV);
+		}else{
+			Debug.LogError("iIconClass.leaderRole 是 null");
+			SetAccountLv(iIconClass.accLV);
+			m_iconReady=true;
+			m_ChangeIconPicture_Callback();
+		}
 	}
 	private void LoadFbPic(string iFbIdStr) {
 		//===Debug========
