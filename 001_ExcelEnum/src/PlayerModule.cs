@@ -860,7 +860,7 @@ public class PlayerModule : DataModuleBase
         string _bbsId = "&BBSID=" + _ctrl.BBSID;
         string _appVer = "&APPVer=" + _ctrl.GetGameVersionName();
         string _osType = "&OS=" + RPS_ProjectSettings.ClientOS_Platform_Str();
-        string _osVer = "&OSVer=" + _os;
+        string _osVer = "&OSVer=" + Uri.EscapeDataString(_os);
         string _googleplay = "&Googleplay=" + Utility_SDK.GetAdsID();
 
         string _params = _actId + _bbsId + _appVer + _osType + _osVer + _googleplay;
