@@ -137,17 +137,16 @@ public class PlayerPrefsModule : DataModuleBase
     }
 
     /// <summary>
-    /// A stored 0 and a missing key both read as 0, so either one returns iDefaultBoolValue. A
-    /// stored false with a default of true therefore reads back as true.
+    /// A missing key returns iDefaultBoolValue. A stored value returns what was stored.
     /// </summary>
     public bool GetBool(string iKey, bool iDefaultBoolValue = false)
     {
-        int intValue = PlayerPrefs.GetInt(SimpleKeyTo_PlayerKey(iKey), 0);
+        int intValue = PlayerPrefs.GetInt(SimpleKeyTo_PlayerKey(iKey), iDefaultBoolValue ? 1 : 0);
 
         bool boolValue = intValue != 0;//Inter 轉bool
         if (boolValue == false)
         {
-            return iDefaultBoolValue;
+            return false;
         }
         else//轉bool true
         {
