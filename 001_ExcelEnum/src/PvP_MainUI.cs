@@ -628,6 +628,7 @@ public class PvP_MainUI : MainUIBase
                 m_pvp_MainUI_Reward = iUIView;
                 iUIView.SetMainUI_PvP(this);
                 iUIView.OnSet_WinningReward(iPacketData.Ary_Reward);
+                OffLoading();
             });
         };
         m_PvP_NetWork.RequestDailyRewardList(iPacketData);
