@@ -43,11 +43,19 @@ public class Recommend_UIView : MainUIBase
     }
     public override void OnDirectlyCloseThisUI()
     {
+        DestroyRTCamera();
         GameObject.Destroy(gameObject);
     }
     public override void OnEscKeyCalled()
     {
+        DestroyRTCamera();
         DesrtoyUIView_MySelf();
+    }
+    void DestroyRTCamera()
+    {
+        // The loaded model is a child of the camera root, so it goes with the camera.
+        if (m_role3DCamera != null)
+            GameObject.Destroy(m_role3DCamera);
     }
     public override void OnUIMessage(params object[] iObject)
     {
