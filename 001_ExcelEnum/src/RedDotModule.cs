@@ -122,8 +122,8 @@ public class RedDotModule : DataModuleBase
         {
 			// Keeps the smaller trigger time.
 			redDotClass.triggerTimes = iRedDotHomePageClass.triggerTimes > redDotClass.triggerTimes ? redDotClass.triggerTimes : iRedDotHomePageClass.triggerTimes;
-			// Keeps the larger expire time, so a merge only extends a badge's life.
-			redDotClass.expireTimes = iRedDotHomePageClass.expireTimes > redDotClass.expireTimes ? iRedDotHomePageClass.expireTimes : redDotClass.expireTimes;
+			// Keeps the larger expire time, with -1 meaning never expires, so a merge only extends a badge's life.
+			redDotClass.expireTimes = (redDotClass.expireTimes == -1 || iRedDotHomePageClass.expireTimes == -1) ? -1 : (iRedDotHomePageClass.expireTimes > redDotClass.expireTimes ? iRedDotHomePageClass.expireTimes : redDotClass.expireTimes);
         }
     }
 
