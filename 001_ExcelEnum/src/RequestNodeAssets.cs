@@ -66,9 +66,10 @@ public class RequestNodeAssets : TordaRixUpdatesTask
 
                             oldDebug.LogWarning(error);
                             downloadQueue.Dequeue();
-                            // There is no return after ending here, so the code below still runs
-                            // and may request the next queued file.
+                            // Ending here returns at once, so no further queued file is
+                            // requested.
                             this.EndAndNextTask();
+                            return;
                         }
                     }
                     TordaRixUpdatesData.Instance.ProgressInfo.FileName = string.Empty;
