@@ -34,7 +34,15 @@ public class RequestNodeList : TordaRixUpdatesTask
                 }
                 else
                 {
-                    TordaRixUpdatesData.Instance.DestList = MiniJSON.jsonDecode(httpHelper.text) as System.Collections.Hashtable;
+                    System.Collections.Hashtable destList = MiniJSON.jsonDecode(httpHelper.text) as System.Collections.Hashtable;
+                    if (destList == null)
+                    {
+                        error = string.Format("Request the NodeList(NodeID:{0},{1}) fail.", TordaRixUpdatesData.Instance.NodeId, TordaRixUpdatesData.Instance.NodeType);
+                    }
+                    else
+                    {
+                        TordaRixUpdatesData.Instance.DestList = destList;
+                    }
                 }
 
                 if (error != string.Empty)
