@@ -31,7 +31,7 @@ public class RequestNodeMd5 : TordaRixUpdatesTask
 
                 // A reply missing the status key fails the run. A reply that is not a JSON object
                 // makes nodeObject null.
-                if (!nodeObject.ContainsKey(TordaRixUpdatesConfig.Instance.JSON_NODE_STATUS))
+                if (nodeObject == null || !nodeObject.ContainsKey(TordaRixUpdatesConfig.Instance.JSON_NODE_STATUS))
                 {
                     oldDebug.LogError("MD5 Analysis Fail!!");
                     error = "MD5 Analysis Fail!!";
@@ -50,9 +50,9 @@ public class RequestNodeMd5 : TordaRixUpdatesTask
                         TordaRixUpdatesData.Instance.FileUrlRoot = nodeObject[TordaRixUpdatesConfig.Instance.JSON_FILE_URL_ROOT] as string;
 
                         // All three values are required; an empty one makes the reply invalid.
-                        if (TordaRixUpdatesData.Instance.NodeMd5 == string.Empty ||
-                            TordaRixUpdatesData.Instance.NodeUrlRoot == string.Empty ||
-                            TordaRixUpdatesData.Instance.FileUrlRoot == string.Empty)
+                        if (string.IsNullOrEmpty(TordaRixUpdatesData.Instance.NodeMd5) ||
+                            string.IsNullOrEmpty(TordaRixUpdatesData.Instance.NodeUrlRoot) ||
+                            string.IsNullOrEmpty(TordaRixUpdatesData.Instance.FileUrlRoot))
                         {
                             error = FormatNodeMd5Msg("Response of request NodeMd5(NodeID:{0},{1}) is illegal.");
                         }
