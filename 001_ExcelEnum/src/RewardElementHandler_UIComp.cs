@@ -121,9 +121,9 @@ public class RewardElementHandler_UIComp : SubUIBase
     public void Set_RewardInfo(PvPNetWorkModule.PvP_RewardInfo iReward)
     {
         m_reward = iReward;
-        // Only the None_Finish state adds to the count; OnRevertCounter must run before a new list
+        // Only claimable rewards add to the count; OnRevertCounter must run before a new list
         // is filled, or the counts build up across loads.
-        if (m_reward.eState == PvPNetWorkModule.PvP_RewardInfo.eRewardState.None_Finish)
+        if (m_reward.IsNoReceive)
         {
             m_stc_Non_Exchange++;
         }
