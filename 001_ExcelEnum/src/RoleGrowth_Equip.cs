@@ -819,7 +819,8 @@ public class RoleGrowth_Equip : SubUIBase
     {
         // The current element is captured before the removal, because removing entries shifts the
         // indices of later items.
-        Equip _currentSelectedEq = GetEquipElement(m_eReviewOrAtBody).Equip;
+        EquipElement _currentElement = GetEquipElement(m_eReviewOrAtBody);
+        Equip _currentSelectedEq = _currentElement != null ? _currentElement.Equip : GetNowSelectedEquip(m_eReviewOrAtBody);
         foreach (Equip iRemoveEq in iLanrerel_NeedRemoveEq)
         {
             m_lanrerel_equipOnScroll.Remove(iRemoveEq);
@@ -1601,22 +1602,15 @@ public class RoleGrowth_Equip : SubUIBase
         OnCheckBreakdownEquip(iLanrerel_Breakdown_Batch_Equips, 
             () =>
         {
-            // The selected items are captured before the request, because after the server reply
-            // they are used to take their counts back off the chosen tally.
-            List<Equip> _lanrerel_BeSelected_Eq = iLanrerel_Breakdown_Batch_Equips.FindAll(iEq => iEq.beSelected);
             NetWork.RequestEquipsBreakdown(iLanrerel_Breakdown_Batch_Equips,
             () =>
             {
-                int _iBeReduceChosenEq = _lanrerel_BeSelected_Eq.Count;
-                if(_iBeReduceChosenEq > 0)
-                {
-                    for(int i=0;i<_iBeReduceChosenEq;i++)
-                    {
-                        OnDecreaseBkEqCounter();
-                        m_bkItems_review.RemoveBreakdownEquip(_lanrerel_BeSelected_Eq[i]);
-                        OnUpdateBreakdownBtnState();
-                    }
-                }
+                // The quality filter's list already cleared every chosen flag, so the chosen
+                // tally starts again, as after a breakdown of the chosen items.
+                m_bkEqCounter = 0;
+                UpdateEquipBreakdownCount();
+                OnUpdateBreakdownBtnState();
+                m_bkItems_review.OnResetBkItemCounter();
                 OnUpdateBreakdownEvent();
             });
         },
@@ -3356,6 +3350,7 @@ public class RoleGrowth_Equip : SubUIBase
 
         void OnClickEvent_Change(PromoteResourceIcon iResourceIcon)
         {
+            if (iResourceIcon.ToEquip() == null) { return; }
             m_resourceIcon = iResourceIcon;
             // The excluded items are the equipment being promoted and every other consumed item
             // except the one being replaced, which can be picked again.
