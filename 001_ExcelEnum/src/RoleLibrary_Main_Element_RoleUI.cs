@@ -24,12 +24,15 @@ public partial class RoleLibrary_Main : MainUIBase
             GetGO("Main").AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_IntoDetailLibrary;
         }
         /// <summary>
-        /// Runs when a recycled cell is disabled. It assumes OnSettingLayout has already set the
-        /// icon through its callback.
+        /// Runs when a recycled cell is disabled. The icon may not be set yet if the callback from
+        /// OnSettingLayout has not run.
         /// </summary>
         private void OnDisable()
         {
-            m_roleIcon.SetNotOwnRoleStatus();
+            if (m_roleIcon != null)
+            {
+                m_roleIcon.SetNotOwnRoleStatus();
+            }
         }
         private void OnClick_IntoDetailLibrary()
         {
