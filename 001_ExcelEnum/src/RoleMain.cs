@@ -1597,9 +1597,9 @@ public class RoleMain
         var re = this.IsFateGroupEquip(iEquip);
         if (re)
         {
-            // Relies on m_lanrerel_RoleDestiny having been built, via GetAllRoleDestiny or
-            // SetActivityDestiny, before this is called.
-            foreach (var item in m_lanrerel_RoleDestiny)
+            // Uses the destiny list from GetAllRoleDestiny, which builds it from settings when
+            // SetActivityDestiny has not set it.
+            foreach (var item in this.GetAllRoleDestiny())
             {
                 if (item.IsFateType_Equip() && item.IsFateEq(iEquip))
                 {
