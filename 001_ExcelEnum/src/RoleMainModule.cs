@@ -152,8 +152,8 @@ public class RoleMainModule : DataModuleBase
         }
         else
         {
-            // This lookup goes through the single-entry cache. See GetCacheRole for the risk of a
-            // stale hit.
+            // This lookup goes through the single-entry cache. See GetCacheRole for how a cached
+            // entry is checked.
             roleMain = this.GetRoleBySerialID(iRoleClz.roleSid);
             this.SetRole(roleMain, iRoleClz);
             this.CheckRoleDestinyForSkill(roleMain, false);
@@ -290,11 +290,9 @@ public class RoleMainModule : DataModuleBase
     private RoleMain GetCacheRole(int iIdentifyValueID, Func<RoleMain, bool> iIfChangeCacheEvent)
     {
         // The cache holds only the last lookup and is keyed by the bare int value, not by which ID
-        // kind was asked. A main ID, serial ID, piece ID or info ID that happen to share a number
-        // will return the role cached by the other lookup. The cache is also never cleared when
-        // roles are added, so a null cached before a role arrived stays null until a different
-        // value is looked up.
-        if (this.m_cacheTargetRole.IdentifyValue != iIdentifyValueID)
+        // kind was asked. A cached role is reused only while it still matches the requested
+        // lookup, and a cached null is always looked up again, so roles added later are found.
+        if (this.m_cacheTargetRole.IdentifyValue != iIdentifyValueID || this.m_cacheTargetRole.CacheRole == null || !iIfChangeCacheEvent(this.m_cacheTargetRole.CacheRole))
         {
             this.m_cacheTargetRole.IdentifyValue = iIdentifyValueID;
             this.m_cacheTargetRole.CacheRole = this.GetTargetRoleMain(iIfChangeCacheEvent);
