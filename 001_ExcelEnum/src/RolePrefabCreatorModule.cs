@@ -61,6 +61,9 @@ public sealed class RolePrefabCreatorModule : DataModuleBase
                iAssetID
                 , iPure3DModel =>
                 {
+                    if (null != iPure3DModel)
+                        Set3DModel_StarEffect(iPure3DModel, iStarNum);
+
                     // Callers may pass a null iCompleteCallback here.
                     if (null != iCompleteCallback)
                         iCompleteCallback(iPure3DModel);
