@@ -366,8 +366,8 @@ public class RoleShow_UIView : MainUIBase {
 			return;
 		}
 		
-		// GetComponentsInChildren includes the root and inactive children are skipped by default.
-		foreach(Transform _trans in iGo.GetComponentsInChildren<Transform>()){
+		// GetComponentsInChildren includes the root, and passing true includes inactive objects too.
+		foreach(Transform _trans in iGo.GetComponentsInChildren<Transform>(true)){
 			_trans.gameObject.layer = iLayerNumber;
 		}
 	}
