@@ -9,6 +9,7 @@ public class RoleStoryData
 {
     public int roleStoryId; // EXCEL APP API IGNORE
     public int storyParagraph; // EXCEL APP API IGNORE
+    [LanguageCheck(LanguageCheckAttribute.LanguageType._language)]
     public string roleStoryText; // EXCEL APP API IGNORE
     /// <summary>劇情解鎖條件</summary>
     public string storyUnlockRequire; // EXCEL APP API IGNORE
