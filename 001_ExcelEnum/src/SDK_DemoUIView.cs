@@ -339,10 +339,10 @@ public class SDK_DemoUIView : MonoBehaviour
 
             logMessage = "Open_WebView";
 
-            // GameObject.Find returns only active objects, so the switch happens only while
-            // Placard_MainUI is active. Deactivating this object also stops its OnGUI, which hides
+            // The search includes inactive scene objects, so Placard_MainUI is found while it is
+            // hidden. Deactivating this object also stops its OnGUI, which hides
             // every button here.
-            GameObject placardMain = GameObject.Find("Placard_MainUI");
+            GameObject placardMain = System.Array.Find(Resources.FindObjectsOfTypeAll<GameObject>(), g => g.name == "Placard_MainUI" && g.scene.IsValid());
 
             if (placardMain != null)
             {

@@ -276,12 +276,12 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed) yield return go;
         }
 
-        // Active scene objects and their components of the type.
-        internal static IEnumerable<Object> FindObjects(Type type)
+        // Active scene objects (inactive ones too when asked) and their components of the type.
+        internal static IEnumerable<Object> FindObjects(Type type, bool inactive = false)
         {
             foreach (GameObject go in SceneObjects())
             {
-                if (!go.activeInHierarchy) continue;
+                if (!inactive && !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) yield return go;
                 foreach (Component c in go.m_Components.ToArray())
                     if (GameObject.Matches(c, type)) yield return c;

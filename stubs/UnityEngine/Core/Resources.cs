@@ -79,6 +79,14 @@ namespace UnityEngine
             return view == null ? null : (GameObject)Cached(view, typeof(GameObject), () => ViewFile.Build(view));
         }
 
+        // The scene's objects of the type, inactive ones included (loaded prefabs are not listed).
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Object o in EngineHost.FindObjects(typeof(T), true)) list.Add((T)o);
+            return list.ToArray();
+        }
+
         public static AsyncOperation UnloadUnusedAssets()
         {
             AsyncOperation op = new AsyncOperation();
