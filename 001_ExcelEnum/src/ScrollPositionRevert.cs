@@ -10,6 +10,7 @@ public class ScrollPositionRevert : MonoBehaviour
 	private ScrollRect m_scroll;
 	private float m_horizontalPos;
 	private float m_verticalPos;
+	private bool m_hasSavedPos;
 		
 	void Awake () 
 	{
@@ -28,7 +29,7 @@ public class ScrollPositionRevert : MonoBehaviour
 	void OnEnable()
 	{
 		// Only positions taken while the ScrollRect is enabled are saved and restored.
-		if (m_scroll.enabled)
+		if (m_scroll.enabled && m_hasSavedPos)
 		{
 			StartCoroutine(SetScrollPosition());
 		}
@@ -40,6 +41,7 @@ public class ScrollPositionRevert : MonoBehaviour
 		{
 			m_horizontalPos = m_scroll.horizontalNormalizedPosition;
 			m_verticalPos = m_scroll.verticalNormalizedPosition;
+			m_hasSavedPos = true;
 		}
 	}
 }
