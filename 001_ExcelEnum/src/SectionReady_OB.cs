@@ -1254,6 +1254,8 @@ public class SectionReady_OB : MainUIBase
             if (mStageModule.nowStageDifficulty == eStageDifficulty.Hard || mStageModule.nowStageDifficulty == eStageDifficulty.Normal || 
                 mStageModule.nowStageDifficulty == eStageDifficulty.Elite)
             {
+                mBtns[1].SetActive(true);
+                mBtns[2].SetActive(true);
 
                 // A BG image on the sweep buttons shows only when energy is spent, meaning no
                 // sweep item is required and the cost is positive.
