@@ -633,7 +633,7 @@ public class AI_C_RoleStatus : AI_BaseCondition
             {
                 // Dead actors are skipped before the status branch, so the Dead branch below can
                 // never add to the count.
-                if (tActor.IsDead)
+                if (tActor != null && tActor.IsDead)
                 {
                     continue;
                 }
