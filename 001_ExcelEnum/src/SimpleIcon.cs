@@ -91,6 +91,7 @@ public class SimpleIcon : SubUIBase
             m_iconResource = iIconResource;
             if (!IsChildExistTargetIcon())
             {
+                m_iconGobj = null;
                 CreateIcon(iCreateCallBack);
             }
             else
