@@ -550,7 +550,7 @@ public class SkillCheck : MonoBehaviour
             {
                 if (Singleton<BattleCenter>.Ins.IsLoadBattleUI)
                 {
-                    SendMsg_MissAttack(FlyingVfxTarget);
+                    SendMsg_MissAttack(tmpTargets[i]);
                 }
                 Singleton<ActorController>.Ins.CheckHasMissEffect(m_holder, tmpTargets[i]);
                 // A dodge stops processing of the remaining actors for this frame. Those actors
@@ -559,7 +559,7 @@ public class SkillCheck : MonoBehaviour
             }
             else
             {
-                if (!CheckIsHasHitEffect(FlyingVfxTarget))
+                if (!CheckIsHasHitEffect(tmpTargets[i]))
                 {
                     for (int j = 0; j < m_SkillEffectsData.Length; ++j)
                     {
@@ -645,7 +645,7 @@ public class SkillCheck : MonoBehaviour
                 if (ContainsTarget(tmpActors[j]) == true)
                 {
                     tmpCountValue++;
-                    if (tmpCount >= iCurrentEffect.effectTargetType % 100)
+                    if (mIsNeesCheckRange == true && iCurrentEffect.effectTargetType != 0 && tmpCountValue >= iCurrentEffect.effectTargetType % 100)
                     {
                         break;
                     }
