@@ -12,6 +12,7 @@ public class SkillCheckChildObj : MonoBehaviour
     Rigidbody m_Rigi;
     List<Collider> m_colliders = new List<Collider>();
     public List<Actor> InRangeActors = new List<Actor>();
+    private Dictionary<Actor, int> m_EnterCount = new Dictionary<Actor, int>();
 
     SkillEnum.eDecideTarget mDecideType = SkillEnum.eDecideTarget.flying;
 
@@ -241,6 +242,9 @@ public class SkillCheckChildObj : MonoBehaviour
         if (InRangeActors == null){
             InRangeActors = new List<Actor>();
         }
+        int iEnterCount;
+        m_EnterCount.TryGetValue(iTrigger.OwnerActor, out iEnterCount);
+        m_EnterCount[iTrigger.OwnerActor] = iEnterCount + 1;
         if (InRangeActors.Contains(iTrigger.OwnerActor))
         {
             return;
@@ -264,6 +268,17 @@ public class SkillCheckChildObj : MonoBehaviour
             return;
         }
         // Hidden NPCs are never added, so they need no check here.
+        Actor iOwner = iTrigger.OwnerActor;
+        int iCount;
+        if (iOwner != null && m_EnterCount.TryGetValue(iOwner, out iCount))
+        {
+            if (iCount > 1)
+            {
+                m_EnterCount[iOwner] = iCount - 1;
+                return;
+            }
+            m_EnterCount.Remove(iOwner);
+        }
         if (InRangeActors.Contains(iTrigger.OwnerActor))
         {
             InRangeActors.Remove(iTrigger.OwnerActor);
