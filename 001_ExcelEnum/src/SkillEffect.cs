@@ -123,11 +123,11 @@ public sealed class SkillEffect
         copyEffect.effectTargetType = effectTargetType;
         copyEffect.effectReference = effectReference;
         copyEffect.effectValuePercent = effectValuePercent;
-        // The Def* fields take the current values, not this instance's Def* fields, so a copy of a
-        // scaled effect treats the scaled numbers as its base.
-        copyEffect.DefeffectValuePercent = effectValuePercent;
+        // The Def* fields take this instance's Def* fields, so a copy of a scaled effect keeps the
+        // unscaled numbers as its base.
+        copyEffect.DefeffectValuePercent = DefeffectValuePercent;
         copyEffect.effectValue = effectValue;
-        copyEffect.DefeffectValue = effectValue;
+        copyEffect.DefeffectValue = DefeffectValue;
         copyEffect.lvValue = lvValue;
         copyEffect.effectValuePercent = effectValuePercent;
         copyEffect.effectValue = effectValue;
