@@ -121,6 +121,15 @@ public class SkillIcon : IconBase
 
 		if(t_path == "-1")
 		{
+			m_last_SkillTypeIconAssetID = t_path;
+			if(m_iconSkillTypeRoot != null)
+			{
+				foreach(Transform t_child in m_iconSkillTypeRoot.transform)
+				{
+					Destroy(t_child.gameObject);
+				}
+			}
+
 			if( iCallback != null ) 
 			{
 				m_iconTypeReady = true;
