@@ -37,9 +37,9 @@ public class SmoothCameraMove : MonoBehaviour
 
         float currentHeight = Mathf.SmoothDamp(transform.localPosition.y, m_pos.y, ref yVelocity, wantedHeight);
 
-        // Depth and yaw only advance while the height value is still changing. Once the height
-        // stops changing, all three stop updating.
-        if (currentHeight != y_pos)
+        // Height, depth and yaw advance while any of them is still changing or off its target.
+        // Once all three settle, updating stops.
+        if (currentHeight != y_pos || transform.localPosition.z != m_pos.z || y_rotation != m_rotation.y)
         {
             y_pos = currentHeight;
             z_pos = Mathf.SmoothDamp(transform.localPosition.z, m_pos.z, ref yVelocity, wantedHeight);
