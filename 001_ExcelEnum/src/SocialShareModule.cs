@@ -41,13 +41,13 @@ public class SocialShareModule : DataModuleBase {
 
     TeldatiaFacebook_PORPG.instance.Feed(_share.link, _share.name, _share.description, _share.picture, iErrorCode => {
 
-      // A true result sends the share record to the server, which later also calls
-      // iAfterShareToFB, so on success the callback runs twice.
+      // A true result sends the share record to the server, which then calls
+      // iAfterShareToFB; otherwise the callback runs at once.
       if (iErrorCode) {
         SocialShareRequest(_share.socialID, iAfterShareToFB);
+      } else {
+        iAfterShareToFB();
       }
-
-      iAfterShareToFB();
 
     });
   }
