@@ -109,6 +109,8 @@ public class SoftUpdateModule : DataModuleBase
     {
         isReady = false;
         Node = iNodeID;
+        error = string.Empty;
+        onError = null;
 
         StopAllCoroutines();
         StartCoroutine(CheckNeedDownload(iAction));
