@@ -66,7 +66,7 @@ internal class SortByNormalType : ActorSort
             List<int> index = new List<int>();
 
             //給選取的List順序
-            for (int i = 0; i < iSelect.NeedCount; i++)
+            for (int i = 0; i < iSelect.Candidate.Length; i++)
             {
                 index.Add(i);
             }
@@ -75,7 +75,7 @@ internal class SortByNormalType : ActorSort
             for (int i = 0; i < index.Count; i++)
             {
                 //取得不會是自己的亂數
-                int r = Random.Range(0, index.Count - 1);
+                int r = Random.Range(0, index.Count);
                 if (i == r) { continue; }
 
                 //交換
@@ -86,9 +86,9 @@ internal class SortByNormalType : ActorSort
             
             for (int i = 0; i < index.Count; i++)
             {
-                if (i < iSelect.Candidate.Length)
+                if (i < iSelect.NeedCount)
                 {
-                    list.Add(iSelect.Candidate[i]);
+                    list.Add(iSelect.Candidate[index[i]]);
                 }
                 else
                 {
