@@ -27,12 +27,14 @@ public class SortFriend : IComparer<FriendClass>
             return -1;
         if (a.player_lv < b.player_lv)
             return 1;
-        // Never returns 0, so identical entries compare as unequal both ways; List.Sort may then
+        // Returns 0 when all keys are equal; List.Sort may then
         // order ties arbitrarily.
         if (a.last_login_time > b.last_login_time)
             return -1;
-        else
+        else if (a.last_login_time < b.last_login_time)
             return 1;
+        else
+            return 0;
     }
 
     #endregion
