@@ -108,7 +108,7 @@ public sealed class SoundModule : DataModuleBase
     public void PlaySE(string iAssetID, AudioSource audiosource, string iForShowLog = "")
     {
         // The boss-born effect also switches the BGM, then still plays as a normal SE below.
-        if (iAssetID.ToLower() == "se_battle_boss_born")
+        if (iAssetID != null && iAssetID.ToLower() == "se_battle_boss_born")
         {
             PlayBGM("battle_boss");
         }
@@ -234,8 +234,10 @@ public sealed class SoundModule : DataModuleBase
         // fades in.
         if (BGM_Map.ContainsKey(iAssetID))
         {
+            bool isCachedEnabled = BGM_AudioSource.enabled;
             StartCoroutine(SmoothStopBGM(BGM_AudioSource, 0.2f));
             BGM_Map.TryGetValue(iAssetID, out BGM_AudioSource);
+            BGM_AudioSource.enabled = isCachedEnabled;
             StartCoroutine(SmoothPlayBGM(0.2f));
 
         }
@@ -407,8 +409,8 @@ public sealed class SoundModule : DataModuleBase
     /// </summary>
     public void Set_BGM_State(bool iswitch)
     {
-        // Affects only the current source; PlayBGM carries this state to newly created sources but
-        // not to cached ones.
+        // Affects only the current source; PlayBGM carries this state to newly created and cached
+        // sources.
         BGM_AudioSource.enabled = iswitch;
     }
 
