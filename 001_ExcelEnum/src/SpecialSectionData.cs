@@ -150,7 +150,7 @@ public class SpecialSectionData
 
         // The linked section is built with iNeedNext false, so copying goes only one level deep
         // and the copy's next has no next of its own.
-        if (iNeedNext)
+        if (iNeedNext && iStageSectionData.next != null)
         {
             this.next = new SpecialSectionData(iStageSectionData.next, false);
         }
