@@ -236,12 +236,13 @@ public class StageAreaPathMaker : MainUIBase {
 	}
 
 	/// <summary>
-	/// Walks every slot, so it expects InitPathPoint to have filled all of them.
+	/// Walks every slot and skips the ones InitPathPoint left empty.
 	/// </summary>
 	public void SetAllPointStatus(bool iStatus) {
 		for(int i = 0; i < mPathPointMember.Length; i++) {
+			if(mPathPointMember[i] == null) continue;
 			if(mPathPointMember[i].MainPoint != null) mPathPointMember[i].MainPoint.SetActive(iStatus);
-			if(mPathPointMember[i].HUDUI.gameObject != null) mPathPointMember[i].HUDUI.gameObject.SetActive(iStatus);
+			if(mPathPointMember[i].HUDUI != null) mPathPointMember[i].HUDUI.gameObject.SetActive(iStatus);
 		}
 	}
 
