@@ -1067,8 +1067,12 @@ public class StageModule : DataModuleBase
     bool IsSectionFinish(int iSectionID)
     {
         // Any section before the last reached one counts as finished without a lookup. At or after
-        // it, a sectionState above 1 (Finish or CanNotPlay) counts. This requires m_lastSection to
+        // it, only a sectionState of Finish counts. This requires m_lastSection to
         // be set, so call it only after SyncGetLastSection.
+        if (m_lastSection == null)
+        {
+            return false;
+        }
         if (iSectionID < m_lastSection.sectionID)
         {
             return true;
@@ -1076,7 +1080,7 @@ public class StageModule : DataModuleBase
         else if (iSectionID >= m_lastSection.sectionID)
         {
             StageSectionData _data = GetAllSectionList().FirstOrDefault(section => section.sectionID.Equals(iSectionID));
-            return _data.sectionState > 1;
+            return _data.sectionState == (int)eSectionStateType.Finish;
         }
         else
         {
@@ -1788,11 +1792,14 @@ public class StageModule : DataModuleBase
             Singleton<NetWorkModule>.Ins.SendPacket(_packet, delegate(RootPacket res)
             {
                 List<SectionStateClass> _sectionStateList = res.GetLastSectionRes.sectionStateList;
-                if (_sectionStateList == null)
+                if (_sectionStateList == null || _sectionStateList.Count <= 0)
                 {
-                    // On an empty or missing list the callback is never invoked and the flag stays
-                    // false. Any caller waiting on it, including SyncSectionIsFinish with its
-                    // loading screen, is left waiting.
+                    // On an empty or missing list the callback runs with no progress applied and
+                    // the flag stays false.
+                    if (iCallBack != null)
+                    {
+                        iCallBack();
+                    }
                     return;
                 }
                 if (_sectionStateList.Count <= 0)
@@ -1877,8 +1884,13 @@ public class StageModule : DataModuleBase
         {
             mNowOpenSpecialArea = res.GetAllSpecialStageRes.weekDay;
             List<SectionStateClass> _sectionStateList = res.GetAllSpecialStageRes.sectionStateList;
-            if (_sectionStateList == null)
+            if (_sectionStateList == null || _sectionStateList.Count <= 0)
             {
+                if (iCallBack != null)
+                {
+                    iCallBack();
+                }
+                m_isGetLastDialySection = true;
                 return;
             }
             if (_sectionStateList.Count <= 0)
@@ -2208,22 +2220,21 @@ public class StageModule : DataModuleBase
                                         }
                                     }
 
-                                    // Thresholds are read from m_nowArea while the counts are read
-                                    // from _areaData. This assumes the battle area is the current
-                                    // area.
+                                    // Thresholds and counts are both read from _areaData, the area
+                                    // of the battle section.
                                     if (_areaData.receiveStarReward[(int)eStarRewardType.CanReceive] != (int)eStarRewardType.EndReceive)
                                     {
-                                        _areaData.receiveStarReward[(int)eStarRewardType.CanReceive] = _areaData.allStar >= m_nowArea.starCount1 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
+                                        _areaData.receiveStarReward[(int)eStarRewardType.CanReceive] = _areaData.allStar >= _areaData.starCount1 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
                                     }
 
                                     if (_areaData.receiveStarReward[(int)eStarRewardType.EndReceive] != (int)eStarRewardType.EndReceive)
                                     {
-                                        _areaData.receiveStarReward[(int)eStarRewardType.EndReceive] = _areaData.allStar >= m_nowArea.starCount2 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
+                                        _areaData.receiveStarReward[(int)eStarRewardType.EndReceive] = _areaData.allStar >= _areaData.starCount2 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
                                     }
 
                                     if (_areaData.receiveStarReward[(int)eAreaStateType.Finish] != (int)eStarRewardType.EndReceive)
                                     {
-                                        _areaData.receiveStarReward[(int)eAreaStateType.Finish] = _areaData.allStar >= m_nowArea.starCount3 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
+                                        _areaData.receiveStarReward[(int)eAreaStateType.Finish] = _areaData.allStar >= _areaData.starCount3 ? (int)eStarRewardType.CanReceive : (int)eStarRewardType.Lock;
                                     }
                                 }
                             }
