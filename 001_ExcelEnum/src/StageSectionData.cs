@@ -158,9 +158,8 @@ public class StageSectionData {
         // This keeps the copy from recursing along the whole chain.
         if (iNeedNext)
         {
-            // When the source has no next stage, this still produces an object, not null: the
-            // nested call hits the null guard and returns a default instance.
-            next = new StageSectionData(iSpecialSectionData.next, false);
+            // When the source has no next stage, next stays null.
+            next = iSpecialSectionData.next != null ? new StageSectionData(iSpecialSectionData.next, false) : null;
         }
         else {
             next = null;
@@ -989,7 +988,10 @@ public class StageSectionData {
         int wRealMainID = -1;
 
         if (iTempEnemyGroup == null)
+        {
             Debug.LogError("前端沒有這個StageSection ID：" + sectionID + ",欄位名稱：sectionID");
+            return null;
+        }
 
         // mainEnemy picks the leader slot, with 0 to 4 meaning enemy slots 1 to 5. Any other value
         // falls back to slot 1.
