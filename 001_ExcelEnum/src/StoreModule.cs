@@ -436,7 +436,7 @@ public class StoreModule : DataModuleBase
         else
         {
             //先判斷刷新表滿了沒
-            if (this.GetStoreHaveResetCount(iStoreID) >= var_tempStoreRefreshDataList.Count)
+            if (var_tempTimes >= var_tempStoreRefreshDataList.Count)
             {
                 if (resetCountLimitStr != null)
                 {
