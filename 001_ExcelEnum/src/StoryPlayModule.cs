@@ -501,7 +501,8 @@ public class StoryPlayModule : DataModuleBase
             if (m_isDelayPlayOverEvent)
             {
                 m_isDelayPlayOverEvent = false;
-                ExecutePlayOverCallback();
+                AMTween.Stop();
+                DestroyStoryCreateObj();
             }
         }
 
@@ -708,7 +709,8 @@ public class StoryPlayModule : DataModuleBase
         /// </summary>
         private void ParseLanrerelTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iLoadCallback)
         {
-            var _lanrerel_PlayJsonTake = new List<TutorialList>(iLanrerel_TeachDialogue.Count);
+            var _lanrerel_PlayJsonTake = new TutorialList[iLanrerel_TeachDialogue.Count];
+            var _isLoopOver = false;
 
             var _index = 0;
             for (int i = 0; i < iLanrerel_TeachDialogue.Count; i++)
@@ -724,11 +726,11 @@ public class StoryPlayModule : DataModuleBase
                         // removed, and the queue is built when it reaches zero.
                         if (iLanrerel_TeachDialogue.Remove(_teachDialogue))
                         {
-                            // Entries enter the queue in load completion order, not list order.
-                            _lanrerel_PlayJsonTake.Add(new TutorialList(iAssetObj as TextAsset, _teachDialogue));
+                            // Entries keep their list position, whatever order the loads complete in.
+                            _lanrerel_PlayJsonTake[_index_lessGarbageCollection] = new TutorialList(iAssetObj as TextAsset, _teachDialogue);
                         }
 
-                        if (iLanrerel_TeachDialogue.Count == 0)
+                        if (_isLoopOver && iLanrerel_TeachDialogue.Count == 0)
                         {
                             OnSetQueue_TutorialTake(_lanrerel_PlayJsonTake);
                             iLoadCallback();
@@ -737,12 +739,19 @@ public class StoryPlayModule : DataModuleBase
                 }
                 else
                 {
-                    _lanrerel_PlayJsonTake.Add(new TutorialList(_teachDialogue));
+                    _lanrerel_PlayJsonTake[_index] = new TutorialList(_teachDialogue);
                     iLanrerel_TeachDialogue.RemoveAt(i);
                     i--;
                 }
 
                 _index++;
+            }
+
+            _isLoopOver = true;
+            if (iLanrerel_TeachDialogue.Count == 0)
+            {
+                OnSetQueue_TutorialTake(_lanrerel_PlayJsonTake);
+                iLoadCallback();
             }
         }
 
@@ -842,6 +851,8 @@ public class StoryPlayModule : DataModuleBase
             {
                 if (m_queue_TutorialTake.Count > 0)
                 {
+                    if (m_isWaitAssetLoad) { return; }
+
                     m_tutorialStartTake = m_queue_TutorialTake.Dequeue();
 
                     //This dialog not for playing a JsonTake.
@@ -930,8 +941,8 @@ public class StoryPlayModule : DataModuleBase
         }
 
         /// <summary>
-        /// While assets are still loading, closing is deferred; PlayNextJsonTake fires the
-        /// over-callback once the load completes.
+        /// While assets are still loading, closing is deferred; PlayNextJsonTake closes the
+        /// objects and fires the over-callback once the load completes.
         /// </summary>
         public void CloseAllTeachingTakeObj()
         {
