@@ -157,6 +157,11 @@ public class StorySceneManager : SubUIBase
         //取得設定
         m_storySetting = PerformUI.CurrentStory;
 
+        // A line with no bg keeps the current background.
+        if (RPSUtility.Logic.IsFieldNull(m_storySetting.bg)) {
+            return;
+        }
+
         // Hides every instance of the previous background before switching.
         if (m_lanrerel_sceneGO != null) {
             foreach (var item in m_lanrerel_sceneGO) {
@@ -164,8 +169,7 @@ public class StorySceneManager : SubUIBase
             }
         }
 
-        // Throws if the line's bg was not among the names cached in OnInitialSetting, including an
-        // empty bg.
+        // Throws if the line's bg was not among the names cached in OnInitialSetting.
         m_lanrerel_sceneGO = m_dic_cache_Scenen[m_storySetting.bg];
         //開啟後設定
         m_lanrerel_sceneGO[0].SetActive(true);
@@ -179,10 +183,9 @@ public class StorySceneManager : SubUIBase
 
     private void PlayAnim()
     {
-        // Split never returns null, so this guard never fires; an empty sceneEffect yields one
-        // empty string and int.Parse throws on it.
-        string[] arrayStatus = m_storySetting.sceneEffect.Split(',');
-        if (arrayStatus == null)
+        // Empty entries are dropped, so an empty sceneEffect ends the step at once.
+        string[] arrayStatus = m_storySetting.sceneEffect.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+        if (arrayStatus.Length == 0)
         {
             End();
             return;
