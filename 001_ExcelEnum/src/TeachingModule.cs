@@ -103,14 +103,14 @@ public sealed class TeachingModule : DataModuleBase
 			Debug.Log("TeachingTriggerCheck_ID = " + iTeachingTriggerCheck_ID + " 觸發狀態 true");
 			Singleton<TrackingModule>.Ins.JpTrackTeaching(iTeachingTriggerCheck_ID);
 		}
-		// The end callback is stored before the busy check, so a call turned away here still
-		// replaces the callback of the lesson that is already running.
-		m_iTeachingEnd = iTeachingEnd;
+		// The end callback is stored after the busy check, so a call turned away here leaves
+		// the callback of the lesson that is already running in place.
 		if (m_CurrentTeachingListALL.Count > 0)
 		{
 			Debug.LogFormat("正處於教學模式中，無法再觸發另一系列教學。當前觸發中的教學ID={0}，另一個要新觸發的教學ID={1}", m_CurrentTeachingListALL[m_CurrentTeachingListALL.Count - 1].teachingTriggerCheck_ID, iTeachingTriggerCheck_ID);
 			return;
 		}
+		m_iTeachingEnd = iTeachingEnd;
 		m_CurrentTeachingListALL = GetTeacingCSharpClassList(iTeachingTriggerCheck_ID);
 		ToggleComponentCollector.ins.SetAllToggleBtnEnableStatus_ForTeaching();
 		// Splits the steps into runs of dialogue. For example, steps storybtn, storybtn, btnA,
@@ -1105,6 +1105,7 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private void ClearLastFingerGo()
 	{
+		m_LastSetID = "-1";
 		if ((bool)m_CurrentTeachingLightRootOnScreen && m_CurrentTeachingLightRootOnScreen.transform.childCount > 0)
 		{
 			foreach (Transform item in m_CurrentTeachingLightRootOnScreen.transform)
