@@ -23,6 +23,7 @@ public class TeachingPreBattleData
     {
         List<TeachingPreBattleData> rProductList = new List<TeachingPreBattleData>();
         string[] singleRowDatas = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+        if (singleRowDatas.Length == 0) return rProductList.ToArray();
         string[] FieldNames = singleRowDatas[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
         // Header column order must match eTeachingPreBattleData, since fields are looked up by
         // index.
