@@ -151,8 +151,8 @@ public class TeamModule : DataModuleBase
         }
         targetTeam.SetUseType(true);
 
-        // Keeps the edit session from Get_SetTeam pointing at the team that was just made active.
-        if (m_setTeam != null)
+        // Keeps a PVE edit session from Get_SetTeam pointing at the team that was just made active.
+        if (m_setTeam != null && m_setTeam.eTeamType != TeamType.PVE6 && m_setTeam.eTeamType != TeamType.WuDouPVP)
         {
             m_setTeam.eTeamType = targetTeam.teamType;
         }
