@@ -279,14 +279,13 @@ public class TeamUIView_Base : MainUIBase {
                 iRoleIcon.SetIconType_Role(false);
 
                 BtnClickEvent _clickEvent = iRoleIcon.GetComponent<BtnClickEvent>();
-                // Cached icons are reused, so the click handler is added only once. Only InputID
-                // is refreshed on each call, which means the first member's OnClick_RoleIcon stays
-                // bound to the icon.
+                // Cached icons are reused, so the click component is added only once. The handler
+                // and InputID are refreshed on each call, so the icon reports the current member.
                 if (!_clickEvent)
                 {
                     _clickEvent = iRoleIcon.gameObject.AddComponent<BtnClickEvent>();
-                    _clickEvent.OnBtnClickCall = new Action(this.OnClick_RoleIcon);
                 }
+                _clickEvent.OnBtnClickCall = new Action(this.OnClick_RoleIcon);
                 _clickEvent.InputID = iTeachingID;
 
                 if (iCallBack != null)
@@ -784,9 +783,8 @@ public class TeamUIView_Base : MainUIBase {
 
     protected void OnSettingRoleIcon_InTeam( RoleMain[] iTeamRoleMain, Action<RoleMainIcon> iInstanceCallback)
     {
-        // The alpha loading overlay is removed only after the last non-null role's icon callback
-        // drops _loadingCount to zero. If every slot is null the count starts at zero, so nothing
-        // ever decrements it and the overlay stays on.
+        // The alpha loading overlay is removed after the last non-null role's icon callback
+        // drops _loadingCount to zero. If every slot is null the overlay is removed at once.
         Singleton<LoadingViewModule>.Ins.AlphaLoading(true);
 
         int _loadingCount = 0;
@@ -795,6 +793,9 @@ public class TeamUIView_Base : MainUIBase {
             if (_role != null)
                 _loadingCount++;
         }
+
+        if (_loadingCount == 0)
+            Singleton<LoadingViewModule>.Ins.AlphaLoading(false);
 
         Transform _iconGroupTrans = Layout(eMain.Group_RoleIcon).transform;
         int _roleIconCount = _iconGroupTrans.childCount;
@@ -805,17 +806,16 @@ public class TeamUIView_Base : MainUIBase {
         for (int i = 0; i < _roleIconCount; i++)
         {
             GameObject _roleIconGO = _iconGroupTrans.GetChild(i).gameObject;
-            _roleIconGO.GetorAddComponent<CacheRoleIcon_SubUI>().SetRole(iTeamRoleMain[i], delegate(RoleMainIcon iRoleIcon)
+            RoleMain _slotRole = iTeamRoleMain[i];
+            _roleIconGO.GetorAddComponent<CacheRoleIcon_SubUI>().SetRole(_slotRole, delegate(RoleMainIcon iRoleIcon)
             {
                 iRoleIcon.SetIconType_Role(false);
                 iRoleIcon.SetInTeamStatus(iRoleIcon.GetRoleMainData() != null);
 
                 iInstanceCallback(iRoleIcon);
 
-                // This assumes SetRole calls back only for non-null roles. A callback for an empty
-                // slot would also decrement, which could drop the overlay early or push the count
-                // below zero.
-                if (--_loadingCount == 0)
+                // Only callbacks for non-null roles decrement, matching how the count was built.
+                if (_slotRole != null && --_loadingCount == 0)
                     Singleton<LoadingViewModule>.Ins.AlphaLoading(false);
             });
         }
