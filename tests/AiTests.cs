@@ -149,6 +149,23 @@ public class AiTests
         Assert.Equal(1f, theirs.fCurrentSpeedPercent);
     }
 
+    // A condition's weighted action groups: one of weight 0 is never drawn, the one with all the weight always is.
+    [Fact]
+    public void A_weighted_draw_never_picks_a_group_of_weight_0()
+    {
+        Actor actor = AddFighter();
+        AI_GroupCondition group = Group(CounterIs(AI_Enum.eCounterType.Counter_1, AI_Enum.eCompareFuc.LessThan, 1), Count(AI_Enum.eCounterType.Counter_2, 1));
+        group.ActionGroup[0].Piority = 0;
+        AI_GroupAction weighted = new AI_GroupAction { Piority = 1 };
+        weighted.AIActions.Add(Count(AI_Enum.eCounterType.Counter_3, 1));
+        group.ActionGroup.Add(weighted);
+        actor.actorData.AddAIManager(Object.Instantiate(Asset(group)));
+        Step(actor, 20);
+
+        Assert.Equal(0, actor.actorData.AI.AI_Manager.GetCounterCount(AI_Enum.eCounterType.Counter_2));
+        Assert.True(actor.actorData.AI.AI_Manager.GetCounterCount(AI_Enum.eCounterType.Counter_3) > 0);
+    }
+
     // The first stage's boss carries the AI that its EnemyTypeData names: the shipped asset loads as an AI_StateManager
     // and, when the boss first acts, it says its AITextData line, casts its active skill and sets its flag.
     [Fact]
