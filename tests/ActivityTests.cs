@@ -103,6 +103,24 @@ public class ActivityTests : IDisposable
         Assert.False(redDots.IsNeedRedDot_HomePage(eSystemIDData.Activity));
     }
 
+    // A broadcast for an activity that runs under another deadline id adds its record and leaves the other one as it was.
+    [Fact]
+    public void An_activity_broadcast_with_a_new_deadline_id_keeps_the_record_of_the_other_one()
+    {
+        NetWorkModule net = BootOnFakeServer();
+        ActivityModule activities = Singleton<ActivityModule>.Ins;
+        Singleton<BroadcastResNetWorkModule>.Ins.isEnableBroadcast = true;
+        SystemActivitiesClass first = new SystemActivitiesClass { activityID = (int)eActivityType.GrownUp, event_deadline_id = 1, startDateTime = 10, endDateTime = 20 };
+        activities.setSystemActivitiesList(new List<SystemActivitiesClass> { first });
+
+        SystemActivitiesClass second = new SystemActivitiesClass { activityID = (int)eActivityType.GrownUp, event_deadline_id = 2, startDateTime = 30, endDateTime = 40 };
+        net.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.Broadcast_SystemActivitiesBC, SystemActivitiesBC = new SystemActivitiesBC { sysActClass = second } });
+        EngineHost.Run(30, () => activities.m_systemActivitiesList.Count == 2);
+
+        Assert.Equal(new[] { 1, 2 }, activities.m_systemActivitiesList.Select(a => a.event_deadline_id));
+        Assert.Equal(20L, first.endDateTime);
+    }
+
     [Fact]
     public void Home_banners_come_from_the_server_are_kept_ten_minutes_then_fetched_again()
     {
