@@ -61,6 +61,17 @@ public class AssetTests
         Assert.Null(got);
     }
 
+    // A battle's preload list that names an id with no asset still finishes, so the battle can start.
+    [Fact]
+    public void A_battle_preload_with_an_unknown_id_still_finishes()
+    {
+        Boot();
+        bool done = false;
+        Singleton<AssetCreatorModule>.Ins.PreLoadForBattle(new System.Collections.Generic.List<string> { "system_jumpframe", "No_Such_Asset" }, () => done = true);
+        EngineHost.Run(100, () => done);
+        Assert.True(done);
+    }
+
     [Fact]
     public void A_bundle_row_wins_over_a_resources_row_for_the_same_id_and_marks_a_bundle_scene()
     {
