@@ -125,6 +125,8 @@ public class BattleTests
         hit.SetSkillEffect(new SkillEffect(30));
         Assert.Equal(2930, BattleFormula.Get_Final_pDmg(hit, false));
         Assert.Equal(3354, BattleFormula.Get_Final_Dmg(hit, false));
+        // True damage is the sum alone, its flat 100 counted once.
+        Assert.Equal(1600, BattleFormula.Get_Final_trueDmg(hit, false));
         float overflow;
         Assert.Equal(0.6f, BattleFormula.Get_RealHit(hit, out overflow), 4);
 

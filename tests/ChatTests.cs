@@ -232,5 +232,12 @@ public class ChatTests : IDisposable
         Assert.Equal(-1, line.playerID);
         Assert.True(chat.SystemChat_RedMode_Status);
         Assert.True(Child(bar, "Main/Chat_Btn/ChatRedPoint").activeSelf);
+
+        // The line has its glossary filled in, as the ticker has.
+        MarqueesBC glossed = new MarqueesBC { priority = 1, message = "{0} opens", times = 1 };
+        glossed.glossary.Add("Arena");
+        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.Broadcast_MarqueesBC, MarqueesBC = glossed });
+        EngineHost.Run(30, () => chat.m_systemChatMessages.chatMessageClassList.Any(m => m.message.EndsWith("opens")));
+        Assert.Equal("Arena opens", chat.m_systemChatMessages.chatMessageClassList.Last().message);
     }
 }

@@ -37,6 +37,8 @@ public class CoBattleTests : IDisposable
         Player.RunUntilIdle();
         string screen = Player.Screen();
         Assert.Contains("CoBattle_SetDifficulty_UIView (CoBattle_SetDifficulty(Clone))\n", screen);
+        string boss = Singleton<CoBattleModule>.Ins.GetCoBattleBossDataByBossID(state.bossId).boss1_Info.info.name;
+        Assert.Contains("  BossName: " + boss + "\n", screen);
         Assert.Contains("  Text: Alliance battle opens in\n  CountDownTime: 02:59:5", screen);
         Assert.Contains("  DayText: Every day\n  Time: 19:00\n  OpenText: Open\n  Cm_Text: Role bonus\n  Cm_Text: Joint attack\n", screen);
         Assert.Contains("  ehText: Difficulty\n  SingleNum_Text: Alliance Lv.1\n", screen);

@@ -51,11 +51,14 @@ public class CostumeTests : IDisposable
     {
         OpenHerPage();
         int diamonds = Diamonds;
+        // The amount held counts owned costumes only, not one on sale.
+        Assert.Equal(0, Singleton<CostumeModule>.Ins.GetPlayerCostumeAmount(189000007));
 
         Player.Tap("Btn_Buy");
         Assert.Equal("要花費300鑽石購買時裝「女僕裝」嗎？", Scene.DialogText());
         Player.Tap("Btn_ok");
         Assert.Equal(diamonds - 300, Diamonds);
+        Assert.Equal(1, Singleton<CostumeModule>.Ins.GetPlayerCostumeAmount(189000007));
         string bought = Player.Screen();
         Assert.Contains("Text_Apply: 穿上", bought);
         // The wardrobe adds up the abilities of what she holds: 制服's and 女僕裝's 生命 +100 each.
