@@ -57,6 +57,12 @@ public class GoddessTests : IDisposable
         Assert.Equal(crystals - 2, Singleton<ItemModule>.Ins.GetItem(200000060).amount);
         Player.Tap("Btn_Update");
         Assert.Contains("Text_status: 歡欣", Player.Screen());
+
+        // All in from 90 of 100: the fake server's 17 gains (51) pass level 2 at the fourth; the bar counts the rest
+        // on from the 1 left over: 41 of level 2's 200.
+        Goddesses.GoddessExpSum = 90;
+        Player.Tap("Btn_Allin");
+        Assert.Contains("Bar_Text: 41/200", Player.Screen());
     }
 
     [Fact]
