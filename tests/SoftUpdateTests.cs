@@ -238,6 +238,28 @@ public class SoftUpdateTests
     }
 
     [Fact]
+    public void A_download_that_fails_on_the_server_list_page_ends_in_the_network_error_dialog()
+    {
+        using (SoftUpdateHost host = new SoftUpdateHost())
+        {
+            byte[] zip = Zip("a.txt", "a");
+            host.Put("list/" + Node + ".txt", List(("a.zip", zip.Length, Md5(zip))));
+            host.Put("node" + Node + "/a.zip", new byte[zip.Length]);
+            try
+            {
+                Boot(host.Origin);
+                OpenServerList();
+                EngineHost.Run(FrameLimit, DialogReady);
+                Click(Dialog(), "Btn_ok");
+                Func<string> text = () => Dialog()?.GetComponentsInChildren<Text>(true).First(t => t.name == "Text_content").text;
+                EngineHost.Run(FrameLimit, () => DialogReady() && text() == GameText_BeforeLoadSettings.login_message_Network_error);
+                Assert.Equal(GameText_BeforeLoadSettings.login_message_Network_error, text());
+            }
+            finally { End(); }
+        }
+    }
+
+    [Fact]
     public void Files_named_for_another_language_are_left_out_of_the_update()
     {
         using (SoftUpdateHost host = new SoftUpdateHost())
