@@ -161,6 +161,14 @@ public class UiTests
         EngineHost.Step();
         Click(button);
         Assert.Equal(2, clicks);
+
+        // A quick tap, down and up in one frame: no long press follows.
+        press.OnPointerUp(new PointerEventData(EventSystem.current));
+        EngineHost.Step();
+        press.OnPointerDown(new PointerEventData(EventSystem.current));
+        press.OnPointerUp(new PointerEventData(EventSystem.current));
+        EngineHost.Run(30);
+        Assert.Equal(LongPressEvent.eStatus.None, press.LongPressStatus);
     }
 
     [Fact]
