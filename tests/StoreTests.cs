@@ -167,8 +167,9 @@ public class StoreTests : ShopTest
     {
         ShopHome.Open<Store_UIView>("Store_Btn");
         int diamonds = ShopHome.Amount(ShopHome.Diamond);
-        // Two daily offers (20, then 30), then the refresh table's 50; the fake server counts its refreshes from 1.
-        foreach (int cost in new[] { 20, 30, 50 })
+        // Two daily offers (20, then 30), then the refresh table's 50 and 100, as many as the player's VIP allows;
+        // the fake server counts its refreshes from 1.
+        foreach (int cost in new[] { 20, 30, 50, 100 })
         {
             Assert.Equal(cost.ToString(), ShopHome.TextOf("moneyText"));
             ShopHome.Tap("Reset_Btn");
