@@ -315,4 +315,21 @@ public class StageTests
             Assert.False(FromTheHome.Shows(page, "Ready_Btn"));
         }
     }
+
+    // A new account's progress, an empty list: the section check still answers (not finished) and closes its loading.
+    [Fact]
+    public void With_no_progress_yet_the_section_check_answers_not_finished_and_closes_its_loading()
+    {
+        FakeServerBoot.Boot();
+        try
+        {
+            bool? finished = null;
+            Stage.SyncSectionIsFinish(102000001, f => finished = f);
+            Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.GetLastSectionRes, GetLastSectionRes = new GetLastSectionRes() });
+            EngineHost.Run(FrameLimit, () => finished != null);
+            Assert.False(finished);
+            Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+        }
+        finally { Player.Stop(); }
+    }
 }
