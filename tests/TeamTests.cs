@@ -40,6 +40,20 @@ public class TeamTests
         Assert.Equal(new[] { 11, 12, -1, -1, -1 }, teams.GetTeam(TeamType.PVE1).GetAllMemberID());
     }
 
+    // A role looked up before it is owned (a seat's role, say) is found once the server sends it, and updated in place.
+    [Fact]
+    public void A_role_looked_up_before_the_server_sends_it_is_then_found_and_updated()
+    {
+        FeatureTables.LoadOnFakeServer();
+        RoleMainModule roles = Singleton<RoleMainModule>.Ins;
+        Assert.Null(roles.GetRoleBySerialID(11));
+        RoleMain added = roles.SetServerRole(Role(11, 130002600));
+        RoleClass starUp = Role(11, 130002600);
+        starUp.roleStar = 2;
+        Assert.Same(added, roles.SetServerRole(starUp));
+        Assert.Equal(2, added.StarLv);
+    }
+
     // From the start's way in to the home, by the home's adventure button to the story stages, back to the first area,
     // its first section's page and its Ready button: the team screen for that stage.
     static void OnTheTeamScreen(Action<CharacterGrowth_Steam_UIView> test)
