@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -111,6 +112,28 @@ public class EquipmentTests
             Assert.Null(Singleton<EquipModule>.Ins.GetEquip(first.equipID, first.numberSerialID));
             Assert.Null(Singleton<EquipModule>.Ins.GetEquip(second.equipID, second.numberSerialID));
             Assert.Equal(dust + 20, RoleScreens.Amount(Dust));
+        });
+    }
+
+    // Two pieces picked, then a batch breakdown of their qualities takes them: none is left counted as picked.
+    [Fact]
+    public void A_batch_breakdown_that_takes_the_picked_pieces_leaves_none_counted_as_picked()
+    {
+        RoleScreens.OnTheRoleWindow(view =>
+        {
+            RoleScreens.Tap(view, "Strengthen_Button");
+            RoleGrowth_Equip.EquipElement[] cells = Listed(view);
+            Equip first = cells[0].Equip, second = cells[1].Equip;
+            Pick(cells[0]);
+            Pick(cells[1]);
+            RoleScreens.Tap(view, "batch_breakdown_Btn");
+            var groups = new Dictionary<eQualityTypeData, string> { [eQualityTypeData.White] = "General", [eQualityTypeData.Green] = "Great", [eQualityTypeData.Blue] = "Rare" };
+            foreach (eQualityTypeData quality in new[] { first.eQuality, second.eQuality }.Distinct())
+                RoleScreens.Tap(Child(Child(view, "Window_Equip_breakdown").transform, groups[quality]).transform, "Btn");
+            RoleScreens.Tap(view, "Breakdown_Btn");
+
+            Assert.Null(Singleton<EquipModule>.Ins.GetEquip(first.equipID, first.numberSerialID));
+            Assert.Equal("0", RoleScreens.Text(view, "tip_Text2"));
         });
     }
 
