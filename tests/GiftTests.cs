@@ -194,4 +194,17 @@ public class GiftTests : ShopTest
         ShopHome.Tap("GiftPackageNew_Btn");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Recommend_UIView>());
     }
+
+    // The recommendation closed by the Escape key takes its model's camera with it.
+    [Fact]
+    public void The_recommendation_closed_by_Escape_takes_its_model_camera_with_it()
+    {
+        ShopHome.Open<Activity_SubUI_GiftPackage>("Activity_Btn");
+        ShopHome.Tap("Return_Btn");
+        Assert.NotNull(GameObject.Find("RTCamera_Gift_new(Clone)"));
+        EngineHost.PressKey(KeyCode.Escape);
+        Player.RunUntilIdle();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Recommend_UIView>());
+        Assert.Null(GameObject.Find("RTCamera_Gift_new(Clone)"));
+    }
 }
