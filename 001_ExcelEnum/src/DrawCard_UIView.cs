@@ -336,7 +336,7 @@ public class DrawCard_UIView : MainUIBase
 
         if (TeldatiaDefineStatic.IsiPhoneXMode)
         {
-            m_scroll_Machines.content.transform.localScale = new Vector3(0.9f, 0.9f, 0f);
+            m_scroll_Machines.content.transform.localScale = new Vector3(0.9f, 0.9f, 1f);
         }
 
         m_drawCardModule.RequestDrawMachineData(OnSettingDrawMachineData);
