@@ -67,11 +67,16 @@ public class FriendTests : IDisposable
         Player.Tap("Friend_Btn");
         Player.Tap("Btn_Toggle3");
         Player.Tap("confirm_Btn");
+        Assert.Equal("請輸入搜尋關鍵字。", DialogText());
+        Player.Tap("Btn_confirm");
+        Player.Type("NameSearch_InputField", "p");
+        Player.Tap("confirm_Btn");
         Assert.Equal("名字至少2個字，編號至少4個字。", DialogText());
         Player.Tap("Btn_confirm");
 
         // The fake server fails two searches in three at random: this seed finds 52 players, more than the 50 a
-        // search shows.
+        // search shows. With both fields filled, the one edited last is searched.
+        Player.Type("IDSearch_InputField", "1234");
         Player.Type("NameSearch_InputField", "player");
         UnityEngine.Random.InitState(24);
         Player.Tap("confirm_Btn");
