@@ -124,6 +124,22 @@ public class FriendTests : IDisposable
     }
 
     [Fact]
+    public void A_friend_request_by_a_players_id_takes_just_that_player_off_the_recommendations()
+    {
+        FriendNetWorkModule friends = LoadOnFakeServer();
+        List<FriendNetWorkModule.Friend> recommended = List(friends, FriendNetWorkModule.eListType.RecomendFriend_Part1);
+        FriendNetWorkModule.Friend target = recommended[5];
+        List<FriendNetWorkModule.Friend> others = recommended.Where(f => f != target).ToList();
+        // The fake server answers a request with a full list at random: it is sent again until taken.
+        for (int i = 0; i < 20 && recommended.Contains(target); i++)
+        {
+            friends.RequestOperateFuntion(new FriendNetWorkModule.OperateFuncData(FriendNetWorkModule.OperateFuncData.eFuntionType.MakeFriend, target.Player_ID));
+            EngineHost.Run(300);
+        }
+        Assert.Equal(others, recommended);
+    }
+
+    [Fact]
     public void My_friends_load_again_once_the_friend_view_has_closed_the_friend_system()
     {
         FriendNetWorkModule friends = LoadOnFakeServer();
