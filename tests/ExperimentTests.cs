@@ -96,6 +96,23 @@ public class ExperimentTests
     }
 
     [Fact]
+    public void A_stage_reported_again_with_a_living_enemy_after_an_all_clear_is_no_longer_all_clear()
+    {
+        EngineHost.Reset();
+        LoadTheWeek();
+        foreach (int hp in new[] { 0, 100 })
+        {
+            bool done = false;
+            Experiment.SendExperimentInfoPacket(() => done = true);
+            ExperimentInfoRes info = new ExperimentInfoRes { sectionID = 671000001 };
+            info.monsterHpList.Add(new ExperimentTeamClass { position = 1, hp = hp });
+            Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.ExperimentInfoRes, ExperimentInfoRes = info });
+            EngineHost.Run(FrameLimit, () => done);
+            Assert.Equal(hp == 0, Experiment.IsAllClear);
+        }
+    }
+
+    [Fact]
     public void The_version_check_reports_the_state_before_its_reply_so_a_second_check_finds_the_week_unchanged()
     {
         EngineHost.Reset();
