@@ -159,6 +159,8 @@ public class EquipmentTests
             RoleScreens.Tap(RoleScreens.Find<Global_TextDialog_UIView>(), "Btn_ok");
 
             Assert.Equal(nextRank, piece.equipID);
+            // Its power is the new rank's, not the one held from before.
+            Assert.Equal(new Equip(nextRank, piece.equipLV).GetFightingPower(), piece.GetFightingPower());
             Assert.Equal(count - 1, Singleton<EquipModule>.Ins.GetEquipAmount());
             Assert.Equal(material - 5, RoleScreens.Amount(Material));
             Assert.Equal(coins - 500, Singleton<PlayerModule>.Ins.coins.amount);
