@@ -468,14 +468,7 @@ public class ExperimentModule : DataModuleBase
             }
 
             // mIsAllClear follows the state reported for the current stage in this response.
-            if (isAllClear)
-            {
-                mIsAllClear = true;
-            }
-            else
-            {
-                mIsAllClear = false;
-            }
+            mIsAllClear = isAllClear;
             EnemyTeamHpRate = new ExperimentTeamData(iMonsterBlood, finalmonster_mana);
             // This throws if the stage returned by the server is not in NowWeekSectionData, so the
             // section list packet must have been handled before this one.

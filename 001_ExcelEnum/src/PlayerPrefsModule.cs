@@ -143,15 +143,7 @@ public class PlayerPrefsModule : DataModuleBase
     {
         int intValue = PlayerPrefs.GetInt(SimpleKeyTo_PlayerKey(iKey), iDefaultBoolValue ? 1 : 0);
 
-        bool boolValue = intValue != 0;//Inter 轉bool
-        if (boolValue == false)
-        {
-            return false;
-        }
-        else//轉bool true
-        {
-            return true;
-        }
+        return intValue != 0;//Inter 轉bool
     }
 
     //-----

@@ -1802,10 +1802,6 @@ public class StageModule : DataModuleBase
                     }
                     return;
                 }
-                if (_sectionStateList.Count <= 0)
-                {
-                    return;
-                }
 
                 // The last entry of the list is taken as the newest reached section. This must run
                 // before the loop below, because the loop and the m_nowArea lookup after it read
@@ -1891,10 +1887,6 @@ public class StageModule : DataModuleBase
                     iCallBack();
                 }
                 m_isGetLastDialySection = true;
-                return;
-            }
-            if (_sectionStateList.Count <= 0)
-            {
                 return;
             }
 
