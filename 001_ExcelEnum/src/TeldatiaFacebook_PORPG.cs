@@ -523,7 +523,7 @@ public class TeldatiaFacebook_PORPG : MonoBehaviour
       string bCurrentString = url;
       // The "+ 3" lands on the '=' of "%5D=", so the Substring below skips past it and starts at
       // the id value. Example: for "to%5B0%5D=123&to%5B1%5D=456", the first id read is "123".
-      firstIndex_id = bCurrentString.IndexOf("%5D=") + 3; //為了避免跟 30,31 有衝突 ,30=1E,31=1F,2F=[,3D==
+      firstIndex_id = (bCurrentString.IndexOf("%5D=")) == -1 ? -1 : bCurrentString.IndexOf("%5D=") + 3; //為了避免跟 30,31 有衝突 ,30=1E,31=1F,2F=[,3D==
       while (firstIndex_id >= 0)
       {
         // Keep only the text after the '=' that was found, so each pass moves forward past one
