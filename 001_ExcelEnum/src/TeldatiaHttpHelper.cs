@@ -48,10 +48,22 @@ public class TeldatiaHttpHelper
         if (this.m_WWW.text != null)
         {
             int iPropertyNameIndex = this.m_WWW.text.IndexOf(iPropertyName);
+            if (iPropertyNameIndex < 0)
+            {
+                return string.Empty;
+            }
 
             int equalIndex = this.m_WWW.text.IndexOf("=", iPropertyNameIndex);
+            if (equalIndex < 0)
+            {
+                return string.Empty;
+            }
 
             int enterKeyIndex = this.m_WWW.text.IndexOf("\n", equalIndex);
+            if (enterKeyIndex < 0)
+            {
+                return this.m_WWW.text.Substring(equalIndex + 1);
+            }
 
             return this.m_WWW.text.Substring(equalIndex + 1, enterKeyIndex - equalIndex);
         }
