@@ -117,7 +117,7 @@ public class TeldatiaInlineWebViewController : MonoBehaviour
         Debug.LogWarning(GUI_message);
 
         //安卓DPI密度值
-        int Android_DPI = GetAndroidDPI();
+        float Android_DPI = GetAndroidDPI() / 160f;
 
         // The plugin is fetched once and kept in the static field, shared by every controller.
         if (_plugin == null)
@@ -127,8 +127,8 @@ public class TeldatiaInlineWebViewController : MonoBehaviour
                 _plugin = _javaClass.CallStatic<AndroidJavaObject>("instance");
             }
         }
-        // Sizes are divided by the whole-number density, so a scaledDensity of 2.75 counts as 2
-        // and a width of 600 is sent as 300.
+        // Sizes are divided by the display density (densityDpi / 160), so a density of 2
+        // sends a width of 600 as 300.
         _plugin.Call("inlineWebViewShow", url, (int)(x / Android_DPI), (int)(y / Android_DPI), (int)(width / Android_DPI), (int)(height / Android_DPI), objectName, methodName, RPS_ProjectSettings.UrlDeeplinkScheme);
     }
 
@@ -160,7 +160,7 @@ public class TeldatiaInlineWebViewController : MonoBehaviour
     {
         // Off Android the divisor is 1, so values reach the plugin unchanged.
         if (Application.platform != RuntimePlatform.Android)
-            return 1;
+            return 160;
 
         using (var unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
@@ -176,8 +176,8 @@ public class TeldatiaInlineWebViewController : MonoBehaviour
                             {
                                 display.Call("getMetrics", displayMetrics);
 
-                                var density = displayMetrics.Get<float>("scaledDensity");
-                                return (int)density;
+                                var densityDpi = displayMetrics.Get<int>("densityDpi");
+                                return densityDpi;
                             }
                         }
                     }
