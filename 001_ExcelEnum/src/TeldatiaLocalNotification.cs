@@ -194,9 +194,9 @@ public static class TeldatiaLocalNotification
                 {
                     if (tempStartDateTime > startDateTime)
                     {
-                        // The wait is measured on server time and then added to the device clock,
+                        // The date stays on server time, the same base the delay is counted from,
                         // so a skew between the two clocks does not move the alert.
-                        alarmInfoList.Add(new AlarmInfo { alarmDate = DateTime.Now.Add(tempStartDateTime - startDateTime), alarmMsg = data.message });
+                        alarmInfoList.Add(new AlarmInfo { alarmDate = tempStartDateTime, alarmMsg = data.message });
                     }
                 }
             }
