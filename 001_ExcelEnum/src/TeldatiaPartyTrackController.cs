@@ -68,6 +68,9 @@ public class TeldatiaPartyTrackController : MonoBehaviour
             }
         }
 
+        if (isEnable == false)
+            return;
+
         if (IsGUITest)
             Partytrack.openDebugInfo();
 
