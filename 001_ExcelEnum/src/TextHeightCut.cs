@@ -33,6 +33,10 @@ public class TextHeightCut : MonoBehaviour
 		// Steps to the character just before the last "<" at or before iStartIdx, so the closing
 		// tag is skipped; adjacent ">" means another tag and recursion moves further left.
 		int index = iText.LastIndexOf("<", iStartIdx) - 1;
+		if (index < 0)
+		{
+			return string.Empty;
+		}
 		if (iText[index].Equals('>') || iText[index - 1].Equals('>'))
 		{
 			return this.RemoveStr_ExceptSpecialSymbol(iText, index, true);
