@@ -15,8 +15,8 @@ namespace TordaRixUpdateCore
 
         readonly NodeType mNodeType = NodeType.Regist;
         /// <summary>
-        /// Node IDs still to process; UpdateAllNode dequeues from this same queue, so it is empty
-        /// after a full update and must be refilled before updating again.
+        /// Node IDs to process; UpdateAllNode dequeues from a copy of this queue, so it stays
+        /// filled for later updates.
         /// </summary>
         Queue<string> _UpdateQueue = new Queue<string>(new string[] { const_First_SoftUpdate_NODE_ID });
         public string CurrentVersion = "0.0.1 + eejrudwqer";
@@ -61,11 +61,16 @@ namespace TordaRixUpdateCore
         /// <summary>
         /// Walks the queued nodes one at a time, adding each node's size to preDownloadSize and
         /// OR-ing its result into isNeedDownStatus, then hands both totals to _action after the
-        /// last node. Neither total is reset here, so a second pass without ReSetNodeNum and fresh
-        /// totals adds onto the first.
+        /// last node. Both totals are reset when the walk starts at node 0, so call ReSetNodeNum
+        /// before a second pass.
         /// </summary>
         public void IsNeedDownload(Action<bool, uint> _action)
         {
+            if (nodeNum == 0)
+            {
+                isNeedDownStatus = false;
+                preDownloadSize = 0;
+            }
             string[] tempNodes = _UpdateQueue.ToArray();
             Action<bool, uint> callback = (iRes, iDownload) =>
             {
@@ -74,11 +79,10 @@ namespace TordaRixUpdateCore
                     isNeedDownStatus = iRes;
                 }
                 // nodeNum has already been incremented by the coroutine, so this compares the next
-                // index. With three nodes, the sizes of the first two are added and the third
-                // reply ends the walk.
+                // index. With three nodes, every size is added and the third reply ends the walk.
+                preDownloadSize += iDownload;
                 if (nodeNum < tempNodes.Length)
                 {
-                    preDownloadSize += iDownload;
                     IsNeedDownload(_action);
                 }
                 else
@@ -104,11 +108,11 @@ namespace TordaRixUpdateCore
         #region - 軟體更新 -
         public void UpdateAllNode(Action<bool> iUserResponse)
         {
-            UpdateAllNode(iUserResponse, _UpdateQueue);
+            UpdateAllNode(iUserResponse, new Queue<string>(_UpdateQueue));
         }
 
         /// <summary>
-        /// Recurses through the shared queue node by node; each step starts only after the previous
+        /// Recurses through the given queue node by node; each step starts only after the previous
         /// node's callback, so updates never overlap.
         /// </summary>
         void UpdateAllNode(Action<bool> iUserResponse, Queue<string> iNodeList)
