@@ -1136,7 +1136,7 @@ public partial class TrainingMain_UIView : MainUIBase
 
                     // An open acceleration dialog or item prompt follows the selected room. It is
                     // updated with the live cost, and the dialog closes when that room finishes.
-                    if (IsNowRoomTraining())
+                    if (IsUpdateUIBy(_trainingRoom))
                     {
                         if (m_dialogUIView)
                         {
@@ -1483,7 +1483,7 @@ public partial class TrainingMain_UIView : MainUIBase
     {
         var _selectTrainingType = GetNowRoom_TrainingData();
 
-        var _maxAccelerationCost = _selectTrainingType.ratio * m_ceil_totalMinutes;
+        var _maxAccelerationCost = _selectTrainingType.ratio * Mathf.CeilToInt((float)m_lastRoom_BeSelected.GetTimeSpan_RemainTime().TotalMinutes);
 
         m_accelerationCost = (_maxAccelerationCost > _selectTrainingType.maxToll) ? _selectTrainingType.maxToll : _maxAccelerationCost;
         return m_accelerationCost;
