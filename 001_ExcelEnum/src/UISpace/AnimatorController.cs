@@ -192,6 +192,7 @@ namespace UISpace
             }
             else
             {
+                m_isPlaying = true;
                 m_animation.Play(m_playState);
                 AnimationCoroutine();
             }
@@ -245,6 +246,8 @@ namespace UISpace
         void AnimationCoroutine()
         {
             m_lengthOfWaitTime = m_animation.GetClip(m_playState).length;
+            if (m_doTargetAction != null)
+                TeldatiaThread.Start(WaitToDoTargetAction());
             TeldatiaThread.Start(WaitAnimaEndTime());
         }
 
@@ -265,10 +268,11 @@ namespace UISpace
                 DoOverAction(_state, _idx);
             if (m_playerOverAction != null)
             {
-                m_playerOverAction();
-                // The one-shot end action is dropped after it runs; DoOverAction listeners stay
+                var overAction = m_playerOverAction;
+                // The one-shot end action is dropped before it runs; DoOverAction listeners stay
                 // until ClearOverAction.
                 m_playerOverAction = null;
+                overAction();
             }
         }
         IEnumerator WaitToDoTargetAction()
