@@ -52,8 +52,9 @@ public sealed class UIViewMessage : DataModuleBase
             {
                 for (int i = 0; i < m_CurrentSendBufferList[0].ReceiverUIViewBase.Count; i++)
                 {
-                    // A receiver destroyed after queuing is not checked again here.
-                    m_CurrentSendBufferList[0].ReceiverUIViewBase[i].OnUIMessage(m_CurrentSendBufferList[0].ParamsObjects);
+                    // A receiver destroyed after queuing is skipped here.
+                    if (m_CurrentSendBufferList[0].ReceiverUIViewBase[i] != null)
+                        m_CurrentSendBufferList[0].ReceiverUIViewBase[i].OnUIMessage(m_CurrentSendBufferList[0].ParamsObjects);
                 }
                 //移除第一個
                 m_CurrentSendBufferList.RemoveAt(0);
