@@ -611,8 +611,10 @@ public static class Utility {
 
                 if (_temp > 1) {
                     Debug.LogError("UI [" + iRootTransform.name + "]底下有多個同名的元件:" + iGameObjectNameOrPathArray[i]);
+                    outGameObjects.Add(null);
                 } else if (_temp == 0) {
                     Debug.LogError("UI [" + iRootTransform.name + "]底下找不到元件:" + iGameObjectNameOrPathArray[i]);
+                    outGameObjects.Add(null);
                 }
                 else {
                     outGameObjects.Add(finedTarget.gameObject);
