@@ -124,7 +124,7 @@ public class VipContent_UIView : MainUIBase
 		ExtendFunction.SetText(GetGO(m_haveBuyGiftBtn.transform, "btnText"), GetGameText(eGameText.UIPhrase.VipHonor.haveBuy));
 
 		int iconNum = 0;
-		List<OtherRewardData> _giflist =
+		List<OtherRewardData> _giflist = m_vipData.vipGiftReward == null ? new List<OtherRewardData>() :
 						Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(
 									ExcelEnum.OtherRewardData.otherRewardID,
 									m_vipData.vipGiftReward.otherRewardID);
@@ -132,6 +132,11 @@ public class VipContent_UIView : MainUIBase
 
 		// Resets the icon container to its origin before the gift copies are added under it.
 		m_giftIconMain.transform.localPosition = Vector3.zero;
+		if (_giflist.Count == 0)
+		{
+			haveCreate = true;
+			Singleton<LoadingViewModule>.Ins.LoadingCount_Sub();
+		}
 		for (int i = 0; i < _giflist.Count; i++)
 		{
 			GameObject g = Instantiate(m_giftIconSample) as GameObject;
