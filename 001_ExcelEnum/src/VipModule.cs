@@ -305,7 +305,7 @@ public class VipModule : DataModuleBase
 			_buyTimesOver = _settingsModule.GetGameText(eGameText.DialogSentence.message_buy_time_not_enough);
 		}
 		
-		if (iCanBuyTimes <= 0) 
+		if (iCanBuyTimes < iBuyTimes) 
 		{
 			Singleton<SoundModule>.Ins.PlaySE("20_BuyingFail");
 			Singleton<HintViewModule>.Ins.ShowText (_buyTimesOver);
