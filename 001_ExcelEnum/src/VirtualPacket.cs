@@ -541,9 +541,9 @@ public partial class VirtualPacket : MonoBehaviour
         // This reads MemberListPacket from the request packet, so the request must carry that
         // field or this throws.
         bool _isAllianceMember = _rootPacket.MemberListPacket.actionType == 1;
-        // If Get_AllianceHomeRes has not run yet, m_memberAmount is still 0, which gives an empty
-        // array, and the position block below then indexes out of range.
-        if (_isAllianceMember) _length_memberAmount = m_memberAmount;
+        // If Get_AllianceHomeRes has not run yet, m_memberAmount is still 0, so the random count
+        // is kept instead.
+        if (_isAllianceMember && m_memberAmount > 0) _length_memberAmount = m_memberAmount;
         MemberClass[] _aryMembers = new MemberClass[_length_memberAmount];
         List<RoleMainData> _roleSettings = Singleton<SettingsModule>.Ins.GetSettingsData<RoleMainData>();
         for (int i = 0; i < _length_memberAmount; i++)
