@@ -424,8 +424,8 @@ public class WorldBossModule : DataModuleBase
         }
         set
         {
-            // This setter assigns to its own parameter and leaves the stored list unchanged.
-            value = m_Friendteam;
+            // This setter replaces the stored list with the assigned one.
+            m_Friendteam = value;
         }
     }
 
@@ -708,9 +708,9 @@ public class WorldBossModule : DataModuleBase
 
                         WorldBoss_DataDef.Add(vWorldBossData);
 
-                        // vWorldBossData is dereferenced here even when the lookup above logged it
-                        // as missing.
-                        var BossEventData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WorldBossBuffData>>((Enum)ExcelEnum.WorldBossBuffData.bossBuffID, (object)vWorldBossData.bossBuff.bossBuffID, true);
+                        // A boss missing from the table gets a null buff list, which
+                        // SetBossDefEventSkill skips.
+                        var BossEventData = vWorldBossData == null ? null : Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WorldBossBuffData>>((Enum)ExcelEnum.WorldBossBuffData.bossBuffID, (object)vWorldBossData.bossBuff.bossBuffID, true);
 
                         // The key is the index just added to WorldBoss_DataDef, so buff lists and
                         // boss data share an index that matches thisBossMode.
