@@ -438,7 +438,7 @@ public class WorldBoss_ChestSubUIView:SubUIBase
                             // because the break stops the loop at this value.
                             iChest.SetChestNum(i);
                             iChest.SimpleSetChestInfo(OpenChestAnima);//拆出邏輯
-                            iChest.OpenChest();
+                            iChest.ShowAndNeedCheckThisItem(iGetObj[0], ReOpenDiamod);
 
                         });
                         nCheck = true;
