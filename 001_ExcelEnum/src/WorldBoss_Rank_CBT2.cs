@@ -899,8 +899,11 @@ public class WorldBoss_Rank_CBT2 : MainUIBase
 		{
 			AddRankIcon(iRankUI.RankRange0Num, iStartNum);
 			iRankUI.RankRange0Num.SetActive(true);
+			iRankUI.RankRange1Num.SetActive(false);
+			iRankUI.RankRange2Num.SetActive(false);
 
 			iRankUI.ArrowImage.SetActive(false);
+			iRankUI.ArrowText.SetActive(false);
 		}
 		else
 		{
