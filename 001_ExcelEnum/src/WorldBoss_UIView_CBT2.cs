@@ -420,8 +420,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
         #endregion
         #region 創建場景
         // Three paths: reuse the cached boss scene, adopt the current background when it is
-        // already the boss scene, or load it. Only the first and last call InitPacket; the
-        // adopting path leaves m_WBScene set but sends no request.
+        // already the boss scene, or load it. Each path calls InitPacket once m_WBScene is set.
         if (Singleton<WorldBossModule>.Ins.WorldFight_Scene == null)
         {
             if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene != null && Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene.name == m_WBSceneName)
@@ -429,6 +428,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                 Singleton<WorldBossModule>.Ins.WorldFight_Scene = Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene;
                 m_WBScene = Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene;
                 m_WBScene.SetActive(true);
+                InitPacket(true);
             }
             else
             {
@@ -518,12 +518,12 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
         {
             // The banner countdown shows only while server time is strictly between start and end;
             // otherwise the banner is hidden. For 1 day 2 h 3 m 4 s left, TotalHours is about
-            // 26.05 and is passed unrounded, so the format string decides how it looks.
+            // 26.05 and is truncated to 26 whole hours.
             if (m_worldBossModule.WB_Activity.StartDateTime < Singleton<TimeModule>.Ins.ServerTime && m_worldBossModule.WB_Activity.EndDateTime > Singleton<TimeModule>.Ins.ServerTime)
             {
                 mActivityGo.SetActive(true);
                 TimeSpan deta = m_worldBossModule.WB_Activity.EndDateTime - Singleton<TimeModule>.Ins.ServerTime;
-                mBanner[(int)eBanner.ActivityTime_Text].GetComponent<Text>().text = string.Format(GetGameText(eGameText.UIPhrase.TrainingUI.form_countdown_time), deta.TotalHours, deta.Minutes, deta.Seconds);
+                mBanner[(int)eBanner.ActivityTime_Text].GetComponent<Text>().text = string.Format(GetGameText(eGameText.UIPhrase.TrainingUI.form_countdown_time), (int)deta.TotalHours, deta.Minutes, deta.Seconds);
             }
             else
             {
@@ -797,9 +797,9 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
         SetSpecialRankInfo(mTankRank, ePlayerInfo.RankList_Connet_Mode1);
         SetSpecialRankInfo(mDpsRank, ePlayerInfo.RankList_Connet_Mode2);
         mNowShowRank++;
-        // Wraps on the tank list length only. When the DPS list is shorter, the index stops before
-        // it, so the check above keeps the display frozen until the index wraps.
-        if (mNowShowRank >= m_worldBossModule.TankRanks.Count)
+        // Wraps at the end of the shorter list, so the checks above pass while both lists have
+        // entries.
+        if (mNowShowRank >= m_worldBossModule.TankRanks.Count || mNowShowRank >= m_worldBossModule.DpsRanks.Count)
         {
             mNowShowRank = 0;
         }
@@ -1301,17 +1301,16 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
     private void ClostThisUI(bool iNeedUICall = true)
     {
         Singleton<SoundModule>.Ins.PlaySE("02_ClickBack");
-        // This runs before m_worldBossModule is read below, which relies on that field already
-        // being set by InitPacket.
+        // This runs before the module's 3D root is hidden below.
         Singleton<WorldBossModule>.Ins.ExitWorldBoss();
         if (m_ReturnBtnCommand != null)
         {
             m_ReturnBtnCommand();
         }
 
-        if (m_worldBossModule.WorldFight_Home_3DRoot != null)
+        if (Singleton<WorldBossModule>.Ins.WorldFight_Home_3DRoot != null)
         {
-            m_worldBossModule.WorldFight_Home_3DRoot.SetActive(false);
+            Singleton<WorldBossModule>.Ins.WorldFight_Home_3DRoot.SetActive(false);
         }
 
         if (m_3DModle != null)
