@@ -504,6 +504,7 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     {
         m_lanrerel_ChallengePlayer = iLanrerel_ChallengePlayer;
         m_loop_RankElementScroll.totalCount = iLanrerel_ChallengePlayer.Count;
+        m_loop_RankElementScroll.RefillCells();
     }
     #endregion
 
