@@ -128,7 +128,7 @@ public partial class WuDouStage_SubUI : SubUIBase
         /// </summary>
         public void OnSettingLayout(WuDouPvPNetWorkModule.ChallengePlayer iPlayer)
         {
-            if (base.gameObject.activeSelf)
+            if (!base.gameObject.activeSelf)
             {
                 base.gameObject.SetActive(true);
             }
