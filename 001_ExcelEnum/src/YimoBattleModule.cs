@@ -728,7 +728,11 @@ public class YimoBattleModule : DataModuleBase
         Packet.score = iNowScore;
         Singleton<NetWorkModule>.Ins.SendPacket( Packet, iRes =>
         {
-            // remainCount is read with no null check on YimoBattleResultRes.
+            if ( iRes.YimoBattleResultRes == null )
+            {
+                Debug.LogError("網路回應錯誤請Server檢察~!!");
+                return;
+            }
             mRemainCount = iRes.YimoBattleResultRes.remainCount;
             if ( iCallBack != null )
             {
