@@ -172,6 +172,7 @@ public class YimoBossInfo_SubUI : SubUIBase
 				UnityEngine.Object.Destroy(this.mNowBossPartUI.gameObject);
 				this.mNowBossPartUI = null;
 			}
+			this.mNowBossData = bossData;
 			this.LoadSceneAndBoss();
 			this.InfoGos[YimoBossInfo_SubUI.eInfoGo.Text_BossName.GetHashCode()].SetText(base.GetGameText(eGameText.UIPhrase.Yimo.boss_lv_and_name, new object[]
 			{
