@@ -67,6 +67,7 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 		{
 			this.mIsInit = true;
 			this.mPartInfos = new Dictionary<int, GameObject[]>();
+			int _remaining = this.PartAry.Length;
 			for (int i = 0; i < this.PartAry.Length; i++)
 			{
 				if (this.PartAry[i] != null)
@@ -80,14 +81,23 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 							Utility.AddChild_OnlyMe(_Go, this.PartAry[_num]);
 							GameObject[] gOs = base.GetGOs(_Go.transform, this.EnumToStringArray<YimoBossPartInfo_SubUI.ePartInfoGo>());
 							this.mPartInfos.Add(_num, gOs);
-							// Rows are filled only after one row per PartAry slot has loaded,
-							// since loads finish in any order.
-							if (this.mPartInfos.Count >= this.PartAry.Length)
-							{
-								this.SetPartInfo();
-							}
+						}
+						// Rows are filled only after every PartAry slot has finished loading or been skipped,
+						// since loads finish in any order.
+						_remaining--;
+						if (_remaining == 0)
+						{
+							this.SetPartInfo();
 						}
 					}, false);
+				}
+				else
+				{
+					_remaining--;
+					if (_remaining == 0)
+					{
+						this.SetPartInfo();
+					}
 				}
 			}
 		}
