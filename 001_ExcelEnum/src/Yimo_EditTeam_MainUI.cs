@@ -337,6 +337,12 @@ public class Yimo_EditTeam_MainUI : EditTeamUIView_Base {
             if (iTeamRoleMain[i] != null)
             {
                 m_3DModelChangeCount++;
+            }
+        }
+        for (int i = 0; i < iTeamRoleMain.Length; i++)
+        {
+            if (iTeamRoleMain[i] != null)
+            {
                 // The slot index i, not the hero's order, picks the model location and the HUD.
                 // Gaps in the array therefore leave the matching location empty.
                 StartCoroutine(OnCreate3DModel(i, iTeamRoleMain[i]));
