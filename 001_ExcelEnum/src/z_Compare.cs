@@ -116,7 +116,7 @@ public class z_Compare : MonoBehaviour
                 {
                     int j = i + indexPlus;
 
-                    if (bContent[j].Trim().ToLower() == "mainobjectfileid: -1")
+                    if (aContent.Length != bContent.Length && bContent[j].Trim().ToLower() == "mainobjectfileid: -1")
                     {
                         indexPlus = 1;
                         j = i + indexPlus;
