@@ -58,6 +58,20 @@ public class NotificationTests : IDisposable
     }
 
     [Fact]
+    public void An_energy_full_alarm_waits_until_the_server_time_of_full_energy_whatever_the_device_clock_says()
+    {
+        EngineHost.Reset();
+        LoadAndSchedule("1|6|t|體力|0|7|0|NULL|1┤\n", switchedOn: true);
+        // The server's clock is an hour ahead of the device's; energy starts recovering now.
+        Singleton<TimeModule>.Ins.SetServerTime(Utility.DateTimeToServerLong(DateTime.Now.AddHours(1)));
+        Singleton<AutoRecoverModule>.Ins.TriggerRecover();
+        Singleton<PlayerModule>.Ins.OnSettingEnergyNotification();
+
+        double wait = (Singleton<PlayerModule>.Ins.GetNotificationTime_Energy() - Singleton<TimeModule>.Ins.ServerTime).TotalSeconds;
+        Assert.InRange(AndroidDevice.Notifications.Single(n => n.text == "體力").secondsFromNow, wait - 2, wait + 2);
+    }
+
+    [Fact]
     public void From_the_start_this_edition_keeps_notifications_off_so_the_login_schedules_none_and_settings_offer_no_switch()
     {
         Scene.Home();
