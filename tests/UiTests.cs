@@ -139,6 +139,32 @@ public class UiTests
     }
 
     [Fact]
+    public void A_view_closed_in_the_frame_a_message_to_it_was_sent_is_not_told_but_the_other_view_is()
+    {
+        BootToTheLanguageChoice();
+        NotingView closed = OpenOnStack<NotingView>("Login_Main_BG");
+        NotingView open = OpenOnStack<NotingView>("Login_Main_BG");
+        int before = closed.told.Count;
+
+        // After this frame's messages went out, a message is sent and one of its receivers closes.
+        open.StartCoroutine(AfterAFrame(() =>
+        {
+            Singleton<UIViewMessage>.Ins.SendUIMessageToActiveUI_AsyncOneToOne<NotingView>(7);
+            closed.OnDirectlyCloseThisUI();
+        }));
+        EngineHost.Run(2);
+        Assert.True(closed == null);
+        Assert.Equal(before, closed.told.Count);
+        Assert.Equal("message:7", open.told.Last());
+    }
+
+    static System.Collections.IEnumerator AfterAFrame(Action act)
+    {
+        yield return null;
+        act();
+    }
+
+    [Fact]
     public void A_click_calls_the_buttons_action_unless_it_ends_a_long_press()
     {
         BootToTheLanguageChoice();
