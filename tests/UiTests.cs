@@ -165,6 +165,17 @@ public class UiTests
     }
 
     [Fact]
+    public void A_name_lookup_gives_each_name_its_own_place_and_null_for_a_missing_or_repeated_name()
+    {
+        GameObject root = new GameObject("Root");
+        foreach (string name in new[] { "A", "Twin", "Twin", "B" })
+            new GameObject(name).transform.SetParent(root.transform);
+
+        GameObject[] found = root.transform.GetGOs("A", "Missing", "Twin", "B");
+        Assert.Equal(new[] { "A", null, null, "B" }, found.Select(g => g == null ? null : g.name));
+    }
+
+    [Fact]
     public void A_click_calls_the_buttons_action_unless_it_ends_a_long_press()
     {
         BootToTheLanguageChoice();
