@@ -105,6 +105,21 @@ public class TrainingTests : IDisposable
     }
 
     [Fact]
+    public void The_speed_up_cost_counts_the_chosen_rooms_minutes_while_other_rooms_train()
+    {
+        Home();
+        ClosePopUps();
+        Player.Tap("Train_Btn");
+        // The fake server's second stake (Lv.2) ends its training three minutes after the hall opens, its third in an hour.
+        Player.Tap("bg", 3);
+        Assert.Contains("Name_Text: Lv.2 ", Player.Screen());
+        TrainingModule.TrainingPuppet stake = Singleton<TrainingModule>.Ins.FindTargetTrainingPuppet(112000002);
+        int minutes = Mathf.CeilToInt((float)(stake.NextTime - Singleton<TimeModule>.Ins.ServerTime).TotalMinutes);
+        Assert.Equal(Math.Min(stake.TrainingType.ratio * minutes, stake.TrainingType.maxToll),
+            UnityEngine.Object.FindObjectOfType<TrainingMain_UIView>().GetCost_AccelerationCostDiamond());
+    }
+
+    [Fact]
     public void A_refused_stake_action_shows_its_reason_and_leaves_the_room_and_the_callback_alone()
     {
         EngineHost.Reset();
