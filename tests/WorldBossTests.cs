@@ -36,6 +36,7 @@ public class WorldBossTests : IDisposable
         OpenWorldBoss();
         string screen = Player.Screen();
         Assert.Contains("WorldBoss_UIView_CBT2 (WorldFight_Main_OB(Clone))\n  ActivtyTitle_Text: Event\n  Text: Ends in\n  ActivityTime_Text: 14", screen);
+        Assert.Matches("  ActivityTime_Text: [0-9]+:[0-9]{2}:[0-9]{2}\n", screen);
         Assert.Contains("  BossName_Text: Warden\n", screen);
         Assert.Contains("  BattleCountTitle_Text: Fights left\n  BattleCount_Text: 1/", screen);
         Assert.Contains("  Title_Text: Rank title\n  TitleName_Text: 見習\n  Att_Text: Rank bonus\n  AttNum_Text: 攻擊加成 0%\n  RankExp_Text: 0/100\n", screen);
@@ -118,6 +119,14 @@ public class WorldBossTests : IDisposable
         Assert.Equal(new[] { "玩家1", "玩家2", "玩家3", "玩家4" }, boss.DpsRanks.Select(r => r.icon[0].accNickName));
         Assert.Equal(new[] { "玩家4", "玩家3", "玩家2", "玩家1" }, boss.TankRanks.Select(r => r.icon[0].accNickName));
         Assert.Matches("  ScoreText: Score\n  NameText: 玩家[1-4]\n  NowScoreText: [0-9]+00\n", Player.Screen());
+
+        // An attack board shorter than the defence board: both top players still rotate, round the shorter board.
+        boss.DpsRanks.RemoveAt(3);
+        UnityEngine.UI.Text tankTop = Child(UnityEngine.Object.FindObjectOfType<WorldBoss_UIView_CBT2>(), "RankList_Connet_Mode1").GetComponentsInChildren<UnityEngine.UI.Text>(true).First(t => t.name == "NameText");
+        Player.Wait(300);
+        HashSet<string> shown = new HashSet<string>();
+        EngineHost.Run(300, () => { shown.Add(tankTop.text); return false; });
+        Assert.True(shown.Count > 1);
 
         Player.Tap("Ranking_Btn");
         string screen = Player.Screen();
