@@ -140,6 +140,7 @@ public class WorldBossTests : IDisposable
         Player.Tap("Btn_TotalReward");
         screen = Player.Screen();
         Assert.Contains("  Text: 4\n  Text: 10\n  Text: 11\n  Text: and below\n", screen);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "and below"));
         Assert.Contains("ItemIcon (ItemIcon(Clone))\n  chip_Text_NormalNum: x10000\n", screen);
     }
 
