@@ -184,6 +184,20 @@ public class WorldBossTests : IDisposable
         Assert.Equal(diamonds - 101, Singleton<PlayerModule>.Ins.diamond.amount);
         Assert.Contains("  List_Text1: 自選材料箱\n  number_Text: 0\n", Player.Screen());
         Assert.Equal(new[] { true, false, false }, Boxes(chests).Select(b => b.Find("btn_on").gameObject.activeSelf));
+
+        // A box opened and the panel left before its prize is taken (as a stop of the game leaves it): the box state
+        // resumes the opened box with one open request.
+        Player.Tap("btn_on");
+        Player.Back();
+        List<OpenIntegralBoxPacket> opens = new List<OpenIntegralBoxPacket>();
+        Click(UnityEngine.Object.FindObjectOfType<WorldBoss_UIView_CBT2>(), "Rule_Btn");
+        EngineHost.Run(300, () =>
+        {
+            if (StageFight.Sent<object>() is OpenIntegralBoxPacket open && !opens.Contains(open)) opens.Add(open);
+            return false;
+        });
+        Player.RunUntilIdle();
+        Assert.Single(opens);
     }
 
     // J40's friend buff: a friend's world boss fight asks the player for a buff (the server's broadcast, as the network hands
