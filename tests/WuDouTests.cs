@@ -159,4 +159,32 @@ public class WuDouTests : IDisposable
         EnterChallengePage(Page(myRank: 150, remain: 0, bought: 9, coolDownMinutes: 0));
         Assert.Equal(100, WuDou.GetCostDiamond_ChallengeCount());
     }
+
+    // A report's battle numbers: the server keys each record by the role's id, the one its team entry carries (the fake
+    // server's reply does the same), so each role of either team gets its own record's numbers.
+    [Fact]
+    public void A_reports_battle_numbers_give_each_role_its_own_record()
+    {
+        EngineHost.Reset();
+        Boot();
+        var request = new WuDouPvPNetWorkModule.BattleNumericalRequest(new WuDouReportClass { sid = 7, icon = new IconClass() });
+        Dictionary<RoleMain, BattleCountData> mine = null, target = null;
+        request.ResponseAction += () => { mine = request.BattleNumerical_Mine; target = request.BattleNumerical_Target; };
+        WuDou.Request_BattleNumerical(request);
+        WuDouReportDetailRes detail = new WuDouReportDetailRes();
+        detail.myTeam.Add(new FriendTeamClass { roleID = 130000101, roleLV = 10, starLV = 1 });
+        detail.myTeam.Add(new FriendTeamClass { roleID = 130000200, roleLV = 12, starLV = 2 });
+        detail.myTeamRecord.Add(new WuDouResultRecord { role_sid = 130000200, dps = 200, heal = 20, tank = 2 });
+        detail.myTeamRecord.Add(new WuDouResultRecord { role_sid = 130000101, dps = 100, heal = 10, tank = 1 });
+        detail.targetTeam.Add(new FriendTeamClass { roleID = 130000300, roleLV = 11, starLV = 1 });
+        detail.enemyTeamRecord.Add(new WuDouResultRecord { role_sid = 130000300, dps = 300, heal = 30, tank = 3 });
+        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket { packetID = (int)ePacketFormat_RPS.WuDouReportDetailRes, WuDouReportDetailRes = detail });
+        EngineHost.Run(FrameLimit, () => mine != null);
+        EngineHost.Run(300);
+        Assert.NotNull(mine);
+
+        Assert.Equal(new[] { "130000101 100 10 1", "130000200 200 20 2" },
+            mine.Select(r => r.Key.RoleMainID + " " + r.Value.TotalDmg + " " + r.Value.TotalHeal + " " + r.Value.TotalTank));
+        Assert.Equal("130000300 300", string.Join(",", target.Select(r => r.Key.RoleMainID + " " + r.Value.TotalDmg)));
+    }
 }
