@@ -51,6 +51,37 @@ public class YimoTests : IDisposable
         Assert.Contains("YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.21 異魔\n", Player.Screen());
     }
 
+    // A hero the player has outside the team, put in on the Yimo team screen: the members' models come back from the
+    // pool at once, the new hero's model is made over the next frames, and the screen's touch lock (the alpha loading
+    // view) stays on until it is placed.
+    [Fact]
+    public void A_hero_put_in_the_team_keeps_the_touch_lock_until_its_model_is_placed()
+    {
+        Scene.Home();
+        int mainID = Singleton<SettingsModule>.Ins.GetSettingsData<RoleMainData>().First(d => !Singleton<RoleMainModule>.Ins.IsOwnedRolebyMainID(d.roleMainID)).roleMainID;
+        Singleton<RoleMainModule>.Ins.SetServerRole(new RoleClass { roleSid = 77, roleID = mainID, roleLV = 1, roleStar = 1, skillsLV = RPSUtility.Convert.ToDefaultSkillClz() });
+        Player.Tap("Fight_Btn");
+        Player.Tap("bounce_Btn04");
+        Player.Tap("Btn_Atk");
+        Yimo_EditTeam_MainUI view = UnityEngine.Object.FindObjectOfType<Yimo_EditTeam_MainUI>();
+        // The fifth member out (its model goes to the pool), then the new hero's cell in the list, scrolled to it.
+        Player.Tap("ROLEHUD_4");
+        UnityEngine.UI.LoopVerticalScrollRect list = Child(view, "FriendMask").GetComponent<UnityEngine.UI.LoopVerticalScrollRect>();
+        EditTeamUIView_Base.MyHeroMember cell = null;
+        for (int first = 0; cell == null; first++)
+        {
+            list.RefillCells(first);
+            cell = view.GetComponentsInChildren<EditTeamUIView_Base.MyHeroMember>().FirstOrDefault(c => c.RoleMain.serialID == 77);
+        }
+        Click(cell, "Image_Btn");
+
+        Assert.Contains(77, Singleton<TeamModule>.Ins.GetPVE_InUseTeam().GetAllMemberID());
+        Assert.True(Singleton<LoadingViewModule>.Ins.isAlphaLoading);
+        Player.RunUntilIdle();
+        Assert.False(Singleton<LoadingViewModule>.Ins.isAlphaLoading);
+        Assert.Contains("ROLEHUD_4", Player.Screen());
+    }
+
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
         // The base items plus the extra attempt's price item.
