@@ -139,6 +139,27 @@ public class YimoTests : IDisposable
         Assert.Equal("You have all your attacks for today.", Scene.LastHint());
     }
 
+    // A state reply with another boss (the next week's), then the Yimo screen told to update, as when a screen over it
+    // closes: the boss shown is the new one.
+    [Fact]
+    public void A_state_with_another_boss_shows_that_boss_on_the_Yimo_screen()
+    {
+        const string header = "bossID|bossName|type|model|partGroup|uiPartRootStr|sceneName|uiRTCamera|startDate|endDate|chance|hideBOSSID|url|dailyRewardGroup┤\n";
+        const string row = "|1|enemy_blank|NULL|Yimo_PartRoot|Yimo_Scene|RTCamera_Yimo|NULL|NULL|3|0|-1|NULL┤\n";
+        using (new RoleScreens(new Dictionary<string, string> { ["YimoBossData"] = header + "661000001|異魔" + row + "661000002|魔二" + row }))
+        {
+            Player.Tap("Fight_Btn");
+            Player.Tap("bounce_Btn04");
+            GetYimoStateRes reply = new GetYimoStateRes { remainCount = 3, nextDiamondCost = new ItemClass { itemID = 200000001, itemAmount = 50 },
+                bossData = new YimoBossDataClass { bossID = 661000002, bossLv = 5 } };
+            reply.bossData.bossPart.Add(new YimoBossPartDataClass { bossPartID = 663000001, bossPartHp = 4200 });
+            Assert.True(RequestState(reply));
+            UnityEngine.Object.FindObjectOfType<Yimo_MainUI>().OnUpdateUI(null);
+            Player.RunUntilIdle();
+            Assert.Contains("YimoBossInfo_SubUI (Root_BossInfoUI)\n  Text_BossName: Lv.5 魔二\n", Player.Screen());
+        }
+    }
+
     [Fact]
     public void A_state_with_a_boss_keeps_counts_parts_chests_and_broadcast_lines_and_lights_the_arena_dot_in_the_open_time()
     {
