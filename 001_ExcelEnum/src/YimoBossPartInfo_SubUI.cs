@@ -68,6 +68,16 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 			this.mIsInit = true;
 			this.mPartInfos = new Dictionary<int, GameObject[]>();
 			int _remaining = this.PartAry.Length;
+			// Rows are filled only after every PartAry slot has finished loading or been skipped,
+			// since loads finish in any order.
+			Action _slotDone = delegate
+			{
+				_remaining--;
+				if (_remaining == 0)
+				{
+					this.SetPartInfo();
+				}
+			};
 			for (int i = 0; i < this.PartAry.Length; i++)
 			{
 				if (this.PartAry[i] != null)
@@ -82,22 +92,12 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 							GameObject[] gOs = base.GetGOs(_Go.transform, this.EnumToStringArray<YimoBossPartInfo_SubUI.ePartInfoGo>());
 							this.mPartInfos.Add(_num, gOs);
 						}
-						// Rows are filled only after every PartAry slot has finished loading or been skipped,
-						// since loads finish in any order.
-						_remaining--;
-						if (_remaining == 0)
-						{
-							this.SetPartInfo();
-						}
+						_slotDone();
 					}, false);
 				}
 				else
 				{
-					_remaining--;
-					if (_remaining == 0)
-					{
-						this.SetPartInfo();
-					}
+					_slotDone();
 				}
 			}
 		}
