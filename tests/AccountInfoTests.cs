@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J19: the account info screen from the global bar's player icon: the player's data, the settings stored and read back,
+// The account info screen from the global bar's player icon: the player's data, the settings stored and read back,
 // copying the invite code, the rename box's checks, the representative role and the gift code, through the taps the
 // start takes.
 [Collection("engine")]

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J19: account info and settings: a gift code and the synced player settings through the project's fake server
+// Account info and settings: a gift code and the synced player settings through the project's fake server
 // VirtualPacket.
 [Collection("engine")]
 public class AccountTests

@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J47: the activities hub from the home's Food_Btn (CallSystem(ExtraEnergy)): its tabs and the energy feast (BBQ), a meal
+// The activities hub from the home's Food_Btn (CallSystem(ExtraEnergy)): its tabs and the energy feast (BBQ), a meal
 // answered by the project's fake server VirtualPacket; the feast broadcast with its meal mode, time windows and red
 // dots; the home banners from the fake server, cached for ten minutes.
 [Collection("engine")]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J53: rewarded ads. The ads stand-in's video plays nothing and reports it watched, so AdsRewardPacket grants the reward
+// Rewarded ads. The ads stand-in's video plays nothing and reports it watched, so AdsRewardPacket grants the reward
 // and the fake server's count of views left drops; at none left the code's own message shows.
 [Collection("engine")]
 public class AdTests : ShopTest

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J56: an AI state machine built as its .asset would be (AI_StateManager, states, condition and action groups),
+// An AI state machine built as its .asset would be (AI_StateManager, states, condition and action groups),
 // given to a fighter the way ActorData.AddAIManager gives it, and stepped through AI_Controller as Actor.Update does.
 [Collection("engine")]
 public class AiTests

@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J22: the alliance from the home's alliance button, through the taps the start takes, on the project's fake server
+// The alliance from the home's alliance button, through the taps the start takes, on the project's fake server
 // VirtualPacket: the join page (the list, apply, search, quick join, create with its badge picker), the domain and its
 // pages (lobby with members, applicants, log and recruit settings; donation; rank board; mine pit); then the alliance
 // battle's state and a boss's joint-attack conditions that the battle rests on.

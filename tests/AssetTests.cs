@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J04: asset ids resolved through the asset tables, prefabs loaded and copied, additive scenes loaded and cached;
+// Asset ids resolved through the asset tables, prefabs loaded and copied, additive scenes loaded and cached;
 // run on the modules that the boot from the "Login" scene creates.
 [Collection("engine")]
 public class AssetTests

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J33 and J32: the astrolabe (star charts) and the gems from the home screen on the shipped tables and the project's
+// The astrolabe (star charts) and the gems from the home screen on the shipped tables and the project's
 // fake server: the chart list, a chart's assemble screen with its bonus skills and the gem bag (sorted by FilterGems),
 // a gem's details, and the gem compose screen it leads to; then the chart list's rules in AstrolabeModule.
 [Collection("engine")]

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J31: backpack and compose from the home screen, on the shipped tables and the project's fake server VirtualPacket:
+// Backpack and compose from the home screen, on the shipped tables and the project's fake server VirtualPacket:
 // the backpack's pages, using a gift box, a selection box, selling, composing an equipment from its fragments; the
 // compose screen's recipes; where a material comes from.
 [Collection("engine")]

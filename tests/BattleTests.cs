@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J55: the battle engine's core as the game calls it: fighters added by ActorController, skill effects ticked by
+// The battle engine's core as the game calls it: fighters added by ActorController, skill effects ticked by
 // SkillEffectManager into their *Effect classes, the BattleFormula stats that read them, and BattleCenter's state,
 // clock, speed and pause through the SWP time groups.
 [Collection("engine")]
@@ -140,7 +140,7 @@ public class BattleTests
 
     static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
-    // J55: the fight of the first stage (two waves, the boss last) from its request to its result, then back.
+    // The fight of the first stage (two waves, the boss last) from its request to its result, then back.
     [Fact]
     public void A_stage_fight_runs_from_its_request_through_both_waves_to_the_result_view_and_back()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Mission = CeremonyNetWorkModule.Mission;
 
-// J46: the ceremony (carnival) and the newbie ceremony from the home's buttons: a day's quests, claiming one, an undone
+// The ceremony (carnival) and the newbie ceremony from the home's buttons: a day's quests, claiming one, an undone
 // quest and a locked day; the quest list grouped by day and page, the final reward and a claim the server refuses.
 [Collection("engine")]
 public class CeremonyTests

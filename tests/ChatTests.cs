@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J23: chat: the global bar's chat bubble from the home screen, through the taps the start takes; then ChatroomModule's
+// Chat: the global bar's chat bubble from the home screen, through the taps the start takes; then ChatroomModule's
 // history and sent lines on the project's fake server VirtualPacket, the private panel, and the lines that arrive by
 // broadcast.
 [Collection("engine")]

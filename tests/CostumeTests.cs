@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// J24's skin shop and J34 costumes, from the home screen. The home's Fashion_Btn is wired to nothing in this edition
+// The skin shop and costumes, from the home screen. The home's Fashion_Btn is wired to nothing in this edition
 // (Home_UIView.OnBtnClick has no case for it and CallSystem(Costumes) is empty); the game opens the skin shop from a
 // home banner (a system banner of value 6), which calls CostumeModule.GoToCostumeView.
 // The shipped tables give 席拉 (the team's third role, the fake server's 1222325) her worn 制服 and two costumes on

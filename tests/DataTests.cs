@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J05: data tables (Excel settings): the load listed by ExcelList, parsing into the *Data classes, linking by
+// Data tables (Excel settings): the load listed by ExcelList, parsing into the *Data classes, linking by
 // DataRelative, the text tables, and the lookups the game makes.
 [Collection("engine")]
 public class DataTests

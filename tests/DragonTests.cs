@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J36: dragon treasure, the whole-server exchange event, from the home's Dragon_Btn: the exchange list, an exchange, the
+// Dragon treasure, the whole-server exchange event, from the home's Dragon_Btn: the exchange list, an exchange, the
 // refresh, the contribution ranking and the whole-server rewards (received all at once), answered by the project's fake server VirtualPacket.
 [Collection("engine")]
 public class DragonTests : IDisposable

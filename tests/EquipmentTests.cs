@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J30: equipment, on the role window's equip page (RoleGrowth_Equip) from the home's role button, on the project's fake
+// Equipment, on the role window's equip page (RoleGrowth_Equip) from the home's role button, on the project's fake
 // server: wear and unload a piece, strengthen it, wear the best pieces, break pieces down, rank a piece up; the inherit
 // request that the page sends.
 [Collection("engine")]

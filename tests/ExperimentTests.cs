@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J42: the experiment (research rounds): from the adventure hub through its fight, then its module's rules on the fake server.
+// The experiment (research rounds): from the adventure hub through its fight, then its module's rules on the fake server.
 [Collection("engine")]
 public class ExperimentTests
 {
@@ -32,7 +32,7 @@ public class ExperimentTests
         Assert.True(done);
     }
 
-    // J42 from the home: the adventure hub's laboratory, its rooms, the team editor, "Go" and the fight in the frame loop
+    // From the home: the adventure hub's laboratory, its rooms, the team editor, "Go" and the fight in the frame loop
     // to its result.
     [Fact]
     public void The_laboratory_from_the_adventure_hub_sends_the_team_to_its_room_fights_to_the_result()

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J21: friends: the home's friend button, the list with a gift sent, a player's detail, the search and the invitation
+// Friends: the home's friend button, the list with a gift sent, a player's detail, the search and the invitation
 // code through the taps the start takes; then the lists' rules on the project's fake server VirtualPacket.
 [Collection("engine")]
 public class FriendTests : IDisposable

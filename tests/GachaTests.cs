@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J27: gacha (draw card): from the home's Egg_Btn, the machines, a single and a ten draw answered by the project's fake
+// Gacha (draw card): from the home's Egg_Btn, the machines, a single and a ten draw answered by the project's fake
 // server VirtualPacket, the draw scene and the drawn role's showing, and a price the player can't pay.
 [Collection("engine")]
 public class GachaTests : IDisposable

@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J17, J18: from the touch-to-start page through the server list, the soft update, the settings load and the game login
+// From the touch-to-start page through the server list, the soft update, the settings load and the game login
 // on the project's fake server to a finished home screen, with the taps the start takes; on the way the new player's
-// path (the first-battle question, J44, and the naming window).
+// path (the first-battle question and the naming window).
 [Collection("engine")]
 public class GameLoginTests : IDisposable
 {

@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J32: gems: the gem bag (GemModule) as the server's gem list fills it and the gem views read it. Of GemstoneNetWorkModule's
+// Gems: the gem bag (GemModule) as the server's gem list fills it and the gem views read it. Of GemstoneNetWorkModule's
 // requests only the bag's (GemBagPacket, as the assemble screen opens) has a caller: the compose screen's buttons have
 // empty handlers and the assemble screen's Btn_Embed none, with no hole or role chosen for the inlay request.
 [Collection("engine")]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// J26 and the month card of J49: the activities hub from the home screen with its paid activities: the gift packages,
+// The activities hub from the home screen with its paid activities: the gift packages,
 // the new player's top-up, the deposit rewards, the growth fund and the month cards; the gift packages the login offers
 // over the home and the recommendation on leaving the hub. What needs payment fails unpaid; what is claimable is claimed.
 [Collection("engine")]

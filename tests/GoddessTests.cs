@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J35: the goddess screen and the goddess wish pool from the home screen, on the shipped tables and the project's fake
+// The goddess screen and the goddess wish pool from the home screen, on the shipped tables and the project's fake
 // server (summon, change, feed, mood; the last wish); then the rules of exp levels, mood and an empty pool.
 [Collection("engine")]
 public class GoddessTests : IDisposable

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// J25: real-money purchases from the home screen. The billing stand-in answers unpaid, so a purchase fails and the fake
+// Real-money purchases from the home screen. The billing stand-in answers unpaid, so a purchase fails and the fake
 // server refuses its packet; only StandInStore.PayNextPurchase, a test's own call, makes one paid.
 [Collection("engine")]
 public class IapTests : ShopTest

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J06: the language module loads the native translation file of the chosen language; the texts shown before the
+// The language module loads the native translation file of the chosen language; the texts shown before the
 // settings load (GameText_BeforeLoadSettings) are translated through it (chosen from the start: SplashTests).
 [Collection("engine")]
 public class LanguageTests

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J48: login rewards (daily check-in): after the home, the check-in views the code queues (an event's login reward, the
+// Login rewards (daily check-in): after the home, the check-in views the code queues (an event's login reward, the
 // new player's 7 days, the 15-day loop, the in-game banners), each marking today; the login day from the server and
 // the queue built after the activity, banner, gift and pop-up settings requests; on the project's fake server
 // VirtualPacket.

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J02, J14, J15, J16: the boot from the "Login" scene's DataModuleManager to the login screen, headless, and every way
+// The boot from the "Login" scene's DataModuleManager to the login screen, headless, and every way
 // in from the account choice through the sign-in stand-in.
 [Collection("engine")]
 public class LoginTests : IDisposable

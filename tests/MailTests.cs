@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J20: mail: the home's mail button lists the fake server's mails; claiming one shows the reward frame and credits it;
+// Mail: the home's mail button lists the fake server's mails; claiming one shows the reward frame and credits it;
 // a plain mail opens and is marked read; claim all with nothing left to claim sends nothing; then the claim's limit.
 [Collection("engine")]
 public class MailTests : IDisposable

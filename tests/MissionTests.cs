@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J45: daily missions and achievements: the mission lists and their order; from the home's task and achievement
+// Daily missions and achievements: the mission lists and their order; from the home's task and achievement
 // buttons, the missions' pages, claiming their rewards, the achievements and an achievement's broadcast; on the
 // project's fake server VirtualPacket.
 [Collection("engine")]
@@ -145,7 +145,7 @@ public class MissionTests
                 packetID = (int)ePacketFormat_RPS.Broadcast_AchievementSysDoneBC,
                 AchievementSysDoneBC = new AchievementSysDoneBC { subID = 245000002 },
             });
-            // (Not waiting for the loading view: the home does not hide it yet, the home issue's.)
+            // (Not waiting for the loading view: the home does not hide it yet.)
             Global_Congratulation_UIView frame = FromTheHome.Until<Global_Congratulation_UIView>(
                 f => FromTheHome.Texts(f).Contains("通過10個關卡"));
             Assert.Contains("通過10個關卡", FromTheHome.Texts(frame));

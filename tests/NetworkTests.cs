@@ -12,7 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J08, J09, J10, J11: the TCP network core, the project's fake server VirtualPacket, server broadcasts, the UDP log.
+// The TCP network core, the project's fake server VirtualPacket, server broadcasts, the UDP log.
 [Collection("engine")]
 public class NetworkTests
 {

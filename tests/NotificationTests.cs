@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J52: local notifications. TeldatiaLocalNotification.Schdule (run at the game login and by the settings switch)
+// Local notifications. TeldatiaLocalNotification.Schdule (run at the game login and by the settings switch)
 // cancels the alarms it saved, then schedules each NotificationData row through the game's Android notification
 // plugin, whose device side (AndroidDevice) keeps them; the game saves the ids of the repeating alarms and the
 // first-login alarms' dates. This edition keeps notifications switched off, so from the start none is scheduled.

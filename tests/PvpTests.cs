@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J38: the PVP arena: from the home screen's coliseum to the arena's opponents; the challenge and its score; on the
+// The PVP arena: from the home screen's coliseum to the arena's opponents; the challenge and its score; on the
 // project's fake server VirtualPacket.
 [Collection("engine")]
 public class PvpTests : IDisposable

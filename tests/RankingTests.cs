@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J50: the ranking boards from the home's ranking button: the player's own row apart from the board, a tab per board;
+// The ranking boards from the home's ranking button: the player's own row apart from the board, a tab per board;
 // then a board kept per type until the ranking view clears it, on the project's fake server VirtualPacket.
 [Collection("engine")]
 public class RankingTests : IDisposable

@@ -79,9 +79,9 @@ sealed class RoleScreens : IDisposable
     }
 }
 
-// J29: role growth, from the home's role button ("Role_Main", RoleGrowth_UIView) on the project's fake server: the first
+// Role growth, from the home's role button ("Role_Main", RoleGrowth_UIView) on the project's fake server: the first
 // role of the team in use, its skills and the skill points bought, exp book, star-up and where its stones come from
-// (J31's Global_MainUI_GetMaterial), transfer, abilities and destinies.
+// (Global_MainUI_GetMaterial), transfer, abilities and destinies.
 [Collection("engine")]
 public class RoleGrowthTests
 {

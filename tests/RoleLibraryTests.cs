@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J51: the role library (hero book) from the home screen, on the shipped tables and the project's fake server: the
+// The role library (hero book) from the home screen, on the shipped tables and the project's fake server: the
 // roles of the library met and not met, the star reward window and its claim; then the reward rules.
 [Collection("engine")]
 public class RoleLibraryTests : IDisposable

@@ -92,7 +92,7 @@ static class Scene
             Player.Tap(name);
     }
 
-    // ... then names the player: the finished home screen, where a job's test taps on.
+    // ... then names the player: the finished home screen, where a test taps on.
     public static Home_UIView Home(string name = "小明")
     {
         ToTheNamingWindow();

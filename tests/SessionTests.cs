@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J12: sound, server time and energy regeneration; J13: session state (restart, system open).
+// Sound, server time and energy regeneration; session state (restart, system open).
 [Collection("engine")]
 public class SessionTests
 {

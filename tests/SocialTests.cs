@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J54: the notice board (the home's FB_Btn) through the inline web view, and the share tab of the activity hub: the
+// The notice board (the home's FB_Btn) through the inline web view, and the share tab of the activity hub: the
 // Facebook stand-in never opens a session, so a share records nothing; the share quests' reward from the fake server.
 [Collection("engine")]
 public class SocialTests : IDisposable

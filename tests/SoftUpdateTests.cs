@@ -12,7 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J07: the soft update. The file list of a node comes from the soft-update host, the files are downloaded,
+// The soft update. The file list of a node comes from the soft-update host, the files are downloaded,
 // checked against their MD5, and the zips unpacked under persistentDataPath; the asset rows are read from there.
 [Collection("engine")]
 public class SoftUpdateTests

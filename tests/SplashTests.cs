@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// J01, J02, J06, J14, J15 from the start: the build's first scene, the splash, loads "Login" by its own code; the
+// From the start: the build's first scene, the splash, loads "Login" by its own code; the
 // Login scene boots to the language choice; the player's taps choose a language, agree to the terms and reach the
 // account choice (through Player, as the start takes them).
 [Collection("engine")]

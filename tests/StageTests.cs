@@ -31,7 +31,7 @@ static class FromTheHome
     public static IDisposable Start()
     {
         Scene.Home();
-        // The home backdrop scene is not shipped (the home issue), so a bare stand-in holds its place: the stage map
+        // The home backdrop scene is not shipped, so a bare stand-in holds its place: the stage map
         // hides it without a check.
         if (Singleton<UIPreferecneModule>.Ins.CurrentHomeBGScene == null)
         {
@@ -61,7 +61,7 @@ static class FromTheHome
     }
 }
 
-// J37: the stages, from the home's adventure button: the hub, a region's areas and their map, a section's page and the
+// The stages, from the home's adventure button: the hub, a region's areas and their map, a section's page and the
 // fight request, the sweep, the star chests, the daily and the activity stages; on the project's fake server.
 [Collection("engine")]
 public class StageTests
@@ -101,12 +101,12 @@ public class StageTests
             Assert.Contains("50", texts);
 
             // Ready opens the team with the section chosen; the team's fight button asks the server.
-            // (The team screen is the roles issue's: its view is not on this branch, so no wait for it.)
+            // (The team screen: its view is not on this branch, so no wait for it.)
             Player.Tap("Ready_Btn");
             Assert.Equal(102000001, Stage.nowSection.sectionID);
             Stage.SyncFightingRequest(Stage.nowSection.sectionID, code => { });
             EngineHost.Run(FrameLimit, () => Paced(Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID == 102000001));
-            // The answer took the section to the fight (Battle.PVE: the battle issue's, with its enemies and roles).
+            // The answer took the section to the fight (Battle.PVE, with its enemies and roles).
             Assert.Equal(102000001, Singleton<UIPreferecneModule>.Ins.StageToFight_SectionID);
         }
     }
@@ -129,10 +129,10 @@ public class StageTests
         using (FromTheHome.Start())
         {
             ToTheFirstSection();
-            // As a won fight leaves it. (A sweep's rewards hold roles, which need the roles issue's role settings.)
+            // As a won fight leaves it. (A sweep's rewards hold roles, which need the role settings.)
             Stage.GetSectionBySectionID(102000001).starCount = new List<int> { 1, 1, 1 };
             // Spent, as runs leave it. (Through ItemModule a full energy's first spending starts the global bar's
-            // recovery timer, whose bar the home's player portrait, the roles issue's role settings, keeps from starting.)
+            // recovery timer, whose bar the home's player portrait, the role settings, keeps from starting.)
             Item energy = Singleton<PlayerModule>.Ins.energy;
             energy.AddAmount(energy.serialID, -energy.amount);
             Singleton<ItemModule>.Ins.SetItemAmmount(new ItemClass { itemID = 200000009, itemAmount = 0 });

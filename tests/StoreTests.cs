@@ -126,7 +126,7 @@ static class ShopHome
     }
 }
 
-// J24: the store from the home screen: its tabs and products, a buy, the refresh and their refusals.
+// The store from the home screen: its tabs and products, a buy, the refresh and their refusals.
 [Collection("engine")]
 public class StoreTests : ShopTest
 {

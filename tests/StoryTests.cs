@@ -6,11 +6,11 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J57: the Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
+// The Animator Timeline story player. A tutorial take (JSON as the Animator Timeline exports it) is loaded by
 // name, its objects are made from their assets, ParseTakeModule turns its actions into AMTweens, and taps push the
 // tutorial on until its end callback.
 // The takes ship under Resources/Story; a test's own broken take is added to a copy of the shipped Resources.
-// J58's type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
+// The type writer is tested here; Story_PerformUI stepping through StoryData rows is in StoryTextTests.
 [Collection("engine")]
 public class StoryTests
 {
@@ -140,7 +140,7 @@ public class StoryTests
         }
     }
 
-    // J58: a story line is typed out a character at a time; a formatting tag is never shown cut in half.
+    // A story line is typed out a character at a time; a formatting tag is never shown cut in half.
     [Fact]
     public void The_type_writer_shows_a_story_line_bit_by_bit_with_tags_whole_then_calls_back_once()
     {

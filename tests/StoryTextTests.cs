@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J58: the table-driven story. StoryPlayModule plays a story id found in the StoryData table: it makes the skip
+// The table-driven story. StoryPlayModule plays a story id found in the StoryData table: it makes the skip
 // button and the "Story_PerfromUI" view (its sub managers joined through the view file's references), which steps
 // through the rows - background, actors entering and leaving, text typed out, a tap on to the next row - and at the
 // end fades out and calls back. Backgrounds and actors are the shipped blank placeholders.
@@ -122,7 +122,7 @@ public class StoryTextTests
         Assert.False(Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate").gameObject.activeSelf);
     }
 
-    // J57, J58: the second stage names a story before its fight and one after it: the story view steps through the
+    // The second stage names a story before its fight and one after it: the story view steps through the
     // rows by taps and the fight starts; after the result the story after it plays and ends back at the home screen.
     [Fact]
     public void A_stages_stories_play_before_its_fight_and_after_its_result_each_stepped_through_by_taps()
@@ -149,7 +149,7 @@ public class StoryTextTests
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Home_UIView>());
     }
 
-    // J58: a story seen once is not played again until the account's settings turn the replay on (Btn_Story): the
+    // A story seen once is not played again until the account's settings turn the replay on (Btn_Story): the
     // second stage fought again goes straight to its fight; with the replay on, its story plays once more.
     [Fact]
     public void A_stages_story_seen_once_plays_again_only_after_the_account_settings_turn_the_replay_on()

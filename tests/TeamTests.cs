@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J28: team editing on the team screen (CharacterGrowth_Steam_UIView, Role0_team) over the project's fake server
+// Team editing on the team screen (CharacterGrowth_Steam_UIView, Role0_team) over the project's fake server
 // VirtualPacket: a role taken out and put back, the last one kept, the team saved on leaving (SetTeamPacket), a team
 // tab choosing the team in use (SetUseTeamIDPacket), the filter window; and the teams' own rules as the login loads them.
 [Collection("engine")]

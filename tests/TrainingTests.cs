@@ -4,7 +4,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J43: the training hall from the home's Train_Btn: the stakes, a stake upgraded, a role trained, the alarm rescheduled.
+// The training hall from the home's Train_Btn: the stakes, a stake upgraded, a role trained, the alarm rescheduled.
 [Collection("engine")]
 public class TrainingTests : IDisposable
 {

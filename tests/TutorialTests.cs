@@ -4,7 +4,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J44: from a new player's naming, the home's lesson that locks the screens to one button a step, with its spotlight,
+// From a new player's naming, the home's lesson that locks the screens to one button a step, with its spotlight,
 // until it is done; a stuck lesson's way out (a new login, then its skip); the record the fake server keeps so that a
 // done or skipped lesson does not come back. The
 // record (TeachingRecordPacket, asked for at the game login) and the steps it keeps, against the tables' own lessons.

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// J03: the UI framework: views created on the stack, beside it and under a view, the stack's refresh, Escape and
+// The UI framework: views created on the stack, beside it and under a view, the stack's refresh, Escape and
 // go-home, view messages, buttons, the loading screen, the hint and the system dialog; run on the modules that the boot
 // from the "Login" scene creates.
 [Collection("engine")]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J49: VIP, currency purchase and the month card, from the home screen.
+// VIP, currency purchase and the month card, from the home screen.
 [Collection("engine")]
 public class VipTests : ShopTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using com.teldatia.game.protobuf;
 
-// J40's defence mode: the world boss screen's second mode (WorldBossGroupData 1's second boss, WorldBossData 200100,
+// The defence mode: the world boss screen's second mode (WorldBossGroupData 1's second boss, WorldBossData 200100,
 // its type 1: a defence fight) for a player of level 30, its team, the fight on s010_01's defence map, the score and the
 // result; on the project's fake server VirtualPacket.
 [Collection("engine")]

@@ -5,14 +5,14 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J40: the world boss from the coliseum: its screen, the team, the fight and its result, the rank page, the chests, a
+// The world boss from the coliseum: its screen, the team, the fight and its result, the rank page, the chests, a
 // friend's buff request; the state's attempt recovery; on the project's fake server VirtualPacket.
 [Collection("engine")]
 public class WorldBossTests : IDisposable
 {
     public void Dispose() { Player.Stop(); }
 
-    // J40 from the coliseum: the world boss's own button is hidden by the coliseum's Start in this edition, so the
+    // From the coliseum: the world boss's own button is hidden by the coliseum's Start in this edition, so the
     // screen opens by the call that button makes.
     internal static void OpenWorldBoss()
     {
@@ -108,7 +108,7 @@ public class WorldBossTests : IDisposable
         Assert.Contains(mine + mine + "  PlayerName_Text: 玩家1\n  InfoText: 400\n", Player.Screen());
     }
 
-    // J40's rank page from the screen's Ranking_Btn: the defence board's best fights from the fake server (the player, with
+    // The rank page from the screen's Ranking_Btn: the defence board's best fights from the fake server (the player, with
     // no score there, not on it: the code's message), the roles its players lead, the rank rewards' bands
     // (WorldBossSeasonRewardData); the screen's two rotating top players come from the same boards.
     [Fact]
@@ -144,7 +144,7 @@ public class WorldBossTests : IDisposable
         Assert.Contains("ItemIcon (ItemIcon(Clone))\n  chip_Text_NormalNum: x10000\n", screen);
     }
 
-    // J40's chests from the screen's Rule_Btn: the boxes of WorldBossIntegralRewardData against the week's score the fake
+    // The chests from the screen's Rule_Btn: the boxes of WorldBossIntegralRewardData against the week's score the fake
     // server keeps (0: only the first box opens, the others are locked; nothing to reset yet; the button's red dot from
     // the state's waiting box); open it (ten others
     // around its prize), open it again for the box store's 100 diamonds, take the prize; once a box is taken the
@@ -200,7 +200,7 @@ public class WorldBossTests : IDisposable
         Assert.Single(opens);
     }
 
-    // J40's friend buff: a friend's world boss fight asks the player for a buff (the server's broadcast, as the network hands
+    // The friend buff: a friend's world boss fight asks the player for a buff (the server's broadcast, as the network hands
     // it on): the tip shows the friend and the buffs of its group (WorldBossFriendBuffData 1: one free, one for 50
     // diamonds); too few diamonds: the code's hint; the free one: the fake server's rank exp (the buff's rank, 10), the
     // code's hint, the tip gone.

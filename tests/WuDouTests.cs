@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J39: WuDou PvP from the coliseum to a fight's result; then its challenge page's rules (the list, counts, cool-downs, rank
+// WuDou PvP from the coliseum to a fight's result; then its challenge page's rules (the list, counts, cool-downs, rank
 // change and the price of more attempts), where the fake server's replies pick ranks at random, so the replies are the
 // server's, given through the network module's receive path.
 [Collection("engine")]
@@ -13,7 +13,7 @@ public class WuDouTests : IDisposable
 {
     public void Dispose() { Player.Stop(); }
 
-    // J39 from the home screen (the server's json switches WuDou on): the coliseum's WuDou button, its home page, the fight
+    // From the home screen (the server's json switches WuDou on): the coliseum's WuDou button, its home page, the fight
     // page with the fake server's opponents, a challenge through the team screen's start button, the fight in the frame
     // loop to its end, the result sent and the rank shown; back on the fight page a second challenge waits for the
     // cool-down (OtherSettingsData 163).

@@ -5,7 +5,7 @@ using com.teldatia.game.protobuf;
 using UnityEngine;
 using Xunit;
 
-// J41: the Yimo boss battle from the coliseum; its state, open time and extra attempts, on the fake server.
+// The Yimo boss battle from the coliseum; its state, open time and extra attempts, on the fake server.
 [Collection("engine")]
 public class YimoTests : IDisposable
 {
@@ -118,7 +118,7 @@ public class YimoTests : IDisposable
         return answer;
     }
 
-    // J41 from the home screen (the server's json switches Yimo on; the fake server's coliseum count opens its week): the
+    // From the home screen (the server's json switches Yimo on; the fake server's coliseum count opens its week): the
     // coliseum's Yimo button, the boss at its level with its parts' HP (YimoBossData, YimoPartData), the kill chests, rank,
     // score and attacks left (OtherSettingsData 177); buying an attack while all are left gets the code's hint.
     [Fact]
