@@ -117,7 +117,7 @@ public class BattleCameraCtrl : MonoBehaviour
             || mBattleType == eBattleType.WuDouPVP
             || mBattleType == eBattleType.Experiment)
         {
-            //log jira1574 需求是30fps 但是相机晃动80ms其实运行23ms，改成相机tick 不走 update
+            //需求是30fps 但是相机晃动80ms其实运行23ms，改成相机tick 不走 update
             if (GetIsCanUpdate() == false)
             {
                 return;
@@ -389,7 +389,7 @@ public class BattleCameraCtrl : MonoBehaviour
             Singleton<ActorController>.Ins.NPCFormation = nowUsePath[0].NPCCreatPoints;
         }
 
-        //jira.88348 BattleInit，camera直接走到position目标点
+        //BattleInit，camera直接走到position目标点
         m_smoothFollow.SetFinalPos();
 
         CheckBattleType();

@@ -160,7 +160,7 @@ public class Global_MainUI_SelectRole : MainUIBase
         var _roleUISub = iElmtTrans.GetComponent<RoleUIElement_SubUI>();
         _roleUISub.SetRoleMain(_roleMain);
         _roleUISub.OnActive();
-        //#18880_第三章教學_點選選擇角色選單中出現的「初始使用絕對防衛職角色」之角色圖示，本教學引導就會完成，可以進行下個教學步驟。
+        //第三章教學_點選選擇角色選單中出現的「初始使用絕對防衛職角色」之角色圖示，本教學引導就會完成，可以進行下個教學步驟。
         if(_roleMain.RoleInfoID==m_tutorialRoleInfoID)
         {
             var _btn= iElmtTrans.GetComponent<BtnClickEvent>();

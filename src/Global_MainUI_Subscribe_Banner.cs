@@ -90,7 +90,7 @@ public class Global_MainUI_Subscribe_Banner : MainUIBase
 			l_buySubscription.SetActive(false);
             _displayBtn.SetActive(false);
         }
-        //#36547產品需求_關於訂閱Banner的修改：標題區_1、標題區_2文案變更為 「訂閱超值方案」
+        //產品需求_關於訂閱Banner的修改：標題區_1、標題區_2文案變更為 「訂閱超值方案」
         ExtendFunction.SetText(GetGO("MainTittle_Text"), GetGameText(eGameText.UIPhrase.Iap.subscription_zone));            //標題區_1=>訂閱超值方案
 		ExtendFunction.SetText(GetGO("SubTittle_Text"), GetGameText(eGameText.UIPhrase.Iap.subscription_member));              //標題區_2=>訂閱超值方案
         ExtendFunction.SetText(GetGO("ItemStoreBuyTxt"), GetGameText(eGameText.UIPhrase.Iap.subscription_store_item));          //Text=>限定商店

@@ -254,7 +254,6 @@ public class RoleGrowth_Team : TeamUIView_Base
     {
         PlaySE("02_ClickBack");
 
-        //fix bug #771
         if (CheckIsOnAutoFighting())
             return;
 
