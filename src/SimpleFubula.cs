@@ -112,7 +112,7 @@ public class AI_C_RoleEle : AI_BaseCondition
                     if (tActor.memberData != null && tActor.memberData.RoleMain != null && tActor.memberData.RoleMain.RoleDataSetting != null && tActor.memberData.RoleMain.RoleDataSetting.element != null)
                     {
                         var elementType = tActor.memberData.RoleMain.RoleDataSetting.element.elementType;
-                        if (tNeedCheckList.Contains((int)elementType))
+                        if (tNeedCheckList.Contains(elementType))
                         {
                             if (CompareType == AI_Enum.eSimpleCompareFuc.Equal)
                             {

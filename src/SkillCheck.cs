@@ -793,7 +793,7 @@ public class SkillCheck : MonoBehaviour
             return false;
         }
         GameObject tmpObj = null;
-        tmpObj = (iVfxObj as GameObject);
+        tmpObj = iVfxObj;
         if (Singleton<BattleCenter>.Ins.BattleResRoot != null)
         {
             tmpObj.transform.parent = Singleton<BattleCenter>.Ins.BattleResRoot;
@@ -1028,7 +1028,7 @@ public class SkillCheck : MonoBehaviour
                 }
                 else
                 {
-                    tmpVrxObj = Singleton<BattleCenter>.Ins.InstantiateObj(Singleton<AssetCreatorModule>.Ins.LoadForBattle(m_hurtVfxName), tmpRootTrans.position, tmpRootTrans.rotation) as GameObject;
+                    tmpVrxObj = Singleton<BattleCenter>.Ins.InstantiateObj(Singleton<AssetCreatorModule>.Ins.LoadForBattle(m_hurtVfxName), tmpRootTrans.position, tmpRootTrans.rotation);
                 }
                 // The hurt visual takes the target's layer, applied to its direct children only,
                 // so it renders with the target.

@@ -14,7 +14,7 @@ internal class SortByNormalType : ActorSort
         if (iSelect.TargetType == SkillEnum.eTargetType.Normal)
         {
             // Normal returns all remaining candidates as they are, without applying NeedCount.
-            return (Actor[])iSelect.Candidate;
+            return iSelect.Candidate;
         }
 
 		//如果是己方,需要計算正常
@@ -60,7 +60,7 @@ internal class SortByNormalType : ActorSort
             //如果是隨機判斷的選法,可以隨機取
             if (iSelect.NeedCount >= iSelect.Candidate.Length)
             {
-                return (Actor[])iSelect.Candidate;
+                return iSelect.Candidate;
             }
 
             List<int> index = new List<int>();
