@@ -1205,13 +1205,13 @@ public class SkillData_Catch
     {
         // Only these property IDs are accepted. Any other ID logs an error and returns an empty
         // string, which callers treat as "no reference".
-        if ((int)iProperty != 3 &&
-            (int)iProperty != 4 &&
-            (int)iProperty != 5 &&
-            (int)iProperty != 6 &&
-            (int)iProperty != 1 &&
-            (int)iProperty != 55 &&
-            (int)iProperty != 62
+        if (iProperty != 3 &&
+            iProperty != 4 &&
+            iProperty != 5 &&
+            iProperty != 6 &&
+            iProperty != 1 &&
+            iProperty != 55 &&
+            iProperty != 62
             )
         {
             Debug.LogError("不存在的PropertyID = " + iProperty);
