@@ -159,7 +159,7 @@ public class SpecialAreaData
               // Region, restrain list and the three reward lists are never parsed from their cells
               // and are always set to null here; only the StageAreaData constructor gives them
               // values.
-              ref_obj.regionID = (StageRegionData)null;
+              ref_obj.regionID = null;
             }
           catch (Exception ex)
             {
@@ -169,7 +169,7 @@ public class SpecialAreaData
         case 3:
           try
             {
-              ref_obj.restrainID = (List<SpecialRestrainData>)null;
+              ref_obj.restrainID = null;
             }
           catch (Exception ex)
             {
@@ -196,7 +196,7 @@ public class SpecialAreaData
                 break;
               // Only fields marked with LanguageCheckAttribute are translated. The attribute is
               // looked up at iFieldInfos[i], which assumes the header order matches this switch.
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   // A case-insensitive "NULL" or a "-1" marks an empty cell and is kept as is
                   // instead of being sent for translation.
@@ -218,7 +218,7 @@ public class SpecialAreaData
               ref_obj.activityScheduleEndHour = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -238,7 +238,7 @@ public class SpecialAreaData
               ref_obj.activityScheduleStartDate = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -258,7 +258,7 @@ public class SpecialAreaData
               ref_obj.activityScheduleEndDate = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -311,7 +311,7 @@ public class SpecialAreaData
               ref_obj.areaName = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -331,7 +331,7 @@ public class SpecialAreaData
               ref_obj.mapAssetID = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -351,7 +351,7 @@ public class SpecialAreaData
               ref_obj.tagName = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -371,7 +371,7 @@ public class SpecialAreaData
               ref_obj.tagResource = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -439,7 +439,7 @@ public class SpecialAreaData
               ref_obj.areaDescribe = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -459,7 +459,7 @@ public class SpecialAreaData
               ref_obj.clubBannerID = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -479,7 +479,7 @@ public class SpecialAreaData
               ref_obj.switchBanner = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -508,7 +508,7 @@ public class SpecialAreaData
         case 24:
           try
             {
-              ref_obj.rewardData1 = (List<StageRewardData>)null;
+              ref_obj.rewardData1 = null;
             }
           catch (Exception ex)
             {
@@ -528,7 +528,7 @@ public class SpecialAreaData
         case 26:
           try
             {
-              ref_obj.rewardData2 = (List<StageRewardData>)null;
+              ref_obj.rewardData2 = null;
             }
           catch (Exception ex)
             {
@@ -548,7 +548,7 @@ public class SpecialAreaData
         case 28:
           try
             {
-              ref_obj.rewardData3 = (List<StageRewardData>)null;
+              ref_obj.rewardData3 = null;
             }
           catch (Exception ex)
             {
@@ -581,7 +581,7 @@ public class SpecialAreaData
               ref_obj.url = array[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
-              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes((MemberInfo)iFieldInfos[i]))
+              foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
                   if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
@@ -598,7 +598,7 @@ public class SpecialAreaData
         default:
           // Logged for each cell beyond the known columns, so one extra column logs once per data
           // row.
-          Debug.LogError((object) "資料數量與欄位數量不符");
+          Debug.LogError("資料數量與欄位數量不符");
           break;
       }
     }

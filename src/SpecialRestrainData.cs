@@ -106,7 +106,7 @@ public class SpecialRestrainData
           break;
         default:
           // Reached once for each cell past column 4.
-          Debug.LogError((object) "資料數量與欄位數量不符");
+          Debug.LogError("資料數量與欄位數量不符");
           break;
       }
     }
