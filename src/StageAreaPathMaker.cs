@@ -172,7 +172,7 @@ public class StageAreaPathMaker : MainUIBase {
 			mPathPointMember[i] = new StageAreaPathMember();
 
 			mPathPointMember[i].MainPoint = PathPoint[i];
-			mPathPointMember[i].PointUI = (GameObject)GameObject.Instantiate(mPointPrefab);
+			mPathPointMember[i].PointUI = GameObject.Instantiate(mPointPrefab);
 			mPathPointMember[i].PointUI.SetActive(true);
 			mPathPointMember[i].ClearGo = GetGO(mPathPointMember[i].PointUI.transform, "Ligth_Light");
 			mPathPointMember[i].NotClearGo = GetGO(mPathPointMember[i].PointUI.transform, "Ligth_b");
@@ -190,14 +190,14 @@ public class StageAreaPathMaker : MainUIBase {
 			GameObject tNumberRoot = GetGO(mPathPointMember[i].MainPoint.transform, "Number_Root");
 			if(tNumberRoot != null) {
 				// Point i uses number prefab Level_Num_(i+1), so i must stay below ePathNum.Max.
-				GameObject tNumObj = (GameObject)GameObject.Instantiate(mPathGos[((ePathNum)i).ToString()]);
+				GameObject tNumObj = GameObject.Instantiate(mPathGos[((ePathNum)i).ToString()]);
 				tNumObj.SetActive(true);
 				Utility.AddChild(tNumObj, tNumberRoot, false); 
 			}
 
 			GameObject tPointUIRoot = GetGO(mPathPointMember[i].MainPoint.transform, "UI_Root");
 			if(tPointUIRoot != null) {
-				GameObject tHUDPrefabClone = (GameObject)GameObject.Instantiate(mPathGos["Level_HUD_UI"]);
+				GameObject tHUDPrefabClone = GameObject.Instantiate(mPathGos["Level_HUD_UI"]);
 				// The panel lives under the UI view rather than under the 3D point, and it follows
 				// the point through the cameras passed in.
 				Utility.AddChild(tHUDPrefabClone, mUIViewGo, false);

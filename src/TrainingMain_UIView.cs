@@ -1077,7 +1077,7 @@ public partial class TrainingMain_UIView : MainUIBase
             IncreaseCounter();
             // Each room is cloned from the List template, which already carries
             // TrainingRoom_SubUI.
-            var _tempRoom = UnityEngine.Object.Instantiate(Layout(eMain.List)) as GameObject;
+            var _tempRoom = UnityEngine.Object.Instantiate(Layout(eMain.List));
             Utility.AddChild(_tempRoom, _iContent, false);
 
             var _tempRoom_SubUI = _tempRoom.GetComponent<TrainingRoom_SubUI>();

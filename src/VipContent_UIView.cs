@@ -139,7 +139,7 @@ public class VipContent_UIView : MainUIBase
 		}
 		for (int i = 0; i < _giflist.Count; i++)
 		{
-			GameObject g = Instantiate(m_giftIconSample) as GameObject;
+			GameObject g = Instantiate(m_giftIconSample);
 			Utility.AddChild(g.gameObject, m_giftIconMain);
 			// A copy of i, so that the closure holds this iteration's index.
 			int j = i;

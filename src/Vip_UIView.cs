@@ -259,13 +259,13 @@ public class Vip_UIView : MainUIBase
 		for (int i = 0; i < _vipList.Count; i++)
 		{
 			GameObject g_main = null;
-			g_main = Instantiate(m_listUIContent) as GameObject;
+			g_main = Instantiate(m_listUIContent);
 			Utility.AddChild(g_main, m_listUIMain);
 			g_main.SetActive(true);
 			SetVipInfo(_vipList[i], g_main);
 
 			VipContent_UIView g_gift = null;
-			g_gift = Instantiate(m_listUIGiftContent.GetComponent<VipContent_UIView>()) as VipContent_UIView;
+			g_gift = Instantiate(m_listUIGiftContent.GetComponent<VipContent_UIView>());
 			Utility.AddChild(g_gift.gameObject, m_listUIGiftMain);
 			g_gift.gameObject.SetActive(true);
 			// Only the gift panel for the player's current level is initialised up front. The
@@ -299,7 +299,7 @@ public class Vip_UIView : MainUIBase
 		string[] _msgArray = Utility.GetTextByNewLineSymbol(iVipData.depiction).Split('\n');
 		for (int i = 0; i < _msgArray.Length; i++)
 		{
-			GameObject g = Instantiate(goInfoCopy) as GameObject;
+			GameObject g = Instantiate(goInfoCopy);
 			Utility.AddChild(g, goInfoRoot);
 			g.SetActive(true);
 			ExtendFunction.SetText(g.transform.Find("point_Text").gameObject, _msgArray[i]);

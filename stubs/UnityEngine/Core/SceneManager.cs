@@ -169,7 +169,7 @@ namespace UnityEngine.SceneManagement
                 SceneData keep = s_Active;
                 s_Active = scene;
                 foreach (Transform t in sceneName == FirstSceneName ? view.transform.m_Children.ToArray() : new[] { view.transform })
-                    ((GameObject)Object.Instantiate(t.m_GameObject)).name = t.m_GameObject.name;
+                    Object.Instantiate(t.m_GameObject).name = t.m_GameObject.name;
                 s_Active = keep;
             }
         }
