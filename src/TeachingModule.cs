@@ -152,7 +152,7 @@ public sealed class TeachingModule : DataModuleBase
 			}
 			return true;
 		}
-		if ((bool)Singleton<TeachingModule>.isSingletonExist())
+		if (Singleton<TeachingModule>.isSingletonExist())
 		{
 			return Singleton<TeachingModule>.Ins.InputID_Occur(iInPutID);
 		}

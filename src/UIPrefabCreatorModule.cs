@@ -394,7 +394,7 @@ public sealed class UIPrefabCreatorModule : DataModuleBase
 		// AddComponent runs Awake on T at once, before the view is registered.
 		T _AddComponent = iGameObject.AddComponent<T>();
 
-		Singleton<UIViewMessage>.Ins.AddUIView(_AddComponent as MainUIBase);
+		Singleton<UIViewMessage>.Ins.AddUIView(_AddComponent);
 
 		iCompleteCallback(_AddComponent);
 	}

@@ -190,7 +190,7 @@ public class UnknowBoxGetNewRole
         {
             m_isGetGrandReward = true;
 
-            List<DrawCardShowData> lanrerel_drawCardShowSetting = Singleton<SettingsModule>.Ins.GetSettingsData<DrawCardShowData>() as List<DrawCardShowData>;
+            List<DrawCardShowData> lanrerel_drawCardShowSetting = Singleton<SettingsModule>.Ins.GetSettingsData<DrawCardShowData>();
             DrawCardShowData showSetting;
             // The settings list is indexed by how many grand cards there are; any count beyond the
             // last entry uses the last entry. Example: 4 entries and 5 grand cards means index 3.
