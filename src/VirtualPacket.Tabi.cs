@@ -198,7 +198,7 @@ public partial class VirtualPacket : MonoBehaviour
 
         MailOpenParcelRes res = new MailOpenParcelRes();
 
-        res.errorCode = (int)eErrorCode.SUCCEED;
+        res.errorCode = eErrorCode.SUCCEED;
 
         // SetGetObjItemData supplies the parcel contents, and the reply always reports success. Of this server's
         // mails only mail 1 carries attachments; opening the plain mail 2 alone gives nothing.
@@ -264,7 +264,7 @@ public partial class VirtualPacket : MonoBehaviour
 
         GetMonthInfoListRes _getMonthInfoListRes = new GetMonthInfoListRes();
 
-        _getMonthInfoListRes.errorCode = (int)eErrorCode.SUCCEED;
+        _getMonthInfoListRes.errorCode = eErrorCode.SUCCEED;
 
         MonthInfoClass _monthInfoClass1 = new MonthInfoClass();
         // The six cards cover the start and end states, with one started card already claimed.
@@ -364,7 +364,7 @@ public partial class VirtualPacket : MonoBehaviour
         _getObjClass.itemList.AddRange(_itemList);
 
         _getObjClassList.Add(_getObjClass);
-        _getMonthInfoRewardRes.errorCode = (int)eErrorCode.SUCCEED;
+        _getMonthInfoRewardRes.errorCode = eErrorCode.SUCCEED;
 
         _getMonthInfoRewardRes.getList.AddRange(_getObjClassList);
 
@@ -382,7 +382,7 @@ public partial class VirtualPacket : MonoBehaviour
 
         GetMonthInfoBuyRes _getMonthInfoBuyRes = new GetMonthInfoBuyRes();
 
-        _getMonthInfoBuyRes.errorCode = (int)eErrorCode.SUCCEED;
+        _getMonthInfoBuyRes.errorCode = eErrorCode.SUCCEED;
 
         // The buy reply holds a single GetObjClass at index 0, and that item is added to it on the
         // next line.
