@@ -120,8 +120,8 @@ public class WorldBossModule : DataModuleBase
         get
         {
             // Returns null when the current mode has no skill set.
-            if (m_GlobalFight_Skill.ContainsKey((int)thisBossMode))
-                return m_GlobalFight_Skill[(int)thisBossMode];
+            if (m_GlobalFight_Skill.ContainsKey(thisBossMode))
+                return m_GlobalFight_Skill[thisBossMode];
             else
                 return null;
         }
@@ -148,8 +148,8 @@ public class WorldBossModule : DataModuleBase
         get
         {
             // Returns null when the current mode has no VFX set.
-            if (m_GlobalFight_SkillVfx.ContainsKey((int)thisBossMode))
-                return m_GlobalFight_SkillVfx[(int)thisBossMode];
+            if (m_GlobalFight_SkillVfx.ContainsKey(thisBossMode))
+                return m_GlobalFight_SkillVfx[thisBossMode];
             else
                 return null;
         }
@@ -242,9 +242,9 @@ public class WorldBossModule : DataModuleBase
         {
             // thisBossMode indexes WorldBoss_DataDef. It returns null until a sync has filled that
             // list.
-            if ((int)thisBossMode < WorldBoss_DataDef.Count)
+            if (thisBossMode < WorldBoss_DataDef.Count)
             {
-                return WorldBoss_DataDef[(int)thisBossMode];
+                return WorldBoss_DataDef[thisBossMode];
             }
 
             return null;
@@ -710,7 +710,7 @@ public class WorldBossModule : DataModuleBase
 
                         // A boss missing from the table gets a null buff list, which
                         // SetBossDefEventSkill skips.
-                        var BossEventData = vWorldBossData == null ? null : Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WorldBossBuffData>>((Enum)ExcelEnum.WorldBossBuffData.bossBuffID, (object)vWorldBossData.bossBuff.bossBuffID, true);
+                        var BossEventData = vWorldBossData == null ? null : Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WorldBossBuffData>>(ExcelEnum.WorldBossBuffData.bossBuffID, vWorldBossData.bossBuff.bossBuffID, true);
 
                         // The key is the index just added to WorldBoss_DataDef, so buff lists and
                         // boss data share an index that matches thisBossMode.
@@ -733,7 +733,7 @@ public class WorldBossModule : DataModuleBase
         List<SkillData> temp = new List<SkillData>();
 
         // Throws if no buff list was built for the current mode.
-        List<WorldBossBuffData> vWorldBossBuffData = mBossEvent_BuffData[(int)thisBossMode];
+        List<WorldBossBuffData> vWorldBossBuffData = mBossEvent_BuffData[thisBossMode];
 
         foreach (WorldBossBuffData _m in vWorldBossBuffData)
         {
@@ -805,16 +805,16 @@ public class WorldBossModule : DataModuleBase
     public void SetBossEventSkill(int iNum)
     {
         // Throws if no buff list was built for the current mode.
-        List<WorldBossBuffData> vWorldBossBuffData = mBossEvent_BuffData[(int)thisBossMode];
+        List<WorldBossBuffData> vWorldBossBuffData = mBossEvent_BuffData[thisBossMode];
 
         // An out-of-range iNum keeps the current skill but still saves it as the preference.
         if (iNum < vWorldBossBuffData.Count)
         {
-            m_GlobalFight_Skill[(int)thisBossMode] = vWorldBossBuffData[iNum].buff;
-            m_GlobalFight_SkillVfx[(int)thisBossMode] = vWorldBossBuffData[iNum].buffVfx;
+            m_GlobalFight_Skill[thisBossMode] = vWorldBossBuffData[iNum].buff;
+            m_GlobalFight_SkillVfx[thisBossMode] = vWorldBossBuffData[iNum].buffVfx;
         }
 
-        Singleton<UIPreferecneModule>.Ins.SetWorldBossEventSkill(WorldBoss_DataDef[(int)thisBossMode].bossID, m_GlobalFight_Skill[(int)thisBossMode].skillID);
+        Singleton<UIPreferecneModule>.Ins.SetWorldBossEventSkill(WorldBoss_DataDef[thisBossMode].bossID, m_GlobalFight_Skill[thisBossMode].skillID);
     }
 
     /// <summary>
@@ -1063,7 +1063,7 @@ public class WorldBossModule : DataModuleBase
                             {
                                 if (j != null)
                                 {
-                                    RoleMain actor = (RoleMain)RPSUtility.Convert.ToRoleMainForBattle(j.battleClass.roleClassData, j.battleClass.equipClassDataList);
+                                    RoleMain actor = RPSUtility.Convert.ToRoleMainForBattle(j.battleClass.roleClassData, j.battleClass.equipClassDataList);
 
                                     //取得時裝 不帶也有
                                     var costumeIds = new List<int>();
@@ -1152,7 +1152,7 @@ public class WorldBossModule : DataModuleBase
                             //先不考慮殺王玩法
                             if (WorldBossData.GetBossBattleType() == WorldBossData.eWorldBossType.Atk)
                             {
-                                int displayNum = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>((Enum)ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WB_AtkNpcNum).value;
+                                int displayNum = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WB_AtkNpcNum).value;
                                 YimoNpcData _YimoData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<YimoNpcData>(ExcelEnum.YimoNpcData.displayNpcNum, displayNum);
 
                                 //依顯示序號去找假愚陋本來要顯示的人
@@ -1323,7 +1323,7 @@ public class WorldBossModule : DataModuleBase
     public void SyncGetBattleReportPacket(Action iCallBack)
     {
         // The report cap comes from setting 111 and is refreshed on each fetch.
-        mMaxBattleReport = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>((Enum)ExcelEnum.OtherSettingsData.otherSettingsID, 111).value;
+        mMaxBattleReport = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 111).value;
         GetBattleReportPacket GrpcMessage = new GetBattleReportPacket();
 
         Singleton<LoadingViewModule>.Ins.Loading(true, false);
