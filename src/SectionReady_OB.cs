@@ -331,11 +331,11 @@ public class SectionReady_OB : MainUIBase
                 {
                     if (mStageModule.nowStageDifficulty == eStageDifficulty.Daily)
                     {
-                        vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 8).value;
+                        vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.SeicialMultiWipeVIPLV).value;
                     }
                     else
                     {
-                        vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 7).value;
+                        vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.StageMultiWipeVIPLV).value;
                     }
                 }
 
@@ -411,12 +411,12 @@ public class SectionReady_OB : MainUIBase
                             mStageModule.nowStageDifficulty == eStageDifficulty.Activity)
                         {
                             vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(
-                                ExcelEnum.OtherSettingsData.otherSettingsID, 8).value;
+                                ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.SeicialMultiWipeVIPLV).value;
                         }
                         else
                         {
                             vip = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(
-                                ExcelEnum.OtherSettingsData.otherSettingsID, 7).value;
+                                ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.StageMultiWipeVIPLV).value;
                         }
 
                         if (Singleton<PlayerModule>.Ins.vip < vip)

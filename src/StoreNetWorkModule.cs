@@ -316,7 +316,7 @@ public class StoreNetWorkModule : DataModuleBase
                 Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(Convert.GetObjClassMany_to_One(iResPackt.GetCFRewardRes.itemList), true, Callback);
 
                 //==== 用 OtherSettings ====
-                int iAdCdTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 127).value; // 廣告冷卻秒數
+                int iAdCdTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.ShopAdvertisementCD).value; // 廣告冷卻秒數
                 // The cooldown end is stored as server time plus the cooldown, e.g. a 30 s
                 // cooldown stores ServerTime + 30 s in server-long form.
                 Singleton<PlayerPrefsModule>.Ins.SetString("isAdCdTime", Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddSeconds(iAdCdTime)).ToString(), true);

@@ -1183,8 +1183,8 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private void CheckTeachSkip()
 	{
-		int value = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 107).value;
-		int value2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 108).value;
+		int value = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Time).value;
+		int value2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Second).value;
 		if (m_skipShowUpTeachTime >= value && (Singleton<TimeModule>.Ins.ServerTime - m_startTime).TotalSeconds >= (double)value2)
 		{
 			if (GetTempSkipTeachingIDCount(GetCurrentTeachingID()) < 1)

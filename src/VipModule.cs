@@ -263,8 +263,8 @@ public class VipModule : DataModuleBase
             _content = string.Format(_settingsModule.GetGameText(eGameText.DialogSentence.message_content_buy_coin_novip), _nowCanBuyTimes, _vipMaxBuyTimes, _isCoinBuyNumber);
         }
 		// Settings rows 10 and 161 supply the store IDs of the 1-time and 10-time price tables.
-		int _storeIDA = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 10).value;
-		int _storeIDB = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 161).value;
+		int _storeIDA = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.CoinProduceSTSD).value;
+		int _storeIDB = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.CoinProduceSTSD_10).value;
 		List<StepTollSystemData> _diamondStepOneA = _settingsModule.GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, _storeIDA);
 		List<StepTollSystemData> _diamondStepOneB = _settingsModule.GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, _storeIDB);
 
@@ -347,7 +347,7 @@ public class VipModule : DataModuleBase
 		// the table like coins.
 		int _isBuyNumber = _vipMaxBuyTimes - BuyPointGoldDataList [0].buyEnergyCount;
 
-		int _storeID = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 11).value;
+		int _storeID = _settingsModule.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.StaminaProduceSTSD).value;
 		List<StepTollSystemData> _diamondStepOne = _settingsModule.GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, _storeID);
 		if(_isBuyNumber >= _diamondStepOne.Count)
 		{

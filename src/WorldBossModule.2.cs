@@ -167,7 +167,7 @@ public class WorldBossModule : DataModuleBase
             // Max attempts are read once from setting 43 and cached. -1 marks the value as not
             // loaded yet.
             if (mMaxTime < 0)
-                mMaxTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 43).value;
+                mMaxTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WorldBossMaxFightNum).value;
             return mMaxTime;
         }
     }
@@ -257,7 +257,7 @@ public class WorldBossModule : DataModuleBase
     /// <param name="iTime"></param>
     public void SetNextRecoverTimte(long iTime)
     {
-        int upTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 148).value;
+        int upTime = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WorldBossMaxFightNum_Time).value;
         // upTime comes from setting 148 in minutes and is turned into milliseconds to match the
         // server time base. For example, upTime 30 gives 30 * 60 * 1000 = 1,800,000 ms added to
         // iTime.
@@ -1323,7 +1323,7 @@ public class WorldBossModule : DataModuleBase
     public void SyncGetBattleReportPacket(Action iCallBack)
     {
         // The report cap comes from setting 111 and is refreshed on each fetch.
-        mMaxBattleReport = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 111).value;
+        mMaxBattleReport = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WorldBoss_Report_Num).value;
         GetBattleReportPacket GrpcMessage = new GetBattleReportPacket();
 
         Singleton<LoadingViewModule>.Ins.Loading(true, false);
