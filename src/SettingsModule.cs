@@ -636,15 +636,15 @@ public class SettingsModule : SettingsModuleBase
             }
 
             // Only the listed effectReference values are accepted.
-            if (item.effectReference != 63
-                && item.effectReference != 62
-                && item.effectReference != 0
-                && item.effectReference != 1
-                && item.effectReference != 3
-                && item.effectReference != 4
-                && item.effectReference != 5
-                && item.effectReference != 6
-                && item.effectReference != 55
+            if (item.effectReference != (int)ePropertyTypeData.depandBefore
+                && item.effectReference != (int)ePropertyTypeData.baseDmg
+                && item.effectReference != (int)ePropertyTypeData.none
+                && item.effectReference != (int)ePropertyTypeData.hpMax
+                && item.effectReference != (int)ePropertyTypeData.pAtk
+                && item.effectReference != (int)ePropertyTypeData.mAtk
+                && item.effectReference != (int)ePropertyTypeData.pDef
+                && item.effectReference != (int)ePropertyTypeData.mDef
+                && item.effectReference != (int)ePropertyTypeData.auto_Atk
             )
             {
                 Debug.LogError("SkillEffectData : " + item.effectID + "的 effectReference 內容為 " + item.effectReference + " 已經超出範圍~!! 請找小明");

@@ -861,7 +861,7 @@ public class SkillData_Catch
 
         // A value of 0 means the own side and Them means the enemy. Every other value falls
         // through to the all-sides text.
-        if ((int)iTargetTeam == 0)
+        if (iTargetTeam == eTargetTeam.Our)
         {
             return GetUIText(eGameText.UIPhrase.SkillData.STarTeam_My);
         }
@@ -1205,13 +1205,13 @@ public class SkillData_Catch
     {
         // Only these property IDs are accepted. Any other ID logs an error and returns an empty
         // string, which callers treat as "no reference".
-        if (iProperty != 3 &&
-            iProperty != 4 &&
-            iProperty != 5 &&
-            iProperty != 6 &&
-            iProperty != 1 &&
-            iProperty != 55 &&
-            iProperty != 62
+        if (iProperty != (int)ePropertyTypeData.pAtk &&
+            iProperty != (int)ePropertyTypeData.mAtk &&
+            iProperty != (int)ePropertyTypeData.pDef &&
+            iProperty != (int)ePropertyTypeData.mDef &&
+            iProperty != (int)ePropertyTypeData.hpMax &&
+            iProperty != (int)ePropertyTypeData.auto_Atk &&
+            iProperty != (int)ePropertyTypeData.baseDmg
             )
         {
             Debug.LogError("不存在的PropertyID = " + iProperty);
