@@ -344,7 +344,7 @@ public class WorldBoss_Rank_CBT2 : MainUIBase
 		// two-board enum.
 		mRankTypeBtn[(int)iType].GetComponent<Toggle>().isOn = true;
 
-		if ((int)iType == 0)
+		if (iType == eWorldRankType.Btn_Dps)
 		{
 			var tGoMark = GetGO(mRankTypeBtn[0].transform, "Checkmark");
 			if (tGoMark != null)
@@ -470,7 +470,7 @@ public class WorldBoss_Rank_CBT2 : MainUIBase
 		// The int value 0 is Btn_TopScore, so the top score tab and the total score tab share the
 		// mode 1 layout.
 		if (mNowRankScore == eWorldRankScoreType.Btn_TotalScore ||
-			(int)mNowRankScore == 0)
+			mNowRankScore == eWorldRankScoreType.Btn_TopScore)
 		{
 			mRankMode_1.MainRoot.SetActive(true);
 			mRankMode_2.MainRoot.SetActive(false);
@@ -508,7 +508,7 @@ public class WorldBoss_Rank_CBT2 : MainUIBase
 		SetAllInfoContent(_TargetRankMode, false);
 		// 開始set data - 排行榜
 		if (mNowRankScore == eWorldRankScoreType.Btn_TotalScore ||
-			(int)mNowRankScore == 0)
+			mNowRankScore == eWorldRankScoreType.Btn_TopScore)
 		{
 			// mine
 			if (mNowUseWBRankData.worldBossList[0].ranking <= 0)

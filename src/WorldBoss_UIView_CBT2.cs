@@ -1131,7 +1131,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
                     return;
                 }
                 // thisBossMode must be set before Fight, since the team screen reads it.
-                if ((int)iEnumOnBtnClick == 0)
+                if (iEnumOnBtnClick == eWorldBossHome_BtnGroup.Mode1_Btn)
                     m_worldBossModule.thisBossMode = 0;
                 else
                     m_worldBossModule.thisBossMode = 1;
