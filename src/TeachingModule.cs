@@ -115,23 +115,23 @@ public sealed class TeachingModule : DataModuleBase
 		ToggleComponentCollector.ins.SetAllToggleBtnEnableStatus_ForTeaching();
 		// Splits the steps into runs of dialogue. For example, steps storybtn, storybtn, btnA,
 		// storybtn give the groups [s1, s2] and [s4].
-		List<Teaching> list = new List<Teaching>();
+		List<Teaching> talkGroup = new List<Teaching>();
 		for (int i = 0; i < m_CurrentTeachingListALL.Count; i++)
 		{
 			if (m_CurrentTeachingListALL[i].enableInputID.ToLower().Trim() == mStoryBtnID)
 			{
-				list.Add(m_CurrentTeachingListALL[i]);
+				talkGroup.Add(m_CurrentTeachingListALL[i]);
 				continue;
 			}
-			if (list.Count > 0)
+			if (talkGroup.Count > 0)
 			{
-				m_CurrentTeachingTalkDataList_OnlyTalk.Add(list);
+				m_CurrentTeachingTalkDataList_OnlyTalk.Add(talkGroup);
 			}
-			list = new List<Teaching>();
+			talkGroup = new List<Teaching>();
 		}
-		if (list.Count > 0)
+		if (talkGroup.Count > 0)
 		{
-			m_CurrentTeachingTalkDataList_OnlyTalk.Add(list);
+			m_CurrentTeachingTalkDataList_OnlyTalk.Add(talkGroup);
 		}
 		// A main lesson with a reward reports its first step before anything is shown. Dialogue
 		// starts only after the server answers.
@@ -169,18 +169,18 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			return false;
 		}
-		int num = GetMain_TeachingTriggerCheckID_ByTriggerID(iMaintOrBrahchTeachingTriggerCheck_ID);
-		if (num == -1)
+		int mainTriggerID = GetMain_TeachingTriggerCheckID_ByTriggerID(iMaintOrBrahchTeachingTriggerCheck_ID);
+		if (mainTriggerID == -1)
 		{
 			Debug.LogError("傳入Eexcel中的觸發ID有誤，無法觸發 ，ID = " + iMaintOrBrahchTeachingTriggerCheck_ID);
 			return false;
 		}
-		if (m_finishTriggerTeachingCheckIDList.Contains(num))
+		if (m_finishTriggerTeachingCheckIDList.Contains(mainTriggerID))
 		{
 			Debug.Log("server說「已經完成了」，所以不會再觸發 ，ID = " + iMaintOrBrahchTeachingTriggerCheck_ID);
 			return false;
 		}
-		if (m_skipTriggerTeachingCheckIDList_byPlayer.Contains(num))
+		if (m_skipTriggerTeachingCheckIDList_byPlayer.Contains(mainTriggerID))
 		{
 			Debug.Log("server說「他在跳過清單中」，所以不用觸發 ，ID = " + iMaintOrBrahchTeachingTriggerCheck_ID);
 			return false;
@@ -206,9 +206,9 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		if (m_CurrentTeachingListALL.Count > 0)
 		{
-			string text = m_CurrentTeachingListALL[0].touchSmallTalkStr;
-			text = Utility.GetTextByNewLineSymbol(text);
-			return text;
+			string smallTalk = m_CurrentTeachingListALL[0].touchSmallTalkStr;
+			smallTalk = Utility.GetTextByNewLineSymbol(smallTalk);
+			return smallTalk;
 		}
 		// "-1" means no small hint text. SetTeachingFingerOnScreen checks for that same value.
 		return "-1";
@@ -241,16 +241,16 @@ public sealed class TeachingModule : DataModuleBase
 	public void GetTempSkipListKeysRecord()
 	{
 		m_skipTriggerTeachingCheckIDList_Temp = Singleton<PlayerPrefsModule>.Ins.GetIntArray("m_skipTriggerTeachingCheckIDList_Temp").ToList();
-		List<int> list = new List<int>();
+		List<int> finishedIDs = new List<int>();
 		foreach (int item in m_finishTriggerTeachingCheckIDList)
 		{
 			if (m_skipTriggerTeachingCheckIDList_Temp.Contains(item))
 			{
 				Debug.LogError("如果教學ID已經在Finish清單中，則前端暫存Skip清單中的教學ID應該被清除，ID = " + item);
-				list.Add(item);
+				finishedIDs.Add(item);
 			}
 		}
-		foreach (int item2 in list)
+		foreach (int item2 in finishedIDs)
 		{
 			m_skipTriggerTeachingCheckIDList_Temp.Remove(item2);
 		}
@@ -303,7 +303,7 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private void SetTeachingComplete_ByMainTeachingTriggerID(int iMainTeachingTriggerID)
 	{
-		List<int> list = new List<int>();
+		List<int> stepIDs = new List<int>();
 		if (m_skipTriggerTeachingCheckIDList_byPlayer.Contains(iMainTeachingTriggerID))
 		{
 			m_skipTriggerTeachingCheckIDList_byPlayer.Remove(iMainTeachingTriggerID);
@@ -313,10 +313,10 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			if (item.repeatable == 0 || item.repeatable == 2)
 			{
-				list.Add(item.teachingAction_ID);
+				stepIDs.Add(item.teachingAction_ID);
 			}
 		}
-		foreach (int item2 in list)
+		foreach (int item2 in stepIDs)
 		{
 			if (m_currentTeachingActionIDList.Contains(item2))
 			{
@@ -420,11 +420,11 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iActionID);
 		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, settingsObj_ByPrimaryKey.teachingTriggerCheck_ID);
-		for (int num = settingsList_ByKey.Count - 1; num >= 0; num--)
+		for (int i = settingsList_ByKey.Count - 1; i >= 0; i--)
 		{
-			if (settingsList_ByKey[num].repeatable == 0 || settingsList_ByKey[num].repeatable == 2)
+			if (settingsList_ByKey[i].repeatable == 0 || settingsList_ByKey[i].repeatable == 2)
 			{
-				if (settingsList_ByKey[num].teachingAction_ID == iActionID)
+				if (settingsList_ByKey[i].teachingAction_ID == iActionID)
 				{
 					return true;
 				}
@@ -521,7 +521,7 @@ public sealed class TeachingModule : DataModuleBase
 				Debug.LogError("Server給的教學skip清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + item3);
 			}
 		}
-		List<int> list = new List<int>();
+		List<int> pickedIDs = new List<int>();
 		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
 			TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
@@ -532,31 +532,31 @@ public sealed class TeachingModule : DataModuleBase
 			else if (m_finishTriggerTeachingCheckIDList.Contains(settingsObj_ByPrimaryKey.teachingTriggerCheck_ID))
 			{
 				Debug.LogError("如果教學ID已經在Finish清單中，則Action教學中清單的教學ID應該被清除，ID = " + currentTeachingActionID);
-				list.Add(currentTeachingActionID);
+				pickedIDs.Add(currentTeachingActionID);
 			}
 		}
-		foreach (int item4 in list)
+		foreach (int item4 in pickedIDs)
 		{
 			m_currentTeachingActionIDList.Remove(item4);
 		}
-		list = new List<int>();
+		pickedIDs = new List<int>();
 		foreach (int item5 in m_skipTriggerTeachingCheckIDList_byPlayer)
 		{
 			if (m_finishTriggerTeachingCheckIDList.Contains(item5))
 			{
 				Debug.LogError("如果教學ID已經在Finish清單中，則Skip清單中的教學ID應該被清除，ID = " + item5);
-				list.Add(item5);
+				pickedIDs.Add(item5);
 			}
 		}
-		foreach (int item6 in list)
+		foreach (int item6 in pickedIDs)
 		{
 			m_skipTriggerTeachingCheckIDList_byPlayer.Remove(item6);
 		}
-		// list holds the bad step IDs and list2 holds their lesson IDs, which go onto the skip
+		// pickedIDs holds the bad step IDs and skipLessonIDs holds their lesson IDs, which go onto the skip
 		// list. Entries are removed after the loop because a List cannot change while foreach
 		// walks over it.
-		list = new List<int>();
-		List<int> list2 = new List<int>();
+		pickedIDs = new List<int>();
+		List<int> skipLessonIDs = new List<int>();
 		foreach (int item7 in m_currentTeachingActionIDList)
 		{
 			TeachingData settingsObj_ByPrimaryKey2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, item7);
@@ -567,15 +567,15 @@ public sealed class TeachingModule : DataModuleBase
 			else if (settingsObj_ByPrimaryKey2.repeatable != 0 && settingsObj_ByPrimaryKey2.repeatable != 2)
 			{
 				Debug.LogError("server傳的步驟(Action ID)，  在TeachingData中的repeatable欄位，必須是0或2，ID = " + item7 + "\n可能因為Excel資料表經過調整後資料錯亂，Client預防重覆執行，直接將該教學設定為Skip清單");
-				list.Add(item7);
-				list2.Add(settingsObj_ByPrimaryKey2.teachingTriggerCheck_ID);
+				pickedIDs.Add(item7);
+				skipLessonIDs.Add(settingsObj_ByPrimaryKey2.teachingTriggerCheck_ID);
 			}
 		}
-		foreach (int item8 in list)
+		foreach (int item8 in pickedIDs)
 		{
 			m_currentTeachingActionIDList.Remove(item8);
 		}
-		foreach (int item9 in list2)
+		foreach (int item9 in skipLessonIDs)
 		{
 			if (!m_skipTriggerTeachingCheckIDList_byPlayer.Contains(item9))
 			{
@@ -585,7 +585,7 @@ public sealed class TeachingModule : DataModuleBase
 		// A recorded step with no later step of repeatable 0 or 2 means the lesson is effectively
 		// done. The lesson is then marked finished locally, without sending anything to the
 		// server.
-		list = new List<int>();
+		pickedIDs = new List<int>();
 		foreach (int item10 in m_currentTeachingActionIDList)
 		{
 			TeachingData settingsObj_ByPrimaryKey3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, item10);
@@ -594,31 +594,31 @@ public sealed class TeachingModule : DataModuleBase
 				continue;
 			}
 			List<TeachingData> settingsList_ByKey3 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, settingsObj_ByPrimaryKey3.teachingTriggerCheck_ID);
-			int num = -1;
+			int stepIndex = -1;
 			for (int i = 0; i < settingsList_ByKey3.Count; i++)
 			{
 				if (settingsList_ByKey3[i].teachingAction_ID == settingsObj_ByPrimaryKey3.teachingAction_ID)
 				{
-					num = i;
+					stepIndex = i;
 					break;
 				}
 			}
-			bool flag = true;
-			for (int j = num + 1; j < settingsList_ByKey3.Count; j++)
+			bool noLaterStep = true;
+			for (int j = stepIndex + 1; j < settingsList_ByKey3.Count; j++)
 			{
 				if (settingsList_ByKey3[j].repeatable == 0 || settingsList_ByKey3[j].repeatable == 2)
 				{
-					flag = false;
+					noLaterStep = false;
 					break;
 				}
 			}
-			if (flag)
+			if (noLaterStep)
 			{
-				list.Add(GetMainTriggerCheckID_ByMainActionID(item10));
+				pickedIDs.Add(GetMainTriggerCheckID_ByMainActionID(item10));
 				Debug.LogErrorFormat("Action ID={0}，轉為完成的教學，完成教學ID = {1}", item10, GetMainTriggerCheckID_ByMainActionID(item10));
 			}
 		}
-		foreach (int item11 in list)
+		foreach (int item11 in pickedIDs)
 		{
 			SetTeachingComplete_ByMainTeachingTriggerID(item11);
 		}
@@ -702,25 +702,25 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
 		List<TeachingContinueData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		List<Teaching> list = new List<Teaching>();
+		List<Teaching> teachingList = new List<Teaching>();
 		if (settingsList_ByKey == null && settingsList_ByKey2 == null)
 		{
 			Debug.LogError("前端Settings不存在此教學觸發ID = " + iTeachingTriggerCheck_ID);
 		}
 		else if (settingsList_ByKey != null && settingsList_ByKey2 == null)
 		{
-			list.AddRange(TeachingDataList_To_TeachingList(settingsList_ByKey));
+			teachingList.AddRange(TeachingDataList_To_TeachingList(settingsList_ByKey));
 		}
 		else if (settingsList_ByKey == null && settingsList_ByKey2 != null)
 		{
-			list.AddRange(TeachingContinueDataList_To_TeachingList(settingsList_ByKey2));
-			list.AddRange(GetSubMainTeacingClassList_ByBranchTeachingID(iTeachingTriggerCheck_ID));
+			teachingList.AddRange(TeachingContinueDataList_To_TeachingList(settingsList_ByKey2));
+			teachingList.AddRange(GetSubMainTeacingClassList_ByBranchTeachingID(iTeachingTriggerCheck_ID));
 		}
 		else
 		{
 			Debug.LogError("怎麼可能  教學兩個表內都存在同一個觸發ID 教學觸發ID = " + iTeachingTriggerCheck_ID);
 		}
-		return list;
+		return teachingList;
 	}
 
 	/// <summary>
@@ -788,31 +788,31 @@ public sealed class TeachingModule : DataModuleBase
 			TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iMainOrBrahch_TeachingTriggerCheck_ID);
 			int teachingAction_ID = mainExcelData_ByBranchTriggerID.teachingAction_ID;
 			List<TeachingData> settingsList_ByKey3 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID);
-			int num = -1;
+			int linkIndex = -1;
 			for (int i = 0; i < settingsList_ByKey3.Count; i++)
 			{
 				if (settingsList_ByKey3[i].teachingAction_ID == teachingAction_ID)
 				{
-					num = i;
+					linkIndex = i;
 					break;
 				}
 			}
-			int num2 = -1;
-			for (int num3 = num - 1; num3 >= 0; num3--)
+			int prevActionID = -1;
+			for (int j = linkIndex - 1; j >= 0; j--)
 			{
-				if (settingsList_ByKey3[num3].repeatable == 0 || settingsList_ByKey3[num3].repeatable == 2)
+				if (settingsList_ByKey3[j].repeatable == 0 || settingsList_ByKey3[j].repeatable == 2)
 				{
-					num2 = settingsList_ByKey3[num3].teachingAction_ID;
+					prevActionID = settingsList_ByKey3[j].teachingAction_ID;
 					break;
 				}
 			}
-			if (num2 == -1)
+			if (prevActionID == -1)
 			{
 				// Math.Max keeps the start index at 0 or higher when the link point is the
-				// lesson's first step, where num - 1 would be -1.
-				for (int num4 = Math.Max(num - 1, 0); num4 < settingsList_ByKey3.Count; num4++)
+				// lesson's first step, where linkIndex - 1 would be -1.
+				for (int k = Math.Max(linkIndex - 1, 0); k < settingsList_ByKey3.Count; k++)
 				{
-					if ((settingsList_ByKey3[num4].repeatable == 0 || settingsList_ByKey3[num4].repeatable == 2) && m_currentTeachingActionIDList.Contains(settingsList_ByKey3[num4].teachingAction_ID))
+					if ((settingsList_ByKey3[k].repeatable == 0 || settingsList_ByKey3[k].repeatable == 2) && m_currentTeachingActionIDList.Contains(settingsList_ByKey3[k].teachingAction_ID))
 					{
 						Debug.Log("觸發失敗(已有完成度更高的教學進度著)*(起始支線處發失敗)：" + iMainOrBrahch_TeachingTriggerCheck_ID);
 						return false;
@@ -821,7 +821,7 @@ public sealed class TeachingModule : DataModuleBase
 				Debug.Log("觸發成功(特例：由支線取代主線作初始觸發)*(雙頭觸發)：" + iMainOrBrahch_TeachingTriggerCheck_ID);
 				return true;
 			}
-			if (m_currentTeachingActionIDList.Contains(num2))
+			if (m_currentTeachingActionIDList.Contains(prevActionID))
 			{
 				Debug.Log("觸發成功(支線觸發，接續主線)：" + iMainOrBrahch_TeachingTriggerCheck_ID);
 				return true;
@@ -860,30 +860,30 @@ public sealed class TeachingModule : DataModuleBase
 		TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iBranchTriggerID_inExcelTeachingContinueData);
 		int teachingTriggerCheck_ID = mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID;
 		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, teachingTriggerCheck_ID);
-		int num = -1;
-		List<TeachingData> list = new List<TeachingData>();
+		int startIndex = -1;
+		List<TeachingData> branchSteps = new List<TeachingData>();
 		for (int i = 0; i < settingsList_ByKey.Count; i++)
 		{
-			if (num == -1 && settingsList_ByKey[i].continuePoint != null && settingsList_ByKey[i].continuePoint.Count > 0 && settingsList_ByKey[i].continuePoint[0].teachingTriggerCheck_ID == iBranchTriggerID_inExcelTeachingContinueData)
+			if (startIndex == -1 && settingsList_ByKey[i].continuePoint != null && settingsList_ByKey[i].continuePoint.Count > 0 && settingsList_ByKey[i].continuePoint[0].teachingTriggerCheck_ID == iBranchTriggerID_inExcelTeachingContinueData)
 			{
-				num = i;
+				startIndex = i;
 			}
-			if (num != -1)
+			if (startIndex != -1)
 			{
-				list.Add(settingsList_ByKey[i]);
+				branchSteps.Add(settingsList_ByKey[i]);
 			}
 		}
-		return TeachingDataList_To_TeachingList(list);
+		return TeachingDataList_To_TeachingList(branchSteps);
 	}
 
 	private List<Teaching> TeachingDataList_To_TeachingList(List<TeachingData> iTeachingDataList)
 	{
-		List<Teaching> list = new List<Teaching>();
+		List<Teaching> teachingList = new List<Teaching>();
 		for (int i = 0; i < iTeachingDataList.Count; i++)
 		{
-			list.Add(TeachingData_To_Teaching(iTeachingDataList[i]));
+			teachingList.Add(TeachingData_To_Teaching(iTeachingDataList[i]));
 		}
-		return list;
+		return teachingList;
 	}
 
 	private Teaching TeachingData_To_Teaching(TeachingData iTeachingData)
@@ -907,12 +907,12 @@ public sealed class TeachingModule : DataModuleBase
 
 	private List<Teaching> TeachingContinueDataList_To_TeachingList(List<TeachingContinueData> iTeachingContinueDataList)
 	{
-		List<Teaching> list = new List<Teaching>();
+		List<Teaching> teachingList = new List<Teaching>();
 		for (int i = 0; i < iTeachingContinueDataList.Count; i++)
 		{
-			list.Add(TeachingContinueData_To_Teaching(iTeachingContinueDataList[i]));
+			teachingList.Add(TeachingContinueData_To_Teaching(iTeachingContinueDataList[i]));
 		}
-		return list;
+		return teachingList;
 	}
 
 	private Teaching TeachingContinueData_To_Teaching(TeachingContinueData iTeachingContinueData)
@@ -947,10 +947,10 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			return;
 		}
-		List<TeachDialogue> list = new List<TeachDialogue>();
+		List<TeachDialogue> dialogues = new List<TeachDialogue>();
 		for (int i = 0; i < m_CurrentTeachingTalkDataList_OnlyTalk[0].Count; i++)
 		{
-			list.Add(new TeachDialogue
+			dialogues.Add(new TeachDialogue
 			{
 				TakeName = m_CurrentTeachingTalkDataList_OnlyTalk[0][i].takeName,
 				TalkStr = Utility.GetTextByNewLineSymbol(m_CurrentTeachingTalkDataList_OnlyTalk[0][i].talkStr),
@@ -958,7 +958,7 @@ public sealed class TeachingModule : DataModuleBase
 			});
 		}
 		m_CurrentTeachingTalkDataList_OnlyTalk.RemoveAt(0);
-		Singleton<StoryPlayModule>.Ins.PlayTeachingTakeList(list, delegate
+		Singleton<StoryPlayModule>.Ins.PlayTeachingTakeList(dialogues, delegate
 		{
 			if (m_iTeachingEnd != null)
 			{
@@ -1012,20 +1012,20 @@ public sealed class TeachingModule : DataModuleBase
 			}
 			else
 			{
-				string text = string.Empty;
+				string missingRoots = string.Empty;
 				if (!m_CurrentTeachingLightRootOnScreen)
 				{
-					text += "光圈root,";
+					missingRoots += "光圈root,";
 				}
 				else if (!m_CurrentTeachingFingerRootOnScreen)
 				{
-					text += "手指root,";
+					missingRoots += "手指root,";
 				}
 				else if (!m_CurrentTeachingDialogPeopleRootOnScreen)
 				{
-					text += "小對話框root,";
+					missingRoots += "小對話框root,";
 				}
-				Debug.LogErrorFormat("剛剛輸入的按鈕：{0}，光圈root、手指root、小對話框文字    ，缺少的root：{1}", iInPutID, text);
+				Debug.LogErrorFormat("剛剛輸入的按鈕：{0}，光圈root、手指root、小對話框文字    ，缺少的root：{1}", iInPutID, missingRoots);
 				InputAction();
 			}
 			return true;
@@ -1044,7 +1044,7 @@ public sealed class TeachingModule : DataModuleBase
 		ReSetTempSkipTime();
 		ClearLastFingerGo();
 		string enableInputID = string.Empty;
-		int num = -1;
+		int triggerID = -1;
 		if (m_CurrentTeachingListALL.Count > 0)
 		{
 			enableInputID = m_CurrentTeachingListALL[0].enableInputID;
@@ -1057,7 +1057,7 @@ public sealed class TeachingModule : DataModuleBase
 				ShowAllRecord();
 				Singleton<NetWorkModule>.Ins.SetTeachingInfo(m_CurrentTeachingListALL[0].teachingTriggerCheck_ID, m_CurrentTeachingListALL[0].teachingAction_ID);
 			}
-			num = m_CurrentTeachingListALL[0].teachingTriggerCheck_ID;
+			triggerID = m_CurrentTeachingListALL[0].teachingTriggerCheck_ID;
 			RemoveToppestOne_CurrentTeachingListALL();
 		}
 		if (m_CurrentTeachingListALL.Count > 0)
@@ -1069,11 +1069,11 @@ public sealed class TeachingModule : DataModuleBase
 		}
 		else
 		{
-			// num stays -1 when the list was already empty. The lesson is reported complete here
+			// triggerID stays -1 when the list was already empty. The lesson is reported complete here
 			// only if every step is repeatable 1, because otherwise the server learns of
 			// completion from the saved steps.
-			AllRepeatableEqualOne_SendComplete(num);
-			Debug.Log("教學觸發ID=" + num + " 教學模式已結束");
+			AllRepeatableEqualOne_SendComplete(triggerID);
+			Debug.Log("教學觸發ID=" + triggerID + " 教學模式已結束");
 		}
 	}
 
@@ -1083,16 +1083,16 @@ public sealed class TeachingModule : DataModuleBase
 	public void AllRepeatableEqualOne_SendComplete(int iMainTriggerID)
 	{
 		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainTriggerID);
-		bool flag = true;
+		bool allRepeatable = true;
 		foreach (TeachingData item in settingsList_ByKey)
 		{
 			if (item.repeatable != 1)
 			{
-				flag = false;
+				allRepeatable = false;
 				break;
 			}
 		}
-		if (flag)
+		if (allRepeatable)
 		{
 			SetTeachingComplete_ByMainTeachingTriggerID(settingsList_ByKey[0].teachingTriggerCheck_ID);
 			Singleton<TeachingNetWorkModule>.Ins.SendTeachingTriggerIDCompletePacket(settingsList_ByKey[0].teachingTriggerCheck_ID);
@@ -1177,15 +1177,15 @@ public sealed class TeachingModule : DataModuleBase
 	}
 
 	/// <summary>
-	/// After value taps and value2 seconds, the first time it offers a restart that records the
+	/// After skipTapCount taps and skipSeconds seconds, the first time it offers a restart that records the
 	/// lesson as skipped. After that it shows the skip panel. A counter of -1 stops further
 	/// counting until ReSetTempSkipTime runs. Update calls it while the lesson's control is not on screen.
 	/// </summary>
 	private void CheckTeachSkip()
 	{
-		int value = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Time).value;
-		int value2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Second).value;
-		if (m_skipShowUpTeachTime >= value && (Singleton<TimeModule>.Ins.ServerTime - m_startTime).TotalSeconds >= (double)value2)
+		int skipTapCount = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Time).value;
+		int skipSeconds = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Skip_ShowUp_Second).value;
+		if (m_skipShowUpTeachTime >= skipTapCount && (Singleton<TimeModule>.Ins.ServerTime - m_startTime).TotalSeconds >= (double)skipSeconds)
 		{
 			if (GetTempSkipTeachingIDCount(GetCurrentTeachingID()) < 1)
 			{
@@ -1213,9 +1213,9 @@ public sealed class TeachingModule : DataModuleBase
 		else if (m_skipShowUpTeachTime != -1 && Input.GetMouseButtonUp(0))
 		{
 			m_skipShowUpTeachTime++;
-			// The timer restarts one tap before the threshold. For example, with value 5 the
+			// The timer restarts one tap before the threshold. For example, with skipTapCount 5 the
 			// seconds are counted from the 4th tap.
-			if (m_skipShowUpTeachTime == value - 1)
+			if (m_skipShowUpTeachTime == skipTapCount - 1)
 			{
 				m_startTime = Singleton<TimeModule>.Ins.ServerTime;
 			}
@@ -1233,15 +1233,15 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private void FindTeachingRoot(GameObject iInPutControllerGameObject, bool iSetValue = true)
 	{
-		string text = "teachinglightroot";
+		string lightRootName = "teachinglightroot";
 		GameObject ref_result = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, text, ref ref_result);
-		string text2 = "teachingfingerroot";
+		FindOneTeachingRoot(iInPutControllerGameObject, lightRootName, ref ref_result);
+		string fingerRootName = "teachingfingerroot";
 		GameObject ref_result2 = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, text2, ref ref_result2);
-		string text3 = "TeachingPeopleRoot";
+		FindOneTeachingRoot(iInPutControllerGameObject, fingerRootName, ref ref_result2);
+		string peopleRootName = "TeachingPeopleRoot";
 		GameObject ref_result3 = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, text3, ref ref_result3);
+		FindOneTeachingRoot(iInPutControllerGameObject, peopleRootName, ref ref_result3);
 		if (ref_result == null && ref_result2 == null && ref_result3 == null)
 		{
 			Debug.LogWarningFormat("物件名稱：{0}底下的新手教學輸入控件底下，光圈root and 手指root and 教學小人文字框root ， 都不存在 \n 路徑：{1}", iInPutControllerGameObject.name, Utility.GetTransformPath(iInPutControllerGameObject.transform.root, iInPutControllerGameObject.transform));
