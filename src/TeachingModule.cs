@@ -196,8 +196,7 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		if (m_CurrentTeachingListALL.Count > 0)
 		{
-			string text = m_CurrentTeachingListALL[0].enableInputID;
-			return text.ToLower().Trim();
+			return m_CurrentTeachingListALL[0].enableInputID.ToLower().Trim();
 		}
 		return string.Empty;
 	}
