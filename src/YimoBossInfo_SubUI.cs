@@ -34,19 +34,19 @@ public class YimoBossInfo_SubUI : SubUIBase
 
 	private string[] EnumToStringArray<T>()
 	{
-		List<string> list = new List<string>();
-		foreach (string text in Enum.GetNames(typeof(T)))
+		List<string> enumNames = new List<string>();
+		foreach (string enumName in Enum.GetNames(typeof(T)))
 		{
-			if (text != null)
+			if (enumName != null)
 			{
-				string text2 = text.ToLower();
-				if (text2 != "none" && text2 != "max")
+				string lowerName = enumName.ToLower();
+				if (lowerName != "none" && lowerName != "max")
 				{
-					list.Add(text);
+					enumNames.Add(enumName);
 				}
 			}
 		}
-		return list.ToArray();
+		return enumNames.ToArray();
 	}
 
 	public void InitBossInfo(Action<YimoBossPartMember> iAtk_ClickEvent)
@@ -68,18 +68,18 @@ public class YimoBossInfo_SubUI : SubUIBase
 		this.InfoGos[YimoBossInfo_SubUI.eInfoGo.Go_DetailInfo.GetHashCode()].SetActive(false);
 		// The scene, model and part UI load only on the first call or when the boss ID changes;
 		// for the same boss only the existing part UI rebinds the attack callback.
-		bool flag = false;
+		bool bossChanged = false;
 		if (this.mNowBossData == null)
 		{
 			this.mNowBossData = bossData;
-			flag = true;
+			bossChanged = true;
 		}
 		else if (this.mNowBossData.bossID != bossData.bossID)
 		{
 			this.mNowBossData = bossData;
-			flag = true;
+			bossChanged = true;
 		}
-		if (flag)
+		if (bossChanged)
 		{
 			this.LoadSceneAndBoss();
 		}
@@ -307,11 +307,11 @@ public class YimoBossInfo_SubUI : SubUIBase
 
 	private void SetInfoDescript(GameObject infoWindow)
 	{
-		GameObject gameObject = this.GetGO(infoWindow.transform, "ListCopy");
-		gameObject.SetActive(false);
-		GameObject gameObject2 = this.GetGO(infoWindow.transform, "Scroll");
-		LoopVerticalScrollRect loopVerticalScrollRect = gameObject2.GetorAddComponent<LoopVerticalScrollRect>();
-		loopVerticalScrollRect.InitLoopScrollRect(gameObject, new Action<Transform, int>(this.UpdateScrollGo));
+		GameObject listCopy = this.GetGO(infoWindow.transform, "ListCopy");
+		listCopy.SetActive(false);
+		GameObject scrollGo = this.GetGO(infoWindow.transform, "Scroll");
+		LoopVerticalScrollRect loopVerticalScrollRect = scrollGo.GetorAddComponent<LoopVerticalScrollRect>();
+		loopVerticalScrollRect.InitLoopScrollRect(listCopy, new Action<Transform, int>(this.UpdateScrollGo));
 		// One scroll row per boss part; rows are filled through UpdateScrollGo by index.
 		loopVerticalScrollRect.totalCount = Singleton<YimoBattleModule>.Ins.NowBossData.BossPartData.Count;
 	}

@@ -36,19 +36,19 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 
 	private string[] EnumToStringArray<T>()
 	{
-		List<string> list = new List<string>();
-		foreach (string text in Enum.GetNames(typeof(T)))
+		List<string> enumNames = new List<string>();
+		foreach (string enumName in Enum.GetNames(typeof(T)))
 		{
-			if (text != null)
+			if (enumName != null)
 			{
-				string text2 = text.ToLower();
-				if (text2 != "none" && text2 != "max")
+				string lowerName = enumName.ToLower();
+				if (lowerName != "none" && lowerName != "max")
 				{
-					list.Add(text);
+					enumNames.Add(enumName);
 				}
 			}
 		}
-		return list.ToArray();
+		return enumNames.ToArray();
 	}
 
 	public void Awake()
@@ -124,20 +124,20 @@ public class YimoBossPartInfo_SubUI : SubUIBase
 	{
 		// Health is stored in ten-thousandths: 2500 becomes 0.25 and shows as 25; CeilToInt makes
 		// 1 show as 1, so a part above zero never reads 0.
-		float num = (float)iBossPartM.PartClass.bossPartHp / 10000f;
+		float hpRate = (float)iBossPartM.PartClass.bossPartHp / 10000f;
 		iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Text_PartName.GetHashCode()].GetComponent<Text>().text = iBossPartM.PartData.partName;
-		iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Text_PartHp.GetHashCode()].GetComponent<Text>().text = string.Format(base.GetGameText(eGameText.UIPhrase.Global.percent), Mathf.CeilToInt(num * 100f));
-		this.SetImageFillment(iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Img_PartHp.GetHashCode()].GetComponent<Image>(), num, false);
+		iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Text_PartHp.GetHashCode()].GetComponent<Text>().text = string.Format(base.GetGameText(eGameText.UIPhrase.Global.percent), Mathf.CeilToInt(hpRate * 100f));
+		this.SetImageFillment(iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Img_PartHp.GetHashCode()].GetComponent<Image>(), hpRate, false);
 		// The mask and the broken label appear only at exactly zero, while the icon's OK mark uses
 		// zero or below.
-		iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Go_Mask.GetHashCode()].SetActive(num == 0f);
-		this.GetGO(iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Btn_Atk.GetHashCode()].transform, "Text").SetText((num != 0f) ? base.GetGameText(eGameText.UIPhrase.Yimo.attack, new object[0]) : base.GetGameText(eGameText.UIPhrase.Yimo.broken, new object[0]));
+		iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Go_Mask.GetHashCode()].SetActive(hpRate == 0f);
+		this.GetGO(iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Btn_Atk.GetHashCode()].transform, "Text").SetText((hpRate != 0f) ? base.GetGameText(eGameText.UIPhrase.Yimo.attack, new object[0]) : base.GetGameText(eGameText.UIPhrase.Yimo.broken, new object[0]));
 		Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(iBossPartM.PartData.partUIIcon, delegate(GameObject _Go)
 		{
 			if (_Go != null)
 			{
 				Utility.AddChild_OnlyMe(_Go, iGos[YimoBossPartInfo_SubUI.ePartInfoGo.Root_PartIcon.GetHashCode()]);
-				this.GetGO(_Go.transform, "Yimo_Part_Icon_OK").SetActive(num <= 0f);
+				this.GetGO(_Go.transform, "Yimo_Part_Icon_OK").SetActive(hpRate <= 0f);
 			}
 		}, false);
 		// The handler passes the part captured here, so a click reports the part this row last
