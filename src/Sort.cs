@@ -5,7 +5,7 @@ internal class SortByNormalType : ActorSort
 {
 	public override Actor[] GetActors(ActorSelect iSelect)
 	{
-		List<Actor> list = new List<Actor>();
+		List<Actor> selected = new List<Actor>();
 		// Dead fighters are dropped before any branch runs, so every count and sort below sees
 		// only living candidates.
 		iSelect.RemoveDead();
@@ -88,7 +88,7 @@ internal class SortByNormalType : ActorSort
             {
                 if (i < iSelect.NeedCount)
                 {
-                    list.Add(iSelect.Candidate[index[i]]);
+                    selected.Add(iSelect.Candidate[index[i]]);
                 }
                 else
                 {
@@ -96,7 +96,7 @@ internal class SortByNormalType : ActorSort
                 }
             }
 
-            return list.ToArray();
+            return selected.ToArray();
         }
 		else if (iSelect.TargetType == SkillEnum.eTargetType.Spelling)
 		{
@@ -106,10 +106,10 @@ internal class SortByNormalType : ActorSort
 				// has time left. Either way they stop at NeedCount, in candidate order.
 				if (iSelect.Candidate[i].GetActorState() == eActorState.Spell)
 				{
-					if (list.Count < iSelect.NeedCount)
+					if (selected.Count < iSelect.NeedCount)
 					{
-						list.Add(iSelect.Candidate[i]);
-						if (list.Count >= iSelect.NeedCount)
+						selected.Add(iSelect.Candidate[i]);
+						if (selected.Count >= iSelect.NeedCount)
 						{
 							break;
 						}
@@ -119,10 +119,10 @@ internal class SortByNormalType : ActorSort
 				{
 					if (iSelect.Candidate[i].SkillKeepTime > 0f)
 					{
-						if (list.Count < iSelect.NeedCount)
+						if (selected.Count < iSelect.NeedCount)
 						{
-							list.Add(iSelect.Candidate[i]);
-							if (list.Count >= iSelect.NeedCount)
+							selected.Add(iSelect.Candidate[i]);
+							if (selected.Count >= iSelect.NeedCount)
 							{
 								break;
 							}
@@ -130,7 +130,7 @@ internal class SortByNormalType : ActorSort
 					}
 				}
 			}
-			return list.ToArray();
+			return selected.ToArray();
 		}
 		else if (iSelect.TargetType == SkillEnum.eTargetType.HightAtk)
 		{
@@ -258,17 +258,17 @@ internal class SortByNormalType : ActorSort
 				// first NeedCount matches in candidate order are taken.
 				if (effectDatas != null && effectDatas.Count > 0)
 				{
-					if (list.Count < iSelect.NeedCount)
+					if (selected.Count < iSelect.NeedCount)
 					{
-						list.Add(iSelect.Candidate[i]);
-						if (list.Count >= iSelect.NeedCount)
+						selected.Add(iSelect.Candidate[i]);
+						if (selected.Count >= iSelect.NeedCount)
 						{
 							break;
 						}
 					}
 				}
 			}
-			return list.ToArray();
+			return selected.ToArray();
 		}
 		else if (iSelect.TargetType == SkillEnum.eTargetType.FemaleFirst ||
 					iSelect.TargetType == SkillEnum.eTargetType.MaleFirst)
@@ -287,10 +287,10 @@ internal class SortByNormalType : ActorSort
 			{
 				if (iSelect.Candidate[i].memberData.RoleMain.InfoSetting.sex == checkSec)
 				{
-					list.Add(iSelect.Candidate[i]);
+					selected.Add(iSelect.Candidate[i]);
 				}
 			}
-			return list.ToArray();
+			return selected.ToArray();
 		}
 
 		
