@@ -104,19 +104,19 @@ public class SpecialAreaData
   /// </summary>
   public static SpecialAreaData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
   {
-    List<SpecialAreaData> list = new List<SpecialAreaData>();
-    string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-    string[] fieldNames = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+    List<SpecialAreaData> outputDatas = new List<SpecialAreaData>();
+    string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+    string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
     // The header is split a second time here rather than reusing fieldNames. SetField indexes the
     // returned infos by column position, so they must line up with the column order.
-    FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(SpecialAreaData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
-    for (int i = 1; i < array.Length; i++)
+    FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(SpecialAreaData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+    for (int i = 1; i < lines.Length; i++)
     {
       SpecialAreaData specialAreaData = new SpecialAreaData();
-      SpecialAreaData.SetField(ref specialAreaData, fieldNames, fieldInfos, array[i]);
-      list.Add(specialAreaData);
+      SpecialAreaData.SetField(ref specialAreaData, fieldNames, fieldInfos, lines[i]);
+      outputDatas.Add(specialAreaData);
     }
-    return list.ToArray();
+    return outputDatas.ToArray();
   }
 
   /// <summary>
@@ -126,8 +126,8 @@ public class SpecialAreaData
   /// </summary>
   private static void SetField(ref SpecialAreaData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
   {
-    string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-    for (int i = 0; i < array.Length; i++)
+    string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+    for (int i = 0; i < tokens.Length; i++)
     {
       // Any column past index 31 reaches the default branch and logs a count mismatch once per
       // extra cell. A short row just leaves its trailing fields unset.
@@ -136,21 +136,21 @@ public class SpecialAreaData
         case 0:
           try
             {
-              ref_obj.areaID = int.Parse(array[i]);
+              ref_obj.areaID = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 1:
           try
             {
-              ref_obj.areaType = int.Parse(array[i]);
+              ref_obj.areaType = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaType , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaType , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 2:
@@ -163,7 +163,7 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：regionID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：regionID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 3:
@@ -173,23 +173,23 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：restrainID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：restrainID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 4:
           try
             {
-              ref_obj.activityScheduleType = int.Parse(array[i]);
+              ref_obj.activityScheduleType = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleType , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleType , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 5:
           try
             {
-              ref_obj.activityScheduleStartHour = array[i];
+              ref_obj.activityScheduleStartHour = tokens[i];
               // For zhtw the raw cell is kept untranslated. This break leaves only the switch; the
               // catch never runs.
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
@@ -200,106 +200,106 @@ public class SpecialAreaData
                 {
                   // A case-insensitive "NULL" or a "-1" marks an empty cell and is kept as is
                   // instead of being sent for translation.
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.activityScheduleStartHour = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.activityScheduleStartHour = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartHour , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartHour , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 6:
           try
             {
-              ref_obj.activityScheduleEndHour = array[i];
+              ref_obj.activityScheduleEndHour = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.activityScheduleEndHour = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.activityScheduleEndHour = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndHour , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndHour , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 7:
           try
             {
-              ref_obj.activityScheduleStartDate = array[i];
+              ref_obj.activityScheduleStartDate = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.activityScheduleStartDate = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.activityScheduleStartDate = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartDate , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartDate , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 8:
           try
             {
-              ref_obj.activityScheduleEndDate = array[i];
+              ref_obj.activityScheduleEndDate = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.activityScheduleEndDate = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.activityScheduleEndDate = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndDate , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndDate , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 9:
           try
             {
-              ref_obj.weekDay = int.Parse(array[i]);
+              ref_obj.weekDay = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：weekDay , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：weekDay , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 10:
           try
             {
-              ref_obj.activityScheduleStartMonth = int.Parse(array[i]);
+              ref_obj.activityScheduleStartMonth = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartMonth , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleStartMonth , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 11:
           try
             {
-              ref_obj.activityScheduleEndMonth = int.Parse(array[i]);
+              ref_obj.activityScheduleEndMonth = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndMonth , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：activityScheduleEndMonth , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 12:
@@ -308,81 +308,81 @@ public class SpecialAreaData
               // areaName carries LanguageCheckAttribute, so this is one of the columns actually
               // translated when the language is not zhtw; asset ID columns carry a different
               // attribute and stay raw.
-              ref_obj.areaName = array[i];
+              ref_obj.areaName = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.areaName = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.areaName = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaName , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaName , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 13:
           try
             {
-              ref_obj.mapAssetID = array[i];
+              ref_obj.mapAssetID = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.mapAssetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.mapAssetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：mapAssetID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：mapAssetID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 14:
           try
             {
-              ref_obj.tagName = array[i];
+              ref_obj.tagName = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.tagName = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.tagName = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：tagName , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：tagName , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 15:
           try
             {
-              ref_obj.tagResource = array[i];
+              ref_obj.tagResource = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.tagResource = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.tagResource = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：tagResource , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：tagResource , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 16:
@@ -390,7 +390,7 @@ public class SpecialAreaData
             {
               // Sub-values are split on the array separator, e.g. "3" "5" "7" joined by it gives
               // {3, 5, 7}. One bad number fails the whole cell and leaves rewardObj null.
-              string[] strArray = array[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
+              string[] strArray = tokens[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
               int[] numArray = new int[strArray.Length];
               for (int index = 0; index < strArray.Length; ++index)
                   numArray[index] = int.Parse(strArray[index]);
@@ -398,27 +398,27 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardObj , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardObj , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 17:
           try
             {
-              ref_obj.arealimit = int.Parse(array[i]);
+              ref_obj.arealimit = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：arealimit , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：arealimit , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 18:
           try
             {
-              ref_obj.resetPrice = int.Parse(array[i]);
+              ref_obj.resetPrice = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：resetPrice , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：resetPrice , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 19:
@@ -426,71 +426,71 @@ public class SpecialAreaData
             {
               // sbyte only takes -128..127; a larger cell value overflows, is logged, and the
               // field stays 0.
-              ref_obj.wipeoutAble = sbyte.Parse(array[i]);
+              ref_obj.wipeoutAble = sbyte.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：wipeoutAble , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：wipeoutAble , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 20:
           try
             {
-              ref_obj.areaDescribe = array[i];
+              ref_obj.areaDescribe = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.areaDescribe = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.areaDescribe = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaDescribe , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：areaDescribe , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 21:
           try
             {
-              ref_obj.clubBannerID = array[i];
+              ref_obj.clubBannerID = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.clubBannerID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.clubBannerID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：clubBannerID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：clubBannerID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 22:
           try
             {
-              ref_obj.switchBanner = array[i];
+              ref_obj.switchBanner = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.switchBanner = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.switchBanner = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：switchBanner , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：switchBanner , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 23:
@@ -498,11 +498,11 @@ public class SpecialAreaData
             {
               // Star goal thresholds are sbyte, so values outside -128..127 fail to parse and
               // leave 0.
-              ref_obj.starCount1 = sbyte.Parse(array[i]);
+              ref_obj.starCount1 = sbyte.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount1 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount1 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 24:
@@ -512,17 +512,17 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData1 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData1 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 25:
           try
             {
-              ref_obj.starCount2 = sbyte.Parse(array[i]);
+              ref_obj.starCount2 = sbyte.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount2 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount2 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 26:
@@ -532,17 +532,17 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData2 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData2 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 27:
           try
             {
-              ref_obj.starCount3 = sbyte.Parse(array[i]);
+              ref_obj.starCount3 = sbyte.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount3 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：starCount3 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 28:
@@ -552,47 +552,47 @@ public class SpecialAreaData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData3 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：rewardData3 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 29:
           try
             {
-              ref_obj.energyItemRequire = int.Parse(array[i]);
+              ref_obj.energyItemRequire = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：energyItemRequire , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：energyItemRequire , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 30:
           try
             {
-              ref_obj.priority = int.Parse(array[i]);
+              ref_obj.priority = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：priority , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：priority , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 31:
           try
             {
-              ref_obj.url = array[i];
+              ref_obj.url = tokens[i];
               if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
                 break;
               foreach (System.Attribute customAttribute in System.Attribute.GetCustomAttributes(iFieldInfos[i]))
                 {
-                  if (!array[i].ToUpper().Equals("NULL") && !array[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
+                  if (!tokens[i].ToUpper().Equals("NULL") && !tokens[i].ToUpper().Equals("-1") && customAttribute.GetType() == typeof (LanguageCheckAttribute))
                     {
-                      ref_obj.url = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+                      ref_obj.url = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
                       break;
                     }
                 }
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialAreaData , field：url , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialAreaData , field：url , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         default:

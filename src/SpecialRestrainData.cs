@@ -24,17 +24,17 @@ public class SpecialRestrainData
   /// </summary>
   public static SpecialRestrainData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
   {
-    List<SpecialRestrainData> list = new List<SpecialRestrainData>();
-    string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-    string[] fieldNames = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-    FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(SpecialRestrainData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
-    for (int i = 1; i < array.Length; i++)
+    List<SpecialRestrainData> outputDatas = new List<SpecialRestrainData>();
+    string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+    string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+    FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(SpecialRestrainData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+    for (int i = 1; i < lines.Length; i++)
     {
       SpecialRestrainData specialRestrainData = new SpecialRestrainData();
-      SpecialRestrainData.SetField(ref specialRestrainData, fieldNames, fieldInfos, array[i]);
-      list.Add(specialRestrainData);
+      SpecialRestrainData.SetField(ref specialRestrainData, fieldNames, fieldInfos, lines[i]);
+      outputDatas.Add(specialRestrainData);
     }
-    return list.ToArray();
+    return outputDatas.ToArray();
   }
 
   /// <summary>
@@ -43,49 +43,49 @@ public class SpecialRestrainData
   /// </summary>
   private static void SetField(ref SpecialRestrainData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
   {
-    string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-    for (int i = 0; i < array.Length; i++)
+    string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+    for (int i = 0; i < tokens.Length; i++)
     {
       switch (i)
       {
         case 0:
           try
             {
-              ref_obj.restrainID = int.Parse(array[i]);
+              ref_obj.restrainID = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialRestrainData , field：restrainID , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialRestrainData , field：restrainID , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 1:
           try
             {
-              ref_obj.people = int.Parse(array[i]);
+              ref_obj.people = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialRestrainData , field：people , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialRestrainData , field：people , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 2:
           try
             {
-              ref_obj.sex = int.Parse(array[i]);
+              ref_obj.sex = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialRestrainData , field：sex , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialRestrainData , field：sex , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 3:
           try
             {
-              ref_obj.attributeType = int.Parse(array[i]);
+              ref_obj.attributeType = int.Parse(tokens[i]);
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialRestrainData , field：attributeType , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialRestrainData , field：attributeType , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         case 4:
@@ -93,7 +93,7 @@ public class SpecialRestrainData
             {
               // Splits the cell on the array separator; any non-number part leaves roleInfoIDs
               // null.
-              string[] strArray = array[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
+              string[] strArray = tokens[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
               int[] numArray = new int[strArray.Length];
               for (int index = 0; index < strArray.Length; ++index)
                   numArray[index] = int.Parse(strArray[index]);
@@ -101,7 +101,7 @@ public class SpecialRestrainData
             }
           catch (Exception ex)
             {
-              Debug.LogErrorFormat("excel：SpecialRestrainData , field：roleInfoIDs , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+              Debug.LogErrorFormat("excel：SpecialRestrainData , field：roleInfoIDs , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
             }
           break;
         default:
