@@ -993,9 +993,9 @@ public class SkillData_Catch
 
         if (iNeedStr)
         {
-            object[] num = new object[1];
-            num[0] = iNum;
-            return string.Format(GetUIText(eGameText.UIPhrase.SkillData.STar_Num_2), num);
+            object[] formatArgs = new object[1];
+            formatArgs[0] = iNum;
+            return string.Format(GetUIText(eGameText.UIPhrase.SkillData.STar_Num_2), formatArgs);
         }
         else
         {
