@@ -65,7 +65,7 @@ public class ChatPlayerIconList_SubUI : SubUIBase
             if (i >= RPS_Const.CHATROOM_PRIVATE_NUM)
                 break;
 
-            GameObject _instClassRow = Instantiate(m_cell) as GameObject;
+            GameObject _instClassRow = Instantiate(m_cell);
             _instClassRow.SetActive(true);
             Utility.AddChild(_instClassRow, m_content);
             ChatPlayerCell_SubUI _instCell = _instClassRow.GetComponent<ChatPlayerCell_SubUI>();

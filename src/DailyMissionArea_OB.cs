@@ -450,7 +450,7 @@ public class DailyMissionArea_OB : MainUIBase
                 {
                     // The Item_Root template is cloned for each new slot and keeps its scale; the
                     // template itself stays active.
-                    GameObject _ItemCopy = Instantiate(mSectionInfo[(int)eInfo.Item_Root]) as GameObject;
+                    GameObject _ItemCopy = Instantiate(mSectionInfo[(int)eInfo.Item_Root]);
                     Utility.AddChild(_ItemCopy, mSectionInfo[(int)eInfo.Content]);
                     _ItemCopy.transform.localScale = mSectionInfo[(int)eInfo.Item_Root].transform.localScale;
                     Singleton<GlobalIconModule>.Ins.GetItemIcon(_Item, (Item iItem, ItemIcon iItemIcon) =>

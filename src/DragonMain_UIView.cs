@@ -295,7 +295,7 @@ public class DragonMain_UIView : MainUIBase
         for (int i = 0; i < exchangeList.Count; i++)
         {
             GameObject itemObj = null;
-            itemObj = Instantiate(m_promolistSample) as GameObject;
+            itemObj = Instantiate(m_promolistSample);
             Utility.AddChild(itemObj, m_promolistMain);
             itemObj.SetActive(true);
             GameObject _iconObj = GetGO(itemObj.transform, "Icon_root");
@@ -632,7 +632,7 @@ public class DragonMain_UIView : MainUIBase
             for (int i = 0; i < exchangeList.Count; i++)
             {
                 GameObject itemObj = null;
-                itemObj = Instantiate(m_listSample) as GameObject;
+                itemObj = Instantiate(m_listSample);
                 Utility.AddChild(itemObj, m_listMain);
                 itemObj.SetActive(true);
                 if (itemObj != null)

@@ -562,7 +562,7 @@ public class EditTeamUIView_Base : MainUIBase
         mSelectConditionGo = new GameObject[_sortTypeCount];
         for (int i = 0; i < _sortTypeCount; i++)
         {
-            GameObject _selectSequenceObj = (GameObject)Instantiate(_copy);
+            GameObject _selectSequenceObj = Instantiate(_copy);
             _selectSequenceObj.SetActive(true);
             Utility.AddChild(_selectSequenceObj, _parent, false);
             Text _showText = GetGO(_selectSequenceObj.transform, "Text").GetComponent<Text>();
@@ -1221,7 +1221,7 @@ public class EditTeamUIView_Base : MainUIBase
         {
             // Each call clones the hidden template and activates the copy. The copy is destroyed
             // when the info row has no icon root.
-            GameObject _go = (GameObject)GameObject.Instantiate(m_commandRoleMainIcon.gameObject);
+            GameObject _go = GameObject.Instantiate(m_commandRoleMainIcon.gameObject);
             if (_go != null)
             {
                 RoleMainIcon _roleMainIcon = _go.GetorAddComponent<RoleMainIcon>();
@@ -1291,7 +1291,7 @@ public class EditTeamUIView_Base : MainUIBase
 
         if (m_commandRoleMainIcon != null)
         {
-            GameObject _go = (GameObject)GameObject.Instantiate(m_commandRoleMainIcon.gameObject);
+            GameObject _go = GameObject.Instantiate(m_commandRoleMainIcon.gameObject);
             if (_go != null)
             {
                 _go.SetActive(true);
@@ -1637,7 +1637,7 @@ public class EditTeamUIView_Base : MainUIBase
             for (int i = 0; i < RPS_Const.ROLE_COUNT_IN_PVE_TEAM; i++)
             {
                 BaseHero2DMember _baseH = new BaseHero2DMember();
-                GameObject _Hero_HUD = (GameObject)GameObject.Instantiate(iRoleTitleGo);
+                GameObject _Hero_HUD = GameObject.Instantiate(iRoleTitleGo);
 
                 if (_Hero_HUD != null)
                 {

@@ -221,7 +221,7 @@ public class Global_MainUI_HomeGiftPackage : MainUIBase
 		for (int i = 0; i < iLanrerel_Data.Count; i++)
 		{
 			// 添加一個版型
-			GameObject _listObj = UnityEngine.Object.Instantiate(iTemplateGO) as GameObject;
+			GameObject _listObj = UnityEngine.Object.Instantiate(iTemplateGO);
 			Utility.AddChild(_listObj, iScrollContent);
 			_listObj.SetActive(true);
 

@@ -108,7 +108,7 @@ public class Global_MainUI_Subscribe_Banner : MainUIBase
         for (int i=0;i<m_SubscribeData.exchangeStoreItem.Length;i++)
 		{
 			GameObject _instObj = null;
-			_instObj = Instantiate(m_StorelistSample) as GameObject;
+			_instObj = Instantiate(m_StorelistSample);
             Utility.AddChild(_instObj, m_StorelistMain, false);
 			_instObj.SetActive(true);
 			SetIcon(m_SubscribeData.exchangeStoreItem[i], 0, _instObj);
@@ -125,7 +125,7 @@ public class Global_MainUI_Subscribe_Banner : MainUIBase
         for (int i = 0; i < _itemChangeDatas.Count; i++)
         {
 			GameObject _instObj = null;
-			_instObj = Instantiate(m_listSample) as GameObject;
+			_instObj = Instantiate(m_listSample);
 			Utility.AddChild(_instObj, m_listMain, false);
 			_instObj.SetActive(true);
             SetIcon(_itemChangeDatas[i].chgToObjID, _itemChangeDatas[i].minAmount, _instObj);

@@ -86,7 +86,7 @@ public class Global_VIPLevelUp_UIView : MainUIBase
         for (int i = 0; i < chList.Length; i++) //照i裡的數量copy多少份
         {
             // The sample row is cloned once per line, and each clone is turned on below.
-            GameObject obj = (GameObject)UnityEngine.Object.Instantiate(m_obj[(int)eUI.infoSample]);
+            GameObject obj = UnityEngine.Object.Instantiate(m_obj[(int)eUI.infoSample]);
 			
 			Utility.AddChild(obj, m_obj[(int)eUI.infoMain], false);//設定為父物件
             obj.SetActive(true); //設定active為True

@@ -330,7 +330,7 @@ public class ItemIcon : IconBase {
 		if (!string.IsNullOrEmpty(particleName)) {
 			// The named particle child serves as a template; each call adds a new copy under the
 			// frame root, so repeated calls stack copies.
-			GameObject item_particle=GameObject.Instantiate(GetGO(particleName)) as GameObject;
+			GameObject item_particle=GameObject.Instantiate(GetGO(particleName));
 			item_particle.SetActive(true);
 			Utility.AddChild(item_particle,m_QuilityBoxRoot,false);
 		}

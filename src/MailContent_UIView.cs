@@ -112,7 +112,7 @@ public class MailContent_UIView : MainUIBase {
 				continue;
 			}
 			Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
-			GameObject m_iconUI = GameObject.Instantiate(m_iconSample) as GameObject;
+			GameObject m_iconUI = GameObject.Instantiate(m_iconSample);
 			Utility.AddChild(m_iconUI.gameObject,m_iconRoot);
 			Singleton<GlobalIconModule>.Ins.GetCostumeIcon(m_itemCostumes[i],delegate(Costume iCostume,CostumeIcon iCostumeIcon) {
 				Utility.AddChild(iCostumeIcon.gameObject,GetGO(m_iconUI.transform,"iconRoot"));
@@ -124,7 +124,7 @@ public class MailContent_UIView : MainUIBase {
 				continue;
 			}
 			Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
-			GameObject m_iconUI = GameObject.Instantiate(m_iconSample) as GameObject;
+			GameObject m_iconUI = GameObject.Instantiate(m_iconSample);
 			Utility.AddChild(m_iconUI.gameObject,m_iconRoot);
 			Singleton<GlobalIconModule>.Ins.GetEquipIcon(m_itemEquip[i],delegate(Equip iLEquip,EquipIcon iEquipIcon) {
 				Utility.AddChild(iEquipIcon.gameObject,GetGO(m_iconUI.transform,"iconRoot"));
@@ -137,7 +137,7 @@ public class MailContent_UIView : MainUIBase {
 				continue;
 			}
 			Singleton<LoadingViewModule>.Ins.LoadingCount_Add();
-			GameObject m_iconUI = GameObject.Instantiate(m_iconSample) as GameObject;
+			GameObject m_iconUI = GameObject.Instantiate(m_iconSample);
 			Utility.AddChild(m_iconUI.gameObject,m_iconRoot);
 			
 			Singleton<GlobalIconModule>.Ins.GetItemIcon(iItem,delegate(Item iLItem,ItemIcon iItemIcon) {

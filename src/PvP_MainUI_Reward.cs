@@ -51,7 +51,7 @@ public partial class PvP_MainUI_Reward : MainUIBase
     {
         // Copies the original content object, so any rows already under it would be copied as
         // well.
-        iOut_InstantiateGObj = Instantiate(m_instanceObj_content) as GameObject;
+        iOut_InstantiateGObj = Instantiate(m_instanceObj_content);
 
         Utility.AddChild(iOut_InstantiateGObj, Layout(eMain.ScrollObj_Reward), false);
         // A top pivot keeps each list anchored at the top of the viewport while its height
@@ -195,7 +195,7 @@ public partial class PvP_MainUI_Reward : MainUIBase
 
     void OnCreateScrollElement(PvPNetWorkModule.PvP_RewardInfo iReward, GameObject iScrollParentGObj)
     {
-        GameObject lRewardElementObject = Instantiate(Layout(eMain.InstanceObj_Reward)) as GameObject;
+        GameObject lRewardElementObject = Instantiate(Layout(eMain.InstanceObj_Reward));
 
         Utility.AddChild(lRewardElementObject, iScrollParentGObj, false);
 

@@ -434,7 +434,7 @@ public partial class PvP_SubUI_Home : SubUIBase
     /// </summary>
     void CreateElementHandler(PvPNetWorkModule.PvP_PlayerInfo iPlayerInfo)
     {
-        GameObject lScrollElement = Instantiate(Layout(eMain.ScrollElmt_RankTemplate)) as GameObject;
+        GameObject lScrollElement = Instantiate(Layout(eMain.ScrollElmt_RankTemplate));
         Utility.AddChild(lScrollElement, m_elementParentObj, false);
 
         PvPHomeListElement_UIComp lHomeElementHandler = lScrollElement.GetComponent<PvPHomeListElement_UIComp>();

@@ -37,7 +37,7 @@ namespace MarchingBytes
             else
             {
                 PoolInfo info = poolInfo.Find(p => p.poolName == poolName);
-                go = (GameObject)Instantiate(info.prefab);
+                go = Instantiate(info.prefab);
                 go.name = poolName;
                 PoolObject marker = go.GetComponent<PoolObject>();
                 if (marker == null)
