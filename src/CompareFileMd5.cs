@@ -41,7 +41,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask {
 						continue;
 					}
 
-					uint _fileSize = (uint)(_data.Value is ArrayList ? (uint)(double)(_data.Value as ArrayList)[0] : 0);
+					uint _fileSize = _data.Value is ArrayList ? (uint)(double)(_data.Value as ArrayList)[0] : 0;
 					_newFileData.Add ((string)_data.Key, _fileSize);
 				}
 			}
@@ -87,7 +87,7 @@ public class CompareFileMd5 : TordaRixUpdatesTask {
 						}
 					}
 
-					uint _fileSize = (uint)(_data.Value is ArrayList ? (uint)(double)(_data.Value as ArrayList)[0] : 0);
+					uint _fileSize = _data.Value is ArrayList ? (uint)(double)(_data.Value as ArrayList)[0] : 0;
 					_newFileData.Add ((string)_data.Key, _fileSize);
 				}
 			}

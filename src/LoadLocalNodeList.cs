@@ -23,7 +23,7 @@ public class LoadLocalNodeList : TordaRixUpdatesTask
             System.Action response = delegate()
             {
                 // An empty reply leaves CurrentList as it was and the chain still continues.
-                if ((string)httpHelper.text == string.Empty)
+                if (httpHelper.text == string.Empty)
                 {
                     oldDebug.Log(string.Format("Load the local NodeList(NodeID:{0}) fail.", TordaRixUpdatesData.Instance.NodeId));
                 }

@@ -39,7 +39,7 @@ public class RequestAndWriteNodeAssets : TordaRixUpdatesTask
             {
                 // MiniJSON yields numbers as double, so the value is cast to double before uint; a
                 // direct cast to uint would throw.
-                uint tempSize = (uint)((entry.Value as System.Collections.ArrayList) == null ? 0 : (uint)(double)(entry.Value as System.Collections.ArrayList)[0]);
+                uint tempSize = (entry.Value as System.Collections.ArrayList) == null ? 0 : (uint)(double)(entry.Value as System.Collections.ArrayList)[0];
                 wholeSize += tempSize;
             }
 
@@ -66,7 +66,7 @@ public class RequestAndWriteNodeAssets : TordaRixUpdatesTask
                         // per run.
                         tempResendTime = 0;
                         TordaRixUpdatesData.Instance.ProgressInfo.CurrentCount += 1;
-                        TordaRixUpdatesData.Instance.ProgressInfo.DestSize += (uint)downloadList[downloadQueue.Peek()];
+                        TordaRixUpdatesData.Instance.ProgressInfo.DestSize += downloadList[downloadQueue.Peek()];
                         try
                         {
                             // Names come from the server list; writing is refused unless the
@@ -123,7 +123,7 @@ public class RequestAndWriteNodeAssets : TordaRixUpdatesTask
                         httpHlper = null;
                         httpHlper = TordaRixUpdatesConfig.Instance.GetURLofAssetInNode(downloadQueue.Peek());
                         httpHlper.Send(response);
-                        TordaRixUpdatesData.Instance.ProgressInfo.FileSize = (uint)downloadList[downloadQueue.Peek()];
+                        TordaRixUpdatesData.Instance.ProgressInfo.FileSize = downloadList[downloadQueue.Peek()];
                         TordaRixUpdatesData.Instance.ProgressInfo.FileHttpHelper = httpHlper;
                         TordaRixUpdatesData.Instance.ProgressInfo.FileName = downloadQueue.Peek().Substring(downloadQueue.Peek().LastIndexOf('/') + 1);
                     }
@@ -137,7 +137,7 @@ public class RequestAndWriteNodeAssets : TordaRixUpdatesTask
                 httpHlper.Send(response);
                 // These are set after Send; the stall watcher compares FileName and FileProgress,
                 // so they must be filled before it starts.
-                TordaRixUpdatesData.Instance.ProgressInfo.FileSize = (uint)downloadList[downloadQueue.Peek()];
+                TordaRixUpdatesData.Instance.ProgressInfo.FileSize = downloadList[downloadQueue.Peek()];
                 TordaRixUpdatesData.Instance.ProgressInfo.FileHttpHelper = httpHlper;
                 TordaRixUpdatesData.Instance.ProgressInfo.FileName = downloadQueue.Peek().Substring(downloadQueue.Peek().LastIndexOf('/') + 1);
                 TordaRixUpdatesData.Instance.ProgressInfo.TotalSize = whole;

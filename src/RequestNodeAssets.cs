@@ -48,7 +48,7 @@ public class RequestNodeAssets : TordaRixUpdatesTask
                     {
                         tempResendTime = 0;
                         TordaRixUpdatesData.Instance.ProgressInfo.CurrentCount += 1;
-                        TordaRixUpdatesData.Instance.ProgressInfo.DestSize += (uint)downloadList[downloadQueue.Peek()];
+                        TordaRixUpdatesData.Instance.ProgressInfo.DestSize += downloadList[downloadQueue.Peek()];
                         downloadQueue.Dequeue();
                     }
                     else
@@ -81,7 +81,7 @@ public class RequestNodeAssets : TordaRixUpdatesTask
                     {
                         httpHlper = TordaRixUpdatesConfig.Instance.GetURLofAssetInNode(downloadQueue.Peek());
                         httpHlper.Send(response);
-                        TordaRixUpdatesData.Instance.ProgressInfo.FileSize = (uint)downloadList[downloadQueue.Peek()];
+                        TordaRixUpdatesData.Instance.ProgressInfo.FileSize = downloadList[downloadQueue.Peek()];
                         TordaRixUpdatesData.Instance.ProgressInfo.FileHttpHelper = httpHlper;
                         TordaRixUpdatesData.Instance.ProgressInfo.FileName = downloadQueue.Peek().Substring(downloadQueue.Peek().LastIndexOf('/') + 1);
                     }
@@ -94,7 +94,7 @@ public class RequestNodeAssets : TordaRixUpdatesTask
                 httpHlper.Send(response);
                 // Progress fields are set after the first Send; the stall watcher reads them on
                 // its first tick.
-                TordaRixUpdatesData.Instance.ProgressInfo.FileSize = (uint)downloadList[downloadQueue.Peek()];
+                TordaRixUpdatesData.Instance.ProgressInfo.FileSize = downloadList[downloadQueue.Peek()];
                 TordaRixUpdatesData.Instance.ProgressInfo.FileHttpHelper = httpHlper;
                 TordaRixUpdatesData.Instance.ProgressInfo.FileName = downloadQueue.Peek().Substring(downloadQueue.Peek().LastIndexOf('/') + 1);
                 TordaRixUpdatesData.Instance.ProgressInfo.TotalSize = whole;

@@ -28,7 +28,7 @@ public class RequestNodeList : TordaRixUpdatesTask
 
                 // An empty reply is recorded as an error, so later steps stop; DestList is left
                 // unchanged.
-                if ((string)httpHelper.text == string.Empty)
+                if (httpHelper.text == string.Empty)
                 {
                     error = string.Format("Request the NodeList(NodeID:{0},{1}) fail.", TordaRixUpdatesData.Instance.NodeId, TordaRixUpdatesData.Instance.NodeType);
                 }

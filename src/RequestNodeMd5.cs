@@ -20,7 +20,7 @@ public class RequestNodeMd5 : TordaRixUpdatesTask
         System.Action response = delegate()
         {
             string error = string.Empty;
-            if ((string)httpHelper.text == string.Empty)
+            if (httpHelper.text == string.Empty)
             {
                 error = FormatNodeMd5Msg("Request NodeMd5(NodeID:{0},{1}) fail.");
             }
