@@ -271,7 +271,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         if (m_dic_Days_MissionPage.TryGetValue(iMission.Day, out iMissionDay))
         {
             MissionPage iMissionPage;
-            if ((iMissionDay as MissionDay).IsFindPage(iMission.PageId, out iMissionPage))
+            if (iMissionDay.IsFindPage(iMission.PageId, out iMissionPage))
                 iMissionPage.Add(iMission);
             else
                 iMissionDay.Add(new MissionPage(iMission));

@@ -263,7 +263,7 @@ public class CoBattle_SetDifficulty_UIView : MainUIBase
         Singleton<SoundModule>.Ins.PlaySE("03_SwitchPage");
         for (int i = 0; i < m_TipTabBtns.Length; i++)
         {
-            bool _status = i == (int)iType ? true : false;
+            bool _status = i == iType ? true : false;
             GetGO(m_TipTabBtns[i].transform, "Checkmark").SetActive(_status);
         }
     }

@@ -252,10 +252,10 @@ public class Global_BattleResult_UIVIew_CBT2 : BattleResult_BaseUIView
     /// </summary>
     private void SetUIContent(int iTopScore, int iNowScore, int iRank, int iTotalScore)
     {
-        this.mNowScore.text = ((int)(iNowScore)).ToString();
-        this.mTotalScore.text = ((int)iTotalScore).ToString();
+        this.mNowScore.text = iNowScore.ToString();
+        this.mTotalScore.text = iTotalScore.ToString();
         this.new_animation.SetActive(iNowScore == iTopScore);
-        this.mRank.text = ((int)iRank).ToString();
+        this.mRank.text = iRank.ToString();
 
         this.m_RankExpText.text = string.Format(this.GetGameText(eGameText.UIPhrase.Global.plusOne_text), this.m_dataModule.GainRankExp.ToString());
         this.m_battleResultUI.SetActive(true);

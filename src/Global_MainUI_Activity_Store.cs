@@ -334,9 +334,9 @@ public class Global_MainUI_Activity_Store : MainUIBase
 
             // Child paths come from str_refreshContent, indexed by eUI; the two must stay in the
             // same order.
-            GameObject iconUI = ((Transform)go.transform.Find(str_refreshContent[(int)eUI.icon])).gameObject;
-            GameObject iconNameUI = ((Transform)go.transform.Find(str_refreshContent[(int)eUI.name])).gameObject;
-            GameObject iconAmountUI = ((Transform)go.transform.Find(str_refreshContent[(int)eUI.amount])).gameObject;
+            GameObject iconUI = go.transform.Find(str_refreshContent[(int)eUI.icon]).gameObject;
+            GameObject iconNameUI = go.transform.Find(str_refreshContent[(int)eUI.name]).gameObject;
+            GameObject iconAmountUI = go.transform.Find(str_refreshContent[(int)eUI.amount]).gameObject;
 
             this.SetMonthCardRewardIcon(monthCardData.cardRewardID[i], iconUI, iconNameUI);
 
