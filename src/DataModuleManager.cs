@@ -486,7 +486,7 @@ public sealed class DataModuleManager : DataModuleBase
         // The singleton must be registered before the callback is assigned through
         // Singleton<T>.Ins.
         Singleton<T>.InsertSingletonFromHierarchy<T>();
-        ((DataModuleBase)Singleton<T>.Ins).InitComplete_OutCallBack = iComplestCallBack;
+        Singleton<T>.Ins.InitComplete_OutCallBack = iComplestCallBack;
         // The counter advances only on success, so names stay unique.
         m_NextCreateSysObjectWithID++;
         AddDataModule(tComponent as DataModuleBase);

@@ -98,7 +98,7 @@ public class RankingModule : DataModuleBase
 
                 // If the list is empty or the type has no case, null is cached and passed on, and
                 // later requests for that type also get null.
-                m_dic_CacheRankDataFormServer[iactionType] = (RankCacheData)_cacheData;
+                m_dic_CacheRankDataFormServer[iactionType] = _cacheData;
 
                 Singleton<LoadingViewModule>.Ins.Loading(false);
                 iAfterGetRankList(_cacheData);

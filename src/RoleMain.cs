@@ -534,7 +534,7 @@ public class RoleMain
             // Uses the cached m_roleLv without going through Level, so it reflects the last
             // computed level. Negative results are clamped to 0.
             var re = this.Exp - RPSUtility.Logic.GetCurrentMaxExp(this.m_roleLv);
-            return (int)Mathf.Max(re,0);
+            return Mathf.Max(re,0);
         }
     }
     #endregion

@@ -578,9 +578,9 @@ if(LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw){//目前語言�
 			if(mAtkRange_Enum != eAtkDistance.None)
 				return mAtkRange_Enum;
 
-			int AtkRange_2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , (object)eBattleSettingsData.AtkRange_2 ).value;
-			int AtkRange_3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , (object)eBattleSettingsData.AtkRange_3 ).value;
-			int AtkRange_4 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , (object)eBattleSettingsData.AtkRange_4 ).value;
+			int AtkRange_2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , eBattleSettingsData.AtkRange_2 ).value;
+			int AtkRange_3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , eBattleSettingsData.AtkRange_3 ).value;
+			int AtkRange_4 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<BattleSettingsData> ( ExcelEnum.BattleSettingsData.battleSettingsID , eBattleSettingsData.AtkRange_4 ).value;
 
 			// The thresholds are compared in ascending order AtkRange_2, AtkRange_3, AtkRange_4.
 			// For example, with thresholds 2, 4 and 6, an atkRange of 2 is Close, 3 is Middle, 5
