@@ -673,7 +673,7 @@ public class Experiment_Main_UIView : MainUIBase
 
         // Setting 125 is the default enemy energy. Below it is replaced by live team energy for
         // the current section, or by 0 for a section already cleared.
-        int _enemyTeamEnergy = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>((Enum)ExcelEnum.OtherSettingsData.otherSettingsID, 125).value;
+        int _enemyTeamEnergy = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 125).value;
 
         string _mod = string.Empty;
         int _bodysize = 0;
@@ -825,7 +825,7 @@ public class Experiment_Main_UIView : MainUIBase
         {
             if (mOneExperimentBuffData.buff != null)
             {
-                Skill _skillstr = new Skill(mOneExperimentBuffData.buff, 1, (sbyte)0, eSkillType.active);
+                Skill _skillstr = new Skill(mOneExperimentBuffData.buff, 1, 0, eSkillType.active);
                 MonsterInfoListGO[(int)eMonsterInfoListType.DetailText].GetComponent<Text>().text = _skillstr.SkillData.N_Get_SkillDes(_skillstr);
             }
             else

@@ -355,7 +355,7 @@ public static partial class RPSUtility
             {
                 // A skill ID of 0 or less means no gem skill and returns null. Gem skills are
                 // always level 1 and use the passive1 slot.
-                return new Skill(Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<SkillData>(ExcelEnum.SkillData.skillID, iSkillID.ToString()), 1, (sbyte)0, SkillEnum.eSkillType.passive1);
+                return new Skill(Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<SkillData>(ExcelEnum.SkillData.skillID, iSkillID.ToString()), 1, 0, SkillEnum.eSkillType.passive1);
             }
 
             return null;
@@ -363,7 +363,7 @@ public static partial class RPSUtility
 
         public static Skill ToAstrolableSkill(SkillData iSkillData)
         {
-            return new Skill(iSkillData, 1, (sbyte)0, SkillEnum.eSkillType.passive2);
+            return new Skill(iSkillData, 1, 0, SkillEnum.eSkillType.passive2);
         }
 
         #endregion
