@@ -124,7 +124,7 @@ public class DepositMain_UIView : SubUIBase, IActivitySubUI
                 {
                     // Only types 3 through 6 are deposit/consume tabs; the Contains check keeps a
                     // type from getting two buttons when activities repeat.
-                    if (((int)type >= 3 && (int)type <= 6)
+                    if ((type >= eActivityType.EveryDayDeposit && type <= eActivityType.AccumulateConsume)
                         && !m_btnTabTypelist.Contains(type) && isOpen)
                     {
                         m_btnTabTypelist.Add(type);
