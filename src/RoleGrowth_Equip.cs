@@ -2448,7 +2448,7 @@ public class RoleGrowth_Equip : SubUIBase
             {
                 // Part toggles are matched by child index cast to eEquipParts. Child 0 is treated
                 // as "all", so the toggle order under the parts group must follow the enum values.
-                if ((int)ieEqPart == 0) iToogle.isOn = IsReviewAllEqs();
+                if (ieEqPart == eEquipParts.Zero) iToogle.isOn = IsReviewAllEqs();
                 else iToogle.isOn = eEqPart_NowReview == ieEqPart;
             });
         }
