@@ -59,20 +59,19 @@ public class RoleMainModule : DataModuleBase
         List<RoleMain> allRole = this.GetAllRole();
         foreach (RoleMain roleMain in allRole)
         {
-            RoleMain roleMain1 = roleMain;
-            int rolesPower = BattleValueInterFace.GetRolesPower(roleMain1);
-            int num = roleMain1.serialID;
+            int rolesPower = BattleValueInterFace.GetRolesPower(roleMain);
+            int serialID = roleMain.serialID;
             // A serial ID of -1 is skipped, so such a role never gets a power entry.
-            if (num == -1)
+            if (serialID == -1)
             {
                 continue;
             }
             Dictionary<int, int> roleSeiralIDToRolePower = Singleton<NetWorkModule>.Ins.RoleSeiralID_To_RolePower;
-            if (roleSeiralIDToRolePower.ContainsKey(num))
+            if (roleSeiralIDToRolePower.ContainsKey(serialID))
             {
                 continue;
             }
-            Singleton<NetWorkModule>.Ins.RoleSeiralID_To_RolePower.Add(num, rolesPower);
+            Singleton<NetWorkModule>.Ins.RoleSeiralID_To_RolePower.Add(serialID, rolesPower);
         }
         SetRoleForcePacket setRoleForcePacket = new SetRoleForcePacket();
         foreach (KeyValuePair<int, int> roleSeiralIDToRolePower1 in Singleton<NetWorkModule>.Ins.RoleSeiralID_To_RolePower)
@@ -130,14 +129,14 @@ public class RoleMainModule : DataModuleBase
 
     public void InitialAllRole(List<RoleClass> iLanrerel_RoleClz)
     {
-        int num = 0;
-        while (num < iLanrerel_RoleClz.Count)
+        int index = 0;
+        while (index < iLanrerel_RoleClz.Count)
         {
             // During initial load, destiny skills are not worked out for each role, and every role
             // is cleared of its new-state flag. CheckAllRoleDesSkill can run the destiny pass
             // afterwards, once the whole roster is present.
-            this.SetServerRole(iLanrerel_RoleClz[num], false).OffNewState();
-            num++;
+            this.SetServerRole(iLanrerel_RoleClz[index], false).OffNewState();
+            index++;
         }
     }
 
@@ -198,25 +197,25 @@ public class RoleMainModule : DataModuleBase
 
     private RoleMain AddServerRole(RoleClass iRoleClz, bool iNeedCalDes = true)
     {
-        int num = iRoleClz.roleSid;
-        int num1 = iRoleClz.roleID;
+        int roleSID = iRoleClz.roleSid;
+        int roleMainID = iRoleClz.roleID;
         RoleMain roleMain = null;
         // Serial and main IDs must both be positive. Otherwise the role is rejected and null is
         // returned, so callers of SetServerRole can get null back.
-        if (num <= 0 || num1 <= 0)
+        if (roleSID <= 0 || roleMainID <= 0)
         {
-            Debug.LogError(string.Concat(new object[] { "RoleMain資料生成異常，SerialID : ", num, ", RoleMainID : ", num1 }));
+            Debug.LogError(string.Concat(new object[] { "RoleMain資料生成異常，SerialID : ", roleSID, ", RoleMainID : ", roleMainID }));
         }
-        else if (!this.IsOwnedRolebySID(num))
+        else if (!this.IsOwnedRolebySID(roleSID))
         {
-            if (!this.IsOwnedRolebyMainID(num1))
+            if (!this.IsOwnedRolebyMainID(roleMainID))
             {
                 roleMain = new RoleMain(iRoleClz);
                 // The list and both ID sets are kept in step. The info-ID set is not touched here
                 // and is rebuilt lazily in GetLanrerel_AllRoleInfoID.
                 this.m_lanrerel_OwnRole.Add(roleMain);
-                this.m_hashSet_RoleMainID.Add(num1);
-                this.m_hashSet_RoleSID.Add(num);
+                this.m_hashSet_RoleMainID.Add(roleMainID);
+                this.m_hashSet_RoleSID.Add(roleSID);
                 if (iNeedCalDes)
                 {
                     this.CheckRoleDestinyForSkill(roleMain, false);
@@ -224,26 +223,26 @@ public class RoleMainModule : DataModuleBase
             }
             else
             {
-                Debug.LogError(string.Concat(new object[] { "新增角色 RoleMainID: ", num1, "(RoleSID: ", num, ")時，本地已擁有的角色 RoleMainID : ", num1, "(RoleSID : ", this.GetRoleByMainID(num1).serialID, ")" }));
+                Debug.LogError(string.Concat(new object[] { "新增角色 RoleMainID: ", roleMainID, "(RoleSID: ", roleSID, ")時，本地已擁有的角色 RoleMainID : ", roleMainID, "(RoleSID : ", this.GetRoleByMainID(roleMainID).serialID, ")" }));
             }
         }
         else
         {
-            int num2 = this.GetRoleBySerialID(num).RoleMainID;
-            Debug.LogError(string.Concat(new object[] { "新增角色 RoleSID : ", num, "(RoleMainID : ", num1, ")時，本地已擁有的角色 RoleSID : ", num, "(RoleMainID : ", num2, ")" }));
+            int ownedRoleMainID = this.GetRoleBySerialID(roleSID).RoleMainID;
+            Debug.LogError(string.Concat(new object[] { "新增角色 RoleSID : ", roleSID, "(RoleMainID : ", roleMainID, ")時，本地已擁有的角色 RoleSID : ", roleSID, "(RoleMainID : ", ownedRoleMainID, ")" }));
         }
         return roleMain;
     }
 
     public void OnPromoteRoleStarBy(int iRepeatRoleMainID)
     {
-        bool flag;
+        bool isFullStarBeforePromote;
         try
         {
             // The main ID is mapped to its info ID, and the owned role with that info ID is
             // promoted. Any exception thrown in the lookup or the promote is caught and only
             // logged.
-            this.OnPromoteRoleStarBy(this.GetRoleByInfoID(this.FindRoleSettingBy(iRepeatRoleMainID).info.roleID), out flag);
+            this.OnPromoteRoleStarBy(this.GetRoleByInfoID(this.FindRoleSettingBy(iRepeatRoleMainID).info.roleID), out isFullStarBeforePromote);
         }
         catch
         {
@@ -257,14 +256,14 @@ public class RoleMainModule : DataModuleBase
         if (iTargetRole != null)
         {
             iOut_IsFullStarBeforePromote = iTargetRole.IsFullStar();
-            RoleClass num = RPSUtility.Convert.ToRoleClass(iTargetRole);
+            RoleClass roleClz = RPSUtility.Convert.ToRoleClass(iTargetRole);
             if (!iOut_IsFullStarBeforePromote)
             {
                 // The star level goes up by one only when the role is not already at full star. At
                 // full star the role is rewritten with its current values.
-                num.roleStar++;
+                roleClz.roleStar++;
             }
-            this.SetRole(iTargetRole, num);
+            this.SetRole(iTargetRole, roleClz);
         }
         // When iTargetRole is null, the guard above is skipped and this line dereferences null.
         return iTargetRole.StarLv;
@@ -346,26 +345,26 @@ public class RoleMainModule : DataModuleBase
 
     public RoleMain GetRoleByTipInfoMainID(int iTipInfoMainID)
     {
-        RoleMain item = null;
-        int num = 0;
-        while (num < this.m_lanrerel_OwnRole.Count)
+        RoleMain role = null;
+        int index = 0;
+        while (index < this.m_lanrerel_OwnRole.Count)
         {
             // A linear scan bypasses the cache. The first matching role wins.
-            if (this.m_lanrerel_OwnRole[num].RoleDataSetting.tipInfo.roleID != iTipInfoMainID)
+            if (this.m_lanrerel_OwnRole[index].RoleDataSetting.tipInfo.roleID != iTipInfoMainID)
             {
-                num++;
+                index++;
             }
             else
             {
-                item = this.m_lanrerel_OwnRole[num];
+                role = this.m_lanrerel_OwnRole[index];
                 break;
             }
         }
-        if (item == null)
+        if (role == null)
         {
             Debug.LogWarning(string.Concat("執行GetRoleByTipInfoMainID時，不擁有對應角色 iTipInfoMainID : ", iTipInfoMainID));
         }
-        return item;
+        return role;
     }
 
     public RoleMain GetRoleByPreview(int iRoleShedItemId)
@@ -398,14 +397,14 @@ public class RoleMainModule : DataModuleBase
         // change that keeps the count the same is not noticed.
         if (this.m_hashSet_RoleInfoID.Count != this.m_lanrerel_OwnRole.Count)
         {
-            HashSet<int> nums = new HashSet<int>();
-            int num = 0;
-            while (num < this.m_lanrerel_OwnRole.Count)
+            HashSet<int> roleInfoIDs = new HashSet<int>();
+            int index = 0;
+            while (index < this.m_lanrerel_OwnRole.Count)
             {
-                nums.Add(this.m_lanrerel_OwnRole[num].RoleInfoID);
-                num++;
+                roleInfoIDs.Add(this.m_lanrerel_OwnRole[index].RoleInfoID);
+                index++;
             }
-            this.m_hashSet_RoleInfoID = nums;
+            this.m_hashSet_RoleInfoID = roleInfoIDs;
         }
         return this.m_hashSet_RoleInfoID;
     }
@@ -522,17 +521,17 @@ public class RoleMainModule : DataModuleBase
             // usage.
             if (iCondition_Activeskill.Count < eActiveSkillType.Max.GetHashCode())
             {
-                bool flag = false;
-                foreach (eActiveSkillType num in skillUsageType)
+                bool hasSelectedSkillType = false;
+                foreach (eActiveSkillType skillType in skillUsageType)
                 {
-                    if (!iCondition_Activeskill.Contains(num))
+                    if (!iCondition_Activeskill.Contains(skillType))
                     {
                         continue;
                     }
-                    flag = true;
+                    hasSelectedSkillType = true;
                     break;
                 }
-                if (!flag)
+                if (!hasSelectedSkillType)
                 {
                     continue;
                 }
@@ -641,8 +640,8 @@ public class RoleMainModule : DataModuleBase
         List<RoleInfoData> roleInfoDatas = new List<RoleInfoData>(Enumerable.Select<RoleMain, RoleInfoData>(this.GetAllRole(), (RoleMain iRole) => iRole.InfoSetting));
         List<RoleInfoData> settingsData = Singleton<SettingsModule>.Ins.GetSettingsData<RoleInfoData>();
         // Only settings rows whose initialRoleMainID is greater than -1 count as obtainable.
-        List<RoleInfoData> list = new List<RoleInfoData>(Enumerable.Where<RoleInfoData>(settingsData, (RoleInfoData iRoleInfo) => iRoleInfo.initialRoleMainID > -1));
-        return new List<RoleInfoData>(Enumerable.Except<RoleInfoData>(list, roleInfoDatas));
+        List<RoleInfoData> obtainableRoleInfos = new List<RoleInfoData>(Enumerable.Where<RoleInfoData>(settingsData, (RoleInfoData iRoleInfo) => iRoleInfo.initialRoleMainID > -1));
+        return new List<RoleInfoData>(Enumerable.Except<RoleInfoData>(obtainableRoleInfos, roleInfoDatas));
     }
 
     public void CheckRoleDestinyForSkill(RoleMain iTarget, bool iFourceCheck = false)
@@ -701,19 +700,19 @@ public class RoleMainModule : DataModuleBase
 
     public List<RoleStarUpData> GetRoleStarUpDataBy(int iRoleQualificationId)
     {
-        List<RoleStarUpData> list = Enumerable.ToList<RoleStarUpData>(Enumerable.Where<RoleStarUpData>(Singleton<SettingsModule>.Ins.GetSettingsData<RoleStarUpData>(), (RoleStarUpData iSetting) => iSetting.roleQualification.roleQualificationID == iRoleQualificationId));
+        List<RoleStarUpData> starUpSettings = Enumerable.ToList<RoleStarUpData>(Enumerable.Where<RoleStarUpData>(Singleton<SettingsModule>.Ins.GetSettingsData<RoleStarUpData>(), (RoleStarUpData iSetting) => iSetting.roleQualification.roleQualificationID == iRoleQualificationId));
         // ToList never returns null, so this branch does not run. When no rows exist, an empty
         // list comes back without the error being logged.
-        if (list == null)
+        if (starUpSettings == null)
         {
             Debug.LogError(string.Concat("RoleStarUpData 找不到 資質設定 : ", iRoleQualificationId, " 的資料，請確認是否漏填資料"));
-            list = new List<RoleStarUpData>();
+            starUpSettings = new List<RoleStarUpData>();
         }
         else
         {
-            list.Sort((RoleStarUpData iStarUp1, RoleStarUpData iStarUp2) => iStarUp1.starLV.CompareTo(iStarUp2.starLV));
+            starUpSettings.Sort((RoleStarUpData iStarUp1, RoleStarUpData iStarUp2) => iStarUp1.starLV.CompareTo(iStarUp2.starLV));
         }
-        return list;
+        return starUpSettings;
     }
 
     public bool IsShowFateTip(Item iRoleOrEquipPiece)
