@@ -55,18 +55,18 @@ public class CostumesData
 	public static CostumesData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
 	{
 		List<CostumesData> list = new List<CostumesData>();
-		string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+		string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
 		// The header tokens are passed on to SetField, but SetField fills fields by column index
 		// rather than by these names.
-		string[] array2 = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
 		// SetField reads this array by column index when it checks attributes, so its order has to
 		// match the column order.
-		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		CostumesData item;
-		for (int i = 1; i < array.Length; ++i)
+		for (int i = 1; i < lines.Length; ++i)
 		{
 			item = new CostumesData();
-			SetField(ref item, array2, fieldInfos_AndCheckFieldNames_Settings, array[i]);
+			SetField(ref item, fieldNames, fieldInfos_AndCheckFieldNames_Settings, lines[i]);
 			list.Add(item);
 		}
 		return list.ToArray();
@@ -79,8 +79,8 @@ public class CostumesData
 	/// </summary>
 	private static void SetField(ref CostumesData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
 	{
-		string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		for (int i = 0; i < array.Length; ++i)
+		string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		for (int i = 0; i < tokens.Length; ++i)
 		{
 			// Each case index is a column position. Inserting or reordering a column means
 			// renumbering every case after it.
@@ -92,13 +92,13 @@ public class CostumesData
 				{
 					// A token that is empty or not a number throws here. The error is logged,
 					// costumesID stays 0, and the loop moves on to the next column.
-					ref_obj.costumesID = int.Parse(array[i]);
+					ref_obj.costumesID = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：costumesID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -110,7 +110,7 @@ public class CostumesData
 				{
 					// The raw token is stored first, so it stays as the value for zhtw, for
 					// sentinel tokens and when no conversion happens.
-					ref_obj.name = array[i];
+					ref_obj.name = tokens[i];
 					// For zhtw the table text is used unchanged, and translation runs only for the
 					// other language codes.
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
@@ -118,15 +118,14 @@ public class CostumesData
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
 							// The tokens NULL and -1, compared case-insensitively, are
 							// placeholders and are never passed to translation.
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
 							// Only a field that carries LanguageCheckAttribute is translated. If
 							// translation throws, the catch below logs it and the raw token stays.
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.name = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.name = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -134,7 +133,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：name , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -144,13 +143,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.belongRoleInfo = int.Parse(array[i]);
+					ref_obj.belongRoleInfo = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：belongRoleInfo , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -162,13 +161,13 @@ public class CostumesData
 				{
 					// SByte only holds -128 to 127. A larger star value throws OverflowException,
 					// which is logged, and qualityStar stays 0.
-					ref_obj.qualityStar = SByte.Parse(array[i]);
+					ref_obj.qualityStar = SByte.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：qualityStar , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -180,17 +179,16 @@ public class CostumesData
 				{
 					// iconID carries only AssetIDCheckAttribute, so the translation branch below
 					// runs but leaves the raw token in place.
-					ref_obj.iconID = array[i];
+					ref_obj.iconID = tokens[i];
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
 					{
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.iconID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.iconID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -198,7 +196,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：iconID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -210,17 +208,16 @@ public class CostumesData
 				{
 					// Like iconID, this field has no LanguageCheckAttribute, so the raw token is
 					// what ends up stored.
-					ref_obj.assetID = array[i];
+					ref_obj.assetID = tokens[i];
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
 					{
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.assetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.assetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -228,7 +225,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：assetID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -238,17 +235,16 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.battleAssetID = array[i];
+					ref_obj.battleAssetID = tokens[i];
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
 					{
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.battleAssetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.battleAssetID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -256,7 +252,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：battleAssetID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -268,13 +264,13 @@ public class CostumesData
 				{
 					// The unlock price and credit columns all take int.Parse input, so values
 					// beyond the int range are logged and left at 0.
-					ref_obj.unlockPrice = int.Parse(array[i]);
+					ref_obj.unlockPrice = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockPrice , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -284,13 +280,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.unlockCredit0 = int.Parse(array[i]);
+					ref_obj.unlockCredit0 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockCredit0 , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -300,13 +296,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.unlockPrice0 = int.Parse(array[i]);
+					ref_obj.unlockPrice0 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockPrice0 , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -316,13 +312,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.unlockCredit1 = int.Parse(array[i]);
+					ref_obj.unlockCredit1 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockCredit1 , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -332,13 +328,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.unlockPrice1 = int.Parse(array[i]);
+					ref_obj.unlockPrice1 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockPrice1 , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -348,13 +344,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.productSalesType = int.Parse(array[i]);
+					ref_obj.productSalesType = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：productSalesType , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -366,17 +362,16 @@ public class CostumesData
 				{
 					// This field has LanguageCheckAttribute, so for languages other than zhtw the
 					// stored text is the translated form.
-					ref_obj.unlockConditon = array[i];
+					ref_obj.unlockConditon = tokens[i];
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
 					{
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.unlockConditon = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.unlockConditon = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -384,7 +379,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：unlockConditon , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -402,7 +397,7 @@ public class CostumesData
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：propertyID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -412,13 +407,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.costumesCPBonusPercent = int.Parse(array[i]);
+					ref_obj.costumesCPBonusPercent = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：costumesCPBonusPercent , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -428,13 +423,13 @@ public class CostumesData
 			{
 				try
 				{
-					ref_obj.costumesCPBonus = int.Parse(array[i]);
+					ref_obj.costumesCPBonus = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesData , field：costumesCPBonus , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}

@@ -34,15 +34,15 @@ public class CostumesPropertyData
 	public static CostumesPropertyData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
 	{
 		List<CostumesPropertyData> list = new List<CostumesPropertyData>();
-		string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-		string[] array2 = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+		string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
 		// SetField receives these field infos, but none of this table's cases look at them.
-		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesPropertyData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesPropertyData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		CostumesPropertyData item;
-		for (int i = 1; i < array.Length; ++i)
+		for (int i = 1; i < lines.Length; ++i)
 		{
 			item = new CostumesPropertyData();
-			SetField(ref item, array2, fieldInfos_AndCheckFieldNames_Settings, array[i]);
+			SetField(ref item, fieldNames, fieldInfos_AndCheckFieldNames_Settings, lines[i]);
 			list.Add(item);
 		}
 		return list.ToArray();
@@ -54,8 +54,8 @@ public class CostumesPropertyData
 	/// </summary>
 	private static void SetField(ref CostumesPropertyData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
 	{
-		string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		for (int i = 0; i < array.Length; ++i)
+		string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		for (int i = 0; i < tokens.Length; ++i)
 		{
 			switch(i)
 			{
@@ -63,13 +63,13 @@ public class CostumesPropertyData
 			{
 				try
 				{
-					ref_obj.propertyID = int.Parse(array[i]);
+					ref_obj.propertyID = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：propertyID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -87,7 +87,7 @@ public class CostumesPropertyData
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property1Type , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -99,13 +99,13 @@ public class CostumesPropertyData
 				{
 					// A base value that fails int.Parse, including overflow, is logged and left at
 					// 0, and the row is still kept.
-					ref_obj.property1Base = int.Parse(array[i]);
+					ref_obj.property1Base = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property1Base , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -121,7 +121,7 @@ public class CostumesPropertyData
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property2Type , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -131,13 +131,13 @@ public class CostumesPropertyData
 			{
 				try
 				{
-					ref_obj.property2Base = int.Parse(array[i]);
+					ref_obj.property2Base = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property2Base , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -153,7 +153,7 @@ public class CostumesPropertyData
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property3Type , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -163,13 +163,13 @@ public class CostumesPropertyData
 			{
 				try
 				{
-					ref_obj.property3Base = int.Parse(array[i]);
+					ref_obj.property3Base = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property3Base , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -185,7 +185,7 @@ public class CostumesPropertyData
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property4Type , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -195,13 +195,13 @@ public class CostumesPropertyData
 			{
 				try
 				{
-					ref_obj.property4Base = int.Parse(array[i]);
+					ref_obj.property4Base = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesPropertyData , field：property4Base , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}

@@ -23,14 +23,14 @@ public class CostumesVfxData
 	public static CostumesVfxData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
 	{
 		List<CostumesVfxData> list = new List<CostumesVfxData>();
-		string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-		string[] array2 = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesVfxData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+		string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(CostumesVfxData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		CostumesVfxData item;
-		for (int i = 1; i < array.Length; ++i)
+		for (int i = 1; i < lines.Length; ++i)
 		{
 			item = new CostumesVfxData();
-			SetField(ref item, array2, fieldInfos_AndCheckFieldNames_Settings, array[i]);
+			SetField(ref item, fieldNames, fieldInfos_AndCheckFieldNames_Settings, lines[i]);
 			list.Add(item);
 		}
 		return list.ToArray();
@@ -42,8 +42,8 @@ public class CostumesVfxData
 	/// </summary>
 	private static void SetField(ref CostumesVfxData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
 	{
-		string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		for (int i = 0; i < array.Length; ++i)
+		string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		for (int i = 0; i < tokens.Length; ++i)
 		{
 			switch(i)
 			{
@@ -51,13 +51,13 @@ public class CostumesVfxData
 			{
 				try
 				{
-					ref_obj.costumesVfxID = int.Parse(array[i]);
+					ref_obj.costumesVfxID = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：CostumesVfxData , field：costumesVfxID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -67,7 +67,7 @@ public class CostumesVfxData
 			{
 				try
 				{
-					ref_obj.modelID = array[i];
+					ref_obj.modelID = tokens[i];
 					// modelID carries no LanguageCheckAttribute, so the raw token is kept whatever
 					// the language is.
 					if (LanguageModule.CurrentLanguageCodeEnum == eLanguageCode.zhtw)
@@ -75,11 +75,10 @@ public class CostumesVfxData
 					}
 					else
 					{
-						var array2 = Attribute.GetCustomAttributes(iFieldInfos[i]);
-						foreach (Attribute languageCheck in array2)
+						foreach (Attribute languageCheck in Attribute.GetCustomAttributes(iFieldInfos[i]))
 						{
-							if (array[i].ToUpper().Equals("NULL") == true || array[i].ToUpper().Equals("-1") == true) continue;
-							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.modelID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(array[i]);
+							if (tokens[i].ToUpper().Equals("NULL") == true || tokens[i].ToUpper().Equals("-1") == true) continue;
+							if (languageCheck.GetType() == typeof(LanguageCheckAttribute)) ref_obj.modelID = Singleton<LanguageModule>.Ins.ConvertToTargetLanguage(tokens[i]);
 						}
 					}
 				}
@@ -87,7 +86,7 @@ public class CostumesVfxData
 				{
 					Debug.LogErrorFormat("excel：CostumesVfxData , field：modelID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -105,7 +104,7 @@ public class CostumesVfxData
 				{
 					Debug.LogErrorFormat("excel：CostumesVfxData , field：skillVfxGroup , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -121,7 +120,7 @@ public class CostumesVfxData
 				{
 					Debug.LogErrorFormat("excel：CostumesVfxData , field：p2skillVfxGroup , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
