@@ -19,14 +19,14 @@ public class DailyMissionActRewardData
 	public static DailyMissionActRewardData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
 	{
 		List<DailyMissionActRewardData> list = new List<DailyMissionActRewardData>();
-		string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-		string[] array2 = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(DailyMissionActRewardData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+		string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(DailyMissionActRewardData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
 		DailyMissionActRewardData item;
-		for (int i = 1; i < array.Length; ++i)
+		for (int i = 1; i < lines.Length; ++i)
 		{
 			item = new DailyMissionActRewardData();
-			SetField(ref item, array2, fieldInfos_AndCheckFieldNames_Settings, array[i]);
+			SetField(ref item, fieldNames, fieldInfos_AndCheckFieldNames_Settings, lines[i]);
 			list.Add(item);
 		}
 		return list.ToArray();
@@ -38,8 +38,8 @@ public class DailyMissionActRewardData
 	/// </summary>
 	private static void SetField(ref DailyMissionActRewardData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
 	{
-		string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		for (int i = 0; i < array.Length; ++i)
+		string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		for (int i = 0; i < tokens.Length; ++i)
 		{
 			switch(i)
 			{
@@ -49,13 +49,13 @@ public class DailyMissionActRewardData
 				{
 					// A bad ID is logged and left at 0, and the record is still added to the
 					// result.
-					ref_obj.dmActRewardID = int.Parse(array[i]);
+					ref_obj.dmActRewardID = int.Parse(tokens[i]);
 				}
 				catch (Exception ex)
 				{
 					Debug.LogErrorFormat("excel：DailyMissionActRewardData , field：dmActRewardID , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}
@@ -73,7 +73,7 @@ public class DailyMissionActRewardData
 				{
 					Debug.LogErrorFormat("excel：DailyMissionActRewardData , field：reward , value = {0} , Error：{1}", new object[]
 					{
-						array[i].ToString(),
+						tokens[i].ToString(),
 						ex.ToString()
 					});
 				}

@@ -29,13 +29,13 @@ public class EquipBreakOreData
 	public static EquipBreakOreData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
 	{
 		List<EquipBreakOreData> list = new List<EquipBreakOreData>();
-		string[] array = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
-		string[] array2 = array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(EquipBreakOreData), array[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
-		for (int i = 1; i < array.Length; i++)
+		string[] lines = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
+		string[] fieldNames = lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		FieldInfo[] fieldInfos_AndCheckFieldNames_Settings = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(EquipBreakOreData), lines[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
+		for (int i = 1; i < lines.Length; i++)
 		{
 			EquipBreakOreData item = new EquipBreakOreData();
-			SetField(ref item, array2, fieldInfos_AndCheckFieldNames_Settings, array[i]);
+			SetField(ref item, fieldNames, fieldInfos_AndCheckFieldNames_Settings, lines[i]);
 			list.Add(item);
 		}
 		return list.ToArray();
@@ -43,39 +43,39 @@ public class EquipBreakOreData
 
 	private static void SetField(ref EquipBreakOreData ref_obj, string[] iFieldNames, FieldInfo[] iFieldInfos, string iTokenStrOneLine)
 	{
-		string[] array = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
-		for (int i = 0; i < array.Length; i++)
+		string[] tokens = iTokenStrOneLine.Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
+		for (int i = 0; i < tokens.Length; i++)
 		{
 			switch (i)
 			{
 			case 0:
 				try
 				{
-					ref_obj.equipTier = int.Parse(array[i]);
+					ref_obj.equipTier = int.Parse(tokens[i]);
 				}
 				catch (Exception ex8)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：equipTier , value = {0} , Error：{1}", array[i].ToString(), ex8.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：equipTier , value = {0} , Error：{1}", tokens[i].ToString(), ex8.ToString());
 				}
 				break;
 			case 1:
 				try
 				{
-					ref_obj.equipQuality = int.Parse(array[i]);
+					ref_obj.equipQuality = int.Parse(tokens[i]);
 				}
 				catch (Exception ex7)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：equipQuality , value = {0} , Error：{1}", array[i].ToString(), ex7.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：equipQuality , value = {0} , Error：{1}", tokens[i].ToString(), ex7.ToString());
 				}
 				break;
 			case 2:
 				try
 				{
-					ref_obj.starNow = int.Parse(array[i]);
+					ref_obj.starNow = int.Parse(tokens[i]);
 				}
 				catch (Exception ex6)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：starNow , value = {0} , Error：{1}", array[i].ToString(), ex6.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：starNow , value = {0} , Error：{1}", tokens[i].ToString(), ex6.ToString());
 				}
 				break;
 			case 3:
@@ -83,19 +83,19 @@ public class EquipBreakOreData
 				{
 					// The cell is split with the array separator, not the field separator; for
 					// example, with a separator of ';', "1;3;5" yields {1, 3, 5}.
-					string[] array2 = array[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
-					int[] array3 = new int[array2.Length];
-					for (int j = 0; j < array2.Length; j++)
+					string[] partTokens = tokens[i].Split(RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
+					int[] armorParts = new int[partTokens.Length];
+					for (int j = 0; j < partTokens.Length; j++)
 					{
-						array3[j] = int.Parse(array2[j]);
+						armorParts[j] = int.Parse(partTokens[j]);
 					}
 					// Assigned only after every element parses, so one bad element leaves
 					// armorPart null rather than partly filled.
-					ref_obj.armorPart = array3;
+					ref_obj.armorPart = armorParts;
 				}
 				catch (Exception ex5)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：armorPart , value = {0} , Error：{1}", array[i].ToString(), ex5.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：armorPart , value = {0} , Error：{1}", tokens[i].ToString(), ex5.ToString());
 				}
 				break;
 			case 4:
@@ -107,7 +107,7 @@ public class EquipBreakOreData
 				}
 				catch (Exception ex4)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：attributeType , value = {0} , Error：{1}", array[i].ToString(), ex4.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：attributeType , value = {0} , Error：{1}", tokens[i].ToString(), ex4.ToString());
 				}
 				break;
 			case 5:
@@ -117,18 +117,18 @@ public class EquipBreakOreData
 				}
 				catch (Exception ex3)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemID1 , value = {0} , Error：{1}", array[i].ToString(), ex3.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemID1 , value = {0} , Error：{1}", tokens[i].ToString(), ex3.ToString());
 				}
 				break;
 			case 6:
 				try
 				{
 					// Amount columns are parsed even though their paired item references are not.
-					ref_obj.materialItemAmount1 = int.Parse(array[i]);
+					ref_obj.materialItemAmount1 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex2)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemAmount1 , value = {0} , Error：{1}", array[i].ToString(), ex2.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemAmount1 , value = {0} , Error：{1}", tokens[i].ToString(), ex2.ToString());
 				}
 				break;
 			case 7:
@@ -138,17 +138,17 @@ public class EquipBreakOreData
 				}
 				catch (Exception ex)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemID2 , value = {0} , Error：{1}", array[i].ToString(), ex.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemID2 , value = {0} , Error：{1}", tokens[i].ToString(), ex.ToString());
 				}
 				break;
 			case 8:
 				try
 				{
-					ref_obj.materialItemAmount2 = int.Parse(array[i]);
+					ref_obj.materialItemAmount2 = int.Parse(tokens[i]);
 				}
 				catch (Exception ex8)
 				{
-					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemAmount2 , value = {0} , Error：{1}", array[i].ToString(), ex8.ToString());
+					UnityEngine.Debug.LogErrorFormat("excel：EquipBreakOreData , field：materialItemAmount2 , value = {0} , Error：{1}", tokens[i].ToString(), ex8.ToString());
 				}
 				break;
 			default:
