@@ -735,7 +735,7 @@ public class Goddess_UIView : MainUIBase
                 _show_expSum -= _currentNeedExp;
                 _currentNeedExp = Singleton<GoddessModule>.Ins.expRequire;
                 // Index 1 is LV_Text.
-                Status[1].GetComponent<Text>().text = m_OldGoddessLv.ToString();
+                Status[(int) eStatus.LV_Text].GetComponent<Text>().text = m_OldGoddessLv.ToString();
                 if (Singleton<GoddessModule>.Ins.isGoddessLvMax)
                 {
                     Status[(int) eStatus.SpiritBar].GetComponent<Image>().fillAmount = 0f;
@@ -768,7 +768,7 @@ public class Goddess_UIView : MainUIBase
     void SetStatus()
     {
         Status[(int) eStatus.Status_Title].GetComponent<Text>().text = GetGameText(eGameText.UIPhrase.GoddessUI.goddess_name);
-        Status[1].
+        Status[(int) eStatus.LV_Text].
             GetComponent<Text>().text = Singleton<GoddessModule>.Ins.GoddessLV.ToString();
         Status[(int) eStatus.SpiritTipText].GetComponent<Text>().text = GetGameText(eGameText.UIPhrase.GoddessUI.goddess_tip);
         int _curExp = Singleton<GoddessModule>.Ins.expCurrent;
