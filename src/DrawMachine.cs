@@ -398,7 +398,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
     /// </summary>
     public List<RoleMain> GetLanrerel_FeatureRoles()
     {
-        List<RoleMain> array = new List<RoleMain>();
+        List<RoleMain> featureRoles = new List<RoleMain>();
 
         for (int i = 0, length = SettingData.featureList.Length; i < length; i++)
         {
@@ -412,7 +412,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
                         RoleMain roleMain = RoleMain.GetInitialRole(roleInfoData);
                         BattleValueFormula.Ins.InitRoleInfo(roleMain, roleMain.ExtraPowerRate, false);
                         roleMain.GetBattleNumber();
-                        array.Add(roleMain);
+                        featureRoles.Add(roleMain);
                     }
                     else
                     {
@@ -423,12 +423,12 @@ public class DrawMachine : System.IComparable<DrawMachine>
             }
         }
 
-        return array;
+        return featureRoles;
     }
 
     public List<Equip> GetLanrerel_FeatureEquips()
     {
-        List<Equip> array = new List<Equip>();
+        List<Equip> featureEquips = new List<Equip>();
 
         for (int i = 0, length = SettingData.featureList.Length; i < length; i++)
         {
@@ -436,17 +436,17 @@ public class DrawMachine : System.IComparable<DrawMachine>
             {
                 if (ExtendFunction.IsEquip(SettingData.featureList[i]))
                 {
-                    array.Add(new Equip(SettingData.featureList[i], 1));
+                    featureEquips.Add(new Equip(SettingData.featureList[i], 1));
                 }
             }
         }
 
-        return array;
+        return featureEquips;
     }
 
     public List<Item> GetLanrerel_FeatureItems()
     {
-        List<Item> array = new List<Item>();
+        List<Item> featureItems = new List<Item>();
 
         for (int i = 0, length = SettingData.featureList.Length; i < length; i++)
         {
@@ -454,12 +454,12 @@ public class DrawMachine : System.IComparable<DrawMachine>
             {
                 if (ExtendFunction.IsItem(SettingData.featureList[i]))
                 {
-                    array.Add(new Item(SettingData.featureList[i], 1));
+                    featureItems.Add(new Item(SettingData.featureList[i], 1));
                 }
             }
         }
 
-        return array;
+        return featureItems;
     }
 
     public DateTime GetNextFreeDrawTime()
