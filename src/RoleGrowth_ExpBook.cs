@@ -397,9 +397,9 @@ public class RoleGrowth_ExpBook : MainUIBase
             {
                 int _expPerBook = this.m_ExpbookNew[i].expPerBook;
 
-                for (int num = 1;  num <= _bookAmount; num++)
+                for (int bookCount = 1;  bookCount <= _bookAmount; bookCount++)
                 {
-                    if ((num *_expPerBook) >= iNeedExpToImproveLv)
+                    if ((bookCount *_expPerBook) >= iNeedExpToImproveLv)
                     {
                         return true;
                     }
@@ -440,8 +440,8 @@ public class RoleGrowth_ExpBook : MainUIBase
     private List<ExpBookSimulatorNew> GetLanrerel_ExpBookSimulator(int iType)
     {
         // Any value other than 2 means the ten-level target.
-        int num = (iType == 2) ? this.GetNeedExpForNextLv() : this.GetNeedExpForTenLv();
-        List<ExpBookSimulatorNew> list = new List<ExpBookSimulatorNew>();
+        int remainingExp = (iType == 2) ? this.GetNeedExpForNextLv() : this.GetNeedExpForTenLv();
+        List<ExpBookSimulatorNew> bookPlan = new List<ExpBookSimulatorNew>();
 
         int lanrerelCount = this.m_ExpbookNew.Count;
 
@@ -452,31 +452,31 @@ public class RoleGrowth_ExpBook : MainUIBase
             if (expBookSimulator.bookAmount > 0)
             {
                 // Float division, so a partial book counts as a full one after rounding up.
-                float count = num / (float)expBookSimulator.expPerBook;
+                float count = remainingExp / (float)expBookSimulator.expPerBook;
                 if (count > expBookSimulator.bookAmount)
                 {
                     // Adds the shared entry itself rather than a copy; its bookAmount is the full
                     // stock.
-                    list.Add(expBookSimulator);
-                    num -= expBookSimulator.bookAmount * expBookSimulator.expPerBook;
+                    bookPlan.Add(expBookSimulator);
+                    remainingExp -= expBookSimulator.bookAmount * expBookSimulator.expPerBook;
                 }
                 else
                 {
                     int atLeastCount = (int)System.Math.Ceiling((double)count);
-                    list.Add(new ExpBookSimulatorNew
+                    bookPlan.Add(new ExpBookSimulatorNew
                     {
                         expBook = expBookSimulator.expBook,
                         expPerBook = expBookSimulator.expPerBook,
                         bookAmount = atLeastCount
                     });
-                    num -= expBookSimulator.expPerBook * atLeastCount;
+                    remainingExp -= expBookSimulator.expPerBook * atLeastCount;
 
                     break;
                 }
             }
         }
 
-        return list;
+        return bookPlan;
     }
 
     private void OnClick_AutoExpUp(bool bi,int iState)
