@@ -289,8 +289,7 @@ public class DepositMain_UIView : SubUIBase, IActivitySubUI
         string startTime = starttime.Year + slash + starttime.Month + slash + starttime.Day + " " + starthourText;
         string endTime = endtime.Year + slash + endtime.Month + slash + endtime.Day + " " + endhourText;
 
-        string text = string.Format(GetGameText(eGameText.UIPhrase.Global.rang), startTime, endTime);
-        ExtendFunction.SetText(m_timeText, text);
+        ExtendFunction.SetText(m_timeText, string.Format(GetGameText(eGameText.UIPhrase.Global.rang), startTime, endTime));
     }
 
     /// <summary> 設置獎勵列表中icon與數量 </summary>
