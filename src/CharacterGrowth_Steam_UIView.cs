@@ -1099,21 +1099,21 @@ public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base
                 section.starCount.Add(0);
             }
             GameObject go = null;
-            string text = string.Empty;
+            string conditionDesc = string.Empty;
             if (i == 0)
             {
                 go = mConditionStar1;
-                text = section.starCondition1.GetRealDesc();
+                conditionDesc = section.starCondition1.GetRealDesc();
             }
             else if (i == 1)
             {
                 go = mConditionStar2;
-                text = section.starCondition2.GetRealDesc();
+                conditionDesc = section.starCondition2.GetRealDesc();
             }
             else
             {
                 go = mConditionStar3;
-                text = section.starCondition3.GetRealDesc();
+                conditionDesc = section.starCondition3.GetRealDesc();
             }
             if (go == null)
             {
@@ -1127,7 +1127,7 @@ public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base
             }
             if (starText != null)
             {
-                starText.text = text;
+                starText.text = conditionDesc;
             }
         }
         mConditionGo.SetActive(true);

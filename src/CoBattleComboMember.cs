@@ -94,15 +94,15 @@ public class CoBattleComboMember
 		{
 			return 0;
 		}
-		int num = 0;
+		int completeCount = 0;
 		foreach (CoBattleComboConditionMember comboCondition in ComboConditions)
 		{
 			if (comboCondition != null && comboCondition.IsFinish)
 			{
-				num++;
+				completeCount++;
 			}
 		}
-		return num;
+		return completeCount;
 	}
 
 	public void ClearAllCondition()

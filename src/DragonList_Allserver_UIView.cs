@@ -189,8 +189,8 @@ public class DragonList_Allserver_UIView : MainUIBase
 		GameObject tNumObj = iObj.transform.Find("Num").gameObject;
 		// Progress is clamped to the target. With a total of 1500 and a target of 1000, the row
 		// shows 1000/1000.
-		int num = Singleton<DragonModule>.Ins.m_wholeServerTotalCP >= iData.targetContributePoint ? iData.targetContributePoint : Singleton<DragonModule>.Ins.m_wholeServerTotalCP;
-		ExtendFunction.SetText(GetGO(tNumObj.transform, "Num1"), num.ToString());
+		int shownContributePoint = Singleton<DragonModule>.Ins.m_wholeServerTotalCP >= iData.targetContributePoint ? iData.targetContributePoint : Singleton<DragonModule>.Ins.m_wholeServerTotalCP;
+		ExtendFunction.SetText(GetGO(tNumObj.transform, "Num1"), shownContributePoint.ToString());
 		ExtendFunction.SetText(GetGO(tNumObj.transform, "Num2"), GetGameText(eGameText.UIPhrase.Global.Slash) + iData.targetContributePoint);
 		
 		//Status

@@ -463,14 +463,14 @@ public class DragonMain_UIView : MainUIBase
     #region Banner設定
     void SetupActivityBanner()
     {
-        GameObject obj = GetGO("Banner");
+        GameObject banner = GetGO("Banner");
         // Without the banner object or banner data, the banner keeps its current state.
-        if (obj == null || Singleton<BannerModule>.Ins.GetDragonBanner() == null) return;
+        if (banner == null || Singleton<BannerModule>.Ins.GetDragonBanner() == null) return;
         if (m_dragonModule.isExtendedState == false)
         {
             if (Singleton<BannerModule>.Ins.GetDragonBanner().Count > 0)
             {
-                obj.SetActive(true);
+                banner.SetActive(true);
                 GameObject bannerscroller = GetGO("Scroller");
                 ActivityArea_Banner_AutoController bannerController = bannerscroller.GetComponent<ActivityArea_Banner_AutoController>();
                 // Adds the controller only when missing, so the controller is never duplicated
@@ -482,12 +482,12 @@ public class DragonMain_UIView : MainUIBase
             }
             else
             {
-                obj.SetActive(false);
+                banner.SetActive(false);
             }
         }
         else
         {
-            obj.SetActive(false);
+            banner.SetActive(false);
         }
 
     }

@@ -300,9 +300,9 @@ public class DrawCard_UIView : MainUIBase
         m_click_ReturnHomepage.GetComponent<BtnClickEvent>().InputID = "05_10";
 
         m_click_ReturnBack = CreateReturnButton_AndAutoAddParent();
-        var component = m_click_ReturnBack.AddComponent<ReturnBtnScript>();
-        component.SetReturnBtnTitleName(eSystemIDData.DrawCard);
-        component.AddReturnBtnCloseEvent(OnClick_LeaveDrawCard, "05_06");
+        var returnBtn = m_click_ReturnBack.AddComponent<ReturnBtnScript>();
+        returnBtn.SetReturnBtnTitleName(eSystemIDData.DrawCard);
+        returnBtn.AddReturnBtnCloseEvent(OnClick_LeaveDrawCard, "05_06");
 
         Layout(eDrawCard.DrawMachines).AddComponent<ScrollPositionRevert>();
         m_scroll_Machines = Layout(eDrawCard.DrawMachines).GetComponent<ScrollRect>();
