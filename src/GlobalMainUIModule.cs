@@ -122,13 +122,13 @@ public class GlobalMainUIModule : DataModuleBase
 		{
 			if (!iURL.Equals(RPS_Const.NullDataOnSetting.ToString()))
 			{
-				object[] array = new object[(iArrParameter != null && iArrParameter.Length > 0) ? (iArrParameter.Length + 1) : 1];
-				array[0] = iURL;
+				object[] shareParameters = new object[(iArrParameter != null && iArrParameter.Length > 0) ? (iArrParameter.Length + 1) : 1];
+				shareParameters[0] = iURL;
 				if (iArrParameter != null && iArrParameter.Length > 0)
 				{
-					Array.Copy(iArrParameter, 0, array, 1, iArrParameter.Length);
+					Array.Copy(iArrParameter, 0, shareParameters, 1, iArrParameter.Length);
 				}
-				CallSystem(eSystemIDData.SocialShare, iInitialEndCallback, array);
+				CallSystem(eSystemIDData.SocialShare, iInitialEndCallback, shareParameters);
 			}
 		}
 		else

@@ -86,11 +86,11 @@ public class Global_VIPLevelUp_UIView : MainUIBase
         for (int i = 0; i < chList.Length; i++) //照i裡的數量copy多少份
         {
             // The sample row is cloned once per line, and each clone is turned on below.
-            GameObject obj = UnityEngine.Object.Instantiate(m_obj[(int)eUI.infoSample]);
+            GameObject sampleRow = UnityEngine.Object.Instantiate(m_obj[(int)eUI.infoSample]);
 			
-			Utility.AddChild(obj, m_obj[(int)eUI.infoMain], false);//設定為父物件
-            obj.SetActive(true); //設定active為True
-            ExtendFunction.SetText(obj.transform.Find("point_Text").gameObject, chList[i]);  //設定文字
+			Utility.AddChild(sampleRow, m_obj[(int)eUI.infoMain], false);//設定為父物件
+            sampleRow.SetActive(true); //設定active為True
+            ExtendFunction.SetText(sampleRow.transform.Find("point_Text").gameObject, chList[i]);  //設定文字
         }
 		
 		//自訂點任意文字返回確認

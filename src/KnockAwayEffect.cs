@@ -13,9 +13,9 @@ internal class KnockAwayEffect : ActorDoEffect
 		if (!iEffect.ShowedBuffTextAndEffectDone)
 		{
 			// The setting is in milliseconds, so 500 becomes 0.5 seconds added to EndTime.
-			float num = (float)Singleton<BattleCenter>.Ins.GetBattleSettingValue(eBattleSettingsData.KnockAwayDelayTime) / 1000f;
+			float delaySeconds = (float)Singleton<BattleCenter>.Ins.GetBattleSettingValue(eBattleSettingsData.KnockAwayDelayTime) / 1000f;
 			// Adding inside the one-time guard keeps the delay from stacking on every tick.
-			iEffect.EndTime += num;
+			iEffect.EndTime += delaySeconds;
 			base.DoEffect(iEffect);
 			iEffect.ShowedBuffTextAndEffectDone = true;
 		}

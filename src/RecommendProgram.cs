@@ -545,9 +545,9 @@ public class RecommendProgram : IComparable<RecommendProgram>
             // the star. For example, 53 gives quality 5 and star 3. A one-digit value such as 7
             // gives quality 7 and star 7, because the substring length is clamped to at least 1.
             string quality_star = this.GetValue(0).ToString();
-            int flag = quality_star.Length - 1;
-            this.m_treaty_Quality = int.Parse(quality_star.Substring(0, Mathf.Max(flag, 1)));
-            this.m_treaty_Star = int.Parse(quality_star.Substring(flag, 1));
+            int starIndex = quality_star.Length - 1;
+            this.m_treaty_Quality = int.Parse(quality_star.Substring(0, Mathf.Max(starIndex, 1)));
+            this.m_treaty_Star = int.Parse(quality_star.Substring(starIndex, 1));
         }
 
         private int Treaty_Quality

@@ -1399,18 +1399,18 @@ public class RoleMain
         // The mask string is read per slot: a '2' at index i marks slot i as an upgrade-quality
         // skill. It needs at least 9 characters.
         var mask = RPS_Const.SkillDisplayMask.ToString().ToCharArray();
-        var enumerator = new List<Skill>(5);
+        var upgradeSkills = new List<Skill>(5);
 
         for (int i = 0; i < 9; i++)
         {
             if (mask[i].Equals('2') && this.m_ary_skillGroup[i] != null)
             {
-                enumerator.Add(this.m_ary_skillGroup[i]);
+                upgradeSkills.Add(this.m_ary_skillGroup[i]);
             }
         }
         // Results are ordered by the quality they unlock at, lowest first.
-        enumerator.Sort((x, y) => x.ReqRoleQuality.CompareTo(y.ReqRoleQuality));
-        return enumerator.ToArray();
+        upgradeSkills.Sort((x, y) => x.ReqRoleQuality.CompareTo(y.ReqRoleQuality));
+        return upgradeSkills.ToArray();
     }
 
     public Skill GetSkillByID(int iID)

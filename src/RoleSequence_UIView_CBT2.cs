@@ -146,8 +146,8 @@ public class RoleSequence_UIView_CBT2 : MainUIBase
             if(temp == null)
                 continue;
 
-            string text = temp.ToString().ToLower();
-            if(text != "none" && text != "max")
+            string lowerName = temp.ToString().ToLower();
+            if(lowerName != "none" && lowerName != "max")
                 tList.Add(temp.ToString());
         }
 
