@@ -90,7 +90,7 @@ public class AI_GroupAction {
             if (iAiAction != null) {
                 // Each group works on its own clones, so per-run state such as the finish guard
                 // and callback is not shared through the asset; null entries are dropped.
-                mCloneList.Add((AI_BaseAction)MonoBehaviour.Instantiate(iAiAction));
+                mCloneList.Add(MonoBehaviour.Instantiate(iAiAction));
             }
         }
 

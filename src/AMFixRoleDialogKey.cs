@@ -13,7 +13,7 @@ public class AMFixRoleDialogKey : AMKey
     /// </summary>
     public override AMKey CreateClone()
     {
-        AMFixRoleDialogKey clone = (AMFixRoleDialogKey)ScriptableObject.CreateInstance<AMFixRoleDialogKey>();
+        AMFixRoleDialogKey clone = ScriptableObject.CreateInstance<AMFixRoleDialogKey>();
         clone.fontSize = fontSize;
         clone.content = content;
         return clone;

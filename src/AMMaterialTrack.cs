@@ -95,19 +95,19 @@ public class AMMaterialTrack : AMTrack {
 			{
 				for (int index=0; index<mats.Length; index++) 
 				{
-					key.setColor((Color)GetMat(index).color, index);
+					key.setColor(GetMat(index).color, index);
 				}
 				updateCache();
 				return;
 			}
 		}
 		
-		AMMaterialKey newKey = (AMMaterialKey) ScriptableObject.CreateInstance<AMMaterialKey>();
+		AMMaterialKey newKey = ScriptableObject.CreateInstance<AMMaterialKey>();
 		newKey.frame = _frame;
         newKey.SetArrayLength(MatsLength);
         for (int index=0; index<MatsLength; index++)
 		{
-            newKey.setColor((Color)GetMat(index).color, index);
+            newKey.setColor(GetMat(index).color, index);
 		}
 
 		// New keys start with linear easing.
@@ -123,7 +123,7 @@ public class AMMaterialTrack : AMTrack {
         cache = new List<AMAction>();
         for (int index = 0; index < keys.Count; index++)
         {
-            AMMaterialAction newAction = (AMMaterialAction)ScriptableObject.CreateInstance<AMMaterialAction>();
+            AMMaterialAction newAction = ScriptableObject.CreateInstance<AMMaterialAction>();
             newAction.startFrame = keys[index].frame;
             newAction.SetArrayLength(MatsLength);
 
