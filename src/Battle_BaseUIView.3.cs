@@ -518,7 +518,7 @@ public partial class Battle_BaseUIView : MainUIBase
 
 			// Spawned far off at 2000,2000,2000. UIFollowTarget then keeps it tracking the actor's
 			// UI root.
-			GameObject _newHUD = GameObject.Instantiate(CharacterBar_Main, new Vector3(2000, 2000, 2000), Quaternion.identity) as GameObject;
+			GameObject _newHUD = GameObject.Instantiate(CharacterBar_Main, new Vector3(2000, 2000, 2000), Quaternion.identity);
 			_newHUD.name = "HUD_" + _actor[i].gameObject.name;
 			_newHUD.transform.SetParent(_connect);
 			_newHUD.transform.localScale = new Vector3(1, 1, 1);

@@ -18,7 +18,7 @@ public partial class Battle_BaseUIView : MainUIBase
 		GameObject original = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTip", null);
 		// Each banner spawns far off-screen and hidden, then is stretched under the root, so it
 		// never flashes in the wrong place.
-		this.AwakeTip = (UnityEngine.Object.Instantiate(original, new Vector3(2000f, 2000f, 2000f), Quaternion.identity) as GameObject);
+		this.AwakeTip = UnityEngine.Object.Instantiate(original, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
 		if (this.AwakeTip != null)
 		{
 			this.AwakeTip.SetActive(false);
@@ -32,7 +32,7 @@ public partial class Battle_BaseUIView : MainUIBase
 			}
 		}
 		GameObject original2 = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTipEnemy", null);
-		this.AwakeTipEnemy = (UnityEngine.Object.Instantiate(original2, new Vector3(2000f, 2000f, 2000f), Quaternion.identity) as GameObject);
+		this.AwakeTipEnemy = UnityEngine.Object.Instantiate(original2, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
 		if (this.AwakeTipEnemy != null)
 		{
 			this.AwakeTipEnemy.SetActive(false);

@@ -144,7 +144,7 @@ public partial class Battle_BaseUIView : MainUIBase
         int sec = BattleFormula.FloatToInt(buffEffect.EndTime - Singleton<BattleCenter>.Ins.GetBattleTime());
         // The copy is attached to the template's own parent, so new icons sit next to the
         // template.
-        Utility.AddChild(newBuffObject, ((Component)buffObject.transform.parent).gameObject, false);
+        Utility.AddChild(newBuffObject, buffObject.transform.parent.gameObject, false);
         // A buffIcon of "-1" means the effect has no icon. An error is logged, and the copy still
         // appears without an icon or time text.
         if (buffEffect.ToEffectType().buffIcon == "-1")

@@ -179,7 +179,7 @@ public class Battle_Global_DefUIVIew : Battle_BaseUIView
         // dereference null entries.
         Singleton<AssetCreatorModule>.Ins.LoadAndCreatePrefab("WB_Pause", delegate(GameObject iGo)
         {
-            if (iGo != (GameObject)null)
+            if (iGo != null)
             {
                 Utility.AddChild_Stretch(iGo, this.m_PausePage_Root, true, false);
             }
