@@ -802,8 +802,8 @@ public class BattleCenter : DataModuleBase
         mGlobal_DefPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_DefPointRate) / 10000.0f;
         mGlobal_DefHealPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_Def_HealPointRate) / 10000.0f;
         mGlobal_DefTankPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_Def_TankPointRate) / 10000.0f;
-        mGlobal_AtkInterupExtraPoint = (int)GetBattleSettingValue(eBattleSettingsData.WB_Atk_InterupPointRate);
-        mGlobal_DefInterupExtraPoint = (int)GetBattleSettingValue(eBattleSettingsData.WB_Def_InterupPointRate);
+        mGlobal_AtkInterupExtraPoint = GetBattleSettingValue(eBattleSettingsData.WB_Atk_InterupPointRate);
+        mGlobal_DefInterupExtraPoint = GetBattleSettingValue(eBattleSettingsData.WB_Def_InterupPointRate);
 
         float tBattleLimitTime = 0.0f;
 
@@ -939,8 +939,8 @@ public class BattleCenter : DataModuleBase
 		mGlobal_DefPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_DefPointRate) / 10000.0f;
 		mGlobal_DefHealPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_Def_HealPointRate) / 10000.0f;
 		mGlobal_DefTankPointRate = (float)GetBattleSettingValue(eBattleSettingsData.WB_Def_TankPointRate) / 10000.0f;
-		mGlobal_AtkInterupExtraPoint = (int)GetBattleSettingValue(eBattleSettingsData.WB_Atk_InterupPointRate);
-		mGlobal_DefInterupExtraPoint = (int)GetBattleSettingValue(eBattleSettingsData.WB_Def_InterupPointRate);
+		mGlobal_AtkInterupExtraPoint = GetBattleSettingValue(eBattleSettingsData.WB_Atk_InterupPointRate);
+		mGlobal_DefInterupExtraPoint = GetBattleSettingValue(eBattleSettingsData.WB_Def_InterupPointRate);
 
 		float tBattleLimitTime = 0.0f;
 

@@ -303,7 +303,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             StartCoroutine(RoleIconUIUpdate(_roleMain));
         }
 
-        eBattleType _type = (eBattleType)Singleton<BattleCenter>.Ins.thisBattleType;
+        eBattleType _type = Singleton<BattleCenter>.Ins.thisBattleType;
 
         if (_type == eBattleType.PVE)
         {
