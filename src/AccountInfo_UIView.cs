@@ -503,7 +503,7 @@ public class AccountInfo_UIView : MainUIBase
 
             for (int m_tabBtn_Index = 0; m_tabBtn_Index < mActivityLoginRewardsDataList.Count; m_tabBtn_Index++)
             {
-                m_tabBtn[m_tabBtn_Index] = UnityEngine.Object.Instantiate(m_tabComponent) as GameObject;
+                m_tabBtn[m_tabBtn_Index] = UnityEngine.Object.Instantiate(m_tabComponent);
                 Utility.AddChild(m_tabBtn[m_tabBtn_Index], m_tab_Main, false);
                 GetGO(m_tabBtn[m_tabBtn_Index].transform, "Type_Text").SetText(mActivityLoginRewardsDataList[m_tabBtn_Index].buttonTitle);
                 m_tabBtn[m_tabBtn_Index].SetActive(true);
@@ -1113,7 +1113,7 @@ public class AccountInfo_UIView : MainUIBase
             var setting = Singleton<IAPModule>.Ins.GetSubscribeSettingsDataBySubscribeID(subscriptionClass.subscriptionID);
 
             GameObject listui = null;
-            listui = UnityEngine.Object.Instantiate(m_subscriptionSample) as GameObject;
+            listui = UnityEngine.Object.Instantiate(m_subscriptionSample);
             Utility.AddChild(listui, m_subscriptionMain, false);
             listui.SetActive(true);
 
@@ -1132,7 +1132,7 @@ public class AccountInfo_UIView : MainUIBase
 
             var component = GetGO(listui.transform, "InfoText");
             var contentTrans = GetGO(listui.transform, "content");
-            var text = GameObject.Instantiate(component) as GameObject;
+            var text = GameObject.Instantiate(component);
             Utility.AddChild(text, contentTrans, false);
             text.SetText(depiction);
 

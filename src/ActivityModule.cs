@@ -382,7 +382,7 @@ public class ActivityModule : DataModuleBase
     // Throws NullReferenceException if no record of this type exists. Example: iHours = 2 moves
     // the time back by 2*3600*10^7 ticks, which is two hours.
     DateTime _closeTime = Utility.ServerLongToDateTime(Singleton<ActivityModule>.Ins.getSystemActivitiesTypeData((int)iType).endDateTime);
-    long _beforeTime = Utility.DateTimeToServerLong(_closeTime - new TimeSpan((long)(10000000L * 60 * 60 * iHours)));
+    long _beforeTime = Utility.DateTimeToServerLong(_closeTime - new TimeSpan(10000000L * 60 * 60 * iHours));
     return _beforeTime;
   }
 

@@ -3506,14 +3506,14 @@ public class AllianceNetWorkModule : DataModuleBase
             int checkValue = ToCheckValue(ieType);
             if (checkValue <= iValue)
             {
-                SetRedDotValue(iValue - checkValue,out iOut_AryIsRedDot, (eType)(ieType - 1));
+                SetRedDotValue(iValue - checkValue,out iOut_AryIsRedDot, ieType - 1);
                 iOut_AryIsRedDot[(int)ieType] = true;
             }
             else 
             {
                 if (ieType > eType.Pit)
                 {
-                    SetRedDotValue(iValue, out iOut_AryIsRedDot, (eType)(ieType - 1));
+                    SetRedDotValue(iValue, out iOut_AryIsRedDot, ieType - 1);
                 }
                 else
                 {

@@ -100,7 +100,7 @@ public class Alliance_SubUI_Donate : SubUIBase
 
                     // Every visible row re-checks the shared remaining-count so all buttons grey
                     // out together when donations run out.
-                    foreach (Transform trans in (Transform)m_loopScroll_Donates.content)
+                    foreach (Transform trans in m_loopScroll_Donates.content)
                     {
                         trans.GetComponent<Element_Donate>().OnUpdateState_Donate();
                     }
