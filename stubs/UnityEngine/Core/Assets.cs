@@ -79,7 +79,7 @@ namespace UnityEngine
             switch (e.ValueKind)
             {
                 case JsonValueKind.Null: return null;
-                case JsonValueKind.String: return type.IsEnum ? Enum.Parse(type, e.GetString()) : (object)e.GetString();
+                case JsonValueKind.String: return type.IsEnum ? Enum.Parse(type, e.GetString()) : e.GetString();
                 case JsonValueKind.True:
                 case JsonValueKind.False: return e.GetBoolean();
                 case JsonValueKind.Number: return type.IsEnum ? Enum.ToObject(type, e.GetInt64()) : Convert.ChangeType(e.GetDouble(), type, System.Globalization.CultureInfo.InvariantCulture);
