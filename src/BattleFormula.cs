@@ -112,10 +112,9 @@ public class BattleFormula
 		// The roll and the threshold are both scaled to 0..10000, so the comparison works at
 		// four-decimal precision.
 		num = UnityEngine.Random.Range(0f, 10000f);
-		float num2 = _rate * 10000f;
 		// The comparison is >=, so even a clamped rate of 0 succeeds when the roll lands exactly
 		// on 0.
-		return num2 >= num;
+		return _rate * 10000f >= num;
 	}
 
 	/// <summary>
@@ -150,8 +149,7 @@ public class BattleFormula
 		}
 		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> dictionary = new Dictionary<eSkillEffectTypeData, List<TimeToEffect>>();
 		// The loop walks a copied array, so it reads a fixed snapshot of the actor's effects.
-		TimeToEffect[] array = actorEffectList.ToArray();
-		foreach (TimeToEffect timeToEffect in array)
+		foreach (TimeToEffect timeToEffect in actorEffectList.ToArray())
 		{
 			// Null entries in the effect list are skipped.
 			if (timeToEffect != null)
@@ -264,8 +262,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -301,8 +298,7 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -467,8 +463,7 @@ public class BattleFormula
 				}
 			}
 		}
-		int num3 = BattleFormula.Add_Formula(list);
-		return baseValue + num3;
+		return baseValue + BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -595,8 +590,7 @@ public class BattleFormula
 		// The star bonus is applied last, to the floored damage. 100 damage with TotalStarPlus 0.2
 		// becomes 120.
 		float totalStarPlus = iEffect.FromActor.memberData.TotalStarPlus;
-		int result = BattleFormula.FloatToInt(num4 + num4 * totalStarPlus);
-		return result;
+		return BattleFormula.FloatToInt(num4 + num4 * totalStarPlus);
 	}
 
 	/// <summary>
@@ -1108,10 +1102,9 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = BattleFormula.Get_Base_EleDmg(iType, iActor);
 		// Element attack is the member total for that element, plus the skill value for that
 		// element, plus the all-element amp.
-		return num + BattleFormula.Get_Base_EleDmgForSkill(iType, iActor) + iActor.actorData.AllElemAmp;
+		return BattleFormula.Get_Base_EleDmg(iType, iActor) + BattleFormula.Get_Base_EleDmgForSkill(iType, iActor) + iActor.actorData.AllElemAmp;
 	}
 
 	/// <summary>
@@ -1142,8 +1135,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1155,10 +1147,9 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = BattleFormula.Get_Base_EleRdc(iType, iActor);
 		// Resistance sums three parts in the same way as attack: member total, skill value and the
 		// all-element resistance.
-		return num + BattleFormula.Get_Base_EleRdcForSkill(iType, iActor) + iActor.actorData.AllElemRes;
+		return BattleFormula.Get_Base_EleRdc(iType, iActor) + BattleFormula.Get_Base_EleRdcForSkill(iType, iActor) + iActor.actorData.AllElemRes;
 	}
 
 	/// <summary>
@@ -1189,8 +1180,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1249,8 +1239,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1285,8 +1274,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	public static float Get_Base_EleDmgForSkill(eAttributes iType, Actor iActor)
@@ -1489,8 +1477,7 @@ public class BattleFormula
 			}
 		}
 		// Combo bonuses from Up and Down entries are summed linearly, with no diminishing return.
-		float num = BattleFormula.Add_Formula(list2);
-		return num;
+		return BattleFormula.Add_Formula(list2);
 	}
 
 	/// <summary>
@@ -1505,8 +1492,7 @@ public class BattleFormula
 		}
 		float totalHit = iActor.memberData.TotalHit;
 		// Hit is a plain sum of the member total and the two actor values, with no cap.
-		float result = totalHit + iActor.actorData.Hit_Pre + iActor.actorData.Hit;
-		return result;
+		return totalHit + iActor.actorData.Hit_Pre + iActor.actorData.Hit;
 	}
 
 	/// <summary>
@@ -1541,8 +1527,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1580,8 +1565,7 @@ public class BattleFormula
 		int num = BattleFormula.Add_Formula(list);
 		// Flat hit entries are summed and then diminished by level. At level 1 a total of 500
 		// gives 500 / 1500 ≈ 0.33.
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1596,8 +1580,7 @@ public class BattleFormula
 		}
 		float totalDDg = iActor.memberData.TotalDDg;
 		// Dodge sources stack as 1 - Π(1 - v), so 0.2, 0.2 and 0 give 0.36, not 0.4.
-		float result = 1f - (1f - totalDDg) * (1f - iActor.actorData.Dodge_Pre) * (1f - iActor.actorData.Dodge);
-		return result;
+		return 1f - (1f - totalDDg) * (1f - iActor.actorData.Dodge_Pre) * (1f - iActor.actorData.Dodge);
 	}
 
 	/// <summary>
@@ -1632,8 +1615,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Mulit_Add_Formula(list);
-		return num;
+		return BattleFormula.Mulit_Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1670,8 +1652,7 @@ public class BattleFormula
 		}
 		int num = BattleFormula.Add_Formula(list);
 		// At level 1, flat dodge entries totalling 1000 give 0.5.
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1741,8 +1722,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1779,8 +1759,7 @@ public class BattleFormula
 		}
 		int num = BattleFormula.Add_Formula(list);
 		// At level 1, flat crit entries totalling 250 give 0.2.
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1831,8 +1810,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1868,8 +1846,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1906,8 +1883,7 @@ public class BattleFormula
 			return 0f;
 		}
 		float totalBlk = iActor.memberData.TotalBlk;
-		float result = totalBlk + iActor.actorData.Blk_Pre + iActor.actorData.Blk;
-		return result;
+		return totalBlk + iActor.actorData.Blk_Pre + iActor.actorData.Blk;
 	}
 
 	/// <summary>
@@ -1942,8 +1918,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -1979,8 +1954,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2031,8 +2005,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2068,8 +2041,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2173,8 +2145,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2211,8 +2182,7 @@ public class BattleFormula
 		}
 		int num = BattleFormula.Add_Formula(list);
 		// At level 1, flat heal entries totalling 200 give 200 / 1200 ≈ 0.167.
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2286,8 +2256,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2323,8 +2292,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2363,8 +2331,7 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2403,8 +2370,7 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2569,8 +2535,7 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2622,8 +2587,7 @@ public class BattleFormula
 		}
 		// Percent haste entries stack multiplicatively here, unlike most other percent getters,
 		// which add.
-		float num = BattleFormula.Mulit_Add_Formula(list);
-		return num;
+		return BattleFormula.Mulit_Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2727,8 +2691,7 @@ public class BattleFormula
 			}
 		}
 		// Percent attack speed entries stack multiplicatively: 0.2 and 0.2 give 0.36.
-		float num = BattleFormula.Mulit_Add_Formula(list);
-		return num;
+		return BattleFormula.Mulit_Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2816,8 +2779,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2853,8 +2815,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2907,8 +2868,7 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -2944,8 +2904,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -3003,8 +2962,7 @@ public class BattleFormula
 			}
 		}
 		// Percent CC resistance entries stack multiplicatively: 0.3 and 0.3 give 0.51.
-		float num = BattleFormula.Mulit_Add_Formula(list);
-		return num;
+		return BattleFormula.Mulit_Add_Formula(list);
 	}
 
 	/// <summary>
@@ -3040,8 +2998,7 @@ public class BattleFormula
 			}
 		}
 		int num = BattleFormula.Add_Formula(list);
-		float num2 = BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
-		return num2;
+		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -3159,8 +3116,7 @@ public class BattleFormula
 		}
 		// Flat max-mana entries are summed with no diminishing return, and the total can be
 		// negative.
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 
 	/// <summary>
@@ -3195,7 +3151,6 @@ public class BattleFormula
 			}
 		}
 		// Flat mana entries are summed with no diminishing return.
-		int num = BattleFormula.Add_Formula(list);
-		return num;
+		return BattleFormula.Add_Formula(list);
 	}
 }
