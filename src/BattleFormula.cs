@@ -42,12 +42,12 @@ public class BattleFormula
 			return 0;
 		}
 		// The sum is plain int addition with no overflow check.
-		int num = 0;
+		int sum = 0;
 		foreach (int current in iValues)
 		{
-			num += current;
+			sum += current;
 		}
-		return num;
+		return sum;
 	}
 
 	/// <summary>
@@ -61,12 +61,12 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float sum = 0f;
 		foreach (float current in iValues)
 		{
-			num += current;
+			sum += current;
 		}
-		return num;
+		return sum;
 	}
 
 	/// <summary>
@@ -82,16 +82,16 @@ public class BattleFormula
 		// Values are combined as 1 - Π(1 - v). This stacks fractional bonuses without letting them
 		// add past 1 when each is below 1. For example, 0.2 and 0.5 give 1 - 0.8 * 0.5 = 0.6, not
 		// 0.7.
-		float num = 1f;
-		float num2 = 1f;
+		float one = 1f;
+		float product = 1f;
 		foreach (float current in iValues)
 		{
 			// A value of exactly 1 zeroes the product, so the result becomes 1 whatever else is in
 			// the list. Negative values push the result below 0.
-			num2 *= 1f - current;
+			product *= 1f - current;
 		}
 		// An empty list leaves the product at 1 and returns 0, the same as a null list.
-		return num - num2;
+		return one - product;
 	}
 
 	/// <summary>
@@ -108,13 +108,13 @@ public class BattleFormula
 		{
 			return true;
 		}
-		float num = 0f;
+		float roll = 0f;
 		// The roll and the threshold are both scaled to 0..10000, so the comparison works at
 		// four-decimal precision.
-		num = UnityEngine.Random.Range(0f, 10000f);
+		roll = UnityEngine.Random.Range(0f, 10000f);
 		// The comparison is >=, so even a clamped rate of 0 succeeds when the roll lands exactly
 		// on 0.
-		return _rate * 10000f >= num;
+		return _rate * 10000f >= roll;
 	}
 
 	/// <summary>
@@ -198,18 +198,18 @@ public class BattleFormula
 		}
 		// The elite multiplier is stored in ten-thousandths. 15000 means ×1.5, and zero or
 		// negative values fall back to ×1.
-		float num = 1f;
+		float eliteRate = 1f;
 		if (iActor.memberData.EliteData != null)
 		{
-			num = iActor.memberData.EliteData.eliteHp_per / 10000f;
-			if (num <= 0f)
+			eliteRate = iActor.memberData.EliteData.eliteHp_per / 10000f;
+			if (eliteRate <= 0f)
 			{
-				num = 1f;
+				eliteRate = 1f;
 			}
 		}
 		else
 		{
-			num = 1f;
+			eliteRate = 1f;
 		}
 		int totalHP = iActor.memberData.TotalHP;
 		float hP_AmpPer = iActor.actorData.HP_AmpPer;
@@ -217,14 +217,14 @@ public class BattleFormula
 		// Percent amp applies to the base HP before the flat amp is added, and the elite
 		// multiplier scales both. Base 1000, HP_AmpPer 0.1, HP_Amp 50 and elite 15000 give (1100 +
 		// 50) * 1.5 = 1725.
-		int num2 = BattleFormula.FloatToInt(((float)totalHP * (1f + hP_AmpPer) + (float)hP_Amp) * num);
+		int finalHP = BattleFormula.FloatToInt(((float)totalHP * (1f + hP_AmpPer) + (float)hP_Amp) * eliteRate);
 		// In this battle type only enemy actors are rescaled, by the boss rate divided by 3.
 		// Player actors keep the value from the general formula.
 		if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle && iActor.actorData.TeamType == eBattleTeam.T_Enemy)
 		{
-			return BattleFormula.FloatToInt((float)num2 * Singleton<YimoBattleModule>.Ins.BossNowRate / 3f);
+			return BattleFormula.FloatToInt((float)finalHP * Singleton<YimoBattleModule>.Ins.BossNowRate / 3f);
 		}
-		return num2;
+		return finalHP;
 	}
 
 	/// <summary>
@@ -378,9 +378,9 @@ public class BattleFormula
 		{
 			// auto_Atk resolves to the larger of physical and magic attack. It recurses with the
 			// concrete types, so it cannot loop.
-			int num = BattleFormula.Get_Final_BaseValueForUI(ePropertyTypeData.pAtk, iRole);
-			int num2 = BattleFormula.Get_Final_BaseValueForUI(ePropertyTypeData.mAtk, iRole);
-			return (num >= num2) ? num : num2;
+			int pAtkValue = BattleFormula.Get_Final_BaseValueForUI(ePropertyTypeData.pAtk, iRole);
+			int mAtkValue = BattleFormula.Get_Final_BaseValueForUI(ePropertyTypeData.mAtk, iRole);
+			return (pAtkValue >= mAtkValue) ? pAtkValue : mAtkValue;
 		}
 		// The UI path reads only the totals from the role's battle numbers and adds no active
 		// skill effects.
@@ -432,9 +432,9 @@ public class BattleFormula
 		// switch which one wins.
 		if (iType == ePropertyTypeData.auto_Atk)
 		{
-			int num = BattleFormula.Get_Final_BaseValue(ePropertyTypeData.pAtk, iActor, 0);
-			int num2 = BattleFormula.Get_Final_BaseValue(ePropertyTypeData.mAtk, iActor, 0);
-			return (num >= num2) ? num : num2;
+			int pAtkValue = BattleFormula.Get_Final_BaseValue(ePropertyTypeData.pAtk, iActor, 0);
+			int mAtkValue = BattleFormula.Get_Final_BaseValue(ePropertyTypeData.mAtk, iActor, 0);
+			return (pAtkValue >= mAtkValue) ? pAtkValue : mAtkValue;
 		}
 		// The result is the member total plus the sum of all flat Up/Down effect values for that
 		// stat. Percent fields of those effects are ignored here.
@@ -545,27 +545,27 @@ public class BattleFormula
 	{
 		// DmgAmp is stored as the fraction to remove from a divisor. Dividing by (1 - amp) turns
 		// an amp of 0.2 into ×1.25 damage.
-		float num = 1f - iEffect.FromActor.actorData.DmgAmp;
+		float ampFactor = 1f - iEffect.FromActor.actorData.DmgAmp;
 		// Damage reduction multiplies as (1 - rdc), so 0.3 leaves 70% of the damage.
-		float num2 = 1f - iEffect.TargetActor.actorData.DmgRdc;
-		float num3 = 1f;
+		float rdcFactor = 1f - iEffect.TargetActor.actorData.DmgRdc;
+		float levelFactor = 1f;
 		// The level factor is skipped in global fights, so level gaps there have no effect.
 		if (!Singleton<BattleCenter>.Ins.IsGlobalFight && iEffect.FromActor != null && iEffect.TargetActor != null)
 		{
 			// Each level of difference scales damage by 1.07, matching lvDmgRate. An attacker two
 			// levels higher deals ×1.1449, and one two levels lower deals about ×0.873.
-			num3 = Mathf.Pow(1.07f, (float)(iEffect.FromActor.memberData.Level - iEffect.TargetActor.memberData.Level));
+			levelFactor = Mathf.Pow(1.07f, (float)(iEffect.FromActor.memberData.Level - iEffect.TargetActor.memberData.Level));
 		}
-		float num4 = 0f;
+		float dmg = 0f;
 		// effectAttributes selects the damage path: 0 is true damage, 1 is physical and 2 is
 		// magic. Any other value logs an error and deals 0.
 		if (iEffect.skillEffect.effectAttributes == 0)
 		{
-			num4 = BattleFormula.Get_Final_trueDmg(iEffect, iIsReferenceOp) / num * num2;
+			dmg = BattleFormula.Get_Final_trueDmg(iEffect, iIsReferenceOp) / ampFactor * rdcFactor;
 		}
 		else if (iEffect.skillEffect.effectAttributes == 1)
 		{
-			num4 = BattleFormula.Get_Final_pDmg(iEffect, iIsReferenceOp) / num * num2;
+			dmg = BattleFormula.Get_Final_pDmg(iEffect, iIsReferenceOp) / ampFactor * rdcFactor;
 		}
 		else
 		{
@@ -574,23 +574,23 @@ public class BattleFormula
 				Debug.LogError("無法判斷的傷害類型 請找小林~!!");
 				return 0;
 			}
-			num4 = BattleFormula.Get_Final_mDmg(iEffect, iIsReferenceOp) / num * num2;
+			dmg = BattleFormula.Get_Final_mDmg(iEffect, iIsReferenceOp) / ampFactor * rdcFactor;
 		}
-		num4 *= num3;
+		dmg *= levelFactor;
 		// eleAttributes 0 means no element, so the value is only floored. Other values go through
 		// the element attack-against-resistance step after flooring.
 		if (iEffect.skillEffect.eleAttributes == 0)
 		{
-			num4 = (float)BattleFormula.FloatToInt(num4);
+			dmg = (float)BattleFormula.FloatToInt(dmg);
 		}
 		else
 		{
-			num4 = (float)BattleFormula.Get_Final_elemDmg(BattleFormula.FloatToInt(num4), iEffect);
+			dmg = (float)BattleFormula.Get_Final_elemDmg(BattleFormula.FloatToInt(dmg), iEffect);
 		}
 		// The star bonus is applied last, to the floored damage. 100 damage with TotalStarPlus 0.2
 		// becomes 120.
 		float totalStarPlus = iEffect.FromActor.memberData.TotalStarPlus;
-		return BattleFormula.FloatToInt(num4 + num4 * totalStarPlus);
+		return BattleFormula.FloatToInt(dmg + dmg * totalStarPlus);
 	}
 
 	/// <summary>
@@ -603,21 +603,21 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float eliteRate = 0f;
 		if (iActor.memberData.EliteData != null)
 		{
 			// The elite value is in ten-thousandths, and a result of 0 or less falls back to 1. It
 			// divides (1 - amp), so elite 20000 halves that divisor and doubles the damage
 			// multiplier.
-			num = iActor.memberData.EliteData.eliteDmgAmp_per / 10000f;
-			if (num <= 0f)
+			eliteRate = iActor.memberData.EliteData.eliteDmgAmp_per / 10000f;
+			if (eliteRate <= 0f)
 			{
-				num = 1f;
+				eliteRate = 1f;
 			}
 		}
 		else
 		{
-			num = 1f;
+			eliteRate = 1f;
 		}
 		float totalDmgAmp = iActor.memberData.TotalDmgAmp;
 		List<eSkillEffectTypeData> iTargetEffect = new List<eSkillEffectTypeData>
@@ -632,10 +632,10 @@ public class BattleFormula
 		{
 			// With no active effects only the member total and the elite factor apply. Total 0
 			// with elite 2 gives 1 - 1/2 = 0.5, which Get_Final_Dmg turns into ×2 damage.
-			return 1f - (1f - totalDmgAmp) / num;
+			return 1f - (1f - totalDmgAmp) / eliteRate;
 		}
-		List<float> list = new List<float>();
-		List<float> list2 = new List<float>();
+		List<float> perValues = new List<float>();
+		List<float> fixedValues = new List<float>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -652,24 +652,24 @@ public class BattleFormula
 						if (current == eSkillEffectTypeData.dmgAmp_Per_Up || current == eSkillEffectTypeData.dmgAmp_Per_Down)
 						{
 							float item = (float)current2.skillEffect.effectValuePercent / 10000f;
-							list.Add(item / (1f + item));
+							perValues.Add(item / (1f + item));
 						}
 						else
 						{
 							// Flat entries are summed first and then passed through diminishing
 							// return as a single value, using the actor's level.
-							list2.Add((float)current2.skillEffect.effectValue);
+							fixedValues.Add((float)current2.skillEffect.effectValue);
 						}
 					}
 				}
 			}
 		}
-		float num2 = BattleFormula.Mulit_Add_Formula(list);
-		float num3 = BattleFormula.Add_Formula(list2);
-		num3 = BattleFormula.Diminishing_Return_Formula(num3, iActor.memberData.Level);
+		float perAmp = BattleFormula.Mulit_Add_Formula(perValues);
+		float fixedAmp = BattleFormula.Add_Formula(fixedValues);
+		fixedAmp = BattleFormula.Diminishing_Return_Formula(fixedAmp, iActor.memberData.Level);
 		// The three sources combine multiplicatively on the (1 - x) side before the elite
 		// division. Total 0.1, percent 0.2 and flat 0.1 give 1 - 0.9 * 0.8 * 0.9 = 0.352.
-		return 1f - (1f - totalDmgAmp) * (1f - num2) * (1f - num3) / num;
+		return 1f - (1f - totalDmgAmp) * (1f - perAmp) * (1f - fixedAmp) / eliteRate;
 	}
 
 	/// <summary>
@@ -682,20 +682,20 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float eliteRate = 0f;
 		if (iActor.memberData.EliteData != null)
 		{
 			// For reduction the elite value also divides (1 - rdc). Elite 20000 turns a 0
 			// reduction into 0.5, so the elite takes half damage.
-			num = iActor.memberData.EliteData.eliteDmgRdc_per / 10000f;
-			if (num <= 0f)
+			eliteRate = iActor.memberData.EliteData.eliteDmgRdc_per / 10000f;
+			if (eliteRate <= 0f)
 			{
-				num = 1f;
+				eliteRate = 1f;
 			}
 		}
 		else
 		{
-			num = 1f;
+			eliteRate = 1f;
 		}
 		float totalDmgRdc = iActor.memberData.TotalDmgRdc;
 		List<eSkillEffectTypeData> iTargetEffect = new List<eSkillEffectTypeData>
@@ -708,10 +708,10 @@ public class BattleFormula
 		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, iTargetEffect);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
-			return 1f - (1f - totalDmgRdc) / num;
+			return 1f - (1f - totalDmgRdc) / eliteRate;
 		}
-		List<float> list = new List<float>();
-		List<float> list2 = new List<float>();
+		List<float> perValues = new List<float>();
+		List<float> fixedValues = new List<float>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -727,22 +727,22 @@ public class BattleFormula
 							// Unlike the amp side, percent reduction entries are used directly
 							// with no p / (1 + p) step, because reduction is applied as a
 							// multiplier and not a divisor.
-							list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+							perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
 						}
 						else
 						{
-							list2.Add((float)current2.skillEffect.effectValue);
+							fixedValues.Add((float)current2.skillEffect.effectValue);
 						}
 					}
 				}
 			}
 		}
-		float num2 = BattleFormula.Mulit_Add_Formula(list);
-		float num3 = BattleFormula.Add_Formula(list2);
-		num3 = BattleFormula.Diminishing_Return_Formula(num3, iActor.memberData.Level);
+		float perRdc = BattleFormula.Mulit_Add_Formula(perValues);
+		float fixedRdc = BattleFormula.Add_Formula(fixedValues);
+		fixedRdc = BattleFormula.Diminishing_Return_Formula(fixedRdc, iActor.memberData.Level);
 		// Total 0.2, percent 0.5 and no flat give 1 - 0.8 * 0.5 = 0.6, which leaves 40% of the
 		// damage.
-		return 1f - (1f - totalDmgRdc) * (1f - num2) * (1f - num3) / num;
+		return 1f - (1f - totalDmgRdc) * (1f - perRdc) * (1f - fixedRdc) / eliteRate;
 	}
 
 	/// <summary>
@@ -751,20 +751,20 @@ public class BattleFormula
 	/// <param name="iIsReferenceOp">是否是使用對方的可參考數值，如吸血傷害時</param>
 	public static int Get_Final_trueDmg(TimeToEffect iEffect, bool iIsReferenceOp)
 	{
-		int num = 0;
+		int sumDmg = 0;
 		// When iIsReferenceOp is set, the referenced stat is read from the target instead of the
 		// caller, as for lifesteal-style effects.
 		if (!iIsReferenceOp)
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
 		}
 		else
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
 		}
 		// Get_Final_sum_Dmg already includes effectValue, and true damage skips amp, reduction and
 		// penetration.
-		return num;
+		return sumDmg;
 	}
 
 	/// <summary>
@@ -773,14 +773,14 @@ public class BattleFormula
 	/// <param name="iIsReferenceOp">是否是使用對方的可參考數值，如吸血傷害時</param>
 	public static int Get_Final_pDmg(TimeToEffect iEffect, bool iIsReferenceOp)
 	{
-		int num = 0;
+		int sumDmg = 0;
 		if (!iIsReferenceOp)
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
 		}
 		else
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
 		}
 		float pDmgAmp = iEffect.FromActor.actorData.pDmgAmp;
 		float pDmgRdc = iEffect.TargetActor.actorData.pDmgRdc;
@@ -788,7 +788,7 @@ public class BattleFormula
 		// Physical damage is sum / (1 - pDmgAmp) * (1 - pDmgRdc * (1 - pDefPen)). Penetration
 		// removes a share of the target's reduction. Sum 1000, amp 0.2, rdc 0.5 and pen 0.4 give
 		// 1250 * 0.7 = 875.
-		return BattleFormula.FloatToInt((float)num / (1f - pDmgAmp) * (1f - pDmgRdc * (1f - pDefPen)));
+		return BattleFormula.FloatToInt((float)sumDmg / (1f - pDmgAmp) * (1f - pDmgRdc * (1f - pDefPen)));
 	}
 
 	/// <summary>
@@ -797,21 +797,21 @@ public class BattleFormula
 	/// <param name="iIsReferenceOp">是否是使用對方的可參考數值，如吸血傷害時</param>
 	public static int Get_Final_mDmg(TimeToEffect iEffect, bool iIsReferenceOp)
 	{
-		int num = 0;
+		int sumDmg = 0;
 		if (!iIsReferenceOp)
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.FromActor);
 		}
 		else
 		{
-			num = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
+			sumDmg = BattleFormula.Get_Final_sum_Dmg(iEffect, iEffect.TargetActor);
 		}
 		float mDmgAmp = iEffect.FromActor.actorData.mDmgAmp;
 		float mDmgRdc = iEffect.TargetActor.actorData.mDmgRdc;
 		float mDefPen = iEffect.FromActor.actorData.mDefPen;
 		// Magic penetration counts for one third of its value, so mDefPen 0.6 only strips 0.2 of
 		// the target's reduction. Sum 1000, amp 0, rdc 0.5 and pen 0.6 give 1000 * 0.6 = 600.
-		return BattleFormula.FloatToInt((float)num / (1f - mDmgAmp) * (1f - mDmgRdc * (1f - mDefPen / 3f)));
+		return BattleFormula.FloatToInt((float)sumDmg / (1f - mDmgAmp) * (1f - mDmgRdc * (1f - mDefPen / 3f)));
 	}
 
 	/// <summary>
@@ -878,10 +878,10 @@ public class BattleFormula
 			int baseValue = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
 			// The attack stat itself goes through diminishing return to become an amp fraction. At
 			// level 1 an attack of 1000 yields 0.5.
-			float num = BattleFormula.Diminishing_Return_Formula((float)baseValue, iActor.memberData.Level);
-			return 1f - (1f - num);
+			float amp = BattleFormula.Diminishing_Return_Formula((float)baseValue, iActor.memberData.Level);
+			return 1f - (1f - amp);
 		}
-		List<float> list2 = new List<float>();
+		List<float> perValues = new List<float>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -892,20 +892,20 @@ public class BattleFormula
 					while (enumerator2.MoveNext())
 					{
 						TimeToEffect current2 = enumerator2.Current;
-						float num2 = (float)current2.skillEffect.effectValuePercent / 10000f;
+						float per = (float)current2.skillEffect.effectValuePercent / 10000f;
 						// The percent entries use the same p / (1 + p) conversion as
 						// Get_Final_DmgAmp, so they match its 1 / (1 - amp) use in the physical
 						// and magic formulas.
-						list2.Add(num2 / (1f + num2));
+						perValues.Add(per / (1f + per));
 					}
 				}
 			}
 		}
-		float num3 = BattleFormula.Mulit_Add_Formula(list2);
+		float perAmp = BattleFormula.Mulit_Add_Formula(perValues);
 		int baseValue2 = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
-		float num4 = BattleFormula.Diminishing_Return_Formula((float)baseValue2, iActor.memberData.Level);
+		float baseAmp = BattleFormula.Diminishing_Return_Formula((float)baseValue2, iActor.memberData.Level);
 		// This combines as 1 - (1 - dr) * (1 - pct). A diminished 0.5 and a pct of 0.2 give 0.6.
-		return 1f - (1f - num4) * (1f - num3);
+		return 1f - (1f - baseAmp) * (1f - perAmp);
 	}
 
 	/// <summary>
@@ -921,7 +921,7 @@ public class BattleFormula
 		// The defence stat goes through diminishing return before any effect is applied. Level 1
 		// with defence 3000 gives 0.75.
 		int baseValue = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
-		float num = BattleFormula.Diminishing_Return_Formula((float)baseValue, iActor.memberData.Level);
+		float baseRdc = BattleFormula.Diminishing_Return_Formula((float)baseValue, iActor.memberData.Level);
 		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
 		if (iType == ePropertyTypeData.pDef)
 		{
@@ -948,9 +948,9 @@ public class BattleFormula
 		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, list);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
-			return 1f - (1f - num);
+			return 1f - (1f - baseRdc);
 		}
-		List<float> list2 = new List<float>();
+		List<float> perValues = new List<float>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -961,15 +961,15 @@ public class BattleFormula
 					while (enumerator2.MoveNext())
 					{
 						TimeToEffect current2 = enumerator2.Current;
-						list2.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		float num2 = BattleFormula.Mulit_Add_Formula(list2);
+		float perRdc = BattleFormula.Mulit_Add_Formula(perValues);
 		// Percent reductions stack multiplicatively with the defence-derived reduction. 0.75 with
 		// 0.2 gives 1 - 0.25 * 0.8 = 0.8.
-		return 1f - (1f - num) * (1f - num2);
+		return 1f - (1f - baseRdc) * (1f - perRdc);
 	}
 
 	/// <summary>
@@ -982,13 +982,13 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float basePen = 0f;
 		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
 		if (iType == ePropertyTypeData.pDefPen)
 		{
 			// The penetration type selects both the base total and the effect family. Other types
 			// log and return 0 before any lookup.
-			num = iActor.memberData.TotalPhyDefPen;
+			basePen = iActor.memberData.TotalPhyDefPen;
 			list = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.pDefPen_Up,
@@ -999,7 +999,7 @@ public class BattleFormula
 		}
 		else if (iType == ePropertyTypeData.mDefPen)
 		{
-			num = iActor.memberData.TotalMagDefPen;
+			basePen = iActor.memberData.TotalMagDefPen;
 			list = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.mDefPen_Up,
@@ -1018,10 +1018,10 @@ public class BattleFormula
 		{
 			// The combined value x is remapped as x / (2 - x). This keeps 0 at 0 and 1 at 1 and
 			// shrinks everything in between: 0.5 becomes 1/3.
-			return (1f - (1f - num)) / (2f - (1f - num));
+			return (1f - (1f - basePen)) / (2f - (1f - basePen));
 		}
-		List<float> list2 = new List<float>();
-		List<int> list3 = new List<int>();
+		List<float> perValues = new List<float>();
+		List<int> fixedValues = new List<int>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -1029,33 +1029,33 @@ public class BattleFormula
 				eSkillEffectTypeData current = enumerator.Current;
 				// These flags split the four effect types into percent and flat groups, so one
 				// pass can fill both lists.
-				bool flag = current == eSkillEffectTypeData.pDefPen_Per_Up || current == eSkillEffectTypeData.pDefPen_Per_Down;
-				bool flag2 = current == eSkillEffectTypeData.mDefPen_Per_Up || current == eSkillEffectTypeData.mDefPen_Per_Down;
-				bool flag3 = current == eSkillEffectTypeData.pDefPen_Up || current == eSkillEffectTypeData.pDefPen_Down;
-				bool flag4 = current == eSkillEffectTypeData.mDefPen_Up || current == eSkillEffectTypeData.mDefPen_Down;
+				bool isPhyPer = current == eSkillEffectTypeData.pDefPen_Per_Up || current == eSkillEffectTypeData.pDefPen_Per_Down;
+				bool isMagPer = current == eSkillEffectTypeData.mDefPen_Per_Up || current == eSkillEffectTypeData.mDefPen_Per_Down;
+				bool isPhyFixed = current == eSkillEffectTypeData.pDefPen_Up || current == eSkillEffectTypeData.pDefPen_Down;
+				bool isMagFixed = current == eSkillEffectTypeData.mDefPen_Up || current == eSkillEffectTypeData.mDefPen_Down;
 				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
 						TimeToEffect current2 = enumerator2.Current;
-						if (flag || flag2)
+						if (isPhyPer || isMagPer)
 						{
-							list2.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+							perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
 						}
-						else if (flag3 || flag4)
+						else if (isPhyFixed || isMagFixed)
 						{
-							list3.Add(current2.skillEffect.effectValue);
+							fixedValues.Add(current2.skillEffect.effectValue);
 						}
 					}
 				}
 			}
 		}
-		float num2 = BattleFormula.Mulit_Add_Formula(list2);
-		int num3 = BattleFormula.Add_Formula(list3);
-		float num4 = BattleFormula.Diminishing_Return_Formula((float)num3, iActor.memberData.Level);
+		float perPen = BattleFormula.Mulit_Add_Formula(perValues);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
+		float fixedPen = BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 		// Base, percent and diminished flat combine as 1 - Π(1 - v) before the same x / (2 - x)
 		// remap. Base 0.2 and percent 0.5 give x = 0.6 and a result of 0.6 / 1.4 ≈ 0.43.
-		return (1f - (1f - num) * (1f - num2) * (1f - num4)) / (2f - (1f - num) * (1f - num2) * (1f - num4));
+		return (1f - (1f - basePen) * (1f - perPen) * (1f - fixedPen)) / (2f - (1f - basePen) * (1f - perPen) * (1f - fixedPen));
 	}
 
 	/// <summary>
@@ -1072,25 +1072,25 @@ public class BattleFormula
 			return iFinalDmg;
 		}
 		eAttributes type = (eAttributes)iEffect.skillEffect.eleAttributes;
-		float num = BattleFormula.Get_Final_elemAtk(type, iEffect.FromActor);
-		float num2 = BattleFormula.Get_Final_elemRes(type, iEffect.TargetActor);
+		float elemAtk = BattleFormula.Get_Final_elemAtk(type, iEffect.FromActor);
+		float elemRes = BattleFormula.Get_Final_elemRes(type, iEffect.TargetActor);
 		// The attacker's element value and the target's resistance for the same element are
 		// compared. The surplus adds directly to the multiplier: 0.3 against 0.1 gives ×1.2.
-		if (num > num2)
+		if (elemAtk > elemRes)
 		{
-			float mem = 1f + (num - num2);
+			float mem = 1f + (elemAtk - elemRes);
 			return BattleFormula.FloatToInt((float)iFinalDmg * mem);
 		}
 		// When resistance is equal or higher, the deficit subtracts from 1: 0.1 against 0.5 gives
 		// ×0.6. Equal values give ×1.
-		float num3 = 1f - (num2 - num);
+		float rate = 1f - (elemRes - elemAtk);
 		// If resistance exceeds attack by 1 or more, the hit still deals exactly 1, regardless of
 		// the incoming damage.
-		if (num3 <= 0f)
+		if (rate <= 0f)
 		{
 			return 1;
 		}
-		return BattleFormula.FloatToInt((float)iFinalDmg * num3);
+		return BattleFormula.FloatToInt((float)iFinalDmg * rate);
 	}
 
 	/// <summary>
@@ -1460,7 +1460,7 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list2 = new List<float>();
+		List<float> values = new List<float>();
 		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -1471,13 +1471,13 @@ public class BattleFormula
 					while (enumerator2.MoveNext())
 					{
 						TimeToEffect current2 = enumerator2.Current;
-						list2.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						values.Add((float)current2.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
 		// Combo bonuses from Up and Down entries are summed linearly, with no diminishing return.
-		return BattleFormula.Add_Formula(list2);
+		return BattleFormula.Add_Formula(values);
 	}
 
 	/// <summary>
@@ -1562,10 +1562,10 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(list);
 		// Flat hit entries are summed and then diminished by level. At level 1 a total of 500
 		// gives 500 / 1500 ≈ 0.33.
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1650,9 +1650,9 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(list);
 		// At level 1, flat dodge entries totalling 1000 give 0.5.
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1663,10 +1663,10 @@ public class BattleFormula
 		// The overflow output is always 0 here. The return value is the attacker's hit minus the
 		// target's hit and can be negative.
 		out_OverflowHit = 0f;
-		float num = BattleFormula.Get_Final_hit(iEffect.FromActor);
-		float num2 = BattleFormula.Get_Final_hit(iEffect.TargetActor);
+		float fromHit = BattleFormula.Get_Final_hit(iEffect.FromActor);
+		float targetHit = BattleFormula.Get_Final_hit(iEffect.TargetActor);
 		// Hit 0.9 against 0.3 returns 0.6.
-		return num - num2;
+		return fromHit - targetHit;
 	}
 
 	/// <summary>
@@ -1684,10 +1684,10 @@ public class BattleFormula
 			return 0f;
 		}
 		float totalCrit = iActor.memberData.TotalCrit;
-		float num = 0f;
+		float crit = 0f;
 		// Crit is a plain sum with no cap, so values above 1 can reach the caller.
-		num = totalCrit + iActor.actorData.Critcal_Pre + iActor.actorData.Critcal + iOverflowHit;
-		return num;
+		crit = totalCrit + iActor.actorData.Critcal_Pre + iActor.actorData.Critcal + iOverflowHit;
+		return crit;
 	}
 
 	/// <summary>
@@ -1757,9 +1757,9 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(list);
 		// At level 1, flat crit entries totalling 250 give 0.2.
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1845,8 +1845,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -1857,16 +1857,16 @@ public class BattleFormula
 	/// <param name="iOverflowBlk">溢出格檔值</param>
 	public static int Get_Final_blockDmg(int iFinalDmg, float iOverflowBlk, Actor iActor)
 	{
-		float num = BattleFormula.Get_Final_blkRdc(iActor, iOverflowBlk);
+		float blkRdc = BattleFormula.Get_Final_blkRdc(iActor, iOverflowBlk);
 		// A block reduction of exactly -1 would divide by zero, so the damage is returned
 		// unchanged in that case.
-		if (1f + num == 0f)
+		if (1f + blkRdc == 0f)
 		{
 			return iFinalDmg;
 		}
 		// Damage is divided by (1 + reduction), not multiplied by (1 - reduction). 900 with
 		// reduction 0.5 becomes 600, and the reduction can never reach 100%.
-		return BattleFormula.FloatToInt((float)iFinalDmg / (1f + num));
+		return BattleFormula.FloatToInt((float)iFinalDmg / (1f + blkRdc));
 	}
 
 	/// <summary>
@@ -1953,8 +1953,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2040,8 +2040,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2061,43 +2061,43 @@ public class BattleFormula
 		// This uses the same percent-plus-flat pattern as damage: base 2000, percent 5000 and flat
 		// 50 give 1050.
 		int value = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)skillEffect.effectReference, actor, iEffect.LastValue);
-		float num = (float)value * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue;
+		float baseHeal = (float)value * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue;
 		float mem = BattleFormula.Get_Final_healAmp(fromActor);
-		float num2 = 1f;
+		float eliteRate = 1f;
 		// The elite heal multiplier comes from whichever actor supplied the stat. 0 or less falls
 		// back to ×1.
 		if (!iIsReferenceOp)
 		{
 			if (iEffect.FromActor != null && iEffect.FromActor.memberData.EliteData != null)
 			{
-				num2 = iEffect.FromActor.memberData.EliteData.eliteHeal_per / 10000f;
-				if (num2 <= 0f)
+				eliteRate = iEffect.FromActor.memberData.EliteData.eliteHeal_per / 10000f;
+				if (eliteRate <= 0f)
 				{
-					num2 = 1f;
+					eliteRate = 1f;
 				}
 			}
 		}
 		else if (iEffect.TargetActor != null && iEffect.TargetActor.memberData.EliteData != null)
 		{
-			num2 = iEffect.TargetActor.memberData.EliteData.eliteHeal_per / 10000f;
-			if (num2 <= 0f)
+			eliteRate = iEffect.TargetActor.memberData.EliteData.eliteHeal_per / 10000f;
+			if (eliteRate <= 0f)
 			{
-				num2 = 1f;
+				eliteRate = 1f;
 			}
 		}
 		// Heal amp adds linearly: 1050 with amp 0.2 and elite ×1 gives 1260, floored.
-		int num3 = BattleFormula.FloatToInt(num * (1f + mem) * num2);
+		int heal = BattleFormula.FloatToInt(baseHeal * (1f + mem) * eliteRate);
 		float totalStarPlus = iEffect.FromActor.memberData.TotalStarPlus;
 		Debug.Log(string.Concat(new string[]
 		{
 			"Get_Final_heal, _realHealValue : ",
-			num3.ToString(),
+			heal.ToString(),
 			", _starPlus : ",
 			totalStarPlus.ToString()
 		}));
 		// The star bonus applies after flooring, so 1260 with TotalStarPlus 0.1 gives 1386.
-		num3 = BattleFormula.FloatToInt((float)num3 + (float)num3 * totalStarPlus);
-		return num3;
+		heal = BattleFormula.FloatToInt((float)heal + (float)heal * totalStarPlus);
+		return heal;
 	}
 
 	/// <summary>
@@ -2180,9 +2180,9 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(list);
 		// At level 1, flat heal entries totalling 200 give 200 / 1200 ≈ 0.167.
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2195,19 +2195,19 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		float num = BattleFormula.Get_Final_manaAmp(iActor);
+		float manaAmp = BattleFormula.Get_Final_manaAmp(iActor);
 		int manaQcr = iActor.actorData.ManaQcr;
-		float num2 = 1f;
+		float eliteRate = 1f;
 		if (iActor.memberData.EliteData != null)
 		{
 			// Without elite data the multiplier stays at 1. An elite value of 0 or less also falls
 			// back to 1 on the next line.
-			num2 = iActor.memberData.EliteData.eliteManaAmp_per / 10000f;
+			eliteRate = iActor.memberData.EliteData.eliteManaAmp_per / 10000f;
 		}
-		num2 = ((num2 <= 0f) ? 1f : num2);
+		eliteRate = ((eliteRate <= 0f) ? 1f : eliteRate);
 		// Amp scales the incoming mana before the flat ManaQcr is added, and the elite factor
 		// scales both. Mana 100, amp 0.2, qcr 10 and elite 15000 give (120 + 10) * 1.5 = 195.
-		return BattleFormula.FloatToInt(((float)iMana * (1f + num) + (float)manaQcr) * num2);
+		return BattleFormula.FloatToInt(((float)iMana * (1f + manaAmp) + (float)manaQcr) * eliteRate);
 	}
 
 	/// <summary>
@@ -2291,8 +2291,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2383,8 +2383,8 @@ public class BattleFormula
 		// The star bonus comes from the creator and applies after the elite-scaled shield is
 		// floored. 500 with TotalStarPlus 0.2 gives 600.
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.Barrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.Barrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	/// <summary>
@@ -2397,8 +2397,8 @@ public class BattleFormula
 		// Unlike the plain barrier, the HP variant has no elite multiplier. Only the star bonus
 		// applies on top.
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.HpBarrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.HpBarrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	/// <summary>
@@ -2409,8 +2409,8 @@ public class BattleFormula
 	public static int Get_Final_PhyBarrier(Actor iActor, Actor iTargetActor)
 	{
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.PhyBarrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.PhyBarrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	/// <summary>
@@ -2421,8 +2421,8 @@ public class BattleFormula
 	public static int Get_Final_PhyHpBarrier(Actor iActor, Actor iTargetActor)
 	{
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.PhyHpBarrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.PhyHpBarrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	/// <summary>
@@ -2433,8 +2433,8 @@ public class BattleFormula
 	public static int Get_Final_MagicBarrier(Actor iActor, Actor iTargetActor)
 	{
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.MagicBarrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_Barrier(iActor, iTargetActor, eSkillEffectTypeData.MagicBarrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	/// <summary>
@@ -2445,8 +2445,8 @@ public class BattleFormula
 	public static int Get_Final_MagicHpBarrier(Actor iActor, Actor iTargetActor)
 	{
 		float totalStarPlus = iActor.memberData.TotalStarPlus;
-		int num = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.MagicHpBarrier);
-		return BattleFormula.FloatToInt((float)num + (float)num * totalStarPlus);
+		int barrier = BattleFormula.Get_Final_HpBarrier(iActor, iTargetActor, eSkillEffectTypeData.MagicHpBarrier);
+		return BattleFormula.FloatToInt((float)barrier + (float)barrier * totalStarPlus);
 	}
 
 	private static int Get_Final_Barrier(Actor iActor, Actor iTargetActor, eSkillEffectTypeData iType)
@@ -2487,18 +2487,18 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		float num2 = 1f;
+		int barrier = BattleFormula.Add_Formula(list);
+		float eliteRate = 1f;
 		if (iActor != null && iActor.memberData.EliteData != null)
 		{
 			// The elite barrier multiplier is in ten-thousandths. 0 or less falls back to ×1.
-			num2 = iActor.memberData.EliteData.eliteBarrier_per / 10000f;
-			if (num2 <= 0f)
+			eliteRate = iActor.memberData.EliteData.eliteBarrier_per / 10000f;
+			if (eliteRate <= 0f)
 			{
-				num2 = 1f;
+				eliteRate = 1f;
 			}
 		}
-		return BattleFormula.FloatToInt((float)num * num2);
+		return BattleFormula.FloatToInt((float)barrier * eliteRate);
 	}
 
 	private static int Get_Final_HpBarrier(Actor iActor, Actor iTargetActor, eSkillEffectTypeData iType)
@@ -2622,11 +2622,11 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
+		float haste = BattleFormula.Add_Formula(list);
 		// Flat haste entries are diminished by the actor's level. At level 1 a total of 100 gives
 		// 100 / 1100 ≈ 0.09.
-		num = BattleFormula.Diminishing_Return_Formula(num, iActor.memberData.Level);
-		return num;
+		haste = BattleFormula.Diminishing_Return_Formula(haste, iActor.memberData.Level);
+		return haste;
 	}
 
 	/// <summary>
@@ -2644,18 +2644,18 @@ public class BattleFormula
 		float totalAtkAddSpeed = iActor.memberData.TotalAtkAddSpeed;
 		// The two actor speed values combine multiplicatively as 1 - (1 - a)(1 - b), and the
 		// member add-speed is added on top. Pre 0.2, fixed 0.5 and add 0.1 give 0.7.
-		float num = totalAtkAddSpeed + (1f - (1f - iActor.actorData.AtkSpeed_Pre) * (1f - iActor.actorData.AtkSpeed_Fixed));
-		float num2 = 1f;
+		float speedAmp = totalAtkAddSpeed + (1f - (1f - iActor.actorData.AtkSpeed_Pre) * (1f - iActor.actorData.AtkSpeed_Fixed));
+		float eliteRate = 1f;
 		// The elite multiplier only applies when it is positive. Otherwise it stays at ×1.
 		if (iActor.memberData.EliteData != null && iActor.memberData.EliteData.eliteAtkHaste_per > 0)
 		{
-			num2 = (float)iActor.memberData.EliteData.eliteAtkHaste_per / 10000f;
+			eliteRate = (float)iActor.memberData.EliteData.eliteAtkHaste_per / 10000f;
 		}
 		// Base speed 1 with bonus 0.7 and elite ×1 gives 1.7 attacks per round.
-		float num3 = totalAtkSpeed * (1f + num) * num2;
+		float atkSpeed = totalAtkSpeed * (1f + speedAmp) * eliteRate;
 		// A result of 0 or below falls back to the unmodified base speed, so debuffs cannot stop
 		// attacks entirely.
-		return (num3 <= 0f) ? totalAtkSpeed : num3;
+		return (atkSpeed <= 0f) ? totalAtkSpeed : atkSpeed;
 	}
 
 	/// <summary>
@@ -2726,9 +2726,9 @@ public class BattleFormula
 				}
 			}
 		}
-		float num = BattleFormula.Add_Formula(list);
-		num = BattleFormula.Diminishing_Return_Formula(num, iActor.memberData.Level);
-		return num;
+		float attackCount = BattleFormula.Add_Formula(list);
+		attackCount = BattleFormula.Diminishing_Return_Formula(attackCount, iActor.memberData.Level);
+		return attackCount;
 	}
 
 	/// <summary>
@@ -2741,10 +2741,10 @@ public class BattleFormula
 			return 0;
 		}
 		float totalHPRcv = iActor.memberData.TotalHPRcv;
-		float num = BattleFormula.Get_Final_healAmp(iActor);
+		float healAmp = BattleFormula.Get_Final_healAmp(iActor);
 		// The restore fraction of iFinalHp is scaled by heal amp. Max HP 1000, fraction 0.1 and
 		// amp 0.2 give 120.
-		return BattleFormula.FloatToInt((float)iFinalHp * (totalHPRcv + iActor.actorData.HPRcv_Pre + iActor.actorData.HPRcv) * (1f + num));
+		return BattleFormula.FloatToInt((float)iFinalHp * (totalHPRcv + iActor.actorData.HPRcv_Pre + iActor.actorData.HPRcv) * (1f + healAmp));
 	}
 
 	/// <summary>
@@ -2814,8 +2814,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2831,9 +2831,9 @@ public class BattleFormula
 			return 0;
 		}
 		float totalMPRcv = iActor.memberData.TotalMPRcv;
-		float num = BattleFormula.Get_Final_manaAmp(iActor);
+		float manaAmp = BattleFormula.Get_Final_manaAmp(iActor);
 		// Base mana setting 100, fraction 0.3 and amp 0.5 give 45, floored.
-		return BattleFormula.FloatToInt(battleSettingValue * (totalMPRcv + iActor.actorData.MPRcv_Pre + iActor.actorData.MPRcv) * (1f + num));
+		return BattleFormula.FloatToInt(battleSettingValue * (totalMPRcv + iActor.actorData.MPRcv_Pre + iActor.actorData.MPRcv) * (1f + manaAmp));
 	}
 
 	/// <summary>
@@ -2903,8 +2903,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -2917,16 +2917,16 @@ public class BattleFormula
 			return 0f;
 		}
 		float totalCCRdc = iActor.memberData.TotalCCRdc;
-		float num = 1f;
+		float eliteRate = 1f;
 		if (iActor.memberData.EliteData != null)
 		{
-			num = iActor.memberData.EliteData.eliteCcRes_per / 10000f;
+			eliteRate = iActor.memberData.EliteData.eliteCcRes_per / 10000f;
 		}
 		// Without elite data, or with a value of 0 or below, the multiplier is 1.
-		num = ((num <= 0f) ? 1f : num);
+		eliteRate = ((eliteRate <= 0f) ? 1f : eliteRate);
 		// CC resistance sources stack as 1 - Π(1 - v). The elite value then multiplies the result
 		// directly, so a high enough elite multiplier can push it past 1.
-		return (1f - (1f - totalCCRdc) * (1f - iActor.actorData.CC_Rdc_Pre) * (1f - iActor.actorData.CC_Rdc)) * num;
+		return (1f - (1f - totalCCRdc) * (1f - iActor.actorData.CC_Rdc_Pre) * (1f - iActor.actorData.CC_Rdc)) * eliteRate;
 	}
 
 	/// <summary>
@@ -2997,8 +2997,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return BattleFormula.Diminishing_Return_Formula((float)num, iActor.memberData.Level);
+		int fixedSum = BattleFormula.Add_Formula(list);
+		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
 	/// <summary>
@@ -3079,8 +3079,8 @@ public class BattleFormula
 				}
 			}
 		}
-		int num = BattleFormula.Add_Formula(list);
-		return (float)num / 10000f;
+		int bonusRate = BattleFormula.Add_Formula(list);
+		return (float)bonusRate / 10000f;
 	}
 
 	/// <summary>
