@@ -240,7 +240,7 @@ public class ActivityMain_UIView : MainUIBase
                     && isOpen)
                 {
                     //整理存款input
-                    if ((int)eActivityType >= 3 && (int)eActivityType <= 6)
+                    if (eActivityType >= eActivityType.EveryDayDeposit && eActivityType <= eActivityType.AccumulateConsume)
                     {
                         eActivityType = eActivityType.EveryDayDeposit;
                     }

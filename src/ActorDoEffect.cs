@@ -128,7 +128,7 @@ public abstract class ActorDoEffect
                     Singleton<ActorController>.Ins.AddBattleCount_Interup(iEffect, iEffect.FromActor);
 
                     // Only a source on team 0 triggers the on-screen interrupt effect.
-                    if (iEffect.FromActor.actorData.TeamType == 0)
+                    if (iEffect.FromActor.actorData.TeamType == eBattleTeam.T_Player)
                     {
                         Singleton<BattleCenter>.Ins.SendMsgToUI(new object[] {eBattleShowEventType.ShowInterupUIEffect});
                     }

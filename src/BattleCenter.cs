@@ -817,7 +817,7 @@ public class BattleCenter : DataModuleBase
 
             // A boss battle type of 0 means attack; any other value means defense. When the boss
             // data is missing, the battle falls back to defense with the default time limit.
-            mThisBattleType = (int)mWorldBossData.GetBossBattleType() == 0 ? eBattleType.Global_Attack : eBattleType.Global_Defense;
+            mThisBattleType = mWorldBossData.GetBossBattleType() == WorldBossData.eWorldBossType.Atk ? eBattleType.Global_Attack : eBattleType.Global_Defense;
 
             tBattleLimitTime = (float)mWorldBossData.timeLimit / 1000.0f;
         }

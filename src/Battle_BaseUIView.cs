@@ -239,7 +239,7 @@ public partial class Battle_BaseUIView : MainUIBase
             TeldatiaUIAutoFindObj cNewAttr = (TeldatiaUIAutoFindObj)cAttr;
             // A type of 0 or Max means no binding type was chosen, so the field is skipped with an
             // error.
-            if (cNewAttr.objType == 0 || cNewAttr.objType == TeldatiaUIAutoFindObj.eObjType.Max)
+            if (cNewAttr.objType == TeldatiaUIAutoFindObj.eObjType.None || cNewAttr.objType == TeldatiaUIAutoFindObj.eObjType.Max)
             {
                 Debug.LogError("此狀態 [" + cNewAttr.objType + "] 沒有被處理到 請檢查~!! ");
                 continue;

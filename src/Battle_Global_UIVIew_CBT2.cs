@@ -212,7 +212,7 @@ public class Battle_Global_UIVIew_CBT2 : Battle_BaseUIView
                 {
                     // Team value 0 is treated as the player side; any other value shows the enemy
                     // awake name.
-                    if ((int)((eBattleTeam)_Object[3]) == 0)
+                    if ((eBattleTeam)_Object[3] == eBattleTeam.T_Player)
                     {
                         ShowAwakeName_Player((int)_Object[1], (bool)_Object[2]);
                     }
