@@ -2165,8 +2165,7 @@ public class ActorController : DataModuleBase
                 return;
             }
         }
-        bool flag2 = iEffect.TargetActor.CheckThornsSkill(iEffect.FromActor);
-        if (flag2)
+        if (iEffect.TargetActor.CheckThornsSkill(iEffect.FromActor))
         {
             Debug.Log("反擊格擋~!!");
             iEffect.SureBlk = true;
@@ -2423,8 +2422,7 @@ public class ActorController : DataModuleBase
     {
         if (iEffect != null)
         {
-            bool flag = this.CheckHasMissOrBlockEffect(eSkillEffectTypeData.HurtCast, iEffect.FromActor, iEffect.TargetActor, iValue);
-            if (!flag)
+            if (!this.CheckHasMissOrBlockEffect(eSkillEffectTypeData.HurtCast, iEffect.FromActor, iEffect.TargetActor, iValue))
             {
                 if (iIsBlock)
                 {
@@ -3278,8 +3276,7 @@ public class ActorController : DataModuleBase
     }
     public bool callActorUseActiveSkill(Actor iActor, SkillEnum.eSkillType type)
     {
-        bool result = iActor.UseActiveOrAwakeSkill(type, true, false, false);
-        return result;
+        return iActor.UseActiveOrAwakeSkill(type, true, false, false);
     }
     /// <summary>
     /// Keyed by RoleMain. Two actors sharing one RoleMain would make Add throw.

@@ -214,8 +214,7 @@ public class ActorData
 			Singleton<SoundModule>.Ins.PlaySE("se_battle_boss_die", string.Empty);
 		}
 		this.mActor.SetIsDead();
-		bool flag = Singleton<ActorController>.Ins.CheckPlayerAllDead(true);
-		if (!flag)
+		if (!Singleton<ActorController>.Ins.CheckPlayerAllDead(true))
 		{
 			Singleton<ActorController>.Ins.CheckEnemyAllDead();
 		}
