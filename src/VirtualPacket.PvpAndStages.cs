@@ -1020,7 +1020,7 @@ public partial class VirtualPacket : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns only the player's last section (VirtualPacket.9's progress) as unplayed: no stars, no items and no bonus.
+    /// Returns only the player's last section (VirtualPacket.FightingStoreAndTeaching's progress) as unplayed: no stars, no items and no bonus.
     /// receiveStarReward is { 1, 0, -1 }.
     /// </summary>
     private IEnumerator Get_GetLastSectionRes(object[] iObjs)
