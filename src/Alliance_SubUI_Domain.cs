@@ -666,53 +666,53 @@ public class Alliance_SubUI_Domain : SubUIBase
 
     private void SetAllianceExpBar()
     {
-        float num = 1f;
-        GameObject gameObject = GetGO(Click(eClick.Click_Board).transform, "Blood");
-        GameObject go = GetGO(Click(eClick.Click_Board).transform, "Text");
+        float fullWidth = 1f;
+        GameObject expBar = GetGO(Click(eClick.Click_Board).transform, "Blood");
+        GameObject expText = GetGO(Click(eClick.Click_Board).transform, "Text");
         int expToNextLv = Singleton<AllianceModule>.Ins.GetExp_ToNextLv(AllianceLV);
         // Experience inside the current level: total experience minus the total needed to reach
         // this level, assuming GetExpBy returns a cumulative value. At level 3 with 1500 total and
         // 1200 at level 2 this gives 300.
-        int num2 = AllianceExp - Singleton<AllianceModule>.Ins.GetExpBy(AllianceLV - 1);
+        int levelExp = AllianceExp - Singleton<AllianceModule>.Ins.GetExpBy(AllianceLV - 1);
         // At the last level the bar is drawn full and the max text replaces the fraction, which
         // also keeps GetExp_ToNextLv out of the division there.
         if (AllianceLV < Singleton<AllianceModule>.Ins.LastAllianceLv)
         {
             // The bar width is a fraction of 1, so the bar's RectTransform scale must make a width
             // of 1 look full; 300 of 600 gives a width of 0.5.
-            float num3 = num * (float)num2 / (float)expToNextLv;
-            Vector2 sizeDelta = gameObject.GetComponent<RectTransform>().sizeDelta;
-            Vector2 sizeDelta2 = new Vector2(num3, sizeDelta.y);
-            gameObject.GetComponent<RectTransform>().sizeDelta = sizeDelta2;
-            ExtendFunction.SetText(go, string.Format(GetGameText(eGameText.UIPhrase.Global.fraction), num2, expToNextLv));
+            float barWidth = fullWidth * (float)levelExp / (float)expToNextLv;
+            Vector2 sizeDelta = expBar.GetComponent<RectTransform>().sizeDelta;
+            Vector2 sizeDelta2 = new Vector2(barWidth, sizeDelta.y);
+            expBar.GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+            ExtendFunction.SetText(expText, string.Format(GetGameText(eGameText.UIPhrase.Global.fraction), levelExp, expToNextLv));
         }
         else
         {
-            float num4 = num * 1f;
-            Vector2 sizeDelta3 = gameObject.GetComponent<RectTransform>().sizeDelta;
-            Vector2 sizeDelta4 = new Vector2(num4, sizeDelta3.y);
-            gameObject.GetComponent<RectTransform>().sizeDelta = sizeDelta4;
-            ExtendFunction.SetText(go, eGameText.UIPhrase.Global.max_text);
+            float barWidth = fullWidth * 1f;
+            Vector2 sizeDelta = expBar.GetComponent<RectTransform>().sizeDelta;
+            Vector2 sizeDelta2 = new Vector2(barWidth, sizeDelta.y);
+            expBar.GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+            ExtendFunction.SetText(expText, eGameText.UIPhrase.Global.max_text);
         }
-        CoBattleModule ins = Singleton<CoBattleModule>.Ins;
-        GetGO(Click(eClick.Click_Board).transform, "Text_content_title").SetActive(ins.m_AllianceBattleStateList.Count > 0);
-        GetGO(Click(eClick.Click_Board).transform, "Text_content_time").SetActive(ins.m_AllianceBattleStateList.Count > 0);
-        if (ins.m_AllianceBattleStateList.Count > 0)
+        CoBattleModule coBattleModule = Singleton<CoBattleModule>.Ins;
+        GetGO(Click(eClick.Click_Board).transform, "Text_content_title").SetActive(coBattleModule.m_AllianceBattleStateList.Count > 0);
+        GetGO(Click(eClick.Click_Board).transform, "Text_content_time").SetActive(coBattleModule.m_AllianceBattleStateList.Count > 0);
+        if (coBattleModule.m_AllianceBattleStateList.Count > 0)
         {
             // Only the first battle state in the list is shown on the board and the battle button.
-            AllianceBattleState allianceBattleState = ins.m_AllianceBattleStateList[0];
+            AllianceBattleState allianceBattleState = coBattleModule.m_AllianceBattleStateList[0];
             ExtendFunction.SetText(GetGO(Click(eClick.Click_Board).transform, "Text_content_title"), eGameText.UIPhrase.CoBattle.openTimeTip);
             // The second format argument is always 0, so the openTime phrase must accept three
             // arguments with that slot fixed.
-            string text = string.Format(GetGameText(eGameText.UIPhrase.CoBattle.openTime), allianceBattleState.showBattleTime, 0, allianceBattleState.bossRank);
-            ExtendFunction.SetText(GetGO(Click(eClick.Click_Board).transform, "Text_content_time"), text);
+            string openTimeText = string.Format(GetGameText(eGameText.UIPhrase.CoBattle.openTime), allianceBattleState.showBattleTime, 0, allianceBattleState.bossRank);
+            ExtendFunction.SetText(GetGO(Click(eClick.Click_Board).transform, "Text_content_time"), openTimeText);
         }
     }
 
     private void SetCoBattlesUI()
     {
-        AllianceModule ins = Singleton<AllianceModule>.Ins;
-        CoBattleModule ins2 = Singleton<CoBattleModule>.Ins;
+        AllianceModule allianceModule = Singleton<AllianceModule>.Ins;
+        CoBattleModule coBattleModule = Singleton<CoBattleModule>.Ins;
         // Every section is hidden and its label text set before the state checks, so each refresh
         // starts from a hidden layout and only the matching parts are turned back on.
         m_layout_CoBattles[1].SetActive(false);
@@ -731,16 +731,16 @@ public class Alliance_SubUI_Domain : SubUIBase
         ExtendFunction.SetText(GetGO(m_layout_CoBattles[6].transform, "Text_title_AllianceBattle"), eGameText.UIPhrase.CoBattle.title);
         m_layout_CoBattles[7].SetActive(false);
         ExtendFunction.SetText(GetGO(m_layout_CoBattles[0].transform, "Text1"), eGameText.UIPhrase.AllianceUI.alliance);
-        string text = string.Format(GetGameText(eGameText.UIPhrase.Global.lv_text), ins.GetCoBattleOpenLv());
-        ExtendFunction.SetText(GetGO(m_layout_CoBattles[0].transform, "LvText"), text);
+        string lvText = string.Format(GetGameText(eGameText.UIPhrase.Global.lv_text), allianceModule.GetCoBattleOpenLv());
+        ExtendFunction.SetText(GetGO(m_layout_CoBattles[0].transform, "LvText"), lvText);
         ExtendFunction.SetText(GetGO(m_layout_CoBattles[0].transform, "Text2"), eGameText.UIPhrase.Global.open);
         // Below the open level only the not-open panel is shown; its level text comes from the
         // same GetCoBattleOpenLv value used in this test.
-        if (AllianceLV >= ins.GetCoBattleOpenLv())
+        if (AllianceLV >= allianceModule.GetCoBattleOpenLv())
         {
-            if (ins2.m_AllianceBattleStateList.Count > 0)
+            if (coBattleModule.m_AllianceBattleStateList.Count > 0)
             {
-                AllianceBattleState _dataInfo = ins2.m_AllianceBattleStateList[0];
+                AllianceBattleState _dataInfo = coBattleModule.m_AllianceBattleStateList[0];
                 m_layout_CoBattles[0].SetActive(false);
                 m_layout_CoBattles[6].SetActive(true);
                 // The click component is added at most once and its callback is reassigned on each
@@ -760,36 +760,36 @@ public class Alliance_SubUI_Domain : SubUIBase
                 };
                 // While the alliance battle is running, a boss blood of 0 marks the boss as killed
                 // and no counters or countdowns are shown.
-                if (ins2.GetAllianceCoBattleState())
+                if (coBattleModule.GetAllianceCoBattleState())
                 {
                     m_layout_CoBattles[1].SetActive(true);
                     if (_dataInfo.bossBlood == 0)
                     {
-                        ins2.isCoBattleStateType = eCoBattleStateType.Kill;
+                        coBattleModule.isCoBattleStateType = eCoBattleStateType.Kill;
                         ExtendFunction.SetText(GetGO(m_layout_CoBattles[1].transform, "Text"), eGameText.UIPhrase.CoBattle.bossDie);
                     }
                     else
                     {
-                        ins2.isCoBattleStateType = eCoBattleStateType.Open;
+                        coBattleModule.isCoBattleStateType = eCoBattleStateType.Open;
                         m_layout_CoBattles[2].SetActive(true);
                         ExtendFunction.SetText(GetGO(m_layout_CoBattles[1].transform, "Text"), eGameText.UIPhrase.CoBattle.bossShow);
                         m_layout_CoBattles[3].SetActive(true);
                         // Zero or fewer remaining attacks are shown in the red text colour.
                         if (_dataInfo.playerRemainTimes <= 0)
                         {
-                            string text2 = string.Format(GetGameText(eGameText.UIPhrase.TextColor.Red), _dataInfo.playerRemainTimes);
-                            ExtendFunction.SetText(GetGO(m_layout_CoBattles[3].transform, "Text_Num"), text2);
+                            string remainTimesText = string.Format(GetGameText(eGameText.UIPhrase.TextColor.Red), _dataInfo.playerRemainTimes);
+                            ExtendFunction.SetText(GetGO(m_layout_CoBattles[3].transform, "Text_Num"), remainTimesText);
                         }
                         else
                         {
                             ExtendFunction.SetText(GetGO(m_layout_CoBattles[3].transform, "Text_Num"), _dataInfo.playerRemainTimes.ToString());
                         }
-                        int timeLimit = ins2.GetCoBattleBossDataByBossID(_dataInfo.bossId).timeLimit;
-                        DateTime dateTime = Utility.ServerLongToDateTime(_dataInfo.startBattleTime);
+                        int timeLimit = coBattleModule.GetCoBattleBossDataByBossID(_dataInfo.bossId).timeLimit;
+                        DateTime _attackStart = Utility.ServerLongToDateTime(_dataInfo.startBattleTime);
                         // TimeSpan ticks are 100 ns, so 600000000 ticks is one minute and
                         // timeLimit counts minutes; a timeLimit of 30 puts the end 30 minutes
                         // after the server start time.
-                        DateTime _endTime = dateTime + new TimeSpan(600000000L * timeLimit);
+                        DateTime _endTime = _attackStart + new TimeSpan(600000000L * timeLimit);
                         if (_endTime >= Singleton<TimeModule>.Ins.ServerTime)
                         {
                             m_layout_CoBattles[4].SetActive(true);
@@ -811,11 +811,11 @@ public class Alliance_SubUI_Domain : SubUIBase
                         {
                             m_layout_CoBattles[4].SetActive(false);
                         }
-                        int bonusTimeLimit = ins2.GetCoBattleBossDataByBossID(_dataInfo.bossId).bonusTimeLimit;
-                        DateTime dateTime2 = Utility.ServerLongToDateTime(_dataInfo.startBattleTime);
+                        int bonusTimeLimit = coBattleModule.GetCoBattleBossDataByBossID(_dataInfo.bossId).bonusTimeLimit;
+                        DateTime _bonusStart = Utility.ServerLongToDateTime(_dataInfo.startBattleTime);
                         // The bonus window uses the same minute scale as the attack window, so
                         // bonusTimeLimit 10 means ten minutes after the battle start.
-                        DateTime _endTimeLimit = dateTime2 + new TimeSpan(600000000L * bonusTimeLimit);
+                        DateTime _endTimeLimit = _bonusStart + new TimeSpan(600000000L * bonusTimeLimit);
                         if (_endTimeLimit >= Singleton<TimeModule>.Ins.ServerTime)
                         {
                             m_layout_CoBattles[2].SetActive(true);
@@ -825,10 +825,10 @@ public class Alliance_SubUI_Domain : SubUIBase
                                 // The limit panel is set active again on each tick, in case
                                 // something else hid it while the countdown runs.
                                 m_layout_CoBattles[2].SetActive(true);
-                                TimeSpan timeSpan2 = _endTimeLimit - Singleton<TimeModule>.Ins.ServerTime;
-                                string gameText2 = GetGameText(eGameText.UIPhrase.Global.formt_countdown_time);
-                                string txt2 = string.Format(gameText2, timeSpan2.Hours, timeSpan2.Minutes, timeSpan2.Seconds);
-                                ExtendFunction.SetText(_limmitTimeText, txt2);
+                                TimeSpan timeSpan = _endTimeLimit - Singleton<TimeModule>.Ins.ServerTime;
+                                string gameText = GetGameText(eGameText.UIPhrase.Global.formt_countdown_time);
+                                string txt = string.Format(gameText, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+                                ExtendFunction.SetText(_limmitTimeText, txt);
                             }));
                         }
                         else
@@ -839,11 +839,11 @@ public class Alliance_SubUI_Domain : SubUIBase
                 }
                 else if (_dataInfo.bossState == 0)
                 {
-                    ins2.isCoBattleStateType = eCoBattleStateType.Wait;
+                    coBattleModule.isCoBattleStateType = eCoBattleStateType.Wait;
                 }
                 else if (_dataInfo.bossState == 2)
                 {
-                    ins2.isCoBattleStateType = eCoBattleStateType.End;
+                    coBattleModule.isCoBattleStateType = eCoBattleStateType.End;
                 }
             }
             else
