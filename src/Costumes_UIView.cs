@@ -149,14 +149,14 @@ public class Costumes_UIView : MainUIBase {
 
         // Ability1 to Ability6 lie next to each other in eWardrobe, so the loop gathers six
         // labels; the Num loop gathers six numbers, the two lists matching by position.
-        for(int num = (int)eWardrobe.Ability1;num<=(int)eWardrobe.Ability6;num++)
+        for(int slot = (int)eWardrobe.Ability1;slot<=(int)eWardrobe.Ability6;slot++)
         {
-            m_WardrobeValueList.Add(Wardrobe[num]);
+            m_WardrobeValueList.Add(Wardrobe[slot]);
         }
 
-        for(int num = (int)eWardrobe.Ability1Num;num<=(int)eWardrobe.Ability6Num;num++)
+        for(int slot = (int)eWardrobe.Ability1Num;slot<=(int)eWardrobe.Ability6Num;slot++)
         {
-            m_WardrobeValueNumList.Add(Wardrobe[num]);
+            m_WardrobeValueNumList.Add(Wardrobe[slot]);
         }
     }
 
@@ -443,19 +443,19 @@ public class Costumes_UIView : MainUIBase {
         // Ability text fields 1 to 4 are next to each other, and each number field sits
         // COS_PROPERTY_LENGTH places after its text; the costume must have at least four
         // properties.
-        for (int num = (int)eCosframe.Ability1Text; num <= (int)eCosframe.Ablilty4Text; num++)
+        for (int textSlot = (int)eCosframe.Ability1Text; textSlot <= (int)eCosframe.Ablilty4Text; textSlot++)
         {
-            tmpObj[num].GetComponent<Text>().text = icos.GetCostumeProperty()[idx].Name;
+            tmpObj[textSlot].GetComponent<Text>().text = icos.GetCostumeProperty()[idx].Name;
 
             // Ids under 7 show as flat values; the rest are stored as hundredths of a percent, so
             // 1250 shows as "+12.5%".
             if (icos.GetCostumeProperty()[idx].Id < 7)
             {
-                tmpObj[num + RPS_Const.COS_PROPERTY_LENGTH].GetComponent<Text>().text = "+" + icos.GetCostumeProperty()[idx].Value;
+                tmpObj[textSlot + RPS_Const.COS_PROPERTY_LENGTH].GetComponent<Text>().text = "+" + icos.GetCostumeProperty()[idx].Value;
             }
             else
             {
-                tmpObj[num + RPS_Const.COS_PROPERTY_LENGTH].GetComponent<Text>().text = string.Format("+{0:0.##}%", icos.GetCostumeProperty()[idx].Value / 100f);
+                tmpObj[textSlot + RPS_Const.COS_PROPERTY_LENGTH].GetComponent<Text>().text = string.Format("+{0:0.##}%", icos.GetCostumeProperty()[idx].Value / 100f);
             }
 
             idx++;
@@ -724,10 +724,10 @@ public class Costumes_UIView : MainUIBase {
     void SetWardrobe(RoleMain irole)
     {
         // Clears all six slots first so a shorter bonus list leaves no stale values.
-        for (int num = 0; num < m_WardrobeValueList.Count; num++)
+        for (int i = 0; i < m_WardrobeValueList.Count; i++)
         {
-            m_WardrobeValueList[num].GetComponent<Text>().text = string.Empty;
-            m_WardrobeValueNumList[num].GetComponent<Text>().text = string.Empty;
+            m_WardrobeValueList[i].GetComponent<Text>().text = string.Empty;
+            m_WardrobeValueNumList[i].GetComponent<Text>().text = string.Empty;
         }
 
         List<PropertyType> tmpList = Singleton<CostumeModule>.Ins.wardrobeBuffValue(irole);
@@ -739,17 +739,17 @@ public class Costumes_UIView : MainUIBase {
         else
         {
             // There are six label slots; more than six bonuses would index past the list.
-            for (int num = 0; num < tmpList.Count; num++)
+            for (int i = 0; i < tmpList.Count; i++)
             {
-                m_WardrobeValueList[num].GetComponent<Text>().text = tmpList[num].Name;
-                if (tmpList[num].Id < 7)
+                m_WardrobeValueList[i].GetComponent<Text>().text = tmpList[i].Name;
+                if (tmpList[i].Id < 7)
                 {
-                    m_WardrobeValueNumList[num].GetComponent<Text>().text = "+" + tmpList[num].Value;
+                    m_WardrobeValueNumList[i].GetComponent<Text>().text = "+" + tmpList[i].Value;
 
                 }
                 else
                 {
-                    m_WardrobeValueNumList[num].GetComponent<Text>().text = string.Format("+{0:0.##}%", tmpList[num].Value / 100f);
+                    m_WardrobeValueNumList[i].GetComponent<Text>().text = string.Format("+{0:0.##}%", tmpList[i].Value / 100f);
                 }
             }
         }
