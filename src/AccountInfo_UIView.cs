@@ -222,9 +222,9 @@ public class AccountInfo_UIView : MainUIBase
                 else if (accountType == eAccountType.FaceBook)
                     name = PlayerPrefs.GetString("LastFbName_Key", string.Empty);
 
-                var str = GetGameText(eGameText.GuideSentence.subscription_content_android);
+                var contentFormat = GetGameText(eGameText.GuideSentence.subscription_content_android);
                 // The subscription text is a format string whose {0} receives the account name.
-                var content = string.Format(str, name);
+                var content = string.Format(contentFormat, name);
 
                 iUIView.ShowRuleView(GetGameText(eGameText.UIPhrase.Iap.contract_title), content);
 
@@ -286,9 +286,9 @@ public class AccountInfo_UIView : MainUIBase
         }
         else
         {
-            var gameObject = GetGO("Text_Title_Movie");
-            gameObject.SetActive(true);
-            gameObject.SetText(eGameText.UIPhrase.AccountUI.op_animation);
+            var movieTitle = GetGO("Text_Title_Movie");
+            movieTitle.SetActive(true);
+            movieTitle.SetText(eGameText.UIPhrase.AccountUI.op_animation);
         }
 
         GetGO(GetGO("Btn_Language").transform, "Text").SetText((eGameText.UIPhrase.AccountUI.language));
@@ -1217,8 +1217,8 @@ public class AccountInfo_UIView : MainUIBase
                     // setting the first name is free.
                     if (Singleton<PlayerModule>.Ins.isNamed)
                     {
-                        var num = GetOtherSettingValue(eOtherSettings.AccountReName);
-                        Singleton<VipModule>.Ins.CheckUseDiamondWindow(200000001, num, () =>
+                        var renameCost = GetOtherSettingValue(eOtherSettings.AccountReName);
+                        Singleton<VipModule>.Ins.CheckUseDiamondWindow(200000001, renameCost, () =>
                         {
                             Singleton<AccountNetworkModule>.Ins.SetNickname(iContentText, () =>
                             {

@@ -133,11 +133,11 @@ public class ActivityArea_Banner_AutoController : SubUIBase, IBeginDragHandler, 
             bannerList = new List<GameObject>();
         }
         // "banner1" is the template: it is cloned per banner but never added to bannerList itself.
-        var obj = bannerContent.Find("banner1").gameObject;
-        var banner = obj.GetComponent<ActivityArea_Banner>();
+        var bannerTemplate = bannerContent.Find("banner1").gameObject;
+        var banner = bannerTemplate.GetComponent<ActivityArea_Banner>();
         if (banner == null)
         {
-            obj.AddComponent<ActivityArea_Banner>();
+            bannerTemplate.AddComponent<ActivityArea_Banner>();
         }
         var needList = FindOutBannerList();
         if (needList != null && needList.Count > 0)
@@ -155,7 +155,7 @@ public class ActivityArea_Banner_AutoController : SubUIBase, IBeginDragHandler, 
             var doneCount = 0;
             foreach (var b in needList)
             {
-                var go = GameObject.Instantiate(obj);
+                var go = GameObject.Instantiate(bannerTemplate);
                 go.SetActive(true);
                 banner = go.GetComponent<ActivityArea_Banner>();
                 banner.SetupActivityData(b, (bannerObj) =>

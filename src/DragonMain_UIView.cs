@@ -498,21 +498,21 @@ public class DragonMain_UIView : MainUIBase
     #region 兌換列表設定
 
     /// <summary>
-    /// With num at -1, the row's currency icon is drawn. Otherwise option num is drawn. Only a
+    /// With optionIndex at -1, the row's currency icon is drawn. Otherwise option optionIndex is drawn. Only a
     /// successful load increments iconLoadOkCount and invokes callback.
     /// </summary>
-    private void SetIcon(ExchangeItemClass iExchangeData, GameObject iIconUI, Action callback, int num = -1)
+    private void SetIcon(ExchangeItemClass iExchangeData, GameObject iIconUI, Action callback, int optionIndex = -1)
     {
         int iconId = iExchangeData.currencyID;
         int iconAmount = iExchangeData.currencyAmount;
-        if (num != -1)
+        if (optionIndex != -1)
         {
-            iconId = iExchangeData.exchangeItemList[num];
+            iconId = iExchangeData.exchangeItemList[optionIndex];
             // The amount lists must line up with the option IDs. When they do not, the amount
             // falls back to 0 so the icon still shows.
             if (iExchangeData.exchangeItemList.Count == iExchangeData.exItemAmountList.Count)
             {
-                iconAmount = iExchangeData.exItemAmountList[num];
+                iconAmount = iExchangeData.exItemAmountList[optionIndex];
             }
             else
             {

@@ -414,9 +414,9 @@ public class EquipIcon : IconBase
             }
             else if(item.name == "Status")
             {
-                foreach (Transform item2 in item.gameObject.transform)
+                foreach (Transform statusChild in item.gameObject.transform)
                 {
-                    item2.gameObject.SetActive(false);
+                    statusChild.gameObject.SetActive(false);
                 }
             }
             else

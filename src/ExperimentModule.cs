@@ -382,15 +382,15 @@ public class ExperimentModule : DataModuleBase
         ExperimentVersion mExperimentVersion = new ExperimentVersion();
         Singleton<NetWorkModule>.Ins.SendPacket(mExperimentVersion, (iRes) =>
         {
-            bool ibool = NowSystemStatic == (int)eSystemIsOpenType.SystemOpen ? true : false;
+            bool wasOpen = NowSystemStatic == (int)eSystemIsOpenType.SystemOpen ? true : false;
             // Both flags compare the values from before this response: whether the mode was open,
             // and whether the version is unchanged.
-            bool ibool2 = NowVersion == iRes.ExperimentVersionRes.version ? true : false;
+            bool versionUnchanged = NowVersion == iRes.ExperimentVersionRes.version ? true : false;
             // isClose is stored directly, so 0 means open and 1 means closed, matching
             // eSystemIsOpenType.
             NowSystemStatic = iRes.ExperimentVersionRes.isClose;
             NowVersion = iRes.ExperimentVersionRes.version;
-            iCallBack(ibool, ibool2);
+            iCallBack(wasOpen, versionUnchanged);
         });
     }
 

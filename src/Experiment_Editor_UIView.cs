@@ -604,9 +604,9 @@ public class Experiment_Editor_UIView : EditTeamUIView_Base
 
                     // The list is rebuilt from TeamBloodList every time around the model loop, and
                     // it is never rebuilt when no models are shown.
-                    foreach (var item1 in Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamBloodList)
+                    foreach (var roleBlood in Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamBloodList)
                     {
-                        iRoleMainList.Add(GetRoleMainBySID(item1.Key));
+                        iRoleMainList.Add(GetRoleMainBySID(roleBlood.Key));
                     }
                     InitRoleIconList(iRoleMainList);
                 }

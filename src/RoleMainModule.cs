@@ -745,15 +745,15 @@ public class RoleMainModule : DataModuleBase
 
     public bool IsNeedCG(RoleMain iRoleMain)
     {
-        string str = iRoleMain.InfoSetting.cg_assetId;
-        string str1 = iRoleMain.InfoSetting.cgRoot_AssetId;
-        bool flag = false;
+        string cgAssetId = iRoleMain.InfoSetting.cg_assetId;
+        string cgRootAssetId = iRoleMain.InfoSetting.cgRoot_AssetId;
+        bool needCG = false;
         // Both CG asset IDs must be non-empty and must not be "-1".
-        if (str != "-1" && !string.IsNullOrEmpty(str) && str1 != "-1" && !string.IsNullOrEmpty(str1))
+        if (cgAssetId != "-1" && !string.IsNullOrEmpty(cgAssetId) && cgRootAssetId != "-1" && !string.IsNullOrEmpty(cgRootAssetId))
         {
-            flag = true;
+            needCG = true;
         }
-        return flag;
+        return needCG;
     }
 
     public void SetRoleInTeamState()
