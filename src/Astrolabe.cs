@@ -117,7 +117,7 @@ public class Astrolabe : IComparable<Astrolabe> {
     /// <summary>
     /// Looks up the settings row by the server record's id, then applies its gems and unlock flag.
     /// </summary>
-    private Astrolabe(AstrolabeClass iAstrolabeClz) : this(SettingsModule.Ins.GetSettingsObj_ByPrimaryKey<AstrolabeListData>(ExcelEnum.AstrolabeListData.astrolabeID, (object)iAstrolabeClz.id)) {
+    private Astrolabe(AstrolabeClass iAstrolabeClz) : this(SettingsModule.Ins.GetSettingsObj_ByPrimaryKey<AstrolabeListData>(ExcelEnum.AstrolabeListData.astrolabeID, iAstrolabeClz.id)) {
         SetAstrolabe(iAstrolabeClz);
     }
     /// <summary>
@@ -188,7 +188,7 @@ public class Astrolabe : IComparable<Astrolabe> {
         return new Astrolabe(iSetting);
     }
     public static implicit operator Astrolabe(int iSettingId) {
-        return new Astrolabe(SettingsModule.Ins.GetSettingsObj_ByPrimaryKey<AstrolabeListData>(ExcelEnum.AstrolabeListData.astrolabeID, (object)iSettingId));
+        return new Astrolabe(SettingsModule.Ins.GetSettingsObj_ByPrimaryKey<AstrolabeListData>(ExcelEnum.AstrolabeListData.astrolabeID, iSettingId));
     }
     public static implicit operator Astrolabe(AstrolabeClass iAstrolabeClass) {
         return new Astrolabe(iAstrolabeClass);
