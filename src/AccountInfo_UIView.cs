@@ -262,8 +262,7 @@ public class AccountInfo_UIView : MainUIBase
         GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_TeamFire").SetText((eGameText.UIPhrase.AccountUI.game_sound));
         // The notification row is hidden when project settings turn notifications off, and later
         // code reads this active state to decide whether to sync the notification toggle.
-        var num = RPS_ProjectSettings.isNotifcationState ? 1 : 0;
-        GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_Notification").SetActive(num != 0);
+        GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_Notification").SetActive(RPS_ProjectSettings.isNotifcationState);
         GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_Notification").SetText((eGameText.UIPhrase.AccountUI.bc));
         GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_Quality").SetText((eGameText.UIPhrase.AccountUI.quality));
         GetGO(Account[(int)eAccounts.SystemPage].transform, "Text_Title_SocialPic").SetText((eGameText.UIPhrase.AccountUI.show_social_Icon));

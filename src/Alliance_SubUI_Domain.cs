@@ -682,16 +682,14 @@ public class Alliance_SubUI_Domain : SubUIBase
             // of 1 look full; 300 of 600 gives a width of 0.5.
             float barWidth = fullWidth * (float)levelExp / (float)expToNextLv;
             Vector2 sizeDelta = expBar.GetComponent<RectTransform>().sizeDelta;
-            Vector2 sizeDelta2 = new Vector2(barWidth, sizeDelta.y);
-            expBar.GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+            expBar.GetComponent<RectTransform>().sizeDelta = new Vector2(barWidth, sizeDelta.y);
             ExtendFunction.SetText(expText, string.Format(GetGameText(eGameText.UIPhrase.Global.fraction), levelExp, expToNextLv));
         }
         else
         {
             float barWidth = fullWidth * 1f;
             Vector2 sizeDelta = expBar.GetComponent<RectTransform>().sizeDelta;
-            Vector2 sizeDelta2 = new Vector2(barWidth, sizeDelta.y);
-            expBar.GetComponent<RectTransform>().sizeDelta = sizeDelta2;
+            expBar.GetComponent<RectTransform>().sizeDelta = new Vector2(barWidth, sizeDelta.y);
             ExtendFunction.SetText(expText, eGameText.UIPhrase.Global.max_text);
         }
         CoBattleModule coBattleModule = Singleton<CoBattleModule>.Ins;
