@@ -357,12 +357,12 @@ public class ActorController : DataModuleBase
     {
         // Snapshot of the whole skill casts affordable before the change. It is used to detect
         // crossing into a new cast.
-        int num = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
+        int castsBefore = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
         if (iTeamType == eBattleTeam.T_Player)
         {
             this.mMyNowMana += iMana;
             this.mMyNowMana = Mathf.Clamp(this.mMyNowMana, 0, this.mMyManaPool_Max);
-            int num2 = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
+            int castsAfter = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
             // Clearing the check flag lets GetAutoUseSkill roll again. This happens when the pool
             // is full or when the mana now covers one more whole cast. Example: with BaseManaCost
             // 100, going from 190 to 210 mana crosses 1 to 2 casts.
@@ -370,7 +370,7 @@ public class ActorController : DataModuleBase
             {
                 this.SetCheckUseSkillState(false, iTeamType);
             }
-            else if (num2 - num > 0)
+            else if (castsAfter - castsBefore > 0)
             {
                 this.SetCheckUseSkillState(false, iTeamType);
             }
@@ -379,12 +379,12 @@ public class ActorController : DataModuleBase
         {
             this.mEnemyNowMana += iMana;
             this.mEnemyNowMana = Mathf.Clamp(this.mEnemyNowMana, 0, this.mEnemyManaPool_Max);
-            int num3 = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
+            int castsAfter = BattleFormula.FloatToInt(this.GetNowManaByCost(iTeamType));
             if (this.mEnemyNowMana >= this.mEnemyManaPool_Max)
             {
                 this.SetCheckUseSkillState(false, iTeamType);
             }
-            else if (num3 - num > 0)
+            else if (castsAfter - castsBefore > 0)
             {
                 this.SetCheckUseSkillState(false, iTeamType);
             }
@@ -551,56 +551,56 @@ public class ActorController : DataModuleBase
     /// </summary>
     private SkillEnum.eSkillType GetSkillChance(Actor iActor, ActorController.eBattleAIStep iStep, eBattleTeam iTeamType)
     {
-        List<int> list = new List<int>();
-        bool flag = Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.NewCoBattle;
+        List<int> chanceList = new List<int>();
+        bool useGlobalChance = Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.NewCoBattle;
         if (iStep == ActorController.eBattleAIStep.Step1)
         {
             if (iTeamType == eBattleTeam.T_Player)
             {
-                list = this.Step1_AIChance;
+                chanceList = this.Step1_AIChance;
             }
             else
             {
-                list = ((!flag) ? this.Step1_E_AIChance : this.Step1_Global_E_AIChance);
+                chanceList = ((!useGlobalChance) ? this.Step1_E_AIChance : this.Step1_Global_E_AIChance);
             }
         }
         else if (iStep == ActorController.eBattleAIStep.Step2)
         {
             if (iTeamType == eBattleTeam.T_Player)
             {
-                list = this.Step2_AIChance;
+                chanceList = this.Step2_AIChance;
             }
             else
             {
-                list = ((!flag) ? this.Step2_E_AIChance : this.Step2_Global_E_AIChance);
+                chanceList = ((!useGlobalChance) ? this.Step2_E_AIChance : this.Step2_Global_E_AIChance);
             }
         }
         else if (iTeamType == eBattleTeam.T_Player)
         {
-            list = this.Step3_AIChance;
+            chanceList = this.Step3_AIChance;
         }
         else
         {
-            list = ((!flag) ? this.Step3_E_AIChance : this.Step3_Global_E_AIChance);
+            chanceList = ((!useGlobalChance) ? this.Step3_E_AIChance : this.Step3_Global_E_AIChance);
         }
         // If every weight is 0, the total is 0, Range(0,0) gives 0 and the result is none.
-        int num = 0;
-        using (List<int>.Enumerator enumerator = list.GetEnumerator())
+        int totalWeight = 0;
+        using (List<int>.Enumerator enumerator = chanceList.GetEnumerator())
         {
             while (enumerator.MoveNext())
             {
-                int current = enumerator.Current;
-                num += current;
+                int weight = enumerator.Current;
+                totalWeight += weight;
             }
         }
         // Example with weights 30/20/50 (total 100): a roll of 1..30 gives active, 31..50 gives
         // awake, and 0 or 51..99 gives none. A roll of 0 always means none.
-        float num2 = (float)UnityEngine.Random.Range(0, num);
-        if (num2 > 0f && num2 <= (float)list[0] && list[0] != 0)
+        float roll = (float)UnityEngine.Random.Range(0, totalWeight);
+        if (roll > 0f && roll <= (float)chanceList[0] && chanceList[0] != 0)
         {
             return SkillEnum.eSkillType.active;
         }
-        if (num2 > (float)list[0] && num2 <= (float)(list[0] + list[1]) && list[1] != 0)
+        if (roll > (float)chanceList[0] && roll <= (float)(chanceList[0] + chanceList[1]) && chanceList[1] != 0)
         {
             return SkillEnum.eSkillType.awake;
         }
@@ -723,11 +723,11 @@ public class ActorController : DataModuleBase
     {
         if (this.mDisplayNpcGo != null && this.mDisplayNpcGo.Count > 0)
         {
-            foreach (GameObject current in this.mDisplayNpcGo)
+            foreach (GameObject npcGo in this.mDisplayNpcGo)
             {
-                if (current != null)
+                if (npcGo != null)
                 {
-                    UnityEngine.Object.Destroy(current);
+                    UnityEngine.Object.Destroy(npcGo);
                 }
             }
         }
@@ -742,17 +742,17 @@ public class ActorController : DataModuleBase
         List<CostumesVfxData> settingsData = Singleton<SettingsModule>.Ins.GetSettingsData<CostumesVfxData>();
         if (settingsData != null)
         {
-            foreach (CostumesVfxData current in settingsData)
+            foreach (CostumesVfxData costumeVfx in settingsData)
             {
-                if (current != null)
+                if (costumeVfx != null)
                 {
-                    if (!this.mCostumesVfxDic.ContainsKey(current.modelID))
+                    if (!this.mCostumesVfxDic.ContainsKey(costumeVfx.modelID))
                     {
-                        this.mCostumesVfxDic.Add(current.modelID, current);
+                        this.mCostumesVfxDic.Add(costumeVfx.modelID, costumeVfx);
                     }
                     else
                     {
-                        Debug.LogError("CostumesVfxData 擁有重複的 模型ID : " + current.modelID);
+                        Debug.LogError("CostumesVfxData 擁有重複的 模型ID : " + costumeVfx.modelID);
                     }
                 }
             }
@@ -780,14 +780,14 @@ public class ActorController : DataModuleBase
     public void SetPVEEnemyMembers(Dictionary<byte, RoleMain[]> enemyGroups)
     {
         this.WaveToEnemyMembers.Clear();
-        foreach (byte num in enemyGroups.Keys)
+        foreach (byte wave in enemyGroups.Keys)
         {
-            if (enemyGroups[num] != null)
+            if (enemyGroups[wave] != null)
             {
-                var list = new List<RoleMain>();
-                list.AddRange(enemyGroups[num]);
-                list = Singleton<TeamModule>.Ins.SortTeamPos(list);
-                this.WaveToEnemyMembers.Add(num, this.SetMembers(list.ToArray()));
+                var waveRoles = new List<RoleMain>();
+                waveRoles.AddRange(enemyGroups[wave]);
+                waveRoles = Singleton<TeamModule>.Ins.SortTeamPos(waveRoles);
+                this.WaveToEnemyMembers.Add(wave, this.SetMembers(waveRoles.ToArray()));
             }
         }
         Singleton<BattleCenter>.Ins.TotalWave = this.WaveToEnemyMembers.Keys.Count;
@@ -797,10 +797,10 @@ public class ActorController : DataModuleBase
     {
         if (iNpcData != null)
         {
-            var list = new List<RoleMain>();
-            list.AddRange(iNpcData);
-            list = Singleton<TeamModule>.Ins.SortTeamPos(list);
-            this.SetNPCMembers(list.ToArray());
+            var npcRoles = new List<RoleMain>();
+            npcRoles.AddRange(iNpcData);
+            npcRoles = Singleton<TeamModule>.Ins.SortTeamPos(npcRoles);
+            this.SetNPCMembers(npcRoles.ToArray());
         }
     }
     /// <summary>
@@ -829,15 +829,15 @@ public class ActorController : DataModuleBase
     /// </summary>
     public MemberData[] SetMembers(RoleMain[] _roles)
     {
-        var list = new List<MemberData>();
+        var members = new List<MemberData>();
         for (int i = 0; i < _roles.Length; i++)
         {
             if (_roles[i] != null)
             {
-                list.Add(this.SetMember(_roles[i], i + 1));
+                members.Add(this.SetMember(_roles[i], i + 1));
             }
         }
-        return list.ToArray();
+        return members.ToArray();
     }
     /// <summary>
     /// Builds battle data from a role. The elite switches below override individual skill slots.
@@ -960,34 +960,34 @@ public class ActorController : DataModuleBase
     /// </summary>
     public string[] GetPlayerAssetID()
     {
-        List<string> list = new List<string>();
+        List<string> assetIds = new List<string>();
         for (int i = 0; i < this.playerMembers.Length; i++)
         {
-            list.Add(this.playerMembers[i].Model_ID);
-            list.AddRange(this.GetSkillAssetID(this.playerMembers[i]));
+            assetIds.Add(this.playerMembers[i].Model_ID);
+            assetIds.AddRange(this.GetSkillAssetID(this.playerMembers[i]));
         }
         if (this.npcMembers != null)
         {
             for (int j = 0; j < this.npcMembers.Length; j++)
             {
-                list.Add(this.npcMembers[j].Model_ID);
-                list.AddRange(this.GetSkillAssetID(this.npcMembers[j]));
+                assetIds.Add(this.npcMembers[j].Model_ID);
+                assetIds.AddRange(this.GetSkillAssetID(this.npcMembers[j]));
             }
         }
-        return list.ToArray();
+        return assetIds.ToArray();
     }
     public string[] GetEnemyAssetID()
     {
-        List<string> list = new List<string>();
-        foreach (byte current in this.WaveToEnemyMembers.Keys)
+        List<string> assetIds = new List<string>();
+        foreach (byte wave in this.WaveToEnemyMembers.Keys)
         {
-            for (int i = 0; i < this.WaveToEnemyMembers[current].Length; i++)
+            for (int i = 0; i < this.WaveToEnemyMembers[wave].Length; i++)
             {
-                list.Add(this.WaveToEnemyMembers[current][i].Model_ID);
-                list.AddRange(this.GetSkillAssetID(this.WaveToEnemyMembers[current][i]));
+                assetIds.Add(this.WaveToEnemyMembers[wave][i].Model_ID);
+                assetIds.AddRange(this.GetSkillAssetID(this.WaveToEnemyMembers[wave][i]));
             }
         }
-        return list.ToArray();
+        return assetIds.ToArray();
     }
     /// <summary>
     /// Reads exactly nine slots from each VFX array, so both arrays must have at least nine
@@ -995,15 +995,15 @@ public class ActorController : DataModuleBase
     /// </summary>
     private string[] GetSkillAssetID(MemberData iMemberData)
     {
-        List<string> list = new List<string>();
+        List<string> assetIds = new List<string>();
         if (iMemberData.SkillVfxs != null)
         {
             for (int i = 0; i < 9; i++)
             {
-                string[] array = this.SkillAssetID(iMemberData.SkillVfxs[i]);
-                if (array.Length > 0)
+                string[] skillAssetIds = this.SkillAssetID(iMemberData.SkillVfxs[i]);
+                if (skillAssetIds.Length > 0)
                 {
-                    list.AddRange(array);
+                    assetIds.AddRange(skillAssetIds);
                 }
             }
         }
@@ -1011,57 +1011,57 @@ public class ActorController : DataModuleBase
         {
             for (int j = 0; j < 9; j++)
             {
-                string[] array2 = this.SkillAssetID(iMemberData.AwakeSkillVfxs[j]);
-                if (array2.Length > 0)
+                string[] awakeAssetIds = this.SkillAssetID(iMemberData.AwakeSkillVfxs[j]);
+                if (awakeAssetIds.Length > 0)
                 {
-                    list.AddRange(array2);
+                    assetIds.AddRange(awakeAssetIds);
                 }
             }
         }
-        return list.ToArray();
+        return assetIds.ToArray();
     }
     /// <summary>
     /// The value "-1" marks an empty VFX field and is left out. A null VFX gives an empty array.
     /// </summary>
     private string[] SkillAssetID(SkillVFXData iVfx)
     {
-        List<string> list = new List<string>();
+        List<string> assetIds = new List<string>();
         if (iVfx != null)
         {
             if (iVfx.vfxSpell != "-1")
             {
-                list.Add(iVfx.vfxSpell);
+                assetIds.Add(iVfx.vfxSpell);
             }
             if (iVfx.vfxBeforeSkill != "-1")
             {
-                list.Add(iVfx.vfxBeforeSkill);
+                assetIds.Add(iVfx.vfxBeforeSkill);
             }
             if (iVfx.vfxMyself != "-1")
             {
-                list.Add(iVfx.vfxMyself);
+                assetIds.Add(iVfx.vfxMyself);
             }
             if (iVfx.vfxTarget1 != "-1")
             {
-                list.Add(iVfx.vfxTarget1);
+                assetIds.Add(iVfx.vfxTarget1);
             }
             if (iVfx.vfxTarget2 != "-1")
             {
-                list.Add(iVfx.vfxTarget2);
+                assetIds.Add(iVfx.vfxTarget2);
             }
             if (iVfx.vfxTarget3 != "-1")
             {
-                list.Add(iVfx.vfxTarget3);
+                assetIds.Add(iVfx.vfxTarget3);
             }
             if (iVfx.vfxFlying != "-1")
             {
-                list.Add(iVfx.vfxFlying);
+                assetIds.Add(iVfx.vfxFlying);
             }
             if (iVfx.vfxSkillHurt != "-1")
             {
-                list.Add(iVfx.vfxSkillHurt);
+                assetIds.Add(iVfx.vfxSkillHurt);
             }
         }
-        return list.ToArray();
+        return assetIds.ToArray();
     }
     /// <summary>
     /// mNeedFinishCount counts the callbacks to wait for. The player coroutine calls back twice
@@ -1107,29 +1107,29 @@ public class ActorController : DataModuleBase
         }
         if (Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.Experiment || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.NewCoBattle)
         {
-            GameObject gameObject = new GameObject();
-            gameObject.name = "HidenNpc";
+            GameObject hiddenNpcGo = new GameObject();
+            hiddenNpcGo.name = "HidenNpc";
             if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.Global_Attack)
             {
                 BattleFormation npcFormation = this.NPCFormation;
-                gameObject.transform.parent = npcFormation.Points[0];
-                gameObject.transform.position = npcFormation.Points[0].position;
-                gameObject.transform.rotation = npcFormation.Points[0].rotation;
+                hiddenNpcGo.transform.parent = npcFormation.Points[0];
+                hiddenNpcGo.transform.position = npcFormation.Points[0].position;
+                hiddenNpcGo.transform.rotation = npcFormation.Points[0].rotation;
             }
             else
             {
                 BattleFormation changeAreaFormation = this.ChangeAreaFormation;
-                gameObject.transform.parent = changeAreaFormation.Points[0];
-                gameObject.transform.position = changeAreaFormation.Points[0].position;
-                gameObject.transform.rotation = changeAreaFormation.Points[0].rotation;
+                hiddenNpcGo.transform.parent = changeAreaFormation.Points[0];
+                hiddenNpcGo.transform.position = changeAreaFormation.Points[0].position;
+                hiddenNpcGo.transform.rotation = changeAreaFormation.Points[0].rotation;
             }
             BattleCenter battleCenter = Singleton<BattleCenter>.Ins;
             int battleTimeGroupID;
             // Takes the current time-group ID for this actor and then moves the shared counter on
             // by one, so no two actors share a group.
             battleCenter.BattleTimeGroupID = (battleTimeGroupID = battleCenter.BattleTimeGroupID) + 1;
-            Actor actor = this.AddActorToGO(gameObject, eBattleTeam.T_HidenNpc, 0, battleTimeGroupID);
-            this.AddTimeGroupToGO(gameObject, actor, true);
+            Actor actor = this.AddActorToGO(hiddenNpcGo, eBattleTeam.T_HidenNpc, 0, battleTimeGroupID);
+            this.AddTimeGroupToGO(hiddenNpcGo, actor, true);
             if (Singleton<BattleCenter>.Ins.IsGlobalFight)
             {
                 SkillEnum.eSkillType eSkillType = SkillEnum.eSkillType.active;
@@ -1146,8 +1146,8 @@ public class ActorController : DataModuleBase
                 actor.memberData.ActorDefSkills = new Skill[9];
                 if (Singleton<ExperimentModule>.Ins.GetNowMonsterSkillData() != null)
                 {
-                    Skill skill2 = new Skill(Singleton<ExperimentModule>.Ins.GetNowMonsterSkillData(), 1, 0, SkillEnum.eSkillType.active);
-                    actor.memberData.ActorDefSkills[2] = skill2;
+                    Skill monsterSkill = new Skill(Singleton<ExperimentModule>.Ins.GetNowMonsterSkillData(), 1, 0, SkillEnum.eSkillType.active);
+                    actor.memberData.ActorDefSkills[2] = monsterSkill;
                 }
                 actor.memberData.SkillVfxs = new SkillVFXData[9];
                 if (Singleton<ExperimentModule>.Ins.GetNowMonsterSkillVFXData() != null)
@@ -1157,27 +1157,27 @@ public class ActorController : DataModuleBase
             }
             else if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.NewCoBattle)
             {
-                SkillEnum.eSkillType eSkillType2 = SkillEnum.eSkillType.active;
+                SkillEnum.eSkillType comboSkillType = SkillEnum.eSkillType.active;
                 List<SkillData> comboSkillList = Singleton<CoBattleModule>.Ins.GetComboSkillList(-1);
                 using (List<SkillData>.Enumerator enumerator = comboSkillList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        SkillData current = enumerator.Current;
+                        SkillData comboSkill = enumerator.Current;
                         // Combo skills are stored by skill ID. Adding the same ID twice would
                         // throw.
-                        actor.memberData.HideNpcDefSkills.Add(current.skillID, new Skill(current, 1, 0, eSkillType2));
+                        actor.memberData.HideNpcDefSkills.Add(comboSkill.skillID, new Skill(comboSkill, 1, 0, comboSkillType));
                     }
                 }
             }
             actor.memberData.SetUseP2Skill(false, null);
             // The hidden NPC has no model, so every root points at its own transform.
-            ActorRoots actorRoots = gameObject.AddComponent<ActorRoots>();
-            actorRoots.Target_Root = gameObject.transform;
-            actorRoots.Main_Root = gameObject.transform;
-            actorRoots.Head_Root = gameObject.transform;
-            actorRoots.Bullet_Root = gameObject.transform;
-            actorRoots.UI_Root = gameObject.transform;
+            ActorRoots actorRoots = hiddenNpcGo.AddComponent<ActorRoots>();
+            actorRoots.Target_Root = hiddenNpcGo.transform;
+            actorRoots.Main_Root = hiddenNpcGo.transform;
+            actorRoots.Head_Root = hiddenNpcGo.transform;
+            actorRoots.Bullet_Root = hiddenNpcGo.transform;
+            actorRoots.UI_Root = hiddenNpcGo.transform;
             this.mActor_GlobalNpc = actor;
         }
     }
@@ -1457,39 +1457,39 @@ public class ActorController : DataModuleBase
                     if (yimoNpcData.needNpcPos >= 0)
                     {
                         int needNpcPos = yimoNpcData.needNpcPos;
-                        List<string> list = new List<string>();
+                        List<string> npcIds = new List<string>();
                         // When the requested count is 0 or below, or covers the whole ID list,
                         // every ID is used. Otherwise the list is shuffled with ten random swaps
                         // and the first needNpcCount IDs are taken.
                         if (yimoNpcData.needNpcCount <= 0 || yimoNpcData.needNpcCount >= yimoNpcData.needShowNpcID.Length)
                         {
-                            list.AddRange(yimoNpcData.needShowNpcID);
+                            npcIds.AddRange(yimoNpcData.needShowNpcID);
                         }
                         else
                         {
-                            List<string> list2 = new List<string>();
-                            list2.AddRange(yimoNpcData.needShowNpcID);
+                            List<string> shuffledIds = new List<string>();
+                            shuffledIds.AddRange(yimoNpcData.needShowNpcID);
                             for (int j = 0; j < 10; j++)
                             {
                                 // j % Count walks the positions repeatedly, so lists shorter than
                                 // 10 are swept more than once.
-                                int num = j % list2.Count;
-                                int num2 = UnityEngine.Random.Range(0, list2.Count);
-                                if (num != num2)
+                                int swapPos = j % shuffledIds.Count;
+                                int randomPos = UnityEngine.Random.Range(0, shuffledIds.Count);
+                                if (swapPos != randomPos)
                                 {
-                                    string value = list2[num];
-                                    string value2 = list2[num2];
-                                    list2[num] = value2;
-                                    list2[num2] = value;
+                                    string swapId = shuffledIds[swapPos];
+                                    string value2 = shuffledIds[randomPos];
+                                    shuffledIds[swapPos] = value2;
+                                    shuffledIds[randomPos] = swapId;
                                 }
                             }
                             for (int k = 0; k < yimoNpcData.needNpcCount; k++)
                             {
-                                list.Add(list2[k]);
+                                npcIds.Add(shuffledIds[k]);
                             }
                         }
                         this.mNeedFinishCount++;
-                        this.DisplayNpcCheck(needNpcPos, list, iCallBack);
+                        this.DisplayNpcCheck(needNpcPos, npcIds, iCallBack);
                     }
                 }
             }
@@ -1543,19 +1543,19 @@ public class ActorController : DataModuleBase
                                     {
                                         if (_Go != null)
                                         {
-                                            GameObject gameObject = _Go;
-                                            if (gameObject != null)
+                                            GameObject npcGo = _Go;
+                                            if (npcGo != null)
                                             {
                                                 if (_npcPos != null)
                                                 {
-                                                    gameObject.transform.SetParent(_npcPos);
-                                                    gameObject.transform.position = _npcPos.transform.position;
-                                                    gameObject.transform.rotation = _npcPos.transform.rotation;
-                                                    gameObject.transform.localEulerAngles = _npcPos.transform.localEulerAngles;
-                                                    gameObject.transform.SetParent(_npcPos);
+                                                    npcGo.transform.SetParent(_npcPos);
+                                                    npcGo.transform.position = _npcPos.transform.position;
+                                                    npcGo.transform.rotation = _npcPos.transform.rotation;
+                                                    npcGo.transform.localEulerAngles = _npcPos.transform.localEulerAngles;
+                                                    npcGo.transform.SetParent(_npcPos);
                                                 }
                                             }
-                                            this.mDisplayNpcGo.Add(gameObject);
+                                            this.mDisplayNpcGo.Add(npcGo);
                                         }
                                     }, false);
                                 }
@@ -1612,19 +1612,19 @@ public class ActorController : DataModuleBase
         {
             this.mCoFight_actor = new List<Actor>();
         }
-        bool flag = false;
+        bool isAdded = false;
         for (int i = 0; i < this.mCoFight_actor.Count; i++)
         {
             if (this.mCoFight_actor[i] != null)
             {
                 if (this.mCoFight_actor[i].memberData.RoleMain.serialID == iActor.memberData.RoleMain.serialID)
                 {
-                    flag = true;
+                    isAdded = true;
                     break;
                 }
             }
         }
-        if (!flag)
+        if (!isAdded)
         {
             this.mCoFight_actor.Add(iActor);
         }
@@ -1640,21 +1640,21 @@ public class ActorController : DataModuleBase
             this.mCoFight_actor = new List<Actor>();
             return;
         }
-        int num = -1;
+        int removeIndex = -1;
         for (int i = 0; i < this.mCoFight_actor.Count; i++)
         {
             if (this.mCoFight_actor[i] != null)
             {
                 if (this.mCoFight_actor[i].memberData.RoleMain.serialID == iActor.memberData.RoleMain.serialID)
                 {
-                    num = i;
+                    removeIndex = i;
                     break;
                 }
             }
         }
-        if (num >= 0)
+        if (removeIndex >= 0)
         {
-            this.mCoFight_actor.RemoveAt(num);
+            this.mCoFight_actor.RemoveAt(removeIndex);
         }
     }
     /// <summary>
@@ -1793,11 +1793,11 @@ public class ActorController : DataModuleBase
                             else
                             {
                                 iCount = 0;
-                                GameObject gameObject = new GameObject("Wave_" + iWave);
+                                GameObject nextWaveObj = new GameObject("Wave_" + iWave);
                                 iMember.Clear();
                                 iMember.AddRange(this.WaveToEnemyMembers[iWave]);
-                                gameObject.transform.parent = this.m_EnemysParent.transform;
-                                this.LoadEnemyActorCheck(iMember, gameObject, iPath, iWave, iCount, iCallBack, null);
+                                nextWaveObj.transform.parent = this.m_EnemysParent.transform;
+                                this.LoadEnemyActorCheck(iMember, nextWaveObj, iPath, iWave, iCount, iCallBack, null);
                             }
                         }
                     }
@@ -1830,20 +1830,20 @@ public class ActorController : DataModuleBase
     /// </summary>
     public void HideAllEnemy(int iExWave = -1)
     {
-        for (byte b = 1; (int)b <= this.WaveToEnemyMembers.Count; b += 1)
+        for (byte wave = 1; (int)wave <= this.WaveToEnemyMembers.Count; wave += 1)
         {
-            if ((int)b != iExWave)
+            if ((int)wave != iExWave)
             {
-                if (this.actor_Enemy.ContainsKey((int)b))
+                if (this.actor_Enemy.ContainsKey((int)wave))
                 {
-                    Actor[] array = this.actor_Enemy[(int)b];
-                    for (int i = 0; i < array.Length; i++)
+                    Actor[] enemies = this.actor_Enemy[(int)wave];
+                    for (int i = 0; i < enemies.Length; i++)
                     {
-                        if (array[i] != null)
+                        if (enemies[i] != null)
                         {
-                            if (array[i].gameObject != null)
+                            if (enemies[i].gameObject != null)
                             {
-                                array[i].gameObject.SetActive(false);
+                                enemies[i].gameObject.SetActive(false);
                             }
                         }
                     }
@@ -1862,58 +1862,58 @@ public class ActorController : DataModuleBase
         {
             return;
         }
-        int num = 0;
-        List<int> list = new List<int>();
-        List<int> list2 = new List<int>();
-        foreach (int current in ref_Actor.Keys)
+        int chestCount = 0;
+        List<int> eliteEnemies = new List<int>();
+        List<int> otherEnemies = new List<int>();
+        foreach (int wave in ref_Actor.Keys)
         {
-            for (int i = 0; i < ref_Actor[current].Length; i++)
+            for (int i = 0; i < ref_Actor[wave].Length; i++)
             {
-                if (ref_Actor[current][i].memberData.EliteData != null)
+                if (ref_Actor[wave][i].memberData.EliteData != null)
                 {
-                    if (ref_Actor[current][i].memberData.EliteData.eliteDisplay >= 1)
+                    if (ref_Actor[wave][i].memberData.EliteData.eliteDisplay >= 1)
                     {
                         // Packs wave and index as wave * 100 + index, for example wave 2, index 3
                         // gives 203. This only decodes correctly when each wave has fewer than 100
                         // enemies.
-                        list.Add(current * 100 + i);
+                        eliteEnemies.Add(wave * 100 + i);
                     }
                     else
                     {
-                        list2.Add(current * 100 + i);
+                        otherEnemies.Add(wave * 100 + i);
                     }
                 }
             }
         }
-        this.RandomEnemyReward(ref list);
-        foreach (int current2 in list)
+        this.RandomEnemyReward(ref eliteEnemies);
+        foreach (int waveAndIndex in eliteEnemies)
         {
-            if (num >= this.mRewardCount)
+            if (chestCount >= this.mRewardCount)
             {
                 break;
             }
             // The division is already an integer one, so the ceiling does not change it: 203 / 100
             // = 2.
-            int num2 = Mathf.CeilToInt((float)(current2 / 100));
-            int num3 = current2 % 100;
-            ref_Actor[num2][num3].actorData.HaveChest = true;
-            num++;
+            int wave = Mathf.CeilToInt((float)(waveAndIndex / 100));
+            int index = waveAndIndex % 100;
+            ref_Actor[wave][index].actorData.HaveChest = true;
+            chestCount++;
         }
-        if (num >= this.mRewardCount)
+        if (chestCount >= this.mRewardCount)
         {
             return;
         }
-        this.RandomEnemyReward(ref list2);
-        foreach (int current3 in list2)
+        this.RandomEnemyReward(ref otherEnemies);
+        foreach (int waveAndIndex in otherEnemies)
         {
-            if (num >= this.mRewardCount)
+            if (chestCount >= this.mRewardCount)
             {
                 break;
             }
-            int num4 = Mathf.CeilToInt((float)(current3 / 100));
-            int num5 = current3 % 100;
-            ref_Actor[num4][num5].actorData.HaveChest = true;
-            num++;
+            int wave = Mathf.CeilToInt((float)(waveAndIndex / 100));
+            int index = waveAndIndex % 100;
+            ref_Actor[wave][index].actorData.HaveChest = true;
+            chestCount++;
         }
     }
     /// <summary>
@@ -1925,12 +1925,12 @@ public class ActorController : DataModuleBase
         {
             for (int i = 0; i < ref_rewardList.Count; i++)
             {
-                int num = UnityEngine.Random.Range(0, ref_rewardList.Count);
-                if (num != i)
+                int randomIndex = UnityEngine.Random.Range(0, ref_rewardList.Count);
+                if (randomIndex != i)
                 {
-                    int num2 = ref_rewardList[num];
-                    ref_rewardList[num] = ref_rewardList[i];
-                    ref_rewardList[i] = num2;
+                    int swapKey = ref_rewardList[randomIndex];
+                    ref_rewardList[randomIndex] = ref_rewardList[i];
+                    ref_rewardList[i] = swapKey;
                 }
             }
         }
@@ -1964,7 +1964,7 @@ public class ActorController : DataModuleBase
     public Actor[] GetActorsByTeamType(eBattleTeam myTeam, eTargetTeam targetTeam = eTargetTeam.Our, int iWave = -1)
     {
         int key = 1;
-        bool flag = Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle;
+        bool isGlobalOrYiMo = Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle;
         if (iWave < 0)
         {
             key = Singleton<BattleCenter>.Ins.GetCurrentWave();
@@ -1979,19 +1979,19 @@ public class ActorController : DataModuleBase
         {
             if (this.actor_Enemy.ContainsKey(key))
             {
-                Actor[] array = new Actor[this.mActor_Player.Length + this.actor_Enemy[key].Length];
-                for (int i = 0; i < array.Length; i++)
+                Actor[] allActors = new Actor[this.mActor_Player.Length + this.actor_Enemy[key].Length];
+                for (int i = 0; i < allActors.Length; i++)
                 {
                     if (i < this.mActor_Player.Length)
                     {
-                        array[i] = this.mActor_Player[i];
+                        allActors[i] = this.mActor_Player[i];
                     }
                     else
                     {
-                        array[i] = this.actor_Enemy[key][i - this.mActor_Player.Length];
+                        allActors[i] = this.actor_Enemy[key][i - this.mActor_Player.Length];
                     }
                 }
-                return array;
+                return allActors;
             }
             return this.mActor_Player;
         }
@@ -2044,19 +2044,19 @@ public class ActorController : DataModuleBase
             {
                 if (this.actor_Enemy.ContainsKey(key))
                 {
-                    Actor[] array2 = new Actor[this.mActor_Player.Length + this.actor_Enemy[key].Length];
-                    for (int j = 0; j < array2.Length; j++)
+                    Actor[] allActors = new Actor[this.mActor_Player.Length + this.actor_Enemy[key].Length];
+                    for (int j = 0; j < allActors.Length; j++)
                     {
                         if (j < this.mActor_Player.Length)
                         {
-                            array2[j] = this.mActor_Player[j];
+                            allActors[j] = this.mActor_Player[j];
                         }
                         else
                         {
-                            array2[j] = this.actor_Enemy[key][j - this.mActor_Player.Length];
+                            allActors[j] = this.actor_Enemy[key][j - this.mActor_Player.Length];
                         }
                     }
-                    return array2;
+                    return allActors;
                 }
                 return this.mActor_Player;
             }
@@ -2070,23 +2070,23 @@ public class ActorController : DataModuleBase
                     }
                     return null;
                 }
-                else if (flag)
+                else if (isGlobalOrYiMo)
                 {
                     if (this.mActor_Npc != null)
                     {
-                        Actor[] array3 = new Actor[this.mActor_Npc.Length + this.mActor_Player.Length];
-                        for (int k = 0; k < array3.Length; k++)
+                        Actor[] npcsAndPlayers = new Actor[this.mActor_Npc.Length + this.mActor_Player.Length];
+                        for (int k = 0; k < npcsAndPlayers.Length; k++)
                         {
                             if (k < this.mActor_Npc.Length)
                             {
-                                array3[k] = this.mActor_Npc[k];
+                                npcsAndPlayers[k] = this.mActor_Npc[k];
                             }
                             else
                             {
-                                array3[k] = this.mActor_Player[k - this.mActor_Npc.Length];
+                                npcsAndPlayers[k] = this.mActor_Player[k - this.mActor_Npc.Length];
                             }
                         }
-                        return array3;
+                        return npcsAndPlayers;
                     }
                     return this.mActor_Player;
                 }
@@ -2129,7 +2129,7 @@ public class ActorController : DataModuleBase
     /// </summary>
     public Vector3[] GetTeamMatePosition(Actor iRequester)
     {
-        List<Vector3> list = new List<Vector3>();
+        List<Vector3> positions = new List<Vector3>();
         Actor[] actorsByTeamType = this.GetActorsByTeamType(iRequester.actorData.TeamType, eTargetTeam.Our, -1);
         for (int i = 0; i < actorsByTeamType.Length; i++)
         {
@@ -2140,11 +2140,11 @@ public class ActorController : DataModuleBase
                     Vector3 item;
                     item = default(Vector3);
                     item = actorsByTeamType[i].GetPos();
-                    list.Add(item);
+                    positions.Add(item);
                 }
             }
         }
-        return list.ToArray();
+        return positions.ToArray();
     }
     /// <summary>
     /// Applies one damage effect. Chase combo effects are still applied to a target that is already
@@ -2153,8 +2153,8 @@ public class ActorController : DataModuleBase
     /// </summary>
     public void DmgToActor(TimeToEffect iEffect, bool iIsReferenceOp = false)
     {
-        bool flag = RPSUtility.Logic.IsChaseComboEffect(iEffect.skillEffect);
-        if (iEffect.TargetActor.IsDead && !flag)
+        bool isChaseCombo = RPSUtility.Logic.IsChaseComboEffect(iEffect.skillEffect);
+        if (iEffect.TargetActor.IsDead && !isChaseCombo)
         {
             return;
         }
@@ -2174,16 +2174,16 @@ public class ActorController : DataModuleBase
         {
             return;
         }
-        bool flag3;
-        bool flag4;
+        bool isCrit;
+        bool isBlock;
         float iOverflowHit = 0f;
         // Damage below zero is raised to 0 before any on-hit effects see it.
-        int num2 = this.GetBaseDmgWith_CritAndBlk(iEffect, iIsReferenceOp, iOverflowHit, out flag3, out flag4);
-        if (num2 < 0)
+        int dmg = this.GetBaseDmgWith_CritAndBlk(iEffect, iIsReferenceOp, iOverflowHit, out isCrit, out isBlock);
+        if (dmg < 0)
         {
-            num2 = 0;
+            dmg = 0;
         }
-        if (num2 >= 0)
+        if (dmg >= 0)
         {
             // Only effects with effectTime 0 trigger the attacker's on-hit and on-crit effects:
             // first those of every effect active on the attacker, then those of this effect.
@@ -2192,112 +2192,112 @@ public class ActorController : DataModuleBase
                 List<TimeToEffect> actorEffectList = Singleton<SkillEffectManager>.Ins.GetActorEffectList(iEffect.FromActor);
                 if (actorEffectList != null)
                 {
-                    TimeToEffect[] array = actorEffectList.ToArray();
-                    for (int i = 0; i < array.Length; i++)
+                    TimeToEffect[] attackerEffects = actorEffectList.ToArray();
+                    for (int i = 0; i < attackerEffects.Length; i++)
                     {
-                        TimeToEffect iEffect2 = array[i];
-                        if (iEffect2 != null)
+                        TimeToEffect attackerEffect = attackerEffects[i];
+                        if (attackerEffect != null)
                         {
-                            this.CheckHasHitOrCriEffect(num2, iEffect2, flag3, iEffect.TargetActor);
+                            this.CheckHasHitOrCriEffect(dmg, attackerEffect, isCrit, iEffect.TargetActor);
                         }
                     }
                 }
-                this.CheckHasHitOrCriEffect(num2, iEffect, flag3, iEffect.TargetActor);
+                this.CheckHasHitOrCriEffect(dmg, iEffect, isCrit, iEffect.TargetActor);
             }
-            this.CheckHasBlockEffect(num2, iEffect, flag4);
-            bool flag5 = false;
+            this.CheckHasBlockEffect(dmg, iEffect, isBlock);
+            bool hasThorns = false;
             if (iEffect.TargetActor != null)
             {
-                List<TimeToEffect> actorEffectList2 = Singleton<SkillEffectManager>.Ins.GetActorEffectList(iEffect.TargetActor);
-                if (actorEffectList2 == null || actorEffectList2.Count == 0)
+                List<TimeToEffect> targetEffectList = Singleton<SkillEffectManager>.Ins.GetActorEffectList(iEffect.TargetActor);
+                if (targetEffectList == null || targetEffectList.Count == 0)
                 {
-                    flag5 = false;
+                    hasThorns = false;
                 }
                 else
                 {
                     // Thorn percentages on the target are added together, 10000 = 100%. Example:
                     // 3000 + 2000 gives 0.5, so a 400 damage hit turns into 200 reflected damage.
-                    float num3 = 0f;
-                    TimeToEffect[] array2 = actorEffectList2.ToArray();
-                    for (int j = 0; j < array2.Length; j++)
+                    float thornRate = 0f;
+                    TimeToEffect[] targetEffects = targetEffectList.ToArray();
+                    for (int j = 0; j < targetEffects.Length; j++)
                     {
-                        TimeToEffect timeToEffect = array2[j];
+                        TimeToEffect timeToEffect = targetEffects[j];
                         if (timeToEffect != null)
                         {
                             if (timeToEffect.ToEnum_SkillEffect() == eSkillEffectTypeData.Thorn)
                             {
-                                num3 += timeToEffect.skillEffect.effectValuePercent / 10000f;
+                                thornRate += timeToEffect.skillEffect.effectValuePercent / 10000f;
                             }
                         }
                     }
-                    if (num3 != 0f)
+                    if (thornRate != 0f)
                     {
-                        flag5 = true;
-                        num2 = BattleFormula.FloatToInt((float)num2 * num3);
-                        if (num2 < 0)
+                        hasThorns = true;
+                        dmg = BattleFormula.FloatToInt((float)dmg * thornRate);
+                        if (dmg < 0)
                         {
-                            num2 = 0;
+                            dmg = 0;
                         }
                     }
                 }
             }
             // Combo hits are scaled by 1 + the all-element bonus + the bonus for the hit's
             // element. Example: 0.1 + 0.2 turns 1000 into 1300.
-            if (flag && iEffect.FromActor != null)
+            if (isChaseCombo && iEffect.FromActor != null)
             {
                 float awakeAddDmg_All = iEffect.FromActor.actorData.AwakeAddDmg_All;
-                float num4 = 0f;
+                float elementAddDmg = 0f;
                 eAttributes eleAttributes = (eAttributes)iEffect.skillEffect.eleAttributes;
                 if (eleAttributes == eAttributes.Dark)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Dark;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Dark;
                 }
                 else if (eleAttributes == eAttributes.Earth)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Earth;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Earth;
                 }
                 else if (eleAttributes == eAttributes.Fire)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Fire;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Fire;
                 }
                 else if (eleAttributes == eAttributes.Light)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Light;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Light;
                 }
                 else if (eleAttributes == eAttributes.None)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_None;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_None;
                 }
                 else if (eleAttributes == eAttributes.Water)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Water;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Water;
                 }
                 else if (eleAttributes == eAttributes.Wind)
                 {
-                    num4 = iEffect.FromActor.actorData.AwakeAddDmg_Wind;
+                    elementAddDmg = iEffect.FromActor.actorData.AwakeAddDmg_Wind;
                 }
                 else
                 {
-                    num4 = 0f;
+                    elementAddDmg = 0f;
                 }
-                num2 = BattleFormula.FloatToInt((float)num2 * (1f + awakeAddDmg_All + num4));
-                if (num2 <= 0)
+                dmg = BattleFormula.FloatToInt((float)dmg * (1f + awakeAddDmg_All + elementAddDmg));
+                if (dmg <= 0)
                 {
-                    num2 = 0;
+                    dmg = 0;
                 }
             }
             // With thorns, the target is shown 0 damage and the attacker receives the reflected
             // amount, with the roles swapped in ShowDmg.
-            if (!flag5)
+            if (!hasThorns)
             {
-                this.ShowDmg(iEffect, iEffect.FromActor, iEffect.TargetActor, num2, flag3, flag4, flag, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
+                this.ShowDmg(iEffect, iEffect.FromActor, iEffect.TargetActor, dmg, isCrit, isBlock, isChaseCombo, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
             }
             else
             {
-                this.ShowDmg(iEffect, iEffect.FromActor, iEffect.TargetActor, 0, false, false, flag, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
-                this.ShowDmg(iEffect, iEffect.TargetActor, iEffect.FromActor, num2, flag3, flag4, flag, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
+                this.ShowDmg(iEffect, iEffect.FromActor, iEffect.TargetActor, 0, false, false, isChaseCombo, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
+                this.ShowDmg(iEffect, iEffect.TargetActor, iEffect.FromActor, dmg, isCrit, isBlock, isChaseCombo, iEffect.skillType, (eSkillDmgTypeData)iEffect.skillEffect.effectAttributes, (eAttributes)iEffect.skillEffect.eleAttributes);
             }
-            if (flag)
+            if (isChaseCombo)
             {
                 if (iEffect.FromActor.actorData.TeamType == eBattleTeam.T_Player)
                 {
@@ -2305,7 +2305,7 @@ public class ActorController : DataModuleBase
                     {
                         eBattleShowEventType.ShowComboUIEffect,
                         iEffect,
-                        num2
+                        dmg
                     });
                 }
                 this.AddBattleCount_Combo(iEffect, iEffect.FromActor);
@@ -2445,26 +2445,26 @@ public class ActorController : DataModuleBase
         bool result = false;
         if (iTarget != null)
         {
-            List<TimeToEffect> list = new List<TimeToEffect>();
-            list.AddRange(Singleton<SkillEffectManager>.Ins.GetActorEffectList(iTarget));
-            if (list == null)
+            List<TimeToEffect> targetEffects = new List<TimeToEffect>();
+            targetEffects.AddRange(Singleton<SkillEffectManager>.Ins.GetActorEffectList(iTarget));
+            if (targetEffects == null)
             {
                 return result;
             }
-            using (List<TimeToEffect>.Enumerator enumerator = list.GetEnumerator())
+            using (List<TimeToEffect>.Enumerator enumerator = targetEffects.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    TimeToEffect current = enumerator.Current;
-                    if (current != null)
+                    TimeToEffect targetEffect = enumerator.Current;
+                    if (targetEffect != null)
                     {
-                        int[] targetHasEffect = current.skillEffect.targetHasEffect;
+                        int[] targetHasEffect = targetEffect.skillEffect.targetHasEffect;
                         for (int i = 0; i < targetHasEffect.Length; i++)
                         {
                             int num = targetHasEffect[i];
                             if (num == (int)iType)
                             {
-                                Singleton<SkillEffectManager>.Ins.CastExtraEffect(current, iTarget, iFrom, SkillEnum.eSkillType.active, false, false, false, false, current.TriggerID, iValue);
+                                Singleton<SkillEffectManager>.Ins.CastExtraEffect(targetEffect, iTarget, iFrom, SkillEnum.eSkillType.active, false, false, false, false, targetEffect.TriggerID, iValue);
                                 result = true;
                                 break;
                             }
@@ -2492,9 +2492,9 @@ public class ActorController : DataModuleBase
         }
         else
         {
-            float num = BattleFormula.Get_Final_hit(iFrom);
-            float num2 = BattleFormula.Get_Final_ddg(iTarget);
-            float iRate = num - num2;
+            float finalHit = BattleFormula.Get_Final_hit(iFrom);
+            float finalDodge = BattleFormula.Get_Final_ddg(iTarget);
+            float iRate = finalHit - finalDodge;
             result = BattleFormula.GetRandomIsOnRange(iRate, iFrom);
         }
         return result;
@@ -2513,9 +2513,9 @@ public class ActorController : DataModuleBase
             out_IsBlock = false;
             return 0;
         }
-        bool flag = iEffect.SureCrit;
+        bool isCrit = iEffect.SureCrit;
         float iOverflowCrit = 0f;
-        if (!flag)
+        if (!isCrit)
         {
             if (iEffect.FromActor != null)
             {
@@ -2523,93 +2523,93 @@ public class ActorController : DataModuleBase
                 // any other skill rolls.
                 if (iEffect.FromActor.GetNowUseSkillType() == SkillEnum.eSkillType.CriticalAtk)
                 {
-                    flag = true;
+                    isCrit = true;
                     BattleFormula.Get_Final_crit(iEffect.FromActor, iOverflowHit, out iOverflowCrit);
                 }
                 else if (iEffect.FromActor.GetNowUseSkillType() == SkillEnum.eSkillType.none)
                 {
-                    flag = false;
+                    isCrit = false;
                 }
                 else
                 {
                     float iRate = 0f;
                     iRate = BattleFormula.Get_Final_crit(iEffect.FromActor, iOverflowHit, out iOverflowCrit);
-                    flag = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
+                    isCrit = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
                 }
             }
             else
             {
                 float iRate = 0f;
                 iRate = BattleFormula.Get_Final_crit(iEffect.FromActor, iOverflowHit, out iOverflowCrit);
-                flag = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
+                isCrit = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
             }
         }
         else
         {
             BattleFormula.Get_Final_crit(iEffect.FromActor, iOverflowHit, out iOverflowCrit);
         }
-        out_IsShowCrit = flag;
-        bool flag2 = iEffect.SureBlk;
+        out_IsShowCrit = isCrit;
+        bool isBlock = iEffect.SureBlk;
         float iOverflowBlk = 0f;
-        if (!flag2)
+        if (!isBlock)
         {
             float iRate2 = 0f;
             iRate2 = BattleFormula.Get_Final_blk(iEffect.TargetActor, out iOverflowBlk);
-            flag2 = BattleFormula.GetRandomIsOnRange(iRate2, iEffect.TargetActor);
+            isBlock = BattleFormula.GetRandomIsOnRange(iRate2, iEffect.TargetActor);
         }
         else
         {
             BattleFormula.Get_Final_blk(iEffect.TargetActor, out iOverflowBlk);
         }
         int iBaseDmg = BattleFormula.Get_Final_Dmg(iEffect, iIsReferenceOp);
-        out_IsBlock = flag2;
+        out_IsBlock = isBlock;
         // Actors flagged for the tutorial never show a block, but the damage below is still worked
         // out with the rolled block.
         if (Singleton<BattleCenter>.Ins.IsSpecialActorForTutorial(iEffect.FromActor))
         {
             out_IsBlock = false;
         }
-        int num = 0;
+        int dmg = 0;
         // A crit together with a block, or neither one, leaves the base damage unchanged. Only one
         // of the two scales it. Example: base 1000 with crit amp 0.5 gives 1500; base 1000 with
         // block reduction 0.25 gives 800.
-        if (flag ^ !flag2)
+        if (isCrit ^ !isBlock)
         {
-            num = iBaseDmg;
+            dmg = iBaseDmg;
         }
-        else if (flag)
+        else if (isCrit)
         {
             float iRate3 = BattleFormula.Get_Final_critAmp(iEffect.FromActor, iOverflowCrit);
-            num = BattleFormula.FloatToInt((float)iBaseDmg * (1f + iRate3));
+            dmg = BattleFormula.FloatToInt((float)iBaseDmg * (1f + iRate3));
         }
-        else if (flag2)
+        else if (isBlock)
         {
             float iRate4 = BattleFormula.Get_Final_blkRdc(iEffect.TargetActor, iOverflowBlk);
-            num = BattleFormula.FloatToInt((float)iBaseDmg / (1f + iRate4));
+            dmg = BattleFormula.FloatToInt((float)iBaseDmg / (1f + iRate4));
         }
         else
         {
-            num = 0;
+            dmg = 0;
         }
         if (Singleton<BattleCenter>.Ins.IsNeedSendLog && iEffect.GetIsNeedSetLog())
         {
-            string text = (!flag) ? " 造成一般傷害 " : " 造成暴擊傷害 ";
-            string text2 = (!flag2) ? string.Empty : " (格擋) ";
-            string text3 = (iBaseDmg != num) ? string.Format("{0} {1}", num, iBaseDmg) : num.ToString();
-            string text4 = string.Concat(new string[]
+            string critText = (!isCrit) ? " 造成一般傷害 " : " 造成暴擊傷害 ";
+            string blockText = (!isBlock) ? string.Empty : " (格擋) ";
+            string dmgText = (iBaseDmg != dmg) ? string.Format("{0} {1}", dmg, iBaseDmg) : dmg.ToString();
+            string strLog = string.Concat(new string[]
             {
                 iEffect.FromActor.Name,
-                text,
+                critText,
                 " 對 ",
                 iEffect.TargetActor.Name,
-                text2,
+                blockText,
                 "造成 : ",
-                text3,
+                dmgText,
                 " 點傷害"
             });
-            Singleton<BattleCenter>.Ins.AddBattleLog(text4);
+            Singleton<BattleCenter>.Ins.AddBattleLog(strLog);
         }
-        return num;
+        return dmg;
     }
     private void SetDmgInfoData(Actor iTarget, string iDmgStr, eAttributes ieEleType, bool iIsNeedEleEff)
     {
@@ -2682,7 +2682,7 @@ public class ActorController : DataModuleBase
         }
         // The target's MP gain is based on the share of max HP lost: 250 damage on 1000 max HP
         // gives 0.25.
-        float num = (float)iDmg / (float)iTarget.actorData.MaxHP;
+        float hpLostRate = (float)iDmg / (float)iTarget.actorData.MaxHP;
         // In these battle modes, an enemy gains MP only when hit by a player actor. Every other
         // target gains MP from any hit.
         if (Singleton<BattleCenter>.Ins.IsGlobalFight || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.NewCoBattle)
@@ -2691,17 +2691,17 @@ public class ActorController : DataModuleBase
             {
                 if (iFrom.actorData.TeamType == eBattleTeam.T_Player)
                 {
-                    iTarget.AddMp(eAddMpType.BuckleBlood, num);
+                    iTarget.AddMp(eAddMpType.BuckleBlood, hpLostRate);
                 }
             }
             else
             {
-                iTarget.AddMp(eAddMpType.BuckleBlood, num);
+                iTarget.AddMp(eAddMpType.BuckleBlood, hpLostRate);
             }
         }
         else
         {
-            iTarget.AddMp(eAddMpType.BuckleBlood, num);
+            iTarget.AddMp(eAddMpType.BuckleBlood, hpLostRate);
         }
         string iDmgStr = string.Empty;
         iDmgStr = iDmg.ToString();
@@ -2817,35 +2817,35 @@ public class ActorController : DataModuleBase
             {
                 if (!iIsReferenceOp || !(iEffect.TargetActor == null))
                 {
-                    int num = BattleFormula.Get_Final_heal(iEffect, iIsReferenceOp);
-                    if (num < 0)
+                    int heal = BattleFormula.Get_Final_heal(iEffect, iIsReferenceOp);
+                    if (heal < 0)
                     {
-                        num = 0;
+                        heal = 0;
                     }
-                    bool flag;
-                    if (num > 0)
+                    bool isCrit;
+                    if (heal > 0)
                     {
-                        num = this.GetBaseHealWith_Crit(iEffect, num, out flag);
-                        Debug.Log("HealToActor, Form " + iEffect.FromActor.Name + " to " + iEffect.TargetActor.Name + ", _heal : " + num);
+                        heal = this.GetBaseHealWith_Crit(iEffect, heal, out isCrit);
+                        Debug.Log("HealToActor, Form " + iEffect.FromActor.Name + " to " + iEffect.TargetActor.Name + ", _heal : " + heal);
                         if (Singleton<BattleCenter>.Ins.IsLoadBattleUI)
                         {
-                            this.SendMsg_ShowDmgNumber(BattleNumberType.Heal, iEffect.TargetActor, num.ToString(), eAttributes.None, false);
+                            this.SendMsg_ShowDmgNumber(BattleNumberType.Heal, iEffect.TargetActor, heal.ToString(), eAttributes.None, false);
                         }
                         List<TimeToEffect> actorEffectList = Singleton<SkillEffectManager>.Ins.GetActorEffectList(iEffect.FromActor);
                         if (actorEffectList != null)
                         {
-                            TimeToEffect[] array = actorEffectList.ToArray();
-                            for (int i = 0; i < array.Length; i++)
+                            TimeToEffect[] healerEffects = actorEffectList.ToArray();
+                            for (int i = 0; i < healerEffects.Length; i++)
                             {
-                                TimeToEffect iEffect2 = array[i];
-                                if (iEffect2 != null)
+                                TimeToEffect healerEffect = healerEffects[i];
+                                if (healerEffect != null)
                                 {
-                                    this.CheckHasHealCastEffect(num, iEffect2, iEffect.TargetActor);
+                                    this.CheckHasHealCastEffect(heal, healerEffect, iEffect.TargetActor);
                                 }
                             }
                         }
-                        this.SetNewHp(iEffect.FromActor, iEffect.TargetActor, num, eSkillDmgTypeData.TrueDmg, false);
-                        this.AddBattleCount_Heal(iEffect.FromActor, num);
+                        this.SetNewHp(iEffect.FromActor, iEffect.TargetActor, heal, eSkillDmgTypeData.TrueDmg, false);
+                        this.AddBattleCount_Heal(iEffect.FromActor, heal);
                     }
                 }
             }
@@ -2863,16 +2863,16 @@ public class ActorController : DataModuleBase
             Debug.LogError("TimeToEffect == NULL~!!!");
             return 0;
         }
-        bool flag = iEffect.SureCrit;
+        bool isCrit = iEffect.SureCrit;
         float iOverflowCrit = 0f;
-        if (!flag && iEffect.FromActor != null)
+        if (!isCrit && iEffect.FromActor != null)
         {
             float iRate = 0f;
             iRate = BattleFormula.Get_Final_crit(iEffect.FromActor, 0f, out iOverflowCrit);
-            flag = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
+            isCrit = BattleFormula.GetRandomIsOnRange(iRate, iEffect.FromActor);
         }
         int result;
-        if (flag)
+        if (isCrit)
         {
             if (iEffect.FromActor != null)
             {
@@ -2890,21 +2890,21 @@ public class ActorController : DataModuleBase
         }
         if (Singleton<BattleCenter>.Ins.IsNeedSendLog && iEffect.GetIsNeedSetLog())
         {
-            string text = (!flag) ? "造成一般治療" : " 造成暴擊治療 ";
-            string text2 = (iHeal != result) ? string.Format("{0} {1}", result, iHeal) : result.ToString();
+            string critText = (!isCrit) ? "造成一般治療" : " 造成暴擊治療 ";
+            string healText = (iHeal != result) ? string.Format("{0} {1}", result, iHeal) : result.ToString();
             string strLog = string.Concat(new string[]
             {
                 iEffect.FromActor.Name,
-                text,
+                critText,
                 " 對 ",
                 iEffect.TargetActor.Name,
                 "造成 : ",
-                text2,
+                healText,
                 " 點治癒"
             });
             Singleton<BattleCenter>.Ins.AddBattleLog(strLog);
         }
-        iIsCrit = flag;
+        iIsCrit = isCrit;
         return result;
     }
     public void HealToActor(Actor iActor, int iHeal)
@@ -2994,30 +2994,30 @@ public class ActorController : DataModuleBase
     /// </summary>
     private int SetHpAbsort(Actor iActor, int iBarrier, int iDmg, out int iNewDmg)
     {
-        int num = 0;
-        int num2 = 0;
-        num = iBarrier + iDmg;
-        if (num <= 0)
+        int barrierLeft = 0;
+        int absorbed = 0;
+        barrierLeft = iBarrier + iDmg;
+        if (barrierLeft <= 0)
         {
-            num2 = iBarrier;
-            iNewDmg = num;
-            num = 0;
+            absorbed = iBarrier;
+            iNewDmg = barrierLeft;
+            barrierLeft = 0;
         }
         else
         {
-            num2 = Mathf.Abs(iDmg);
+            absorbed = Mathf.Abs(iDmg);
             iNewDmg = 0;
         }
-        if (num2 > 0)
+        if (absorbed > 0)
         {
             if (Singleton<BattleCenter>.Ins.IsLoadBattleUI)
             {
-                this.SendMsg_ShowDmgNumber(BattleNumberType.Heal, iActor, num2.ToString(), eAttributes.None, false);
+                this.SendMsg_ShowDmgNumber(BattleNumberType.Heal, iActor, absorbed.ToString(), eAttributes.None, false);
             }
-            this.SetNewHp(null, iActor, num2, eSkillDmgTypeData.TrueDmg, false);
-            this.AddBattleCount_Heal(iActor, num2);
+            this.SetNewHp(null, iActor, absorbed, eSkillDmgTypeData.TrueDmg, false);
+            this.AddBattleCount_Heal(iActor, absorbed);
         }
-        return num;
+        return barrierLeft;
     }
     /// <summary>
     /// Example: barrier 100, damage -80 → barrier 20 and nothing passed on. Barrier 50, damage -80
@@ -3025,18 +3025,18 @@ public class ActorController : DataModuleBase
     /// </summary>
     private int SetAbsort(int iBarrier, int iDmg, out int iNewDmg)
     {
-        int num = 0;
-        num = iBarrier + iDmg;
-        if (num <= 0)
+        int barrierLeft = 0;
+        barrierLeft = iBarrier + iDmg;
+        if (barrierLeft <= 0)
         {
-            iNewDmg = num;
-            num = 0;
+            iNewDmg = barrierLeft;
+            barrierLeft = 0;
         }
         else
         {
             iNewDmg = 0;
         }
-        return num;
+        return barrierLeft;
     }
     /// <summary>
     /// A negative iDmg is damage and a positive one is healing, capped at MaxHP. Zero does nothing.
@@ -3052,8 +3052,8 @@ public class ActorController : DataModuleBase
             {
                 return false;
             }
-            int num = iTargetActor.actorData.Hp + iDmg;
-            if (num <= 0)
+            int newHp = iTargetActor.actorData.Hp + iDmg;
+            if (newHp <= 0)
             {
                 if (iFromActor != null)
                 {
@@ -3066,10 +3066,10 @@ public class ActorController : DataModuleBase
                             List<TimeToEffect> actorEffectList = Singleton<SkillEffectManager>.Ins.GetActorEffectList(iFromActor);
                             if (actorEffectList != null)
                             {
-                                TimeToEffect[] array = actorEffectList.ToArray();
-                                for (int i = 0; i < array.Length; i++)
+                                TimeToEffect[] attackerEffects = actorEffectList.ToArray();
+                                for (int i = 0; i < attackerEffects.Length; i++)
                                 {
-                                    TimeToEffect iEffect = array[i];
+                                    TimeToEffect iEffect = attackerEffects[i];
                                     if (iEffect != null)
                                     {
                                         this.CheckHasSkillCastEffect(Mathf.Abs(iDmg), iEffect, iTargetActor);
@@ -3093,21 +3093,21 @@ public class ActorController : DataModuleBase
                 iTargetActor.actorData.Hp = 0;
                 return true;
             }
-            iTargetActor.actorData.Hp = num;
+            iTargetActor.actorData.Hp = newHp;
             return false;
         }
         else
         {
             if (iDmg > 0)
             {
-                int num2 = iTargetActor.actorData.Hp + iDmg;
-                if (num2 >= iTargetActor.actorData.MaxHP)
+                int newHp = iTargetActor.actorData.Hp + iDmg;
+                if (newHp >= iTargetActor.actorData.MaxHP)
                 {
                     iTargetActor.actorData.Hp = iTargetActor.actorData.MaxHP;
                 }
                 else
                 {
-                    iTargetActor.actorData.Hp = num2;
+                    iTargetActor.actorData.Hp = newHp;
                 }
                 return false;
             }
@@ -3127,18 +3127,18 @@ public class ActorController : DataModuleBase
             {
                 if (!iEffect.TargetActor.IsDead)
                 {
-                    float num = iEffect.skillEffect.effectValuePercent / 10000f;
-                    if (num < 0f)
+                    float rate = iEffect.skillEffect.effectValuePercent / 10000f;
+                    if (rate < 0f)
                     {
-                        num = 0f;
+                        rate = 0f;
                     }
                     if (iIsMaxHp)
                     {
-                        iEffect.TargetActor.actorData.Hp = BattleFormula.FloatToInt((float)iEffect.TargetActor.actorData.MaxHP * num);
+                        iEffect.TargetActor.actorData.Hp = BattleFormula.FloatToInt((float)iEffect.TargetActor.actorData.MaxHP * rate);
                     }
                     else
                     {
-                        iEffect.TargetActor.actorData.Hp = BattleFormula.FloatToInt((float)iEffect.TargetActor.actorData.Hp * num);
+                        iEffect.TargetActor.actorData.Hp = BattleFormula.FloatToInt((float)iEffect.TargetActor.actorData.Hp * rate);
                     }
                 }
             }
@@ -3156,29 +3156,29 @@ public class ActorController : DataModuleBase
             {
                 if (!iEffect.TargetActor.IsDead)
                 {
-                    float num = iEffect.skillEffect.effectValuePercent / 10000f;
-                    if (num < 0f)
+                    float rate = iEffect.skillEffect.effectValuePercent / 10000f;
+                    if (rate < 0f)
                     {
-                        num = 0f;
+                        rate = 0f;
                     }
                     if (iIsMaxMp)
                     {
                         if (iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_Player || iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_NPC || iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_HidenNpc)
                         {
-                            this.mMyNowMana = BattleFormula.FloatToInt((float)this.mMyManaPool_Max * num);
+                            this.mMyNowMana = BattleFormula.FloatToInt((float)this.mMyManaPool_Max * rate);
                         }
                         else
                         {
-                            this.mEnemyNowMana = BattleFormula.FloatToInt((float)this.mEnemyManaPool_Max * num);
+                            this.mEnemyNowMana = BattleFormula.FloatToInt((float)this.mEnemyManaPool_Max * rate);
                         }
                     }
                     else if (iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_Player || iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_NPC || iEffect.TargetActor.actorData.TeamType == eBattleTeam.T_HidenNpc)
                     {
-                        this.mMyNowMana = BattleFormula.FloatToInt((float)this.mMyNowMana * num);
+                        this.mMyNowMana = BattleFormula.FloatToInt((float)this.mMyNowMana * rate);
                     }
                     else
                     {
-                        this.mEnemyNowMana = BattleFormula.FloatToInt((float)this.mEnemyNowMana * num);
+                        this.mEnemyNowMana = BattleFormula.FloatToInt((float)this.mEnemyNowMana * rate);
                     }
                 }
             }
@@ -3223,26 +3223,26 @@ public class ActorController : DataModuleBase
     /// </summary>
     public bool CheckPlayerAllDead(bool iNeedToRun = true)
     {
-        bool flag = true;
+        bool allDead = true;
         Actor[] actorsByTeamType = this.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Our, -1);
         for (int i = 0; i < actorsByTeamType.Length; i++)
         {
             if (!actorsByTeamType[i].IsDead)
             {
-                flag = false;
+                allDead = false;
                 break;
             }
         }
-        if (flag)
+        if (allDead)
         {
-            Actor[] actorsByTeamType2 = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1);
-            for (int j = 0; j < actorsByTeamType2.Length; j++)
+            Actor[] enemies = Singleton<ActorController>.Ins.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1);
+            for (int j = 0; j < enemies.Length; j++)
             {
-                if (actorsByTeamType2[j] != null)
+                if (enemies[j] != null)
                 {
-                    if (actorsByTeamType2[j].actorData != null)
+                    if (enemies[j].actorData != null)
                     {
-                        actorsByTeamType2[j].actorData.IsEndBattle = true;
+                        enemies[j].actorData.IsEndBattle = true;
                     }
                 }
             }
@@ -3251,7 +3251,7 @@ public class ActorController : DataModuleBase
                 Singleton<BattleCenter>.Ins.CallAfterBattle(false, 1);
             }
         }
-        return flag;
+        return allDead;
     }
     /// <summary>
     /// Moves to the next wave once every enemy of the current wave is dead. An empty wave counts as
@@ -3259,17 +3259,17 @@ public class ActorController : DataModuleBase
     /// </summary>
     public void CheckEnemyAllDead()
     {
-        bool flag = true;
+        bool allDead = true;
         Actor[] actorsByTeamType = this.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1);
         for (int i = 0; i < actorsByTeamType.Length; i++)
         {
             if (!actorsByTeamType[i].IsDead)
             {
-                flag = false;
+                allDead = false;
                 break;
             }
         }
-        if (flag)
+        if (allDead)
         {
             Singleton<BattleCenter>.Ins.CallChangeWave();
         }
@@ -3288,13 +3288,13 @@ public class ActorController : DataModuleBase
             this.ActorBattleCount = new Dictionary<Actor, BattleCountData>();
         }
         Dictionary<RoleMain, BattleCountData> result = new Dictionary<RoleMain, BattleCountData>();
-        foreach (Actor current in this.ActorBattleCount.Keys)
+        foreach (Actor actor in this.ActorBattleCount.Keys)
         {
-            if (current != null)
+            if (actor != null)
             {
-                if (iTeamType == eBattleTeam.T_Both || current.actorData.TeamType == iTeamType)
+                if (iTeamType == eBattleTeam.T_Both || actor.actorData.TeamType == iTeamType)
                 {
-                    result.Add(current.memberData.RoleMain, this.ActorBattleCount[current]);
+                    result.Add(actor.memberData.RoleMain, this.ActorBattleCount[actor]);
                 }
             }
         }
@@ -3435,15 +3435,15 @@ public class ActorController : DataModuleBase
     public bool CheckIsBossSection()
     {
         bool result = false;
-        foreach (int current in this.actor_Enemy.Keys)
+        foreach (int wave in this.actor_Enemy.Keys)
         {
-            if (this.actor_Enemy[current] != null)
+            if (this.actor_Enemy[wave] != null)
             {
-                for (int i = 0; i < this.actor_Enemy[current].Length; i++)
+                for (int i = 0; i < this.actor_Enemy[wave].Length; i++)
                 {
-                    if (this.actor_Enemy[current][i] != null)
+                    if (this.actor_Enemy[wave][i] != null)
                     {
-                        if (this.actor_Enemy[current][i].memberData.EliteData.eliteDisplay == 1)
+                        if (this.actor_Enemy[wave][i].memberData.EliteData.eliteDisplay == 1)
                         {
                             result = true;
                             break;
