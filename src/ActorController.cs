@@ -1478,8 +1478,7 @@ public class ActorController : DataModuleBase
                                 if (swapPos != randomPos)
                                 {
                                     string swapId = shuffledIds[swapPos];
-                                    string value2 = shuffledIds[randomPos];
-                                    shuffledIds[swapPos] = value2;
+                                    shuffledIds[swapPos] = shuffledIds[randomPos];
                                     shuffledIds[randomPos] = swapId;
                                 }
                             }
@@ -2137,10 +2136,7 @@ public class ActorController : DataModuleBase
             {
                 if (!(actorsByTeamType[i] == iRequester))
                 {
-                    Vector3 item;
-                    item = default(Vector3);
-                    item = actorsByTeamType[i].GetPos();
-                    positions.Add(item);
+                    positions.Add(actorsByTeamType[i].GetPos());
                 }
             }
         }
@@ -2407,8 +2403,7 @@ public class ActorController : DataModuleBase
             int[] targetHasEffect = skillEffect.targetHasEffect;
             for (int i = 0; i < targetHasEffect.Length; i++)
             {
-                int num = targetHasEffect[i];
-                if (num.Equals(value_CurrentBattleType))
+                if (targetHasEffect[i].Equals(value_CurrentBattleType))
                 {
                     this.CastExtraEffect(iTimeToEff, iForceActor, 0);
                 }
@@ -2461,8 +2456,7 @@ public class ActorController : DataModuleBase
                         int[] targetHasEffect = targetEffect.skillEffect.targetHasEffect;
                         for (int i = 0; i < targetHasEffect.Length; i++)
                         {
-                            int num = targetHasEffect[i];
-                            if (num == (int)iType)
+                            if (targetHasEffect[i] == (int)iType)
                             {
                                 Singleton<SkillEffectManager>.Ins.CastExtraEffect(targetEffect, iTarget, iFrom, SkillEnum.eSkillType.active, false, false, false, false, targetEffect.TriggerID, iValue);
                                 result = true;
