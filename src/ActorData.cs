@@ -194,11 +194,11 @@ public class ActorData
 			{
 				return;
 			}
-			foreach (TimeToEffect current in Singleton<SkillEffectManager>.Ins.ActorEffects[iActor])
+			foreach (TimeToEffect effect in Singleton<SkillEffectManager>.Ins.ActorEffects[iActor])
 			{
-				if ((int)iType == current.ToEffectType().effect)
+				if ((int)iType == effect.ToEffectType().effect)
 				{
-					current.BeOtherSkillCancle = true;
+					effect.BeOtherSkillCancle = true;
 				}
 			}
 		}
@@ -232,9 +232,9 @@ public class ActorData
 		}
 		if (!this.mAESKeys.ContainsKey(iKey))
 		{
-			string text = this.mActor.actorData.AESKey + iKey;
-			this.mAESKeys.Add(iKey, text);
-			return text;
+			string fullKey = this.mActor.actorData.AESKey + iKey;
+			this.mAESKeys.Add(iKey, fullKey);
+			return fullKey;
 		}
 		return this.mAESKeys[iKey];
 	}
@@ -300,25 +300,25 @@ public class ActorData
 			{
 				return;
 			}
-			// flag skips the whole write; flag2 false means this write may not kill, so HP is held
+			// skipWrite skips the whole write; canDie false means this write may not kill, so HP is held
 			// at 1 or more.
-			bool flag = false;
-			bool flag2 = true;
+			bool skipWrite = false;
+			bool canDie = true;
 			if (Singleton<BattleCenter>.Ins.GetIsTurtorial())
 			{
 				// In one tutorial step an elite fighter with eliteDisplay 1 or above cannot be
 				// brought below 1 HP.
 				if (Singleton<TeachingModule>.Ins.GetCurrentTeachingID() == 890000101 && this.mActor.memberData.EliteData != null && this.mActor.memberData.EliteData.eliteDisplay >= 1)
 				{
-					flag2 = false;
+					canDie = false;
 				}
 			}
 			else if (this.mActor != null && (this.mThisBattleType == eBattleType.Global_Defense || this.mThisBattleType == eBattleType.Global_Attack) && (this.mActor.actorData.TeamType == eBattleTeam.T_Enemy || this.mActor.actorData.TeamType == eBattleTeam.T_NPC))
 			{
-				flag = true;
-				flag2 = false;
+				skipWrite = true;
+				canDie = false;
 			}
-			if (flag)
+			if (skipWrite)
 			{
 				return;
 			}
@@ -326,7 +326,7 @@ public class ActorData
 			// stops at 1 HP.
 			if (this.mActor != null && (this.mActor.GetNowUseSkillType() == SkillEnum.eSkillType.awake || this.mActor.GetNowUseSkillType() == SkillEnum.eSkillType.awakeSub || this.mActor.GetNowUseSkillType() == SkillEnum.eSkillType.step2))
 			{
-				flag2 = false;
+				canDie = false;
 			}
 			// InfinityHP keeps the stored value as it is, so incoming damage and healing are both
 			// dropped.
@@ -345,7 +345,7 @@ public class ActorData
 					this.mHp = this.mHp;
 				}
 			}
-			else if (flag2)
+			else if (canDie)
 			{
 				this.mHp = UnityEngine.Mathf.Clamp(value, 0, this.MaxHP);
 				// A DeadCast fighter that has not yet entered step 2 is held at 1 HP instead of
@@ -371,7 +371,7 @@ public class ActorData
 				this.mHp = UnityEngine.Mathf.Clamp(value, 1, this.MaxHP);
 			}
 			// Death handling only runs when this write was allowed to kill.
-			if (this.mHp <= 0 && flag2)
+			if (this.mHp <= 0 && canDie)
 			{
 				// With no effect list on the fighter, it dies at once.
 				List<TimeToEffect> actorEffectList = Singleton<SkillEffectManager>.Ins.GetActorEffectList(this.mActor);
@@ -380,13 +380,13 @@ public class ActorData
 					this.SetActorDead();
 					return;
 				}
-				List<TimeToEffect> list = new List<TimeToEffect>();
+				List<TimeToEffect> deathTriggers = new List<TimeToEffect>();
 				// The list is copied to an array first because SetEffect below may change the live
 				// list.
-				TimeToEffect[] array = actorEffectList.ToArray();
-				for (int i = 0; i < array.Length; i++)
+				TimeToEffect[] effects = actorEffectList.ToArray();
+				for (int i = 0; i < effects.Length; i++)
 				{
-					TimeToEffect timeToEffect = array[i];
+					TimeToEffect timeToEffect = effects[i];
 					if (timeToEffect != null)
 					{
 						if (timeToEffect.skillEffect.targetHasEffect != null)
@@ -402,7 +402,7 @@ public class ActorData
 								}
 								if (timeToEffect.skillEffect.targetHasEffect[j] == 12)
 								{
-									list.Add(timeToEffect);
+									deathTriggers.Add(timeToEffect);
 									break;
 								}
 							}
@@ -411,23 +411,23 @@ public class ActorData
 				}
 				// Each extra effect of a death trigger runs only if its chance roll passes. These
 				// effects can change HP, which is why it is read again below.
-				if (list.Count > 0)
+				if (deathTriggers.Count > 0)
 				{
-					for (int k = 0; k < list.Count; k++)
+					for (int k = 0; k < deathTriggers.Count; k++)
 					{
-						for (int l = 0; l < list[k].skillEffect.extraEffect.Length; l++)
+						for (int l = 0; l < deathTriggers[k].skillEffect.extraEffect.Length; l++)
 						{
-							bool isInChance = Singleton<SkillEffectManager>.Ins.GetIsInChance(list[k].skillEffect.extraEffect[l], list[k].TargetActor);
+							bool isInChance = Singleton<SkillEffectManager>.Ins.GetIsInChance(deathTriggers[k].skillEffect.extraEffect[l], deathTriggers[k].TargetActor);
 							if (isInChance)
 							{
-								Singleton<SkillEffectManager>.Ins.SetEffect(this.mActor, list[k].TargetActor, list[k].skillEffect.extraEffect[l], list[k].skillType, false, false, false, false, list[k].GetHashCode(), 0, false);
+								Singleton<SkillEffectManager>.Ins.SetEffect(this.mActor, deathTriggers[k].TargetActor, deathTriggers[k].skillEffect.extraEffect[l], deathTriggers[k].skillType, false, false, false, false, deathTriggers[k].GetHashCode(), 0, false);
 							}
 						}
 					}
 				}
 				// Without a death trigger the fighter dies. With one, it dies only if HP is still
 				// 0 or below after the extra effects ran.
-				if (list.Count <= 0)
+				if (deathTriggers.Count <= 0)
 				{
 					this.SetActorDead();
 				}
@@ -1678,7 +1678,7 @@ public class ActorData
 		{
 			return 0f;
 		}
-		int num = 0;
+		int maxPercent = 0;
 		foreach (ImmuneMember immuneMember in this.CanImmuneStatus.Values)
 		{
 			if (immuneMember != null && immuneMember.StatusList != null && immuneMember.StatusList.Contains(iEffectTypeNum))
@@ -1687,13 +1687,13 @@ public class ActorData
 				{
 					return -1f;
 				}
-				if (immuneMember.ImmunePercent > num)
+				if (immuneMember.ImmunePercent > maxPercent)
 				{
-					num = immuneMember.ImmunePercent;
+					maxPercent = immuneMember.ImmunePercent;
 				}
 			}
 		}
-		return UnityEngine.Mathf.Clamp01((float)num / 100f);
+		return UnityEngine.Mathf.Clamp01((float)maxPercent / 100f);
 	}
 
 	public class ImmuneMember
