@@ -2547,9 +2547,9 @@ public class ActorController : DataModuleBase
         float iOverflowBlk = 0f;
         if (!isBlock)
         {
-            float iRate2 = 0f;
-            iRate2 = BattleFormula.Get_Final_blk(iEffect.TargetActor, out iOverflowBlk);
-            isBlock = BattleFormula.GetRandomIsOnRange(iRate2, iEffect.TargetActor);
+            float blockRate = 0f;
+            blockRate = BattleFormula.Get_Final_blk(iEffect.TargetActor, out iOverflowBlk);
+            isBlock = BattleFormula.GetRandomIsOnRange(blockRate, iEffect.TargetActor);
         }
         else
         {
@@ -2573,13 +2573,13 @@ public class ActorController : DataModuleBase
         }
         else if (isCrit)
         {
-            float iRate3 = BattleFormula.Get_Final_critAmp(iEffect.FromActor, iOverflowCrit);
-            dmg = BattleFormula.FloatToInt((float)iBaseDmg * (1f + iRate3));
+            float critAmp = BattleFormula.Get_Final_critAmp(iEffect.FromActor, iOverflowCrit);
+            dmg = BattleFormula.FloatToInt((float)iBaseDmg * (1f + critAmp));
         }
         else if (isBlock)
         {
-            float iRate4 = BattleFormula.Get_Final_blkRdc(iEffect.TargetActor, iOverflowBlk);
-            dmg = BattleFormula.FloatToInt((float)iBaseDmg / (1f + iRate4));
+            float blockReduce = BattleFormula.Get_Final_blkRdc(iEffect.TargetActor, iOverflowBlk);
+            dmg = BattleFormula.FloatToInt((float)iBaseDmg / (1f + blockReduce));
         }
         else
         {
@@ -2870,8 +2870,8 @@ public class ActorController : DataModuleBase
         {
             if (iEffect.FromActor != null)
             {
-                float iRate2 = BattleFormula.Get_Final_critAmp(iEffect.FromActor, iOverflowCrit);
-                result = BattleFormula.FloatToInt((float)iHeal * (1f + iRate2));
+                float critAmp = BattleFormula.Get_Final_critAmp(iEffect.FromActor, iOverflowCrit);
+                result = BattleFormula.FloatToInt((float)iHeal * (1f + critAmp));
             }
             else
             {
