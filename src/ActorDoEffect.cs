@@ -523,18 +523,18 @@ public abstract class ActorDoEffect
             case eSkillEffectTypeData.manaMax_Down: // 魔氣最大量減少
             case eSkillEffectTypeData.manaMax_Up: // 魔氣最大量提升
             {
-                int value = BattleFormula.Get_ManaExMax(iActor);
+                int manaExMax = BattleFormula.Get_ManaExMax(iActor);
                 // Max mana is set per team, not per actor.
-                Singleton<ActorController>.Ins.SetManaExMax(value, iActor.actorData.TeamType);
+                Singleton<ActorController>.Ins.SetManaExMax(manaExMax, iActor.actorData.TeamType);
             }
                 break;
             case eSkillEffectTypeData.mana_Down: // 魔氣量
             case eSkillEffectTypeData.mana_Up: // 魔氣量
             {
-                int value = BattleFormula.Get_ManaValue(iActor);
+                int mana = BattleFormula.Get_ManaValue(iActor);
                 // Adds mana each time it runs, so a timed effect adds mana on every tick and once
                 // more when it ends.
-                Singleton<ActorController>.Ins.AddMana(value, iActor.actorData.TeamType);
+                Singleton<ActorController>.Ins.AddMana(mana, iActor.actorData.TeamType);
             }
                 break;
             case eSkillEffectTypeData.wbAddScore_Per_Down:
