@@ -1291,13 +1291,13 @@ public class ActorController : DataModuleBase
     public SWP_TimedGameObject AddTimeGroupToGO(GameObject iGO, Actor iActor, bool iIsActor = false)
     {
         //Add SWP_TimeGO to Object!
-        SWP_TimedGameObject sWP_TimedGameObject = iGO.AddComponent<SWP_TimedGameObject>();
-        sWP_TimedGameObject.ControllerGroupID = iActor.actorData.TimeGroupID;
-        sWP_TimedGameObject.TimeGroupController = Singleton<BattleCenter>.Ins.TimeGroupController;
-        sWP_TimedGameObject.IsActor = iIsActor;
+        SWP_TimedGameObject timedGo = iGO.AddComponent<SWP_TimedGameObject>();
+        timedGo.ControllerGroupID = iActor.actorData.TimeGroupID;
+        timedGo.TimeGroupController = Singleton<BattleCenter>.Ins.TimeGroupController;
+        timedGo.IsActor = iIsActor;
         //Set this object to SWPool.
-        Singleton<BattleCenter>.Ins.AddSWPToPool(iActor.actorData.TimeGroupID, sWP_TimedGameObject);
-        return sWP_TimedGameObject;
+        Singleton<BattleCenter>.Ins.AddSWPToPool(iActor.actorData.TimeGroupID, timedGo);
+        return timedGo;
     }
     public void AddTimeGroupToGOs(GameObject[] iGO)
     {
@@ -1319,12 +1319,12 @@ public class ActorController : DataModuleBase
     /// </summary>
     public SWP_TimedGameObject AddTimeGroupToGO(GameObject iGO)
     {
-        SWP_TimedGameObject sWP_TimedGameObject = iGO.AddComponent<SWP_TimedGameObject>();
-        sWP_TimedGameObject.ControllerGroupID = Singleton<BattleCenter>.Ins.BattleTimeGroupID;
-        sWP_TimedGameObject.TimeGroupController = Singleton<BattleCenter>.Ins.TimeGroupController;
-        Singleton<BattleCenter>.Ins.AddSWPToPool(sWP_TimedGameObject.ControllerGroupID, sWP_TimedGameObject);
+        SWP_TimedGameObject timedGo = iGO.AddComponent<SWP_TimedGameObject>();
+        timedGo.ControllerGroupID = Singleton<BattleCenter>.Ins.BattleTimeGroupID;
+        timedGo.TimeGroupController = Singleton<BattleCenter>.Ins.TimeGroupController;
+        Singleton<BattleCenter>.Ins.AddSWPToPool(timedGo.ControllerGroupID, timedGo);
         Singleton<BattleCenter>.Ins.BattleTimeGroupID++;
-        return sWP_TimedGameObject;
+        return timedGo;
     }
     /// <summary>
     /// Calls iCallBack once for players and once for NPCs, whether or not each list exists. This
@@ -2373,23 +2373,23 @@ public class ActorController : DataModuleBase
     /// </summary>
     private int GetValue_CurrentBattleType()
     {
-        eSkillEffectTypeData eSkillEffectTypeData = eSkillEffectTypeData.PVECast;
+        eSkillEffectTypeData castType = eSkillEffectTypeData.PVECast;
         if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.PVP)
         {
-            eSkillEffectTypeData = eSkillEffectTypeData.PVPCast;
+            castType = eSkillEffectTypeData.PVPCast;
         }
         else if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.WuDouPVP)
         {
-            eSkillEffectTypeData = eSkillEffectTypeData.WuDouCast;
+            castType = eSkillEffectTypeData.WuDouCast;
         }
         else if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.Global_Attack || Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.Global_Defense)
         {
-            eSkillEffectTypeData = eSkillEffectTypeData.GlobalFightCast;
+            castType = eSkillEffectTypeData.GlobalFightCast;
         } else if (Singleton<BattleCenter>.Ins.thisBattleType == eBattleType.YiMoBattle)
         {
-            eSkillEffectTypeData = eSkillEffectTypeData.YIMOCast;
+            castType = eSkillEffectTypeData.YIMOCast;
         }
-        return (int)eSkillEffectTypeData;
+        return (int)castType;
     }
     /// <summary>
     /// Unlike the other checks, there is no break here. Every matching entry casts again.
@@ -2663,8 +2663,8 @@ public class ActorController : DataModuleBase
                         {
                             if (iTimeEffect.skillEffect.effectType != null)
                             {
-                                var eSkillEffectTypeData = iTimeEffect.ToEnum_SkillEffect();
-                                if (eSkillEffectTypeData == eSkillEffectTypeData.Dmg || eSkillEffectTypeData == eSkillEffectTypeData.ComboDmg || eSkillEffectTypeData == eSkillEffectTypeData.Dmg_Op || eSkillEffectTypeData == eSkillEffectTypeData.ShareDmg || eSkillEffectTypeData == eSkillEffectTypeData.Special_Dmg)
+                                var effectType = iTimeEffect.ToEnum_SkillEffect();
+                                if (effectType == eSkillEffectTypeData.Dmg || effectType == eSkillEffectTypeData.ComboDmg || effectType == eSkillEffectTypeData.Dmg_Op || effectType == eSkillEffectTypeData.ShareDmg || effectType == eSkillEffectTypeData.Special_Dmg)
                                 {
                                     Singleton<BattleCenter>.Ins.BattleCamera.ShakeCamera();
                                 }
