@@ -249,9 +249,9 @@ public sealed class TeachingModule : DataModuleBase
 				finishedIDs.Add(item);
 			}
 		}
-		foreach (int item2 in finishedIDs)
+		foreach (int finishedID in finishedIDs)
 		{
-			m_skipTriggerTeachingCheckIDList_Temp.Remove(item2);
+			m_skipTriggerTeachingCheckIDList_Temp.Remove(finishedID);
 		}
 	}
 
@@ -315,20 +315,20 @@ public sealed class TeachingModule : DataModuleBase
 				stepIDs.Add(item.teachingAction_ID);
 			}
 		}
-		foreach (int item2 in stepIDs)
+		foreach (int stepID in stepIDs)
 		{
-			if (m_currentTeachingActionIDList.Contains(item2))
+			if (m_currentTeachingActionIDList.Contains(stepID))
 			{
-				m_currentTeachingActionIDList.Remove(item2);
+				m_currentTeachingActionIDList.Remove(stepID);
 			}
 		}
 		if (!m_finishTriggerTeachingCheckIDList.Contains(iMainTeachingTriggerID))
 		{
 			m_finishTriggerTeachingCheckIDList.Add(iMainTeachingTriggerID);
-			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			dictionary.Add("fb_success", 1);
-			dictionary.Add("fb_content_id", iMainTeachingTriggerID);
-			Singleton<TrackingModule>.Ins.TrackNormalFbEvent(TrackingModule.EnumFacebookEvent.EVENT_NAME_COMPLETED_TUTORIAL, dictionary);
+			Dictionary<string, object> eventParams = new Dictionary<string, object>();
+			eventParams.Add("fb_success", 1);
+			eventParams.Add("fb_content_id", iMainTeachingTriggerID);
+			Singleton<TrackingModule>.Ins.TrackNormalFbEvent(TrackingModule.EnumFacebookEvent.EVENT_NAME_COMPLETED_TUTORIAL, eventParams);
 		}
 		ShowAllRecord();
 	}
@@ -504,20 +504,20 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private void CheckServerRecordTeachingData()
 	{
-		foreach (int item2 in m_finishTriggerTeachingCheckIDList)
+		foreach (int finishedLessonID in m_finishTriggerTeachingCheckIDList)
 		{
-			List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, item2, isLogExcelNameWhenIsNull: false);
+			List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, finishedLessonID, isLogExcelNameWhenIsNull: false);
 			if (settingsList_ByKey == null)
 			{
-				Debug.LogError("Server給的教學Finish清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + item2);
+				Debug.LogError("Server給的教學Finish清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + finishedLessonID);
 			}
 		}
-		foreach (int item3 in m_skipTriggerTeachingCheckIDList_byPlayer)
+		foreach (int skippedLessonID in m_skipTriggerTeachingCheckIDList_byPlayer)
 		{
-			List<TeachingData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, item3, isLogExcelNameWhenIsNull: false);
+			List<TeachingData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, skippedLessonID, isLogExcelNameWhenIsNull: false);
 			if (settingsList_ByKey2 == null)
 			{
-				Debug.LogError("Server給的教學skip清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + item3);
+				Debug.LogError("Server給的教學skip清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + skippedLessonID);
 			}
 		}
 		List<int> pickedIDs = new List<int>();
@@ -534,60 +534,60 @@ public sealed class TeachingModule : DataModuleBase
 				pickedIDs.Add(currentTeachingActionID);
 			}
 		}
-		foreach (int item4 in pickedIDs)
+		foreach (int stepID in pickedIDs)
 		{
-			m_currentTeachingActionIDList.Remove(item4);
+			m_currentTeachingActionIDList.Remove(stepID);
 		}
 		pickedIDs = new List<int>();
-		foreach (int item5 in m_skipTriggerTeachingCheckIDList_byPlayer)
+		foreach (int skippedLessonID in m_skipTriggerTeachingCheckIDList_byPlayer)
 		{
-			if (m_finishTriggerTeachingCheckIDList.Contains(item5))
+			if (m_finishTriggerTeachingCheckIDList.Contains(skippedLessonID))
 			{
-				Debug.LogError("如果教學ID已經在Finish清單中，則Skip清單中的教學ID應該被清除，ID = " + item5);
-				pickedIDs.Add(item5);
+				Debug.LogError("如果教學ID已經在Finish清單中，則Skip清單中的教學ID應該被清除，ID = " + skippedLessonID);
+				pickedIDs.Add(skippedLessonID);
 			}
 		}
-		foreach (int item6 in pickedIDs)
+		foreach (int lessonID in pickedIDs)
 		{
-			m_skipTriggerTeachingCheckIDList_byPlayer.Remove(item6);
+			m_skipTriggerTeachingCheckIDList_byPlayer.Remove(lessonID);
 		}
 		// pickedIDs holds the bad step IDs and skipLessonIDs holds their lesson IDs, which go onto the skip
 		// list. Entries are removed after the loop because a List cannot change while foreach
 		// walks over it.
 		pickedIDs = new List<int>();
 		List<int> skipLessonIDs = new List<int>();
-		foreach (int item7 in m_currentTeachingActionIDList)
+		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
-			TeachingData settingsObj_ByPrimaryKey2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, item7);
+			TeachingData settingsObj_ByPrimaryKey2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
 			if (settingsObj_ByPrimaryKey2 == null)
 			{
-				Debug.LogError("Server在教學中列表，傳給我一個不存在的ActionID，從TeachingDataExcel中找不到，造成錯誤，ID = " + item7);
+				Debug.LogError("Server在教學中列表，傳給我一個不存在的ActionID，從TeachingDataExcel中找不到，造成錯誤，ID = " + currentTeachingActionID);
 			}
 			else if (settingsObj_ByPrimaryKey2.repeatable != 0 && settingsObj_ByPrimaryKey2.repeatable != 2)
 			{
-				Debug.LogError("server傳的步驟(Action ID)，  在TeachingData中的repeatable欄位，必須是0或2，ID = " + item7 + "\n可能因為Excel資料表經過調整後資料錯亂，Client預防重覆執行，直接將該教學設定為Skip清單");
-				pickedIDs.Add(item7);
+				Debug.LogError("server傳的步驟(Action ID)，  在TeachingData中的repeatable欄位，必須是0或2，ID = " + currentTeachingActionID + "\n可能因為Excel資料表經過調整後資料錯亂，Client預防重覆執行，直接將該教學設定為Skip清單");
+				pickedIDs.Add(currentTeachingActionID);
 				skipLessonIDs.Add(settingsObj_ByPrimaryKey2.teachingTriggerCheck_ID);
 			}
 		}
-		foreach (int item8 in pickedIDs)
+		foreach (int stepID in pickedIDs)
 		{
-			m_currentTeachingActionIDList.Remove(item8);
+			m_currentTeachingActionIDList.Remove(stepID);
 		}
-		foreach (int item9 in skipLessonIDs)
+		foreach (int skipLessonID in skipLessonIDs)
 		{
-			if (!m_skipTriggerTeachingCheckIDList_byPlayer.Contains(item9))
+			if (!m_skipTriggerTeachingCheckIDList_byPlayer.Contains(skipLessonID))
 			{
-				m_skipTriggerTeachingCheckIDList_byPlayer.Add(item9);
+				m_skipTriggerTeachingCheckIDList_byPlayer.Add(skipLessonID);
 			}
 		}
 		// A recorded step with no later step of repeatable 0 or 2 means the lesson is effectively
 		// done. The lesson is then marked finished locally, without sending anything to the
 		// server.
 		pickedIDs = new List<int>();
-		foreach (int item10 in m_currentTeachingActionIDList)
+		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
-			TeachingData settingsObj_ByPrimaryKey3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, item10);
+			TeachingData settingsObj_ByPrimaryKey3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
 			if (settingsObj_ByPrimaryKey3 == null)
 			{
 				continue;
@@ -613,13 +613,13 @@ public sealed class TeachingModule : DataModuleBase
 			}
 			if (noLaterStep)
 			{
-				pickedIDs.Add(GetMainTriggerCheckID_ByMainActionID(item10));
-				Debug.LogErrorFormat("Action ID={0}，轉為完成的教學，完成教學ID = {1}", item10, GetMainTriggerCheckID_ByMainActionID(item10));
+				pickedIDs.Add(GetMainTriggerCheckID_ByMainActionID(currentTeachingActionID));
+				Debug.LogErrorFormat("Action ID={0}，轉為完成的教學，完成教學ID = {1}", currentTeachingActionID, GetMainTriggerCheckID_ByMainActionID(currentTeachingActionID));
 			}
 		}
-		foreach (int item11 in pickedIDs)
+		foreach (int lessonID in pickedIDs)
 		{
-			SetTeachingComplete_ByMainTeachingTriggerID(item11);
+			SetTeachingComplete_ByMainTeachingTriggerID(lessonID);
 		}
 	}
 
@@ -1107,23 +1107,23 @@ public sealed class TeachingModule : DataModuleBase
 		m_LastSetID = "-1";
 		if ((bool)m_CurrentTeachingLightRootOnScreen && m_CurrentTeachingLightRootOnScreen.transform.childCount > 0)
 		{
-			foreach (Transform item in m_CurrentTeachingLightRootOnScreen.transform)
+			foreach (Transform child in m_CurrentTeachingLightRootOnScreen.transform)
 			{
-				UnityEngine.Object.Destroy(item.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 		if ((bool)m_CurrentTeachingFingerRootOnScreen && m_CurrentTeachingFingerRootOnScreen.transform.childCount > 0)
 		{
-			foreach (Transform item2 in m_CurrentTeachingFingerRootOnScreen.transform)
+			foreach (Transform child in m_CurrentTeachingFingerRootOnScreen.transform)
 			{
-				UnityEngine.Object.Destroy(item2.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 		if ((bool)m_CurrentTeachingDialogPeopleRootOnScreen && m_CurrentTeachingDialogPeopleRootOnScreen.transform.childCount > 0)
 		{
-			foreach (Transform item3 in m_CurrentTeachingDialogPeopleRootOnScreen.transform)
+			foreach (Transform child in m_CurrentTeachingDialogPeopleRootOnScreen.transform)
 			{
-				UnityEngine.Object.Destroy(item3.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
 	}
