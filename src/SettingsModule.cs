@@ -407,10 +407,10 @@ public class SettingsModule : SettingsModuleBase
             {
                 if (_lineupGroupHash.ContainsKey(item.lineupGroup.lineupGroup))
                 {
-                    foreach (var item2 in _lineupGroupHash[item.lineupGroup.lineupGroup])
+                    foreach (var lineup in _lineupGroupHash[item.lineupGroup.lineupGroup])
                     {
-                        if (item2 == null) continue;
-                        CheckLineUpQuality(_RoleMainDataHash, item2.enemyLineupID, item.enemyQuality, "來自外部的品質 ExperimentSectionData : " + item.experimentSectionID + " 品質 " + item.enemyQuality);
+                        if (lineup == null) continue;
+                        CheckLineUpQuality(_RoleMainDataHash, lineup.enemyLineupID, item.enemyQuality, "來自外部的品質 ExperimentSectionData : " + item.experimentSectionID + " 品質 " + item.enemyQuality);
                     }
                 }
             }
@@ -1153,14 +1153,14 @@ public class SettingsModule : SettingsModuleBase
     }
 
     /// <summary>
-    /// The scan starts at num itself, so a row that is 0 or 2 satisfies its own check. Rows of
+    /// The scan starts at iRowIndex itself, so a row that is 0 or 2 satisfies its own check. Rows of
     /// other trigger IDs are skipped, not treated as a stop.
     /// </summary>
-    private bool IsCheckRepeatableDown(int num, List<TeachingData> iTarget_teachingDataList)
+    private bool IsCheckRepeatableDown(int iRowIndex, List<TeachingData> iTarget_teachingDataList)
     {
-        for (int i = num; i < iTarget_teachingDataList.Count; i++)
+        for (int i = iRowIndex; i < iTarget_teachingDataList.Count; i++)
         {
-            if (iTarget_teachingDataList[i].teachingTriggerCheck_ID == iTarget_teachingDataList[num].teachingTriggerCheck_ID)
+            if (iTarget_teachingDataList[i].teachingTriggerCheck_ID == iTarget_teachingDataList[iRowIndex].teachingTriggerCheck_ID)
             {
                 if (iTarget_teachingDataList[i].repeatable == 0 || iTarget_teachingDataList[i].repeatable == 2)
                 {
@@ -1223,17 +1223,17 @@ public class SettingsModule : SettingsModuleBase
     }
 
     /// <summary>
-    /// This counts rows after num, with the same trigger ID, whose repeatable is 2. It is true only
+    /// This counts rows after iRowIndex, with the same trigger ID, whose repeatable is 2. It is true only
     /// when exactly one such row exists; none or two or more both fail.
     /// </summary>
-    private bool IsCheckRepeatableEnd(int num, List<TeachingData> iTarget_teachingDataList)
+    private bool IsCheckRepeatableEnd(int iRowIndex, List<TeachingData> iTarget_teachingDataList)
     {
         int nCont = 0;
-        for (int i = num; i < iTarget_teachingDataList.Count; i++)
+        for (int i = iRowIndex; i < iTarget_teachingDataList.Count; i++)
         {
-            if (iTarget_teachingDataList[i].teachingTriggerCheck_ID == iTarget_teachingDataList[num].teachingTriggerCheck_ID)
+            if (iTarget_teachingDataList[i].teachingTriggerCheck_ID == iTarget_teachingDataList[iRowIndex].teachingTriggerCheck_ID)
             {
-                if (i > num && iTarget_teachingDataList[i].repeatable == 2)
+                if (i > iRowIndex && iTarget_teachingDataList[i].repeatable == 2)
                 {
                     nCont++;
                 }
