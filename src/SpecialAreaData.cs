@@ -623,17 +623,17 @@ public class SpecialAreaData
     List<SpecialSectionData> specialSectionListByAreaID = Singleton<StageModule>.Ins.GetSpecialSectionListByAreaID(this.areaID);
     if (specialSectionListByAreaID == null || specialSectionListByAreaID.Count == 0)
       return this.allStar;
-    int num = 0;
+    int earnedStars = 0;
     foreach (SpecialSectionData specialSectionData in specialSectionListByAreaID)
     {
-      foreach (int num1 in specialSectionData.starCount)
+      foreach (int star in specialSectionData.starCount)
       {
         // Only entries equal to 1 count as won. For example, sections with starCount {1,0,1} and
         // {1,1,1} give 5.
-        if (num1 == 1)
-          ++num;
+        if (star == 1)
+          ++earnedStars;
       }
     }
-    return num;
+    return earnedStars;
   }
 }
