@@ -155,7 +155,7 @@ public class SpecialSkin_UIView : SubUIBase
 			this.m_skinIcon.InitCostumeIcon(this.m_setCostume, null);
 		}
 		List<PropertyType> costumeProperty = this.m_setCostume.GetCostumeProperty();
-		Action<PropertyType, Text, Text> action = delegate(PropertyType data, Text name, Text value)
+		Action<PropertyType, Text, Text> showProperty = delegate(PropertyType data, Text name, Text value)
 		{
 			if (data == null)
 			{
@@ -177,14 +177,14 @@ public class SpecialSkin_UIView : SubUIBase
 				}
 			}
 		};
-		Text[] array = new Text[]
+		Text[] abilityNames = new Text[]
 		{
 			this.AbilityName_01,
 			this.AbilityName_02,
 			this.AbilityName_03,
 			this.AbilityName_04
 		};
-		Text[] array2 = new Text[]
+		Text[] abilityValues = new Text[]
 		{
 			this.AbilityValue_01,
 			this.AbilityValue_02,
@@ -197,11 +197,11 @@ public class SpecialSkin_UIView : SubUIBase
 		{
 			if (costumeProperty.Count > i)
 			{
-				action(costumeProperty[i], array[i], array2[i]);
+				showProperty(costumeProperty[i], abilityNames[i], abilityValues[i]);
 			}
 			else
 			{
-				action(null, array[i], array2[i]);
+				showProperty(null, abilityNames[i], abilityValues[i]);
 			}
 		}
 		// productSalesType 2 marks new and 1 or 3 mark on sale; -1 (NoSale) means no price exists,
@@ -351,8 +351,8 @@ public class SpecialSkin_UIView : SubUIBase
 						// replace the object this view holds.
 						this.UpdateSkinData(Singleton<CostumeModule>.Ins.GetCostumeBySerialID(this.m_setCostume.costumeSID), this.clickEvent);
 						this.m_skinShowView.UpdateSkinState();
-						int num = Singleton<CostumeModule>.Ins.SelectRole.RolePower;
-						Singleton<HintForceViewModule>.Ins.ShowFightingForce(beforePower, num);
+						int afterPower = Singleton<CostumeModule>.Ins.SelectRole.RolePower;
+						Singleton<HintForceViewModule>.Ins.ShowFightingForce(beforePower, afterPower);
 					});
 				});
 			}
