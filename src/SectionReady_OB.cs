@@ -626,17 +626,17 @@ public class SectionReady_OB : MainUIBase
             // at 5 asks for 5.
             _inputTimes = mSectionData.areaID.arealimit < iType.GetHashCode() ? mSectionData.areaID.arealimit : iType.GetHashCode();
 
-            int val = mSectionData.areaID.arealimit - mStageModule.GetDailyFinishTimes(mSectionData.areaID.areaID);
+            int _remainTimes = mSectionData.areaID.arealimit - mStageModule.GetDailyFinishTimes(mSectionData.areaID.areaID);
             // When no runs remain for today, the sweep stops before any energy check or server
             // call.
-            if (val <= 0)
+            if (_remainTimes <= 0)
             {
                 Singleton<HintViewModule>.Ins.ShowText(GetGameText(eGameText.DialogSentence.times_is_full));
                 Singleton<LoadingViewModule>.Ins.Loading(false);
                 return;
             }
 
-            _budgetTimes = val < _inputTimes ? val : _inputTimes;
+            _budgetTimes = _remainTimes < _inputTimes ? _remainTimes : _inputTimes;
         }
         else
         {
