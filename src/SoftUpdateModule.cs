@@ -341,9 +341,9 @@ public class SoftUpdateModule : DataModuleBase
         Log("local path:" + path);
         if (File.Exists(path))
         {
-            string text = File.ReadAllText(path);
-            Log("Local Index:" + text);
-            if (text.Trim() == string.Empty)
+            string indexJson = File.ReadAllText(path);
+            Log("Local Index:" + indexJson);
+            if (indexJson.Trim() == string.Empty)
             {
                 Dictionary<string, object[]> dict = new Dictionary<string, object[]>();
                 WriteIndexFile(dict);
@@ -351,7 +351,7 @@ public class SoftUpdateModule : DataModuleBase
             }
             else
             {
-                return JsonConvert.DeserializeObject<Dictionary<string, object[]>>(text);
+                return JsonConvert.DeserializeObject<Dictionary<string, object[]>>(indexJson);
             }
         }
         else
@@ -368,9 +368,9 @@ public class SoftUpdateModule : DataModuleBase
         {
             return;
         }
-        string text = JsonConvert.SerializeObject(dict);
+        string indexJson = JsonConvert.SerializeObject(dict);
         string path = string.Format("{0}/{1}", softUpdates_OutPutPath, INDEX_FILENAME);
-        File.WriteAllText(path, text);
+        File.WriteAllText(path, indexJson);
     }
 
     IEnumerator Download(DownloadInfo dinfo)
