@@ -184,28 +184,28 @@ public class SoftUpdatesGUI : MonoBehaviour
         if (iAssetBundle != null)
         {
             // mainAsset is checked against each exact type; subclasses do not match.
-            Object obj = iAssetBundle.mainAsset;
+            Object mainAsset = iAssetBundle.mainAsset;
 
-            if (obj.GetType().Equals(typeof(AudioClip)))
+            if (mainAsset.GetType().Equals(typeof(AudioClip)))
             {
                 audioSource = gameObject.GetComponent<AudioSource>();
-                audioSource.PlayOneShot(obj as AudioClip);
+                audioSource.PlayOneShot(mainAsset as AudioClip);
             }
-            if (obj.GetType().Equals(typeof(Texture2D)))
+            if (mainAsset.GetType().Equals(typeof(Texture2D)))
             {
             }
-            if (obj.GetType().Equals(typeof(GameObject)))
+            if (mainAsset.GetType().Equals(typeof(GameObject)))
             {
                 if (go != null)
                 {
                     // Only one instantiated object is kept at a time.
                     DestroyObject(go);
                 }
-                go = Instantiate(obj) as GameObject;
+                go = Instantiate(mainAsset) as GameObject;
             }
-            if (obj.GetType().Equals(typeof(TextAsset)))
+            if (mainAsset.GetType().Equals(typeof(TextAsset)))
             {
-                TextAsset txtAsset = obj as TextAsset;
+                TextAsset txtAsset = mainAsset as TextAsset;
                 oldDebug.Log(txtAsset.text);
             }
             // Unload(false) frees the bundle but keeps the objects already loaded from it.
