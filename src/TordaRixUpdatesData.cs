@@ -191,9 +191,9 @@ public class TordaRixUpdatesData {
 				{					
 					if (file != null)
 					{
-						string text = file.ReadToEnd().Trim();
+						string nodeMd5 = file.ReadToEnd().Trim();
 						file.Close();
-						return text;
+						return nodeMd5;
 					}
 					return string.Empty;
 				}
