@@ -214,16 +214,16 @@ public class VIPGrownUp_UIView : SubUIBase, IActivitySubUI
 
         foreach (var item in itemList)
         {
-            GameObject obj = Instantiate(itemPrefab, GetGO(VIPGrouwnUp_UI.content.ToString()).transform);
-            GrownUp_Item itemBase = obj.GetComponent<GrownUp_Item>();
+            GameObject itemGo = Instantiate(itemPrefab, GetGO(VIPGrouwnUp_UI.content.ToString()).transform);
+            GrownUp_Item itemBase = itemGo.GetComponent<GrownUp_Item>();
             if (itemBase == null)
             {
-                itemBase = obj.AddComponent<GrownUp_Item>();
+                itemBase = itemGo.AddComponent<GrownUp_Item>();
             }
 
             // Clones are activated explicitly because the template is hidden after the loop, and
             // clones made from a hidden template would start hidden.
-            obj.SetActive(true);
+            itemGo.SetActive(true);
             itemBase.setContent(item.growthID, idx++);
             this.itemList.Add(itemBase);
         }
