@@ -634,11 +634,11 @@ public class YimoPartData
 					// Splits on the array separator; an empty cell gives a one-element array
 					// holding an empty string, not an empty array.
 					string[] cells = parameters [i].Split (RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
-					string[] array = new string[cells.Length];
+					string[] modelNames = new string[cells.Length];
 					for (int index = 0; index < cells.Length; ++index) {
-						array [index] = cells [index];
+						modelNames [index] = cells [index];
 					}
-					ref_obj.partModelName = array;
+					ref_obj.partModelName = modelNames;
 				}catch(Exception e){
 					Debug.LogErrorFormat("excel：YimoPartData , field：partModelName , value = {0} , Error：{1}",parameters[i].ToString(),e.ToString());
 				}
@@ -652,11 +652,11 @@ public class YimoPartData
         
         		try{
 					string[] cells = parameters [i].Split (RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
-					string[] array = new string[cells.Length];
+					string[] modelNames = new string[cells.Length];
 					for (int index = 0; index < cells.Length; ++index) {
-						array [index] = cells [index];
+						modelNames [index] = cells [index];
 					}
-					ref_obj.breakPartModelName = array;
+					ref_obj.breakPartModelName = modelNames;
 				}catch(Exception e){
 					Debug.LogErrorFormat("excel：YimoPartData , field：breakPartModelName , value = {0} , Error：{1}",parameters[i].ToString(),e.ToString());
 				}
@@ -672,11 +672,11 @@ public class YimoPartData
 					// Every element must be an integer; one bad element makes the whole needNPCID
 					// stay null, not just that element.
 					string[] cells = parameters [i].Split (RPS_ProjectSettings.settingsSplitterOfArraySymbol.ToCharArray());
-					int[] array = new int[cells.Length];
+					int[] npcIDs = new int[cells.Length];
 					for (int index = 0; index < cells.Length; ++index) {
-						array [index] = int.Parse (cells [index]);
+						npcIDs [index] = int.Parse (cells [index]);
 					}
-					ref_obj.needNPCID = array;
+					ref_obj.needNPCID = npcIDs;
 				}catch(Exception e){
 					Debug.LogErrorFormat("excel：YimoPartData , field：needNPCID , value = {0} , Error：{1}",parameters[i].ToString(),e.ToString());
 				}
