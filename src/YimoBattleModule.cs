@@ -558,7 +558,7 @@ public class YimoBattleModule : DataModuleBase
                     NowBossPartData.DefYimoHpRate = result.hpRate;
                     var bossPartData = mBattleNeedBossPartData.PartData;
 
-                    var list = Singleton<SettingsModule>.Ins.GetSettingsData<YimoNpcData>();
+                    var npcDataList = Singleton<SettingsModule>.Ins.GetSettingsData<YimoNpcData>();
                     // Nine elite levels, all 1, are passed to each ToElite call.
                     var eliteLevel = new int[9];
                     for ( int nnn = 0 ; nnn < eliteLevel.Length ; nnn++ )
@@ -576,7 +576,7 @@ public class YimoBattleModule : DataModuleBase
                     {
                         for ( int i = 0 ; i < bossPartData.needNPCID.Length ; i++ )
                         {
-                            var data = list.Find( x => x.displayNpcNum == bossPartData.needNPCID[i] );
+                            var data = npcDataList.Find( x => x.displayNpcNum == bossPartData.needNPCID[i] );
                             // A missing NPC entry is still added as null, so DisplayNpcData can
                             // hold nulls in needNPCID order.
                             Singleton<YimoBattleModule>.Ins.DisplayNpcData.Add( data );
