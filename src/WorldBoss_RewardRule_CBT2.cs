@@ -266,10 +266,10 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
     private void SetUI()
     {
         // Rows come in the order the settings module returns them, and SetUI relies on that order.
-        List<WorldBossFightRewardData> list = Singleton<SettingsModule>.Ins.GetSettingsData<WorldBossFightRewardData>();
+        List<WorldBossFightRewardData> rewardRows = Singleton<SettingsModule>.Ins.GetSettingsData<WorldBossFightRewardData>();
         // With no reward data, the early return also skips the guide texts at the end, so the
         // titles and contents keep their prefab text.
-        if (list == null)
+        if (rewardRows == null)
         {
             return;
         }
@@ -278,12 +278,12 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
         // drop) and rows 3-5 fill the second mode in the same order. Rows past index 5 are read
         // but shown nowhere, and fewer than six rows leave the later slots unset, so reordering
         // the settings data moves rewards between slots.
-        for(int i= 0; i< list.Count;i++)
+        for(int i= 0; i< rewardRows.Count;i++)
         {
             // The boss row is looked up by this reward row's otherRewardID; a row with no matching
             // boss is skipped entirely, so its slot keeps whatever the prefab shows, including the
             // mode name when the skipped row is 0 or 3.
-            WorldBossData oBossData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<WorldBossData>(ExcelEnum.WorldBossData.bossID, list[i].otherRewardID);
+            WorldBossData oBossData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<WorldBossData>(ExcelEnum.WorldBossData.bossID, rewardRows[i].otherRewardID);
             if (oBossData == null)
             {
                 continue;
@@ -295,9 +295,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             if (i == 0)
             {
                 Mode1_Name.text = oBossData.boss1_LvDesc;
-                Mode1_Item1Name.text = list[i].itemID.name;
+                Mode1_Item1Name.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 // The icon arrives through a callback, so it may attach after SetUI has returned;
                 // a null icon leaves the slot empty while the item name is already written.
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
@@ -314,9 +314,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             }
             else if (i == 1)
             {
-                Mode1_Item2Name.text = list[i].itemID.name;
+                Mode1_Item2Name.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
@@ -329,9 +329,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             }
             else if (i == 2)
             {
-                Mode1_ExtraItemName.text = list[i].itemID.name;
+                Mode1_ExtraItemName.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
@@ -345,9 +345,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             else if (i == 3)
             {
                 Mode2_Name.text = oBossData.boss1_LvDesc;
-                Mode2_Item1Name.text = list[i].itemID.name;
+                Mode2_Item1Name.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
@@ -360,9 +360,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             }
             else if (i == 4)
             {
-                Mode2_Item2Name.text = list[i].itemID.name;
+                Mode2_Item2Name.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
@@ -375,9 +375,9 @@ public class WorldBoss_RewardRule_CBT2 : MainUIBase
             }
             else if (i == 5)
             {
-                Mode2_ExtraItemName.text = list[i].itemID.name;
+                Mode2_ExtraItemName.text = rewardRows[i].itemID.name;
 
-                Item item = new Item(list[i].itemID.itemID, 1);
+                Item item = new Item(rewardRows[i].itemID.itemID, 1);
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(item, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
