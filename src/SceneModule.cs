@@ -90,19 +90,19 @@ public class SceneModule : DataModuleBase
             {
                 // Each loaded scene is expected to have exactly one root object named like the
                 // scene; all roots are still cached.
-                var list = _currentScene.GetRootGameObjects();
-                m_CurrentAllScenes[iSceneName].containtObjects.AddRange(list);
-                if (list.Length > 1)
+                var rootObjects = _currentScene.GetRootGameObjects();
+                m_CurrentAllScenes[iSceneName].containtObjects.AddRange(rootObjects);
+                if (rootObjects.Length > 1)
                 {
                     Debug.LogError("場景：" + iSceneName + "內 不可以有多個gameobject");
                 }
 
                 _returnGO = null;
-                for (int j = 0; j < list.Length; j++)
+                for (int j = 0; j < rootObjects.Length; j++)
                 {
-                    if (list[j].name == _currentScene.name)
+                    if (rootObjects[j].name == _currentScene.name)
                     {
-                        _returnGO = list[j];
+                        _returnGO = rootObjects[j];
                         break;
                     }
                 }
