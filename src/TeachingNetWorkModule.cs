@@ -26,8 +26,7 @@ public class TeachingNetWorkModule : DataModuleBase
     /// </summary>
     public void RequestTeachingRecordPacket(Action iCompleteCallBack)
     {
-        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
-        ins.SendPacket(new TeachingRecordPacket(), (iResPackt) =>
+        Singleton<NetWorkModule>.Ins.SendPacket(new TeachingRecordPacket(), (iResPackt) =>
         {
             TeachingModule ins2 = Singleton<TeachingModule>.Ins;
             // The raw reply packet is passed through; TeachingModule reads the record from it.
@@ -47,8 +46,7 @@ public class TeachingNetWorkModule : DataModuleBase
         packet.teachingActionID = iTeachingActionID;
         packet.teachingCheckID = iTeachingCheckID;
 
-        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
-        ins.SendPacket(packet, (iResPackt) =>
+        Singleton<NetWorkModule>.Ins.SendPacket(packet, (iResPackt) =>
         {
             int itemErrorCode = iResPackt.TeachingPreGetObjPacketRes.errorCode;
             switch ((eErrorCode)itemErrorCode)
@@ -81,8 +79,7 @@ public class TeachingNetWorkModule : DataModuleBase
         // The grey loading overlay is removed as soon as any reply arrives, before the error code
         // is checked.
         Singleton<LoadingViewModule>.Ins.AlphaLoading_Bravelix(true);
-        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
-        ins.SendPacket(triggerTeachingCheckIdCompletePacket, (iResPackt) =>
+        Singleton<NetWorkModule>.Ins.SendPacket(triggerTeachingCheckIdCompletePacket, (iResPackt) =>
         {
             Singleton<LoadingViewModule>.Ins.AlphaLoading_Bravelix(false);
             int errorCode = iResPackt.TriggerTeachingCheckIDCompleteRes.errorCode;
@@ -105,8 +102,7 @@ public class TeachingNetWorkModule : DataModuleBase
         TriggerTeachingCheckIDSkipPacket triggerTeachingIdSkipPacket = new TriggerTeachingCheckIDSkipPacket();
         triggerTeachingIdSkipPacket.finishTriggerTeachingCheckID = iFinishTriggerTeachingCheckID;
 
-        NetWorkModule ins = Singleton<NetWorkModule>.Ins;
-        ins.SendPacket(triggerTeachingIdSkipPacket, (iResPackt) =>
+        Singleton<NetWorkModule>.Ins.SendPacket(triggerTeachingIdSkipPacket, (iResPackt) =>
         {
             int errorCode = iResPackt.TriggerTeachingCheckIDSkipRes.errorCode;
 
