@@ -28,10 +28,10 @@ public class TeachingNetWorkModule : DataModuleBase
     {
         Singleton<NetWorkModule>.Ins.SendPacket(new TeachingRecordPacket(), (iResPackt) =>
         {
-            TeachingModule ins2 = Singleton<TeachingModule>.Ins;
+            TeachingModule teachingModule = Singleton<TeachingModule>.Ins;
             // The raw reply packet is passed through; TeachingModule reads the record from it.
-            ins2.SetServerTeachingRecord(iResPackt);
-            ins2.GetTempSkipListKeysRecord();
+            teachingModule.SetServerTeachingRecord(iResPackt);
+            teachingModule.GetTempSkipListKeysRecord();
 
             if (iCompleteCallBack != null)
             {
@@ -84,11 +84,11 @@ public class TeachingNetWorkModule : DataModuleBase
             Singleton<LoadingViewModule>.Ins.AlphaLoading_Bravelix(false);
             int errorCode = iResPackt.TriggerTeachingCheckIDCompleteRes.errorCode;
             
-            SettingsModule ins2 = Singleton<SettingsModule>.Ins;
+            SettingsModule settingsModule = Singleton<SettingsModule>.Ins;
             switch ((TeachingNetWorkModule.eErrorCode)errorCode)
             {
                 case eErrorCode.complete:
-                    Debug.Log(ins2.GetGameText(eGameText.DialogSentence.message_teaching_complete));
+                    Debug.Log(settingsModule.GetGameText(eGameText.DialogSentence.message_teaching_complete));
                     break;
                 case eErrorCode.fail:
                     Debug.LogError("教學無法完成：" + finishTriggerTeachingCheckID);
@@ -106,14 +106,14 @@ public class TeachingNetWorkModule : DataModuleBase
         {
             int errorCode = iResPackt.TriggerTeachingCheckIDSkipRes.errorCode;
 
-            SettingsModule ins2 = Singleton<SettingsModule>.Ins;
+            SettingsModule settingsModule = Singleton<SettingsModule>.Ins;
             switch ((TeachingNetWorkModule.eErrorCode)errorCode)
             {
                 case eErrorCode.complete:
                     // The callback runs only on success, so on failure or an unknown code the
                     // caller is never notified.
                     callback.Invoke();
-                    Debug.Log(ins2.GetGameText(eGameText.DialogSentence.message_teaching_skip));
+                    Debug.Log(settingsModule.GetGameText(eGameText.DialogSentence.message_teaching_skip));
                     break;
                 case eErrorCode.fail:
                     Debug.Log((TeachingNetWorkModule.eErrorCode) errorCode);
