@@ -307,8 +307,8 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			m_skipTriggerTeachingCheckIDList_byPlayer.Remove(iMainTeachingTriggerID);
 		}
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainTeachingTriggerID);
-		foreach (TeachingData item in settingsList_ByKey)
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainTeachingTriggerID);
+		foreach (TeachingData item in lessonSteps)
 		{
 			if (item.repeatable == 0 || item.repeatable == 2)
 			{
@@ -342,18 +342,18 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		if (isLastRepeatable_ActionIDInMainTeaching(iNewActionID))
 		{
-			TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iNewActionID);
-			SetTeachingComplete_ByMainTeachingTriggerID(settingsObj_ByPrimaryKey.teachingTriggerCheck_ID);
+			TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iNewActionID);
+			SetTeachingComplete_ByMainTeachingTriggerID(stepData.teachingTriggerCheck_ID);
 		}
 		else
 		{
-			TeachingData settingsObj_ByPrimaryKey2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iNewActionID);
-			List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, settingsObj_ByPrimaryKey2.teachingTriggerCheck_ID);
-			for (int i = 0; i < settingsList_ByKey.Count; i++)
+			TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iNewActionID);
+			List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, stepData.teachingTriggerCheck_ID);
+			for (int i = 0; i < lessonSteps.Count; i++)
 			{
-				if ((settingsList_ByKey[i].repeatable == 0 || settingsList_ByKey[i].repeatable == 2) && m_currentTeachingActionIDList.Contains(settingsList_ByKey[i].teachingAction_ID))
+				if ((lessonSteps[i].repeatable == 0 || lessonSteps[i].repeatable == 2) && m_currentTeachingActionIDList.Contains(lessonSteps[i].teachingAction_ID))
 				{
-					m_currentTeachingActionIDList.Remove(settingsList_ByKey[i].teachingAction_ID);
+					m_currentTeachingActionIDList.Remove(lessonSteps[i].teachingAction_ID);
 				}
 			}
 			m_currentTeachingActionIDList.Add(iNewActionID);
@@ -417,13 +417,13 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private bool isLastRepeatable_ActionIDInMainTeaching(int iActionID)
 	{
-		TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iActionID);
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, settingsObj_ByPrimaryKey.teachingTriggerCheck_ID);
-		for (int i = settingsList_ByKey.Count - 1; i >= 0; i--)
+		TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iActionID);
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, stepData.teachingTriggerCheck_ID);
+		for (int i = lessonSteps.Count - 1; i >= 0; i--)
 		{
-			if (settingsList_ByKey[i].repeatable == 0 || settingsList_ByKey[i].repeatable == 2)
+			if (lessonSteps[i].repeatable == 0 || lessonSteps[i].repeatable == 2)
 			{
-				if (settingsList_ByKey[i].teachingAction_ID == iActionID)
+				if (lessonSteps[i].teachingAction_ID == iActionID)
 				{
 					return true;
 				}
@@ -506,16 +506,16 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		foreach (int finishedLessonID in m_finishTriggerTeachingCheckIDList)
 		{
-			List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, finishedLessonID, isLogExcelNameWhenIsNull: false);
-			if (settingsList_ByKey == null)
+			List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, finishedLessonID, isLogExcelNameWhenIsNull: false);
+			if (lessonSteps == null)
 			{
 				Debug.LogError("Server給的教學Finish清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + finishedLessonID);
 			}
 		}
 		foreach (int skippedLessonID in m_skipTriggerTeachingCheckIDList_byPlayer)
 		{
-			List<TeachingData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, skippedLessonID, isLogExcelNameWhenIsNull: false);
-			if (settingsList_ByKey2 == null)
+			List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, skippedLessonID, isLogExcelNameWhenIsNull: false);
+			if (lessonSteps == null)
 			{
 				Debug.LogError("Server給的教學skip清單中的教學ID無法從TeachingDataExcel中找到，造成錯誤，ID = " + skippedLessonID);
 			}
@@ -523,12 +523,12 @@ public sealed class TeachingModule : DataModuleBase
 		List<int> pickedIDs = new List<int>();
 		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
-			TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
-			if (settingsObj_ByPrimaryKey == null)
+			TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
+			if (stepData == null)
 			{
 				Debug.LogError("Server在教學中列表，傳給我一個不存在的ActionID，從TeachingDataExcel中找不到，造成錯誤，ID = " + currentTeachingActionID);
 			}
-			else if (m_finishTriggerTeachingCheckIDList.Contains(settingsObj_ByPrimaryKey.teachingTriggerCheck_ID))
+			else if (m_finishTriggerTeachingCheckIDList.Contains(stepData.teachingTriggerCheck_ID))
 			{
 				Debug.LogError("如果教學ID已經在Finish清單中，則Action教學中清單的教學ID應該被清除，ID = " + currentTeachingActionID);
 				pickedIDs.Add(currentTeachingActionID);
@@ -558,16 +558,16 @@ public sealed class TeachingModule : DataModuleBase
 		List<int> skipLessonIDs = new List<int>();
 		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
-			TeachingData settingsObj_ByPrimaryKey2 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
-			if (settingsObj_ByPrimaryKey2 == null)
+			TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
+			if (stepData == null)
 			{
 				Debug.LogError("Server在教學中列表，傳給我一個不存在的ActionID，從TeachingDataExcel中找不到，造成錯誤，ID = " + currentTeachingActionID);
 			}
-			else if (settingsObj_ByPrimaryKey2.repeatable != 0 && settingsObj_ByPrimaryKey2.repeatable != 2)
+			else if (stepData.repeatable != 0 && stepData.repeatable != 2)
 			{
 				Debug.LogError("server傳的步驟(Action ID)，  在TeachingData中的repeatable欄位，必須是0或2，ID = " + currentTeachingActionID + "\n可能因為Excel資料表經過調整後資料錯亂，Client預防重覆執行，直接將該教學設定為Skip清單");
 				pickedIDs.Add(currentTeachingActionID);
-				skipLessonIDs.Add(settingsObj_ByPrimaryKey2.teachingTriggerCheck_ID);
+				skipLessonIDs.Add(stepData.teachingTriggerCheck_ID);
 			}
 		}
 		foreach (int stepID in pickedIDs)
@@ -587,25 +587,25 @@ public sealed class TeachingModule : DataModuleBase
 		pickedIDs = new List<int>();
 		foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 		{
-			TeachingData settingsObj_ByPrimaryKey3 = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
-			if (settingsObj_ByPrimaryKey3 == null)
+			TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, currentTeachingActionID);
+			if (stepData == null)
 			{
 				continue;
 			}
-			List<TeachingData> settingsList_ByKey3 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, settingsObj_ByPrimaryKey3.teachingTriggerCheck_ID);
+			List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, stepData.teachingTriggerCheck_ID);
 			int stepIndex = -1;
-			for (int i = 0; i < settingsList_ByKey3.Count; i++)
+			for (int i = 0; i < lessonSteps.Count; i++)
 			{
-				if (settingsList_ByKey3[i].teachingAction_ID == settingsObj_ByPrimaryKey3.teachingAction_ID)
+				if (lessonSteps[i].teachingAction_ID == stepData.teachingAction_ID)
 				{
 					stepIndex = i;
 					break;
 				}
 			}
 			bool noLaterStep = true;
-			for (int j = stepIndex + 1; j < settingsList_ByKey3.Count; j++)
+			for (int j = stepIndex + 1; j < lessonSteps.Count; j++)
 			{
-				if (settingsList_ByKey3[j].repeatable == 0 || settingsList_ByKey3[j].repeatable == 2)
+				if (lessonSteps[j].repeatable == 0 || lessonSteps[j].repeatable == 2)
 				{
 					noLaterStep = false;
 					break;
@@ -699,20 +699,20 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private List<Teaching> GetTeacingCSharpClassList(int iTeachingTriggerCheck_ID)
 	{
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		List<TeachingContinueData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		List<TeachingContinueData> continueSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
 		List<Teaching> teachingList = new List<Teaching>();
-		if (settingsList_ByKey == null && settingsList_ByKey2 == null)
+		if (lessonSteps == null && continueSteps == null)
 		{
 			Debug.LogError("前端Settings不存在此教學觸發ID = " + iTeachingTriggerCheck_ID);
 		}
-		else if (settingsList_ByKey != null && settingsList_ByKey2 == null)
+		else if (lessonSteps != null && continueSteps == null)
 		{
-			teachingList.AddRange(TeachingDataList_To_TeachingList(settingsList_ByKey));
+			teachingList.AddRange(TeachingDataList_To_TeachingList(lessonSteps));
 		}
-		else if (settingsList_ByKey == null && settingsList_ByKey2 != null)
+		else if (lessonSteps == null && continueSteps != null)
 		{
-			teachingList.AddRange(TeachingContinueDataList_To_TeachingList(settingsList_ByKey2));
+			teachingList.AddRange(TeachingContinueDataList_To_TeachingList(continueSteps));
 			teachingList.AddRange(GetSubMainTeacingClassList_ByBranchTeachingID(iTeachingTriggerCheck_ID));
 		}
 		else
@@ -728,18 +728,18 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private int GetMain_TeachingTriggerCheckID_ByTriggerID(int iMaintOrBrahchTeachingTriggerCheck_ID)
 	{
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMaintOrBrahchTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		List<TeachingContinueData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iMaintOrBrahchTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		if (settingsList_ByKey == null && settingsList_ByKey2 == null)
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMaintOrBrahchTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		List<TeachingContinueData> continueSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iMaintOrBrahchTeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		if (lessonSteps == null && continueSteps == null)
 		{
 			Debug.LogError("前端Settings不存在此教學觸發ID = " + iMaintOrBrahchTeachingTriggerCheck_ID);
 			return -1;
 		}
-		if (settingsList_ByKey != null && settingsList_ByKey2 == null)
+		if (lessonSteps != null && continueSteps == null)
 		{
 			return iMaintOrBrahchTeachingTriggerCheck_ID;
 		}
-		if (settingsList_ByKey == null && settingsList_ByKey2 != null)
+		if (lessonSteps == null && continueSteps != null)
 		{
 			int iBranchTriggerID_inExcelTeachingContinueData = iMaintOrBrahchTeachingTriggerCheck_ID;
 			return GetSubMainTeacingClassList_ByBranchTeachingID(iBranchTriggerID_inExcelTeachingContinueData)[0].teachingTriggerCheck_ID;
@@ -750,8 +750,8 @@ public sealed class TeachingModule : DataModuleBase
 
 	private int GetMainTriggerCheckID_ByMainActionID(int iMainTeachingActionID)
 	{
-		TeachingData settingsObj_ByPrimaryKey = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iMainTeachingActionID);
-		return settingsObj_ByPrimaryKey.teachingTriggerCheck_ID;
+		TeachingData stepData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<TeachingData>(ExcelEnum.TeachingData.teachingAction_ID, iMainTeachingActionID);
+		return stepData.teachingTriggerCheck_ID;
 	}
 
 	/// <summary>
@@ -761,14 +761,14 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private bool isTeachingID_CanBeTrigger_interal(int iMainOrBrahch_TeachingTriggerCheck_ID)
 	{
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainOrBrahch_TeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		List<TeachingContinueData> settingsList_ByKey2 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iMainOrBrahch_TeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
-		if (settingsList_ByKey == null && settingsList_ByKey2 == null)
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainOrBrahch_TeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		List<TeachingContinueData> continueSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingContinueData>>(ExcelEnum.TeachingContinueData.teachingTriggerCheck_ID, iMainOrBrahch_TeachingTriggerCheck_ID, isLogExcelNameWhenIsNull: false);
+		if (lessonSteps == null && continueSteps == null)
 		{
 			Debug.LogError("前端Settings不存在此教學觸發ID = " + iMainOrBrahch_TeachingTriggerCheck_ID);
 			return false;
 		}
-		if (settingsList_ByKey != null && settingsList_ByKey2 == null)
+		if (lessonSteps != null && continueSteps == null)
 		{
 			foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 			{
@@ -782,15 +782,15 @@ public sealed class TeachingModule : DataModuleBase
 			Debug.Log("觸發成功：" + iMainOrBrahch_TeachingTriggerCheck_ID);
 			return true;
 		}
-		if (settingsList_ByKey == null && settingsList_ByKey2 != null)
+		if (lessonSteps == null && continueSteps != null)
 		{
 			TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iMainOrBrahch_TeachingTriggerCheck_ID);
 			int teachingAction_ID = mainExcelData_ByBranchTriggerID.teachingAction_ID;
-			List<TeachingData> settingsList_ByKey3 = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID);
+			List<TeachingData> mainLessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID);
 			int linkIndex = -1;
-			for (int i = 0; i < settingsList_ByKey3.Count; i++)
+			for (int i = 0; i < mainLessonSteps.Count; i++)
 			{
-				if (settingsList_ByKey3[i].teachingAction_ID == teachingAction_ID)
+				if (mainLessonSteps[i].teachingAction_ID == teachingAction_ID)
 				{
 					linkIndex = i;
 					break;
@@ -799,9 +799,9 @@ public sealed class TeachingModule : DataModuleBase
 			int prevActionID = -1;
 			for (int j = linkIndex - 1; j >= 0; j--)
 			{
-				if (settingsList_ByKey3[j].repeatable == 0 || settingsList_ByKey3[j].repeatable == 2)
+				if (mainLessonSteps[j].repeatable == 0 || mainLessonSteps[j].repeatable == 2)
 				{
-					prevActionID = settingsList_ByKey3[j].teachingAction_ID;
+					prevActionID = mainLessonSteps[j].teachingAction_ID;
 					break;
 				}
 			}
@@ -809,9 +809,9 @@ public sealed class TeachingModule : DataModuleBase
 			{
 				// Math.Max keeps the start index at 0 or higher when the link point is the
 				// lesson's first step, where linkIndex - 1 would be -1.
-				for (int k = Math.Max(linkIndex - 1, 0); k < settingsList_ByKey3.Count; k++)
+				for (int k = Math.Max(linkIndex - 1, 0); k < mainLessonSteps.Count; k++)
 				{
-					if ((settingsList_ByKey3[k].repeatable == 0 || settingsList_ByKey3[k].repeatable == 2) && m_currentTeachingActionIDList.Contains(settingsList_ByKey3[k].teachingAction_ID))
+					if ((mainLessonSteps[k].repeatable == 0 || mainLessonSteps[k].repeatable == 2) && m_currentTeachingActionIDList.Contains(mainLessonSteps[k].teachingAction_ID))
 					{
 						Debug.Log("觸發失敗(已有完成度更高的教學進度著)*(起始支線處發失敗)：" + iMainOrBrahch_TeachingTriggerCheck_ID);
 						return false;
@@ -858,18 +858,18 @@ public sealed class TeachingModule : DataModuleBase
 	{
 		TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iBranchTriggerID_inExcelTeachingContinueData);
 		int teachingTriggerCheck_ID = mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID;
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, teachingTriggerCheck_ID);
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, teachingTriggerCheck_ID);
 		int startIndex = -1;
 		List<TeachingData> branchSteps = new List<TeachingData>();
-		for (int i = 0; i < settingsList_ByKey.Count; i++)
+		for (int i = 0; i < lessonSteps.Count; i++)
 		{
-			if (startIndex == -1 && settingsList_ByKey[i].continuePoint != null && settingsList_ByKey[i].continuePoint.Count > 0 && settingsList_ByKey[i].continuePoint[0].teachingTriggerCheck_ID == iBranchTriggerID_inExcelTeachingContinueData)
+			if (startIndex == -1 && lessonSteps[i].continuePoint != null && lessonSteps[i].continuePoint.Count > 0 && lessonSteps[i].continuePoint[0].teachingTriggerCheck_ID == iBranchTriggerID_inExcelTeachingContinueData)
 			{
 				startIndex = i;
 			}
 			if (startIndex != -1)
 			{
-				branchSteps.Add(settingsList_ByKey[i]);
+				branchSteps.Add(lessonSteps[i]);
 			}
 		}
 		return TeachingDataList_To_TeachingList(branchSteps);
@@ -1077,13 +1077,13 @@ public sealed class TeachingModule : DataModuleBase
 	}
 
 	/// <summary>
-	/// Uses settingsList_ByKey[0], so the lesson must have at least one step in the table.
+	/// Uses lessonSteps[0], so the lesson must have at least one step in the table.
 	/// </summary>
 	public void AllRepeatableEqualOne_SendComplete(int iMainTriggerID)
 	{
-		List<TeachingData> settingsList_ByKey = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainTriggerID);
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, iMainTriggerID);
 		bool allRepeatable = true;
-		foreach (TeachingData item in settingsList_ByKey)
+		foreach (TeachingData item in lessonSteps)
 		{
 			if (item.repeatable != 1)
 			{
@@ -1093,8 +1093,8 @@ public sealed class TeachingModule : DataModuleBase
 		}
 		if (allRepeatable)
 		{
-			SetTeachingComplete_ByMainTeachingTriggerID(settingsList_ByKey[0].teachingTriggerCheck_ID);
-			Singleton<TeachingNetWorkModule>.Ins.SendTeachingTriggerIDCompletePacket(settingsList_ByKey[0].teachingTriggerCheck_ID);
+			SetTeachingComplete_ByMainTeachingTriggerID(lessonSteps[0].teachingTriggerCheck_ID);
+			Singleton<TeachingNetWorkModule>.Ins.SendTeachingTriggerIDCompletePacket(lessonSteps[0].teachingTriggerCheck_ID);
 		}
 	}
 
