@@ -1233,23 +1233,23 @@ public sealed class TeachingModule : DataModuleBase
 	private void FindTeachingRoot(GameObject iInPutControllerGameObject, bool iSetValue = true)
 	{
 		string lightRootName = "teachinglightroot";
-		GameObject ref_result = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, lightRootName, ref ref_result);
+		GameObject lightRoot = null;
+		FindOneTeachingRoot(iInPutControllerGameObject, lightRootName, ref lightRoot);
 		string fingerRootName = "teachingfingerroot";
-		GameObject ref_result2 = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, fingerRootName, ref ref_result2);
+		GameObject fingerRoot = null;
+		FindOneTeachingRoot(iInPutControllerGameObject, fingerRootName, ref fingerRoot);
 		string peopleRootName = "TeachingPeopleRoot";
-		GameObject ref_result3 = null;
-		FindOneTeachingRoot(iInPutControllerGameObject, peopleRootName, ref ref_result3);
-		if (ref_result == null && ref_result2 == null && ref_result3 == null)
+		GameObject peopleRoot = null;
+		FindOneTeachingRoot(iInPutControllerGameObject, peopleRootName, ref peopleRoot);
+		if (lightRoot == null && fingerRoot == null && peopleRoot == null)
 		{
 			Debug.LogWarningFormat("物件名稱：{0}底下的新手教學輸入控件底下，光圈root and 手指root and 教學小人文字框root ， 都不存在 \n 路徑：{1}", iInPutControllerGameObject.name, Utility.GetTransformPath(iInPutControllerGameObject.transform.root, iInPutControllerGameObject.transform));
 		}
 		else if (iSetValue)
 		{
-			m_CurrentTeachingLightRootOnScreen = ref_result;
-			m_CurrentTeachingFingerRootOnScreen = ref_result2;
-			m_CurrentTeachingDialogPeopleRootOnScreen = ref_result3;
+			m_CurrentTeachingLightRootOnScreen = lightRoot;
+			m_CurrentTeachingFingerRootOnScreen = fingerRoot;
+			m_CurrentTeachingDialogPeopleRootOnScreen = peopleRoot;
 		}
 	}
 
@@ -1285,11 +1285,11 @@ public sealed class TeachingModule : DataModuleBase
 		FindTeachingRoot(iInPutControllerGameObject);
 		if ((bool)m_CurrentTeachingLightRootOnScreen)
 		{
-			string iResourceName = null;
+			string lightPrefabName = null;
 			// A root without a RectTransform lives in world space and gets the 3D variant of the
 			// prefab.
-			iResourceName = ((!m_CurrentTeachingLightRootOnScreen.GetComponent<RectTransform>()) ? "TeachingLight3D" : "TeachingLight");
-			Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(iResourceName, delegate(GameObject _go)
+			lightPrefabName = ((!m_CurrentTeachingLightRootOnScreen.GetComponent<RectTransform>()) ? "TeachingLight3D" : "TeachingLight");
+			Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(lightPrefabName, delegate(GameObject _go)
 			{
 				if ((bool)m_CurrentTeachingLightRootOnScreen)
 				{
@@ -1313,8 +1313,8 @@ public sealed class TeachingModule : DataModuleBase
 		}
 		if ((bool)m_CurrentTeachingFingerRootOnScreen)
 		{
-			string iResourceName2 = ((!m_CurrentTeachingFingerRootOnScreen.GetComponent<RectTransform>()) ? "TeachingFinger3D" : "TeachingFinger");
-			Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(iResourceName2, delegate(GameObject _go)
+			string fingerPrefabName = ((!m_CurrentTeachingFingerRootOnScreen.GetComponent<RectTransform>()) ? "TeachingFinger3D" : "TeachingFinger");
+			Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(fingerPrefabName, delegate(GameObject _go)
 			{
 				if ((bool)m_CurrentTeachingFingerRootOnScreen)
 				{
@@ -1336,8 +1336,8 @@ public sealed class TeachingModule : DataModuleBase
 			}
 			return;
 		}
-		string iResourceName3 = ((!m_CurrentTeachingDialogPeopleRootOnScreen.GetComponent<RectTransform>()) ? "TeachingPeople" : "TeachingPeople");
-		Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(iResourceName3, delegate(GameObject _go)
+		string peoplePrefabName = ((!m_CurrentTeachingDialogPeopleRootOnScreen.GetComponent<RectTransform>()) ? "TeachingPeople" : "TeachingPeople");
+		Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(peoplePrefabName, delegate(GameObject _go)
 		{
 			if ((bool)m_CurrentTeachingDialogPeopleRootOnScreen)
 			{
