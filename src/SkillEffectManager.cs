@@ -455,9 +455,9 @@ public class SkillEffectManager : DataModuleBase
             return;
         }
         // No buff VFX is shown on NPC-team actors during a global fight.
-        bool _bool = Singleton<BattleCenter>.Ins.IsGlobalFight;
-        bool _bool2 = _actor.actorData.TeamType == eBattleTeam.T_NPC;
-        if (_bool && _bool2)
+        bool _isGlobalFight = Singleton<BattleCenter>.Ins.IsGlobalFight;
+        bool _isNpcTeam = _actor.actorData.TeamType == eBattleTeam.T_NPC;
+        if (_isGlobalFight && _isNpcTeam)
         {
             return;
         }
