@@ -267,14 +267,14 @@ public class StoreContent_UIView : MainUIBase
 		}
 		else if (ExtendFunction.IsEquip(itemID))
 		{
-			Equip _data2 = new Equip(itemID, 1);
-			if (_data2.EquipDataSetting == null)
+			Equip _equip = new Equip(itemID, 1);
+			if (_equip.EquipDataSetting == null)
 			{
 				Debug.LogWarning("裝備" + "=>" + "沒有對應此ID的資料" + " : " + itemID);
 				return;
 			}
-			iName = _data2.EquipDataSetting.name;
-			Singleton<GlobalIconModule>.Ins.GetEquipIcon(_data2, delegate(Equip iEquip, EquipIcon iEquipIcon)
+			iName = _equip.EquipDataSetting.name;
+			Singleton<GlobalIconModule>.Ins.GetEquipIcon(_equip, delegate(Equip iEquip, EquipIcon iEquipIcon)
 			{
 				if (iIconUI == null && iEquipIcon.gameObject != null)
 				{
@@ -282,7 +282,7 @@ public class StoreContent_UIView : MainUIBase
 				}
 				else
 				{
-					iEquipIcon.Set_FateStatus(Singleton<RoleMainModule>.Ins.IsShowFateTip(_data2));
+					iEquipIcon.Set_FateStatus(Singleton<RoleMainModule>.Ins.IsShowFateTip(_equip));
 					Utility.AddChild_OnlyMe(iEquipIcon.gameObject, iIconUI);
 				}
 			});
