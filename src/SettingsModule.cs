@@ -1113,12 +1113,12 @@ public class SettingsModule : SettingsModuleBase
             if (iTarget_teachingDataList[i].continuePoint != null)
             {
                 // Only the first continuePoint entry's trigger ID is used as the group key.
-                int _Base7 = iTarget_teachingDataList[i].continuePoint[0].teachingTriggerCheck_ID;
+                int _continueTriggerID = iTarget_teachingDataList[i].continuePoint[0].teachingTriggerCheck_ID;
                 int _teachingAction_ID = iTarget_teachingDataList[i].teachingAction_ID;
 
-                if (_ListToDic.ContainsKey(_Base7))
+                if (_ListToDic.ContainsKey(_continueTriggerID))
                 {
-                    _ListToDic[_Base7].Add(iTarget_teachingDataList[i]);
+                    _ListToDic[_continueTriggerID].Add(iTarget_teachingDataList[i]);
                     // A duplicate continuePoint target is still added to the group before being
                     // logged, so that group is checked with the extra row.
                     Debug.LogErrorFormat("TeachingData settings ，teachingAction_ID={0}中的資料，在TeachingData的continuePoint欄位ID都要有唯一一筆的對應,不可能重覆", _teachingAction_ID);
@@ -1126,7 +1126,7 @@ public class SettingsModule : SettingsModuleBase
                 }
                 else
                 {
-                    _ListToDic.Add(_Base7, new List<TeachingData>() { iTarget_teachingDataList[i] });
+                    _ListToDic.Add(_continueTriggerID, new List<TeachingData>() { iTarget_teachingDataList[i] });
                     // Only the first row per continuePoint target is recorded for the
                     // TeachingContinueData cross-check.
                     TeachingDataContinueIDList.Add(iTarget_teachingDataList[i].continuePoint[0].teachingTriggerCheck_ID);
