@@ -981,8 +981,8 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
             for (int itemCount = 0; itemCount < m_worldBossModule.WorldBossGroupData.dropItems.Length; itemCount++)
             {
                 if (mWB_BossInfo[(int)(eWorldBoss_BossInfo.ItemRoot_1 + itemCount)] == null) continue;
-                int _num = itemCount;
-                Item mItem = new Item(m_worldBossModule.WorldBossGroupData.dropItems[_num], 1);// 只顯示 1個 所以數量塞 1個
+                int _dropIndex = itemCount;
+                Item mItem = new Item(m_worldBossModule.WorldBossGroupData.dropItems[_dropIndex], 1);// 只顯示 1個 所以數量塞 1個
                 Singleton<GlobalIconModule>.Ins.GetItemIcon(mItem, (iItem, iItemIcon) =>
                 {
                     if (iItemIcon == null)
@@ -993,7 +993,7 @@ public class WorldBoss_UIView_CBT2 : MainUIBase
 
                     iItemIcon.SetNum(iItem.amount);
 
-                    Utility.AddChild(iItemIcon.gameObject, mWB_BossInfo[(int)(eWorldBoss_BossInfo.ItemRoot_1 + _num)]);
+                    Utility.AddChild(iItemIcon.gameObject, mWB_BossInfo[(int)(eWorldBoss_BossInfo.ItemRoot_1 + _dropIndex)]);
                 });
             }
         }
