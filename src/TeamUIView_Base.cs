@@ -1105,8 +1105,8 @@ public class TeamUIView_Base : MainUIBase {
 
         _btnGO.SetActive(true);
 
-        GameObject _num = GetGO(_btnGO.transform, "NumText");
-        _num.GetComponent<Text>().text = Singleton<StageModule>.Ins.nowSection.energyCost.ToString();
+        GameObject _numText = GetGO(_btnGO.transform, "NumText");
+        _numText.GetComponent<Text>().text = Singleton<StageModule>.Ins.nowSection.energyCost.ToString();
 
         var _btn = _btnGO.GetorAddComponent<BtnClickEvent>();
         _btn.OnBtnClickCall = ExecuteStartClick;
