@@ -1255,24 +1255,24 @@ public sealed class TeachingModule : DataModuleBase
 
 	private void FindOneTeachingRoot(GameObject iInPutControllerGameObject, string iRootName, ref GameObject ref_result)
 	{
-		GameObject gameObject = null;
-		foreach (Transform item in iInPutControllerGameObject.transform)
+		GameObject foundRoot = null;
+		foreach (Transform child in iInPutControllerGameObject.transform)
 		{
-			if (item.gameObject.name.ToLower() == iRootName.ToLower())
+			if (child.gameObject.name.ToLower() == iRootName.ToLower())
 			{
 				// When two children share a root name, the first one is used and the extra is
 				// logged.
-				if (gameObject != null)
+				if (foundRoot != null)
 				{
 					Debug.LogErrorFormat("新手教學輸入控件底下存在多個同名的指標root，parent物件名稱：{0}，重複出現的Root={1}", iInPutControllerGameObject.name, iRootName);
 				}
 				else
 				{
-					gameObject = item.gameObject;
+					foundRoot = child.gameObject;
 				}
 			}
 		}
-		ref_result = gameObject;
+		ref_result = foundRoot;
 	}
 
 	/// <summary>
