@@ -784,9 +784,9 @@ public sealed class TeachingModule : DataModuleBase
 		}
 		if (lessonSteps == null && continueSteps != null)
 		{
-			TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iMainOrBrahch_TeachingTriggerCheck_ID);
-			int teachingAction_ID = mainExcelData_ByBranchTriggerID.teachingAction_ID;
-			List<TeachingData> mainLessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID);
+			TeachingData linkStep = GetMainExcelData_ByBranchTriggerID(iMainOrBrahch_TeachingTriggerCheck_ID);
+			int teachingAction_ID = linkStep.teachingAction_ID;
+			List<TeachingData> mainLessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, linkStep.teachingTriggerCheck_ID);
 			int linkIndex = -1;
 			for (int i = 0; i < mainLessonSteps.Count; i++)
 			{
@@ -838,9 +838,9 @@ public sealed class TeachingModule : DataModuleBase
 	/// </summary>
 	private TeachingData GetMainExcelData_ByBranchTriggerID(int iBranchTriggerID)
 	{
-		List<TeachingData> settingsData = Singleton<SettingsModule>.Ins.GetSettingsData<TeachingData>();
+		List<TeachingData> allSteps = Singleton<SettingsModule>.Ins.GetSettingsData<TeachingData>();
 		TeachingData teachingData = null;
-		foreach (TeachingData item in settingsData)
+		foreach (TeachingData item in allSteps)
 		{
 			if (item.continuePoint != null && item.continuePoint.Count > 0 && item.continuePoint[0].teachingTriggerCheck_ID == iBranchTriggerID)
 			{
@@ -856,8 +856,8 @@ public sealed class TeachingModule : DataModuleBase
 
 	private List<Teaching> GetSubMainTeacingClassList_ByBranchTeachingID(int iBranchTriggerID_inExcelTeachingContinueData)
 	{
-		TeachingData mainExcelData_ByBranchTriggerID = GetMainExcelData_ByBranchTriggerID(iBranchTriggerID_inExcelTeachingContinueData);
-		int teachingTriggerCheck_ID = mainExcelData_ByBranchTriggerID.teachingTriggerCheck_ID;
+		TeachingData linkStep = GetMainExcelData_ByBranchTriggerID(iBranchTriggerID_inExcelTeachingContinueData);
+		int teachingTriggerCheck_ID = linkStep.teachingTriggerCheck_ID;
 		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, teachingTriggerCheck_ID);
 		int startIndex = -1;
 		List<TeachingData> branchSteps = new List<TeachingData>();
