@@ -772,8 +772,7 @@ public sealed class TeachingModule : DataModuleBase
 		{
 			foreach (int currentTeachingActionID in m_currentTeachingActionIDList)
 			{
-				int mainTriggerCheckID_ByMainActionID = GetMainTriggerCheckID_ByMainActionID(currentTeachingActionID);
-				if (mainTriggerCheckID_ByMainActionID == iMainOrBrahch_TeachingTriggerCheck_ID)
+				if (GetMainTriggerCheckID_ByMainActionID(currentTeachingActionID) == iMainOrBrahch_TeachingTriggerCheck_ID)
 				{
 					Debug.Log("要新觸發的觸發ID 存在於 轉換後的mainTriggerID列表 ，表示要觸發的教學已經被觸發過");
 					return false;
@@ -857,8 +856,7 @@ public sealed class TeachingModule : DataModuleBase
 	private List<Teaching> GetSubMainTeacingClassList_ByBranchTeachingID(int iBranchTriggerID_inExcelTeachingContinueData)
 	{
 		TeachingData linkStep = GetMainExcelData_ByBranchTriggerID(iBranchTriggerID_inExcelTeachingContinueData);
-		int teachingTriggerCheck_ID = linkStep.teachingTriggerCheck_ID;
-		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, teachingTriggerCheck_ID);
+		List<TeachingData> lessonSteps = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<TeachingData>>(ExcelEnum.TeachingData.teachingTriggerCheck_ID, linkStep.teachingTriggerCheck_ID);
 		int startIndex = -1;
 		List<TeachingData> branchSteps = new List<TeachingData>();
 		for (int i = 0; i < lessonSteps.Count; i++)
