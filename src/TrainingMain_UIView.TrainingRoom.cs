@@ -204,7 +204,7 @@ public partial class TrainingMain_UIView : MainUIBase
 
         public bool IsMaxLv()
         {
-            return m_trainingModule.IsMaxLvBy(this.PuppetLv);
+            return m_trainingModule.CanLevelUpBy(this.PuppetLv);
         }
 
         public string GetPuppetGainExp_perMinute_NextLv()

@@ -50,15 +50,12 @@ public class TrainingModule : DataModuleBase
     }
 
     /// <summary>
-    /// 是否指定娃娃等級為Max
+    /// 指定娃娃等級是否還能升級
     /// </summary>
     /// <param name="iPuppetLv"></param>
     /// <returns></returns>
-    public bool IsMaxLvBy(int iPuppetLv)
+    public bool CanLevelUpBy(int iPuppetLv)
     {
-        // Returns true while the level is below the number of level rows, so it is true when the
-        // puppet can still level up, not when it is at max. With 5 rows, level 4 gives true and
-        // level 5 gives false.
         return iPuppetLv < m_settingsModule.GetSettingsData<TrainingBaseData>().Count;
     }
 
