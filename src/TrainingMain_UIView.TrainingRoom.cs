@@ -202,7 +202,7 @@ public partial class TrainingMain_UIView : MainUIBase
             return GetTrainingExpBy(this.PuppetLv);
         }
 
-        public bool IsMaxLv()
+        public bool CanLevelUp()
         {
             return m_trainingModule.CanLevelUpBy(this.PuppetLv);
         }

@@ -470,7 +470,7 @@ public partial class TrainingMain_UIView : MainUIBase
         {
             get
             {
-                if (m_trainingRoom.IsMaxLv())
+                if (m_trainingRoom.CanLevelUp())
                 {
                     return GetGameText(eGameText.UIPhrase.TrainingUI.format_gain_exp_nextLv, m_trainingRoom.GetPuppetGainExp_perMinute_NextLv());
                 }
