@@ -165,7 +165,7 @@ public class Achievment_UIView : MainUIBase
             achieve = achieveClass;
             // Creates and stores an empty list on first use of a category, so every category seen
             // here gets an entry.
-            List<AchieveGroup> lanrerel_AchieveGroup = GetLanrerelAchieveGroup_FromDicBy(achieve.GroupSetting.categoryID);
+            List<AchieveGroup> lanrerel_AchieveGroup = GetListAchieveGroup_FromDicBy(achieve.GroupSetting.categoryID);
             bool isFindBelongGroup = false;
             foreach (AchieveGroup achieveGroup in lanrerel_AchieveGroup)
             {
@@ -204,7 +204,7 @@ public class Achievment_UIView : MainUIBase
         {
             iElmt_AchieveVariety.OnState();
             SetLastClickVarietyUI(iElmt_AchieveVariety);
-            m_elmtCtrler_AchieveGroup.SetDateToElement(GetLanrerelAchieveGroup_FromDicBy(iCategorySetting));
+            m_elmtCtrler_AchieveGroup.SetDateToElement(GetListAchieveGroup_FromDicBy(iCategorySetting));
         }
     }
 
@@ -232,7 +232,7 @@ public class Achievment_UIView : MainUIBase
         SetLastClickVarietyUI(iElmt_AchieveVariety);
         iElmt_AchieveVariety.OnState();
         // Categories with no achievements get an empty list here, so the group layout is cleared.
-        m_elmtCtrler_AchieveGroup.SetDateToElement(GetLanrerelAchieveGroup_FromDicBy(iElmt_AchieveVariety.GategorySetting));
+        m_elmtCtrler_AchieveGroup.SetDateToElement(GetListAchieveGroup_FromDicBy(iElmt_AchieveVariety.GategorySetting));
 
     }
 
@@ -247,7 +247,7 @@ public class Achievment_UIView : MainUIBase
         return new AchieveGroup(iAchieve);
     }
 
-    List<AchieveGroup> CreateLanrerel_AchieveGroup()
+    List<AchieveGroup> CreateList_AchieveGroup()
     {
         return new List<AchieveGroup>(10);
     }
@@ -256,12 +256,12 @@ public class Achievment_UIView : MainUIBase
     /// Never returns null; missing categories get a new list of capacity 10 added to the
     /// dictionary.
     /// </summary>
-    List<AchieveGroup> GetLanrerelAchieveGroup_FromDicBy(AchievementCategoryData iCategoryData)
+    List<AchieveGroup> GetListAchieveGroup_FromDicBy(AchievementCategoryData iCategoryData)
     {
         List<AchieveGroup> lanrerel_AchieveGroup = null;
         if (m_dic_AchieveCategory.TryGetValue(iCategoryData, out lanrerel_AchieveGroup) == false)
         {
-            lanrerel_AchieveGroup = CreateLanrerel_AchieveGroup();
+            lanrerel_AchieveGroup = CreateList_AchieveGroup();
             m_dic_AchieveCategory.Add(iCategoryData, lanrerel_AchieveGroup);
         }
 
@@ -416,7 +416,7 @@ public class Achievment_UIView : MainUIBase
             {
                 Layout(eMain.Txt_Detail).SetText(eGameText.UIPhrase.Global.close);
                 // Repopulates on every expand so the list reflects the current group.
-                m_elmtCtrler_Achieve.SetDateToElement(m_achieveGroup.GetLanrerel_Achieve());
+                m_elmtCtrler_Achieve.SetDateToElement(m_achieveGroup.GetList_Achieve());
             }
             else
             {
@@ -539,7 +539,7 @@ public class Achievment_UIView : MainUIBase
         public AchieveGroup(Achieve iAchieve)
         {
             m_groupSetting = iAchieve.GroupSetting;
-            m_lanrerel_Achieve = new List<Achieve>(6);
+            m_list_Achieve = new List<Achieve>(6);
             AddAchieve(iAchieve);
         }
 
@@ -560,12 +560,12 @@ public class Achievment_UIView : MainUIBase
                 m_completeCount++;
             }
 
-            m_lanrerel_Achieve.Add(iAchieve);
+            m_list_Achieve.Add(iAchieve);
         }
 
         public void Sort()
         {
-            m_lanrerel_Achieve.Sort();
+            m_list_Achieve.Sort();
         }
 
         public string Name
@@ -594,7 +594,7 @@ public class Achievment_UIView : MainUIBase
 
         public int GetAchieveCount()
         {
-            return m_lanrerel_Achieve.Count;
+            return m_list_Achieve.Count;
         }
 
         public int GetCompletedCount()
@@ -615,9 +615,9 @@ public class Achievment_UIView : MainUIBase
             return (m_groupSetting == iAchieve.GroupSetting);
         }
 
-        public List<Achieve> GetLanrerel_Achieve()
+        public List<Achieve> GetList_Achieve()
         {
-            return m_lanrerel_Achieve;
+            return m_list_Achieve;
         }
 
         public AchievementCategoryData CategorySetting
@@ -626,7 +626,7 @@ public class Achievment_UIView : MainUIBase
         }
 
         #region Var
-        List<Achieve> m_lanrerel_Achieve;
+        List<Achieve> m_list_Achieve;
 
         AchievementGroupData m_groupSetting;
         int m_completeCount;

@@ -176,7 +176,7 @@ public class ActivityDrawMachine : DrawMachineUI
     /// </summary>
     private void OnSetting_Create3DModelAndIcon()
     {
-        var lanrerel_role = m_drawMachine.GetLanrerel_FeatureRoles();
+        var lanrerel_role = m_drawMachine.GetList_FeatureRoles();
         int role_count = lanrerel_role.Count;
         // With no featured roles, neither icons nor camera are created, so m_smoothCameraMove
         // stays null and role clicks never happen.

@@ -15,7 +15,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
 
     private GiftPackageElement m_giftPackageElement;
 
-    private List<GiftPackage> m_lanrerel_GiftPackage;
+    private List<GiftPackage> m_list_GiftPackage;
 
     void IActivitySubUI.CreatUI(GameObject iActivityParents)
     {
@@ -38,7 +38,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
             m_elmtCtrler_GiftpackageType.ReLoopElement(OnScrollUpdate_GiftPackageType);
         }
 
-        m_giftNetModule.SetGiftPackageRedDot(m_lanrerel_GiftPackage);
+        m_giftNetModule.SetGiftPackageRedDot(m_list_GiftPackage);
     }
     #endregion
     #region Junior Method
@@ -73,9 +73,9 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
     {
         // Rebuilds the package list for the selected type; m_last_Elmt_TypeBtn must already be
         // set, as OnSetLastTypeBtn guarantees before calling this.
-        m_lanrerel_GiftPackage = m_giftNetModule.GetLanrerel_GiftPackageBy(m_last_Elmt_TypeBtn.Type);
+        m_list_GiftPackage = m_giftNetModule.GetList_GiftPackageBy(m_last_Elmt_TypeBtn.Type);
 
-        m_lanrerel_GiftPackage.Sort((x, y) =>
+        m_list_GiftPackage.Sort((x, y) =>
         {
             // Sort key is GetSort order plus a weight of 2 for buyability, so a package that can
             // still be bought sorts ahead unless its GetSort differs; CompareTo results are not
@@ -84,9 +84,9 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
         }
         );
 
-        // totalCount must match the list before RefillCells, because cells index m_lanrerel_GiftPackage
+        // totalCount must match the list before RefillCells, because cells index m_list_GiftPackage
         // directly by position.
-        m_loop_GiftScroll.totalCount = m_lanrerel_GiftPackage.Count;
+        m_loop_GiftScroll.totalCount = m_list_GiftPackage.Count;
         m_loop_GiftScroll.RefillCells();
     }
 
@@ -94,7 +94,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
     {
         GiftPackageElement Elmt = iElementTrans.GetComponent<GiftPackageElement>();
 
-        Elmt.SetGiftPackageData(m_lanrerel_GiftPackage[iIdx]);
+        Elmt.SetGiftPackageData(m_list_GiftPackage[iIdx]);
         Elmt.OnSettingLayout();
     }
 
@@ -167,13 +167,13 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
     /// </summary>
     public void OnServerDataFromServerToSet(Action<SubUIBase> iSettingOverAction, int iGiftpackageTypeID = 0)
     {
-        m_elmtCtrler_GiftpackageType.SetDateToElement(m_giftNetModule.GetLanrerel_GiftPackageType());
+        m_elmtCtrler_GiftpackageType.SetDateToElement(m_giftNetModule.GetList_GiftPackageType());
         OnSetLastTypeBtn(m_elmtCtrler_GiftpackageType.GetFirstElmentComponent<Element_TypeBtn>());
         // Called before the requested type is applied, so the caller sees the subUI with the first
         // type selected.
         iSettingOverAction(this);
 
-        if(m_giftNetModule.GetLanrerel_GiftPackageType().Find(x => x.typeID == iGiftpackageTypeID) == null)
+        if(m_giftNetModule.GetList_GiftPackageType().Find(x => x.typeID == iGiftpackageTypeID) == null)
         {
             return;
         }
@@ -273,7 +273,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
 
         void OnSettingPreviewObjIcon()
         {
-            List<PreviewModule.PreviewBase> LanrerelPreview = Singleton<PreviewModule>.Ins.GetLanrerel_PreviewBaseBy(m_giftPackage.GetPreviewObjID());
+            List<PreviewModule.PreviewBase> LanrerelPreview = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_giftPackage.GetPreviewObjID());
 
             foreach (Transform TransChild in Layout(eMain.Group_PreviewObj).transform)
             {

@@ -5,7 +5,7 @@ public class AdModule : DataModuleBase
 {
   private MobileAds.AdManager m_adManager;
   #region 後台資料
-  private System.Collections.Generic.List<com.teldatia.game.protobuf.AdRewardCountClass> m_lanrerel_AdsRewardCount;
+  private System.Collections.Generic.List<com.teldatia.game.protobuf.AdRewardCountClass> m_list_AdsRewardCount;
   #endregion
 
   public override void OnDataModuleMessage(params object[] iObjects)
@@ -54,7 +54,7 @@ public class AdModule : DataModuleBase
     // Treats the list as indexed by enum value and pads it with empty entries up to that index.
     // Example: an empty list with value 2 adds two blanks and then the real entry at index 2.
     int _lastIndex = ((int)ieAdReward) + 1;
-    int _detalCount = _lastIndex - m_lanrerel_AdsRewardCount.Count;
+    int _detalCount = _lastIndex - m_list_AdsRewardCount.Count;
     if (_detalCount > 0)
     {
       if (_detalCount > 1)
@@ -62,10 +62,10 @@ public class AdModule : DataModuleBase
         _detalCount -= 1;
         for (int i = 0; i < _detalCount; i++)
         {
-          m_lanrerel_AdsRewardCount.Add(new com.teldatia.game.protobuf.AdRewardCountClass());
+          m_list_AdsRewardCount.Add(new com.teldatia.game.protobuf.AdRewardCountClass());
         }
       }
-      m_lanrerel_AdsRewardCount.Add(new com.teldatia.game.protobuf.AdRewardCountClass
+      m_list_AdsRewardCount.Add(new com.teldatia.game.protobuf.AdRewardCountClass
       {
         limitCount = iAdRewardCountClz.limitCount,
         remainCount = iAdRewardCountClz.remainCount
@@ -73,8 +73,8 @@ public class AdModule : DataModuleBase
     }
     else
     {
-      m_lanrerel_AdsRewardCount[(int)ieAdReward].limitCount = iAdRewardCountClz.limitCount;
-      m_lanrerel_AdsRewardCount[(int)ieAdReward].remainCount = iAdRewardCountClz.remainCount;
+      m_list_AdsRewardCount[(int)ieAdReward].limitCount = iAdRewardCountClz.limitCount;
+      m_list_AdsRewardCount[(int)ieAdReward].remainCount = iAdRewardCountClz.remainCount;
     }
   }
 
@@ -82,7 +82,7 @@ public class AdModule : DataModuleBase
   {
     // Throws if the list is null, meaning Request_AdsRewardCount never ran, or if the enum value
     // is past the padded end.
-    return m_lanrerel_AdsRewardCount[(int)ieAdReward];
+    return m_list_AdsRewardCount[(int)ieAdReward];
   }
 
   private int GetRemainCount(eAdReward ieAdReward)
@@ -127,13 +127,13 @@ public class AdModule : DataModuleBase
   public void Request_AdsRewardCount(Action iAction_CallBack)
   {
     // The counts are emptied before the reply arrives, so any read in between can throw.
-    if (m_lanrerel_AdsRewardCount == null)
+    if (m_list_AdsRewardCount == null)
     {
-      m_lanrerel_AdsRewardCount = new System.Collections.Generic.List<com.teldatia.game.protobuf.AdRewardCountClass>();
+      m_list_AdsRewardCount = new System.Collections.Generic.List<com.teldatia.game.protobuf.AdRewardCountClass>();
     }
     else
     {
-      m_lanrerel_AdsRewardCount.Clear();
+      m_list_AdsRewardCount.Clear();
     }
 
     SendPacket(new com.teldatia.game.protobuf.AdsRewardCountPacket(), (iRootRes) =>

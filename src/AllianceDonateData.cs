@@ -25,7 +25,7 @@ public class AllianceDonateData
     /// Built lazily on first use by GetGainObjName_outValue and never rebuilt, so later field
     /// changes do not show in it.
     /// </summary>
-    private List<DonateInfo> m_lanrerel_donateInfo;//['名稱','數值']
+    private List<DonateInfo> m_list_donateInfo;//['名稱','數值']
 
     public AllianceDonateData()
     {
@@ -234,15 +234,15 @@ public class AllianceDonateData
         public string GetGainObjName_outValue(int iIdx, out string iOut_Value)
         {
             // The first call builds the list; after that it is reused.
-            if (m_lanrerel_donateInfo == null)
+            if (m_list_donateInfo == null)
             {
-                CreateLanrerel_GetObjInfo();
+                CreateList_GetObjInfo();
             }
             // Index 0 is the exp line, 1 contribution, 2 and 3 the optional rewards; a missing
             // index returns two empty strings.
-            if (iIdx < m_lanrerel_donateInfo.Count)
+            if (iIdx < m_list_donateInfo.Count)
             {
-                DonateInfo lanrerel_info = m_lanrerel_donateInfo[iIdx];
+                DonateInfo lanrerel_info = m_list_donateInfo[iIdx];
                 iOut_Value = lanrerel_info.Value;
                 return lanrerel_info.Name;
             }
@@ -276,20 +276,20 @@ public class AllianceDonateData
         /// by index. Both leading entries show creditAmount; with creditAmount 30, the exp value is
         /// the plus-one format filled with "30" and contribution is "30".
         /// </summary>
-        private void CreateLanrerel_GetObjInfo()
+        private void CreateList_GetObjInfo()
         {
-            m_lanrerel_donateInfo = new List<DonateInfo>(4);
-            m_lanrerel_donateInfo.Add(CreateDonateInfo(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.AllianceUI.exp), string.Format(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.plusOne_text), creditAmount.ToString())));
-            m_lanrerel_donateInfo.Add(CreateDonateInfo(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.AllianceUI.contribution), creditAmount.ToString()));
+            m_list_donateInfo = new List<DonateInfo>(4);
+            m_list_donateInfo.Add(CreateDonateInfo(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.AllianceUI.exp), string.Format(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.plusOne_text), creditAmount.ToString())));
+            m_list_donateInfo.Add(CreateDonateInfo(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.AllianceUI.contribution), creditAmount.ToString()));
             // A reward is listed only when its item exists and its amount is not the table's null
             // marker, so the list holds two to four entries.
             if (feebackItemID1 != null && feebackItemAmount1 != RPS_Const.NullDataOnSetting)
             {
-                m_lanrerel_donateInfo.Add(CreateDonateInfo(feebackItemID1.name, feebackItemAmount1.ToString()));
+                m_list_donateInfo.Add(CreateDonateInfo(feebackItemID1.name, feebackItemAmount1.ToString()));
             }
             if (feebackItemID2 != null && feebackItemAmount2 != RPS_Const.NullDataOnSetting)
             {
-                m_lanrerel_donateInfo.Add(CreateDonateInfo(feebackItemID2.name, feebackItemAmount2.ToString()));
+                m_list_donateInfo.Add(CreateDonateInfo(feebackItemID2.name, feebackItemAmount2.ToString()));
             }
         }
         private DonateInfo CreateDonateInfo(string iName, string iValue)

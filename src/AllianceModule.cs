@@ -129,7 +129,7 @@ public class AllianceModule : DataModuleBase
     /// <summary>
     /// 建立公會介面可用的徽章們 資料
     /// </summary>
-    private List<BadgeInfo> m_lanrerel_badgeInfo;
+    private List<BadgeInfo> m_list_badgeInfo;
 
     /// <summary>
     /// 預設徽章
@@ -240,14 +240,14 @@ public class AllianceModule : DataModuleBase
     /// </summary>
     public List<BadgeInfo> GetBadge_CreateAlliance()
     {
-        if (m_lanrerel_badgeInfo == null)
+        if (m_list_badgeInfo == null)
         {
-            m_lanrerel_badgeInfo = new List<BadgeInfo>(BadgeResource.Select(iData =>
+            m_list_badgeInfo = new List<BadgeInfo>(BadgeResource.Select(iData =>
             {
                 return CreateBadgeInfo(iData);
             }));
         }
-        return m_lanrerel_badgeInfo;
+        return m_list_badgeInfo;
     }
 
     public BadgeInfo DefaultBadgeInfo()
@@ -323,7 +323,7 @@ public class AllianceModule : DataModuleBase
         return Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<AllianceLevelData>(ExcelEnum.AllianceLevelData.allianceLV, iSearchLv);
     }
 
-    private List<AllianceLevelData> ToLanrerel_AllianceLvSetting()
+    private List<AllianceLevelData> ToList_AllianceLvSetting()
     {
         return Singleton<SettingsModule>.Ins.GetSettingsData<AllianceLevelData>();
     }
@@ -332,7 +332,7 @@ public class AllianceModule : DataModuleBase
     {
         get
         {
-            var temp = ToLanrerel_AllianceLvSetting();
+            var temp = ToList_AllianceLvSetting();
             // Assumes the level table is non-empty and ordered with the highest level last.
             return temp[temp.Count - 1].allianceLV;
         }
@@ -431,7 +431,7 @@ public class AllianceModule : DataModuleBase
     /// </summary>
     public int GetAllianceLvBy(int iAllianceExp)
     {
-        List<AllianceLevelData> lanrerel_AllianceLv = ToLanrerel_AllianceLvSetting();
+        List<AllianceLevelData> lanrerel_AllianceLv = ToList_AllianceLvSetting();
 
         int _nullValue = RPS_Const.NullDataOnSetting;
 

@@ -13,8 +13,8 @@ public class AllianceNetWorkModule : DataModuleBase
     private NetWorkModule m_net;
     private Domain m_domain;
 
-    private List<Member> m_lanrerel_AllianceMember;
-    private List<Member> m_lanrerel_ExaminePlayer;
+    private List<Member> m_list_AllianceMember;
+    private List<Member> m_list_ExaminePlayer;
 
     private System.Action m_ErrResAction;
 
@@ -108,19 +108,19 @@ public class AllianceNetWorkModule : DataModuleBase
         return m_domain.MinePit != null;
     }
 
-    public List<Member> Lanrerel_AllianceMember
+    public List<Member> List_AllianceMember
     {
         get
         {
-            return m_lanrerel_AllianceMember;
+            return m_list_AllianceMember;
         }
     }
 
-    public List<Member> Lanrerel_ExaminePlayer
+    public List<Member> List_ExaminePlayer
     {
         get
         {
-            return m_lanrerel_ExaminePlayer;
+            return m_list_ExaminePlayer;
         }
     }
 
@@ -132,11 +132,11 @@ public class AllianceNetWorkModule : DataModuleBase
     {
         if (ieType == Member.eType.Alliance)
         {
-            return m_lanrerel_AllianceMember != null;
+            return m_list_AllianceMember != null;
         }
         else if (ieType == Member.eType.ToBeExamine)
         {
-            return m_lanrerel_ExaminePlayer != null;
+            return m_list_ExaminePlayer != null;
         }
 
         return false;
@@ -144,13 +144,13 @@ public class AllianceNetWorkModule : DataModuleBase
 
     /// <summary>
     /// Drops the cached member lists. Later removals in Request_ExaminePlayer and
-    /// OnAgreePlayerApply dereference m_lanrerel_ExaminePlayer, so that list must be refetched before
+    /// OnAgreePlayerApply dereference m_list_ExaminePlayer, so that list must be refetched before
     /// they run.
     /// </summary>
     public void ToClear()
     {
-        m_lanrerel_AllianceMember = null;
-        m_lanrerel_ExaminePlayer = null;
+        m_list_AllianceMember = null;
+        m_list_ExaminePlayer = null;
     }
 
     /// <summary>
@@ -414,11 +414,11 @@ public class AllianceNetWorkModule : DataModuleBase
 
             if (iMemberReq.eType == Member.eType.Alliance)
             {
-                m_lanrerel_AllianceMember = iMemberReq.Lanrerel_Member;
+                m_list_AllianceMember = iMemberReq.List_Member;
             }
             else if(iMemberReq.eType == Member.eType.ToBeExamine)
             {
-                m_lanrerel_ExaminePlayer = iMemberReq.Lanrerel_Member;
+                m_list_ExaminePlayer = iMemberReq.List_Member;
             }
 
             OffLoading();
@@ -436,7 +436,7 @@ public class AllianceNetWorkModule : DataModuleBase
 
         SendPacket(new AllianceLogPacket(), delegate(RootPacket iRootPacket) {
 
-            List<LogDetl> lanrerel_LogDetl = LogDetl.ToLogDetLanrerel(iRootPacket.AllianceLogRes.allianceLogList);
+            List<LogDetl> lanrerel_LogDetl = LogDetl.ToLogDetList(iRootPacket.AllianceLogRes.allianceLogList);
 
             // MinValue never equals a real log date, so the first entry always gets a header.
             DateTime recordTime = DateTime.MinValue;
@@ -573,14 +573,14 @@ public class AllianceNetWorkModule : DataModuleBase
                 }
                 else if (iReviewData.Type == ExamineReq.eType.Reject)
                 {
-                    if(m_lanrerel_ExaminePlayer.Remove(iReviewData.Member))
+                    if(m_list_ExaminePlayer.Remove(iReviewData.Member))
                     {
                         
                     }
                 }
                 else if (iReviewData.Type == ExamineReq.eType.GetRidOfMember)
                 {
-                    if (m_lanrerel_AllianceMember.Remove(iReviewData.Member))
+                    if (m_list_AllianceMember.Remove(iReviewData.Member))
                     {
                         
                     }
@@ -589,7 +589,7 @@ public class AllianceNetWorkModule : DataModuleBase
                 }
                 else
                 {
-                    m_lanrerel_ExaminePlayer.Clear();
+                    m_list_ExaminePlayer.Clear();
                 }
 
                 iReviewData.ExcuteResponseAction();
@@ -605,15 +605,15 @@ public class AllianceNetWorkModule : DataModuleBase
     /// </summary>
     private void OnAgreePlayerApply(Member iMember)
     {
-        if (m_lanrerel_ExaminePlayer.Remove(iMember))
+        if (m_list_ExaminePlayer.Remove(iMember))
         {
         }
 
         if (IsExistMember(Member.eType.Alliance))
         {
             Member addMember = iMember.TranslateToGeneralMember();
-            m_lanrerel_AllianceMember.Add(addMember);
-            m_lanrerel_AllianceMember.Sort();
+            m_list_AllianceMember.Add(addMember);
+            m_list_AllianceMember.Sort();
         }
 
         m_domain.MyAlliance.OnMemberIncreace();
@@ -622,13 +622,13 @@ public class AllianceNetWorkModule : DataModuleBase
 
     /// <summary>
     /// Agrees to every pending applicant one request at a time. The queue is a snapshot, since
-    /// OnAgreePlayerApply removes entries from m_lanrerel_ExaminePlayer while this runs.
+    /// OnAgreePlayerApply removes entries from m_list_ExaminePlayer while this runs.
     /// </summary>
     public void Request_OneKeyAgreePlayer(Action iResAction)
     {
         OnLoading();
 
-        Queue<Member> queMember = new Queue<Member>(this.m_lanrerel_ExaminePlayer);
+        Queue<Member> queMember = new Queue<Member>(this.m_list_ExaminePlayer);
         CheckIsRequestAgreePlayer(queMember, delegate { 
 
             OffLoading();
@@ -685,7 +685,7 @@ public class AllianceNetWorkModule : DataModuleBase
                 // as well.
                 if (ieErrCode == eResErrCode.HaveNotBeen_ExistedTargetMember)
                 {
-                    m_lanrerel_AllianceMember.Remove(iVocationReq.GetMember());
+                    m_list_AllianceMember.Remove(iVocationReq.GetMember());
                     iVocationReq.ExcuteErrorResAction(iRootPacket.MemberEditRes.errorCode);
                 }
 
@@ -865,12 +865,12 @@ public class AllianceNetWorkModule : DataModuleBase
     /// </summary>
     public void Request_RankBoard(RankBoardReq iRankBoardReq)
     {
-        if (iRankBoardReq.IsMemberLanrerelReq())
+        if (iRankBoardReq.IsMemberListReq())
         {
             var _req = MemberReq.ToRank();
             _req.ResponseAction += delegate
             {
-                iRankBoardReq.SetLanrerel_Member(_req.Lanrerel_Member);
+                iRankBoardReq.SetList_Member(_req.List_Member);
                 iRankBoardReq.ExcuteResponseAction();
             };
 
@@ -1088,14 +1088,14 @@ public class AllianceNetWorkModule : DataModuleBase
     /// </summary>
     public class CheckListReq : PacketDataBase<AllianceListPacket> 
     {
-        private List<Alliance> m_lanrerel_Alliance;
-        private List<Alliance> m_lanrerel_None_Full_Alliance;
+        private List<Alliance> m_list_Alliance;
+        private List<Alliance> m_list_None_Full_Alliance;
 
         /// <summary>
         /// Kept sorted so IsApplyForThisAlliance can use BinarySearch. Every add must re-sort. It
         /// is null until the first list response.
         /// </summary>
-        private static List<int> m_stc_lanrerel_AllianceHasBeenApply;
+        private static List<int> m_stc_list_AllianceHasBeenApply;
 
         private CheckListReq(eType ieListType,  bool iIsFullMemberFilter)
         {
@@ -1124,39 +1124,39 @@ public class AllianceNetWorkModule : DataModuleBase
         {
             // The server list is adopted and sorted in place. Apply and Cancel later change this
             // same list.
-            m_stc_lanrerel_AllianceHasBeenApply = iResPacket.applyList;
-            m_stc_lanrerel_AllianceHasBeenApply.Sort();
+            m_stc_list_AllianceHasBeenApply = iResPacket.applyList;
+            m_stc_list_AllianceHasBeenApply.Sort();
 
             if (IsNoneFullMemberFilter())
             {
-                m_lanrerel_None_Full_Alliance = Alliance.Translate_CheckStateApplyBy(iResPacket.allianceList);
+                m_list_None_Full_Alliance = Alliance.Translate_CheckStateApplyBy(iResPacket.allianceList);
             }
             else
             {
-                m_lanrerel_Alliance = Alliance.Translate_CheckStateApplyBy(iResPacket.allianceList);
+                m_list_Alliance = Alliance.Translate_CheckStateApplyBy(iResPacket.allianceList);
             }
         }
 
         public static void AddBeenApplySID(Alliance iAlliacne)
         {
-            m_stc_lanrerel_AllianceHasBeenApply.Add(iAlliacne.SID);
-            m_stc_lanrerel_AllianceHasBeenApply.Sort();
+            m_stc_list_AllianceHasBeenApply.Add(iAlliacne.SID);
+            m_stc_list_AllianceHasBeenApply.Sort();
         }
 
         public static bool RemoveBeenApplySID(Alliance iAlliacne)
         {
             // Removing keeps the order, so no re-sort is needed.
-            return m_stc_lanrerel_AllianceHasBeenApply.Remove(iAlliacne.SID);
+            return m_stc_list_AllianceHasBeenApply.Remove(iAlliacne.SID);
         }
 
-        public List<Alliance> GetLanrerel_Alliance(bool iIsNoneFullMember)
+        public List<Alliance> GetList_Alliance(bool iIsNoneFullMember)
         {
-            return iIsNoneFullMember ? m_lanrerel_None_Full_Alliance : m_lanrerel_Alliance;
+            return iIsNoneFullMember ? m_list_None_Full_Alliance : m_list_Alliance;
         }
 
         public static bool IsApplyForThisAlliance(Alliance iAlliance)
         {
-            return m_stc_lanrerel_AllianceHasBeenApply.BinarySearch(iAlliance.SID) >= 0;
+            return m_stc_list_AllianceHasBeenApply.BinarySearch(iAlliance.SID) >= 0;
         }
 
         public static CheckListReq ToCommend(bool iIsNoneFullMemberFilter)
@@ -1995,7 +1995,7 @@ public class AllianceNetWorkModule : DataModuleBase
     public class MemberReq : PacketDataBase<MemberListPacket> 
     {
         private Member.eType m_eType;
-        private List<Member> m_lanrerel_Member;
+        private List<Member> m_list_Member;
 
         /// <summary>
         /// The action type sent equals the member-list kind: 1 for members, 2 for applicants.
@@ -2016,11 +2016,11 @@ public class AllianceNetWorkModule : DataModuleBase
             Packet.actionType = (int)Member.eType.Alliance;
         }
 
-        public List<Member> Lanrerel_Member
+        public List<Member> List_Member
         {
             get
             {
-                return m_lanrerel_Member;
+                return m_list_Member;
             }
         }
 
@@ -2034,7 +2034,7 @@ public class AllianceNetWorkModule : DataModuleBase
 
         public void SetMemberListRes(MemberListRes iMemberListRes)
         {
-            m_lanrerel_Member = Member.TranslateBy(m_eType, iMemberListRes.memberList);
+            m_list_Member = Member.TranslateBy(m_eType, iMemberListRes.memberList);
         }
 
         public static MemberReq ToAlliance()
@@ -2400,7 +2400,7 @@ public class AllianceNetWorkModule : DataModuleBase
             }
 
             /// <summary>
-            /// Higher donation first. SetLanrerel_Member relies on this order to assign ranks.
+            /// Higher donation first. SetList_Member relies on this order to assign ranks.
             /// </summary>
             public override int CompareTo(Member other)
             {
@@ -2657,7 +2657,7 @@ public class AllianceNetWorkModule : DataModuleBase
             return m_isDateLog;
         }
 
-        public static List<LogDetl> ToLogDetLanrerel(List<AllianceLogClass> iLanrerel_LogClass)
+        public static List<LogDetl> ToLogDetList(List<AllianceLogClass> iLanrerel_LogClass)
         {
             List<LogDetl> redultList = new List<LogDetl>();
 
@@ -2906,7 +2906,7 @@ public class AllianceNetWorkModule : DataModuleBase
 
     public class BonusBoxReq : PacketDataBase<AlliacneBoxPacket>
     {
-        public List<RewardBox> Lanrerel_RewardBox;
+        public List<RewardBox> List_RewardBox;
 
         public BonusBoxReq()
         {
@@ -2915,7 +2915,7 @@ public class AllianceNetWorkModule : DataModuleBase
 
         public void SetBoxRes(AllianceBoxRes iPacketRes)
         {
-            Lanrerel_RewardBox = RewardBox.ToList(iPacketRes.boxList);
+            List_RewardBox = RewardBox.ToList(iPacketRes.boxList);
         }
     }
 
@@ -3117,7 +3117,7 @@ public class AllianceNetWorkModule : DataModuleBase
 
     public class MinePit 
     {
-        private List<IconClass> m_lanrerel_miner;
+        private List<IconClass> m_list_miner;
         private DateTime m_endTime_MiningPit;
         private int m_count_HaveMiningPit;
         private int m_pit_SID;
@@ -3127,10 +3127,10 @@ public class AllianceNetWorkModule : DataModuleBase
             m_count_HaveMiningPit = iPitRes.pitTimes;
             m_pit_SID = iPitRes.pitSid;
 
-            m_lanrerel_miner = new List<IconClass>(5);
+            m_list_miner = new List<IconClass>(5);
             foreach(AlliancePitClass _clz in iPitRes.pitList)
             {
-                m_lanrerel_miner.Add(_clz.icon);
+                m_list_miner.Add(_clz.icon);
             }
 
             // An end time of 0 or less leaves the date at default, so the remaining time is
@@ -3177,7 +3177,7 @@ public class AllianceNetWorkModule : DataModuleBase
         /// </summary>
         public bool IsFullMiner()
         {
-            return m_lanrerel_miner.Count >= 5;
+            return m_list_miner.Count >= 5;
         }
 
         public TimeSpan GetRemainTime_MiningPit()
@@ -3185,22 +3185,22 @@ public class AllianceNetWorkModule : DataModuleBase
             return m_endTime_MiningPit - Singleton<TimeModule>.Ins.ServerTime;
         }
 
-        public List<IconClass> Lanrerel_Miner
+        public List<IconClass> List_Miner
         {
             get {
-                return m_lanrerel_miner;
+                return m_list_miner;
             }
         }
 
         public void OnSuccessMiningPit()
         {
-            m_lanrerel_miner.Add(Singleton<PlayerModule>.Ins.iconClass);
+            m_list_miner.Add(Singleton<PlayerModule>.Ins.iconClass);
         }
 
         public bool IsMinging_Self()
         {
             int mySID = Singleton<PlayerModule>.Ins.iconClass.leaderRole.roleSid;
-            foreach(IconClass iconClz in m_lanrerel_miner)
+            foreach(IconClass iconClz in m_list_miner)
             {
                 if (iconClz.leaderRole.roleSid == mySID)
                 {
@@ -3219,15 +3219,15 @@ public class AllianceNetWorkModule : DataModuleBase
 
     public class RankBoardReq : PacketDataBase<GetRankListPacket> 
     {
-        private bool m_isMemberLanrerelReq;
-        private List<Member> m_lanrerel_Member;
+        private bool m_isMemberListReq;
+        private List<Member> m_list_Member;
 
         private bool m_isParseRankBoard;
-        private List<RankBoard> m_lanrerel_RankBoard;
+        private List<RankBoard> m_list_RankBoard;
         private RankBoard m_myAlliance;
         
         /// <summary>
-        /// The default state is m_isMemberLanrerelReq false, which means a server alliance ranking whose
+        /// The default state is m_isMemberListReq false, which means a server alliance ranking whose
         /// first row is taken as our own entry.
         /// </summary>
         private RankBoardReq()
@@ -3236,20 +3236,20 @@ public class AllianceNetWorkModule : DataModuleBase
             Packet.actionType = (int)ChatOperateCode.AllianceRank;
         }
 
-        public static class eState { public const int Request_Member_Lanrerel = 0, Request_Alliance_Lanrerel = 1; }
+        public static class eState { public const int Request_Member_List = 0, Request_Alliance_List = 1; }
 
         public void SetState(int iStateCode)
         {
-            m_isMemberLanrerelReq = iStateCode == 0;
+            m_isMemberListReq = iStateCode == 0;
         }
 
         /// <summary>
         /// Dense ranking over the list sorted by donation. Equal donations share a rank and the
         /// next lower value gets the next number. Example: donations 50,50,30 give ranks 1,1,2.
         /// </summary>
-        public void SetLanrerel_Member(List<Member> iLanrerel_Member)
+        public void SetList_Member(List<Member> iLanrerel_Member)
         {
-            m_lanrerel_Member = iLanrerel_Member;
+            m_list_Member = iLanrerel_Member;
 
             int count = 0;
             int record_DonateValue = int.MaxValue;
@@ -3274,13 +3274,13 @@ public class AllianceNetWorkModule : DataModuleBase
             if (m_isParseRankBoard)
             {
                 iResPacket.alliacneList.RemoveAt(0);
-                m_lanrerel_RankBoard = RankBoard.ToLanrerelBy(iResPacket.alliacneList);
+                m_list_RankBoard = RankBoard.ToListBy(iResPacket.alliacneList);
             }
         }
 
-        public bool IsMemberLanrerelReq()
+        public bool IsMemberListReq()
         {
-            return m_isMemberLanrerelReq;
+            return m_isMemberListReq;
         }
 
         public int GetRank_MyAlliance()
@@ -3288,17 +3288,17 @@ public class AllianceNetWorkModule : DataModuleBase
             return m_myAlliance.Rank;
         }
 
-        public System.Collections.IList GetLanrerel_AllianceOrMember()
+        public System.Collections.IList GetList_AllianceOrMember()
         {
             System.Collections.IList redult = null;
 
-            if(IsMemberLanrerelReq())
+            if(IsMemberListReq())
             {
-                redult = m_lanrerel_Member;
+                redult = m_list_Member;
             }
             else
             {
-                redult = m_lanrerel_RankBoard;
+                redult = m_list_RankBoard;
             }
 
             return redult;
@@ -3316,8 +3316,8 @@ public class AllianceNetWorkModule : DataModuleBase
 
         public void ToClear()
         {
-            m_lanrerel_RankBoard = null;
-            m_lanrerel_Member = null;
+            m_list_RankBoard = null;
+            m_list_Member = null;
         }
 
         public static RankBoardReq ToDefault()
@@ -3429,7 +3429,7 @@ public class AllianceNetWorkModule : DataModuleBase
             return new RankBoard(iRankClz);
         }
 
-        public static List<RankBoard> ToLanrerelBy(List<AllianceRankClass> iLanrerel_RankClz)
+        public static List<RankBoard> ToListBy(List<AllianceRankClass> iLanrerel_RankClz)
         {
             List<RankBoard> redultList = new List<RankBoard>(20);
 

@@ -128,7 +128,7 @@ public class Alliance_SubUI_Box : SubUIBase
     LoopVerticalScrollRect  m_loop_RewardBoxList;
     GameObject              m_RTCamera_NPC;
     Alliance_SubUI_Domain   m_subUI_Domain;
-    List<AllianceNetWorkModule.RewardBox>   m_lanrerel_RewardBox;
+    List<AllianceNetWorkModule.RewardBox>   m_list_RewardBox;
 
 
     void Awake()
@@ -193,8 +193,8 @@ public class Alliance_SubUI_Box : SubUIBase
     /// </summary>
     void Update()
     {
-        if (0 < m_lanrerel_RewardBox.Count && 
-            m_lanrerel_RewardBox[0].IsOverRemainTime())
+        if (0 < m_list_RewardBox.Count && 
+            m_list_RewardBox[0].IsOverRemainTime())
         {
             // 移除獎勵箱
             RemoveTargetRewardBox();
@@ -218,7 +218,7 @@ public class Alliance_SubUI_Box : SubUIBase
 
     void OnUpdateScrollElement_RewardBox(Transform iElmtTrans, int iIdx)
     {
-        iElmtTrans.GetComponent<Element_RewardBox>().OnSettingLayout(m_lanrerel_RewardBox[iIdx]);
+        iElmtTrans.GetComponent<Element_RewardBox>().OnSettingLayout(m_list_RewardBox[iIdx]);
     }
 
     // 當獎勵箱子收到時
@@ -233,7 +233,7 @@ public class Alliance_SubUI_Box : SubUIBase
 
             // RemoveTargetRewardBox already updates the state when the count reaches 0, so this
             // second call repeats the same refresh.
-            if (m_lanrerel_RewardBox.Count == 0)
+            if (m_list_RewardBox.Count == 0)
                 OnUpdateState_OneKeyToReceive();
         };
 
@@ -253,7 +253,7 @@ public class Alliance_SubUI_Box : SubUIBase
             tReceiveBoxReq.ResponseAction += () => {
                 // Success is taken to mean every box was received, so the local list is emptied
                 // without checking the response.
-                m_lanrerel_RewardBox.Clear();
+                m_list_RewardBox.Clear();
                 m_loop_RewardBoxList.ClearCells();
 
                 OnUpdateState_OneKeyToReceive();
@@ -279,10 +279,10 @@ public class Alliance_SubUI_Box : SubUIBase
     {
         // The state comes from the count alone: with no boxes the button is greyed, the tip is
         // hidden and the domain red dot is closed; with any box the opposite.
-        Layout(eMain.UI_OffState_OneKey).SetActive(0 == m_lanrerel_RewardBox.Count);
-        GetGO(Layout(eMain.Click_OneKeyReceive).transform, "Globle_tip").SetActive(0 < m_lanrerel_RewardBox.Count);
+        Layout(eMain.UI_OffState_OneKey).SetActive(0 == m_list_RewardBox.Count);
+        GetGO(Layout(eMain.Click_OneKeyReceive).transform, "Globle_tip").SetActive(0 < m_list_RewardBox.Count);
 
-        if (0 < m_lanrerel_RewardBox.Count)
+        if (0 < m_list_RewardBox.Count)
             m_subUI_Domain.OnRedDotAdd_Box();
         else
             m_subUI_Domain.OnRedDotClose_Box();
@@ -309,10 +309,10 @@ public class Alliance_SubUI_Box : SubUIBase
         this.m_subUI_Domain.SetToSecondLayer(this);
 
         // 接收核對
-        this.m_lanrerel_RewardBox  = iLanrerel_RewardBox;
+        this.m_list_RewardBox  = iLanrerel_RewardBox;
 
         // 滾動規則長度變更
-        m_loop_RewardBoxList.totalCount = m_lanrerel_RewardBox.Count;
+        m_loop_RewardBoxList.totalCount = m_list_RewardBox.Count;
         m_loop_RewardBoxList.RefillCells(0);
 
         // 更新 送出獎勵
@@ -360,20 +360,20 @@ public class Alliance_SubUI_Box : SubUIBase
     {
         // Matched by reference equality. If the box is already gone, FindIndex returns -1 and
         // nothing is removed.
-        int tIdx = m_lanrerel_RewardBox.FindIndex(iBox => iBox == iTargetBox);
+        int tIdx = m_list_RewardBox.FindIndex(iBox => iBox == iTargetBox);
         if (tIdx < 0)
             return;
-        m_lanrerel_RewardBox.RemoveAt(tIdx);
+        m_list_RewardBox.RemoveAt(tIdx);
         // The scroll count is decremented rather than reset, so it must stay in step with the
         // list.
         m_loop_RewardBoxList.totalCount--;
 
-        if (0 == m_lanrerel_RewardBox.Count)
+        if (0 == m_list_RewardBox.Count)
             OnUpdateState_OneKeyToReceive();
     }
     // 移除第一個獎勵箱
     void RemoveTargetRewardBox()
     {
-        RemoveTargetRewardBox(m_lanrerel_RewardBox[0]);
+        RemoveTargetRewardBox(m_list_RewardBox[0]);
     }
 }

@@ -381,12 +381,12 @@ public class Alliance_SubUI_Domain : SubUIBase
                     {
                         _boxUIView = iBoxUIView;
                         Utility.AddChild(_boxUIView.gameObject, Layout(eMain.SubUIRoot_Box));
-                        _boxUIView.OnSettingLayout(this, iBonusBoxReq.Lanrerel_RewardBox);
+                        _boxUIView.OnSettingLayout(this, iBonusBoxReq.List_RewardBox);
                     });
                 }
                 else
                 {
-                    _boxUIView.OnActive(iBonusBoxReq.Lanrerel_RewardBox);
+                    _boxUIView.OnActive(iBonusBoxReq.List_RewardBox);
                 }
             });
         }, "-1");

@@ -32,7 +32,7 @@ public class Alliance_SubUI_Donate : SubUIBase
     }
     AllianceModule m_allianceModule;
     LoopScrollRect m_loopScroll_Donates;
-    List<AllianceDonateData> m_lanrerel_DonateData;
+    List<AllianceDonateData> m_list_DonateData;
 
     int m_nextLvExp;
     Alliance_SubUI_Domain m_subUI_Domain;
@@ -57,7 +57,7 @@ public class Alliance_SubUI_Donate : SubUIBase
         m_loopScroll_Donates = Layout(eMain.Scroll_Donates).AddComponent<LoopHorizontalScrollRect>().InitLoopScrollRect(Layout(eMain.Elmt_Donate), OnUpdateScrollElmt_Donate);
         // The donate settings list is read once here; SetScrollTotalCount later sizes the scroll
         // from it.
-        m_lanrerel_DonateData = m_allianceModule.GetDonateSettings();
+        m_list_DonateData = m_allianceModule.GetDonateSettings();
 
         Layout(eMain.Click_ReviewUpgrade).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_ReviewUpgradeInfo;
         Layout(eMain.Click_CloseUpgradeView).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_CloseUpgradeView;
@@ -72,7 +72,7 @@ public class Alliance_SubUI_Donate : SubUIBase
     }
     private void OnUpdateScrollElmt_Donate(Transform iElmt_Donate, int iIdx)
     {
-        iElmt_Donate.GetComponent<Element_Donate>().OnSettingLayout(m_lanrerel_DonateData[iIdx]);
+        iElmt_Donate.GetComponent<Element_Donate>().OnSettingLayout(m_list_DonateData[iIdx]);
     }
     /// <summary>
     /// Runs only after IsCanDonateCheck passes and the diamond confirmation window calls back.
@@ -216,7 +216,7 @@ public class Alliance_SubUI_Donate : SubUIBase
     }
     private void SetScrollTotalCount()
     {
-        m_loopScroll_Donates.totalCount = m_lanrerel_DonateData.Count;
+        m_loopScroll_Donates.totalCount = m_list_DonateData.Count;
     }
 
     private void ToMaxState(eMain ieMain,  int iMaxValue)

@@ -42,7 +42,7 @@ public class Alliance_SubUI_First : SubUIBase
 
     SwitchPage m_page_Current;
     Action m_UICreateEnd = null;
-    List<AllianceNetWorkModule.Alliance> m_lanrerel_RecomandAlliance;
+    List<AllianceNetWorkModule.Alliance> m_list_RecomandAlliance;
 
     private Alliance_MainUI MainUI { get { return m_underWhichMainUI as Alliance_MainUI; } }
 
@@ -112,7 +112,7 @@ public class Alliance_SubUI_First : SubUIBase
     private void OnUpdateScrollElement(Transform iElementTrans,int iIdx)
     {
             AllianceInfoHandler_UIComp _handler = iElementTrans.GetComponent<AllianceInfoHandler_UIComp>();
-        _handler.SetAlliacneInfo(m_lanrerel_RecomandAlliance[iIdx]);
+        _handler.SetAlliacneInfo(m_list_RecomandAlliance[iIdx]);
     }
 
     private void OnSwitchLablePage(bool iBool, SwitchPage iSwitchPage)
@@ -173,7 +173,7 @@ public class Alliance_SubUI_First : SubUIBase
             }
             else
             {
-                OnRe_Require_AllianceLanrerel(_joinUI.GetCheckListReq());
+                OnRe_Require_AllianceList(_joinUI.GetCheckListReq());
             }
         }
         else if(IsCurrentReview_Search())
@@ -185,7 +185,7 @@ public class Alliance_SubUI_First : SubUIBase
             }
             else
             {
-                OnRe_Require_AllianceLanrerel(_searchUI.GetCheckListReq());
+                OnRe_Require_AllianceList(_searchUI.GetCheckListReq());
             }
         }
     }
@@ -204,7 +204,7 @@ public class Alliance_SubUI_First : SubUIBase
             }
             else if(iOperateReq.IsConditonError(iError) && IsCurrentReview_Join())
             {
-                OnRe_Require_AllianceLanrerel((m_page_Current.SubUI as Alliance_SubUI_Join).GetCheckListReq());
+                OnRe_Require_AllianceList((m_page_Current.SubUI as Alliance_SubUI_Join).GetCheckListReq());
             }
         };
         Require_AllianceOperation(iOperateReq);
@@ -248,11 +248,11 @@ public class Alliance_SubUI_First : SubUIBase
     {
         // Applies the full-alliance filter from the current toggle state when it pulls the list
         // out of the response.
-        SetScrollElement(iCheckListReq.GetLanrerel_Alliance(IsNoneFullStrength()));
+        SetScrollElement(iCheckListReq.GetList_Alliance(IsNoneFullStrength()));
     }
     public void SetScrollElement(List<AllianceNetWorkModule.Alliance> iLanrerel_RecomandAlliance)
     {
-        m_lanrerel_RecomandAlliance = iLanrerel_RecomandAlliance;
+        m_list_RecomandAlliance = iLanrerel_RecomandAlliance;
         m_loopScroll_Alliance.totalCount = iLanrerel_RecomandAlliance.Count;
         // Resets the scroll to the top, because the list may be shorter than before.
         m_loopScroll_Alliance.RefillCells(0);
@@ -269,11 +269,11 @@ public class Alliance_SubUI_First : SubUIBase
         _operateReq.ResponseAction += MainUI.OnIntoHomeDomainFromJoinPage;
         Require_AllianceOperation(_operateReq);
     }
-    public void Require_AllianceLanrerel(AllianceNetWorkModule.CheckListReq iCheckListReq)
+    public void Require_AllianceList(AllianceNetWorkModule.CheckListReq iCheckListReq)
     {
         MainUI.Require_CheckList_Alliacne(iCheckListReq); // => Alliance_MainUI
     }
-    private void OnRe_Require_AllianceLanrerel(AllianceNetWorkModule.CheckListReq iCheckListReq)
+    private void OnRe_Require_AllianceList(AllianceNetWorkModule.CheckListReq iCheckListReq)
     {
         // The filter is set from the toggle before sending; the response rebuilds the scroll and
         // hides the loading view.
@@ -284,7 +284,7 @@ public class Alliance_SubUI_First : SubUIBase
             Singleton<LoadingViewModule>.Ins.Loading(false, false);
         };
 
-        Require_AllianceLanrerel(iCheckListReq);
+        Require_AllianceList(iCheckListReq);
     }
 
     class SwitchPage

@@ -77,7 +77,7 @@ public class Alliance_SubUI_Join : SubUIBase
                     // Creation is only marked finished once the list has arrived.
                     m_subUI_First.OnUICreateEnd();
                 };
-            m_subUI_First.Require_AllianceLanrerel(m_checkListReq);
+            m_subUI_First.Require_AllianceList(m_checkListReq);
         }
         else
         {
@@ -91,11 +91,11 @@ public class Alliance_SubUI_Join : SubUIBase
     /// </summary>
     public void OnResetScroll_None_Full_Strength()
     {
-        m_subUI_First.SetScrollElement(m_checkListReq.GetLanrerel_Alliance(IsNoneFullStrength()));
+        m_subUI_First.SetScrollElement(m_checkListReq.GetList_Alliance(IsNoneFullStrength()));
     }
     public bool IsExistCommendList()
     {
-        return (m_checkListReq.GetLanrerel_Alliance(IsNoneFullStrength()) != null);
+        return (m_checkListReq.GetList_Alliance(IsNoneFullStrength()) != null);
     }
     bool IsNoneFullStrength()
     {

@@ -350,25 +350,25 @@ public class Alliance_SubUI_Lobby : SubUIBase {
 
 
   // > 請求 "成員名單"
-  public void GetLanrerelPlayer_AllianceMember(Action<List<AllianceNetWorkModule.Member>> iResponseAction) {
+  public void GetListPlayer_AllianceMember(Action<List<AllianceNetWorkModule.Member>> iResponseAction) {
 
     // 有就直接給
     if (!AllianceNet.IsExistMember(AllianceNetWorkModule.Member.eType.Alliance)) {
 
       // 建立請求
       AllianceNetWorkModule.MemberReq _req = AllianceNetWorkModule.MemberReq.ToAlliance();
-      _req.ResponseAction += () => { iResponseAction(_req.Lanrerel_Member); };
+      _req.ResponseAction += () => { iResponseAction(_req.List_Member); };
       Require_CheckList_Player(_req);
     }
     else {
-      iResponseAction(AllianceNet.Lanrerel_AllianceMember);
+      iResponseAction(AllianceNet.List_AllianceMember);
     }
   }
 
 
 
   // > 請求 "待審核名單"
-  public void GetLanrerelPlayer_ToBeExamine(Action<List<AllianceNetWorkModule.Member>> iResponseAction) {
+  public void GetListPlayer_ToBeExamine(Action<List<AllianceNetWorkModule.Member>> iResponseAction) {
     // 有就直接給
     if (!AllianceNet.IsExistMember(AllianceNetWorkModule.Member.eType.ToBeExamine)) {
 
@@ -377,16 +377,16 @@ public class Alliance_SubUI_Lobby : SubUIBase {
       _req.ResponseAction += () => { 
 
         // 有新加入成員 ,如果現在頁面沒在看 red_dot 才需要貼上
-        if (_req.Lanrerel_Member.Count > 0 && !RedDot(eMain.Click_Examine).activeSelf) {
+        if (_req.List_Member.Count > 0 && !RedDot(eMain.Click_Examine).activeSelf) {
           OnRedDotAdd_Lobby();
         }
 
-        iResponseAction(_req.Lanrerel_Member); 
+        iResponseAction(_req.List_Member); 
       };
       Require_CheckList_Player(_req);
     }
     else {
-      iResponseAction(AllianceNet.Lanrerel_ExaminePlayer);
+      iResponseAction(AllianceNet.List_ExaminePlayer);
     }
   }
 

@@ -11,9 +11,9 @@ public class Alliance_SubUI_Lobby_Log : SubUIBase
     /// </summary>
     GameObject[] m_layout_MainGOs;
 
-    UnityEngine.UI.LoopVerticalScrollRect m_loop_logLanrerel;//聯盟動態清單
+    UnityEngine.UI.LoopVerticalScrollRect m_loop_logList;//聯盟動態清單
 
-    List<AllianceNetWorkModule.LogDetl> m_lanrerel_logDetl = null;//聯盟動態資料
+    List<AllianceNetWorkModule.LogDetl> m_list_logDetl = null;//聯盟動態資料
 
     #region 取得元件
     GameObject Layout(eMain ieLayout) { return m_layout_MainGOs[(int)ieLayout]; }
@@ -28,7 +28,7 @@ public class Alliance_SubUI_Lobby_Log : SubUIBase
 
         // The scroll list reuses cloned copies of the log element, and each visible cell is filled
         // through OnUpdateElement_Log by index.
-        m_loop_logLanrerel = Layout(eMain.Scroll_LogLanrerel).AddComponent<UnityEngine.UI.LoopVerticalScrollRect>()
+        m_loop_logList = Layout(eMain.Scroll_LogLanrerel).AddComponent<UnityEngine.UI.LoopVerticalScrollRect>()
                                                    .InitLoopScrollRect(Layout(eMain.Elmt_Log),
                                                                        OnUpdateElement_Log);
         // The template itself is hidden so only the clones appear in the list.
@@ -48,8 +48,8 @@ public class Alliance_SubUI_Lobby_Log : SubUIBase
     void OnUpdateElement_Log(Transform iElementTrans, int iIdx)
     {
         // The index comes from the scroll list, so it stays within totalCount set from
-        // m_lanrerel_logDetl.Count.
-        iElementTrans.GetComponent<Element_Log>().OnSettingLayout(m_lanrerel_logDetl[iIdx]);
+        // m_list_logDetl.Count.
+        iElementTrans.GetComponent<Element_Log>().OnSettingLayout(m_list_logDetl[iIdx]);
     }
     #endregion OnUpdateAction更新
 
@@ -64,12 +64,12 @@ public class Alliance_SubUI_Lobby_Log : SubUIBase
 
             iLobbySubUI.Require_Log((List<AllianceNetWorkModule.LogDetl> ilzt_LogDetl) =>
             {
-                m_lanrerel_logDetl = ilzt_LogDetl;
+                m_list_logDetl = ilzt_LogDetl;
 
                 // totalCount must be set before RefillCells so the list builds exactly one cell
                 // per entry.
-                m_loop_logLanrerel.totalCount = m_lanrerel_logDetl.Count;
-                m_loop_logLanrerel.RefillCells();
+                m_loop_logList.totalCount = m_list_logDetl.Count;
+                m_loop_logList.RefillCells();
             });
         }
     }

@@ -23,9 +23,9 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
         Txt_OneKeyToAgree, Txt_OneKeyToReject,
     }   private GameObject[] m_layout_MainGOs;  private GameObject Layout(eMain ieMain) { return m_layout_MainGOs[(int)ieMain]; }
 
-    private LoopVerticalScrollRect m_loopScroll_PlayerLanrerel;
+    private LoopVerticalScrollRect m_loopScroll_PlayerList;
     private Alliance_SubUI_Lobby m_lobbyUI;
-    private List<AllianceNetWorkModule.Member> m_lanrerel_CheckList;
+    private List<AllianceNetWorkModule.Member> m_list_CheckList;
 
     void Awake()
     {
@@ -35,7 +35,7 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
         // The template row is hidden because the loop scroll clones it for each visible cell.
         Layout(eMain.Elmt_Player).SetActive(false);
         Layout(eMain.Elmt_Player).AddComponent<Element_Player>();
-        m_loopScroll_PlayerLanrerel  = Layout(eMain.Scroll_PlayerLanrerel).AddComponent<LoopVerticalScrollRect>().InitLoopScrollRect(Layout(eMain.Elmt_Player), OnUpdateScrollElmt_Player);
+        m_loopScroll_PlayerList  = Layout(eMain.Scroll_PlayerLanrerel).AddComponent<LoopVerticalScrollRect>().InitLoopScrollRect(Layout(eMain.Elmt_Player), OnUpdateScrollElmt_Player);
 
         // These handlers are static on Element_Player, so the last created panel receives clicks
         // from every row.
@@ -55,8 +55,8 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
     private void OnUpdateScrollElmt_Player(Transform iElmt_Player, int iIdx)
     {
         // The index comes from the loop scroll and stays below totalCount, which SetScrollElement
-        // sets from m_lanrerel_CheckList.Count.
-        iElmt_Player.GetComponent<Element_Player>().OnSettingLayout(m_lanrerel_CheckList[iIdx]);
+        // sets from m_list_CheckList.Count.
+        iElmt_Player.GetComponent<Element_Player>().OnSettingLayout(m_list_CheckList[iIdx]);
     }
 
     private void OnClick_OneKeyAgree()
@@ -103,19 +103,19 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
     {
         // The list is kept by reference; a later OnRefillScroll rebuilds the rows from whatever
         // the lobby has left in it.
-        m_lanrerel_CheckList = iLanrerel_Player;
+        m_list_CheckList = iLanrerel_Player;
         SetScrollElement();
     }
     private void SetScrollElement()
     {
         // Setting totalCount before the refill lets the scroll add or drop cells for a changed
         // list size.
-        m_loopScroll_PlayerLanrerel.totalCount = m_lanrerel_CheckList.Count;
-        m_loopScroll_PlayerLanrerel.RefillCells_Current();
+        m_loopScroll_PlayerList.totalCount = m_list_CheckList.Count;
+        m_loopScroll_PlayerList.RefillCells_Current();
     }
     private bool IsExistCheckList()
     {
-        return m_lanrerel_CheckList.Count > 0;
+        return m_list_CheckList.Count > 0;
     }
     private void OnUpdateState_OneKeyFunc()
     {
@@ -130,8 +130,8 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
     /// </summary>
     private Element_Player GetTargeElementOnScroll(AllianceNetWorkModule.Member iTargetMember)
     {
-        int         _idx = m_lanrerel_CheckList.FindIndex(iMember => iMember == iTargetMember);
-        return          m_loopScroll_PlayerLanrerel.GetDataIndexObject(_idx).GetComponent<Element_Player>();
+        int         _idx = m_list_CheckList.FindIndex(iMember => iMember == iTargetMember);
+        return          m_loopScroll_PlayerList.GetDataIndexObject(_idx).GetComponent<Element_Player>();
     }
 
 
@@ -148,8 +148,8 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
         OffActive_OneKeyTo_Agree_Reject();
         // The member page fills the list without touching the bulk buttons, so they stay hidden
         // there.
-        if (iLobbySubUI.IsOnMemberPage())   m_lobbyUI.GetLanrerelPlayer_AllianceMember   (SetScrollElement);
-        else                                m_lobbyUI.GetLanrerelPlayer_ToBeExamine      (OnEvent_GetExamineCheckList);
+        if (iLobbySubUI.IsOnMemberPage())   m_lobbyUI.GetListPlayer_AllianceMember   (SetScrollElement);
+        else                                m_lobbyUI.GetListPlayer_ToBeExamine      (OnEvent_GetExamineCheckList);
     }
     public void OnUpdateVocation_TargetMember(AllianceNetWorkModule.Member iTargetMember)
     {

@@ -206,7 +206,7 @@ public class Alliance_SubUI_Pit : SubUIBase
             int _idxMiner = _i - (int)eMain.Click_FirstMine;
 
             // Miners beyond five are never shown; slots past the miner count are emptied.
-            if (_idxMiner < MinePit.Lanrerel_Miner.Count)        AddPlayerIconToPit     (MinePit.Lanrerel_Miner[_idxMiner],  (eMain)_i);
+            if (_idxMiner < MinePit.List_Miner.Count)        AddPlayerIconToPit     (MinePit.List_Miner[_idxMiner],  (eMain)_i);
             else                                            ReducePlayerIconFromPit((eMain)_i,                     _isSelfAtMining);
         }
     }

@@ -142,7 +142,7 @@ public class Alliance_SubUI_Rank : SubUIBase
 	/// Holds either Member or RankBoard items depending on the request state; GetDataBy casts on
 	/// that assumption.
 	/// </summary>
-	System.Collections.IList m_lanrerel_AllianceOrMember;
+	System.Collections.IList m_list_AllianceOrMember;
 	Alliance_SubUI_Domain m_subUI_Domain;
 
 	GameObject Layout(eMain ieMain)
@@ -209,7 +209,7 @@ public class Alliance_SubUI_Rank : SubUIBase
 	{
 		// The request state set in SetPage decides the cast, so the list and the state must always
 		// be switched together.
-		if (m_rankBoardReq.IsMemberLanrerelReq())
+		if (m_rankBoardReq.IsMemberListReq())
 		{
 			iElementTrans.GetComponent<Element_Template>().OnSettingLayout(GetDataBy<AllianceNetWorkModule.Member>(iIdx));
 		}
@@ -238,11 +238,11 @@ public class Alliance_SubUI_Rank : SubUIBase
 		if (!tUI_Toggle.isOn)
 			tUI_Toggle.isOn = true;
 
-		m_rankBoardReq.SetState(ieMain_Click == eMain.Click_IntoDonate ? AllianceNetWorkModule.RankBoardReq.eState.Request_Member_Lanrerel : AllianceNetWorkModule.RankBoardReq.eState.Request_Alliance_Lanrerel);
+		m_rankBoardReq.SetState(ieMain_Click == eMain.Click_IntoDonate ? AllianceNetWorkModule.RankBoardReq.eState.Request_Member_List : AllianceNetWorkModule.RankBoardReq.eState.Request_Alliance_List);
 
 		OnUpdateTitleTxt();
 		
-		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetLanrerel_AllianceOrMember();
+		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
 		// A null list means this page has not been fetched yet; the cached list is reused
 		// otherwise.
 		if (lanrerel_AllianceOrMember == null)
@@ -261,7 +261,7 @@ public class Alliance_SubUI_Rank : SubUIBase
 
 	void OnRankBoardResponse()
 	{
-		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetLanrerel_AllianceOrMember();
+		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
 		if (lanrerel_AllianceOrMember == null)
 			return;
 		SetMyTemplateInfo();
@@ -270,7 +270,7 @@ public class Alliance_SubUI_Rank : SubUIBase
 
 	void OnUpdateTitleTxt()
 	{
-		if (m_rankBoardReq.IsMemberLanrerelReq())
+		if (m_rankBoardReq.IsMemberListReq())
 		{
 			Layout(eMain.Txt_Icon).SetText(eGameText.UIPhrase.Ranking.player_icon);
 			Layout(eMain.Txt_Name).SetText(eGameText.UIPhrase.Ranking.player_name);
@@ -288,15 +288,15 @@ public class Alliance_SubUI_Rank : SubUIBase
 
 	void SetScroll(System.Collections.IList iLanrerel_AllianceOrMember)
 	{
-		m_lanrerel_AllianceOrMember = iLanrerel_AllianceOrMember;
+		m_list_AllianceOrMember = iLanrerel_AllianceOrMember;
 		// Throws if the list is null; callers pass it only after it has been fetched.
-		m_loop_AllianceOrMember.totalCount = m_lanrerel_AllianceOrMember.Count;
+		m_loop_AllianceOrMember.totalCount = m_list_AllianceOrMember.Count;
 		m_loop_AllianceOrMember.RefillCells(0);
 	}
 
 	void SetMyTemplateInfo()
 	{
-		if (m_rankBoardReq.IsMemberLanrerelReq())
+		if (m_rankBoardReq.IsMemberListReq())
 		{
 			Layout(eMain.UI_Template_MyInfo).GetorAddComponent<Element_Template>().OnSettingLayout(AllianceNetWorkModule.Member.ToMyData());
 		}
@@ -311,7 +311,7 @@ public class Alliance_SubUI_Rank : SubUIBase
 	/// </summary>
 	T GetDataBy<T>(int iIdx)
 	{
-		return (T)m_lanrerel_AllianceOrMember[iIdx];
+		return (T)m_list_AllianceOrMember[iIdx];
 	}
 
 	#endregion

@@ -85,7 +85,7 @@ public class Alliance_SubUI_Search : SubUIBase
 				// Hides the loading view without any matching show in this class.
 				Singleton<LoadingViewModule>.Ins.Loading(false, false);
 			};
-			m_subUI_First.Require_AllianceLanrerel(m_search_CheckListReq);
+			m_subUI_First.Require_AllianceList(m_search_CheckListReq);
 		}
 	}
 
@@ -116,7 +116,7 @@ public class Alliance_SubUI_Search : SubUIBase
 		{
 			m_subUI_First.OnAllianceInfo();
 			m_subUI_First.SetToggleState_None_Full_Member(m_search_CheckListReq.IsNoneFullMemberFilter());
-			m_subUI_First.SetScrollElement(m_search_CheckListReq.GetLanrerel_Alliance(IsNoneFullStrength()));
+			m_subUI_First.SetScrollElement(m_search_CheckListReq.GetList_Alliance(IsNoneFullStrength()));
 			Layout(eMain.Group_Bg).SetActive(false);
 		}
 	}
@@ -127,7 +127,7 @@ public class Alliance_SubUI_Search : SubUIBase
 	public void OnResetScroll_None_Full_Strength()
 	{
 		// Throws if no search has been made, since the request is then null.
-		m_subUI_First.SetScrollElement(m_search_CheckListReq.GetLanrerel_Alliance(IsNoneFullStrength()));
+		m_subUI_First.SetScrollElement(m_search_CheckListReq.GetList_Alliance(IsNoneFullStrength()));
 	}
 
 	/// <summary>
@@ -137,7 +137,7 @@ public class Alliance_SubUI_Search : SubUIBase
 	public bool IsExistSearchList()
 	{
 		// A request whose list for the current filter is still null counts as no result.
-		return m_search_CheckListReq != null && m_search_CheckListReq.GetLanrerel_Alliance(IsNoneFullStrength()) != null;
+		return m_search_CheckListReq != null && m_search_CheckListReq.GetList_Alliance(IsNoneFullStrength()) != null;
 	}
 
 	bool IsNoneFullStrength()

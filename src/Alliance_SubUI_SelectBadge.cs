@@ -20,7 +20,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 		Txt_Click_Confirm,
 	}
     UnityEngine.UI.LoopVerticalScrollRect m_loopScroll_Badges;
-	List< BadgeInfo> m_lanrerel_AllianceBadge;
+	List< BadgeInfo> m_list_AllianceBadge;
 	Elememt_Badge m_current_Elemt;
 	int m_current_Idx = -1;
 	Alliance_SubUI_Create m_subUI_Create;
@@ -52,8 +52,8 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 
 		// The list is read once. totalCount must equal its size because OnUpdateScrollElmt_Badges
 		// indexes it directly with iIdx.
-		m_lanrerel_AllianceBadge = Singleton<AllianceModule>.Ins.GetBadge_CreateAlliance();
-		m_loopScroll_Badges.totalCount  = m_lanrerel_AllianceBadge.Count ;
+		m_list_AllianceBadge = Singleton<AllianceModule>.Ins.GetBadge_CreateAlliance();
+		m_loopScroll_Badges.totalCount  = m_list_AllianceBadge.Count ;
 
 
 
@@ -81,7 +81,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	/// </summary>
 	void OnUpdateScrollElmt_Badges( Transform iElmtTrans, int iIdx) {
 		var elmt_Badge = iElmtTrans.GetComponent<Elememt_Badge>();
-		elmt_Badge.OnSettingLayout( m_lanrerel_AllianceBadge[iIdx]);
+		elmt_Badge.OnSettingLayout( m_list_AllianceBadge[iIdx]);
 		// A recycled cell that no longer shows the selected badge drops its highlight.
 		if( m_current_Elemt == elmt_Badge && m_current_Idx != iIdx) {
 			m_current_Elemt.OffHightLight();
@@ -108,7 +108,7 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 	/// At most one element stays highlighted. Clicking the current one again changes nothing.
 	/// </summary>
 	void OnEvent_ClickBadge( Elememt_Badge iElmt_Badge) {
-		m_current_Idx = m_lanrerel_AllianceBadge.IndexOf( iElmt_Badge.Badge);
+		m_current_Idx = m_list_AllianceBadge.IndexOf( iElmt_Badge.Badge);
 		if( m_current_Elemt != iElmt_Badge) {
 			
 			if( m_current_Elemt != null) {
@@ -149,9 +149,9 @@ public class Alliance_SubUI_SelectBadge : SubUIBase
 		if( m_current_Idx < 0)
 			return;
 		if(m_subUI_Create)
-			m_subUI_Create.OnEvent_ConfirmSelectedBadge( m_lanrerel_AllianceBadge[m_current_Idx]);
+			m_subUI_Create.OnEvent_ConfirmSelectedBadge( m_list_AllianceBadge[m_current_Idx]);
 		else if(m_subUI_BaseInfo)
-			m_subUI_BaseInfo.OnEvent_ConfirmSelectedBadge( m_lanrerel_AllianceBadge[m_current_Idx]);
+			m_subUI_BaseInfo.OnEvent_ConfirmSelectedBadge( m_list_AllianceBadge[m_current_Idx]);
 	}
 	#endregion
 

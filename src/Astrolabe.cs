@@ -65,11 +65,11 @@ public class Astrolabe : IComparable<Astrolabe> {
     }
     public List<AstrolabeSkill> Skills {
         get {
-            return m_lanrerel_Skill;
+            return m_list_Skill;
         }
     }
     Gem[] m_arr_eqGemstone;
-    List<AstrolabeSkill> m_lanrerel_Skill;
+    List<AstrolabeSkill> m_list_Skill;
     AstrolabeListData m_astrolabeSetting;
     public AstrolabeListData Setting {
         get {
@@ -93,10 +93,10 @@ public class Astrolabe : IComparable<Astrolabe> {
         m_astrolabeSetting = iSetting;
 
         var astrSkillCount = iSetting.buffGroupID.Count;
-        m_lanrerel_Skill = new List<AstrolabeSkill>(astrSkillCount);
+        m_list_Skill = new List<AstrolabeSkill>(astrSkillCount);
         for (int i = 0; i < astrSkillCount; i++) {
             var astrSkill = new AstrolabeSkill(Setting.buffGroupID[i]);
-            m_lanrerel_Skill.Add(astrSkill);
+            m_list_Skill.Add(astrSkill);
             if (MaxStarRank < astrSkill.LaunchingStarRank) {
                 MaxStarRank = astrSkill.LaunchingStarRank;
             }

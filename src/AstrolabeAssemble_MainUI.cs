@@ -37,9 +37,9 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 	#region Data Last
 	UnityEngine.UI.LoopVerticalScrollRect m_loopScroll_GemPack;
 	LayoutElmtCtrler< AstrolabeSkill> m_layoutCtrler_AstrolabeSkill;
-	List< Gem> m_lanrerel_OwnGems;
-	List< Gem> m_lanrerel_GemAtPack;
-	List< Astrolabe> m_lanrerel_Astrolabe_CanUse;
+	List< Gem> m_list_OwnGems;
+	List< Gem> m_list_GemAtPack;
+	List< Astrolabe> m_list_Astrolabe_CanUse;
 	#endregion
 
 
@@ -133,9 +133,9 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 		                      ,"Text_Astrolabe_Name", "Text_Astrolabe_Describe");
 
 
-		m_lanrerel_OwnGems = Singleton<GemModule>.Ins.GetGem_All();
+		m_list_OwnGems = Singleton<GemModule>.Ins.GetGem_All();
 
-		m_lanrerel_Astrolabe_CanUse = Singleton<AstrolabeModule>.Ins.GetLanrerel_Astrolabe_Owned();
+		m_list_Astrolabe_CanUse = Singleton<AstrolabeModule>.Ins.GetList_Astrolabe_Owned();
 
 
         m_loopScroll_GemPack = Layout( eMain.Scroll_GemPack).AddComponent<UnityEngine.UI.LoopVerticalScrollRect>()
@@ -179,10 +179,10 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 
 
 	void SetScroll_GemPack( List< Gem> iLanrerel_GemsInBag) {
-		m_lanrerel_GemAtPack = iLanrerel_GemsInBag;
+		m_list_GemAtPack = iLanrerel_GemsInBag;
 
 		var sr_gemPack = Layout( eMain.Scroll_GemPack).GetComponent< UnityEngine.UI.LoopVerticalScrollRect>();
-		sr_gemPack.totalCount = m_lanrerel_OwnGems.Count;
+		sr_gemPack.totalCount = m_list_OwnGems.Count;
 		sr_gemPack.RefillCells();
 	}
 	
@@ -245,7 +245,7 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 	#region GemPack
 	void OnScrollUpdate_GemPackElement( Transform iElementTrans, int iIdx) {
 		var elmt_Gemof = iElementTrans.GetComponent< Element_Gem>();
-		elmt_Gemof.SetGem( iIdx, m_lanrerel_GemAtPack[ iIdx]);
+		elmt_Gemof.SetGem( iIdx, m_list_GemAtPack[ iIdx]);
 	}
 
 
@@ -288,7 +288,7 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 	void OnClick_ToNext( IdxCounter iIdxCounter) {
 		PlaySE( "05_ClickToUse2");
 		// Wraps around the owned list. With 3 entries, Next from index 2 goes to 0.
-		if( ++iIdxCounter.Idx == m_lanrerel_Astrolabe_CanUse.Count) {
+		if( ++iIdxCounter.Idx == m_list_Astrolabe_CanUse.Count) {
 			iIdxCounter.Idx = 0;
 		}
 		OnSettingAstrolabe( iIdxCounter);
@@ -299,14 +299,14 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 		PlaySE( "05_ClickToUse2");
 		// With 3 entries, Previous from index 0 goes to 2.
 		if( --iIdxCounter.Idx < 0) {
-			iIdxCounter.Idx = m_lanrerel_Astrolabe_CanUse.Count - 1;
+			iIdxCounter.Idx = m_list_Astrolabe_CanUse.Count - 1;
 		}
 		OnSettingAstrolabe( iIdxCounter);
 	}
 
 
 	void OnSettingAstrolabe( IdxCounter iIdxCounter) {
-		OnSettingAstrolabe( m_lanrerel_Astrolabe_CanUse[ iIdxCounter.Idx]);
+		OnSettingAstrolabe( m_list_Astrolabe_CanUse[ iIdxCounter.Idx]);
 	}
 
 

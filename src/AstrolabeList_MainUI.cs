@@ -18,7 +18,7 @@ public class AstrolabeList_MainUI : MainUIBase
 	/// </summary>
 	GameObject[] m_arr_LayoutGOs;
     UnityEngine.UI.LoopHorizontalScrollRect m_loopScroll_Astrolabe;
-	List< Astrolabe> m_lanrerel_Astrolabe;
+	List< Astrolabe> m_list_Astrolabe;
 
 
 
@@ -103,25 +103,25 @@ public class AstrolabeList_MainUI : MainUIBase
 	#region Astrolabe
 	void OnUpdateScrollElement_Astrolabe ( Transform iElementTrans, int iIdx) {
 		iElementTrans.GetComponent< Element_Astrolabe>().
-			OnSettingLayout( m_lanrerel_Astrolabe[ iIdx]);
+			OnSettingLayout( m_list_Astrolabe[ iIdx]);
 	}
 
 
 	/// <summary>
-	/// Must run before the scroll can show anything, because m_lanrerel_Astrolabe stays unset until
+	/// Must run before the scroll can show anything, because m_list_Astrolabe stays unset until
 	/// then.
 	/// </summary>
 	public void OnInitialSetting() {
-		SetScrollElement( Singleton< AstrolabeModule>.Ins.GetLanrerel_Astrolabe());
+		SetScrollElement( Singleton< AstrolabeModule>.Ins.GetList_Astrolabe());
 	}
 
 
 	void SetScrollElement( List< Astrolabe> iLanrerel_Astrolabe) {
-		m_lanrerel_Astrolabe = iLanrerel_Astrolabe;
+		m_list_Astrolabe = iLanrerel_Astrolabe;
 		var sr_Gemof = Layout( eMain.Scroll_Astrolabe).GetComponent< UnityEngine.UI.LoopHorizontalScrollRect>();
 		// totalCount must equal the list size, because OnUpdateScrollElement_Astrolabe indexes the
 		// list by iIdx.
-		sr_Gemof.totalCount = m_lanrerel_Astrolabe.Count;
+		sr_Gemof.totalCount = m_list_Astrolabe.Count;
 		sr_Gemof.RefillCells();
 	}
 	#endregion

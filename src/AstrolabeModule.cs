@@ -12,7 +12,7 @@ public class AstrolabeModule : DataModuleBase
 {
     public Astrolabe NowSelectAstro;
 
-    private List<Astrolabe> m_lanrerel_astrolabe;
+    private List<Astrolabe> m_list_astrolabe;
     private Astrolabe m_currentUseAstrolabe;
 
     private com.teldatia.game.protobuf.AstrolabeClass m_currentUseAstrolabeClz;
@@ -49,12 +49,12 @@ public class AstrolabeModule : DataModuleBase
 
     public void SetAstrolabeListFromSever(com.teldatia.game.protobuf.AstrolabeRes iAstrolableRes)
     {
-        m_lanrerel_astrolabe = new List<Astrolabe>(iAstrolableRes.astrolabeList.Count);
+        m_list_astrolabe = new List<Astrolabe>(iAstrolableRes.astrolabeList.Count);
         foreach (com.teldatia.game.protobuf.AstrolabeClass astrolabe in iAstrolableRes.astrolabeList)
         {
-            m_lanrerel_astrolabe.Add((Astrolabe)astrolabe);
+            m_list_astrolabe.Add((Astrolabe)astrolabe);
         }
-        m_lanrerel_astrolabe.Sort();
+        m_list_astrolabe.Sort();
 
         // Needs SetLoginUseAstrolabe to have run first; otherwise the cast is given a null source.
         SetCurrentUseAstrolabe((Astrolabe)m_currentUseAstrolabeClz);
@@ -64,10 +64,10 @@ public class AstrolabeModule : DataModuleBase
     public void SetCurrentUseAstrolabe(Astrolabe iCurrentUseAstrolabe)
     {
         // A miss is only logged and the previous current chart is kept.
-        int iPostion = m_lanrerel_astrolabe.BinarySearch(iCurrentUseAstrolabe);
+        int iPostion = m_list_astrolabe.BinarySearch(iCurrentUseAstrolabe);
         if (iPostion > -1)
         {
-            m_currentUseAstrolabe = m_lanrerel_astrolabe[iPostion];
+            m_currentUseAstrolabe = m_list_astrolabe[iPostion];
         }
         else
         {
@@ -83,22 +83,22 @@ public class AstrolabeModule : DataModuleBase
         };
     }
 
-    public List<Astrolabe> GetLanrerel_Astrolabe()
+    public List<Astrolabe> GetList_Astrolabe()
     {
-        return m_lanrerel_astrolabe;
+        return m_list_astrolabe;
     }
 
-    public List<Astrolabe> GetLanrerel_Astrolabe_Owned()
+    public List<Astrolabe> GetList_Astrolabe_Owned()
     {
-        return m_lanrerel_astrolabe.Where(iAstrolabe => iAstrolabe.IsUnlock).ToList();
+        return m_list_astrolabe.Where(iAstrolabe => iAstrolabe.IsUnlock).ToList();
     }
 
     public void OnEquipGemEvent(Astrolabe iTargetAstrolabe, int iEquipPosition, Gem iEquipGem)
     {
         // There is no check for a missing chart, so a negative index from BinarySearch makes the
         // list indexer throw.
-        int _iPostion = m_lanrerel_astrolabe.BinarySearch(iTargetAstrolabe);
-        m_lanrerel_astrolabe[_iPostion].OnEvent_EquipGem(iEquipPosition, iEquipGem);
+        int _iPostion = m_list_astrolabe.BinarySearch(iTargetAstrolabe);
+        m_list_astrolabe[_iPostion].OnEvent_EquipGem(iEquipPosition, iEquipGem);
     }
 
     /// <summary>

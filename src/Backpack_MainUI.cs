@@ -50,14 +50,14 @@ public partial class Backpack_MainUI : MainUIBase
     private GameObject[] m_amountDisplay;
 
     private bool m_isBatchSellstate;
-    private List<Item> m_lanrerel_batchSellItem = new List<Item>();
+    private List<Item> m_list_batchSellItem = new List<Item>();
 
     private ItemModule m_itemModule;
     private RoleGrowthNetWorkModule m_roleNetModule;
     private RightHandLayoutController m_rightHandLayout;
 
     private LoopVerticalScrollRect m_scroll_Pack;
-    private List<Item> m_lanrerel_ItemsOnScroll;
+    private List<Item> m_list_ItemsOnScroll;
     private Item m_currentReviewItem;
     private int m_currentReviewIdx = -1;
 
@@ -319,7 +319,7 @@ public partial class Backpack_MainUI : MainUIBase
     void OnScrollCreate_ItemElmt(Transform iIcon, int iIdx)
     {
         ItemElement aScriptPack = iIcon.GetComponent<ItemElement>();
-        aScriptPack.SetItem(iIdx, m_lanrerel_ItemsOnScroll[iIdx]);
+        aScriptPack.SetItem(iIdx, m_list_ItemsOnScroll[iIdx]);
 
         // A recycled cell that now shows the selected item restores the static last-click index.
         // Without this, the next click could not clear the old selection.
@@ -426,9 +426,9 @@ public partial class Backpack_MainUI : MainUIBase
         {
             OnState_ConfirmBatch();
 
-            if (!m_lanrerel_batchSellItem.Contains(m_currentReviewItem))
+            if (!m_list_batchSellItem.Contains(m_currentReviewItem))
             {  
-                if (m_lanrerel_batchSellItem.Count < RPS_Const.PACKBATCHITEM_AMOUNT)
+                if (m_list_batchSellItem.Count < RPS_Const.PACKBATCHITEM_AMOUNT)
                 {
                     m_currentReviewItem.IsChosen = true;
 
@@ -438,7 +438,7 @@ public partial class Backpack_MainUI : MainUIBase
                         aNowSelectedObj.OnChooseState();
                     }
 
-                    m_lanrerel_batchSellItem.Add(m_currentReviewItem);
+                    m_list_batchSellItem.Add(m_currentReviewItem);
                 }
                 else
                 {
@@ -455,7 +455,7 @@ public partial class Backpack_MainUI : MainUIBase
 
         // An amount of 0 or less removes the item. When the batch becomes empty, the confirm
         // button is greyed out.
-        if(m_lanrerel_batchSellItem.Remove(m_currentReviewItem))
+        if(m_list_batchSellItem.Remove(m_currentReviewItem))
         {
             m_currentReviewItem.IsChosen = false;
 
@@ -468,7 +468,7 @@ public partial class Backpack_MainUI : MainUIBase
             UpdateBatchSellInfoText();
         }
 
-        if(m_lanrerel_batchSellItem.Count <= 0)
+        if(m_list_batchSellItem.Count <= 0)
         {
             OffState_ConfirmBatch();
         }
@@ -639,9 +639,9 @@ public partial class Backpack_MainUI : MainUIBase
              break;
         }
 
-        m_lanrerel_ItemsOnScroll = aItemLanrerel; 
+        m_list_ItemsOnScroll = aItemLanrerel; 
 
-        Layout(ePack.Txt_Tip_No_Item).SetActive(m_lanrerel_ItemsOnScroll.Count < 1);
+        Layout(ePack.Txt_Tip_No_Item).SetActive(m_list_ItemsOnScroll.Count < 1);
 
         // The tip text uses m_lastClickPackPageBtn's name, so it names whichever tab is stored
         // there when this runs.
@@ -660,7 +660,7 @@ public partial class Backpack_MainUI : MainUIBase
     void OnScrollRefill()
     {
         m_scroll_Pack.ClearCells();
-        m_scroll_Pack.totalCount = m_lanrerel_ItemsOnScroll.Count;
+        m_scroll_Pack.totalCount = m_list_ItemsOnScroll.Count;
         m_scroll_Pack.RefillCells();
     }
 
@@ -682,7 +682,7 @@ public partial class Backpack_MainUI : MainUIBase
 
         m_rightHandLayout.OnSettingIntoBatchItem();
 
-        m_lanrerel_ItemsOnScroll = m_itemModule.GetCanSellItems();
+        m_list_ItemsOnScroll = m_itemModule.GetCanSellItems();
 
         OnScrollRefill();
     }
@@ -706,7 +706,7 @@ public partial class Backpack_MainUI : MainUIBase
 
         OnRevertItemStateAtScroll();
 
-        m_lanrerel_batchSellItem.Clear();
+        m_list_batchSellItem.Clear();
         m_rightHandLayout.OnUpdate_BatchItemReturn();
         MultiStateChange();
     }
@@ -717,7 +717,7 @@ public partial class Backpack_MainUI : MainUIBase
     /// </summary>
     void OnRevertItemStateAtScroll()
     {
-        foreach(var aItem in m_lanrerel_ItemsOnScroll)
+        foreach(var aItem in m_list_ItemsOnScroll)
         {
             aItem.RevertState();
         }
@@ -767,12 +767,12 @@ public partial class Backpack_MainUI : MainUIBase
 
         int aMoneyCount = 0;
 
-        foreach (var aItem in m_lanrerel_batchSellItem)
+        foreach (var aItem in m_list_batchSellItem)
         {
             aMoneyCount += aItem.BatchSellGainMoney();
         }
 
-        m_amountDisplay[(int)eAmountDisplay.ChooseCount].SetText(m_lanrerel_batchSellItem.Count.ToString());
+        m_amountDisplay[(int)eAmountDisplay.ChooseCount].SetText(m_list_batchSellItem.Count.ToString());
         m_amountDisplay[(int)eAmountDisplay.GainMoney].SetText(aMoneyCount.ToString());
     }
 
@@ -1032,7 +1032,7 @@ public partial class Backpack_MainUI : MainUIBase
     /// </summary>
     void OnDisplayCongratulationUI()
     {
-        DialogueUI.CongratulationGetSomeThing_Frame(m_getObj.UnknowBox.ToMergeGetObj(), false, ()=>Check_FiveStarDialog(), m_getObj.UnknowBox.ToItemHighLigthLanrerel());
+        DialogueUI.CongratulationGetSomeThing_Frame(m_getObj.UnknowBox.ToMergeGetObj(), false, ()=>Check_FiveStarDialog(), m_getObj.UnknowBox.ToItemHighLigthList());
 
         if (m_isGetNewRole)
         {//打開
@@ -1228,7 +1228,7 @@ public partial class Backpack_MainUI : MainUIBase
 
     void RequestBatchSell()
     {
-        if (m_lanrerel_batchSellItem.Count == 0)
+        if (m_list_batchSellItem.Count == 0)
         {
             HintViewMessge(GetGameText(eGameText.DialogSentence.message_no_item_sale));
         }
@@ -1236,19 +1236,19 @@ public partial class Backpack_MainUI : MainUIBase
         {
             // After a successful sale, flags are reset, sold-out items leave the scroll list and
             // the chosen set empties, so the view shows only what is left.
-            m_roleNetModule.SellItem(m_lanrerel_batchSellItem, () =>
+            m_roleNetModule.SellItem(m_list_batchSellItem, () =>
             {
-                foreach (var aItem in m_lanrerel_batchSellItem)
+                foreach (var aItem in m_list_batchSellItem)
                 {
                     aItem.RevertState();
 
                     if(aItem.amount == 0)
                     {
-                        m_lanrerel_ItemsOnScroll.Remove(aItem);
+                        m_list_ItemsOnScroll.Remove(aItem);
                     }
                 }
 
-                m_lanrerel_batchSellItem.Clear();
+                m_list_batchSellItem.Clear();
                 ClearItemInfo();
                 UpdateBatchSellInfoText();
                 OnScrollRefill();

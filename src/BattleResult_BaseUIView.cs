@@ -203,7 +203,7 @@ public class BattleResult_BaseUIView :MainUIBase
             // The highlight list is indexed over items, then equipment, then heroes. Hero i uses
             // index items + equipment + i. An index past the end means no highlight.
             int _tempCount = _itemlist.Count + _equipList.Count;
-            List<bool> _highlightLanrerel = iUnknowBox.ToItemHighLigthLanrerel();
+            List<bool> _highlightLanrerel = iUnknowBox.ToItemHighLigthList();
             List<RoleMain> _roleMainList = iUnknowBox.ToRole_Display();
 
             for (int i = 0; i < _roleMainList.Count; i++)

@@ -247,7 +247,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         // compares each page's day against this static value.
         MissionDay.SetNowOpenDay(iClz.DaysSinceStart);
         m_dic_Days_MissionPage = new Dictionary<int, MissionDay>();
-        SetDicForCeremony(iClz.Lanrerel_CeremonyClass);
+        SetDicForCeremony(iClz.List_CeremonyClass);
 
         // In bonus-only mode no day adds to the badge count. Only the bonus check in
         // SetCompletedPercentage can raise it.
@@ -547,7 +547,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         /// SetCeremonyDataFromServer.
         /// </summary>
         public long DeadLine_byServerLongTime;
-        public List<with.CeremonyClass> Lanrerel_CeremonyClass;
+        public List<with.CeremonyClass> List_CeremonyClass;
         public int GotFinalReward;
 
         private TranslateServerClass(int iCeremonyId, int iDaysSinceStart, long iDeadLine, List<with.CeremonyClass> iLanrerel_CeremonyClass, int iGotFinalReward)
@@ -555,7 +555,7 @@ public class CeremonyNetWorkModule : DataModuleBase
             CeremonyId = iCeremonyId;
             DaysSinceStart = iDaysSinceStart;
             DeadLine_byServerLongTime = iDeadLine;
-            Lanrerel_CeremonyClass = iLanrerel_CeremonyClass;
+            List_CeremonyClass = iLanrerel_CeremonyClass;
             GotFinalReward = iGotFinalReward;
         }
         public static implicit operator TranslateServerClass(with.CeremonyQuestRes iRes)
@@ -584,7 +584,7 @@ public class CeremonyNetWorkModule : DataModuleBase
     public class MissionDay : IComparable<MissionDay>
     {
         private int m_day;
-        private List<MissionPage> m_lanrerel_MissionPage;
+        private List<MissionPage> m_list_MissionPage;
         private int m_count_CanReceive;
         /// <summary>
         /// This value is static, so it is shared by all days and every event. Each load replaces
@@ -595,7 +595,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         public MissionDay(Mission iMission)
         {
             m_day = iMission.Day;
-            m_lanrerel_MissionPage = new List<MissionPage>();
+            m_list_MissionPage = new List<MissionPage>();
             Add(new MissionPage(iMission));
         }
         public int CompareTo(MissionDay iOther)
@@ -604,7 +604,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         }
         public void Add(MissionPage iMissionPage)
         {
-            m_lanrerel_MissionPage.Add(iMissionPage);
+            m_list_MissionPage.Add(iMissionPage);
         }
         /// <summary>
         /// Pages are 1-based and indexed by their position after sorting, so OnSortForPage must
@@ -612,11 +612,11 @@ public class CeremonyNetWorkModule : DataModuleBase
         /// </summary>
         public MissionPage GetMissionPage(int iPage)
         {
-            return m_lanrerel_MissionPage[iPage - 1];
+            return m_list_MissionPage[iPage - 1];
         }
         public bool IsFindPage(int iPageId, out MissionPage iOut_MissionPage)
         {
-            iOut_MissionPage = m_lanrerel_MissionPage.Find((MissionPage iPage) => iPage.IsSamePage(iPageId));
+            iOut_MissionPage = m_list_MissionPage.Find((MissionPage iPage) => iPage.IsSamePage(iPageId));
             return !(iOut_MissionPage == null);
         }
         public bool IsRedPoint()
@@ -626,16 +626,16 @@ public class CeremonyNetWorkModule : DataModuleBase
         public void OnSortForPage()
         {
             // More than 3 pages is only logged. The pages are still sorted by page id.
-            if (m_lanrerel_MissionPage.Count > 3)
+            if (m_list_MissionPage.Count > 3)
                 Debug.LogError("每天的任務頁數異常，請確認登入時的CeremonyQuestData檢查有無異常");
 
-            m_lanrerel_MissionPage.Sort();
+            m_list_MissionPage.Sort();
         }
         public void OnUpdateRedPointCount()
         {
-            for (int i = 0; i < m_lanrerel_MissionPage.Count; i++)
+            for (int i = 0; i < m_list_MissionPage.Count; i++)
             {
-                if (m_lanrerel_MissionPage[i].IsRedPoint())
+                if (m_list_MissionPage[i].IsRedPoint())
                     m_count_CanReceive++;
             }
         }
@@ -649,7 +649,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         }
         public void OnReceiveOneMissReward(Mission iMission_ReceiveReward)
         {
-            MissionPage iMissionPage = m_lanrerel_MissionPage.Find((MissionPage iMPage) => iMPage.IsSamePage(iMission_ReceiveReward.PageId));
+            MissionPage iMissionPage = m_list_MissionPage.Find((MissionPage iMPage) => iMPage.IsSamePage(iMission_ReceiveReward.PageId));
             iMissionPage.OnReceiveOneMissReward();
             iMissionPage.OnSortPage();
             // Each day counts pages, not missions, so the day count drops only when a page has
@@ -672,14 +672,14 @@ public class CeremonyNetWorkModule : DataModuleBase
         private int m_missionBelongDay;
         private string m_pageTitle;
         private int m_ceremonyPageId;
-        private List<Mission> m_lanrerel_Mission;
+        private List<Mission> m_list_Mission;
         private int m_count_CanReceive;
         private bool m_isSort;
         public MissionPage(Mission iMission)
         {
             m_ceremonyPageId = iMission.PageId;
             m_missionBelongDay = iMission.Day;
-            m_lanrerel_Mission = new List<Mission>();
+            m_list_Mission = new List<Mission>();
 
             m_pageTitle = iMission.PageName;
             Add(iMission);
@@ -692,13 +692,13 @@ public class CeremonyNetWorkModule : DataModuleBase
         {
             if (iMission.IsCanReceive())
                 m_count_CanReceive++;
-            m_lanrerel_Mission.Add(iMission);
+            m_list_Mission.Add(iMission);
         }
         public bool IsSamePage(int iPageId)
         {
             return m_ceremonyPageId == iPageId;
         }
-        public List<Mission> GetLanrerel_Mission()
+        public List<Mission> GetList_Mission()
         {
             // The list is sorted once, on first read. Later claims re-sort it through OnSortPage.
             if (!m_isSort)
@@ -706,11 +706,11 @@ public class CeremonyNetWorkModule : DataModuleBase
                 OnSortPage();
                 m_isSort = true;
             }
-            return m_lanrerel_Mission;
+            return m_list_Mission;
         }
         public void OnSortPage()
         {
-            m_lanrerel_Mission.Sort();
+            m_list_Mission.Sort();
         }
         public bool IsRedPoint()
         {
@@ -737,7 +737,7 @@ public class CeremonyNetWorkModule : DataModuleBase
         private const byte BE_RECEIVE = 1;
 
         //Reward for this mission
-        List<Item> m_lanrerel_RewardItem;
+        List<Item> m_list_RewardItem;
 
         //Server Data
         private with.CeremonyClass m_ceremonyClz;
@@ -758,11 +758,11 @@ public class CeremonyNetWorkModule : DataModuleBase
             if (iCeremonyClz.questID > 0)
             {
                 m_ceremonySetting = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<CeremonyQuestData>(ExcelEnum.CeremonyQuestData.ceremonyQuestID, iCeremonyClz.questID);
-                m_lanrerel_RewardItem = new List<Item>();
+                m_list_RewardItem = new List<Item>();
                 for (int i = m_ceremonySetting.rewardPack.Count, j = 0; j < i; j++)
                 {
                     OtherRewardData iOtherReward = m_ceremonySetting.rewardPack[j];
-                    m_lanrerel_RewardItem.Add(new Item(iOtherReward.chgToObjID, iOtherReward.maxAmount));
+                    m_list_RewardItem.Add(new Item(iOtherReward.chgToObjID, iOtherReward.maxAmount));
                 }
             }
         }
@@ -816,9 +816,9 @@ public class CeremonyNetWorkModule : DataModuleBase
         {
             get { return string.Format(m_ceremonySetting.questText, m_ceremonySetting.count); }
         }
-        public List<Item> GetLanrerel_RewardItem()
+        public List<Item> GetList_RewardItem()
         {
-            return m_lanrerel_RewardItem;
+            return m_list_RewardItem;
         }
         public int CeremonyQuestId
         {

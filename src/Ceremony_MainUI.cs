@@ -684,7 +684,7 @@ public class Ceremony_MainUI : MainUIBase
         /// </summary>
         void OnCreateRewardItemIcon()
         {
-            var aryRewardItems = m_mission.GetLanrerel_RewardItem();
+            var aryRewardItems = m_mission.GetList_RewardItem();
             int iLanrerelItemCount = aryRewardItems.Count;
             int iRootCount = Layout(eMission.Group_Reward).transform.childCount;
             for (int i = 0; i < iRootCount; i++)
@@ -1037,9 +1037,9 @@ public class Ceremony_MainUI : MainUIBase
         return GetMissionDay(m_lastClick_DayLable.eDay).GetMissionPage((int)iePage);
     }
 
-    List<CeremonyNetWorkModule.Mission> GetLanrerel_Mission(ePages iePage)
+    List<CeremonyNetWorkModule.Mission> GetList_Mission(ePages iePage)
     {
-        return GetMissionPage(iePage).GetLanrerel_Mission();
+        return GetMissionPage(iePage).GetList_Mission();
     }
 
     /// <summary>
@@ -1050,10 +1050,10 @@ public class Ceremony_MainUI : MainUIBase
     {
         int iIconAmount = 0;
 
-        var lanrerelRewardItems = GetLanrerel_Mission(m_lastClick_PageLable.ePage);
+        var lanrerelRewardItems = GetList_Mission(m_lastClick_PageLable.ePage);
         foreach (var mulItemTemp in lanrerelRewardItems)
         {
-            iIconAmount += mulItemTemp.GetLanrerel_RewardItem().Count;
+            iIconAmount += mulItemTemp.GetList_RewardItem().Count;
         }
 
         return iIconAmount;
@@ -1250,7 +1250,7 @@ public class Ceremony_MainUI : MainUIBase
     /// The icon amount must be set before the elements are filled, because filling them creates the
     /// icons.
     /// </summary>
-    void OnSettingMissionLanrerelToScroll()
+    void OnSettingMissionListToScroll()
     {
         //Setting Transform.Position to (0,0)
         m_missionElmController.SetPositionToTop();
@@ -1258,7 +1258,7 @@ public class Ceremony_MainUI : MainUIBase
         //使用動態IconAsset得outOfRang error
         CacheItemIcon_SubUI.SetCreateIconAmount(GetUseIconAmout());
 
-        m_missionElmController.SetDateToElement(GetLanrerel_Mission(m_lastClick_PageLable.ePage));
+        m_missionElmController.SetDateToElement(GetList_Mission(m_lastClick_PageLable.ePage));
     }
 
     /// <summary>
@@ -1272,7 +1272,7 @@ public class Ceremony_MainUI : MainUIBase
         m_lastClick_PageLable = iPageLable;
         iPageLable.OnState();
 
-        OnSettingMissionLanrerelToScroll();
+        OnSettingMissionListToScroll();
     }
 
     #endregion
@@ -1402,7 +1402,7 @@ public class Ceremony_MainUI : MainUIBase
         m_ceremonyNetModule.RequestReceiveMissReward(iMission_ReceiveReward, () =>
         {
             //1. 更新Lzt
-            OnSettingMissionLanrerelToScroll();
+            OnSettingMissionListToScroll();
 
             //2. 更新out side
             OnUpdate_OutsideBonusPercentage();
@@ -1483,7 +1483,7 @@ public class Ceremony_MainUI : MainUIBase
             OnSettingDaysBtnState();
 
             OnSettingPageState();
-            OnSettingMissionLanrerelToScroll();
+            OnSettingMissionListToScroll();
             OnUpdate_OutsideBonusPercentage();
             OnUpdate_BonusRedPoint();
         }

@@ -223,7 +223,7 @@ public class CharacterGrowth_Steam_UIView : EditTeamUIView_Base
                 // Cleared only on success, so after a failure the next close or switch tries to
                 // send again.
                 SetTeamChangeBool(false);
-                Singleton<TeamModule>.Ins.SetCacheLanrerel_InTeamRole();
+                Singleton<TeamModule>.Ins.SetCacheList_InTeamRole();
 
                 switch (m_IsNowTeamType)
                 {

@@ -27,7 +27,7 @@ public class ComposeData
     /// <summary>
     /// 「需求來源」的物件集合
     /// </summary>
-    private List<ComposeProgram> m_lanrerel_ResourceObj;
+    private List<ComposeProgram> m_list_ResourceObj;
     private ComposeProgram m_result;
 
 	public ComposeData()
@@ -220,11 +220,11 @@ public class ComposeData
     /// Builds the input list once and caches it. Later changes to the material fields are not
     /// reflected after the first call.
     /// </summary>
-    public List<ComposeProgram> GetLanrerel_ResourceObj()
+    public List<ComposeProgram> GetList_ResourceObj()
     {
-        if (m_lanrerel_ResourceObj == null)
+        if (m_list_ResourceObj == null)
         {
-            m_lanrerel_ResourceObj = new List<ComposeProgram>(6);
+            m_list_ResourceObj = new List<ComposeProgram>(6);
             // In each slot the item takes precedence over the equipment. The equipment is used
             // only when the item is null.
             if (IsExistTargetRef(materialID1))
@@ -241,38 +241,38 @@ public class ComposeData
                     // produce a single entry carrying Count.
                     for (int i = 0; i < materialAmount1; ++i)
                     {
-                        m_lanrerel_ResourceObj.Add(new Program_Gem(tSetting));
+                        m_list_ResourceObj.Add(new Program_Gem(tSetting));
                     }
                 }
                 else
                 {
-                    m_lanrerel_ResourceObj.Add(Create(this.materialID1, materialAmount1));
+                    m_list_ResourceObj.Add(Create(this.materialID1, materialAmount1));
                 }
             }
             else if (IsExistTargetRef(equipID1))
             {
-                m_lanrerel_ResourceObj.Add(Create(this.equipID1, materialAmount1));
+                m_list_ResourceObj.Add(Create(this.equipID1, materialAmount1));
             }
            
             if (IsExistTargetRef(materialID2))
             {
-                m_lanrerel_ResourceObj.Add(Create(materialID2, materialAmount2));
+                m_list_ResourceObj.Add(Create(materialID2, materialAmount2));
             }
             else if (IsExistTargetRef(equipID2))
             {
-                m_lanrerel_ResourceObj.Add(Create(equipID2, materialAmount2));
+                m_list_ResourceObj.Add(Create(equipID2, materialAmount2));
             }
             
             if (IsExistTargetRef(materialID3))
             {
-                m_lanrerel_ResourceObj.Add(Create(materialID3, materialAmount3));
+                m_list_ResourceObj.Add(Create(materialID3, materialAmount3));
             }
             else if (IsExistTargetRef(equipID3))
             {
-                m_lanrerel_ResourceObj.Add(Create(equipID3, materialAmount3));
+                m_list_ResourceObj.Add(Create(equipID3, materialAmount3));
             }
         }
-        return m_lanrerel_ResourceObj;
+        return m_list_ResourceObj;
     }
 
     /// <summary>

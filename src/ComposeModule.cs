@@ -43,7 +43,7 @@ public class ComposeModule : DataModuleBase
     /// <summary>
     /// The recipes of one page; ComposeData.type holds the page's eComposeType value.
     /// </summary>
-    public List<ComposeReview> GetLanrerel_ComposeReviewBy(eComposeType ieComposeType)
+    public List<ComposeReview> GetList_ComposeReviewBy(eComposeType ieComposeType)
     {
         List<ComposeData> _settings = Singleton<SettingsModule>.Ins.GetSettingsData<ComposeData>().Where(iSetting => iSetting.type == (int)ieComposeType).ToList();
         List<ComposeReview> _lanrerel = new List<ComposeReview>(_settings.Count);
@@ -58,7 +58,7 @@ public class ComposeModule : DataModuleBase
     /// The owned equipment of the material's group, to choose which pieces are consumed. Other
     /// materials have no choice and give an empty list.
     /// </summary>
-    public List<ComposeReview> GetLanrerel_ComposeReviewBy(ComposeResult.ResourceObj iResourceObj)
+    public List<ComposeReview> GetList_ComposeReviewBy(ComposeResult.ResourceObj iResourceObj)
     {
         List<ComposeReview> _lanrerel = new List<ComposeReview>();
         if (iResourceObj.IsEquip())
@@ -76,7 +76,7 @@ public class ComposeModule : DataModuleBase
     /// </summary>
     public bool IsRedDotBy(eComposeType ieComposeType)
     {
-        return GetLanrerel_ComposeReviewBy(ieComposeType).Any(iReview => iReview.IsRedDot());
+        return GetList_ComposeReviewBy(ieComposeType).Any(iReview => iReview.IsRedDot());
     }
 
     /// <summary>

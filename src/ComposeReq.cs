@@ -14,7 +14,7 @@ public class ComposeReq : PacketDataBase<MixItemsPacket>
         // It starts at toComplete and changes to toReview if any material is an equipment-fragment
         // item; that state stays for the whole loop.
         Packet.actionType = (int)RPS_Const.ComposeNextState.toComplete;
-        foreach (ComposeResult.ResourceObj item in iComposeResult.GetLanrerel_ResourceObj())
+        foreach (ComposeResult.ResourceObj item in iComposeResult.GetList_ResourceObj())
         {
             // Material settings are refreshed from the module before each one is turned into a
             // packet entry.

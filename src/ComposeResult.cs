@@ -13,7 +13,7 @@ using ExcelEnum;
 public sealed class ComposeResult : ComposeReview
 {
     private ComposeData m_composeSetting;
-    private List<ResourceObj> m_lanrerel_ResourceObjs;
+    private List<ResourceObj> m_list_ResourceObjs;
     private ResultObj m_resultObj;
 
     public ComposeResult(ComposeData iComposeSetting)
@@ -21,21 +21,21 @@ public sealed class ComposeResult : ComposeReview
         m_composeSetting = iComposeSetting;
         m_resultObj = new ResultObj(m_composeSetting.ResultSetting);
         // Six is only the starting capacity; recipes with more materials still grow the list.
-        m_lanrerel_ResourceObjs = new List<ResourceObj>(6);
+        m_list_ResourceObjs = new List<ResourceObj>(6);
         OnSetResourceObjs();
     }
 
     public void OnSetResourceObjs()
     {
         // Rebuilding from the setting each time means repeated calls never duplicate materials.
-        if (m_lanrerel_ResourceObjs.Count > 0)
+        if (m_list_ResourceObjs.Count > 0)
         {
-            m_lanrerel_ResourceObjs.Clear();
+            m_list_ResourceObjs.Clear();
         }
 
-        foreach (var t_ComposeRescource in m_composeSetting.GetLanrerel_ResourceObj())
+        foreach (var t_ComposeRescource in m_composeSetting.GetList_ResourceObj())
         {
-            m_lanrerel_ResourceObjs.Add(new ResourceObj(t_ComposeRescource));
+            m_list_ResourceObjs.Add(new ResourceObj(t_ComposeRescource));
         }
     }
 
@@ -75,9 +75,9 @@ public sealed class ComposeResult : ComposeReview
         return this.ToReview().Count();
     }
 
-    public List<ResourceObj> GetLanrerel_ResourceObj()
+    public List<ResourceObj> GetList_ResourceObj()
     {
-        return m_lanrerel_ResourceObjs;
+        return m_list_ResourceObjs;
     }
 
     public ResultObj GetResultObj()
@@ -98,7 +98,7 @@ public sealed class ComposeResult : ComposeReview
 
     public bool IsCanCompose()
     {
-        foreach (var t_ResourceObj in m_lanrerel_ResourceObjs)
+        foreach (var t_ResourceObj in m_list_ResourceObjs)
         {
             if (t_ResourceObj.IsNotEnough())
             {
@@ -107,16 +107,16 @@ public sealed class ComposeResult : ComposeReview
         }
 
         // A recipe with no materials is never composable, rather than trivially composable.
-        return m_lanrerel_ResourceObjs.Count > 0;
+        return m_list_ResourceObjs.Count > 0;
     }
 
     public int GetMaxComposeCount()
     {
         // Starts at int.MaxValue so the first material sets the limit; with no materials the
         // result is 0, not MaxValue.
-        int t_MaxCount = m_lanrerel_ResourceObjs.Count > 0 ? int.MaxValue : 0;
+        int t_MaxCount = m_list_ResourceObjs.Count > 0 ? int.MaxValue : 0;
 
-        foreach (var t_ResourceObj in m_lanrerel_ResourceObjs)
+        foreach (var t_ResourceObj in m_list_ResourceObjs)
         {
             // The scarcest material decides the total: owning 7 and 9 of two materials that each
             // need 2 gives min(3, 4) = 3.

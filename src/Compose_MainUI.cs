@@ -57,7 +57,7 @@ public class Compose_MainUI : MainUIBase {
 
     private LableBtn m_last_ClickPageCase;
 
-    private List<ComposeReview> m_lanrerel_ComposeReview;
+    private List<ComposeReview> m_list_ComposeReview;
     #endregion
 
     #region ---override---
@@ -340,28 +340,28 @@ public class Compose_MainUI : MainUIBase {
     #region ---Scroll_Complete funciton---
 
     private void OnUpdateElement_ReviewIcon(Transform iElementTrans, int iIdx) {
-        // The index comes from the loop scroll and must be within m_lanrerel_ComposeReview.Count; that
+        // The index comes from the loop scroll and must be within m_list_ComposeReview.Count; that
         // count is set as totalCount before every refill.
-        iElementTrans.GetComponent<ReviewIcon>().SetIcon(iIdx, m_lanrerel_ComposeReview[iIdx]);
+        iElementTrans.GetComponent<ReviewIcon>().SetIcon(iIdx, m_list_ComposeReview[iIdx]);
     }
 
     private void OnRefreshScroll() {
         // Reloads the recipe list for the current tab and rebuilds every visible cell.
-        SetLanrerel_ComposeReview(m_composeModule.GetLanrerel_ComposeReviewBy(m_last_ClickPageCase.eType));
+        SetList_ComposeReview(m_composeModule.GetList_ComposeReviewBy(m_last_ClickPageCase.eType));
     }
 
-    private void SetLanrerel_ComposeReview(List<ComposeReview> iLanrerel_ComposeReview) {
-        m_lanrerel_ComposeReview = iLanrerel_ComposeReview;
-        m_loopScroll_ComposeResult.totalCount = m_lanrerel_ComposeReview.Count;
+    private void SetList_ComposeReview(List<ComposeReview> iLanrerel_ComposeReview) {
+        m_list_ComposeReview = iLanrerel_ComposeReview;
+        m_loopScroll_ComposeResult.totalCount = m_list_ComposeReview.Count;
         m_loopScroll_ComposeResult.RefillCells();
     }
 
-    private void SetLanrerel_ChooseEqReview(List<ComposeReview> iLanrerel_ChooseEqReview) {
+    private void SetList_ChooseEqReview(List<ComposeReview> iLanrerel_ChooseEqReview) {
         // Replaces the same list the recipe scroll reads from, so recipe cells redrawn while the
         // choose panel is open read this list instead.
-        m_lanrerel_ComposeReview = iLanrerel_ChooseEqReview;
+        m_list_ComposeReview = iLanrerel_ChooseEqReview;
 
-        m_loopScroll_ChooseEq.totalCount = m_lanrerel_ComposeReview.Count;
+        m_loopScroll_ChooseEq.totalCount = m_list_ComposeReview.Count;
         m_loopScroll_ChooseEq.RefillCells();
     }
     #endregion
@@ -423,12 +423,12 @@ public class Compose_MainUI : MainUIBase {
     private void OnClickEvent_ScrollObjTransToResource(ComposeResult.ResourceObj iResourceObj) {
         Layout(eMain.Group_Choose).SetActive(true);
 
-        List<ComposeReview> lanrerel_EqObj = m_composeModule.GetLanrerel_ComposeReviewBy(iResourceObj);
+        List<ComposeReview> lanrerel_EqObj = m_composeModule.GetList_ComposeReviewBy(iResourceObj);
 
         // Marks the clicked resource slot as selected while the replacement list is shown.
         iResourceObj.OnCheckState();
 
-        SetLanrerel_ChooseEqReview(lanrerel_EqObj);
+        SetList_ChooseEqReview(lanrerel_EqObj);
         OnUpdateTip();
     }
 
@@ -1071,7 +1071,7 @@ public class Compose_MainUI : MainUIBase {
         private CacheIcon_SubUI m_resultIcon;
 
         private ComposeResult m_composeResult;
-        private List<ComposeResult.ResourceObj> m_lanrerel_ResourceObj;
+        private List<ComposeResult.ResourceObj> m_list_ResourceObj;
         private static bool m_stc_isOnReplaceState = false;
 
         private ResourceObjIcon m_currentIcon;
@@ -1129,7 +1129,7 @@ public class Compose_MainUI : MainUIBase {
 
         public void OnSettingLayout(ComposeResult iComposeResult) {
             m_composeResult = iComposeResult;
-            m_lanrerel_ResourceObj = iComposeResult.GetLanrerel_ResourceObj();
+            m_list_ResourceObj = iComposeResult.GetList_ResourceObj();
 
             m_resultIcon.SetIcon(ResultObj.PreviewObj,
                 (iIconBase) => {
@@ -1142,14 +1142,14 @@ public class Compose_MainUI : MainUIBase {
             OnInitialResourceObjIcon();
 
             // The line graphic is hidden when the recipe has exactly one material.
-            Layout(eMain.UI_CrabwiseLine).SetActive(m_lanrerel_ResourceObj.Count != 1);
+            Layout(eMain.UI_CrabwiseLine).SetActive(m_list_ResourceObj.Count != 1);
         }
 
         private void OnInitialResourceObjIcon() {
             OnLoopResourceObjIcon((iIdx, iResourceObjIcon) => {
-                iResourceObjIcon.SetInitialIcon(m_lanrerel_ResourceObj[iIdx],
+                iResourceObjIcon.SetInitialIcon(m_list_ResourceObj[iIdx],
                     () => {
-                        if (m_lanrerel_ResourceObj.Count == 1) {
+                        if (m_list_ResourceObj.Count == 1) {
                             iResourceObjIcon.OnSingleIcon();
                         }
                         else {
@@ -1167,7 +1167,7 @@ public class Compose_MainUI : MainUIBase {
             for (int i = 0; i < aryObjIcon.Length; i++) {
                 var iIdxObjIcon = aryObjIcon[i];
 
-                if (m_lanrerel_ResourceObj.Count > i) {
+                if (m_list_ResourceObj.Count > i) {
                     Layout(iIdxObjIcon).SetActive(true);
                     iAction(i, Layout(iIdxObjIcon).GetComponent<ResourceObjIcon>());
                 }

@@ -26,9 +26,9 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
     /// OnRecordRestrictOpenTime and compared in IsRedDot_RestrictOpen.
     /// </summary>
     private DateTime m_dateTime_OpenRestrict;//開啟時間
-    private List<DailyMission_UIView.Mission> m_lanrerel_DailyMission;
-    private List<DailyMission_UIView.Mission> m_lanrerel_MainMission;
-    private List<DailyMission_UIView.Mission> m_lanrerel_RestrictMission;
+    private List<DailyMission_UIView.Mission> m_list_DailyMission;
+    private List<DailyMission_UIView.Mission> m_list_MainMission;
+    private List<DailyMission_UIView.Mission> m_list_RestrictMission;
     private DateTime m_dateTime_End_Restrict;
 
     public DailyMis_AchieveNetWorkModule()
@@ -98,9 +98,9 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
     /// </summary>
     private void Start()
     {
-        m_lanrerel_DailyMission = new List<DailyMission_UIView.Mission>(30);
-        m_lanrerel_MainMission = new List<DailyMission_UIView.Mission>(30);
-        m_lanrerel_RestrictMission = new List<DailyMission_UIView.Mission>(30);
+        m_list_DailyMission = new List<DailyMission_UIView.Mission>(30);
+        m_list_MainMission = new List<DailyMission_UIView.Mission>(30);
+        m_list_RestrictMission = new List<DailyMission_UIView.Mission>(30);
         m_timeModule = Singleton<TimeModule>.Ins;
     }
 
@@ -198,11 +198,11 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
     #endregion
 
     #region public屬性
-    public List<DailyMission_UIView.Mission> Lanrerel_DailyMission { get { return m_lanrerel_DailyMission; } }
+    public List<DailyMission_UIView.Mission> List_DailyMission { get { return m_list_DailyMission; } }
 
-    public List<DailyMission_UIView.Mission> Lanrerel_MainMission { get { return m_lanrerel_MainMission; } }
+    public List<DailyMission_UIView.Mission> List_MainMission { get { return m_list_MainMission; } }
 
-    public List<DailyMission_UIView.Mission> Lanrerel_RestrictMission { get { return m_lanrerel_RestrictMission; } }
+    public List<DailyMission_UIView.Mission> List_RestrictMission { get { return m_list_RestrictMission; } }
 
     public TimeSpan GetTimeSpan_RestrictEnd()
     {
@@ -227,25 +227,25 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
 
             var _newData = iRootRes.DailyMissionRes;
 
-            m_lanrerel_DailyMission.Clear();
-            m_lanrerel_MainMission.Clear();
-            m_lanrerel_RestrictMission.Clear();
+            m_list_DailyMission.Clear();
+            m_list_MainMission.Clear();
+            m_list_RestrictMission.Clear();
 
             foreach (var chat in _newData.dmInitList)
             {
-                m_lanrerel_DailyMission.Add(DailyMission_UIView.Mission.ToDaily(chat));
+                m_list_DailyMission.Add(DailyMission_UIView.Mission.ToDaily(chat));
             }
 
             foreach (var chat in _newData.mmInitList)
             {
-                m_lanrerel_MainMission.Add(DailyMission_UIView.Mission.ToMain(chat));
+                m_list_MainMission.Add(DailyMission_UIView.Mission.ToMain(chat));
             }
 
             foreach (var chat in _newData.amInitList)
             {
                 var _setting = DailyMission_UIView.Mission.ToRestrickt(chat);
 
-                m_lanrerel_RestrictMission.Add(_setting);
+                m_list_RestrictMission.Add(_setting);
 
                 // The end time that remains is the one from the last limited-time mission in the
                 // response, before sorting.
@@ -255,9 +255,9 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
                 }
             }
 
-            m_lanrerel_DailyMission.Sort();
-            m_lanrerel_MainMission.Sort();
-            m_lanrerel_RestrictMission.Sort();
+            m_list_DailyMission.Sort();
+            m_list_MainMission.Sort();
+            m_list_RestrictMission.Sort();
 
             iCallBack();
         });

@@ -28,12 +28,12 @@ public class DailyMission_UIView : MainUIBase
     private LoopVerticalScrollRect m_scroll_Mission;
 
 
-    private List<Mission> m_lanrerel_DailyMission;
-    private List<Mission> m_lanrerel_MainMission;
-    private List<Mission> m_lanrerel_RestrictMission;
+    private List<Mission> m_list_DailyMission;
+    private List<Mission> m_list_MainMission;
+    private List<Mission> m_list_RestrictMission;
 
     private DailyMis_AchieveNetWorkModule m_missionNetModule;
-    private List<Mission> m_lanrerel_NowReviewPageMission;
+    private List<Mission> m_list_NowReviewPageMission;
 
     /// <summary>
     /// True while the limited-time tab has a "newly opened" hint. It stays set until that tab is
@@ -42,7 +42,7 @@ public class DailyMission_UIView : MainUIBase
     private bool m_isRedDot_ByRestrictOpen = false;
 
     #region - Npc -
-    private List<NPCDialogData> m_lanrerel_NpcDialogueData;
+    private List<NPCDialogData> m_list_NpcDialogueData;
     private Animator m_npcAnimator;
     private GameObject m_camera_forNpc;
     #endregion
@@ -76,7 +76,7 @@ public class DailyMission_UIView : MainUIBase
 
         //mission scroll view setting
         GameObject missionElmt = GetGO("Frame_dailymission");
-        // Each cell is bound in OnScrollElementUpdate, which indexes m_lanrerel_NowReviewPageMission.
+        // Each cell is bound in OnScrollElementUpdate, which indexes m_list_NowReviewPageMission.
         // So that list must be set before totalCount and RefillCells are used.
         m_scroll_Mission = GetGO("SteamStart_Mask").AddComponent<LoopVerticalScrollRect>().
                                                      InitLoopScrollRect(missionElmt, OnScrollElementUpdate);
@@ -122,9 +122,9 @@ public class DailyMission_UIView : MainUIBase
         m_missionNetModule = Singleton<DailyMis_AchieveNetWorkModule>.Ins;
         // These are the module's own list instances, not copies. A server refresh that replaces
         // them in the module would not be seen through these fields.
-        m_lanrerel_DailyMission = m_missionNetModule.Lanrerel_DailyMission;
-        m_lanrerel_MainMission = m_missionNetModule.Lanrerel_MainMission;
-        m_lanrerel_RestrictMission = m_missionNetModule.Lanrerel_RestrictMission;
+        m_list_DailyMission = m_missionNetModule.List_DailyMission;
+        m_list_MainMission = m_missionNetModule.List_MainMission;
+        m_list_RestrictMission = m_missionNetModule.List_RestrictMission;
         //UIInitEnd有方法會發請求，所以在這裡，在 UIInitEnd 前
         m_missionNetModule.StopCount();
 
@@ -204,9 +204,9 @@ public class DailyMission_UIView : MainUIBase
     private void OnInitialCanReceiveCount()
     {
         // A new list is built so AddRange does not append into the module's main-mission list.
-        List<Mission> _lanrerel_NowReviewPageMission = new List<Mission>(m_lanrerel_MainMission);
-        _lanrerel_NowReviewPageMission.AddRange(m_lanrerel_DailyMission);
-        _lanrerel_NowReviewPageMission.AddRange(m_lanrerel_RestrictMission);
+        List<Mission> _lanrerel_NowReviewPageMission = new List<Mission>(m_list_MainMission);
+        _lanrerel_NowReviewPageMission.AddRange(m_list_DailyMission);
+        _lanrerel_NowReviewPageMission.AddRange(m_list_RestrictMission);
         foreach (Mission _mission in _lanrerel_NowReviewPageMission)
         {
             _mission.OnUpdateCanReceiveCount();
@@ -216,7 +216,7 @@ public class DailyMission_UIView : MainUIBase
     private void OnScrollElementUpdate(Transform iElmtTrans, int iIdx)
     {
         MissionElement _missionElmt = iElmtTrans.GetComponent<MissionElement>();
-        _missionElmt.SetMission(m_lanrerel_NowReviewPageMission[iIdx]);
+        _missionElmt.SetMission(m_list_NowReviewPageMission[iIdx]);
         _missionElmt.OnSettingLayout();
     }
 
@@ -232,7 +232,7 @@ public class DailyMission_UIView : MainUIBase
             // Each OnSuccessReceiveReward also decrements the static counter for its type.
             // Missions already claimed or unfinished are skipped so the counter is not pushed down
             // twice.
-            foreach (Mission mission in m_lanrerel_NowReviewPageMission)
+            foreach (Mission mission in m_list_NowReviewPageMission)
             {
                 if (mission.IsCanReceive() && !mission.IsLimitByVIP())
                 {
@@ -289,12 +289,12 @@ public class DailyMission_UIView : MainUIBase
 
         if (ieType == eType.Daily)
         {
-            m_lanrerel_NowReviewPageMission = m_lanrerel_DailyMission;
+            m_list_NowReviewPageMission = m_list_DailyMission;
             OnState_ResetTime();
         }
         else if (ieType == eType.Restrict)
         {
-            m_lanrerel_NowReviewPageMission = m_lanrerel_RestrictMission;
+            m_list_NowReviewPageMission = m_list_RestrictMission;
             OnState_CountDownTime();
 
             // The first visit to the limited-time page clears the "newly opened" hint. The module
@@ -308,13 +308,13 @@ public class DailyMission_UIView : MainUIBase
         }
         else
         {
-            m_lanrerel_NowReviewPageMission = m_lanrerel_MainMission;
+            m_list_NowReviewPageMission = m_list_MainMission;
             OffState_ResetTime();
         }
 
         // The cell count comes from the selected list. An empty page gives zero cells and no
         // binding calls.
-        m_scroll_Mission.totalCount = m_lanrerel_NowReviewPageMission.Count;
+        m_scroll_Mission.totalCount = m_list_NowReviewPageMission.Count;
         m_scroll_Mission.RefillCells(0);
 
         OnSetActive_OneKeyReceiveBtn();
@@ -500,7 +500,7 @@ public class DailyMission_UIView : MainUIBase
             GetGO("Model_Plane").GetComponent<RawImage>().texture = GetGO(m_camera_forNpc.transform, "main_Camera").GetComponent<Camera>().targetTexture;
             GameObject _root_Npc = GetGO(m_camera_forNpc.transform, "hero_root");
 
-            m_lanrerel_NpcDialogueData = Singleton<SettingsModule>
+            m_list_NpcDialogueData = Singleton<SettingsModule>
                                    .Ins.GetSettingsList_ByKey<List<NPCDialogData>> (ExcelEnum.NPCDialogData.systemNPCDialogId, 397000007, true);
 
             // The camera stays off until OpenNpcCamera is called. That call starts the greeting
@@ -508,7 +508,7 @@ public class DailyMission_UIView : MainUIBase
             CloseNpcCamera();
 
             Singleton<UIPrefabCreatorModule>.Ins.
-            CreateSimplePrefab(m_lanrerel_NpcDialogueData[0].systemNPCModel, 
+            CreateSimplePrefab(m_list_NpcDialogueData[0].systemNPCModel, 
                                delegate(GameObject i3DModelObj) 
                                {
                                     Utility.AddChild(i3DModelObj, _root_Npc, false);
@@ -540,7 +540,7 @@ public class DailyMission_UIView : MainUIBase
             return _lanrerel_Target[UnityEngine.Random.Range(0, _lanrerel_Target.Count)];
         }
 
-        _lanrerel_Target = m_lanrerel_NpcDialogueData.FindAll((NPCDialogData iSetting) => { return iSetting.dialogType == (int)ieNPCStatesType; });
+        _lanrerel_Target = m_list_NpcDialogueData.FindAll((NPCDialogData iSetting) => { return iSetting.dialogType == (int)ieNPCStatesType; });
 
         if (0 < _lanrerel_Target.Count)
         {
@@ -549,7 +549,7 @@ public class DailyMission_UIView : MainUIBase
         else
         {
             Debug.LogError("NPCDialogData 表中，找不到對應ID : " + 397000007 + " 的dialogType : " + (int)ieNPCStatesType);
-            m_dic_NeedToPlay.Add(ieNPCStatesType, m_lanrerel_NpcDialogueData);
+            m_dic_NeedToPlay.Add(ieNPCStatesType, m_list_NpcDialogueData);
         }
 
         return GetNpcDialogSetting(ieNPCStatesType);
@@ -644,7 +644,7 @@ public class DailyMission_UIView : MainUIBase
     {//只會被執行一次
         bool _isChange = false;
         int _iMissionID = (int)iObject[0];
-        foreach (Mission _mis in m_lanrerel_MainMission)
+        foreach (Mission _mis in m_list_MainMission)
         {
             if (_mis.ID.Equals(_iMissionID))
             {
@@ -654,7 +654,7 @@ public class DailyMission_UIView : MainUIBase
         }
         if (_isChange)
         {
-            m_lanrerel_MainMission.Sort();
+            m_list_MainMission.Sort();
             // The dot is only switched on here, never off, so an already lit dot is left alone.
             if (!m_redDot_MainLable.activeSelf)
             {
@@ -979,9 +979,9 @@ public class DailyMission_UIView : MainUIBase
             return m_setting_UnifyMission.Count;
         }
 
-        public List<OtherRewardData> GetLanrerel_RewardSetting()
+        public List<OtherRewardData> GetList_RewardSetting()
         {
-            return m_setting_UnifyMission.Lanrerel_RewardSetting;
+            return m_setting_UnifyMission.List_RewardSetting;
         }
 
         public string GetTxt_MisName()

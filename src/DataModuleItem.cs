@@ -25,13 +25,13 @@ public class PromoteFragment
 
 public class PromoteItem
 {
-    public List<BagGoods> Lanrerel_Request;
-    public List<Equip> Lanrerel_ConsumeEq;
+    public List<BagGoods> List_Request;
+    public List<Equip> List_ConsumeEq;
 }
 public class BreakdownItem
 {
     public int ImproveDustAmout;
-    public List<Item> Lanrerel_Return;
+    public List<Item> List_Return;
 
     public override string ToString()
     {
@@ -86,9 +86,9 @@ public class InheritItemAmout
         get { return InheritNeed.Star; }
     }
 
-    public List<Item> Lanrerel_SurplusItem
+    public List<Item> List_SurplusItem
     {
-        get { return InheritNeed.Surplus.Lanrerel_Return; }
+        get { return InheritNeed.Surplus.List_Return; }
     }
 }
 

@@ -9,8 +9,8 @@ public class DrawCardModule : DataModuleBase
 {
     private DrawExpense m_currentDrawExpense;
 
-    private List<Draw_CountdownRedDot> m_sortLanrerel_RedDotTime;
-    private List<DrawMachine> m_lanrerel_DrawMachine;
+    private List<Draw_CountdownRedDot> m_sortList_RedDotTime;
+    private List<DrawMachine> m_list_DrawMachine;
 
     public DrawCardModule()
     {
@@ -41,17 +41,17 @@ public class DrawCardModule : DataModuleBase
     {
         // The list is sorted by end time, so only the head needs checking. It is true once the
         // earliest free-draw countdown has passed server time.
-        return m_sortLanrerel_RedDotTime != null &&
-            m_sortLanrerel_RedDotTime.Count > 0 &&
-            m_sortLanrerel_RedDotTime[0].IsExistTime() &&
-            m_sortLanrerel_RedDotTime[0].IsTimeLessThanServerTime();
+        return m_sortList_RedDotTime != null &&
+            m_sortList_RedDotTime.Count > 0 &&
+            m_sortList_RedDotTime[0].IsExistTime() &&
+            m_sortList_RedDotTime[0].IsTimeLessThanServerTime();
     }
 
     private void RemoveTime_CountdownRedDot()
     {
         // Only the head is removed, so at most one countdown expires per frame. Several that
         // expire together are cleared over consecutive frames.
-        m_sortLanrerel_RedDotTime.RemoveAt(0);
+        m_sortList_RedDotTime.RemoveAt(0);
         // An expired countdown means a free draw is available again, so the dot is shown without
         // rechecking the machines.
         HomePageDrawIcon_ShowRedDot();
@@ -173,7 +173,7 @@ public class DrawCardModule : DataModuleBase
                 case (int)eErrorCodeType.DrawSuccess_RoleStarInLimit:
                     // After any successful draw, every machine refreshes its roll-item state,
                     // because one draw's cost can change whether other machines can draw.
-                    foreach (DrawMachine tempMachine in m_lanrerel_DrawMachine)
+                    foreach (DrawMachine tempMachine in m_list_DrawMachine)
                     {
                         tempMachine.OnUpdateDrawRollItem();
                     }
@@ -243,14 +243,14 @@ public class DrawCardModule : DataModuleBase
         }, false);
     }
 
-    public List<DrawMachine> DrawMachineLanrerel { get { return m_lanrerel_DrawMachine; } }
+    public List<DrawMachine> DrawMachineList { get { return m_list_DrawMachine; } }
     //前往召喚演亮面板
     public void RequestDrawMachineData(Action<List<DrawMachine>> iOverAction)
     {
         // Both lists are replaced before the request is sent. Until the reply arrives, lookups see
         // empty lists and the old countdowns are dropped.
-        m_sortLanrerel_RedDotTime = new List<Draw_CountdownRedDot>();
-        m_lanrerel_DrawMachine = new List<DrawMachine>();
+        m_sortList_RedDotTime = new List<Draw_CountdownRedDot>();
+        m_list_DrawMachine = new List<DrawMachine>();
 
         GetDrawMachineDataNewPacket _drawMachinePacket = new GetDrawMachineDataNewPacket();
 
@@ -277,11 +277,11 @@ public class DrawCardModule : DataModuleBase
                     {
                         // During the tutorial, tutorial machines go to the front. With several of
                         // them, the last one received ends up first.
-                        m_lanrerel_DrawMachine.Insert(0, tempDrawMachine);
+                        m_list_DrawMachine.Insert(0, tempDrawMachine);
                     }
                     else
                     {
-                        m_lanrerel_DrawMachine.Add(tempDrawMachine);
+                        m_list_DrawMachine.Add(tempDrawMachine);
                     }
 
 
@@ -294,16 +294,16 @@ public class DrawCardModule : DataModuleBase
                     if (tempDrawMachine.IsRemainFreeDrawCount() && !tempDrawMachine.IsOverFreeDrawCDTime())
                     {
                         //有免費抽卡 且 倒數時間沒結束
-                        m_sortLanrerel_RedDotTime.Add(new Draw_CountdownRedDot(tempDrawMachine));
+                        m_sortList_RedDotTime.Add(new Draw_CountdownRedDot(tempDrawMachine));
                     }
                 }
             }
             // A pending countdown suppresses the dot for now. It appears when the earliest one
             // expires. With no countdown and no drawable machine, the dot is left as it was.
-            if (m_sortLanrerel_RedDotTime.Count > 0)
+            if (m_sortList_RedDotTime.Count > 0)
             {
                 //有倒數的時間
-                m_sortLanrerel_RedDotTime.Sort();
+                m_sortList_RedDotTime.Sort();
             }
             else if (_hasDrawMachine)
             {
@@ -311,7 +311,7 @@ public class DrawCardModule : DataModuleBase
                 HomePageDrawIcon_ShowRedDot();
             }
 
-            iOverAction.Invoke(m_lanrerel_DrawMachine);
+            iOverAction.Invoke(m_list_DrawMachine);
 
         }, false);
     }
@@ -322,22 +322,22 @@ public class DrawCardModule : DataModuleBase
 
         if(iMachineId < 0)
         {
-            for (int index = 0; index < m_lanrerel_DrawMachine.Count; index++)
+            for (int index = 0; index < m_list_DrawMachine.Count; index++)
             {
                 // A negative ID looks up the machine of the current draw expense, and every entry
                 // with that ID is marked closed before it is returned.
-                if (m_lanrerel_DrawMachine[index] != null && m_lanrerel_DrawMachine[index].IsSameMachineID(m_currentDrawExpense.DrawMachineId))
+                if (m_list_DrawMachine[index] != null && m_list_DrawMachine[index].IsSameMachineID(m_currentDrawExpense.DrawMachineId))
                 {
-                    m_lanrerel_DrawMachine[index].SetIsOpen(false);
+                    m_list_DrawMachine[index].SetIsOpen(false);
                 }
             }
 
             //要查找剛剛抽的那一台
-            _searchMachine = m_lanrerel_DrawMachine.Find(iMachine => { return iMachine.IsSameMachineID(m_currentDrawExpense.DrawMachineId); });
+            _searchMachine = m_list_DrawMachine.Find(iMachine => { return iMachine.IsSameMachineID(m_currentDrawExpense.DrawMachineId); });
             return _searchMachine;
         }
 
-        _searchMachine = m_lanrerel_DrawMachine.Find(iMachine => { return iMachine.IsSameMachineID(iMachineId); });
+        _searchMachine = m_list_DrawMachine.Find(iMachine => { return iMachine.IsSameMachineID(iMachineId); });
 
         if(_searchMachine == null)
         {
@@ -350,15 +350,15 @@ public class DrawCardModule : DataModuleBase
             {
                 //此ID並沒有存在可以使用 就比對在同一群組的ID
                 //找出此群組中的機台ID 替換為它 並強制使用 會更新資料送拍
-                for(int index = 0; index < m_lanrerel_DrawMachine.Count; index++)
+                for(int index = 0; index < m_list_DrawMachine.Count; index++)
                 {
-                    if(m_lanrerel_DrawMachine[index] != null && m_lanrerel_DrawMachine[index].IsSameGroup(_nothaveSettingMachine.drawMachineGroupID.drawMachineGroupID))
+                    if(m_list_DrawMachine[index] != null && m_list_DrawMachine[index].IsSameGroup(_nothaveSettingMachine.drawMachineGroupID.drawMachineGroupID))
                     {
-                        m_lanrerel_DrawMachine[index].ResetMachineData(_nothaveSettingMachine);
-                        m_lanrerel_DrawMachine[index].SetIsChange(true);
+                        m_list_DrawMachine[index].ResetMachineData(_nothaveSettingMachine);
+                        m_list_DrawMachine[index].SetIsChange(true);
 
-                        m_currentDrawExpense.DrawMachineId = m_lanrerel_DrawMachine[index].MachineID;//重設實際ID
-                        _searchMachine = m_lanrerel_DrawMachine[index];
+                        m_currentDrawExpense.DrawMachineId = m_list_DrawMachine[index].MachineID;//重設實際ID
+                        _searchMachine = m_list_DrawMachine[index];
                         break;
                     }
                 }
@@ -380,22 +380,22 @@ public class DrawCardModule : DataModuleBase
 
     public DrawMachine GetDrawMachineByNum(int iNum)
     {
-        if (m_lanrerel_DrawMachine == null) { return null; }
+        if (m_list_DrawMachine == null) { return null; }
         // Negative indexes are not guarded here.
-        if (iNum >= m_lanrerel_DrawMachine.Count) { return null; }
+        if (iNum >= m_list_DrawMachine.Count) { return null; }
 
-        return m_lanrerel_DrawMachine[iNum];
+        return m_list_DrawMachine[iNum];
     }
 
     public DrawMachine GetDrawMachineByGroup(int iGroupID)
     {
-        if (m_lanrerel_DrawMachine == null) { return null; }
+        if (m_list_DrawMachine == null) { return null; }
 
-        for(int index = 0; index < m_lanrerel_DrawMachine.Count; index++)
+        for(int index = 0; index < m_list_DrawMachine.Count; index++)
         {
-            if(m_lanrerel_DrawMachine[index] != null && m_lanrerel_DrawMachine[index].IsSameGroup(iGroupID))
+            if(m_list_DrawMachine[index] != null && m_list_DrawMachine[index].IsSameGroup(iGroupID))
             {
-                return m_lanrerel_DrawMachine[index];
+                return m_list_DrawMachine[index];
             }
         }
 
@@ -418,7 +418,7 @@ public class DrawCardModule : DataModuleBase
         if (_nowUseDrawMachine.IsRemainFreeDrawCount() && !_nowUseDrawMachine.IsOverFreeDrawCDTime())
         {
             //還有次數 且 倒數未結束
-            Draw_CountdownRedDot _searchRetDot = m_sortLanrerel_RedDotTime.Find(iDrawRetDot => { return iDrawRetDot.MachineID == _nowUseDrawMachine.MachineID; });
+            Draw_CountdownRedDot _searchRetDot = m_sortList_RedDotTime.Find(iDrawRetDot => { return iDrawRetDot.MachineID == _nowUseDrawMachine.MachineID; });
 
             if (_searchRetDot != null)
             {
@@ -428,9 +428,9 @@ public class DrawCardModule : DataModuleBase
             }
             else
             {
-                m_sortLanrerel_RedDotTime.Add(new Draw_CountdownRedDot(_nowUseDrawMachine));
+                m_sortList_RedDotTime.Add(new Draw_CountdownRedDot(_nowUseDrawMachine));
                 // New entries trigger a sort to keep the earliest countdown at the head.
-                m_sortLanrerel_RedDotTime.Sort();
+                m_sortList_RedDotTime.Sort();
             }
         }
         #endregion
@@ -451,7 +451,7 @@ public class DrawCardModule : DataModuleBase
 
     private bool IsRedDot()
     {
-        foreach (DrawMachine tempMachine in m_lanrerel_DrawMachine)
+        foreach (DrawMachine tempMachine in m_list_DrawMachine)
         {
             // Roll items are refreshed before each check, but the loop stops at the first drawable
             // machine, so later machines are not refreshed.
@@ -478,7 +478,7 @@ public class DrawCardModule : DataModuleBase
             // matching pool.
             List<int> _lanrerel_GetDrawID = new List<int>(_lanrerel_Data.Select(iDrawSetting => { return iDrawSetting.drawID; }));
 
-            foreach (DrawMachine tempDrawMachine in m_lanrerel_DrawMachine)
+            foreach (DrawMachine tempDrawMachine in m_list_DrawMachine)
             {
                 foreach(int tempDrawID in _lanrerel_GetDrawID)
                 {

@@ -68,8 +68,8 @@ public class DrawCardReward_UIView : MainUIBase
     /// </summary>
     eRewardType m_lastRType = eRewardType.None;
     PreviewModule.PreviewObjData m_drawReward;
-    List<PreviewModule.PreviewBase> m_lanrerel_PreviewRewardObj;
-    ListDictionary m_lanrerelDic_rewardData;
+    List<PreviewModule.PreviewBase> m_list_PreviewRewardObj;
+    ListDictionary m_listDic_rewardData;
 
     #region UIView的覆寫介面
     public override void OnCreateUISend(params object[] iObject) { }
@@ -183,9 +183,9 @@ public class DrawCardReward_UIView : MainUIBase
         // The first tab with content becomes the selected page and the later ones are switched
         // off, e.g. with no characters the equipment tab opens.
         bool isShowOn = false;
-        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Hero], m_drawReward.Lanrerel_PreviewRole, eRewardType.RoleReward, isShowOn);
-        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Equip], m_drawReward.Lanrerel_PreviewEq, eRewardType.EquipReward, isShowOn);
-        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Item], m_drawReward.Lanrerel_PreviewItem, eRewardType.ItemReward, isShowOn);
+        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Hero], m_drawReward.List_PreviewRole, eRewardType.RoleReward, isShowOn);
+        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Equip], m_drawReward.List_PreviewEq, eRewardType.EquipReward, isShowOn);
+        isShowOn = OnSettingRewardTypeBtn(m_layout_RewardUI[(int)eRewardUI.Btn_Item], m_drawReward.List_PreviewItem, eRewardType.ItemReward, isShowOn);
     }
 
     bool OnSettingRewardTypeBtn(GameObject iSwitchRewardTypePageBtn, IList iList, eRewardType iRewardType, bool iIsShowOn)
@@ -209,7 +209,7 @@ public class DrawCardReward_UIView : MainUIBase
     {
         if (iElmtTrans.gameObject.activeSelf == false) { iElmtTrans.gameObject.SetActive(true); }
 
-        iElmtTrans.GetComponent<DrawRewardElement>().SetDrawReward(m_lanrerel_PreviewRewardObj[iIdx]);
+        iElmtTrans.GetComponent<DrawRewardElement>().SetDrawReward(m_list_PreviewRewardObj[iIdx]);
     }
     #endregion
 
@@ -223,43 +223,43 @@ public class DrawCardReward_UIView : MainUIBase
     void OnSettingRewardType(eRewardType iRType)
     {
         m_lastRType = iRType;
-        m_lanrerel_PreviewRewardObj = GetPreviewLanrerel(iRType);
+        m_list_PreviewRewardObj = GetPreviewList(iRType);
         // The count is set before RefillCells so the scroll knows how many cells to create.
-        m_scroll_Reward.totalCount = m_lanrerel_PreviewRewardObj.Count;
+        m_scroll_Reward.totalCount = m_list_PreviewRewardObj.Count;
         m_scroll_Reward.RefillCells();
     }
 
     PreviewModule.PreviewObjData GetPreviewObjDataBy(DrawMachine iDrawMachine)
     {
-        if (m_lanrerelDic_rewardData == null) { m_lanrerelDic_rewardData = new ListDictionary(); }
+        if (m_listDic_rewardData == null) { m_listDic_rewardData = new ListDictionary(); }
 
         // Results are cached per DrawMachine reference, so the preview module is asked once for
         // each machine.
-        if (m_lanrerelDic_rewardData.Contains(iDrawMachine) == false)
+        if (m_listDic_rewardData.Contains(iDrawMachine) == false)
         {
             PreviewModule.PreviewObjData mReuslt = Singleton<PreviewModule>.Ins.GetDrawCardReward(iDrawMachine.MachineID);
 
-            m_lanrerelDic_rewardData.Add(iDrawMachine, mReuslt);
+            m_listDic_rewardData.Add(iDrawMachine, mReuslt);
 
             return mReuslt;
         }
 
-        return m_lanrerelDic_rewardData[iDrawMachine] as PreviewModule.PreviewObjData;
+        return m_listDic_rewardData[iDrawMachine] as PreviewModule.PreviewObjData;
     }
 
-    List<PreviewModule.PreviewBase> GetPreviewLanrerel(eRewardType ieRewardType)
+    List<PreviewModule.PreviewBase> GetPreviewList(eRewardType ieRewardType)
     {
         if (ieRewardType == eRewardType.ItemReward)
         {
-            return m_drawReward.Lanrerel_PreviewItem;
+            return m_drawReward.List_PreviewItem;
         }
         else if (ieRewardType == eRewardType.EquipReward)
         {
-            return m_drawReward.Lanrerel_PreviewEq;
+            return m_drawReward.List_PreviewEq;
         }
         else if (ieRewardType == eRewardType.RoleReward)
         {
-            return m_drawReward.Lanrerel_PreviewRole;
+            return m_drawReward.List_PreviewRole;
         }
         // An unknown kind gives a fresh empty list, which makes the scroll show no cells.
         return new List<PreviewModule.PreviewBase>();

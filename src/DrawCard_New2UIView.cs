@@ -360,7 +360,7 @@ public class DrawCard_New2UIView : MainUIBase {
 
     DrawEff_CG_MainUI m_drawEff_CG_MainUI;
     DrawMachine m_nowUseDrawMachine;
-    List<BackGround> m_lanrerel_CardBackground;
+    List<BackGround> m_list_CardBackground;
     GetObjClass m_getDrawResultObj;
     UnknowBoxGetNewRole m_unknowBox;
     UI.LoopVerticalScrollRect m_scroll_Reward;
@@ -768,9 +768,9 @@ public class DrawCard_New2UIView : MainUIBase {
         }
         mDrawMachineData = m_drawCardModule.GetDrawMachine(mDrawMachineData.MachineID);
         if (mDrawMachineData == null || !mDrawMachineData.IsOpen || !mDrawMachineData.IsHasSpecialItem ) {
-            for (int i = 0; i < m_drawCardModule.DrawMachineLanrerel.Count; i++) {
-                if (m_drawCardModule.DrawMachineLanrerel[i]!= null&& m_drawCardModule.DrawMachineLanrerel[i].IsOpen && m_drawCardModule.DrawMachineLanrerel[i].IsHasSpecialItem) {
-                    mDrawMachineData = m_drawCardModule.DrawMachineLanrerel[i];
+            for (int i = 0; i < m_drawCardModule.DrawMachineList.Count; i++) {
+                if (m_drawCardModule.DrawMachineList[i]!= null&& m_drawCardModule.DrawMachineList[i].IsOpen && m_drawCardModule.DrawMachineList[i].IsHasSpecialItem) {
+                    mDrawMachineData = m_drawCardModule.DrawMachineList[i];
                     // The list index is also written into the featured rotation counter, and
                     // ShowDrawMachineData resets that counter straight after.
                     mNowShowObjNum = i;
@@ -1026,7 +1026,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 Layout(eMain.Go_2DPlane).SetActive(false);
             }
 
-            var tmpFeatureRoles = mDrawMachineData.GetLanrerel_FeatureRoles();
+            var tmpFeatureRoles = mDrawMachineData.GetList_FeatureRoles();
             if (tmpFeatureRoles == null || tmpFeatureRoles.Count == 0) {
                 if (Layout(eMain.Go_3DPlane) != null) {
                     Layout(eMain.Go_3DPlane).SetActive(false);
@@ -1091,7 +1091,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 Layout(eMain.Go_EquipInfo).SetActive(true);
             }
 
-            var tmpFeatureEquips = mDrawMachineData.GetLanrerel_FeatureEquips();
+            var tmpFeatureEquips = mDrawMachineData.GetList_FeatureEquips();
             if (tmpFeatureEquips == null || tmpFeatureEquips.Count == 0) {
                 if (Layout(eMain.Go_2DPlane) != null) {
                     Layout(eMain.Go_2DPlane).SetActive(false);
@@ -1133,7 +1133,7 @@ public class DrawCard_New2UIView : MainUIBase {
                 Layout(eMain.Go_EquipInfo).SetActive(true);
             }
 
-            var tmpFeatureItems = mDrawMachineData.GetLanrerel_FeatureItems();
+            var tmpFeatureItems = mDrawMachineData.GetList_FeatureItems();
             if (tmpFeatureItems == null || tmpFeatureItems.Count == 0) {
                 if (Layout(eMain.Go_2DPlane) != null) {
                     Layout(eMain.Go_2DPlane).SetActive(false);
@@ -1232,7 +1232,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// </summary>
     void OnSettingDrawMachineData(List<DrawMachine> iLanrerel_DrawMachine) {
 
-        if (m_drawCardModule.DrawMachineLanrerel == null || m_drawCardModule.DrawMachineLanrerel.Count == 0) {
+        if (m_drawCardModule.DrawMachineList == null || m_drawCardModule.DrawMachineList.Count == 0) {
             Debug.LogError("當前沒有任何轉蛋機 請檢查~!!");
             UIInitEnd();
             return;
@@ -1245,7 +1245,7 @@ public class DrawCard_New2UIView : MainUIBase {
         if(tmpFirstDrawMachine == null) {
             tmpFirstDrawMachine = m_drawCardModule.GetDrawMachineByNum(0);
         }
-        int tmpCount = m_drawCardModule.DrawMachineLanrerel.Count;
+        int tmpCount = m_drawCardModule.DrawMachineList.Count;
         if (mDrawMachineList != null) {
             mDrawMachineList.totalCount = tmpCount;
             mDrawMachineList.RefillCells();
@@ -1469,7 +1469,7 @@ public class DrawCard_New2UIView : MainUIBase {
     eDrawAnima GetBestWalkOutAnima(out string iOut_PlaySE) { //一次10抽最高的動畫
         eDrawAnima tmpHighEDrawAnima = eDrawAnima.walkout_lv1;
         iOut_PlaySE = "01_white";
-        foreach (BackGround tmpBackGround in m_lanrerel_CardBackground) {
+        foreach (BackGround tmpBackGround in m_list_CardBackground) {
             string tmpPlaySE;
             eDrawAnima tmpWalkOut = tmpBackGround.IsRole ? GetWalkOutAnima(tmpBackGround.eRear, out tmpPlaySE) : GetWalkOutAnima(tmpBackGround.eQualityType, out tmpPlaySE);
             // CompareTo on the enum compares the underlying values, so walkout_lv1 through
@@ -1728,7 +1728,7 @@ public class DrawCard_New2UIView : MainUIBase {
                                                            tmpDrawExpense,
                                                            OnClick_DrawAgainFromGlobalUI,
                                                            OnClick_ConfirmResult,
-                                                           m_unknowBox.ToItemHighLigthLanrerel(),
+                                                           m_unknowBox.ToItemHighLigthList(),
                                                            isCanCheckPool,
                                                            tmpPullPoolUseType,
                                                            m_unknowBox.IsGetGrandReward());
@@ -1739,7 +1739,7 @@ public class DrawCard_New2UIView : MainUIBase {
                                                            tmpDrawExpense,
                                                            OnClick_DrawAgainFromGlobalUI,
                                                            OnClick_ConfirmResult,
-                                                           m_unknowBox.ToItemHighLigthLanrerel(),
+                                                           m_unknowBox.ToItemHighLigthList(),
                                                            isCanCheckPool,
                                                            tmpPullPoolUseType,
                                                            m_unknowBox.IsGetGrandReward());
@@ -1749,7 +1749,7 @@ public class DrawCard_New2UIView : MainUIBase {
         }
         else {
             // Without the pool tip the result screen gets no draw-again callback, only confirm.
-            Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(m_unknowBox.ToGetObj(), false, OnClick_ConfirmResult, m_unknowBox.ToItemHighLigthLanrerel()
+            Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(m_unknowBox.ToGetObj(), false, OnClick_ConfirmResult, m_unknowBox.ToItemHighLigthList()
                                                     , GlobalUIModule.eCongratutualType.CongratutualGet,
                                                     isCanCheckPool,
                                                     tmpPullPoolUseType,
@@ -1770,15 +1770,15 @@ public class DrawCard_New2UIView : MainUIBase {
     /// </summary>
     void OnDrawRes(GetObjClass iGetDrawResultObj) {
         SetreasureSwitch();
-        SetDrawResultToLanrerel(iGetDrawResultObj);
+        SetDrawResultToList(iGetDrawResultObj);
 
         if (m_nowDrawExpense.eDrawType == eDrawPlane.SingleDraw) {
             GetNowUseMachineUI().OnDrawResEvent();
             // A single draw uses only the first card background.
-            m_cardsController.SetSingleDrawQuailty(m_lanrerel_CardBackground[0], () => {});
+            m_cardsController.SetSingleDrawQuailty(m_list_CardBackground[0], () => {});
         }
         else if (m_nowDrawExpense.eDrawType == eDrawPlane.N_Draw) {
-            m_cardsController.SetTenDrawQuailty(m_lanrerel_CardBackground, () => {});
+            m_cardsController.SetTenDrawQuailty(m_list_CardBackground, () => {});
         }
         m_drawEff_CG_MainUI.OpenMainUI();
         bool isGetGrandReward = IsGetGrandReward();
@@ -1802,10 +1802,10 @@ public class DrawCard_New2UIView : MainUIBase {
             });
         }
     }
-    void SetDrawResultToLanrerel(GetObjClass iGetDrawResultObj) {
+    void SetDrawResultToList(GetObjClass iGetDrawResultObj) {
         m_getDrawResultObj = iGetDrawResultObj;
         m_unknowBox = m_nowDrawExpense.UnknowBox;
-        m_lanrerel_CardBackground = m_unknowBox.GetLanrerel_BackGround();
+        m_list_CardBackground = m_unknowBox.GetList_BackGround();
     }
     bool IsExistNeedDisplayRole() {
         return m_unknowBox.IsExistDisplayRole();

@@ -142,7 +142,7 @@ public class DrawCard_UIView : MainUIBase
     /// <summary>
     /// 所有抽到卡牌的背景顏色
     /// </summary>
-    private List<BackGround> m_lanrerel_CardBackground;
+    private List<BackGround> m_list_CardBackground;
     /// <summary>
     /// 結果要等動畫跑完才能確認條列出來(而且要稍等1秒，看到UIView)
     /// </summary>
@@ -177,11 +177,11 @@ public class DrawCard_UIView : MainUIBase
     private LoopVerticalScrollRect m_scroll_Reward;
     private PreviewModule.PreviewObjData m_drawReward;
     private eRewardType m_lastRType = eRewardType.None;
-    private List<PreviewModule.PreviewBase> m_lanrerel_PreviewRewardObj;
+    private List<PreviewModule.PreviewBase> m_list_PreviewRewardObj;
     /// <summary>
     /// 供抽卡機物件快速存取機率資料
     /// </summary>
-    private System.Collections.Specialized.ListDictionary m_lanrerelDic_rewardData;
+    private System.Collections.Specialized.ListDictionary m_listDic_rewardData;
     /// <summary>
     /// 記錄顯示的角色
     /// </summary>
@@ -189,7 +189,7 @@ public class DrawCard_UIView : MainUIBase
     /// <summary>
     /// 記錄重複的角色
     /// </summary>
-    private List<RoleMain> m_lanrerel_duplicatRoleMain = new List<RoleMain>();
+    private List<RoleMain> m_list_duplicatRoleMain = new List<RoleMain>();
 
     public override void OnCreateUISend(params object[] iObject) { }
 
@@ -697,7 +697,7 @@ public class DrawCard_UIView : MainUIBase
         eDrawAnima wAnima = eDrawAnima.walkout_lv1;
         iOut_PlaySE = "01_white";
         eQualityTypeData _wQualityTypeData = eQualityTypeData.White;
-        foreach (var cardData in m_lanrerel_CardBackground)
+        foreach (var cardData in m_list_CardBackground)
         {
             var qualityTypeData = RPSUtility.Convert.GeteQualityDataBy(cardData.eQualityType);
             if (qualityTypeData > _wQualityTypeData)
@@ -845,9 +845,9 @@ public class DrawCard_UIView : MainUIBase
 
         // A character on the duplicate list is shown once with a "converted to pieces" hint and
         // taken off the list, so a later copy of the same object counts as new.
-        if (m_lanrerel_duplicatRoleMain.Contains(iShowRole))
+        if (m_list_duplicatRoleMain.Contains(iShowRole))
         {
-            m_lanrerel_duplicatRoleMain.Remove(iShowRole);
+            m_list_duplicatRoleMain.Remove(iShowRole);
             HintViewMessge(eGameText.UIPhrase.DrawCardUI.conver_to_rolepiece);
         }
         else if (!m_isGetNewRole)
@@ -917,12 +917,12 @@ public class DrawCard_UIView : MainUIBase
             _de.DrawCost = _outData.RequireAmount;
         }
 
-        // One entry per card, true for characters, in the same order as m_lanrerel_CardBackground.
+        // One entry per card, true for characters, in the same order as m_list_CardBackground.
         List<bool> rareRoleLANREREL = new List<bool>(10);
         /// <summary>
         /// 把真正是角色卡片的大小顏色背景顯示出來
         /// </summary>
-        foreach (var _rContain in m_lanrerel_CardBackground)
+        foreach (var _rContain in m_list_CardBackground)
         {
             rareRoleLANREREL.Add(_rContain.IsRole);
         }
@@ -960,18 +960,18 @@ public class DrawCard_UIView : MainUIBase
     /// <param name="iGetDrawResultObj"></param>
     private void OnDrawRes(GetObjClass iGetDrawResultObj)
     {
-        SetDrawResultToLanrerel(iGetDrawResultObj);
+        SetDrawResultToList(iGetDrawResultObj);
         var goddessController = m_sceneObj_Goddess.GetorAddComponent<GoddessCardsController>();
 
         if (m_nowDrawExpense.eDrawType == eDrawPlane.SingleDraw)
         {
             GetNowUseMachineUI().OnDrawResEvent();
             // A single draw reads only the first card, so the result must hold at least one card.
-            goddessController.SetSingleDrawQuailty(m_lanrerel_CardBackground[0], () => { });
+            goddessController.SetSingleDrawQuailty(m_list_CardBackground[0], () => { });
         }
         else if (m_nowDrawExpense.eDrawType == eDrawPlane.N_Draw)
         {
-            goddessController.SetTenDrawQuailty(m_lanrerel_CardBackground, () => { });
+            goddessController.SetTenDrawQuailty(m_list_CardBackground, () => { });
         }
 
         if (IsGetGrandReward())
@@ -991,14 +991,14 @@ public class DrawCard_UIView : MainUIBase
     /// 設定抽卡結果存入Array供後續抽卡面板使用
     /// </summary>
     /// <param name="iGetDrawResultObj"></param>
-    private void SetDrawResultToLanrerel(GetObjClass iGetDrawResultObj)
+    private void SetDrawResultToList(GetObjClass iGetDrawResultObj)
     {
         // Flags from the previous round are cleared before the new result is stored. The card list
         // is taken from the current expense's box, so m_nowDrawExpense must already belong to this
         // draw.
         m_isGetNewRole = m_isGetGrandReward = false;
         m_getDrawResultObj = iGetDrawResultObj;
-        m_lanrerel_CardBackground = m_nowDrawExpense.UnknowBox.GetLanrerel_BackGround();
+        m_list_CardBackground = m_nowDrawExpense.UnknowBox.GetList_BackGround();
     }
 
     /// <summary>
@@ -1192,7 +1192,7 @@ public class DrawCard_UIView : MainUIBase
             iElmtTrans.gameObject.SetActive(true);
         }
 
-        iElmtTrans.GetComponent<DrawRewardElement>().SetDrawReward(m_lanrerel_PreviewRewardObj[iIdx]);
+        iElmtTrans.GetComponent<DrawRewardElement>().SetDrawReward(m_list_PreviewRewardObj[iIdx]);
     }
     /// <summary>
     /// 透過將抽卡機拿到Dictionary存取
@@ -1202,18 +1202,18 @@ public class DrawCard_UIView : MainUIBase
     private PreviewModule.PreviewObjData GetPreviewObjDataBy(DrawMachine iDrawMachine)
     {
         // Preview data is fetched once per machine and cached, keyed by the machine object itself.
-        if (m_lanrerelDic_rewardData == null)
+        if (m_listDic_rewardData == null)
         {
-            m_lanrerelDic_rewardData = new System.Collections.Specialized.ListDictionary();
+            m_listDic_rewardData = new System.Collections.Specialized.ListDictionary();
         }
-        if (!m_lanrerelDic_rewardData.Contains(iDrawMachine))
+        if (!m_listDic_rewardData.Contains(iDrawMachine))
         {
             /// 這裡會針對傳進來的id取得預覽資料
             var _previewObjData = Singleton<PreviewModule>.Ins.GetDrawCardReward(iDrawMachine.MachineID);
-            m_lanrerelDic_rewardData.Add(iDrawMachine, _previewObjData);
+            m_listDic_rewardData.Add(iDrawMachine, _previewObjData);
             return _previewObjData;
         }
-        return m_lanrerelDic_rewardData[iDrawMachine] as PreviewModule.PreviewObjData;
+        return m_listDic_rewardData[iDrawMachine] as PreviewModule.PreviewObjData;
     }
     private void OnSettingRewardTypeBtn(GameObject iSwitchRewardTypePageBtn, System.Collections.IList iList)
     {
@@ -1244,23 +1244,23 @@ public class DrawCard_UIView : MainUIBase
     private void OnSettingRewardType(eRewardType iRType)
     {
         m_lastRType = iRType;
-        m_lanrerel_PreviewRewardObj = GetPreviewLanrerel(iRType);
-        m_scroll_Reward.totalCount = m_lanrerel_PreviewRewardObj.Count;
+        m_list_PreviewRewardObj = GetPreviewList(iRType);
+        m_scroll_Reward.totalCount = m_list_PreviewRewardObj.Count;
         m_scroll_Reward.RefillCells(0);
     }
-    private List<PreviewModule.PreviewBase> GetPreviewLanrerel(eRewardType ieRewardType)
+    private List<PreviewModule.PreviewBase> GetPreviewList(eRewardType ieRewardType)
     {
         if (ieRewardType == eRewardType.ItemReward)
         {
-            return m_drawReward.Lanrerel_PreviewItem;
+            return m_drawReward.List_PreviewItem;
         }
         else if (ieRewardType == eRewardType.EquipReward)
         {
-            return m_drawReward.Lanrerel_PreviewEq;
+            return m_drawReward.List_PreviewEq;
         }
         else if (ieRewardType == eRewardType.RoleReward)
         {
-            return m_drawReward.Lanrerel_PreviewRole;
+            return m_drawReward.List_PreviewRole;
         }
         // Unknown reward types give an empty list, so the scroll view shows zero cells.
         return new List<PreviewModule.PreviewBase>();

@@ -396,7 +396,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
     /// Every non -1 role id is turned into a fresh RoleMain with its battle values computed. A role
     /// id with no RoleInfoData is skipped, and the loading view is closed.
     /// </summary>
-    public List<RoleMain> GetLanrerel_FeatureRoles()
+    public List<RoleMain> GetList_FeatureRoles()
     {
         List<RoleMain> featureRoles = new List<RoleMain>();
 
@@ -426,7 +426,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
         return featureRoles;
     }
 
-    public List<Equip> GetLanrerel_FeatureEquips()
+    public List<Equip> GetList_FeatureEquips()
     {
         List<Equip> featureEquips = new List<Equip>();
 
@@ -444,7 +444,7 @@ public class DrawMachine : System.IComparable<DrawMachine>
         return featureEquips;
     }
 
-    public List<Item> GetLanrerel_FeatureItems()
+    public List<Item> GetList_FeatureItems()
     {
         List<Item> featureItems = new List<Item>();
 

@@ -132,7 +132,7 @@ public class ElementGO_Fate : SubUIBase {
 	/// second role is drawn, and any beyond two are counted in iFateLength but not shown.
 	/// </summary>
 	private void SetRoleDestinyLayout(out int iFateLength) {
-		List<RoleMainWithShred> _lanrerel_fateRole = m_destiny.GetLanrerel_RoleWithShred();
+		List<RoleMainWithShred> _lanrerel_fateRole = m_destiny.GetList_RoleWithShred();
 		iFateLength = _lanrerel_fateRole.Count;
 
 		OnSettingRoleIcon(eFate.Root_Fate1, _lanrerel_fateRole[0]);
@@ -146,7 +146,7 @@ public class ElementGO_Fate : SubUIBase {
     /// closed for equip destinies.
     /// </summary>
     private void SetEquipDestinyLayout(out int iFateLength) {
-        List<Equip> _lanrerel_toPreviewEquip = m_destiny.GetLanrerel_DestinyEquip();
+        List<Equip> _lanrerel_toPreviewEquip = m_destiny.GetList_DestinyEquip();
         iFateLength = 1;
 
         Equip _fateEq = _lanrerel_toPreviewEquip[0];

@@ -73,13 +73,13 @@ public class Equip : BagGoods
         }
     }
 
-    private List<EquipEnhanceData> m_lanrerel_EnhanceData;
-    private List<EquipBreakPowderData> m_lanrerel_BreakdownData;
+    private List<EquipEnhanceData> m_list_EnhanceData;
+    private List<EquipBreakPowderData> m_list_BreakdownData;
     private eQualityTypeData m_eQualityTypeData;
     private EquipData m_EquipDataSetting;
     private string m_cache_description;
-    private List<EquipStarUpData> m_lanrerel_starUpSetting;
-    private List<EquipBreakOreData> m_lanrerel_BreakdownSetting;
+    private List<EquipStarUpData> m_list_starUpSetting;
+    private List<EquipBreakOreData> m_list_BreakdownSetting;
     private int m_cache_forStar = 0 ;
     private int m_promoteCost = 0;
     private int m_cacheLv;
@@ -112,11 +112,11 @@ public class Equip : BagGoods
     }
     public void OnServerResetEvent(EquipClass iEqClzFormServer)
     {
-        m_lanrerel_EnhanceData = null;
-        m_lanrerel_BreakdownData = null;
+        m_list_EnhanceData = null;
+        m_list_BreakdownData = null;
         m_cache_description = null;
-        m_lanrerel_starUpSetting = null;
-        m_lanrerel_BreakdownSetting = null;
+        m_list_starUpSetting = null;
+        m_list_BreakdownSetting = null;
         m_cache_forStar = 0;
         m_promoteCost = 0;
         m_fightingPower = -1;
@@ -133,68 +133,68 @@ public class Equip : BagGoods
             (ExcelEnum.EquipData.equipID, iEquipID);
     }
 
-    private List<EquipEnhanceData> Lanrerel_EnhanceData {
+    private List<EquipEnhanceData> List_EnhanceData {
         get
         {
-            if (m_lanrerel_EnhanceData == null)
+            if (m_list_EnhanceData == null)
             {
                 SetEquipEnhanceSetting();
             }
-            return m_lanrerel_EnhanceData;
+            return m_list_EnhanceData;
         }
     }
 
     private void SetEquipEnhanceSetting()
     {
-        m_lanrerel_EnhanceData = m_settingModule.GetSettingsList_ByKey<List<EquipEnhanceData>>(
+        m_list_EnhanceData = m_settingModule.GetSettingsList_ByKey<List<EquipEnhanceData>>(
             ExcelEnum.EquipEnhanceData.equipTier, EquipDataSetting.equipTier, true);
         // Sorted by required player level, so the list index is treated as the enhance level by
         // GetImproveLv and the Get...LvEnhanceData helpers.
-        m_lanrerel_EnhanceData.Sort((x, y) => { return x.playerLvRequire.CompareTo(y.playerLvRequire); });
+        m_list_EnhanceData.Sort((x, y) => { return x.playerLvRequire.CompareTo(y.playerLvRequire); });
     }
     private EquipEnhanceData GetPrevousLvEnhanceData()
     {
         // With equipLV at 0 or 1, GetImproveLv returns 0 or 1; at 0 this index is -1 and List
         // throws.
-        return Lanrerel_EnhanceData[GetImproveLv() - 1];
+        return List_EnhanceData[GetImproveLv() - 1];
     }
     private EquipEnhanceData GetNowLvEnhanceData()
     {
-        return Lanrerel_EnhanceData[GetImproveLv()];
+        return List_EnhanceData[GetImproveLv()];
     }
 
     private int GetMaxLv_byEnhanceData()
     {
-        return Lanrerel_EnhanceData[Lanrerel_EnhanceData.Count - 1].enhnLV;
+        return List_EnhanceData[List_EnhanceData.Count - 1].enhnLV;
     }
 
-    private List<EquipBreakPowderData> Lanrerel_BreakdownData
+    private List<EquipBreakPowderData> List_BreakdownData
     {
         get
         {
-            if (m_lanrerel_BreakdownData == null)
+            if (m_list_BreakdownData == null)
             {
-                m_lanrerel_BreakdownData = m_settingModule.GetSettingsList_ByKey<List<EquipBreakPowderData>>(
+                m_list_BreakdownData = m_settingModule.GetSettingsList_ByKey<List<EquipBreakPowderData>>(
                     ExcelEnum.EquipBreakPowderData.equipTier, EquipDataSetting.equipTier, true);
                 // Sorted by enhnLV so ToBreakdownAmount can index by equipLV - 1.
-                m_lanrerel_BreakdownData.Sort((x, y) => { return x.enhnLV.CompareTo(y.enhnLV); });
+                m_list_BreakdownData.Sort((x, y) => { return x.enhnLV.CompareTo(y.enhnLV); });
             }
-            return m_lanrerel_BreakdownData;
+            return m_list_BreakdownData;
         }
         
     }
 
     /// <summary>
-    /// Clamps equipLV into 0..Count-1 for use as an index into Lanrerel_EnhanceData. Example: with 30
+    /// Clamps equipLV into 0..Count-1 for use as an index into List_EnhanceData. Example: with 30
     /// rows, level 45 gives 29 and level -2 gives 0.
     /// </summary>
     private int GetImproveLv()
     {
         int _improveLv = equipLV;
 
-        if (equipLV - 1 < 0 || equipLV >= Lanrerel_EnhanceData.Count)
+        if (equipLV - 1 < 0 || equipLV >= List_EnhanceData.Count)
         {
-            _improveLv = Mathf.Max(0, Mathf.Min(equipLV, Lanrerel_EnhanceData.Count - 1));
+            _improveLv = Mathf.Max(0, Mathf.Min(equipLV, List_EnhanceData.Count - 1));
         }
         return _improveLv;
     }
@@ -432,11 +432,11 @@ public class Equip : BagGoods
         // Breakdown rows are indexed from level 1, so level 1 reads row 0; levels past the table
         // use the last row. Level 0 gives index -1 and List throws.
         int _index = equipLV - 1;
-        if(_index >= Lanrerel_BreakdownData.Count)
+        if(_index >= List_BreakdownData.Count)
         {
-            _index = Lanrerel_BreakdownData.Count - 1;
+            _index = List_BreakdownData.Count - 1;
         }
-        return GetBreakGain(Lanrerel_BreakdownData[_index], int.MinValue);
+        return GetBreakGain(List_BreakdownData[_index], int.MinValue);
     }
     private bool IsNextLvNeedImproveDustAmountBiggerThanZero()
     {
@@ -580,11 +580,11 @@ public class Equip : BagGoods
     {
         get
         {
-            if (m_lanrerel_starUpSetting == null)
+            if (m_list_starUpSetting == null)
             {
                 // Keeps only star-up rows matching quality, tier, attribute and this armor part. A
                 // row that lists the same part twice is added twice.
-                m_lanrerel_starUpSetting  = new List<EquipStarUpData>(20);
+                m_list_starUpSetting  = new List<EquipStarUpData>(20);
                 List<EquipStarUpData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipStarUpData>>(ExcelEnum.EquipStarUpData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
                 _Lanrerel_Source = _Lanrerel_Source.Where((iStarUpData) => iStarUpData.equipTier == _equipTier && iStarUpData.attributeType.equipAttributeTypeID == AttributeID).ToList();
@@ -594,19 +594,19 @@ public class Equip : BagGoods
                     {
                         if (_part == EquipPart)
                         {
-                            m_lanrerel_starUpSetting.Add(_setting);
+                            m_list_starUpSetting.Add(_setting);
                         }
                     }
                 }
             }
-            return m_lanrerel_starUpSetting;
+            return m_list_starUpSetting;
         }
     }
     public List<EquipBreakOreData> BreakdownSetting { get {
 
-            if (m_lanrerel_BreakdownSetting == null)
+            if (m_list_BreakdownSetting == null)
             {
-                m_lanrerel_BreakdownSetting = new List<EquipBreakOreData>(20);
+                m_list_BreakdownSetting = new List<EquipBreakOreData>(20);
                 List<EquipBreakOreData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipBreakOreData>>
                     (ExcelEnum.EquipBreakOreData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
@@ -617,12 +617,12 @@ public class Equip : BagGoods
                     {
                         if (_part == EquipPart)
                         {
-                            m_lanrerel_BreakdownSetting.Add(_setting);
+                            m_list_BreakdownSetting.Add(_setting);
                         }
                     }
                 }
             }
-            return m_lanrerel_BreakdownSetting ;
+            return m_list_BreakdownSetting ;
         }
     }
     private bool IsSameTierAndStar(EquipBreakOreData iBreakSetting)
@@ -745,29 +745,29 @@ public class Equip : BagGoods
     public List<ImproveCost> GetImproveDustBiggerThanSelfLv()
     {
         int _playerLv = Singleton<PlayerModule>.Ins.lv;
-        var _IEnumerableWhereSetting = Lanrerel_EnhanceData.Where((iEnhanceData) => iEnhanceData.enhnLV >= equipLV && iEnhanceData.playerLvRequire <= _playerLv); 
+        var _IEnumerableWhereSetting = List_EnhanceData.Where((iEnhanceData) => iEnhanceData.enhnLV >= equipLV && iEnhanceData.playerLvRequire <= _playerLv); 
 
 
         switch(eQuality)
         {
             case eQualityTypeData.Green:
-                return CreateLanrerel(_IEnumerableWhereSetting.Select((iEnhanceData)
+                return CreateList(_IEnumerableWhereSetting.Select((iEnhanceData)
                     => CreateImproveCostForOneKey(iEnhanceData.enhnCostGreen, iEnhanceData.enhnCostCoinGreen)));
 
             case eQualityTypeData.Blue:
-                return CreateLanrerel(_IEnumerableWhereSetting.Select((iEnhanceData)
+                return CreateList(_IEnumerableWhereSetting.Select((iEnhanceData)
                     => CreateImproveCostForOneKey(iEnhanceData.enhnCostBlue, iEnhanceData.enhnCostCoinBlue)));
 
             case eQualityTypeData.Purple:
-                return CreateLanrerel(_IEnumerableWhereSetting.Select((iEnhanceData)
+                return CreateList(_IEnumerableWhereSetting.Select((iEnhanceData)
                     => CreateImproveCostForOneKey(iEnhanceData.enhnCostPurp, iEnhanceData.enhnCostCoinPurp)));
                 
             case eQualityTypeData.Gold:
-                return CreateLanrerel(_IEnumerableWhereSetting.Select((iEnhanceData)
+                return CreateList(_IEnumerableWhereSetting.Select((iEnhanceData)
                     => CreateImproveCostForOneKey(iEnhanceData.enhnCostGold, iEnhanceData.enhnCostCoinGold)));
         
             case eQualityTypeData.White:
-                return CreateLanrerel(_IEnumerableWhereSetting.Select((iEnhanceData)
+                return CreateList(_IEnumerableWhereSetting.Select((iEnhanceData)
                     => CreateImproveCostForOneKey(iEnhanceData.enhnCostWhite, iEnhanceData.enhnCostCoinWhite)));
 
             default:
@@ -779,7 +779,7 @@ public class Equip : BagGoods
     /// The type parameter shadows the ImproveCost class name; this just copies the sequence into a
     /// list.
     /// </summary>
-    private List<ImproveCost> CreateLanrerel<ImproveCost>(IEnumerable<ImproveCost> iIEnumerableData)
+    private List<ImproveCost> CreateList<ImproveCost>(IEnumerable<ImproveCost> iIEnumerableData)
     {
         return new List<ImproveCost>(iIEnumerableData);
     }

@@ -8,13 +8,13 @@ public class EquipModule : DataModuleBase
 {
     public static new EquipModule Ins => Singleton<EquipModule>.Ins;
     private ItemModule m_itemModule;
-    private List<RoleInfoData> m_lanrerel_RoleInfoSetting; //紀錄所有會用到的裝備設定檔，排序方式依遊戲分類，資料經過初始化動作
-    private List<Equip> m_lanrerel_OwnEquipment; //紀錄玩家目前擁有的裝備
-    private List<int> m_lanrerel_OwnEquipID;
+    private List<RoleInfoData> m_list_RoleInfoSetting; //紀錄所有會用到的裝備設定檔，排序方式依遊戲分類，資料經過初始化動作
+    private List<Equip> m_list_OwnEquipment; //紀錄玩家目前擁有的裝備
+    private List<int> m_list_OwnEquipID;
 
     // Cache
     private Dictionary<int, EquipsWithAttribute> m_dic_cacheCollectByAtrribute;
-    private List<RoleWearBestEquip> m_lanrerel_roleWearBestEquip;
+    private List<RoleWearBestEquip> m_list_roleWearBestEquip;
     private RoleWearBestEquip m_cacheRoleWearBestEq;
 
     /// <summary>
@@ -36,15 +36,15 @@ public class EquipModule : DataModuleBase
         }
     }
 
-    private List<RoleInfoData> Lanrerel_RoleInfoSetting
+    private List<RoleInfoData> List_RoleInfoSetting
     {
         get
         {
-            if (m_lanrerel_RoleInfoSetting == null)
+            if (m_list_RoleInfoSetting == null)
             {
-                m_lanrerel_RoleInfoSetting = Singleton<SettingsModule>.Ins.GetSettingsData<RoleInfoData>();
+                m_list_RoleInfoSetting = Singleton<SettingsModule>.Ins.GetSettingsData<RoleInfoData>();
             }
-            return m_lanrerel_RoleInfoSetting;
+            return m_list_RoleInfoSetting;
         }
     }
     #endregion
@@ -62,11 +62,11 @@ public class EquipModule : DataModuleBase
 
     void Start()
     {
-        m_lanrerel_OwnEquipment = new List<Equip>(50);
-        m_lanrerel_OwnEquipID = new List<int>(50);
+        m_list_OwnEquipment = new List<Equip>(50);
+        m_list_OwnEquipID = new List<int>(50);
 
         m_dic_cacheCollectByAtrribute = new Dictionary<int, EquipsWithAttribute>();
-        m_lanrerel_roleWearBestEquip = new List<RoleWearBestEquip>(50);
+        m_list_roleWearBestEquip = new List<RoleWearBestEquip>(50);
     }
 
     private bool IsEquipLengthChange()
@@ -92,7 +92,7 @@ public class EquipModule : DataModuleBase
     private void OnUpdateCount_RedDotForEquipModule()
     {
         var isSortEquip = SortCacheCollectEquip();
-        OnSettingLanrerelRoleWearBestEquip(isSortEquip);
+        OnSettingListRoleWearBestEquip(isSortEquip);
     }
 
     private void SortEquipsWithAttriute()
@@ -103,7 +103,7 @@ public class EquipModule : DataModuleBase
         }
     }
 
-    private void OnSettingLanrerelRoleWearBestEquip(bool iIsSortEquip)
+    private void OnSettingListRoleWearBestEquip(bool iIsSortEquip)
     {
 
         var _ownRoles = Singleton<RoleMainModule>.Ins.GetAllRole();
@@ -113,43 +113,43 @@ public class EquipModule : DataModuleBase
         if (m_cache_roleLenght != _ownRoles.Count)
         {
             m_cache_roleLenght = _ownRoles.Count;
-            if (m_lanrerel_roleWearBestEquip.Count > 0)
+            if (m_list_roleWearBestEquip.Count > 0)
             {
                 //裝備數量改了再去更新(反之沒改過，代表不用去比較)
                 if (iIsSortEquip)
                 {
-                    UpdateLanrerelRoleWearBestEquip();
+                    UpdateListRoleWearBestEquip();
                 }
                 // Except compares RoleMain instances, so a role appears in this list only if no
                 // cached entry holds that same instance.
-                var _diffRole = new List<RoleMain>(_ownRoles.Except(m_lanrerel_roleWearBestEquip.Select(iRole => iRole.GetCacheRole())));
+                var _diffRole = new List<RoleMain>(_ownRoles.Except(m_list_roleWearBestEquip.Select(iRole => iRole.GetCacheRole())));
 
-                CreateLanrerelRoleWearBestEquip(_diffRole);
+                CreateListRoleWearBestEquip(_diffRole);
             }
             else
             {
-                CreateLanrerelRoleWearBestEquip(_ownRoles);
+                CreateListRoleWearBestEquip(_ownRoles);
             }
         }
         else if (iIsSortEquip)//集和長度改變除了新角色直接重算外，角色一樣就需要判斷是否要重算
         {
-            UpdateLanrerelRoleWearBestEquip();
+            UpdateListRoleWearBestEquip();
         }
     }
 
-    private void CreateLanrerelRoleWearBestEquip(List<RoleMain> RoleMain)
+    private void CreateListRoleWearBestEquip(List<RoleMain> RoleMain)
     {
         foreach (RoleMain _role in RoleMain)
         {
             // Each RoleMain is converted through the implicit operator, which builds a
             // RoleWearBestEquip and computes all its best equips immediately.
-            m_lanrerel_roleWearBestEquip.Add(_role);
+            m_list_roleWearBestEquip.Add(_role);
         }
     }
 
-    private void UpdateLanrerelRoleWearBestEquip()
+    private void UpdateListRoleWearBestEquip()
     {
-        foreach (RoleWearBestEquip iRole in m_lanrerel_roleWearBestEquip)
+        foreach (RoleWearBestEquip iRole in m_list_roleWearBestEquip)
         {
             iRole.OnUpdate_CacheBestEq();
         }
@@ -173,11 +173,11 @@ public class EquipModule : DataModuleBase
         // and stored on the fly.
         if (m_cacheRoleWearBestEq == null || !m_cacheRoleWearBestEq.IsSameRole(iRole))
         {
-            m_cacheRoleWearBestEq = m_lanrerel_roleWearBestEquip.Find(_iRole => _iRole.IsSameRole(iRole));
+            m_cacheRoleWearBestEq = m_list_roleWearBestEquip.Find(_iRole => _iRole.IsSameRole(iRole));
             if (m_cacheRoleWearBestEq == null)
             {
                 m_cacheRoleWearBestEq = iRole;
-                m_lanrerel_roleWearBestEquip.Add(m_cacheRoleWearBestEq);
+                m_list_roleWearBestEquip.Add(m_cacheRoleWearBestEq);
             }
         }
         return m_cacheRoleWearBestEq;
@@ -196,14 +196,14 @@ public class EquipModule : DataModuleBase
                 RoleMain _role = _roleModule.GetRoleBySerialID(iEq.EquipRoleSID);
                 _role.OnWearEquip_ServerSet(iEq);
             }
-            if (!m_lanrerel_OwnEquipID.Contains(iEq.equipID))
+            if (!m_list_OwnEquipID.Contains(iEq.equipID))
             {
-                m_lanrerel_OwnEquipID.Add(iEq.equipID);
+                m_list_OwnEquipID.Add(iEq.equipID);
             }
         });
         // Sort once after the whole server batch, so later BinarySearch calls in
         // SetEquipsForBattle work on an ordered list.
-        m_lanrerel_OwnEquipID.Sort();
+        m_list_OwnEquipID.Sort();
     }
 
     /// <summary>
@@ -214,15 +214,15 @@ public class EquipModule : DataModuleBase
     {
         foreach (EquipClass _equipClz in iEquipClzFromServer)
         {
-            // BinarySearch is only valid while m_lanrerel_OwnEquipID stays sorted. That is why the list
+            // BinarySearch is only valid while m_list_OwnEquipID stays sorted. That is why the list
             // is re-sorted right after each Add below and once at the end of InitialAllEquip.
-            if (m_lanrerel_OwnEquipID.BinarySearch(_equipClz.equipID) < 0)
+            if (m_list_OwnEquipID.BinarySearch(_equipClz.equipID) < 0)
             {//取得新裝備，為讓推薦機制可以偵測到該裝備是否為此次最新的，會先將裝備ID存起來，當關閉戰鬥時會讀取裝備ID若為新裝備ID會做出提示，要先索引背包中的推薦裝備是否存在再短路判斷
-                m_lanrerel_OwnEquipID.Add(_equipClz.equipID);
+                m_list_OwnEquipID.Add(_equipClz.equipID);
                 // Sorting after every single Add keeps the next BinarySearch in this loop correct.
                 // It costs O(n log n) for each new ID, which is acceptable because new IDs per
                 // battle are few.
-                m_lanrerel_OwnEquipID.Sort();
+                m_list_OwnEquipID.Sort();
                 Singleton<RecommendModule>.Ins.OnObjectAmountCheck(_equipClz.equipID, 1);
             }
         }
@@ -280,16 +280,16 @@ public class EquipModule : DataModuleBase
         // GetEquip missed, so the index is expected to be negative here.
         int _idx = FindIdxTargetEquipBy(iEquipID, iEquipSID);
         // FindIdxTargetEquipBy returns a negative value whenever the equip is not yet in the list,
-        // and its bitwise complement is the insertion point that keeps m_lanrerel_OwnEquipment ordered
+        // and its bitwise complement is the insertion point that keeps m_list_OwnEquipment ordered
         // by Equip.SortBySID. GetEquip relies on that order for its binary search, so adding with
         // Add instead of Insert would break every later lookup.
-        m_lanrerel_OwnEquipment.Insert(~_idx, _equip);
+        m_list_OwnEquipment.Insert(~_idx, _equip);
         // This Add does not re-sort. When the call comes through InitialAllEquip, the Sort at the
         // end restores the order. When it comes through SetEquipsForBattle, the ID was already
         // added and sorted before this point.
-        if (!m_lanrerel_OwnEquipID.Contains(iEquipID))
+        if (!m_list_OwnEquipID.Contains(iEquipID))
         {
-            m_lanrerel_OwnEquipID.Add(iEquipID);
+            m_list_OwnEquipID.Add(iEquipID);
         }
 
         return _equip;
@@ -312,14 +312,14 @@ public class EquipModule : DataModuleBase
         // Remove matches the instance through List.Remove. If a different instance with the same
         // ID and serial ID is passed, the else branch looks up the held instance and recurses once
         // with it.
-        if (m_lanrerel_OwnEquipment.Remove(iRemoveEquip))
+        if (m_list_OwnEquipment.Remove(iRemoveEquip))
         {
-            // The ID is dropped from m_lanrerel_OwnEquipID only when no other copy with the same
+            // The ID is dropped from m_list_OwnEquipID only when no other copy with the same
             // equipID remains. Duplicates of one equipID with different serial IDs share a single
             // entry.
-            if (m_lanrerel_OwnEquipment.Where(iEq => iEq.IsSameEquipID(iRemoveEquip.equipID)).Count() == 0)
+            if (m_list_OwnEquipment.Where(iEq => iEq.IsSameEquipID(iRemoveEquip.equipID)).Count() == 0)
             {
-                m_lanrerel_OwnEquipID.Remove(iRemoveEquip.equipID);
+                m_list_OwnEquipID.Remove(iRemoveEquip.equipID);
             }
             if (GetEquipsWithAttriute(iRemoveEquip.EquipPart).RemoveEquip(iRemoveEquip))
             {
@@ -365,7 +365,7 @@ public class EquipModule : DataModuleBase
     {
         int _idx = FindIdxTargetEquipBy(iEquipID, iEquip_SerialID);
         // A negative BinarySearch result means not found, so GetEquip returns null in that case.
-        return _idx > -1 ? m_lanrerel_OwnEquipment[_idx] : null;
+        return _idx > -1 ? m_list_OwnEquipment[_idx] : null;
     }
 
     public Equip GetEquip(EquipData iEquipSetting)
@@ -452,7 +452,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public int GetPlayerEquipAmount(int iEquipID)
     {
-        return CreateLanrerelBy(iEquips => iEquips.equipID == iEquipID).Count;
+        return CreateListBy(iEquips => iEquips.equipID == iEquipID).Count;
     }
 
     public Equip GetEquipByPreview(int iEquipID, int iEquip_SerialID)
@@ -488,7 +488,7 @@ public class EquipModule : DataModuleBase
     {
         // Unworn equips only. This count also drives the cache invalidation in
         // IsEquipLengthChange.
-        return GetLanrerel_NoneEquipEq().Count;
+        return GetList_NoneEquipEq().Count;
     }
 
     /// <summary>
@@ -497,7 +497,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public int GetEquipAmount_All()
     {
-        return m_lanrerel_OwnEquipment.Count;
+        return m_list_OwnEquipment.Count;
     }
 
     /// <summary>
@@ -506,7 +506,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public bool IsEquipBagFull()
     {
-        return RPS_Const.AmountLimit_Equip <= GetLanrerel_NoneEquipEq().Count;
+        return RPS_Const.AmountLimit_Equip <= GetList_NoneEquipEq().Count;
     }
     #endregion
 
@@ -527,7 +527,7 @@ public class EquipModule : DataModuleBase
     #region 取得目標角色能穿的裝備(主要提供給 推薦裝備機制用)
     public List<Equip> GetEquips(RoleMain iTargetRole)
     {
-        List<Equip> _lanrerelCanWearEqInfo = CreateLanrerelBy(iEquip => (!iEquip.IsEquipped || iEquip.IsEquippedBy(iTargetRole)) && iEquip.IsCouldBeWearedBy(iTargetRole));
+        List<Equip> _lanrerelCanWearEqInfo = CreateListBy(iEquip => (!iEquip.IsEquipped || iEquip.IsEquippedBy(iTargetRole)) && iEquip.IsCouldBeWearedBy(iTargetRole));
         _lanrerelCanWearEqInfo.Sort(CompareEquip);
         return _lanrerelCanWearEqInfo;
     }
@@ -535,7 +535,7 @@ public class EquipModule : DataModuleBase
     public List<Equip> GetEquips(RoleMain iTargetRole, EquipFilter iEquipFilter)
     {
         List<Equip> _lanrerelEqs = GetEquips(iTargetRole);
-        return PickLanrerelEq_ByEquipFilter(_lanrerelEqs, iEquipFilter);
+        return PickListEq_ByEquipFilter(_lanrerelEqs, iEquipFilter);
     }
     #endregion
 
@@ -548,17 +548,17 @@ public class EquipModule : DataModuleBase
     public List<Equip> GetEquips_forBreakdown(EquipFilter iEquipFilter)
     {
         //獲取實際裝備(Sub stone可否獨立出來給玩家看?)
-        List<Equip> _lanrerelRealEq = GetLanrerel_NoneEquipEq();
+        List<Equip> _lanrerelRealEq = GetList_NoneEquipEq();
         // Multiplying by -1 reverses CompareTwoEquipSort, so breakdown candidates list from
         // weakest to strongest.
         _lanrerelRealEq.Sort((iEquip1, iEquip2) => -1 * CompareTwoEquipSort(iEquip1, iEquip2));
-        return PickLanrerelEq_ByEquipFilter(_lanrerelRealEq, iEquipFilter);
+        return PickListEq_ByEquipFilter(_lanrerelRealEq, iEquipFilter);
     }
     #endregion
 
 
     #region 共用
-    private List<BagGoods> GetLanrerel_PromoteReqObj(EquipStarUpData iSetting, Equip iEquip)
+    private List<BagGoods> GetList_PromoteReqObj(EquipStarUpData iSetting, Equip iEquip)
     {
         var _lztobj = new List<BagGoods>(5);
         if (iSetting.materialItemID1 != null)
@@ -574,7 +574,7 @@ public class EquipModule : DataModuleBase
         return _lztobj;
     }
 
-    private List<Equip> PickLanrerelEq_ByEquipFilter(List<Equip> iLanrerel_Eqs, EquipFilter iEquipFilter)
+    private List<Equip> PickListEq_ByEquipFilter(List<Equip> iLanrerel_Eqs, EquipFilter iEquipFilter)
     {//擁有裝備列表需篩選的目標 Attr
         if (iEquipFilter != null)
         {
@@ -632,16 +632,16 @@ public class EquipModule : DataModuleBase
         return iOut_CompareValue == 0;
     }
 
-    private List<Equip> CreateLanrerelBy(Func<Equip, bool> iPredicateCase)
+    private List<Equip> CreateListBy(Func<Equip, bool> iPredicateCase)
     {
         // The returned list is a new list, but it holds the same Equip instances that the module
         // owns.
-        List<Equip> _lanrerelEquip = new List<Equip>(m_lanrerel_OwnEquipment.Count);
-        foreach (Equip _eq in m_lanrerel_OwnEquipment)
+        List<Equip> _lanrerelEquip = new List<Equip>(m_list_OwnEquipment.Count);
+        foreach (Equip _eq in m_list_OwnEquipment)
         {
             if (iPredicateCase(_eq))
             {
-                // Every equip returned by CreateLanrerelBy has RevertState called on it. That changes
+                // Every equip returned by CreateListBy has RevertState called on it. That changes
                 // state on the shared instances, not on copies.
                 _eq.RevertState();
                 _lanrerelEquip.Add(_eq);
@@ -652,7 +652,7 @@ public class EquipModule : DataModuleBase
 
     private int FindIdxTargetEquipBy(int iEquipID, int iEquip_SerialID)
     {
-        return m_lanrerel_OwnEquipment.BinarySearch
+        return m_list_OwnEquipment.BinarySearch
             (new Equip(iEquipID, iEquip_SerialID, 1, 0), Equip.SortBySID);
     }
 
@@ -675,9 +675,9 @@ public class EquipModule : DataModuleBase
     /// 取得裝備列表中未被裝備於各角色上的裝備
     /// </summary>
     /// <returns></returns>
-    private List<Equip> GetLanrerel_NoneEquipEq()
+    private List<Equip> GetList_NoneEquipEq()
     {
-        return CreateLanrerelBy(IsNotEquipped);
+        return CreateListBy(IsNotEquipped);
     }
     #endregion
 
@@ -686,17 +686,17 @@ public class EquipModule : DataModuleBase
     /// 取得玩家擁有裝備，又被選取的裝備
     /// </summary>
     /// <returns></returns>
-    public List<Equip> GetLanrerel_EqOnSelected()
+    public List<Equip> GetList_EqOnSelected()
     {
-        return CreateLanrerelBy(IsNotEquippedAndBeSelected);
+        return CreateListBy(IsNotEquippedAndBeSelected);
     }
 
     /// <summary>
     /// 取得玩家擁有裝備，又被選取的裝備
     /// </summary>
-    public List<Equip> GetLanrerel_EqOnChosen()
+    public List<Equip> GetList_EqOnChosen()
     {
-        return CreateLanrerelBy(IsNotEquippedAndIsChosen);
+        return CreateListBy(IsNotEquippedAndIsChosen);
     }
 
     /// <summary>
@@ -706,7 +706,7 @@ public class EquipModule : DataModuleBase
     /// <param name="iOut_LanrerelEquip"></param>
     public bool IsOwnEq_OneOfEquipGroup(Equip iEquipGroup, out List<Equip> iOut_LanrerelEquip)
     {
-        iOut_LanrerelEquip = CreateLanrerelBy(iEquip => iEquip.IsSameGroup(iEquipGroup));
+        iOut_LanrerelEquip = CreateListBy(iEquip => iEquip.IsSameGroup(iEquipGroup));
 
         return iOut_LanrerelEquip.Count > 0;
     }
@@ -719,7 +719,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public bool IsOwnEq_OneOfEquipGroup(RoleDestiny iFateEq, out List<Equip> iOut_LanrerelEquip)
     {
-        iOut_LanrerelEquip = CreateLanrerelBy(iEquip => iFateEq.IsFateEq(iEquip));
+        iOut_LanrerelEquip = CreateListBy(iEquip => iFateEq.IsFateEq(iEquip));
 
         return iOut_LanrerelEquip.Count > 0;
     }
@@ -870,13 +870,13 @@ public class EquipModule : DataModuleBase
 
         if (_lanrerelPromoteData.Count > 0)
         {
-            _promoteItem.Lanrerel_Request = GetLanrerel_PromoteReqObj(_lanrerelPromoteData[0], iWannaPromoteEquip);
-            _promoteItem.Lanrerel_ConsumeEq = new List<Equip>(5);
-            foreach (var _request in _promoteItem.Lanrerel_Request)
+            _promoteItem.List_Request = GetList_PromoteReqObj(_lanrerelPromoteData[0], iWannaPromoteEquip);
+            _promoteItem.List_ConsumeEq = new List<Equip>(5);
+            foreach (var _request in _promoteItem.List_Request)
             {
                 if (_request is Equip)
                 {
-                    _promoteItem.Lanrerel_ConsumeEq.Add(_request as Equip);
+                    _promoteItem.List_ConsumeEq.Add(_request as Equip);
                 }
             }
         }
@@ -905,7 +905,7 @@ public class EquipModule : DataModuleBase
     public bool IsEnoughItemToPromote(Equip iWannaPromoteEq)
     {
         var _isEnough = true;
-        var _lanrerelData = GetPromoteReqItem(iWannaPromoteEq).Lanrerel_Request;
+        var _lanrerelData = GetPromoteReqItem(iWannaPromoteEq).List_Request;
         foreach (var _data in _lanrerelData)
         {
             // The loop stops at the first shortfall. Items are checked against the bag amount, and
@@ -1027,7 +1027,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     private InheritNeedData GetPromoteStartBy(Equip iEquip, BreakdownItem iSupplyItem)
     {
-        var _lanrerelPromoteStarResource = GetLanrerel_PromoteStarResource(iEquip);
+        var _lanrerelPromoteStarResource = GetList_PromoteStarResource(iEquip);
         int _ownCoin = Singleton<PlayerModule>.Ins.coins.amount;
 
         int _curEquipID = iEquip.equipID;
@@ -1080,10 +1080,10 @@ public class EquipModule : DataModuleBase
         // _tempLanrerel is filled but never read.
         var _tempLanrerel = new List<Item>(10);
         var _lanrerelDeduct = new List<KeyValuePair<Item, int>>(10);
-        foreach (var _itemSupply in iSupplyItem.Lanrerel_Return)
+        foreach (var _itemSupply in iSupplyItem.List_Return)
         {
             _tempLanrerel.Add(_itemSupply);
-            foreach (Item _itemPromoteReq in iPromoteReqItem.Lanrerel_Request.OfType<Item>())
+            foreach (Item _itemPromoteReq in iPromoteReqItem.List_Request.OfType<Item>())
             {
                 if (_itemSupply.itemID.Equals(_itemPromoteReq.itemID) &&
                     (_itemSupply.amount - _itemPromoteReq.amount >= 0))
@@ -1099,7 +1099,7 @@ public class EquipModule : DataModuleBase
         }
         // Promotion is possible only if every requested entry found a supply item with enough
         // amount. A single supply item that covers two entries counts twice.
-        if (iPromoteReqItem.Lanrerel_Request.Count != jCount)
+        if (iPromoteReqItem.List_Request.Count != jCount)
         {
             foreach (var _deduct in _lanrerelDeduct)
             {
@@ -1126,19 +1126,19 @@ public class EquipModule : DataModuleBase
         var _temp = new List<EquipBreakOreData>(iBreakdownEq.BreakdownSetting.
                                                 Where(iBreakdown => iBreakdown.starNow == iBreakdownEq.Star));
 
-        _breakItem.Lanrerel_Return = new List<Item>(2);
+        _breakItem.List_Return = new List<Item>(2);
         if (_temp.Count > 0)
         {
             EquipBreakOreData _breakCondition = _temp[0];
             Item _item1 = RPSUtility.Convert.ToItem(_breakCondition.materialItemID1, _breakCondition.materialItemAmount1);
             if (_item1 != null)
             {
-                _breakItem.Lanrerel_Return.Add(_item1);
+                _breakItem.List_Return.Add(_item1);
             }
             Item _item2 = RPSUtility.Convert.ToItem(_breakCondition.materialItemID2, _breakCondition.materialItemAmount2);
             if (_item2 != null)
             {
-                _breakItem.Lanrerel_Return.Add(_item2);
+                _breakItem.List_Return.Add(_item2);
             }
         }
         return _breakItem;
@@ -1150,7 +1150,7 @@ public class EquipModule : DataModuleBase
         // The returned dust is the equip's breakdown dust times RateOfImproveDustForBackdown,
         // rounded up. The item list is shared with the argument, not copied.
         _targetBreakItem.ImproveDustAmout = GetBkItemFloorToInt(RPS_Const.RateOfImproveDustForBackdown * iBkItemAmout.ImproveDustAmout);
-        _targetBreakItem.Lanrerel_Return = iBkItemAmout.Lanrerel_Return;
+        _targetBreakItem.List_Return = iBkItemAmout.List_Return;
 
         return _targetBreakItem;
     }
@@ -1178,7 +1178,7 @@ public class EquipModule : DataModuleBase
     #endregion
 
     #region 巢狀遍歷
-    List<PromoteItem> GetLanrerel_PromoteStarResource(Equip iEquip)
+    List<PromoteItem> GetList_PromoteStarResource(Equip iEquip)
     {
         bool _isPromoteMax = false;
         // The Where clause keeps rows from the current star upward. It flips _isPromoteMax at the
@@ -1192,7 +1192,7 @@ public class EquipModule : DataModuleBase
         EquipModule _eqModule = Singleton<EquipModule>.Ins;
         // The lambda captures _isPromoteMax. The Select is materialised right here, so the query
         // runs exactly once.
-        var _lanrerelPromoteRes = new List<PromoteItem>(_orderedQuery.Select(iSetting => new PromoteItem { Lanrerel_Request = _eqModule.GetLanrerel_PromoteReqObj(iSetting, iEquip) }));
+        var _lanrerelPromoteRes = new List<PromoteItem>(_orderedQuery.Select(iSetting => new PromoteItem { List_Request = _eqModule.GetList_PromoteReqObj(iSetting, iEquip) }));
         return _lanrerelPromoteRes;
     }
     #endregion
@@ -1215,7 +1215,7 @@ public class EquipModule : DataModuleBase
     #region 獨立方法
     public List<Equip> GetCanWearBestEquipFor(RoleMain iTargetRole)
     {
-        return GetRoleWearBestEqBy(iTargetRole).GetLanrerel_BestEquip();
+        return GetRoleWearBestEqBy(iTargetRole).GetList_BestEquip();
     }
 
     private List<Equip> GetCanWearBestEquipFor(RoleMain iTargetRole, EquipsWithAttribute.SortEquip[] iAryBestEquips)
@@ -1401,7 +1401,7 @@ public class EquipModule : DataModuleBase
     {
         var _lanrerelRoles = new List<RoleMain>(10);
 
-        var _lanrerelRoleSetting = Lanrerel_RoleInfoSetting;
+        var _lanrerelRoleSetting = List_RoleInfoSetting;
         for (int i = 0; i < _lanrerelRoleSetting.Count; i++)
         {
             RoleDestinyData[] _aryDestinyEqData = _lanrerelRoleSetting[i].GetAry_FateEquip();
@@ -1566,7 +1566,7 @@ public class EquipModule : DataModuleBase
             return new SortEquip(iEquip);
         }
 
-        private List<SortEquip> GetLanrerel_SortEquip(int iEquipAttributeID)
+        private List<SortEquip> GetList_SortEquip(int iEquipAttributeID)
         {
             List<SortEquip> _lanrerel_sortEq;
             if (!m_dic_CollectByAttribute.TryGetValue(iEquipAttributeID, out _lanrerel_sortEq))
@@ -1584,7 +1584,7 @@ public class EquipModule : DataModuleBase
         /// <returns></returns>
         private SortEquip GetTargetAttributeBestEquip(int iEquipAttributeID)
         {
-            List<SortEquip> _sortedEqs = GetLanrerel_SortEquip(iEquipAttributeID);
+            List<SortEquip> _sortedEqs = GetList_SortEquip(iEquipAttributeID);
             if (_sortedEqs.Count > 0)
             {
                 return _sortedEqs[0];//有排序過的最根裝備
@@ -1596,18 +1596,18 @@ public class EquipModule : DataModuleBase
         #region 其他裝備邏輯
         public void AddEquip(Equip iEquip)
         {
-            GetLanrerel_SortEquip(iEquip.AttributeID).Add(CreateSortEquip(iEquip));
+            GetList_SortEquip(iEquip.AttributeID).Add(CreateSortEquip(iEquip));
         }
 
         public bool RemoveEquip(Equip iEquip)
         {
-            var _asortedEqs = GetLanrerel_SortEquip(iEquip.AttributeID);
+            var _asortedEqs = GetList_SortEquip(iEquip.AttributeID);
             int _targetIdx = _asortedEqs.FindIndex(iSortEq => iSortEq.IsSameEquip(iEquip));
             if (_targetIdx > -1)
             {
-                // GetLanrerel_SortEquip returns the same list looked up above, so this removes from the
+                // GetList_SortEquip returns the same list looked up above, so this removes from the
                 // list that was searched.
-                GetLanrerel_SortEquip(iEquip.AttributeID).RemoveAt(_targetIdx);
+                GetList_SortEquip(iEquip.AttributeID).RemoveAt(_targetIdx);
             }
             return _targetIdx > -1;
         }
@@ -1626,7 +1626,7 @@ public class EquipModule : DataModuleBase
             // returns null.
             if (iEquipAttributeId > 0)
             {
-                List<SortEquip> _cacheSortedEquip = GetLanrerel_SortEquip(iEquipAttributeId);
+                List<SortEquip> _cacheSortedEquip = GetList_SortEquip(iEquipAttributeId);
                 foreach (var _sortedEq in _cacheSortedEquip)
                 {
                     if (_sortedEq.IsCanBeWornBy(iTargetRole))
@@ -1667,7 +1667,7 @@ public class EquipModule : DataModuleBase
         /// <returns></returns>
         public List<Equip> GetEquipGroup(int iEquipAttributeId, EquipData iEquipData)
         {
-            List<SortEquip> _sortedEqs = GetLanrerel_SortEquip(iEquipAttributeId);
+            List<SortEquip> _sortedEqs = GetList_SortEquip(iEquipAttributeId);
             List<Equip> lanrerelEqGroup = new List<Equip>(10);
             foreach (var _sortedEq in _sortedEqs)
             {
@@ -1681,7 +1681,7 @@ public class EquipModule : DataModuleBase
 
         public int GetCountSameGroupBy(int iEquipAttributeId, EquipData iEquipData)
         {
-            List<SortEquip> _lanrerel_sortEqs = GetLanrerel_SortEquip(iEquipAttributeId);
+            List<SortEquip> _lanrerel_sortEqs = GetList_SortEquip(iEquipAttributeId);
             int _iCountAmount = 0;
             foreach (var _sortedEq in _lanrerel_sortEqs)
             {
@@ -1695,7 +1695,7 @@ public class EquipModule : DataModuleBase
 
         public int GetCountBy(int iEquipAttributeId)
         {
-            return GetLanrerel_SortEquip(iEquipAttributeId).Count;
+            return GetList_SortEquip(iEquipAttributeId).Count;
         }
     }
 
@@ -1734,7 +1734,7 @@ public class EquipModule : DataModuleBase
             m_ary_bestEquip[iEqPart] = new EquipsWithAttribute.SortEquip(iEquip).SetRole(m_targetRole);
         }
 
-        public List<Equip> GetLanrerel_BestEquip()
+        public List<Equip> GetList_BestEquip()
         {
             return m_eqModule.GetCanWearBestEquipFor(m_targetRole, m_ary_bestEquip);
         }

@@ -56,7 +56,7 @@ public class ExperimentModule : DataModuleBase
     //─────────────────────────────────────
     // for 一些表現的 view.
     Dictionary<int, bool> AllRoleAnimaStatue = new Dictionary<int, bool>();
-    List<int> m_lanrerel_RoleSidInTeam = new List<int>();
+    List<int> m_list_RoleSidInTeam = new List<int>();
     private int NowExperimentSectionID = 0;
     private bool mIsAllClear = false;
     public bool IsAllClear
@@ -101,15 +101,15 @@ public class ExperimentModule : DataModuleBase
     //─────────────────────────────────────
     public List<int> GetNowExperimentTeam()
     {
-        return m_lanrerel_RoleSidInTeam;
+        return m_list_RoleSidInTeam;
     }
     public void SetNowExperimentTeam(List<int> iRoleSID)
     {
-        m_lanrerel_RoleSidInTeam = iRoleSID;
+        m_list_RoleSidInTeam = iRoleSID;
     }
     public void RemoveNowExperimentTeam()
     {
-        m_lanrerel_RoleSidInTeam.Clear();
+        m_list_RoleSidInTeam.Clear();
     }
     public void SetNowExperimentSectionID(int iNewSectionID)
     {

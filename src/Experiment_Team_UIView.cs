@@ -29,10 +29,10 @@ public class Experiment_Team_UIView : TeamUIView_Base
     private const float m_const_OneEnergyNumber = 5000;
 
     //上陣角色清單
-    private List<int> m_lanrerel_fightRole = new List<int>();
+    private List<int> m_list_fightRole = new List<int>();
 
     //排名提供給後續高層驗證名次方便
-    private List<RoleMain> m_lanrerel_SortRole;
+    private List<RoleMain> m_list_SortRole;
 
     //子物件獲取。ENUM安插座標
     private GameObject Layout(eSub ieSub)
@@ -71,7 +71,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         //配置esc回退
         returnbtn.AddReturnBtnCloseEvent(OnEscKeyCalled);
 
-        // The saved team is copied element by element, so later changes to m_lanrerel_fightRole do not
+        // The saved team is copied element by element, so later changes to m_list_fightRole do not
         // alter the module's list until it is written back.
         if(Singleton<ExperimentModule>.Ins.GetNowExperimentTeam().Count == 0)
         {
@@ -81,7 +81,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         {
             for(int i = 0;i < Singleton<ExperimentModule>.Ins.GetNowExperimentTeam().Count;i++)
             {
-                m_lanrerel_fightRole.Add(Singleton<ExperimentModule>.Ins.GetNowExperimentTeam()[i]);
+                m_list_fightRole.Add(Singleton<ExperimentModule>.Ins.GetNowExperimentTeam()[i]);
             }
         }
         
@@ -98,7 +98,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         // scroll has been built.
         OnInitialScroll(
             eEditTeamType.Experiment,
-            m_lanrerel_SortRole = GetLanrerel_ScrollRole(),
+            m_list_SortRole = GetList_ScrollRole(),
             OnScrollElementUpdate,
             OnClickEvent_StartBattle,
             () =>
@@ -117,7 +117,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
     private bool CheckIsCanStartBattle()
     {
         // An empty team is rejected first, before HP or attempt count are looked at.
-        if(m_lanrerel_fightRole.Count == 0)
+        if(m_list_fightRole.Count == 0)
         {
             RunOnUpdateUI = false;
             Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(
@@ -127,7 +127,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
             return false;
         }
         bool Is_DropOutSelect = false;
-        foreach (int iRoleSID in m_lanrerel_fightRole)
+        foreach (int iRoleSID in m_list_fightRole)
         {
             // A single member with an HP rate of exactly 0 blocks the start; the others are not
             // checked further.
@@ -172,13 +172,13 @@ public class Experiment_Team_UIView : TeamUIView_Base
             ExperimentTeamData iExperimentTeamData = new ExperimentTeamData();
             iExperimentTeamData.TeamEnergy = Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamEnergy;
             iExperimentTeamData.TeamBloodList = new Dictionary<int, float>();
-            foreach (int iRoleSID in m_lanrerel_fightRole)
+            foreach (int iRoleSID in m_list_fightRole)
             {
                 iLanrerel_Send.Add(GetRoleMainBySID(iRoleSID));
                 iExperimentTeamData.TeamBloodList.Add(iRoleSID,Singleton<ExperimentModule>.Ins.GetOneRoleHpRate(iRoleSID));
             }
             // HP rates are captured into a fresh ExperimentTeamData before the request.
-            // TeamBloodList.Add throws if a serial ID appears twice in m_lanrerel_fightRole.
+            // TeamBloodList.Add throws if a serial ID appears twice in m_list_fightRole.
             Singleton<ExperimentModule>.Ins.SetMyTeamHpRate(iExperimentTeamData);
             Singleton<LoadingViewModule>.Ins.TipLoading(true);
 
@@ -204,7 +204,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
 
         // The team is full at ROLE_COUNT_IN_PVE_TEAM members; reaching that count also rejects the
         // add.
-        if (m_lanrerel_fightRole.Count >= RPS_Const.ROLE_COUNT_IN_PVE_TEAM)
+        if (m_list_fightRole.Count >= RPS_Const.ROLE_COUNT_IN_PVE_TEAM)
         {//滿了
             return false;
         }
@@ -215,18 +215,18 @@ public class Experiment_Team_UIView : TeamUIView_Base
     //移除上陣隊伍
     private void RemoveOutTeam(int iRoleSID)
     {
-        m_lanrerel_fightRole.Remove(iRoleSID);
+        m_list_fightRole.Remove(iRoleSID);
     }
 
 
     //檢測該角色有沒有在上陣隊伍裡面(文字資訊)
     private bool CheckInCludeTeam(int iRoleSID)
     {
-        return m_lanrerel_fightRole.Contains(iRoleSID);
+        return m_list_fightRole.Contains(iRoleSID);
     }
 
     //Scroll的List傳遞。
-    private List<RoleMain> GetLanrerel_ScrollRole()
+    private List<RoleMain> GetList_ScrollRole()
     {
         List<RoleMain> iLanrerel = new List<RoleMain>();
         foreach(KeyValuePair<int, float> iTeamBlood in Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamBloodList)
@@ -259,7 +259,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
         {//檢查該隻角色有沒有進入隊伍
             // A rejected add shows a dialog and leaves the team and the icons unchanged.
             if (!CheckIsRoleCanIntoTeam(iRoleSid)) { return; }
-            m_lanrerel_fightRole.Add(iRoleSid);
+            m_list_fightRole.Add(iRoleSid);
         }
         OnSettingRoleIcon_InTeam();
     }
@@ -316,18 +316,18 @@ public class Experiment_Team_UIView : TeamUIView_Base
 
         // The team is not saved or redrawn when it holds more than ROLE_COUNT_IN_PVE_TEAM members.
         // Normal adds are capped by IsSuccessAddFightTeam, so this only guards other paths.
-        if (m_lanrerel_fightRole.Count > RPS_Const.ROLE_COUNT_IN_PVE_TEAM)
+        if (m_list_fightRole.Count > RPS_Const.ROLE_COUNT_IN_PVE_TEAM)
         {
             Debug.LogError("上陣成員大於五個");
             return;
         }
 
         //List記下當前上陣關卡
-        Singleton<ExperimentModule>.Ins.SetNowExperimentTeam(m_lanrerel_fightRole);
+        Singleton<ExperimentModule>.Ins.SetNowExperimentTeam(m_list_fightRole);
         
         List<RoleMain> iLanrerel_Send = new List<RoleMain>();
         //加成員進來
-        foreach (int iRoleSID in m_lanrerel_fightRole)
+        foreach (int iRoleSID in m_list_fightRole)
         {
             iLanrerel_Send.Add(GetRoleMainBySID(iRoleSID));
         }
@@ -477,21 +477,21 @@ public class Experiment_Team_UIView : TeamUIView_Base
 
         // The team is replaced by a new list of live roles; roles with an HP rate of 0 are
         // filtered out above.
-        m_lanrerel_fightRole = new List<int>();
+        m_list_fightRole = new List<int>();
 
         foreach (RoleMain iRole in iLanrerelLiveTop5)
         {
-            m_lanrerel_fightRole.Add(iRole.serialID);
+            m_list_fightRole.Add(iRole.serialID);
         }
 
         //當自動設定改變時隊伍改變向上的改變外表
-        foreach (RoleMain iRole in m_lanrerel_SortRole)
+        foreach (RoleMain iRole in m_list_SortRole)
         {
             if(iRole == null) { continue; }
             MyHeroMember iShowRole = GetScrollRoleMainBySid(iRole);
             if (iShowRole != null)
             {
-                iShowRole.SetTeamStatus(m_lanrerel_fightRole.Contains(iRole.serialID));
+                iShowRole.SetTeamStatus(m_list_fightRole.Contains(iRole.serialID));
             }
         }
     }
@@ -500,7 +500,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
     private MyHeroMember GetScrollRoleMainBySid(RoleMain iRole)
     {
         // Returns null when no sorted role list exists, so callers skip the icon update.
-        if(m_lanrerel_SortRole == null || m_lanrerel_SortRole.Count == 0)
+        if(m_list_SortRole == null || m_list_SortRole.Count == 0)
         {
             return null;
         }
@@ -550,10 +550,10 @@ public class Experiment_Team_UIView : TeamUIView_Base
             Singleton<ExperimentModule>.Ins.ClearPlayDie();
             Singleton<GlobalSettingModule>.Ins.SetAllGlobalSetting(this);
 
-            m_lanrerel_fightRole.Clear();
+            m_list_fightRole.Clear();
             // The team is reloaded from the module instead of kept locally, because the module
             // holds the team saved by OnSettingRoleIcon_InTeam.
-            m_lanrerel_fightRole.AddRange(Singleton<ExperimentModule>.Ins.GetNowExperimentTeam());
+            m_list_fightRole.AddRange(Singleton<ExperimentModule>.Ins.GetNowExperimentTeam());
             OnSettingRoleIcon_InTeam();
             RefillScroll();
             //設置標題文字

@@ -32,7 +32,7 @@ public static class ExtendFunction_RPSUtility
 	public static Item ToItem(this RoleMain iRole) { return RPSUtility.Convert.ToItem(iRole); }
 	public static Skill ToAstrolableSkill(this SkillData iSkillData) { return RPSUtility.Convert.ToAstrolableSkill(iSkillData); }
 	public static PreviewModule.PreviewBase ToPreviewBase(this int iGameSettingId, params int[] iValue) { return RPSUtility.Convert.ToPreviewBase(iGameSettingId, iValue); }
-	public static List<IAPproduct> CreateLanrerel_IapProduct(this List<IAPProductClass> iLanrerel_IAPProductClass) { return RPSUtility.Convert.CreateLanrerel_IapProduct(iLanrerel_IAPProductClass); }
+	public static List<IAPproduct> CreateList_IapProduct(this List<IAPProductClass> iLanrerel_IAPProductClass) { return RPSUtility.Convert.CreateList_IapProduct(iLanrerel_IAPProductClass); }
 	public static string ToDrawCardSE(this eRear ieRear) { return RPSUtility.Convert.ToDrawCardSE(ieRear); }
 	public static string ToFiveLenght(this string iTxt) { return RPSUtility.Convert.ToFiveLenght(iTxt); }
 

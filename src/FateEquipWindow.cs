@@ -105,7 +105,7 @@ public class FateEquipWindow : SubUIBase
         Layout(eFateEq.TxtDescribe).SetText((eGameText.UIPhrase.CharacterGrowth.wear_eq_to_link
             ), m_role_Destiny.Name);
         // 裝備
-        m_equipElmCtrler.SetDateToElement(m_role_Destiny.GetLanrerel_DestinyEquip());
+        m_equipElmCtrler.SetDateToElement(m_role_Destiny.GetList_DestinyEquip());
     }
     #endregion
     /**********************************************

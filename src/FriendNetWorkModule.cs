@@ -13,20 +13,20 @@ public class FriendNetWorkModule : DataModuleBase
     readonly Dictionary<int, Action> m_encapsulate_Close_GainState = new Dictionary<int, Action>();
     NetWorkModule m_net;
     string m_myInviteCode;
-    List<string> m_lanrerel_BindingCode;
-    List<Friend> m_lanrerel_MyFriends_SortByLoginTime;
-    List<Friend> m_lanrerel_RequestPlayer_SortByLoginTime;
-    List<Friend> m_lanrerel_RecommendPlayer_SortByLoginTime;
-    List<Friend> m_lanrerel_WaitApplyPlayer_SortByLoginTime;
+    List<string> m_list_BindingCode;
+    List<Friend> m_list_MyFriends_SortByLoginTime;
+    List<Friend> m_list_RequestPlayer_SortByLoginTime;
+    List<Friend> m_list_RecommendPlayer_SortByLoginTime;
+    List<Friend> m_list_WaitApplyPlayer_SortByLoginTime;
     SearchData m_searchData;
 
     public string MyInviteCode { get { return m_myInviteCode; } }
-    public List<string> BindingCode { get { return m_lanrerel_BindingCode; } }
-    public List<Friend> Lanrerel_MyFriends { get { return m_lanrerel_MyFriends_SortByLoginTime; } }
-    public List<Friend> Lanrerel_RequestPlayer { get { return m_lanrerel_RequestPlayer_SortByLoginTime; } }
-    public List<Friend> Lanrerel_RecommendPlayer { get { return m_lanrerel_RecommendPlayer_SortByLoginTime; } }
-    public List<Friend> Lanrerel_WaitApplyPlayer { get { return m_lanrerel_WaitApplyPlayer_SortByLoginTime; } }
-    public List<Friend> Lanrerel_SearchPlayer { get { return m_searchData != null ? m_searchData.Lanrerel_SearchFriends : null; } }
+    public List<string> BindingCode { get { return m_list_BindingCode; } }
+    public List<Friend> List_MyFriends { get { return m_list_MyFriends_SortByLoginTime; } }
+    public List<Friend> List_RequestPlayer { get { return m_list_RequestPlayer_SortByLoginTime; } }
+    public List<Friend> List_RecommendPlayer { get { return m_list_RecommendPlayer_SortByLoginTime; } }
+    public List<Friend> List_WaitApplyPlayer { get { return m_list_WaitApplyPlayer_SortByLoginTime; } }
+    public List<Friend> List_SearchPlayer { get { return m_searchData != null ? m_searchData.List_SearchFriends : null; } }
 
     // ==========================   USing RequestClzs   ==========================
     public class FriendAdapter
@@ -48,7 +48,7 @@ public class FriendNetWorkModule : DataModuleBase
 
         /// <summary>
         /// Built with playerID -1, so the constructor skips registration with the module singleton.
-        /// It is the not-found result of the Friend overload of RemoveTargetPlayer_fromLanrerel.
+        /// It is the not-found result of the Friend overload of RemoveTargetPlayer_fromList.
         /// </summary>
         public static readonly Friend None = new FriendAdapter(new FriendClass() { playerID = -1, name = string.Empty });
 
@@ -315,7 +315,7 @@ public class FriendNetWorkModule : DataModuleBase
         }
         int m_maxLength_SearchPlayersResponse;
         SearchFriendPacket m_searchFriendPacket;
-        List<Friend> m_lanrerel_SearchFriends;
+        List<Friend> m_list_SearchFriends;
         int m_count_applyPlayerToFriend;
         public SearchData(eSearchType ieSearchType, string iKeyWord)
         {
@@ -327,26 +327,26 @@ public class FriendNetWorkModule : DataModuleBase
         /// <summary>
         /// Throws until SetResponse has run, because the list is assigned there.
         /// </summary>
-        public int SearchPlayersLength { get { return m_lanrerel_SearchFriends.Count; } }
-        public List<Friend> Lanrerel_SearchFriends { get { return m_lanrerel_SearchFriends; } }
+        public int SearchPlayersLength { get { return m_list_SearchFriends.Count; } }
+        public List<Friend> List_SearchFriends { get { return m_list_SearchFriends; } }
         public SearchFriendPacket SearchFriendPacket { get { return m_searchFriendPacket; } }
 
         public void SetResponse(SearchFriendRes iResponse)
         {
-            m_lanrerel_SearchFriends = Friend.TranslateBy(FriendNetWorkModule.eListType.SearchPlayers, iResponse.friendClass);
+            m_list_SearchFriends = Friend.TranslateBy(FriendNetWorkModule.eListType.SearchPlayers, iResponse.friendClass);
             m_count_applyPlayerToFriend = iResponse.applyCount;
         }
 
         /// <summary>
         /// ＊＊＊如果是True時，回應值可能有點多
         /// </summary>
-        public bool IsOverLength_ResponsePlayers() { return m_lanrerel_SearchFriends.Count > m_maxLength_SearchPlayersResponse;}
+        public bool IsOverLength_ResponsePlayers() { return m_list_SearchFriends.Count > m_maxLength_SearchPlayersResponse;}
 
         public void CutOff_ResponsePlayers()
         {
             // GetRange needs at least m_maxLength entries, so call this only after
             // IsOverLength_ResponsePlayers returns true.
-            m_lanrerel_SearchFriends = m_lanrerel_SearchFriends.GetRange(0, m_maxLength_SearchPlayersResponse);
+            m_list_SearchFriends = m_list_SearchFriends.GetRange(0, m_maxLength_SearchPlayersResponse);
         }
 
         public int GetAmount_ApplyPlayerToFriend()
@@ -424,19 +424,19 @@ public class FriendNetWorkModule : DataModuleBase
             var _list = Friend.TranslateBy(ieListType, iPacketRoot.GetFriendListRes.friendClass);
             switch (ieListType)
             {
-                case eListType.MyFriend: m_lanrerel_MyFriends_SortByLoginTime = _list; break;
-                case eListType.ApplyToFriend: m_lanrerel_RequestPlayer_SortByLoginTime = _list; break;
-                case eListType.RecomendFriend_Part1: m_lanrerel_RecommendPlayer_SortByLoginTime = _list; break;
+                case eListType.MyFriend: m_list_MyFriends_SortByLoginTime = _list; break;
+                case eListType.ApplyToFriend: m_list_RequestPlayer_SortByLoginTime = _list; break;
+                case eListType.RecomendFriend_Part1: m_list_RecommendPlayer_SortByLoginTime = _list; break;
                 // Part2 appends to the list Part1 stored, so Part1 must be requested first or this
                 // list is still null.
-                case eListType.RecomendFriend_Part2: m_lanrerel_RecommendPlayer_SortByLoginTime.AddRange(_list); break;
-                case eListType.WaitFriend: m_lanrerel_WaitApplyPlayer_SortByLoginTime = _list; break;
+                case eListType.RecomendFriend_Part2: m_list_RecommendPlayer_SortByLoginTime.AddRange(_list); break;
+                case eListType.WaitFriend: m_list_WaitApplyPlayer_SortByLoginTime = _list; break;
             }
 
             // The invite code and blocked codes are kept from the first response only. Later
             // responses never overwrite them.
             if (m_myInviteCode == null) m_myInviteCode = iPacketRoot.GetFriendListRes.inviteCode;
-            if (m_lanrerel_BindingCode == null) m_lanrerel_BindingCode = iPacketRoot.GetFriendListRes.blockCode;
+            if (m_list_BindingCode == null) m_list_BindingCode = iPacketRoot.GetFriendListRes.blockCode;
 
             iResponseAction(_list);
             // From the home page the loading view stays up, leaving the caller to hide it.
@@ -473,7 +473,7 @@ public class FriendNetWorkModule : DataModuleBase
             SearchFriendRes _searchRes = iRootObj.SearchFriendRes;
             if (_searchRes.errorCode == 0)
             {
-                // Kept only on success, so Lanrerel_SearchPlayer keeps the previous results after a
+                // Kept only on success, so List_SearchPlayer keeps the previous results after a
                 // failed search.
                 m_searchData = iSearchData;
                 iSearchData.SetResponse(_searchRes);
@@ -584,7 +584,7 @@ public class FriendNetWorkModule : DataModuleBase
                     case eResErrCode.HaveBeen_MadeFriend:
                     case eResErrCode.HaveBeen_AppliedToMakeFriend:
                         iFriendOperationData.Target.eNowFunType = iFriendOperationData.FunType;
-                        RemoveCacheLanrerel_Search_Recommend(iFriendOperationData);
+                        RemoveCacheList_Search_Recommend(iFriendOperationData);
                         break;
                 }
 
@@ -615,7 +615,7 @@ public class FriendNetWorkModule : DataModuleBase
                 SetEnergy(iFriendOperationRes.itemList);
                 break;
             case OperateFuncData.eFuntionType.SendAllGift://送禮 All
-                CloseState_ByEncapsulateAction(m_encapsulate_Close_SendState, m_lanrerel_MyFriends_SortByLoginTime);
+                CloseState_ByEncapsulateAction(m_encapsulate_Close_SendState, m_list_MyFriends_SortByLoginTime);
                 break;
             case OperateFuncData.eFuntionType.GainAllGift://收禮 All
                 // ===========  先行依照response來找尋目前自己好友的對象是那些，並將資料放入要開封的封包裡面
@@ -625,7 +625,7 @@ public class FriendNetWorkModule : DataModuleBase
                     List<Friend> _lanrerel_Friends = new List<Friend>();
                     foreach (int _PID in iFriendOperationRes.friendList)
                     {
-                        Friend _myFriend = m_lanrerel_MyFriends_SortByLoginTime.Find(iFriend => iFriend.Player_ID == _PID);
+                        Friend _myFriend = m_list_MyFriends_SortByLoginTime.Find(iFriend => iFriend.Player_ID == _PID);
                         if (_myFriend != null)
                         {
                             _lanrerel_Friends.Add(_myFriend);
@@ -642,9 +642,9 @@ public class FriendNetWorkModule : DataModuleBase
 
                 // The receive-limit hint shows only when the friend count exceeds the configured
                 // maximum and at least one gift is still marked receivable.
-                if (m_lanrerel_MyFriends_SortByLoginTime.Count > GetMaxCount_GainGift())
+                if (m_list_MyFriends_SortByLoginTime.Count > GetMaxCount_GainGift())
                 {
-                    int _haveReceiveGift_Amount = m_lanrerel_MyFriends_SortByLoginTime.Where(iPlayerData => iPlayerData.Player_Gain_State == true).Count();
+                    int _haveReceiveGift_Amount = m_list_MyFriends_SortByLoginTime.Where(iPlayerData => iPlayerData.Player_Gain_State == true).Count();
                     if (_haveReceiveGift_Amount > 0)//如果該名好友清單中未收取禮物的數量 >　0　並且判斷為無法再領取禮物，就直接顯是過上限的提示。
                     {
                         OnErrorSituation(eResErrCode.MaxCount_GainGift);
@@ -653,62 +653,62 @@ public class FriendNetWorkModule : DataModuleBase
                 break;
             case OperateFuncData.eFuntionType.CutOffFriend://刪除好友
                 DeletedEncapsulateAction(iFriendOperationData.Target);
-                RemoveTargetPlayer_fromLanrerel(m_lanrerel_MyFriends_SortByLoginTime, iFriendOperationData.Target.Player_ID);
+                RemoveTargetPlayer_fromList(m_list_MyFriends_SortByLoginTime, iFriendOperationData.Target.Player_ID);
                 break;
             case OperateFuncData.eFuntionType.AcceptPlayer://成為好友 , 待辦列表將Cut
                 iFriendOperationData.Target.eNowFunType = iFriendOperationData.FunType;
-                RemoveTargetPlayer_fromLanrerel(m_lanrerel_RequestPlayer_SortByLoginTime, iFriendOperationData.Target.Player_ID);
+                RemoveTargetPlayer_fromList(m_list_RequestPlayer_SortByLoginTime, iFriendOperationData.Target.Player_ID);
                 // The accepted entry is rebuilt as MyFriend so it registers its gift close
                 // actions, and it is then re-sorted into the friend list.
                 Friend _acceptFriend = iFriendOperationData.Target.ToMyFriend();
-                m_lanrerel_MyFriends_SortByLoginTime.Add(_acceptFriend);
-                m_lanrerel_MyFriends_SortByLoginTime.Sort();
+                m_list_MyFriends_SortByLoginTime.Add(_acceptFriend);
+                m_list_MyFriends_SortByLoginTime.Sort();
                 break;
             case OperateFuncData.eFuntionType.RejectPlayer://拒絕玩家
                 iFriendOperationData.Target.eNowFunType = iFriendOperationData.FunType;
-                RemoveTargetPlayer_fromLanrerel(m_lanrerel_RequestPlayer_SortByLoginTime, iFriendOperationData.Target.Player_ID);
+                RemoveTargetPlayer_fromList(m_list_RequestPlayer_SortByLoginTime, iFriendOperationData.Target.Player_ID);
                 break;
             case OperateFuncData.eFuntionType.AcceptAllPlayer://接受所有待辦
                 // Ids the server returns that are not in the local request list are skipped.
                 foreach (int _Pid in iFriendOperationRes.friendList)
                 {
-                    var _acceptFriend_All = RemoveTargetPlayer_fromLanrerel(m_lanrerel_RequestPlayer_SortByLoginTime, _Pid);
+                    var _acceptFriend_All = RemoveTargetPlayer_fromList(m_list_RequestPlayer_SortByLoginTime, _Pid);
                     if (_acceptFriend_All != null)
                     {
                         _acceptFriend_All.eNowFunType = OperateFuncData.eFuntionType.AcceptPlayer;
-                        m_lanrerel_MyFriends_SortByLoginTime.Add(_acceptFriend_All.ToMyFriend());
+                        m_list_MyFriends_SortByLoginTime.Add(_acceptFriend_All.ToMyFriend());
                     }
                 }
 
-                m_lanrerel_MyFriends_SortByLoginTime.Sort();
+                m_list_MyFriends_SortByLoginTime.Sort();
                 // Warns that the list is full only when it reached the maximum and requests are
                 // still pending.
-                if (m_lanrerel_MyFriends_SortByLoginTime.Count >= GetMaxCount_Myfirend() && m_lanrerel_RequestPlayer_SortByLoginTime.Count > 0)
+                if (m_list_MyFriends_SortByLoginTime.Count >= GetMaxCount_Myfirend() && m_list_RequestPlayer_SortByLoginTime.Count > 0)
                 {
                     OnErrorSituation(eResErrCode.FullList_MyFriend);
                 }
                 break;
             case OperateFuncData.eFuntionType.RejectAllPlayer://拒絕所有人
-                m_lanrerel_RequestPlayer_SortByLoginTime.Clear();
+                m_list_RequestPlayer_SortByLoginTime.Clear();
                 break;
             case OperateFuncData.eFuntionType.MakeFriend://送出好友邀請
                 iFriendOperationData.Target.eNowFunType = iFriendOperationData.FunType;
-                RemoveCacheLanrerel_Search_Recommend(iFriendOperationData);
+                RemoveCacheList_Search_Recommend(iFriendOperationData);
                 // The wait list is appended only if it was already loaded. Otherwise the next
                 // RequestPlayerList fills it.
-                if (m_lanrerel_WaitApplyPlayer_SortByLoginTime != null)
+                if (m_list_WaitApplyPlayer_SortByLoginTime != null)
                 {
-                    m_lanrerel_WaitApplyPlayer_SortByLoginTime.Add(iFriendOperationData.Target);
-                    m_lanrerel_WaitApplyPlayer_SortByLoginTime.Sort();
+                    m_list_WaitApplyPlayer_SortByLoginTime.Add(iFriendOperationData.Target);
+                    m_list_WaitApplyPlayer_SortByLoginTime.Sort();
                 }
                 break;
             case OperateFuncData.eFuntionType.ClearServerCache_MakeFriendList:
                 // Needs the wait list to have been loaded.
-                m_lanrerel_WaitApplyPlayer_SortByLoginTime.Clear();
+                m_list_WaitApplyPlayer_SortByLoginTime.Clear();
                 break;
             case OperateFuncData.eFuntionType.CancelApplyToFriend:
                 iFriendOperationData.Target.eNowFunType = iFriendOperationData.FunType;
-                RemoveTargetPlayer_fromLanrerel(m_lanrerel_WaitApplyPlayer_SortByLoginTime, iFriendOperationData.Target);
+                RemoveTargetPlayer_fromList(m_list_WaitApplyPlayer_SortByLoginTime, iFriendOperationData.Target);
                 break;
             default:
                 Debug.LogError("Not define Type for : " + iFriendOperationData.FunType);
@@ -723,23 +723,23 @@ public class FriendNetWorkModule : DataModuleBase
         Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(_item);
     }
 
-    void RemoveCacheLanrerel_Search_Recommend(OperateFuncData iOperateReq)
+    void RemoveCacheList_Search_Recommend(OperateFuncData iOperateReq)
     {
-        if (m_lanrerel_RecommendPlayer_SortByLoginTime != null)
+        if (m_list_RecommendPlayer_SortByLoginTime != null)
         {
-            RemoveTargetPlayer_fromLanrerel(m_lanrerel_RecommendPlayer_SortByLoginTime, iOperateReq.Target);
+            RemoveTargetPlayer_fromList(m_list_RecommendPlayer_SortByLoginTime, iOperateReq.Target);
         }
 
-        if (Lanrerel_SearchPlayer != null)
+        if (List_SearchPlayer != null)
         {
-            RemoveTargetPlayer_fromLanrerel(Lanrerel_SearchPlayer, iOperateReq.Target);
+            RemoveTargetPlayer_fromList(List_SearchPlayer, iOperateReq.Target);
         }
     }
     /// <summary>
     /// Matches by Player_ID in a linear scan and returns null when absent. AcceptAllPlayer depends
     /// on that null.
     /// </summary>
-    Friend RemoveTargetPlayer_fromLanrerel(List<Friend> iLanrerel_Players, int iTargetPlayerID)
+    Friend RemoveTargetPlayer_fromList(List<Friend> iLanrerel_Players, int iTargetPlayerID)
     {
         int _index = iLanrerel_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayerID);
         if (_index > -1)
@@ -756,7 +756,7 @@ public class FriendNetWorkModule : DataModuleBase
     /// Matches by Player_ID in a linear scan. It
     /// returns Friend.None, not null, when nothing matches.
     /// </summary>
-    Friend RemoveTargetPlayer_fromLanrerel(List<Friend> iLanrerel_Players, Friend iTargetPlayer)
+    Friend RemoveTargetPlayer_fromList(List<Friend> iLanrerel_Players, Friend iTargetPlayer)
     {
         int _index = iLanrerel_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayer.Player_ID);
         if (_index > -1)

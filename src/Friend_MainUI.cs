@@ -56,7 +56,7 @@ public partial class Friend_MainUI : MainUIBase
         ClickObj_ApplyWait,
     }
     GameObject m_invitationGObj;
-    List<FriendNetWorkModule.Friend> m_lanrerel_Players;
+    List<FriendNetWorkModule.Friend> m_list_Players;
     #region UI Component
     Friend_SubUI_MyFriend m_myFriendUIView;
     Friend_SubUI_Request m_requestPlayerUIView;
@@ -428,7 +428,7 @@ public partial class Friend_MainUI
 
     public int GetAmount_MyFriend()
     {
-        return m_net_friend.Lanrerel_MyFriends.Count;
+        return m_net_friend.List_MyFriends.Count;
     }
 
     int GetMaxAmount_MyFriend()
@@ -444,10 +444,10 @@ public partial class Friend_MainUI
 
     void OnRefillFriendScroll(List<FriendNetWorkModule.Friend> iLanrerel_Players)
     {
-        m_lanrerel_Players = iLanrerel_Players;
+        m_list_Players = iLanrerel_Players;
         // totalCount must follow the list before RefillCells, because OnElementUpdate indexes
-        // m_lanrerel_Players by cell index.
-        m_loop_FriendScroll.totalCount = m_lanrerel_Players.Count;
+        // m_list_Players by cell index.
+        m_loop_FriendScroll.totalCount = m_list_Players.Count;
         m_loop_FriendScroll.RefillCells();
         OnSettingGroupText();
     }
@@ -472,14 +472,14 @@ public partial class Friend_MainUI
             (iLanrerel_FriendData) =>
             {
                 m_myFriendUIView.SetMainUI_AmountFriend(this, GetAmount_MyFriend());
-                OnRefillFriendScroll(m_net_friend.Lanrerel_MyFriends);
+                OnRefillFriendScroll(m_net_friend.List_MyFriends);
                 m_myFriendUIView.OnSettingOneKeyState();
                 InitialCallBack();
             });
         }
         else
         {
-            OnRefillFriendScroll(m_net_friend.Lanrerel_MyFriends);
+            OnRefillFriendScroll(m_net_friend.List_MyFriends);
             // The one-key button is updated again only when the friend count changed since it was
             // last set.
             if (m_myFriendUIView.IsChange_FriendAmount())
@@ -497,13 +497,13 @@ public partial class Friend_MainUI
             m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.ApplyToFriend,
             (iLanrerel_FriendData) =>
             {
-                OnRefillFriendScroll(m_net_friend.Lanrerel_RequestPlayer);
+                OnRefillFriendScroll(m_net_friend.List_RequestPlayer);
                 m_requestPlayerUIView.OnSetting_OneKeyLayout();
             });
         }
         else
         {
-            OnRefillFriendScroll(m_net_friend.Lanrerel_RequestPlayer);
+            OnRefillFriendScroll(m_net_friend.List_RequestPlayer);
         }
     }
 
@@ -550,12 +550,12 @@ public partial class Friend_MainUI
             m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.RecomendFriend_Part1,
             (iLanrerel_FriendData) =>
             {
-                OnRefillFriendScroll(m_net_friend.Lanrerel_RecommendPlayer);
+                OnRefillFriendScroll(m_net_friend.List_RecommendPlayer);
             });
         }
         else
         {
-            OnRefillFriendScroll(m_net_friend.Lanrerel_RecommendPlayer);
+            OnRefillFriendScroll(m_net_friend.List_RecommendPlayer);
         }
     }
 
@@ -572,14 +572,14 @@ public partial class Friend_MainUI
                 // The shared scroll is cleared before the wait list fills it, so no cells from the
                 // previous tab remain.
                 ReleaseList();
-                OnRefillFriendScroll(m_net_friend.Lanrerel_WaitApplyPlayer);
+                OnRefillFriendScroll(m_net_friend.List_WaitApplyPlayer);
                 m_waitApplySubUI.OnSettingBtnState();
             });
         }
         else
         {
             ReleaseList();
-            OnRefillFriendScroll(m_net_friend.Lanrerel_WaitApplyPlayer);
+            OnRefillFriendScroll(m_net_friend.List_WaitApplyPlayer);
             m_waitApplySubUI.OnSettingBtnState();
         }
     }
@@ -618,7 +618,7 @@ public partial class Friend_MainUI
                 // gift to collect or send, and skipped if it is already lit.
                 if (!RedDotObj(eLable.ClickObj_MyFriend).activeSelf)
                 {
-                    foreach (var iFriendData in m_net_friend.Lanrerel_MyFriends)
+                    foreach (var iFriendData in m_net_friend.List_MyFriends)
                     {
                         // 到"MyFriend" UI 可以領取贈禮 就是要發送給其他玩家
                         // or
@@ -637,7 +637,7 @@ public partial class Friend_MainUI
                 if (iFriendOperationData.FunType == FriendNetWorkModule.OperateFuncData.eFuntionType.AcceptAllPlayer ||
                     iFriendOperationData.FunType == FriendNetWorkModule.OperateFuncData.eFuntionType.RejectAllPlayer)
                 {
-                    OnRefillFriendScroll(m_net_friend.Lanrerel_RequestPlayer);
+                    OnRefillFriendScroll(m_net_friend.List_RequestPlayer);
                     m_requestPlayerUIView.OnSetting_OneKeyLayout();
                     CloseLableRedDot_Require();
                 }
@@ -805,14 +805,14 @@ public partial class Friend_MainUI
         return m_net_friend.MyInviteCode;
     }
 
-    public List<string> GetLanrerel_BindingCode()
+    public List<string> GetList_BindingCode()
     {
         return m_net_friend.BindingCode;
     }
     #region Tool Function
     public void OnSettingSearchingEvent()
     {
-        OnRefillFriendScroll(m_net_friend.Lanrerel_SearchPlayer);
+        OnRefillFriendScroll(m_net_friend.List_SearchPlayer);
         var tmp_ScrollSiblingIdx = Layout(eMain.Scroll_Friend).transform.GetSiblingIndex();
         // Moving the search group above the scroll puts the results list in front of the search
         // panel; OnRevertUIToSearchAgain swaps them back.
@@ -868,7 +868,7 @@ public partial class Friend_MainUI
     /// </summary>
     public void ReleaseSearchList()
     {
-        m_lanrerel_Players.Clear();
+        m_list_Players.Clear();
         ReleaseList();
     }
 
@@ -879,20 +879,20 @@ public partial class Friend_MainUI
 
     public int GetLength_NowData()
     {
-        // m_lanrerel_Players is null until a list first fills the scroll, so this throws if called
+        // m_list_Players is null until a list first fills the scroll, so this throws if called
         // earlier.
-        return m_lanrerel_Players.Count;
+        return m_list_Players.Count;
     }
 
-    public List<FriendNetWorkModule.Friend> GetLanrerel_CurrentFriend()
+    public List<FriendNetWorkModule.Friend> GetList_CurrentFriend()
     {
-        return m_lanrerel_Players;
+        return m_list_Players;
     }
 
     void OnElementUpdate(Transform iElmtTrans, int iIdx)
     {
         var tmp_Handler = iElmtTrans.GetComponent<FriendHandler_UIComp>();
-        tmp_Handler.SetFriendData(m_lanrerel_Players[iIdx]);
+        tmp_Handler.SetFriendData(m_list_Players[iIdx]);
         tmp_Handler.OnSettingBtnState();
     }
 

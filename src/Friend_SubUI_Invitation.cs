@@ -12,7 +12,7 @@ public class Friend_SubUI_Invitation : SubUIBase
     private InputField m_inputObj_exchangeInviteCode;
     private GetObjClass m_GetObjClass;
     private Friend_MainUI m_grandParentView;
-    private System.Collections.Generic.List<string> m_lanrerel_BindingCode;
+    private System.Collections.Generic.List<string> m_list_BindingCode;
 
     private enum eMain
     {
@@ -64,7 +64,7 @@ public class Friend_SubUI_Invitation : SubUIBase
 
     private bool IsBindingInvitationCode()
     {
-        return m_lanrerel_BindingCode.Count > 0 ? true : false;
+        return m_list_BindingCode.Count > 0 ? true : false;
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class Friend_SubUI_Invitation : SubUIBase
         m_GetObjClass = new GetObjClass();
         // The list is taken from the parent view, not copied here, so adding a redeemed code below
         // also updates the parent's list.
-        m_lanrerel_BindingCode = m_grandParentView.GetLanrerel_BindingCode();
+        m_list_BindingCode = m_grandParentView.GetList_BindingCode();
 
         FriendData _data_friendData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<FriendData>(ExcelEnum.FriendData.friendDataID, 690000009);
         System.Collections.Generic.List<OtherRewardData> _lanrerel_otherRewardData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<System.Collections.Generic.List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, _data_friendData.value, true);
@@ -174,7 +174,7 @@ public class Friend_SubUI_Invitation : SubUIBase
         m_inputObj_exchangeInviteCode.interactable 
             = false;
         ExtendFunction.SetText(Layout(eMain.TxtInputFieldPlaceholder),
-            eGameText.UIPhrase.FriendUI.tip_have_bound_invite_code, m_lanrerel_BindingCode[0]);
+            eGameText.UIPhrase.FriendUI.tip_have_bound_invite_code, m_list_BindingCode[0]);
     }
 
     /// <summary>
@@ -203,7 +203,7 @@ public class Friend_SubUI_Invitation : SubUIBase
             // failed request leaves the input usable.
             _itvDatta.ResponseAction += () =>
             {
-                m_lanrerel_BindingCode.Add(_str_InviteCode);
+                m_list_BindingCode.Add(_str_InviteCode);
                 OnUpdate_BindingCode();
             };
             m_grandParentView.OnRequest_InviteCode(_itvDatta);

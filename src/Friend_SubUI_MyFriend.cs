@@ -119,7 +119,7 @@ public class Friend_SubUI_MyFriend : SubUIBase
         // Both counters are reset before the recount, so calling this again does not add to the
         // old totals.
         m_oneKeyToSend.Counter = m_oneKeyToGain.Counter = 0;
-        foreach (FriendNetWorkModule.Friend _friend in m_friend_mainUI.GetLanrerel_CurrentFriend())
+        foreach (FriendNetWorkModule.Friend _friend in m_friend_mainUI.GetList_CurrentFriend())
         {
             if (_friend.Player_Send_State)
             { m_oneKeyToSend.Counter++; }

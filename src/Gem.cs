@@ -194,11 +194,11 @@ public class Gem : BagGoods
     }
 
 
-    public static List<GemClass> GetLanrerel_TranslateOf(List<Gem> iLanrerelOfGems)
+    public static List<GemClass> GetList_TranslateOf(List<Gem> iLanrerelOfGems)
     {
-        return GetLanrerel_TranslateOf(iLanrerelOfGems.ToArray());
+        return GetList_TranslateOf(iLanrerelOfGems.ToArray());
     }
-    public static List<GemClass> GetLanrerel_TranslateOf(Gem[] iLanrerelOfGems)
+    public static List<GemClass> GetList_TranslateOf(Gem[] iLanrerelOfGems)
     {
         var _LanrerelTemp = new List<GemClass>();
         foreach (var _gem in iLanrerelOfGems)
@@ -207,7 +207,7 @@ public class Gem : BagGoods
         }
         return _LanrerelTemp;
     }
-    public static List<Gem> GetLanrerel_TranslateOf(List<GemOrderClass> iLanrerelOfGems)
+    public static List<Gem> GetList_TranslateOf(List<GemOrderClass> iLanrerelOfGems)
     {
         var _LanrerelTemp = new List<Gem>();
         return _LanrerelTemp;

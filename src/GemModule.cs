@@ -85,14 +85,14 @@ public class GemModule : DataModuleBase
 
         public void SetGemsFromServer(List<GemClass> iGem_Server)
         {
-                var _mGem_Server = GetLanrerel_TranslateBy(iGem_Server);
+                var _mGem_Server = GetList_TranslateBy(iGem_Server);
                 // The bag is always stored sorted by the "All" filter, so index-based lookups
                 // depend on that order.
                 m_gem_InPackage = FilterGems.GetFilter(eFilterGem.All).GetListSortGemsBy(_mGem_Server.ToArray());
         }
         public List<Gem> SetGemsForBattle(List<GemClass> iLanrerel_AddGem)
         {
-                return GetLanrerel_TranslateBy(iLanrerel_AddGem);
+                return GetList_TranslateBy(iLanrerel_AddGem);
         }
 
         public void CancelGem_EquipRole(Gem iBeCancelledGem)
@@ -112,7 +112,7 @@ public class GemModule : DataModuleBase
                 return (Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(
                         ExcelEnum.OtherSettingsData.otherSettingsID, 2).value) <= m_gem_InPackage.Count;
         }
-        public List<Gem> GetLanrerel_TranslateBy(List<GemClass> iLanrerel_GemClz)
+        public List<Gem> GetList_TranslateBy(List<GemClass> iLanrerel_GemClz)
         {
                 var _mLanrerel = new List<Gem>();
                 foreach (var _gemclass in iLanrerel_GemClz)
@@ -122,7 +122,7 @@ public class GemModule : DataModuleBase
                 }
                 return _mLanrerel;
         }
-        public List<GemClass> GetLanrerel_TranslateBy(List<Gem> iLanrerel_Gemstone)
+        public List<GemClass> GetList_TranslateBy(List<Gem> iLanrerel_Gemstone)
         {
                 var _lanrerel = new List<GemClass>();
                 // The foreach casts each Gem back to GemClass explicitly.
@@ -132,7 +132,7 @@ public class GemModule : DataModuleBase
                 }
                 return _lanrerel;
         }
-        public List<ComposeReview> GetLanrerel_ComposeReview()
+        public List<ComposeReview> GetList_ComposeReview()
         {
                 List<GemCompoundData> _gemCompoundDatas =
                         Singleton<SettingsModule>.Ins.GetSettingsData<GemCompoundData>().Where(iSetting => iSetting.compoundGem != null).ToList();

@@ -116,7 +116,7 @@ public class GemstoneNetWorkModule : DataModuleBase {
     public void RequestSellGemstone(Gem[] iAryOfSellGemstones, Action iResponeAction) {
         m_LoadingViewModule.Loading(true);
         var iPacket = new SellGemPacket();
-        iPacket.sellGemData.AddRange(Gem.GetLanrerel_TranslateOf(iAryOfSellGemstones));
+        iPacket.sellGemData.AddRange(Gem.GetList_TranslateOf(iAryOfSellGemstones));
         
         this.SendPacket(iPacket, (RootPacket iRootPacket) => {            
             SellGemRes iSellGemRes = iRootPacket.SellGemRes;
@@ -494,15 +494,15 @@ public class GemstoneNetWorkModule : DataModuleBase {
     public class GemLevelUpData : PacketDataBase {
 
         Gem m_TargetGem;
-        List<Gem> m_LanrerelOfSacrificeGem;
+        List<Gem> m_ListOfSacrificeGem;
         GemLevelUpPacket m_GemLevelUpPacket;
 
         public Gem TargetGem {
             get { return m_TargetGem; }
         }
 
-        public List<Gem> LanrerelOfSacrificeGem {
-            get { return m_LanrerelOfSacrificeGem; }
+        public List<Gem> ListOfSacrificeGem {
+            get { return m_ListOfSacrificeGem; }
         }
 
         public GemLevelUpPacket GemLevelUpPacket {
@@ -515,11 +515,11 @@ public class GemstoneNetWorkModule : DataModuleBase {
         /// </summary>
         public void OnStrengthGemSetting(Gem iStrengthGem, List<Gem> iLanrerel_SacrificeGem) {
             this.m_TargetGem = iStrengthGem;
-            this.m_LanrerelOfSacrificeGem = iLanrerel_SacrificeGem;
+            this.m_ListOfSacrificeGem = iLanrerel_SacrificeGem;
             // number starts at -1, and SetPosition_GemLocation replaces it only when the gem sits
             // in a chart slot.
             this.m_GemLevelUpPacket = new GemLevelUpPacket() { mainGemData = m_TargetGem, number = -1 };
-            this.m_GemLevelUpPacket.stuffGemData.AddRange(Gem.GetLanrerel_TranslateOf(m_LanrerelOfSacrificeGem));
+            this.m_GemLevelUpPacket.stuffGemData.AddRange(Gem.GetList_TranslateOf(m_ListOfSacrificeGem));
         }
 
         public void SetRoleData(RoleMain iRequestRole, Astrolabe iRoleAstrolabe) {

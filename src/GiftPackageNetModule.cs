@@ -11,7 +11,7 @@ public class GiftPackageNetModule : DataModuleBase
 
     private GlobalUIModule m_dialogView;
     private NetWorkModule m_net;
-    private List<GiftPackage> m_lanrerel_GiftPackage;
+    private List<GiftPackage> m_list_GiftPackage;
     private Dictionary<GiftPackageTypeData, List<GiftPackage>> m_dic_GiftPackage;
     private Action<Action> m_cacheIapCallback;
 
@@ -430,7 +430,7 @@ public class GiftPackageNetModule : DataModuleBase
         /// constructor and its PlayerPrefs side effect. The returned list is already sorted by
         /// CompareTo.
         /// </summary>
-        public static List<GiftPackage> TranslateToLanrerelBy(List<GiftInfoClass> iLanrerel_GiftInfoClz)
+        public static List<GiftPackage> TranslateToListBy(List<GiftInfoClass> iLanrerel_GiftInfoClz)
         {
             List<GiftPackage> toLanrerel_GiftPackage = new List<GiftPackage>(10);
 
@@ -553,7 +553,7 @@ public class GiftPackageNetModule : DataModuleBase
 
         foreach (var id in isNoShowNewGiftID)
         {
-            foreach (var gift in m_lanrerel_GiftPackage)
+            foreach (var gift in m_list_GiftPackage)
             {
                 if (gift.GetID().Equals(id))
                 {
@@ -563,9 +563,9 @@ public class GiftPackageNetModule : DataModuleBase
         }
     }
 
-    public List<GiftPackage> GetLanrerel_GiftPackage()
+    public List<GiftPackage> GetList_GiftPackage()
     {
-        return m_lanrerel_GiftPackage;
+        return m_list_GiftPackage;
     }
 
     /// <summary>
@@ -573,13 +573,13 @@ public class GiftPackageNetModule : DataModuleBase
     /// ID passed twice is added twice. Gifts blocked only by level or VIP are kept so they can
     /// still be shown. Gifts blocked by time or by purchase limit are left out.
     /// </summary>
-    public List<GiftPackage> GetLanrerel_CanBuyGiftPackageBy(params int[] iGiftPackageID)
+    public List<GiftPackage> GetList_CanBuyGiftPackageBy(params int[] iGiftPackageID)
     {
         List<GiftPackage> toLanrerel_CanBuyGiftPackage = new List<GiftPackage>(10);
 
         foreach (var iter in iGiftPackageID)
         {
-            foreach (var giftPackage in m_lanrerel_GiftPackage)
+            foreach (var giftPackage in m_list_GiftPackage)
             {
                 if (giftPackage.GetID().Equals(iter))
                 {
@@ -600,17 +600,17 @@ public class GiftPackageNetModule : DataModuleBase
     /// Throws when the type has no tab. Only types that had at least one legal gift below the tab
     /// threshold are keys.
     /// </summary>
-    public List<GiftPackage> GetLanrerel_GiftPackageBy(GiftPackageTypeData iGiftType)
+    public List<GiftPackage> GetList_GiftPackageBy(GiftPackageTypeData iGiftType)
     {
         return m_dic_GiftPackage[iGiftType];
     }
 
-    public GiftPackage GetLanrerel_GiftPackageDataByGiftPackageID(int iGiftPackageID)
+    public GiftPackage GetList_GiftPackageDataByGiftPackageID(int iGiftPackageID)
     {
-        return m_lanrerel_GiftPackage.Find((_d) => _d.GetID() == iGiftPackageID);
+        return m_list_GiftPackage.Find((_d) => _d.GetID() == iGiftPackageID);
     }
 
-    public List<GiftPackageTypeData> GetLanrerel_GiftPackageType()
+    public List<GiftPackageTypeData> GetList_GiftPackageType()
     {
         List<GiftPackageTypeData> toLanrerel_GiftPackageTypeData = new List<GiftPackageTypeData>(m_dic_GiftPackage.Keys);
         return toLanrerel_GiftPackageTypeData;
@@ -622,7 +622,7 @@ public class GiftPackageNetModule : DataModuleBase
     /// </summary>
     public bool GetGiftPackageTypeRedDot(GiftPackageTypeData iGiftType)
     {
-        return GetLanrerel_GiftPackageBy(iGiftType).FindAll(x => x.IsShowNew == true).Count > 0;
+        return GetList_GiftPackageBy(iGiftType).FindAll(x => x.IsShowNew == true).Count > 0;
     }
 
     private bool IsFailureTypeByVIPorPlayerLv(GiftPackage.eFailureType ieFailureType)
@@ -636,10 +636,10 @@ public class GiftPackageNetModule : DataModuleBase
     /// </summary>
     private void SetServerPackageDataToDic(GetGiftListRes iGiftRes)
     {
-        m_lanrerel_GiftPackage = GiftPackage.TranslateToLanrerelBy(iGiftRes.giftList);
+        m_list_GiftPackage = GiftPackage.TranslateToListBy(iGiftRes.giftList);
         m_dic_GiftPackage = new Dictionary<GiftPackageTypeData, List<GiftPackage>>();
 
-        foreach (var gift in m_lanrerel_GiftPackage)
+        foreach (var gift in m_list_GiftPackage)
         {
             //小於 797010000 頁籤內容為 常駐禮包
             if (gift.Type.typeID < 797010000)
@@ -659,7 +659,7 @@ public class GiftPackageNetModule : DataModuleBase
 
         SetGiftShowNewStates();
 
-        SetGiftPackageRedDot(m_lanrerel_GiftPackage);
+        SetGiftPackageRedDot(m_list_GiftPackage);
 
         if (Singleton<RecommendModule>.Ins.IsSecondPromoteState())
         {
@@ -668,7 +668,7 @@ public class GiftPackageNetModule : DataModuleBase
             // FirstOrDefault returns null when no settings row has this enumName, and reading its
             // fields then throws. The promote end time is reset to -1 only when neither
             // recommended gift is in the current list.
-            if (GetLanrerel_GiftPackageDataByGiftPackageID(FirstRecom.recommendGift_1) == null && GetLanrerel_GiftPackageDataByGiftPackageID((FirstRecom.recommendGift_2)) == null)
+            if (GetList_GiftPackageDataByGiftPackageID(FirstRecom.recommendGift_1) == null && GetList_GiftPackageDataByGiftPackageID((FirstRecom.recommendGift_2)) == null)
             {
                 Singleton<RecommendModule>.Ins.IsSecondPromoteEndTime = -1;
             }
@@ -690,7 +690,7 @@ public class GiftPackageNetModule : DataModuleBase
 
             // Only tab gifts (typeID below the threshold) that are still marked new light the
             // activity red dot. The same state is saved so it survives a restart.
-            eRedDotState Get_NewGiftTips = m_lanrerel_GiftPackage.FindAll(x => x.Type.typeID < 797010000 && x.IsShowNew == true).Count > 0 ? eRedDotState.Visible : eRedDotState.Hide;
+            eRedDotState Get_NewGiftTips = m_list_GiftPackage.FindAll(x => x.Type.typeID < 797010000 && x.IsShowNew == true).Count > 0 ? eRedDotState.Visible : eRedDotState.Hide;
             Singleton<ActivityModule>.Ins.SetActivityRedDot(eActivityType.GiftPackage, Get_NewGiftTips);
             Singleton<PlayerPrefsModule>.Ins.SetInt("isGiftShowNewState", (int)Get_NewGiftTips);
         }
@@ -774,9 +774,9 @@ public class GiftPackageNetModule : DataModuleBase
 
     public string GetPriceNTDByIdentifier(string iIdentifier_Gift)
     {
-        if (m_lanrerel_GiftPackage == null || m_lanrerel_GiftPackage.Count <= 0) return null;
+        if (m_list_GiftPackage == null || m_list_GiftPackage.Count <= 0) return null;
 
-        foreach (var gift in m_lanrerel_GiftPackage)
+        foreach (var gift in m_list_GiftPackage)
         {
             if (gift.IsSameIdentifier(iIdentifier_Gift))
                 return gift.GetPrice_NTD();

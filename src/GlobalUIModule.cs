@@ -218,7 +218,7 @@ public sealed class GlobalUIModule : DataModuleBase
         {
             if (iShowNewRoleOverEvent != null)
             {
-                var _tempLanrerel = iUnknowBox.ToItemHighLigthLanrerel();
+                var _tempLanrerel = iUnknowBox.ToItemHighLigthList();
                 iShowNewRoleOverEvent.Invoke(_tempLanrerel);
             }
         }
@@ -255,7 +255,7 @@ public sealed class GlobalUIModule : DataModuleBase
                     iRoleShowUI.OnDirectlyCloseThisUI();
                     if (iShowNewRoleOverEvent != null)
                     {
-                        var _tempLanrerel = iUnknowBox.ToItemHighLigthLanrerel();
+                        var _tempLanrerel = iUnknowBox.ToItemHighLigthList();
                         iShowNewRoleOverEvent.Invoke(_tempLanrerel);
                     }
                 };
@@ -287,7 +287,7 @@ public sealed class GlobalUIModule : DataModuleBase
                 iRoleShowUI.SetClickEvent_Skip(() =>
                 {
                     // Skip clears the pending roles before closing. Without that,
-                    // ToItemHighLigthLanrerel would be built while roles were still marked as needing
+                    // ToItemHighLigthList would be built while roles were still marked as needing
                     // display.
                     iUnknowBox.ClearNeedDisplayRole();
                     _closeEvent.Invoke();

@@ -839,7 +839,7 @@ public class Global_Congratulation_UIView : MainUIBase
 
         ReviewEnhanceData _review_enhabceData = new ReviewEnhanceData(_previous_role);
         _review_enhabceData.SetEnhanceRole(iRole);
-        var _list_enhanceAbility = _review_enhabceData.GetLanrerel_CongratulateEnhance();
+        var _list_enhanceAbility = _review_enhabceData.GetList_CongratulateEnhance();
 
         StringBuilder _sb = new StringBuilder();
         for (int i = 0; i < _list_enhanceAbility.Count; ++i)

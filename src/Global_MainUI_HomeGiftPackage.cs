@@ -56,7 +56,7 @@ public class Global_MainUI_HomeGiftPackage : MainUIBase
 	{
 		// Start runs after OnCreateUISend has stored the bundle data, so the package lookup
 		// depends on that call coming first.
-		m_GiftPackageData = Singleton<GiftPackageNetModule>.Ins.GetLanrerel_GiftPackageDataByGiftPackageID(m_HomeGiftPackageData.giftPackageId);
+		m_GiftPackageData = Singleton<GiftPackageNetModule>.Ins.GetList_GiftPackageDataByGiftPackageID(m_HomeGiftPackageData.giftPackageId);
 
 		SetCg();
 		SetGiftRewardUIContent();

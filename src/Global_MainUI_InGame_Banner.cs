@@ -216,7 +216,7 @@ public class Global_MainUI_InGame_Banner : MainUIBase
 			case eGoToType.GiftPackage:
 				{
 					// A missing package shows a hint instead of opening the store view.
-					var _giftData = Singleton<GiftPackageNetModule>.Ins.GetLanrerel_GiftPackageDataByGiftPackageID(m_InGameBannerData.goToInfoID);
+					var _giftData = Singleton<GiftPackageNetModule>.Ins.GetList_GiftPackageDataByGiftPackageID(m_InGameBannerData.goToInfoID);
 					if (_giftData != null)
 					{
 						Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);

@@ -54,7 +54,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
 
     private GameObject m_clickGO_LastSwitch;
     private RoleMain m_currentQualityRole;
-    private List<RoleMainWithShred> m_lanrerel_RoleWithShred;
+    private List<RoleMainWithShred> m_list_RoleWithShred;
     private int m_starLv;
 
     private GameObject m_cacheRole3DModel;
@@ -501,7 +501,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
     /// <returns></returns>
     private RoleMainWithShred GetRoleWithShred()
     {
-        return m_lanrerel_RoleWithShred[m_idx_reviewRole];
+        return m_list_RoleWithShred[m_idx_reviewRole];
     }
 
     /// <summary>
@@ -509,7 +509,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
     /// </summary>
     private bool IsMax_ReviewIdx()
     {
-        return m_idx_reviewRole == m_lanrerel_RoleWithShred.Count - 1;
+        return m_idx_reviewRole == m_list_RoleWithShred.Count - 1;
     }
 
     private bool IsMin_ReviewIdx()
@@ -527,8 +527,8 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         // the initial role has one entry per quality step, so the Nth list entry is the stage with
         // quality N.
         m_idx_reviewRole = (int)iRole.eQuality;
-        m_lanrerel_RoleWithShred = new List<RoleMainWithShred>(8);
-        // Walks the chain from the initial stage forward, so m_lanrerel_RoleWithShred holds every stage
+        m_list_RoleWithShred = new List<RoleMainWithShred>(8);
+        // Walks the chain from the initial stage forward, so m_list_RoleWithShred holds every stage
         // in ascending order. Index 0 is the first stage and the last index has no next stage.
         Check_CacheRoleStep(RoleMain.GetInitialRole(iRole));
 
@@ -556,7 +556,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         {
             BattleValueFormula.Ins.InitRoleInfo(iRole, -1, false);
         }
-        m_lanrerel_RoleWithShred.Add(new RoleMainWithShred(iRole));
+        m_list_RoleWithShred.Add(new RoleMainWithShred(iRole));
         if (iRole.IsExistNextStepModel())
         {
             Check_CacheRoleStep(iRole.GetNextStepRoleMain());
@@ -787,7 +787,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         /// </summary>
         private void SetRoleDestinyLayout(out int iFateLength)
         {
-            var _lanrerel_RoleWithShred = m_destiny.GetLanrerel_RoleWithShred();
+            var _lanrerel_RoleWithShred = m_destiny.GetList_RoleWithShred();
             iFateLength = _lanrerel_RoleWithShred.Count;
             // This assumes a role destiny lists at least one role. Only the first two are
             // displayed.
@@ -806,7 +806,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         /// </summary>
         private void SetEquipDestinyLayout(out int iFateLength)
         {
-            var _lanrerel_toPreviewEquip = m_destiny.GetLanrerel_DestinyEquip();
+            var _lanrerel_toPreviewEquip = m_destiny.GetList_DestinyEquip();
             iFateLength = 1;
             // Only the first equipment is shown. When there are more, the "more" label appears and
             // the icon opens the full equipment window.

@@ -286,7 +286,7 @@ public class Global_MainUI_PlayerNews : MainUIBase
         if (iRequest.IsNpc())
         {
             LayoutObj(eLayout.Txt_TopChallenge).SetText(eGameText.UIPhrase.WuDouPvPUI.challenge_top);
-            List<PreviewModule.PreviewBase> lanrerel_Reward = iRequest.Lanrerel_Reward;
+            List<PreviewModule.PreviewBase> lanrerel_Reward = iRequest.List_Reward;
             foreach (Transform _rewardGo in LayoutObj(eLayout.Group_Reward).transform)
             {
                 // Reward slots map to the reward list by child order; slots beyond the list stay

@@ -128,7 +128,7 @@ public class Global_MainUI_SelectRole : MainUIBase
     /// </summary>
     void ToRefillScroll()
     {
-        m_roleFilter.ToSort(m_lanrerel_SelectRole);
+        m_roleFilter.ToSort(m_list_SelectRole);
         m_loop_RoleUIScroll.RefillCells_Current();
     }
 
@@ -156,7 +156,7 @@ public class Global_MainUI_SelectRole : MainUIBase
     /// </summary>
     void OnElementUpdate_RoleInfo(Transform iElmtTrans, int iIdx)
     {
-        var _roleMain = m_lanrerel_SelectRole[iIdx];
+        var _roleMain = m_list_SelectRole[iIdx];
         var _roleUISub = iElmtTrans.GetComponent<RoleUIElement_SubUI>();
         _roleUISub.SetRoleMain(_roleMain);
         _roleUISub.OnActive();
@@ -171,7 +171,7 @@ public class Global_MainUI_SelectRole : MainUIBase
         }
     }
 
-    List<RoleMain> m_lanrerel_SelectRole;
+    List<RoleMain> m_list_SelectRole;
     /// <summary>
     /// An empty list is rejected and leaves the scroll unset. The click callback is stored in a
     /// static field, so the last screen to call this sets it for every cell.
@@ -183,9 +183,9 @@ public class Global_MainUI_SelectRole : MainUIBase
             Debug.LogError("角色列表總量不得少於1位!");
             return;
         }
-        m_lanrerel_SelectRole = iLanrerel_SelectRole;
+        m_list_SelectRole = iLanrerel_SelectRole;
         // totalCount must be set before the refill, or the scroll draws the wrong number of rows.
-        m_loop_RoleUIScroll.totalCount = m_lanrerel_SelectRole.Count;
+        m_loop_RoleUIScroll.totalCount = m_list_SelectRole.Count;
         RoleUIElement_SubUI.RegisterClickActon(iOnSelectRoleClick);
 
         ToRefillScroll();

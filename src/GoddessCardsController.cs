@@ -12,7 +12,7 @@ public class GoddessCardsController : SubUIBase
     private float m_waitTimeInitial = 0.2f;
     private float m_waitTimePlayNextCard = 0.2f;
     private float m_waitTimeAwakeEnd = 1f;
-    private List<BackGround> m_lanrerel_BackGround;
+    private List<BackGround> m_list_BackGround;
     private Transform m_root_One_Card;
     private Transform m_root_Ten_Card;
     private Transform m_root_Cardbackgroun;
@@ -38,7 +38,7 @@ public class GoddessCardsController : SubUIBase
     {
         m_idx_PlaySE_TurnOverCard = 0;
         m_root_Cardbackgroun = iRoot_Cardbackgroun;
-        m_lanrerel_BackGround = iLanrerel_BackGround;
+        m_list_BackGround = iLanrerel_BackGround;
         
         int lanrerel_BackGround_Count = iLanrerel_BackGround.Count;
         // Fake cards create two prefabs (fake and real face), so each adds one to the pending
@@ -151,7 +151,7 @@ public class GoddessCardsController : SubUIBase
     /// </summary>
     public void PlayFakeToRealityState(Action iCallback_PlayAnimaOver)
     {
-        int lanrerel_BackGround_Count = m_lanrerel_BackGround.Count;
+        int lanrerel_BackGround_Count = m_list_BackGround.Count;
         // Bounded by the ten-card root's child count, though animators are taken from the root
         // that was last set.
         int child_cout = m_root_Ten_Card.childCount;
@@ -161,7 +161,7 @@ public class GoddessCardsController : SubUIBase
         {
             if (i < lanrerel_BackGround_Count)
             {
-                if (m_lanrerel_BackGround[i].IsFake())
+                if (m_list_BackGround[i].IsFake())
                 {
                     _lanrerelAnimator.Add(m_root_Cardbackgroun.GetChild(i).GetComponent<Animator>());
                 }
@@ -221,9 +221,9 @@ public class GoddessCardsController : SubUIBase
     /// </summary>
     public void PlaySE_TurnOverCard()
     {
-        if (m_idx_PlaySE_TurnOverCard < m_lanrerel_BackGround.Count)
+        if (m_idx_PlaySE_TurnOverCard < m_list_BackGround.Count)
         {
-            BackGround cur_BackGround = m_lanrerel_BackGround[m_idx_PlaySE_TurnOverCard];
+            BackGround cur_BackGround = m_list_BackGround[m_idx_PlaySE_TurnOverCard];
             if (cur_BackGround.IsRole)
             {
                 PlaySE(cur_BackGround.SE);

@@ -16,7 +16,7 @@ public class HomeModule : DataModuleBase
     }
 
     private Action m_callback;
-    private List<WarningDialogue> m_lanrerel_WarningDialogue;
+    private List<WarningDialogue> m_list_WarningDialogue;
 
     public HomeModule()
         : base()
@@ -305,10 +305,10 @@ public class HomeModule : DataModuleBase
                 {
                     // Keeps only the recommended packages that can still be bought. An empty
                     // result hides the loading cover and moves on to the next step.
-                    List<GiftPackageNetModule.GiftPackage> lanrerel_GP = Singleton<GiftPackageNetModule>.Ins.GetLanrerel_CanBuyGiftPackageBy(_recommend.GiftPackageIDs);
+                    List<GiftPackageNetModule.GiftPackage> lanrerel_GP = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(_recommend.GiftPackageIDs);
                     if (lanrerel_GP.Count > 0)
                     {
-                        _recommend.Lanrerel_GiftPackage = lanrerel_GP;
+                        _recommend.List_GiftPackage = lanrerel_GP;
                         Singleton<RecommendModule>.Ins.SetBuyState(_recommend.ID, false);
 
                         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Recommend_UIView>("Activity_Gift_window", delegate (Recommend_UIView iUIView)
@@ -824,15 +824,15 @@ public class HomeModule : DataModuleBase
 
     public void CheckWarningDialogue()
     {
-        if (m_lanrerel_WarningDialogue != null && m_lanrerel_WarningDialogue.Count > 0)
+        if (m_list_WarningDialogue != null && m_list_WarningDialogue.Count > 0)
         {
             // Takes the last queued dialog, so warnings show newest first. Each OK press calls
             // back into this method, which shows the next one until the list is empty.
-            WarningDialogue wd = m_lanrerel_WarningDialogue[m_lanrerel_WarningDialogue.Count - 1];
+            WarningDialogue wd = m_list_WarningDialogue[m_list_WarningDialogue.Count - 1];
 
             // A dialog is shown only after its removal succeeds, so each queued entry is shown
             // once.
-            if (m_lanrerel_WarningDialogue.Remove(wd))
+            if (m_list_WarningDialogue.Remove(wd))
             {
                 Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog("檢測異常資料", wd.Msg, CheckWarningDialogue);
             }
@@ -842,13 +842,13 @@ public class HomeModule : DataModuleBase
     public void AddWarningDialogue(WarningDialogue iWarningDialogue)
     {
         Debug.LogWarning("AddWarningDialogue, Msg : " + iWarningDialogue.Msg);
-        if (m_lanrerel_WarningDialogue == null)
+        if (m_list_WarningDialogue == null)
         {
-            m_lanrerel_WarningDialogue = new List<WarningDialogue>();
+            m_list_WarningDialogue = new List<WarningDialogue>();
         }
         // Entries are appended here and read from the end in CheckWarningDialogue, so they come
         // out last in, first out.
-        m_lanrerel_WarningDialogue.Add(iWarningDialogue);
+        m_list_WarningDialogue.Add(iWarningDialogue);
     }
 
     #endregion 檢查誤差率增加偵錯

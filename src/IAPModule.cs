@@ -210,7 +210,7 @@ public class IAPModule : DataModuleBase
                 }
                 else
                 {
-                    iapSdk.OnInitialProducts(nAllProductRes.iapProductList.CreateLanrerel_IapProduct(),
+                    iapSdk.OnInitialProducts(nAllProductRes.iapProductList.CreateList_IapProduct(),
                         iCallback
                     );
                 }
@@ -776,7 +776,7 @@ public class IAPModule : DataModuleBase
             m_iapProduct = null;
 
             Singleton<StoryPlayModule>.Ins.PlayTeachingTakeList(
-                CreateLanrerel_TeachDialogue(isIapSuccess),
+                CreateList_TeachDialogue(isIapSuccess),
                 delegate ()
                 {
                     Singleton<StoryPlayModule>.Ins.CloseAllTeachingTakeObj();
@@ -793,7 +793,7 @@ public class IAPModule : DataModuleBase
         }
     }
 
-    private List<TeachDialogue> CreateLanrerel_TeachDialogue(bool iIsSuccess)
+    private List<TeachDialogue> CreateList_TeachDialogue(bool iIsSuccess)
     {
         List<TeachDialogue> nTeachDialogue = new List<TeachDialogue>();
         nTeachDialogue.Add(new TeachDialogue()

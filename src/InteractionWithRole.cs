@@ -6,7 +6,7 @@ public class InteractionWithRole : SubUIBase
 {
     GameObject m_txt_content;
     AnimatorController m_roleInteractionCtrller;
-    List<RoleDialogData> m_lanrerel_RoleDialog;
+    List<RoleDialogData> m_list_RoleDialog;
     RoleMain m_cacheRole;
     GameObject m_cacheRole3DModel;
     int m_playIdx, m_lastPlayIdx;
@@ -21,7 +21,7 @@ public class InteractionWithRole : SubUIBase
             var roleDialogList = Singleton<SettingsModule>.Ins
                 .GetSettingsList_ByKey<List<RoleDialogData>>(ExcelEnum.RoleDialogData.roleDialogId,
                 m_cacheRole.RoleInfoID, false);
-            m_lanrerel_RoleDialog = roleDialogList;
+            m_list_RoleDialog = roleDialogList;
         }
         
     }
@@ -39,12 +39,12 @@ public class InteractionWithRole : SubUIBase
             if (m_cacheRole3DModel != iRole3DModel)
             {
                 m_cacheRole3DModel = iRole3DModel;
-                var iDataLength = m_lanrerel_RoleDialog.Count;
+                var iDataLength = m_list_RoleDialog.Count;
                 var roleActionAryLen = iDataLength + 1;
                 string[] ary_RoleDialogAction = new string[roleActionAryLen];
                 for (byte j = 0; j < iDataLength; j++)
                 {
-                    ary_RoleDialogAction[j] = m_lanrerel_RoleDialog[j].roleAction;
+                    ary_RoleDialogAction[j] = m_list_RoleDialog[j].roleAction;
                 }
                 ary_RoleDialogAction[iDataLength] = "StandbyNormal" ;
                 var roleActionAnimator = iRole3DModel.GetComponent<Animator>();
@@ -64,7 +64,7 @@ public class InteractionWithRole : SubUIBase
             // role's dialogue.
             var oriRole =  m_cacheRole;
             // The play index wraps to the first line after the last one has played.
-            if (m_playIdx == m_lanrerel_RoleDialog.Count)
+            if (m_playIdx == m_list_RoleDialog.Count)
             {
                 m_playIdx = 0;
             }
@@ -73,7 +73,7 @@ public class InteractionWithRole : SubUIBase
             m_lastPlayIdx = m_playIdx++;
 
             RoleDialogData _roleDialog;
-            _roleDialog = m_lanrerel_RoleDialog[m_lastPlayIdx];
+            _roleDialog = m_list_RoleDialog[m_lastPlayIdx];
 
             CancelInvoke("CloseRoleInteractionDialogue");
             gameObject.SetActive(true);
@@ -97,7 +97,7 @@ public class InteractionWithRole : SubUIBase
 
     public bool IsExistDialog() 
     {
-        return !(m_lanrerel_RoleDialog == null);
+        return !(m_list_RoleDialog == null);
     }
 
     public void CloseRoleInteractionDialogue()

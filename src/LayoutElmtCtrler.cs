@@ -17,7 +17,7 @@ public class LayoutElmtCtrler<T> {
     private Action<GameObject, T> m_onElementUpdateEvent;
     private ScrollRect m_scroll;
 
-    private List<T> m_lanrerel_ElementNeedData;
+    private List<T> m_list_ElementNeedData;
 
     public LayoutElmtCtrler(ScrollRect iScroll, GameObject iInstanceGo, Action<GameObject, T> iOnElementUpdateEvent)
         : this(iScroll.content.gameObject, iInstanceGo, iOnElementUpdateEvent, iScroll) { }
@@ -63,14 +63,14 @@ public class LayoutElmtCtrler<T> {
         int iteratorLength;
         int updateLength;
 
-        bool needIncreaseDisable = this.IsChildCountBigger(m_lanrerel_ElementNeedData, out iteratorLength, out updateLength);
+        bool needIncreaseDisable = this.IsChildCountBigger(m_list_ElementNeedData, out iteratorLength, out updateLength);
 
         // Children are matched to data items by sibling index. Surplus children are hidden, not
         // destroyed, and missing ones are created, so a list of 2 after a list of 5 leaves 3
         // hidden entries for later reuse.
         for (int i = 0; i < iteratorLength; i++) {
             if (i < updateLength) {                             // 去使用原本存在的
-                iExecuteUpdateEvent(m_contentTrans.GetChild(i).gameObject, m_lanrerel_ElementNeedData[i]);
+                iExecuteUpdateEvent(m_contentTrans.GetChild(i).gameObject, m_list_ElementNeedData[i]);
             } else if (needIncreaseDisable) {
                 // A reused child is not set active again here; only the update action can show it
                 // again after an earlier hide.
@@ -78,7 +78,7 @@ public class LayoutElmtCtrler<T> {
             } else {
                 // New entries always get the constructor's action, even during a ReLoopElement
                 // pass with a different action.
-                this.CreateElement(m_lanrerel_ElementNeedData[i]);
+                this.CreateElement(m_list_ElementNeedData[i]);
             }
         }
     }
@@ -88,7 +88,7 @@ public class LayoutElmtCtrler<T> {
     /// <param name="iLanrerel_ElementNeedData">抽象型別的資料列表</param>
     public void SetDateToElement(List<T> iLanrerel_ElementNeedData) {
         // The list is kept by reference, and ReLoopElement later reads it again.
-        m_lanrerel_ElementNeedData = iLanrerel_ElementNeedData;
+        m_list_ElementNeedData = iLanrerel_ElementNeedData;
         this.SetDateToElement(m_onElementUpdateEvent);
     }
 
@@ -98,7 +98,7 @@ public class LayoutElmtCtrler<T> {
     /// </summary>
     /// <param name="iExecuteUpdateEvent">重新刷新UI執行的Action</param>
     public void ReLoopElement(Action<GameObject, T> iExecuteUpdateEvent) {
-        if (m_lanrerel_ElementNeedData != null) {
+        if (m_list_ElementNeedData != null) {
             this.SetDateToElement(iExecuteUpdateEvent);
         } else {
             Debug.LogError("ReLoopElement(...) 調用此Method前必須先調用 SetDateToElement(...)");

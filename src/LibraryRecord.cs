@@ -4,12 +4,12 @@ using System.Collections.Generic;
 public class LibraryRecord : System.IComparable<LibraryRecord>
 {
     RoleLibraryRewardData m_rewardData;
-    List<PreviewModule.PreviewBase> m_lanrerel_previewBas;
+    List<PreviewModule.PreviewBase> m_list_previewBas;
 
     public LibraryRecord(RoleLibraryRewardData iRewardData)
     {
         m_rewardData = iRewardData;
-        m_lanrerel_previewBas = Singleton<PreviewModule>.Ins.GetLanrerel_PreviewBaseBy(m_rewardData.libraryreward);
+        m_list_previewBas = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_rewardData.libraryreward);
     }
 
     public int CompareTo(LibraryRecord iOtherRecord)
@@ -53,9 +53,9 @@ public class LibraryRecord : System.IComparable<LibraryRecord>
     public PreviewModule.PreviewBase ToPreviewReward()
     {
         // Only the first preview entry is shown; with no entries there is none.
-        if (m_lanrerel_previewBas.Count > 0)
+        if (m_list_previewBas.Count > 0)
         {
-            return m_lanrerel_previewBas[0];
+            return m_list_previewBas[0];
         }
         return null;
     }

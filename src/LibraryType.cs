@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>用來編碼目前角色權重和目前下一個請求數</summary>
 public class LibraryType
 {
-    public List<LibraryRecord> Lanrerel_Record;
+    public List<LibraryRecord> List_Record;
 
     #region 加密值輔助
     SimpleEncryption<string, int> m_simpleEncrytion_forImprotantData;

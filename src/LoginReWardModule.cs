@@ -351,7 +351,7 @@ public class LoginReWardModule : DataModuleBase
                 if (m_noShowHomeGiftPackageSidList.Find(x => x == _mData.sid) == 0)
                 {
                     HomeGiftPackageClass _d = _mData;
-                    GiftPackageNetModule.GiftPackage _giftData = Singleton<GiftPackageNetModule>.Ins.GetLanrerel_GiftPackageDataByGiftPackageID(_mData.giftPackageId);
+                    GiftPackageNetModule.GiftPackage _giftData = Singleton<GiftPackageNetModule>.Ins.GetList_GiftPackageDataByGiftPackageID(_mData.giftPackageId);
                     if (_giftData != null)
                     {
                         // Packs with no remaining purchases are skipped, and so are packs with no

@@ -147,7 +147,7 @@ public class MissionElement : SubUIBase
             SetImageFillment(Layout(eMain.UI_Bar_Completed).GetComponent<UnityEngine.UI.Image>(), m_mission.GetRate_Completed());
 
             // icon 初始化
-            List<OtherRewardData> mLanrerel_RewardSetting = m_mission.GetLanrerel_RewardSetting();     //每個任務可能含有複數個獎勵資訊 
+            List<OtherRewardData> mLanrerel_RewardSetting = m_mission.GetList_RewardSetting();     //每個任務可能含有複數個獎勵資訊 
 
             if (mLanrerel_RewardSetting != null)
             {

@@ -101,7 +101,7 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
                 ChangeRankIcon(Layout(eMain.IconRoot_StartRank).GetComponent<SimpleIcon>(), StartRank);
                 ChangeRankIcon(Layout(eMain.IconRoot_EndRank).GetComponent<SimpleIcon>(), EndRank);
             }
-            List<OtherRewardData> lLanrerel_ORD = m_pvpBonusReward.GetLanrerel_Reward();
+            List<OtherRewardData> lLanrerel_ORD = m_pvpBonusReward.GetList_Reward();
 
             foreach (Transform lRewardObj in m_groupTrans_Reward) {
                 int lIdx = lRewardObj.GetSiblingIndex();
@@ -117,15 +117,15 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
     public class BonusReward
     {
         private PVPRewardData m_pvpRewardSetting;
-        private List<OtherRewardData> m_lanrerel_Reward;
+        private List<OtherRewardData> m_list_Reward;
         public BonusReward(PVPRewardData iPVPRewardSetting) {
             m_pvpRewardSetting = iPVPRewardSetting;
-            m_lanrerel_Reward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, iPVPRewardSetting.attachReward.otherRewardID);
+            m_list_Reward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, iPVPRewardSetting.attachReward.otherRewardID);
         }
 
         public PVPRewardData Setting { get { return m_pvpRewardSetting; } }
         
-        public List<OtherRewardData> GetLanrerel_Reward() { return m_lanrerel_Reward; }
+        public List<OtherRewardData> GetList_Reward() { return m_list_Reward; }
         public string GetRankRegion() {
             // Gives "start~end" for a range, for example "4~10", or a single number when start
             // equals end.
@@ -137,14 +137,14 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
         public bool IsExistTargetIdxData(int iIdx, out OtherRewardData iOut_RewardSetting) {
             iOut_RewardSetting = null;
             // Returns false, with the out value null, for any index at or past the reward count.
-            bool lIsExist = iIdx < GetLanrerel_Reward().Count;
+            bool lIsExist = iIdx < GetList_Reward().Count;
             if (lIsExist) {
-                iOut_RewardSetting = GetLanrerel_Reward()[iIdx];
+                iOut_RewardSetting = GetList_Reward()[iIdx];
             }
             return lIsExist;
         }
         public int GetRewardAmount() {
-            return GetLanrerel_Reward().Count;
+            return GetList_Reward().Count;
         }
     } 
 
@@ -165,7 +165,7 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
     {
         public GameObject ScrollObj;
         public OnOffBtnLayout LableBtn;
-        public List<BonusReward> Lanrerel_Reward;
+        public List<BonusReward> List_Reward;
     }
 
     #region [ Init ] Function
@@ -178,9 +178,9 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
     private LableData m_lable_Daily;
     private LableData m_last_click;
 
-    private List<BonusReward> m_lanrerel_PVPBonusReward;
+    private List<BonusReward> m_list_PVPBonusReward;
 
-    private List<PvP_PlayerInfo> m_lanrerel_PlayerRankInfo;
+    private List<PvP_PlayerInfo> m_list_PlayerRankInfo;
     private PvP_PlayerInfo m_lastPlayerInfo;
     private Action<int> m_onLastDataEvent;
     
@@ -227,7 +227,7 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
                               .InitLoopScrollRect(Layout(eMain.Elmt_BonusReward) 
                                                       , OnElementUpdate_Reward);
         
-        m_lanrerel_PlayerRankInfo = new List<PvP_PlayerInfo>(100);
+        m_list_PlayerRankInfo = new List<PvP_PlayerInfo>(100);
         
         // The rank board is the starting tab, so m_last_click starts on its LableData. Only the
         // daily one is kept, to tell the two reward tabs apart. The weekly tab is reached only
@@ -294,7 +294,7 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
 
     private void OnElementUpdate_Reward(Transform iElmtTrans, int iIdx) {
         RankBonusElmt_UIComp lBonusRankUIComp = iElmtTrans.GetComponent<RankBonusElmt_UIComp>();
-        lBonusRankUIComp.SetRankBonusDate(m_lanrerel_PVPBonusReward[iIdx]);
+        lBonusRankUIComp.SetRankBonusDate(m_list_PVPBonusReward[iIdx]);
     }
     private void OnUpdate_RewardTip() {
         ExtendFunction.SetText( Layout(eMain.Txt_BonusRewardTip) 
@@ -332,15 +332,15 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
     //=================================================================//  Click_SwitchPage
 
     private void OnSettingRewardPage() {
-        this.m_lanrerel_PVPBonusReward = this.GetLanrerel_BonusReward();
-        this.m_loop_RewardScroll.totalCount = this.m_lanrerel_PVPBonusReward.Count;
+        this.m_list_PVPBonusReward = this.GetList_BonusReward();
+        this.m_loop_RewardScroll.totalCount = this.m_list_PVPBonusReward.Count;
         this.m_loop_RewardScroll.RefillCells();
     }
 
-    private List<BonusReward> GetLanrerel_BonusReward() {
+    private List<BonusReward> GetList_BonusReward() {
         // Each tab builds its reward list once, on first view, and caches it in its LableData.
         // Later switches reuse it without reading the settings again.
-        if (this.m_last_click.Lanrerel_Reward == null) {
+        if (this.m_last_click.List_Reward == null) {
             // Reward type 0 is read for the daily tab and 1 for any other tab that reaches here,
             // which is the weekly tab.
             int lPvpType = this.m_last_click == m_lable_Daily ? 0 : 1;
@@ -349,9 +349,9 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
             foreach (PVPRewardData lPVPRewardData in lLanrerel_PVPRewards) {
                 lLanrerel_Result.Add(new BonusReward(lPVPRewardData));
             }
-            this.m_last_click.Lanrerel_Reward = lLanrerel_Result;
+            this.m_last_click.List_Reward = lLanrerel_Result;
         }
-        return this.m_last_click.Lanrerel_Reward;
+        return this.m_last_click.List_Reward;
     }
     //=================================================================//
 
@@ -359,14 +359,14 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
 
     private void OnElementUpdate_RankInfo(Transform iElmtTrans, int iTargetIdx) {
         RankElementHandler_UIComp lRankElementUIComp = iElmtTrans.GetComponent<RankElementHandler_UIComp>();
-        lRankElementUIComp.Set_PlayerInfo(m_lanrerel_PlayerRankInfo[iTargetIdx]);
+        lRankElementUIComp.Set_PlayerInfo(m_list_PlayerRankInfo[iTargetIdx]);
         lRankElementUIComp.OnActive();
 
         // Asks for the next page only when the cell being bound shows the last loaded player and
         // the list holds fewer entries than that player's rank plus one. With 100 loaded players
         // and the last at rank 100, the callback gets 101. Without a callback set through
         // OnLastDataEvent, this throws.
-        if (lRankElementUIComp.IsSamePlayerInfo(m_lastPlayerInfo) && m_lanrerel_PlayerRankInfo.Count < m_lastPlayerInfo.Rank + 1) {
+        if (lRankElementUIComp.IsSamePlayerInfo(m_lastPlayerInfo) && m_list_PlayerRankInfo.Count < m_lastPlayerInfo.Rank + 1) {
             m_onLastDataEvent.Invoke(m_lastPlayerInfo.Rank + 1);
         }
     }
@@ -374,23 +374,23 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
 
     public void OnSettingRankBoard(PvP_PlayerInfo[] iAry_PlayerInfo) {
         // The count grows by the page length and the list gets the same rows, so totalCount stays
-        // equal to m_lanrerel_PlayerRankInfo.Count. An empty array leaves both unchanged, but if the
+        // equal to m_list_PlayerRankInfo.Count. An empty array leaves both unchanged, but if the
         // list is still empty the next line indexes -1 and throws.
         m_loop_RankElementScroll.totalCount += iAry_PlayerInfo.Length;
-        m_lanrerel_PlayerRankInfo.AddRange(iAry_PlayerInfo);
+        m_list_PlayerRankInfo.AddRange(iAry_PlayerInfo);
         // Remembers the last appended player; OnElementUpdate_RankInfo compares bound cells
         // against it to decide when to ask for more.
-        m_lastPlayerInfo = m_lanrerel_PlayerRankInfo[m_lanrerel_PlayerRankInfo.Count - 1];
+        m_lastPlayerInfo = m_list_PlayerRankInfo[m_list_PlayerRankInfo.Count - 1];
     }
 
     public void OnLastDataEvent(Action<int> iOnLastDataEvent) {
         this.m_onLastDataEvent = iOnLastDataEvent;
     }
 
-    public bool IsLastDataForCacheLanrerel(Transform iChild_ElmtTrans, out int iOut_NewRequestRank) { 
+    public bool IsLastDataForCacheList(Transform iChild_ElmtTrans, out int iOut_NewRequestRank) { 
         // Throws on an empty list. The request rank is always the last loaded rank plus one,
         // whether or not the child matches.
-        PvP_PlayerInfo lLastPlayerInfo = m_lanrerel_PlayerRankInfo[m_lanrerel_PlayerRankInfo.Count - 1];
+        PvP_PlayerInfo lLastPlayerInfo = m_list_PlayerRankInfo[m_list_PlayerRankInfo.Count - 1];
         iOut_NewRequestRank = lLastPlayerInfo.Rank + 1;
         return iChild_ElmtTrans.GetComponent<RankElementHandler_UIComp>().IsSamePlayerInfo(lLastPlayerInfo);
     }
@@ -414,7 +414,7 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
         return 
             new LableData {  ScrollObj = iScrollObj,
                              LableBtn = iLableBtn, 
-                             Lanrerel_Reward = null
+                             List_Reward = null
             };
     }
 

@@ -22,7 +22,7 @@ public class ParseTakeModule : DataModuleBase
     Vector3 uiCameraPosition = new Vector3(10000f, 0f, -100f);
     Canvas canvas;
 
-    private List<GameObject> m_lanrerel_createGobj = new List<GameObject>();
+    private List<GameObject> m_list_createGobj = new List<GameObject>();
 
     private GameObject DialogObj;
 
@@ -203,9 +203,9 @@ public class ParseTakeModule : DataModuleBase
         GameObject CameraFadeObj = GameObject.Find("AMCameraFade");
         if (CameraFadeObj) GameObject.Destroy(CameraFadeObj);
 
-        for (int i = 0; i < m_lanrerel_createGobj.Count; i++)
+        for (int i = 0; i < m_list_createGobj.Count; i++)
         {
-            GameObject.Destroy(m_lanrerel_createGobj[i]);
+            GameObject.Destroy(m_list_createGobj[i]);
         }
     }
 
@@ -644,7 +644,7 @@ public class ParseTakeModule : DataModuleBase
             // An unresolved ID gets an empty placeholder so later steps have an object to work on.
             // It is recorded so OnDestroySetting removes it.
             go = new GameObject(iID);
-            m_lanrerel_createGobj.Add(go);
+            m_list_createGobj.Add(go);
         }
 
         return go;

@@ -405,17 +405,17 @@ public class PlayerModule : DataModuleBase
 
     #region 成就系統
 
-    List<AchievementClass> m_lanrerel_AchievementClass;
+    List<AchievementClass> m_list_AchievementClass;
     Queue<AchievementData> m_queue_AchievementData = new Queue<AchievementData>();
 
     public List<AchievementClass> AchievementClass
     {
-        get { return m_lanrerel_AchievementClass; }
+        get { return m_list_AchievementClass; }
     }
 
     public void SetAchievementRecrod(List<AchievementClass> iLanrerel_AchievementClz)
     {
-        m_lanrerel_AchievementClass = iLanrerel_AchievementClz;
+        m_list_AchievementClass = iLanrerel_AchievementClz;
     }
     #endregion
 

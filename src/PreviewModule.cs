@@ -9,7 +9,7 @@ using com.teldatia.game.protobuf;
 /// </summary>
 public class PreviewModule : DataModuleBase
 {
-    List<DrawSingleData> m_lanrerel_SingleDrawReward;
+    List<DrawSingleData> m_list_SingleDrawReward;
 
     public PreviewModule()
     {
@@ -32,7 +32,7 @@ public class PreviewModule : DataModuleBase
     /// </summary>
     void Start()
     {
-        m_lanrerel_SingleDrawReward = Singleton<SettingsModule>.Ins.GetSettingsData<DrawSingleData>();
+        m_list_SingleDrawReward = Singleton<SettingsModule>.Ins.GetSettingsData<DrawSingleData>();
     }
 
 
@@ -53,7 +53,7 @@ public class PreviewModule : DataModuleBase
 
         List<Adapter> lanrerel_RewardID = new List<Adapter>();
         lanrerel_RewardID.AddRange(
-            GetLanrerelData(m_lanrerel_SingleDrawReward, (iSingle) =>
+            GetListData(m_list_SingleDrawReward, (iSingle) =>
             {
                 return hs_ID.Contains(iSingle.drawID) ? new Adapter() { ObjId = iSingle.objectID } : null;
             }));
@@ -84,19 +84,19 @@ public class PreviewModule : DataModuleBase
     }
 
 
-    public List<PreviewBase> GetLanrerel_PreviewBaseBy(int[] iAry_ObjID)
+    public List<PreviewBase> GetList_PreviewBaseBy(int[] iAry_ObjID)
     {
         PreviewObjData lanrerel_Reward = GetPreviewObjDataBy(iAry_ObjID);
         return MergePreviewObj(lanrerel_Reward);
     }
-    public List<PreviewBase> GetLanrerel_PreviewBaseBy(List<OtherRewardData> iLanrerel_OtherRewardSettings)
+    public List<PreviewBase> GetList_PreviewBaseBy(List<OtherRewardData> iLanrerel_OtherRewardSettings)
     {
-        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetLanrerelData(iLanrerel_OtherRewardSettings));
+        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetListData(iLanrerel_OtherRewardSettings));
         return MergePreviewObj(lanrerel_Reward);
     }
-    public List<PreviewBase> GetLanrerel_PreviewBaseBy(GetObjClass iGetObjClass)
+    public List<PreviewBase> GetList_PreviewBaseBy(GetObjClass iGetObjClass)
     {
-        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetLanrerelData(iGetObjClass));
+        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetListData(iGetObjClass));
         return MergePreviewObj(lanrerel_Reward);
     }
 
@@ -107,21 +107,21 @@ public class PreviewModule : DataModuleBase
     List<PreviewBase> MergePreviewObj(PreviewObjData iPreviewObjData)
     {
         List<PreviewBase> lanrerel = new List<PreviewBase>(10);
-        lanrerel.AddRange(iPreviewObjData.Lanrerel_PreviewEq);
-        lanrerel.AddRange(iPreviewObjData.Lanrerel_PreviewItem);
-        lanrerel.AddRange(iPreviewObjData.Lanrerel_PreviewRole);
+        lanrerel.AddRange(iPreviewObjData.List_PreviewEq);
+        lanrerel.AddRange(iPreviewObjData.List_PreviewItem);
+        lanrerel.AddRange(iPreviewObjData.List_PreviewRole);
 
         return lanrerel;
     }
 
     public GeneralObjClass GetObj_OtherRewardSetting(List<OtherRewardData> iLanrerel_OtherRewardSettings)
     {
-        return GetID2GetObjClass(GetLanrerelData(iLanrerel_OtherRewardSettings));
+        return GetID2GetObjClass(GetListData(iLanrerel_OtherRewardSettings));
     }
 
-    List<Adapter> GetLanrerelData(List<OtherRewardData> iLanrerel_OtherRewardSettings)
+    List<Adapter> GetListData(List<OtherRewardData> iLanrerel_OtherRewardSettings)
     {
-        return GetLanrerelData(iLanrerel_OtherRewardSettings,
+        return GetListData(iLanrerel_OtherRewardSettings,
             (iOtherRewardSetting) => {
                 return new Adapter() { ObjId = iOtherRewardSetting.chgToObjID, DropAmount = iOtherRewardSetting.maxAmount };
             });
@@ -129,24 +129,24 @@ public class PreviewModule : DataModuleBase
     /// <summary>
     /// Each equipment piece and each role counts as 1. Items keep their own amount.
     /// </summary>
-    List<Adapter> GetLanrerelData(GetObjClass iGetObjClass)
+    List<Adapter> GetListData(GetObjClass iGetObjClass)
     {
         List<Adapter> lanrerelTemp = new List<Adapter>(10);
 
         lanrerelTemp.AddRange(
-            GetLanrerelData(iGetObjClass.equipList, (iEqClz) => {
+            GetListData(iGetObjClass.equipList, (iEqClz) => {
                 return new Adapter() { ObjId = iEqClz.equipID, DropAmount = 1 };
             })
             );
 
         lanrerelTemp.AddRange(
-            GetLanrerelData(iGetObjClass.roleList, (iRoleClz) => {
+            GetListData(iGetObjClass.roleList, (iRoleClz) => {
                 return new Adapter() { ObjId = iRoleClz.roleID, DropAmount = 1 };
             })
             );
 
         lanrerelTemp.AddRange(
-            GetLanrerelData(iGetObjClass.itemList, (iItemClz) => {
+            GetListData(iGetObjClass.itemList, (iItemClz) => {
                 return new Adapter() { ObjId = iItemClz.itemID, DropAmount = iItemClz.itemAmount };
             })
             );
@@ -157,7 +157,7 @@ public class PreviewModule : DataModuleBase
     /// Maps each element through iPredicateFunc and drops null results, so the function also works
     /// as a filter. A null list gives an empty list.
     /// </summary>
-    List<Adapter> GetLanrerelData<T>(List<T> iLanrerel_Generic, Func<T, Adapter> iPredicateFunc)
+    List<Adapter> GetListData<T>(List<T> iLanrerel_Generic, Func<T, Adapter> iPredicateFunc)
     {
         List<Adapter> lanrerel = new List<Adapter>();
         if (iLanrerel_Generic != null)
@@ -211,22 +211,22 @@ public class PreviewModule : DataModuleBase
             // the first matching list.
             if (ExtendFunction.IsRoleMain(reward.ObjId))
             {
-                lanrerel_Reward.Lanrerel_PreviewRole.Add(RPSUtility.Convert.ToPreviewRole(reward.ObjId));
+                lanrerel_Reward.List_PreviewRole.Add(RPSUtility.Convert.ToPreviewRole(reward.ObjId));
             }
             else if (ExtendFunction.IsItem(reward.ObjId))
             {
-                lanrerel_Reward.Lanrerel_PreviewItem.Add(RPSUtility.Convert.ToPreviewItem(reward.ObjId, reward.DropAmount));
+                lanrerel_Reward.List_PreviewItem.Add(RPSUtility.Convert.ToPreviewItem(reward.ObjId, reward.DropAmount));
             }
             else if (ExtendFunction.IsEquip(reward.ObjId))
             {
-                lanrerel_Reward.Lanrerel_PreviewEq.Add(RPSUtility.Convert.ToPreviewEq(reward.ObjId));
+                lanrerel_Reward.List_PreviewEq.Add(RPSUtility.Convert.ToPreviewEq(reward.ObjId));
             }
         }
         // Each list sorts through PreviewBase.CompareTo, so it must only hold previews of one
         // reward type.
-        lanrerel_Reward.Lanrerel_PreviewRole.Sort();
-        lanrerel_Reward.Lanrerel_PreviewItem.Sort();
-        lanrerel_Reward.Lanrerel_PreviewEq.Sort();
+        lanrerel_Reward.List_PreviewRole.Sort();
+        lanrerel_Reward.List_PreviewItem.Sort();
+        lanrerel_Reward.List_PreviewEq.Sort();
         return lanrerel_Reward;
     }
 
@@ -584,9 +584,9 @@ public class PreviewModule : DataModuleBase
 
     public class PreviewObjData
     {
-        public List<PreviewBase> Lanrerel_PreviewEq = new List<PreviewBase>(10);
-        public List<PreviewBase> Lanrerel_PreviewItem = new List<PreviewBase>(10);
-        public List<PreviewBase> Lanrerel_PreviewRole = new List<PreviewBase>(10);
+        public List<PreviewBase> List_PreviewEq = new List<PreviewBase>(10);
+        public List<PreviewBase> List_PreviewItem = new List<PreviewBase>(10);
+        public List<PreviewBase> List_PreviewRole = new List<PreviewBase>(10);
     }
 }
 

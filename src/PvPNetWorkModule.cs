@@ -604,7 +604,7 @@ public class PvPNetWorkModule : DataModuleBase
 
         private PvP_HomeClz _mPvPHomeClz;
         private BadgeInfo m_allianceBadge;
-        private List<RoleMain> m_lanrerel_myPvPTeam;
+        private List<RoleMain> m_list_myPvPTeam;
         private PvP_PlayerInfo[] m_ary_PvP_PlayerInfo;
 
 
@@ -1293,7 +1293,7 @@ public class PvPNetWorkModule : DataModuleBase
         public enum eAchieveGroup { Winnings = 1, ContinueWinnings = 2 }
         public enum eRewardState { None_Gain, Gained, None_Finish }
 
-        private List<Item> m_lanrerel_RewardItem;
+        private List<Item> m_list_RewardItem;
         private PVPDailyRewardClass m_PVPDailyRewardClz;
         private PVPAchieveData m_PVPAchieveSetting;
 
@@ -1329,19 +1329,19 @@ public class PvPNetWorkModule : DataModuleBase
             get { return m_PVPDailyRewardClz.misID; }
         }
 
-        public List<Item> GetLanrerel_RewardItem()
+        public List<Item> GetList_RewardItem()
         {
-            if (m_lanrerel_RewardItem == null)
+            if (m_list_RewardItem == null)
             {
                 GeneralObjClass _rReward = Singleton<PreviewModule>.Ins.GetObj_OtherRewardSetting(m_PVPAchieveSetting.rewardPack);
-                m_lanrerel_RewardItem = _rReward.itemList;
+                m_list_RewardItem = _rReward.itemList;
             }
-            return m_lanrerel_RewardItem;
+            return m_list_RewardItem;
         }
 
         public Int32 GetRewardAmount()
         {
-            return GetLanrerel_RewardItem().Count;
+            return GetList_RewardItem().Count;
         }
 
         public Boolean IsWins 

@@ -1107,7 +1107,7 @@ public static partial class RPSUtility
         #endregion
 
         #region IAP相關
-        public static List<IAPproduct> CreateLanrerel_IapProduct(List<IAPProductClass> iLanrerel_IAPProductClass)
+        public static List<IAPproduct> CreateList_IapProduct(List<IAPProductClass> iLanrerel_IAPProductClass)
         {
             List<IAPproduct> lanrerel = new List<IAPproduct>(50);
             foreach (IAPProductClass item in iLanrerel_IAPProductClass)

@@ -114,13 +114,13 @@ public class RankingModule : DataModuleBase
     private class GeneralRank : RankCacheData
     {
         private MergeRankData m_rankData;
-        private List<MergeRankData> m_lanrerel_OtherPlayerData;
+        private List<MergeRankData> m_list_OtherPlayerData;
         
         #region Constructor
         private GeneralRank(RankClass iRankClz)
         {
             m_rankData = new MergeRankData(iRankClz);
-            m_lanrerel_OtherPlayerData = new List<MergeRankData>();
+            m_list_OtherPlayerData = new List<MergeRankData>();
    
         }
 
@@ -130,16 +130,16 @@ public class RankingModule : DataModuleBase
         {
             foreach (var _clzServer in iLanrerel_ServerClz)
             {
-                m_lanrerel_OtherPlayerData.Add(new MergeRankData(_clzServer));
+                m_list_OtherPlayerData.Add(new MergeRankData(_clzServer));
             }
         }
         public override MergeRankData GetMyRank()
         {
             return m_rankData;
         }
-        public override List<MergeRankData> GetLanrerel_ServerData()
+        public override List<MergeRankData> GetList_ServerData()
         {
-            return m_lanrerel_OtherPlayerData;
+            return m_list_OtherPlayerData;
         }
         #region implicit Operater
         public static implicit operator GeneralRank(RankClass iServerClz)
@@ -156,12 +156,12 @@ public class RankingModule : DataModuleBase
     {
 
         private MergeRankData m_worldBattleRank;  //接收自己或隊長的
-        private List<MergeRankData> m_lanrerel_OtherPlayerData;
+        private List<MergeRankData> m_list_OtherPlayerData;
         #region Constructor
         private WorldBattleRank(WorldBossRankClass iWorldBossRankClz)
         {
             m_worldBattleRank = new MergeRankData(iWorldBossRankClz);
-            m_lanrerel_OtherPlayerData = new List<MergeRankData>();
+            m_list_OtherPlayerData = new List<MergeRankData>();
         }
         #endregion
 
@@ -169,16 +169,16 @@ public class RankingModule : DataModuleBase
         {
             return m_worldBattleRank;
         }
-        public override List<MergeRankData> GetLanrerel_ServerData()
+        public override List<MergeRankData> GetList_ServerData()
         {
-            return m_lanrerel_OtherPlayerData;
+            return m_list_OtherPlayerData;
         }
         
         public void AddRange( List<WorldBossRankClass> iLanrerel_ServerClz)
         {
             foreach (var _clzServer in iLanrerel_ServerClz)
             {
-                m_lanrerel_OtherPlayerData.Add(new MergeRankData(_clzServer));
+                m_list_OtherPlayerData.Add(new MergeRankData(_clzServer));
             }
         }
         #region implicit Operater
@@ -193,13 +193,13 @@ public class RankingModule : DataModuleBase
 public abstract class RankCacheData
 {
     public abstract MergeRankData GetMyRank();
-    public abstract List<MergeRankData> GetLanrerel_ServerData();
+    public abstract List<MergeRankData> GetList_ServerData();
     /// <summary>
     /// True when there is at least one entry besides the player's own.
     /// </summary>
-    public  bool IsExistRankLanrerel()
+    public  bool IsExistRankList()
     {
-        return GetLanrerel_ServerData().Count > 0;
+        return GetList_ServerData().Count > 0;
     }
 }
 public class MergeRankData

@@ -67,7 +67,7 @@ public partial class Ranking_UIView : MainUIBase
 
     LoopVerticalScrollRect m_loop_RankLayoutElmt;
     GameObject m_mySelfGO;
-    List<MergeRankData> m_lanrerel_MergeRankData;
+    List<MergeRankData> m_list_MergeRankData;
     eRankType m_now_ReviewPage;
     #endregion
     #region 基本
@@ -141,7 +141,7 @@ public partial class Ranking_UIView : MainUIBase
     {
         // iScrollIdx runs from 0 to totalCount minus one, so the list must be set before
         // totalCount in OnRefillScroll.
-        OnElementUpdate_Rank(iElmtTrans.gameObject, m_lanrerel_MergeRankData[iScrollIdx]);
+        OnElementUpdate_Rank(iElmtTrans.gameObject, m_list_MergeRankData[iScrollIdx]);
     }
     void OnElementUpdate_Rank(GameObject iElmtGo, MergeRankData iMergeRankData)
     {
@@ -155,7 +155,7 @@ public partial class Ranking_UIView : MainUIBase
     {
         // Stored before totalCount and RefillCells because the refill calls back into
         // OnElementUpdate_Rank, which reads this list.
-        m_lanrerel_MergeRankData = iLanrerel_MergeRankData;
+        m_list_MergeRankData = iLanrerel_MergeRankData;
         m_loop_RankLayoutElmt.totalCount = iLanrerel_MergeRankData.Count;
         // Refilling from index 0 returns the view to the top whenever a new board loads.
         m_loop_RankLayoutElmt.RefillCells(0);
@@ -266,11 +266,11 @@ public partial class Ranking_UIView : MainUIBase
     {
         // Without a server list the self row is hidden too, even if the player's own entry might
         // exist.
-        if (iRankCacheData.IsExistRankLanrerel())
+        if (iRankCacheData.IsExistRankList())
         {
             SetTip_Empty();
             OnElementUpdate_Rank(m_mySelfGO, iRankCacheData.GetMyRank());
-            OnRefillScroll(iRankCacheData.GetLanrerel_ServerData());
+            OnRefillScroll(iRankCacheData.GetList_ServerData());
         }
         else
         {
@@ -300,7 +300,7 @@ public partial class Ranking_UIView : MainUIBase
                 SetTopTip(GetGameText(eGameText.UIPhrase.WorldBoss.NoRankData));
             }
 
-            OnRefillScroll(iRankCacheData.GetLanrerel_ServerData());
+            OnRefillScroll(iRankCacheData.GetList_ServerData());
         }
         else
         {

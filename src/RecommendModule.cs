@@ -14,8 +14,8 @@ public class RecommendModule : DataModuleBase
 
     private Dictionary<int, List<RecommendProgram>> m_dic_WaitToRecommendProgram;
     private RecommendProgram m_recommendProgram;
-    private List<int> m_lanrerel_FirstGetRoleInfoID;
-    private List<int> m_lanrerel_NoCheckRecommendID;
+    private List<int> m_list_FirstGetRoleInfoID;
+    private List<int> m_list_NoCheckRecommendID;
     private UIViewStackModule.ReturnHomeInfo m_returnHomeInfo;
 
     public override void OnDataModuleMessage(params object[] iObjects)
@@ -35,7 +35,7 @@ public class RecommendModule : DataModuleBase
         m_recommendProgram = RecommendProgram.Empty;
         m_dic_WaitToRecommendProgram = new Dictionary<int, List<RecommendProgram>>();
 
-        m_lanrerel_NoCheckRecommendID = new List<int>(m_prefsModule.GetIntArray(KEY_NOCHECKID));
+        m_list_NoCheckRecommendID = new List<int>(m_prefsModule.GetIntArray(KEY_NOCHECKID));
         int losslyRecommendid = m_prefsModule.GetInt(KEY_LOSSRECOMMENDID, -1);
 
         List<RecommendData> settings = Singleton<SettingsModule>.Ins.GetSettingsData<RecommendData>();
@@ -64,12 +64,12 @@ public class RecommendModule : DataModuleBase
     private RecommendProgram AddRecommendProgram(RecommendData iRecommendSetting)
     {
         RecommendProgram program = RecommendProgram.CreateBy(iRecommendSetting);
-        GetCacheLanrerel_RecommendProgram(program.eType).Add(program);
+        GetCacheList_RecommendProgram(program.eType).Add(program);
 
         return program;
     }
 
-    private List<RecommendProgram> GetCacheLanrerel_RecommendProgram(eConditionType ieConditionType)
+    private List<RecommendProgram> GetCacheList_RecommendProgram(eConditionType ieConditionType)
     {
         // Before Initial the dictionary is null. A fresh list is returned instead, and anything
         // added to it is discarded.
@@ -92,7 +92,7 @@ public class RecommendModule : DataModuleBase
 
     private void LoopAchieveCondition<T>(eConditionType ieConditionType, T iCheckData)
     {
-        List<RecommendProgram> lanrerelPrograms = GetCacheLanrerel_RecommendProgram(ieConditionType);
+        List<RecommendProgram> lanrerelPrograms = GetCacheList_RecommendProgram(ieConditionType);
         foreach (RecommendProgram programe in lanrerelPrograms)
         {
             //互斥推薦規則：若處於二次推廣期間或倒數計時期間，則無條件忽略「直接購買」、「倒數計時」的推薦禮包顯示。
@@ -138,15 +138,15 @@ public class RecommendModule : DataModuleBase
 
     private bool IsNoCheckRecommendID(int iRecommendID)
     {
-        // BinarySearch only works on a sorted list, so every write to m_lanrerel_NoCheckRecommendID
+        // BinarySearch only works on a sorted list, so every write to m_list_NoCheckRecommendID
         // sorts it before saving. The saved array therefore comes back already sorted when Initial
         // reloads it.
-        return m_lanrerel_NoCheckRecommendID.BinarySearch(iRecommendID) > -1;
+        return m_list_NoCheckRecommendID.BinarySearch(iRecommendID) > -1;
     }
 
     public void OnSerializableDrawCountCheck()
     {
-        List<RecommendProgram> lanrerelPrograms = GetCacheLanrerel_RecommendProgram(eConditionType.HeapCount);
+        List<RecommendProgram> lanrerelPrograms = GetCacheList_RecommendProgram(eConditionType.HeapCount);
 
         foreach (RecommendProgram programe in lanrerelPrograms)
         {
@@ -180,9 +180,9 @@ public class RecommendModule : DataModuleBase
             }
             else
             {
-                m_lanrerel_NoCheckRecommendID.Add(m_recommendProgram.ID);
-                m_lanrerel_NoCheckRecommendID.Sort();
-                m_prefsModule.SetIntArray(KEY_NOCHECKID, m_lanrerel_NoCheckRecommendID.ToArray());
+                m_list_NoCheckRecommendID.Add(m_recommendProgram.ID);
+                m_list_NoCheckRecommendID.Sort();
+                m_prefsModule.SetIntArray(KEY_NOCHECKID, m_list_NoCheckRecommendID.ToArray());
             }
 
             // The slot is emptied so the next PushRecommendProgram accepts any candidate.
@@ -200,21 +200,21 @@ public class RecommendModule : DataModuleBase
     /// <returns></returns>
     public bool IsFirstGetNewRole(int iRoleInfoId)
     {
-        if (m_lanrerel_FirstGetRoleInfoID == null)
+        if (m_list_FirstGetRoleInfoID == null)
         {
             // The list is loaded lazily from prefs on the first query. It is kept sorted for
             // BinarySearch, as with the no-check list.
-            m_lanrerel_FirstGetRoleInfoID = new List<int>(m_prefsModule.GetIntArray(KEY_FIRSTGETROLE));
+            m_list_FirstGetRoleInfoID = new List<int>(m_prefsModule.GetIntArray(KEY_FIRSTGETROLE));
         }
 
         // This returns true only once per role: the first time the role is owned and not yet
         // recorded. The ID is then saved, so later calls return false.
-        if ((m_lanrerel_FirstGetRoleInfoID.BinarySearch(iRoleInfoId) < 0) &&
+        if ((m_list_FirstGetRoleInfoID.BinarySearch(iRoleInfoId) < 0) &&
             Singleton<RoleMainModule>.Ins.IsOwnedRolebyInfoID(iRoleInfoId))
         {
-            m_lanrerel_FirstGetRoleInfoID.Add(iRoleInfoId);
-            m_lanrerel_FirstGetRoleInfoID.Sort();
-            m_prefsModule.SetIntArray(KEY_FIRSTGETROLE, m_lanrerel_FirstGetRoleInfoID.ToArray());
+            m_list_FirstGetRoleInfoID.Add(iRoleInfoId);
+            m_list_FirstGetRoleInfoID.Sort();
+            m_prefsModule.SetIntArray(KEY_FIRSTGETROLE, m_list_FirstGetRoleInfoID.ToArray());
 
             return true;
         }
@@ -369,9 +369,9 @@ public class RecommendModule : DataModuleBase
 
         // The first-purchase follow-up ID is taken back out of the no-check list so it can be
         // recommended again. Removing an absent ID changes nothing.
-        m_lanrerel_NoCheckRecommendID.Remove(_data.recommendID);
-        m_lanrerel_NoCheckRecommendID.Sort();
-        m_prefsModule.SetIntArray(KEY_NOCHECKID, m_lanrerel_NoCheckRecommendID.ToArray());
+        m_list_NoCheckRecommendID.Remove(_data.recommendID);
+        m_list_NoCheckRecommendID.Sort();
+        m_prefsModule.SetIntArray(KEY_NOCHECKID, m_list_NoCheckRecommendID.ToArray());
 
         AddRecommendProgram(_data);
         // The condition value is the constant 1. Matching depends only on the program's own

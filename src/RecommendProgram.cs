@@ -246,7 +246,7 @@ public class RecommendProgram : IComparable<RecommendProgram>
 
     public int[] GiftPackageIDs
     {
-        get { return this.m_lanrerel_recommendGiftPackageID.ToArray(); }
+        get { return this.m_list_recommendGiftPackageID.ToArray(); }
     }
 
     /// <summary>
@@ -347,9 +347,9 @@ public class RecommendProgram : IComparable<RecommendProgram>
 
     private DateTime m_nextDisplayTime;
 
-    private List<int> m_lanrerel_recommendGiftPackageID;
+    private List<int> m_list_recommendGiftPackageID;
 
-    public List<GiftPackageNetModule.GiftPackage> Lanrerel_GiftPackage;
+    public List<GiftPackageNetModule.GiftPackage> List_GiftPackage;
 
     #region 推薦檢查
 
@@ -788,9 +788,9 @@ public class RecommendProgram : IComparable<RecommendProgram>
         private long GetEndTimeTicks()
         {
             DateTime endTime = new DateTime(1);
-            if (Lanrerel_GiftPackage != null && Lanrerel_GiftPackage.Count > 0)
+            if (List_GiftPackage != null && List_GiftPackage.Count > 0)
             {
-                foreach (var gift in Lanrerel_GiftPackage)
+                foreach (var gift in List_GiftPackage)
                 {
                     if (endTime.CompareTo(gift.GetDate_EndTime()) < 0)
                     {
@@ -801,9 +801,9 @@ public class RecommendProgram : IComparable<RecommendProgram>
             return endTime.Ticks;
         }
 
-        private List<GiftPackageNetModule.GiftPackage> mLanrerel_GiftPackage
+        private List<GiftPackageNetModule.GiftPackage> mList_GiftPackage
         {
-            get { return Singleton<GiftPackageNetModule>.Ins.GetLanrerel_CanBuyGiftPackageBy(GiftPackageIDs); }
+            get { return Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(GiftPackageIDs); }
         }
 
         protected override bool CheckCondition<M>(M iData)
@@ -867,7 +867,7 @@ public class RecommendProgram : IComparable<RecommendProgram>
             base.OnSecondInitial();
             // The package list must be set before SetRecordProgram, because a new record takes its
             // end time from these packages.
-            Lanrerel_GiftPackage = mLanrerel_GiftPackage;
+            List_GiftPackage = mList_GiftPackage;
             SetRecordProgram();
         }
 
@@ -1061,15 +1061,15 @@ public class RecommendProgram : IComparable<RecommendProgram>
 
     private void OnSettingRecommendGiftPackageID()
     {
-        m_lanrerel_recommendGiftPackageID = new List<int>(5);
+        m_list_recommendGiftPackageID = new List<int>(5);
         // Only positive gift IDs are kept, so 0 or -1 leaves that slot out.
         if (m_setting.recommendGift_1 > 0)
         {
-            m_lanrerel_recommendGiftPackageID.Add(m_setting.recommendGift_1);
+            m_list_recommendGiftPackageID.Add(m_setting.recommendGift_1);
         }
         if (m_setting.recommendGift_2 > 0)
         {
-            m_lanrerel_recommendGiftPackageID.Add(m_setting.recommendGift_2);
+            m_list_recommendGiftPackageID.Add(m_setting.recommendGift_2);
         }
     }
 

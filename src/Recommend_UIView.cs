@@ -89,7 +89,7 @@ public class Recommend_UIView : MainUIBase
         CreateObject();
         Create3DModelCamera();
 
-        m_giftLayoutElmtCtrler.SetDateToElement(m_recommend.Lanrerel_GiftPackage);
+        m_giftLayoutElmtCtrler.SetDateToElement(m_recommend.List_GiftPackage);
         Layout(eMain.Txt_Recommend).SetText(m_recommend.Introduce);
 
         UIInitEnd();
@@ -300,7 +300,7 @@ public class Recommend_UIView : MainUIBase
     {
         // Read before any branch so the reset checks below can tell whether any listed package is
         // still buyable.
-        var _LanrerelGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetLanrerel_CanBuyGiftPackageBy(m_recommend.GiftPackageIDs);
+        var _LanrerelGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(m_recommend.GiftPackageIDs);
 
         // Closing an unbought pick-one offer asks for confirmation and exits only on OK; if it is
         // already bought, the close button does nothing.
@@ -429,7 +429,7 @@ public class GiftPackageLayout : SubUIBase
     // Setting OnelementLayout
     void OnSettingPreviewObjIcon()
     {
-        var _LanrerelPreviewObj = Singleton<PreviewModule>.Ins.GetLanrerel_PreviewBaseBy(m_review_GiftPackage.GetPreviewObjID());
+        var _LanrerelPreviewObj = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_review_GiftPackage.GetPreviewObjID());
 
         foreach (Transform _iObjTransform in Layout(eMain.Group_PreviewObj).transform)
         {

@@ -194,9 +194,9 @@ public class ReviewEnhanceData  {
     }
 
     /// <summary>
-    /// Same as GetLanrerel_AblityEnhance except the first row is the star bonus, not the level cap.
+    /// Same as GetList_AblityEnhance except the first row is the star bonus, not the level cap.
     /// </summary>
-    public List<Ability_Enhance> GetLanrerel_CongratulateEnhance()
+    public List<Ability_Enhance> GetList_CongratulateEnhance()
     {
         List<Ability_Enhance> mlt_EnhanceViewData = new List<Ability_Enhance>(10);
         mlt_EnhanceViewData.Add(EnhanceAbility_Star);
@@ -208,7 +208,7 @@ public class ReviewEnhanceData  {
         return mlt_EnhanceViewData;
     }
 
-    public List<Ability_Enhance> GetLanrerel_AblityEnhance()
+    public List<Ability_Enhance> GetList_AblityEnhance()
     {
         List<Ability_Enhance> mlt_EnhanceViewData = new List<Ability_Enhance>(10);
         mlt_EnhanceViewData.Add(EnhaceLv);

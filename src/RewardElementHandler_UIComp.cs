@@ -131,7 +131,7 @@ public class RewardElementHandler_UIComp : SubUIBase
 
     private void OnSettingRewardItem()
     {
-        List<Item> _lanrerel_Rewards = m_reward.GetLanrerel_RewardItem();
+        List<Item> _lanrerel_Rewards = m_reward.GetList_RewardItem();
         // At most two reward items are shown; an empty list leaves both icon slots untouched.
         if (_lanrerel_Rewards.Count > 0)
         {

@@ -164,7 +164,7 @@ public class RoleDestiny
     /// <summary>
     /// 連結角色
     /// </summary>
-    public List<RoleMainWithShred> GetLanrerel_RoleWithShred()
+    public List<RoleMainWithShred> GetList_RoleWithShred()
     {
         // Slots are checked in order 1 to 5, so the order of the list matches the config columns,
         // with gaps skipped.
@@ -201,7 +201,7 @@ public class RoleDestiny
     /// <summary>
     /// 連結裝備
     /// </summary>
-    public List<Equip> GetLanrerel_DestinyEquip()
+    public List<Equip> GetList_DestinyEquip()
     {
         List<Equip> lanrerel_DestinyEquip = new List<Equip>(5);
 

@@ -304,11 +304,11 @@ public class RoleDestinyData
 	/// 可以組成命運之輪的裝備群組編號
 	/// </summary>
 	/// <value>The can compose fate equip group I.</value>
-	private List<int> m_lanrerel_CanComposeFateEquipGroupID;
+	private List<int> m_list_CanComposeFateEquipGroupID;
 	public List<int> CanComposeFateEquipGroupID {
 		get {
 			// Cached after the first call, like the role list above.
-			if( m_lanrerel_CanComposeFateEquipGroupID == null ){
+			if( m_list_CanComposeFateEquipGroupID == null ){
 				// The HashSet drops duplicates, so two pieces from the same group add one entry.
 				// For example, groups 7, 3 and 7 give [3, 7].
 				HashSet<int> result = new HashSet<int>();
@@ -327,12 +327,12 @@ public class RoleDestinyData
 				if (equipID5 != null) {
 					result.Add(equipID5.equipGroup);
 				}
-				m_lanrerel_CanComposeFateEquipGroupID = new List<int>( result );
+				m_list_CanComposeFateEquipGroupID = new List<int>( result );
 				// Must stay sorted: IsFateEq relies on BinarySearch, which needs an ascending
 				// list.
-				m_lanrerel_CanComposeFateEquipGroupID.Sort();
+				m_list_CanComposeFateEquipGroupID.Sort();
 			}
-			return m_lanrerel_CanComposeFateEquipGroupID;
+			return m_list_CanComposeFateEquipGroupID;
 		}
 	}
 	

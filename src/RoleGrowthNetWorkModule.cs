@@ -456,7 +456,7 @@ public class RoleGrowthNetWorkModule : DataModuleBase
         iWearAllEquipPacket.roleSid = iRequestRole.serialID;
         // Null entries in the list are skipped when the packet is built, but the loop below still
         // goes over the original list.
-        iWearAllEquipPacket.equipClass.AddRange(GetLanrerel_EquipToEquipClz(iLanrerel_BestEquips));
+        iWearAllEquipPacket.equipClass.AddRange(GetList_EquipToEquipClz(iLanrerel_BestEquips));
         Singleton<NetWorkModule>.Ins.SendPacket(iWearAllEquipPacket, delegate(RootPacket iRootRes)
         {
             if (IsSuccessForWearEquipRespone(iRootRes.WearAllEquipRes.errorCode, iRequestRole))
@@ -529,7 +529,7 @@ public class RoleGrowthNetWorkModule : DataModuleBase
         });
     }
 
-    List<EquipClass> GetLanrerel_EquipToEquipClz(List<Equip> iLanrerel_BkEquips)
+    List<EquipClass> GetList_EquipToEquipClz(List<Equip> iLanrerel_BkEquips)
     {
         List<EquipClass> iEquipClzs = new List<EquipClass>();
         for (int i = 0; i < iLanrerel_BkEquips.Count; i++)
@@ -558,7 +558,7 @@ public class RoleGrowthNetWorkModule : DataModuleBase
 
         // Breaking equipment down reuses the sell packet, but fills only the equipment list.
         SellPacket iSellPacket = new SellPacket();
-        iSellPacket.equipClass.AddRange(GetLanrerel_EquipToEquipClz(iLanrerel_BkEquips));
+        iSellPacket.equipClass.AddRange(GetList_EquipToEquipClz(iLanrerel_BkEquips));
 
         Singleton<NetWorkModule>.Ins.SendPacket(iSellPacket, delegate(RootPacket iRes)
         {

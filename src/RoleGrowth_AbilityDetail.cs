@@ -118,7 +118,7 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
     #endregion
 
     private LoopVerticalScrollRect m_loop_Property;
-    private List<PropertyDisplay> m_lanrerel_Property;
+    private List<PropertyDisplay> m_list_Property;
 
     /// <summary>
     /// The template row is hidden and given Element_Property before the scroll rect copies it, so
@@ -142,7 +142,7 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
 	#region 實現方法
 	private void OnScrollElementUpdate_Property(Transform iElementTrans, int iIdx) {
 		iElementTrans.GetComponent<Element_Property>().OnSettintLayout(
-			m_lanrerel_Property[iIdx]);
+			m_list_Property[iIdx]);
 	}
 
 	private RoleMain m_currentReviewRole;
@@ -155,10 +155,10 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
 	public void SetReviewRoleAbilityDetail(RoleMain iReviewRole) {
 		m_currentReviewRole = iReviewRole;
 
-		if (m_lanrerel_Property == null) 
-			m_lanrerel_Property = new List<PropertyDisplay>(40);
+		if (m_list_Property == null) 
+			m_list_Property = new List<PropertyDisplay>(40);
 		else 
-			m_lanrerel_Property.Clear();
+			m_list_Property.Clear();
 		
         CreateAbililty();
     }
@@ -170,10 +170,10 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
     /// set only after the list is filled and before the cells are refilled.
     /// </summary>
     private void CreateAbililty() {
-        m_lanrerel_Property.Add(new PropertyDisplay(GetGameText(eGameText.UIPhrase.CharacterGrowth.role_job), m_currentReviewRole.InfoSetting.jobType.jobName));
-        m_lanrerel_Property.Add(new PropertyDisplay(GetGameText(eGameText.UIPhrase.CharacterGrowth.role_element), m_currentReviewRole.ElementSetting.elementName));
+        m_list_Property.Add(new PropertyDisplay(GetGameText(eGameText.UIPhrase.CharacterGrowth.role_job), m_currentReviewRole.InfoSetting.jobType.jobName));
+        m_list_Property.Add(new PropertyDisplay(GetGameText(eGameText.UIPhrase.CharacterGrowth.role_element), m_currentReviewRole.ElementSetting.elementName));
         SetList_Property();
-        m_loop_Property.totalCount = m_lanrerel_Property.Count;
+        m_loop_Property.totalCount = m_list_Property.Count;
 		m_loop_Property.RefillCells_Current();
     }
 
@@ -224,42 +224,42 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
 
 		// The star promote row uses the same value as base and total, so its diff is zero and it
 		// never shows a gain.
-		m_lanrerel_Property.Add(CreatePropertyDisplay(new PropertyType(ePropertyTypeData.roleStarPlus) { Value = m_currentReviewRole.GetStarPromoteBuff() }, (float)RPSUtility.Convert.ToDouble(m_currentReviewRole.GetStarPromoteBuff())));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.baseDmg		, eGrowAbility.baseDmg)		, _roleBattleData.TotalBaseDmg));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hpMax		, eGrowAbility.HP)			, _roleBattleData.TotalHP));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.pAtk			, eGrowAbility.physicalAtk)	, _roleBattleData.TotalPhysicalAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mAtk			, eGrowAbility.magicAtkGrow), _roleBattleData.TotalMagicAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.pDef			, eGrowAbility.physicalDefGrow), _roleBattleData.TotalPhyDef));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mDef			, eGrowAbility.magicDefGrow), _roleBattleData.TotalMagDef));
+		m_list_Property.Add(CreatePropertyDisplay(new PropertyType(ePropertyTypeData.roleStarPlus) { Value = m_currentReviewRole.GetStarPromoteBuff() }, (float)RPSUtility.Convert.ToDouble(m_currentReviewRole.GetStarPromoteBuff())));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.baseDmg		, eGrowAbility.baseDmg)		, _roleBattleData.TotalBaseDmg));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hpMax		, eGrowAbility.HP)			, _roleBattleData.TotalHP));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.pAtk			, eGrowAbility.physicalAtk)	, _roleBattleData.TotalPhysicalAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mAtk			, eGrowAbility.magicAtkGrow), _roleBattleData.TotalMagicAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.pDef			, eGrowAbility.physicalDefGrow), _roleBattleData.TotalPhyDef));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mDef			, eGrowAbility.magicDefGrow), _roleBattleData.TotalMagDef));
 				
 		// Values from this point use the base values from the role's info and element data, where
 		// the rows above used grow abilities from the role.
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hit_per		, _roleInfoData.hit_per), _roleBattleData.TotalHit));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.ddg_per		, _roleInfoData.ddg_per), _roleBattleData.TotalDDg));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.crit_per		, _roleInfoData.crit_per), _roleBattleData.TotalCrit));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.critDmg_per	, _roleInfoData.critDmg_per), _roleBattleData.TotalCritAmp));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.blk_per		, _roleInfoData.blk_per), _roleBattleData.TotalBlk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.blkRdc_per	, _roleInfoData.blkRdc_per), _roleBattleData.TotalBlkRdc));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hit_per		, _roleInfoData.hit_per), _roleBattleData.TotalHit));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.ddg_per		, _roleInfoData.ddg_per), _roleBattleData.TotalDDg));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.crit_per		, _roleInfoData.crit_per), _roleBattleData.TotalCrit));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.critDmg_per	, _roleInfoData.critDmg_per), _roleBattleData.TotalCritAmp));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.blk_per		, _roleInfoData.blk_per), _roleBattleData.TotalBlk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.blkRdc_per	, _roleInfoData.blkRdc_per), _roleBattleData.TotalBlkRdc));
 
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hprcv_per	, _roleInfoData.hpRcv_per), _roleBattleData.TotalHPRcv));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mprcv_per	, _roleInfoData.mpRcv_per), _roleBattleData.TotalMPRcv));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.healAmp_per	, _roleInfoData.healAmp_per), _roleBattleData.TotalHealAmp));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.manaAmp_per	, _roleInfoData.manaAmp_per), _roleBattleData.TotalManaAmp));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.ccRes_per	, _roleInfoData.ccRes_per), _roleBattleData.TotalCCRdc));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.hprcv_per	, _roleInfoData.hpRcv_per), _roleBattleData.TotalHPRcv));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.mprcv_per	, _roleInfoData.mpRcv_per), _roleBattleData.TotalMPRcv));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.healAmp_per	, _roleInfoData.healAmp_per), _roleBattleData.TotalHealAmp));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.manaAmp_per	, _roleInfoData.manaAmp_per), _roleBattleData.TotalManaAmp));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.ccRes_per	, _roleInfoData.ccRes_per), _roleBattleData.TotalCCRdc));
 
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.waterAtk_per	, _roleElemetnData.waterAtk_per), _roleBattleData.TotalWaterElemAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.earthAtk_per	, _roleElemetnData.earthAtk_per), _roleBattleData.TotalEarthElemAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.windAtk_per	, _roleElemetnData.windAtk_per), _roleBattleData.TotalWindElemAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.fireAtk_per	, _roleElemetnData.fireAtk_per), _roleBattleData.TotalFireElemAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.lightAtk_per	, _roleElemetnData.lightAtk_per), _roleBattleData.TotalLightElemAtk));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.darkAtk_per	, _roleElemetnData.darkAtk_per), _roleBattleData.TotalDarkElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.waterAtk_per	, _roleElemetnData.waterAtk_per), _roleBattleData.TotalWaterElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.earthAtk_per	, _roleElemetnData.earthAtk_per), _roleBattleData.TotalEarthElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.windAtk_per	, _roleElemetnData.windAtk_per), _roleBattleData.TotalWindElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.fireAtk_per	, _roleElemetnData.fireAtk_per), _roleBattleData.TotalFireElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.lightAtk_per	, _roleElemetnData.lightAtk_per), _roleBattleData.TotalLightElemAtk));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.darkAtk_per	, _roleElemetnData.darkAtk_per), _roleBattleData.TotalDarkElemAtk));
 
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.waterRes_per, _roleElemetnData.waterDef_per), _roleBattleData.TotalWaterElemRes));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.earthRes_per	, _roleElemetnData.earthDef_per), _roleBattleData.TotalEarthElemRes));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.windRes_per	, _roleElemetnData.windDef_per), _roleBattleData.TotalWindElemRes));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.fireRes_per	, _roleElemetnData.fireDef_per), _roleBattleData.TotalFireElemRes));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.lightRes_per	, _roleElemetnData.lightDef_per), _roleBattleData.TotalLightElemRes));
-		m_lanrerel_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.darkRes_per	, _roleElemetnData.darkDef_per), _roleBattleData.TotalDarkElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.waterRes_per, _roleElemetnData.waterDef_per), _roleBattleData.TotalWaterElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.earthRes_per	, _roleElemetnData.earthDef_per), _roleBattleData.TotalEarthElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.windRes_per	, _roleElemetnData.windDef_per), _roleBattleData.TotalWindElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.fireRes_per	, _roleElemetnData.fireDef_per), _roleBattleData.TotalFireElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.lightRes_per	, _roleElemetnData.lightDef_per), _roleBattleData.TotalLightElemRes));
+		m_list_Property.Add(CreatePropertyDisplay(CreatePropertyType(ePropertyTypeData.darkRes_per	, _roleElemetnData.darkDef_per), _roleBattleData.TotalDarkElemRes));
 	}
     #endregion
 	#endregion

@@ -19,7 +19,7 @@ public class RoleGrowth_Equip : SubUIBase
     private GameObject[] m_layout_Inherit;
     private EquipModule m_eqModule;
     private LoopVerticalScrollRect m_loopScrl_totalEquip;
-    private List<Equip> m_lanrerel_equipOnScroll;
+    private List<Equip> m_list_equipOnScroll;
     private LayoutController_EquipNotch m_sixEquipNotch;
     private LayoutElmtCtrler<PropertyCompare> m_comparePropertyElmt;
     private LayoutElmtCtrler<PropertyCompare> m_inheritPropertyElmt;
@@ -371,8 +371,8 @@ public class RoleGrowth_Equip : SubUIBase
         Layout(eBreakdown.Txt_MaxBreakdownCount).SetText(eGameText.UIPhrase.Global.fraction2, RPS_Const.EQUIPBROKEN_AMOUNT);
 
         EquipElement.IsShowEquipRiseUp = true;
-        SetEquipLanrerel();
-        m_loopScrl_totalEquip.totalCount = m_lanrerel_equipOnScroll.Count;
+        SetEquipList();
+        m_loopScrl_totalEquip.totalCount = m_list_equipOnScroll.Count;
 
         // The view builds its list and then hides itself. OnActiveUIView shows it again.
         gameObject.SetActive(false);
@@ -436,12 +436,12 @@ public class RoleGrowth_Equip : SubUIBase
         m_eqModule.OnUpdateRoleBestEquip(m_nowCultivateRole);
         m_sixEquipNotch.SetReviewRole(m_nowCultivateRole);
     }
-    void SetEquipLanrerel()
+    void SetEquipList()
     {
-        if (IsOnBreakdownPage()) { m_lanrerel_equipOnScroll = m_eqModule.GetEquips_forBreakdown(m_view_Filter.GetEquipFilter()); }
-        else { m_lanrerel_equipOnScroll = m_eqModule.GetEquips(NowOnSelectedRole(), m_view_Filter.GetEquipFilter()); }
+        if (IsOnBreakdownPage()) { m_list_equipOnScroll = m_eqModule.GetEquips_forBreakdown(m_view_Filter.GetEquipFilter()); }
+        else { m_list_equipOnScroll = m_eqModule.GetEquips(NowOnSelectedRole(), m_view_Filter.GetEquipFilter()); }
 
-        Layout(eEquipPage.Txt_Tip_NotOwnEquip).SetActive(m_lanrerel_equipOnScroll.Count < 1);
+        Layout(eEquipPage.Txt_Tip_NotOwnEquip).SetActive(m_list_equipOnScroll.Count < 1);
 
         // The teaching reorder runs after filtering, so indices found later through
         // FindIdx_EqOnBody must allow for these items sitting ahead of the worn one.
@@ -455,17 +455,17 @@ public class RoleGrowth_Equip : SubUIBase
 
     void SetTeachingEquipToFirst(int iTeachingEquipID)
     {
-        // This moves only the first unequipped match to the front. Because SetEquipLanrerel calls it
+        // This moves only the first unequipped match to the front. Because SetEquipList calls it
         // for improve, then breakdown, then promote, the final order starts with promote, then
         // breakdown, then improve.
-        int iIdx = m_lanrerel_equipOnScroll.FindIndex(iEq => 
+        int iIdx = m_list_equipOnScroll.FindIndex(iEq => 
                                                 ( iEq.IsSameEquipID(iTeachingEquipID) ) && ( !iEq.IsEquipped)
                                         );
         if(iIdx > -1)
         {
-            Equip iSwithEquip = m_lanrerel_equipOnScroll[iIdx];
-            m_lanrerel_equipOnScroll.RemoveAt(iIdx);
-            m_lanrerel_equipOnScroll.Insert(0,
+            Equip iSwithEquip = m_list_equipOnScroll[iIdx];
+            m_list_equipOnScroll.RemoveAt(iIdx);
+            m_list_equipOnScroll.Insert(0,
                                         iSwithEquip);
         }
     }
@@ -476,8 +476,8 @@ public class RoleGrowth_Equip : SubUIBase
     Equip GetWearEq_ReviewPart() { return NowOnSelectedRole().GetRoleEquip(GetNowEquipPart()); }
     RoleGrowth_UIView MainUI { get { return m_underWhichMainUI as RoleGrowth_UIView; } }
 
-    List<Equip> GetOnSelectedBkEquip() { return m_eqModule.GetLanrerel_EqOnSelected(); }
-    List<Equip> GetOnChosenBkEquip() { return m_eqModule.GetLanrerel_EqOnChosen(); }
+    List<Equip> GetOnSelectedBkEquip() { return m_eqModule.GetList_EqOnSelected(); }
+    List<Equip> GetOnChosenBkEquip() { return m_eqModule.GetList_EqOnChosen(); }
     List<Equip> GetBestEquips() { return m_eqModule.GetCanWearBestEquipFor(NowOnSelectedRole()); }
     bool IsOnBreakdownPage() { return m_eState == eState.Breakdown; }
     bool IsOnCompareLayout() { return Layout(eEquipPage.Compare).activeSelf; }
@@ -487,7 +487,7 @@ public class RoleGrowth_Equip : SubUIBase
     void CheckIsShowDialogueForConsumeEq(System.Action iEvent_ReqPromoteEquip)
     {
         bool iIsConsumeEqCanPromoteNew = false;
-        List<Equip> iLanrerel_Consume = m_promoteItems.GetLanrerel_ConsumeEq();
+        List<Equip> iLanrerel_Consume = m_promoteItems.GetList_ConsumeEq();
         foreach (Equip iEq in iLanrerel_Consume)
         { 
             if(!iIsConsumeEqCanPromoteNew)
@@ -823,13 +823,13 @@ public class RoleGrowth_Equip : SubUIBase
         Equip _currentSelectedEq = _currentElement != null ? _currentElement.Equip : GetNowSelectedEquip(m_eReviewOrAtBody);
         foreach (Equip iRemoveEq in iLanrerel_NeedRemoveEq)
         {
-            m_lanrerel_equipOnScroll.Remove(iRemoveEq);
+            m_list_equipOnScroll.Remove(iRemoveEq);
         }
         if(_currentSelectedEq != null)
         {
             RefillScrollCell();
             // This can be -1 if the reviewed item was itself among the removed entries.
-            int iScrollIdx = m_lanrerel_equipOnScroll.FindIndex(iEq => iEq == _currentSelectedEq);
+            int iScrollIdx = m_list_equipOnScroll.FindIndex(iEq => iEq == _currentSelectedEq);
             EquipElement.SetLastClick(iScrollIdx);
             SetCurrentReviewIdxOnScroll(iScrollIdx);
         }
@@ -911,13 +911,13 @@ public class RoleGrowth_Equip : SubUIBase
 
     void OnUpdateScrollEquip()
     {
-        SetEquipLanrerel();
+        SetEquipList();
         RefillScrollCell();
     }
 
     void OnUpdateScrollEquipOnBreakdown()
     {
-        SetEquipLanrerel();
+        SetEquipList();
         RefillScrollCell();
     }
 
@@ -938,7 +938,7 @@ public class RoleGrowth_Equip : SubUIBase
             m_loopScrl_totalEquip.ClearCells();
         }
 
-        m_loopScrl_totalEquip.totalCount = m_lanrerel_equipOnScroll.Count;
+        m_loopScrl_totalEquip.totalCount = m_list_equipOnScroll.Count;
         m_loopScrl_totalEquip.RefillCells(0);
         OnUpdateTxt_EquipType();
     }
@@ -1101,7 +1101,7 @@ public class RoleGrowth_Equip : SubUIBase
     void OnScroll_EqElmtCreate(Transform iIcon, int iIdx)
     {
         EquipElement iEqElement = iIcon.GetComponent<EquipElement>();
-        Equip iEqOnScroll = m_lanrerel_equipOnScroll[iIdx];
+        Equip iEqOnScroll = m_list_equipOnScroll[iIdx];
         bool iIsSelected = iIdx == m_nowIdx_ReviewEquip;
 
         string iOutKeyTeachId;
@@ -1200,10 +1200,10 @@ public class RoleGrowth_Equip : SubUIBase
         // For example, a role wearing 2 items gives a range of 2+3 = 5. The range is capped to the
         // list length so that FindIndex does not go past the end.
         iRange += 3;//如果前幾個部位屬於新手引導裝備時。我們會進行裝備排序，因此會多補幾個範圍搜索。
-        if(iRange > m_lanrerel_equipOnScroll.Count) {iRange = m_lanrerel_equipOnScroll.Count;}
+        if(iRange > m_list_equipOnScroll.Count) {iRange = m_list_equipOnScroll.Count;}
 
         // This returns -1 when the worn item is not within the first iRange entries.
-        return m_lanrerel_equipOnScroll.FindIndex(0,iRange, iEquip => iEquip == _wearEquip);
+        return m_list_equipOnScroll.FindIndex(0,iRange, iEquip => iEquip == _wearEquip);
     }
     int GetEqIdx_AtBodyOrAtScroll(eState ieEnterState)
     {
@@ -1841,7 +1841,7 @@ public class RoleGrowth_Equip : SubUIBase
                     {
                         bool _isFocusAtBody = (m_eReviewOrAtBody == eState.AtBody);
                         if (_isFocusAtBody) { SetTempRolePower(); }
-                        NetWork.RequestEquipPromote(_wannaPromoteEquip, m_promoteItems.GetLanrerel_ConsumeEq(), (iIsBecomeBestEq) =>
+                        NetWork.RequestEquipPromote(_wannaPromoteEquip, m_promoteItems.GetList_ConsumeEq(), (iIsBecomeBestEq) =>
                         {
                             OnLoading();
                             if (Layout(ePromote.Anima_PromoteEq).activeSelf) { Layout(ePromote.Anima_PromoteEq).GetComponent<Animator>().Rebind(); }
@@ -1861,7 +1861,7 @@ public class RoleGrowth_Equip : SubUIBase
                             // Consumed equipment is taken out of the local scroll list after the
                             // server reply, and the selection index is then re-found for the item
                             // under review.
-                            OnRemoveEqOnScroll(m_promoteItems.GetLanrerel_ConsumeEq());
+                            OnRemoveEqOnScroll(m_promoteItems.GetList_ConsumeEq());
                             OnSettingPromoteLayout(m_eReviewOrAtBody);
                             OnPromoteEffectUI(_isFocusAtBody,OffLoading);
                         });
@@ -2135,7 +2135,7 @@ public class RoleGrowth_Equip : SubUIBase
         GameObject Layout(eMain ieMain) { return m_layout_Main[((int)ieMain)]; }
 
         HashSet<eQualityTypeData> m_hash_eQuality;
-        List<Equip> m_lanrerel_Breakdown_Batch_Equips;
+        List<Equip> m_list_Breakdown_Batch_Equips;
         /// <summary>
         /// Max means no part filter, so a batch breakdown covers every part.
         /// </summary>
@@ -2162,7 +2162,7 @@ public class RoleGrowth_Equip : SubUIBase
             });
 
             m_hash_eQuality = new HashSet<eQualityTypeData>();
-            m_lanrerel_Breakdown_Batch_Equips = new List<Equip>();
+            m_list_Breakdown_Batch_Equips = new List<Equip>();
             m_equipFilter.Hash_PickQuality = m_hash_eQuality;
             Layout(eMain.Click_Close).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_Close;
             Layout(eMain.Click_Breakdown).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_Breakdown;
@@ -2198,7 +2198,7 @@ public class RoleGrowth_Equip : SubUIBase
 
         GameObject GetToggleGO(eMain ieMain) { return GetGO(Layout(ieMain).transform, "Btn"); }
 
-        bool IsCanBreakdownBatch() { return m_lanrerel_Breakdown_Batch_Equips.Count > 0; }
+        bool IsCanBreakdownBatch() { return m_list_Breakdown_Batch_Equips.Count > 0; }
 
         void OnResetToggleState()
         {
@@ -2216,7 +2216,7 @@ public class RoleGrowth_Equip : SubUIBase
         void OnClick_Breakdown()
         {
             PlaySE("48_EquipDisintegrate");
-            if (IsCanBreakdownBatch()) { m_equipSubUI.OnRequest_BreakdownBatch(m_lanrerel_Breakdown_Batch_Equips); }
+            if (IsCanBreakdownBatch()) { m_equipSubUI.OnRequest_BreakdownBatch(m_list_Breakdown_Batch_Equips); }
             else { HintViewMessge(eGameText.UIPhrase.CharacterGrowth.tip_cant_find_quality); }
         }
 
@@ -2226,7 +2226,7 @@ public class RoleGrowth_Equip : SubUIBase
             // while the list is empty.
             if(iIsSelected) { if(!m_hash_eQuality.Contains(ieQuality)) { m_hash_eQuality.Add(ieQuality); } }
             else { m_hash_eQuality.Remove(ieQuality); }
-            m_lanrerel_Breakdown_Batch_Equips = Singleton<EquipModule>.Ins.GetEquips_forBreakdown(m_equipFilter);
+            m_list_Breakdown_Batch_Equips = Singleton<EquipModule>.Ins.GetEquips_forBreakdown(m_equipFilter);
             Layout(eMain.UI_OffState_Breakdown).SetActive(!IsCanBreakdownBatch());
         }
 
@@ -2246,7 +2246,7 @@ public class RoleGrowth_Equip : SubUIBase
         /// so each opening starts with nothing picked.
         /// </summary>
         public void CloseWindowView() { m_hash_eQuality.Clear(); gameObject.SetActive(false); }
-        public void OnClearCacheBreakEq() { m_lanrerel_Breakdown_Batch_Equips.Clear(); }
+        public void OnClearCacheBreakEq() { m_list_Breakdown_Batch_Equips.Clear(); }
     }
 
     public class View_Filter : SubUIBase
@@ -2962,7 +2962,7 @@ public class RoleGrowth_Equip : SubUIBase
     public class BkItems_Review : SubUIBase
     {
         LoopHorizontalScrollRect m_loopScroll_SurplusItem;
-        List<Item> m_lanrerel_currentSurplus;
+        List<Item> m_list_currentSurplus;
 
         void Awake()
         {
@@ -2976,7 +2976,7 @@ public class RoleGrowth_Equip : SubUIBase
         void OnScrollUpdate_ItemElement(Transform iElementTrans, int iIdx)
         {
             IconElement iICon = iElementTrans.GetComponent<IconElement>();
-            iICon.SetCachObj(m_lanrerel_currentSurplus[iIdx]);
+            iICon.SetCachObj(m_list_currentSurplus[iIdx]);
             iICon.CreateIcon();
         }
 
@@ -2984,52 +2984,52 @@ public class RoleGrowth_Equip : SubUIBase
         {
             // Index 0 is always the dust item, starting at 0. AddBreakdownEquip and
             // RemoveBreakdownEquip add its amount to slot 0 directly.
-            m_lanrerel_currentSurplus = new List<Item>(15){new Item(200200049, 0)};
+            m_list_currentSurplus = new List<Item>(15){new Item(200200049, 0)};
             OnSettingItemAmount();
         }
         public void AddBreakdownEquip(Equip iBreakdownEquip)
         {
             BreakdownItem iSurplus = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(iBreakdownEquip);
-            List<Item> iLanrerel_Item = iSurplus.Lanrerel_Return;
+            List<Item> iLanrerel_Item = iSurplus.List_Return;
             for (int i = 0; i < iLanrerel_Item.Count; i++)
             {
                 Item iItem_ToAdd = iLanrerel_Item[i];
-                Item _cacheItem = m_lanrerel_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_ToAdd));
+                Item _cacheItem = m_list_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_ToAdd));
                 if (_cacheItem != null) { _cacheItem.AddAmount(iItem_ToAdd); }
-                else { m_lanrerel_currentSurplus.Add(iItem_ToAdd); }
+                else { m_list_currentSurplus.Add(iItem_ToAdd); }
             }
-            m_lanrerel_currentSurplus[0].AddAmount(0, iSurplus.ImproveDustAmout);
+            m_list_currentSurplus[0].AddAmount(0, iSurplus.ImproveDustAmout);
 
             OnSettingItemAmount();
         }
         public void RemoveBreakdownEquip(Equip iBreakdownEquip)
         {
             BreakdownItem iSurplus = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(iBreakdownEquip);
-            List<Item> iLanrerel_Item = iSurplus.Lanrerel_Return;
+            List<Item> iLanrerel_Item = iSurplus.List_Return;
             for (int i = 0; i < iLanrerel_Item.Count; i++)
             {
                 Item iItem_TargetSurplus = iLanrerel_Item[i];
                 if (0 < iItem_TargetSurplus.amount)
                 {
-                    Item _cacheItem = m_lanrerel_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_TargetSurplus));
+                    Item _cacheItem = m_list_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_TargetSurplus));
                     // An entry is removed once its amount would fall to zero or below.
                     if (_cacheItem.amount > iItem_TargetSurplus.amount)
                     {
                         _cacheItem.DecreaseAmount(iItem_TargetSurplus);
                     }
-                    else { m_lanrerel_currentSurplus.Remove(_cacheItem); }
+                    else { m_list_currentSurplus.Remove(_cacheItem); }
                 }
             }
 
             // Removing an item subtracts its dust by adding the negative amount.
-            m_lanrerel_currentSurplus[0].AddAmount(0,-1 * iSurplus.ImproveDustAmout);
+            m_list_currentSurplus[0].AddAmount(0,-1 * iSurplus.ImproveDustAmout);
 
             OnSettingItemAmount();
         }
 
         void OnSettingItemAmount()
         {
-            m_loopScroll_SurplusItem.totalCount = m_lanrerel_currentSurplus.Count;
+            m_loopScroll_SurplusItem.totalCount = m_list_currentSurplus.Count;
             m_loopScroll_SurplusItem.RefillCells();
         }
     }
@@ -3356,7 +3356,7 @@ public class RoleGrowth_Equip : SubUIBase
             // except the one being replaced, which can be picked again.
             List<Equip> iLanrerelOut_ExcludeEq = new List<Equip>(5){ m_wannaPromoteEq };
             m_consumeEq = iResourceIcon.ToEquip();
-            foreach (Equip iToEquip in m_promoteReq.Lanrerel_ConsumeEq) { if(iToEquip != m_consumeEq) {iLanrerelOut_ExcludeEq.Add(iToEquip); } }
+            foreach (Equip iToEquip in m_promoteReq.List_ConsumeEq) { if(iToEquip != m_consumeEq) {iLanrerelOut_ExcludeEq.Add(iToEquip); } }
             List<Equip> iLanrerel_Equips = m_equipModule.GetEquips_SameGroup_WithOut(m_wannaPromoteEq.EquipDataSetting, iLanrerelOut_ExcludeEq);
             m_consumeEq.beSelected = true;
             if(m_clickEvent_OnOpenChooseView != null) { m_clickEvent_OnOpenChooseView(iLanrerel_Equips); }
@@ -3366,7 +3366,7 @@ public class RoleGrowth_Equip : SubUIBase
         {
             m_wannaPromoteEq = iPromoteEquip;
             m_promoteReq = m_equipModule.GetPromoteReqItem(iPromoteEquip);
-            m_layoutCtrler.SetDateToElement(m_promoteReq.Lanrerel_Request);
+            m_layoutCtrler.SetDateToElement(m_promoteReq.List_Request);
         }
 
         public void SetClickEvent_IconChange(System.Action<List<Equip>> iClickEvent_OnOpenChooseView)
@@ -3378,29 +3378,29 @@ public class RoleGrowth_Equip : SubUIBase
         {
             if (m_resourceIcon)
             {
-                // The icon's sibling index is used as the slot in Lanrerel_Request, so the element
+                // The icon's sibling index is used as the slot in List_Request, so the element
                 // order must match the request list.
-                m_promoteReq.Lanrerel_Request[m_resourceIcon.transform.GetSiblingIndex()] = iConsumeEq;
-                m_promoteReq.Lanrerel_ConsumeEq.Remove(m_consumeEq);
-                m_promoteReq.Lanrerel_ConsumeEq.Add(iConsumeEq);
+                m_promoteReq.List_Request[m_resourceIcon.transform.GetSiblingIndex()] = iConsumeEq;
+                m_promoteReq.List_ConsumeEq.Remove(m_consumeEq);
+                m_promoteReq.List_ConsumeEq.Add(iConsumeEq);
 
                 m_resourceIcon.SetCachObj(iConsumeEq);
                 m_resourceIcon.CreateIcon();
             }
         }
 
-        public List<Equip> GetLanrerel_ConsumeEq() { return m_promoteReq.Lanrerel_ConsumeEq; } 
+        public List<Equip> GetList_ConsumeEq() { return m_promoteReq.List_ConsumeEq; } 
     }
 
     public class InheritSurplusItems : SubUIBase
     {
         IconElement m_improveDust;
-        List<IconElement> m_lanrerel_Surplus;
+        List<IconElement> m_list_Surplus;
         void Awake()
         {
             GameObject[] iObjs = GetGOs(new string[]{"Item1","Item2","Item3","Item4","Item5"});
             m_improveDust = iObjs[0].AddComponent<IconElement>();
-            m_lanrerel_Surplus = new List<IconElement>()
+            m_list_Surplus = new List<IconElement>()
             {
                 iObjs[1].AddComponent<IconElement>(), 
                 iObjs[2].AddComponent<IconElement>(), 
@@ -3413,10 +3413,10 @@ public class RoleGrowth_Equip : SubUIBase
         {
             SetItemUI(m_improveDust, 200200049, iSurplusItem.ImproveDustAmout);
 
-            List<Item> iLanrerel_SurplusItem = iSurplusItem.Lanrerel_SurplusItem;
-            for(int i=0;i<m_lanrerel_Surplus.Count;i++)
+            List<Item> iLanrerel_SurplusItem = iSurplusItem.List_SurplusItem;
+            for(int i=0;i<m_list_Surplus.Count;i++)
             {
-                IconElement iIconElement = m_lanrerel_Surplus[i];
+                IconElement iIconElement = m_list_Surplus[i];
                 if(i < iLanrerel_SurplusItem.Count)
                 {
                     Item iItem = iLanrerel_SurplusItem[i];
@@ -3467,7 +3467,7 @@ public class RoleGrowth_Equip : SubUIBase
     {
         LoopVerticalScrollRect m_loopScroll_ChooseEq;
         System.Action<Equip> m_action_ClickEvent;
-        List<Equip> m_lanrerel_ChooseEq;
+        List<Equip> m_list_ChooseEq;
 
         #region Class
         class EqElement : SubUIBase
@@ -3532,7 +3532,7 @@ public class RoleGrowth_Equip : SubUIBase
 
         void OnScrollUpdate_EqElement(Transform iElementTrans,int iIdx)
         {
-            iElementTrans.GetComponent<EqElement>().SetIcon(m_lanrerel_ChooseEq[iIdx]);
+            iElementTrans.GetComponent<EqElement>().SetIcon(m_list_ChooseEq[iIdx]);
         }
         void OnClick_Back() 
         {
@@ -3551,16 +3551,16 @@ public class RoleGrowth_Equip : SubUIBase
             m_action_ClickEvent = iAction_ClickEvent;
         }
 
-        void SetLanrerel_ChooseEquip(List<Equip> iLanrerel_ChooseEq)
+        void SetList_ChooseEquip(List<Equip> iLanrerel_ChooseEq)
         {
-            m_lanrerel_ChooseEq = iLanrerel_ChooseEq;
-            m_loopScroll_ChooseEq.totalCount = m_lanrerel_ChooseEq.Count;
+            m_list_ChooseEq = iLanrerel_ChooseEq;
+            m_loopScroll_ChooseEq.totalCount = m_list_ChooseEq.Count;
             m_loopScroll_ChooseEq.RefillCells();
         }
         public void OnSettingLayout(List<Equip> iLanrerel_ChooseEq)
         {
             gameObject.SetActive(true);
-            SetLanrerel_ChooseEquip(iLanrerel_ChooseEq);
+            SetList_ChooseEquip(iLanrerel_ChooseEq);
         }
     }
 }

@@ -17,7 +17,7 @@ public class RoleGrowth_ExpBook : MainUIBase
     private Action m_onRoleImproveLvEvent;
     private RoleMain m_nowReviewRole;
     private List<RoleGrowth_ExpBook.ExpBookSimulatorNew> m_ExpbookNew = new List<RoleGrowth_ExpBook.ExpBookSimulatorNew>();
-    private List<Item> m_lanrerel_expbooks = new List<Item>();
+    private List<Item> m_list_expbooks = new List<Item>();
 
     /// <summary>
     /// Per-book-type entry for the auto-level planner: experience one copy grants and how many
@@ -184,7 +184,7 @@ public class RoleGrowth_ExpBook : MainUIBase
     {
         Layout(eExpBook.RoleExpBar).AddComponent<ImgBarContorller>();
         // The first argument selects the target: 1 plans enough books for ten levels and 2 for one
-        // level, as read by GetLanrerel_ExpBookSimulator.
+        // level, as read by GetList_ExpBookSimulator.
         Layout(eExpBook.Click_TenLv).AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(1, this.OnClick_AutoExpUp, "-1");
         Layout(eExpBook.Click_OneLv).AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(2, this.OnClick_AutoExpUp, "01_08");
         // Order matters: the book list must be loaded and sorted before the simulator entries are
@@ -226,14 +226,14 @@ public class RoleGrowth_ExpBook : MainUIBase
     }
 
     /// <summary>
-    /// Builds one cell per owned book type; index i of m_lanrerel_expbooks, m_ExpbookNew and the
+    /// Builds one cell per owned book type; index i of m_list_expbooks, m_ExpbookNew and the
     /// content's children must all refer to the same book.
     /// </summary>
     private void OnBookGen()
     {
         GameObject prefab_Book = Layout(eExpBook.Elmt_ExpBook);
         GameObject parent_Book = this.m_ExpBookContentTrans.gameObject;
-        int lanrerelCount = this.m_lanrerel_expbooks.Count;
+        int lanrerelCount = this.m_list_expbooks.Count;
 
         CacheItemIcon_SubUI.SetCreateIconAmount(lanrerelCount);
         for (int i = 0; i < lanrerelCount; i++)
@@ -243,7 +243,7 @@ public class RoleGrowth_ExpBook : MainUIBase
             go_Book.SetActive(true);
             ExpBook_SubUI expBook_SubUI = go_Book.GetComponent<ExpBook_SubUI>();
             expBook_SubUI.SetThisBookProvideExp(this.m_ExpbookNew[i].expPerBook);
-            Item _expBookItem = this.m_lanrerel_expbooks[i];
+            Item _expBookItem = this.m_list_expbooks[i];
             // Copied so the callback sees this iteration's index rather than the shared loop
             // variable.
             int _num = i;
@@ -278,11 +278,11 @@ public class RoleGrowth_ExpBook : MainUIBase
     /// </summary>
     private void OnUpdate_BookSlot()
     {
-        int lanrerelCount = this.m_lanrerel_expbooks.Count;
+        int lanrerelCount = this.m_list_expbooks.Count;
 
         for (int i = 0; i < lanrerelCount; i++)
         {
-            Item _expBookItem = this.m_lanrerel_expbooks[i];
+            Item _expBookItem = this.m_list_expbooks[i];
             ExpBook_SubUI expBook_SubUI = this.m_ExpBookContentTrans.GetChild(i).GetComponent<ExpBook_SubUI>();
             CacheItemIcon_SubUI _itemIcomCache = expBook_SubUI.GetCacheItemIcon_SubUI();
             _itemIcomCache.SetItem(_expBookItem, delegate (ItemIcon iItemIcon)
@@ -437,7 +437,7 @@ public class RoleGrowth_ExpBook : MainUIBase
     /// with 3 books of 100 gives 2.5, which rounds up to 3 books and overshoots by 50. An empty
     /// result means no books are owned.
     /// </summary>
-    private List<ExpBookSimulatorNew> GetLanrerel_ExpBookSimulator(int iType)
+    private List<ExpBookSimulatorNew> GetList_ExpBookSimulator(int iType)
     {
         // Any value other than 2 means the ten-level target.
         int remainingExp = (iType == 2) ? this.GetNeedExpForNextLv() : this.GetNeedExpForTenLv();
@@ -484,7 +484,7 @@ public class RoleGrowth_ExpBook : MainUIBase
         PlaySE("09_ClickToFeed");
         if (IsRoleCanImproveExp())
         {
-            List<ExpBookSimulatorNew> _lanrerel_BookSimulator = GetLanrerel_ExpBookSimulator(iState);
+            List<ExpBookSimulatorNew> _lanrerel_BookSimulator = GetList_ExpBookSimulator(iState);
 
             if (_lanrerel_BookSimulator.Count == 0)
             {
@@ -515,15 +515,15 @@ public class RoleGrowth_ExpBook : MainUIBase
 
     private void GetAllExpBook()
     {
-        int count = this.m_lanrerel_expbooks.Count;
+        int count = this.m_list_expbooks.Count;
         for (int i = 0; i < count; i++)
         {
-            ExpBooksData expBookData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExpBooksData>(ExcelEnum.ExpBooksData.itemID, this.m_lanrerel_expbooks[i].itemID);
+            ExpBooksData expBookData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ExpBooksData>(ExcelEnum.ExpBooksData.itemID, this.m_list_expbooks[i].itemID);
             this.m_ExpbookNew.Add(new ExpBookSimulatorNew()
             {
-                expBook = this.m_lanrerel_expbooks[i],
+                expBook = this.m_list_expbooks[i],
                 expPerBook = (int)(expBookData.baseValue * (expBookData.jobMatchEffectPercent / 10000f)),
-                bookAmount = this.m_lanrerel_expbooks[i].amount
+                bookAmount = this.m_list_expbooks[i].amount
             });
         }
     }
@@ -532,10 +532,10 @@ public class RoleGrowth_ExpBook : MainUIBase
     {
         eItemUseType[] itemUer = new eItemUseType[] { eItemUseType.expbooks };
 
-        this.m_lanrerel_expbooks = Singleton<ItemModule>.Ins.GetItemsInSettings(itemUer);
+        this.m_list_expbooks = Singleton<ItemModule>.Ins.GetItemsInSettings(itemUer);
         // Sorting by item ID fixes the spend order used by the planner and the cell order in the
         // list.
-        this.m_lanrerel_expbooks.Sort(delegate (Item x, Item y)
+        this.m_list_expbooks.Sort(delegate (Item x, Item y)
         {
             return x.itemID.CompareTo(y.itemID);
         });

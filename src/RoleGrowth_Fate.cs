@@ -48,7 +48,7 @@ public class RoleGrowth_Fate : SubUIBase
 
     private void Start()
     {
-        m_fateElement.SetDateToElement(GetLanrerel_RoleDestiny());
+        m_fateElement.SetDateToElement(GetList_RoleDestiny());
     }
 
     void SetTargetRole()
@@ -61,7 +61,7 @@ public class RoleGrowth_Fate : SubUIBase
         return Singleton<UIPreferecneModule>.Ins.getClickRoleMainData();
     }
 
-    List<RoleDestiny> GetLanrerel_RoleDestiny()
+    List<RoleDestiny> GetList_RoleDestiny()
     {
         return m_targetReviewRole.GetAllRoleDestiny();
     }
@@ -80,7 +80,7 @@ public class RoleGrowth_Fate : SubUIBase
     public void ResetFateLayout()
     {
         SetTargetRole();
-        m_fateElement.SetDateToElement(GetLanrerel_RoleDestiny());
+        m_fateElement.SetDateToElement(GetList_RoleDestiny());
     }
 
     public void OnClick_IntoFateEquipWindow(RoleDestiny iDestiny)

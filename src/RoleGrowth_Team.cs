@@ -13,7 +13,7 @@ public class RoleGrowth_Team : TeamUIView_Base
     eEditTeamType m_IsNowTeamType = eEditTeamType.None;
     private SetTeam m_setTeam;
 
-    private List<int> m_lanrerel_RecommandRoleInfo;
+    private List<int> m_list_RecommandRoleInfo;
 
     private Action mSendTeamChangeCallBack;
 
@@ -88,7 +88,7 @@ public class RoleGrowth_Team : TeamUIView_Base
             #region 2015/5/8_推薦角
             if (IsAdventureTeam() && Singleton<StageModule>.Ins.nowSection != null)
             {
-                m_lanrerel_RecommandRoleInfo = new List<int>();
+                m_list_RecommandRoleInfo = new List<int>();
                 StageSectionData mNowSceionData = Singleton<StageModule>.Ins.nowSection;
                 if (mNowSceionData.sectionPassRoleRCMD != null)
                 {
@@ -100,7 +100,7 @@ public class RoleGrowth_Team : TeamUIView_Base
                         {
                             RoleMain temp = new RoleMain(mNowSceionData.sectionPassRoleRCMD[i]);
                             if (temp != null)
-                                m_lanrerel_RecommandRoleInfo.Add(temp.RoleInfoID);
+                                m_list_RecommandRoleInfo.Add(temp.RoleInfoID);
                         }
                     }
                 }
@@ -570,10 +570,10 @@ public class RoleGrowth_Team : TeamUIView_Base
         bool mShowRecommandIcon = false;
         // Recommendations exist only for adventure teams with a stage section; otherwise the list
         // is null and no mark is shown.
-        if (m_lanrerel_RecommandRoleInfo != null)
+        if (m_list_RecommandRoleInfo != null)
         {
-            if (m_lanrerel_RecommandRoleInfo.Count > 0)
-                mShowRecommandIcon = m_lanrerel_RecommandRoleInfo.Contains(iMyHeroUI.RoleMain.RoleInfoID); //show = true
+            if (m_list_RecommandRoleInfo.Count > 0)
+                mShowRecommandIcon = m_list_RecommandRoleInfo.Contains(iMyHeroUI.RoleMain.RoleInfoID); //show = true
         }
 
         iMyHeroUI.SetRecommandState(mShowRecommandIcon);

@@ -21,7 +21,7 @@ public class RoleGrowth_Transfer : SubUIBase
     RoleMain m_currentRole;
     RoleMain m_nextQualityReviewRole;
     ParticleSystem m_particle;
-    List<ReviewEnhanceData.Ability_Enhance> m_lanrerel_EnhanceAbility;
+    List<ReviewEnhanceData.Ability_Enhance> m_list_EnhanceAbility;
 
     RoleGrowth_TransferReview m_mainUI_transferReview;
     bool m_isMaterialCanTransfer = true;
@@ -112,13 +112,13 @@ public class RoleGrowth_Transfer : SubUIBase
     }
 
     /// <summary>
-    /// iIdx indexes m_lanrerel_EnhanceAbility. totalCount is set from that same list in
+    /// iIdx indexes m_list_EnhanceAbility. totalCount is set from that same list in
     /// OnSetting_TransferInfoLayout, which keeps the index in range.
     /// </summary>
     private void OnScrollUpdate_Element(Transform iElementTrans, int iIdx)
     {
         iElementTrans.gameObject.SetActive(true);
-        OnSetting_TxtAbility(iElementTrans, m_lanrerel_EnhanceAbility[iIdx]);
+        OnSetting_TxtAbility(iElementTrans, m_list_EnhanceAbility[iIdx]);
     }
 
     /// <summary>
@@ -288,8 +288,8 @@ public class RoleGrowth_Transfer : SubUIBase
         Layout(eMain.Txt_NextHeroStep).SetText(m_nextQualityReviewRole.Name_byQuality);
         Layout(eMain.Txt_NextHeroJob).SetText(eGameText.UIPhrase.CharacterGrowth.quality_text, m_nextQualityReviewRole.GetCurrentQuality());
 
-        m_lanrerel_EnhanceAbility = m_enhanceData.GetLanrerel_AblityEnhance();
-        m_loopScroll_Ablity.totalCount = m_lanrerel_EnhanceAbility.Count;
+        m_list_EnhanceAbility = m_enhanceData.GetList_AblityEnhance();
+        m_loopScroll_Ablity.totalCount = m_list_EnhanceAbility.Count;
         m_loopScroll_Ablity.RefillCells();
     }
 

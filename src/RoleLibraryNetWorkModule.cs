@@ -63,7 +63,7 @@ public class RoleLibraryNetWorkModule : DataModuleBase
     LibraryType CreateLibraryType(int iLibrarySettingType)
     {
         LibraryType lt = new LibraryType();
-        lt.Lanrerel_Record = ToLibraryRecord(Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<RoleLibraryRewardData>>(ExcelEnum.RoleLibraryRewardData.libraryType, iLibrarySettingType));
+        lt.List_Record = ToLibraryRecord(Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<RoleLibraryRewardData>>(ExcelEnum.RoleLibraryRewardData.libraryType, iLibrarySettingType));
         return lt;
     }
 
@@ -100,8 +100,8 @@ public class RoleLibraryNetWorkModule : DataModuleBase
     {
         // CompareTo puts unreceived records first and then orders by libraryID, so the target is
         // the first unreceived record by ID.
-        iLibraryType.Lanrerel_Record.Sort();
-        iLibraryType.SetTargetValue(GetNextRequestValue(iLibraryType.Lanrerel_Record));
+        iLibraryType.List_Record.Sort();
+        iLibraryType.SetTargetValue(GetNextRequestValue(iLibraryType.List_Record));
     }
 
     /// <summary> 取得下一個有機會被請求的數值(若都被請求過時,會是 int.MaxValue) </summary>
@@ -183,7 +183,7 @@ public class RoleLibraryNetWorkModule : DataModuleBase
         // Records are requested one by one; each request is sent only after the previous reply
         // arrives.
         Queue<LibraryRecord> cacheQue_RequestRecord = new Queue<LibraryRecord>(5);
-        foreach (LibraryRecord item in iLibraryType.Lanrerel_Record)
+        foreach (LibraryRecord item in iLibraryType.List_Record)
         {
             if (item.IsCanRequest(iLibraryType.CurrentValue))
             {

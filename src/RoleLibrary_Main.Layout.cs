@@ -133,7 +133,7 @@ public partial class RoleLibrary_Main : MainUIBase
 
     Dictionary<eAttributes, List<RoleMain>> m_dic_AllRoleClassByElementType;
 
-    List<RoleMain> m_lanrerel_ReviewRoleByElement;
+    List<RoleMain> m_list_ReviewRoleByElement;
 
     private ElementTypeBtn m_current_ReviewElement;
 
@@ -285,9 +285,9 @@ public partial class RoleLibrary_Main : MainUIBase
     private void OnRefillCell()
     {
         int _count = 0;
-        if (m_dic_AllRoleClassByElementType.TryGetValue(m_current_ReviewElement.eElememtType, out m_lanrerel_ReviewRoleByElement))
+        if (m_dic_AllRoleClassByElementType.TryGetValue(m_current_ReviewElement.eElememtType, out m_list_ReviewRoleByElement))
         {
-            _count = m_lanrerel_ReviewRoleByElement.Count;
+            _count = m_list_ReviewRoleByElement.Count;
         }
 
         m_loop_RoleScroll.totalCount = _count;
@@ -303,7 +303,7 @@ public partial class RoleLibrary_Main : MainUIBase
         {
             iElmtGO.gameObject.SetActive(true);
         }
-        iElmtGO.GetComponent<Element_RoleUI>().OnSettingLayout(m_lanrerel_ReviewRoleByElement[iIdx]);
+        iElmtGO.GetComponent<Element_RoleUI>().OnSettingLayout(m_list_ReviewRoleByElement[iIdx]);
     }
 
     private void OnClick_ReturnToHomePage()

@@ -66,7 +66,7 @@ public partial class RoleLibrary_Main : MainUIBase
             {
                 iElmtTrans.gameObject.SetActive(true);
             }
-            iElmtTrans.GetComponent<Element_RewardUI>().OnSettingLayout(m_lanrerel_LibraryRecord[iIdx]);
+            iElmtTrans.GetComponent<Element_RewardUI>().OnSettingLayout(m_list_LibraryRecord[iIdx]);
         }
         private void OnClick_OffActive()
         {
@@ -124,7 +124,7 @@ public partial class RoleLibrary_Main : MainUIBase
             gameObject.SetActive(true);
         }
         private LibraryType m_libraryType;
-        private List<LibraryRecord> m_lanrerel_LibraryRecord;
+        private List<LibraryRecord> m_list_LibraryRecord;
         public void OnSettingLayout(eGameText.UIPhrase.RoleLibraryUI iRoleLibraryUI, LibraryType iLibraryType)
         {
             m_libraryType = iLibraryType;
@@ -133,8 +133,8 @@ public partial class RoleLibrary_Main : MainUIBase
             // reads it while its layout is set.
             Element_RewardUI.SetCurrentValue(m_libraryType.CurrentValue);
             OnUpdateState_OneKey();
-            m_lanrerel_LibraryRecord = m_libraryType.Lanrerel_Record;
-            m_loop_RewardScroll.totalCount = m_lanrerel_LibraryRecord.Count;
+            m_list_LibraryRecord = m_libraryType.List_Record;
+            m_loop_RewardScroll.totalCount = m_list_LibraryRecord.Count;
             m_loop_RewardScroll.RefillCells();
         }
         private void OnUpdateMainRedDot()

@@ -32,15 +32,15 @@ public class RoleMain
     /// <summary>
     /// 天命技能
     /// </summary>
-    List<RoleDestiny> m_lanrerel_RoleDestiny;
+    List<RoleDestiny> m_list_RoleDestiny;
     /// <summary>
     /// 可組成緣分的角色
     /// </summary>
-    List<int> m_lanrerel_CanComposeFateRoleInfo;
+    List<int> m_list_CanComposeFateRoleInfo;
     /// <summary>
     /// 可組成緣分的裝備
     /// </summary>
-    List<int> m_lanrerel_FateGroupEquipId;
+    List<int> m_list_FateGroupEquipId;
 
     /// <summary>
     /// 備份卡牌的服裝
@@ -1481,11 +1481,11 @@ public class RoleMain
     /// </summary>
     public List<RoleDestiny> GetAllRoleDestiny()
     {
-        if (this.m_lanrerel_RoleDestiny == null)
+        if (this.m_list_RoleDestiny == null)
         {
             this.SetRoleDestinyData();
         }
-        return this.m_lanrerel_RoleDestiny;
+        return this.m_list_RoleDestiny;
     }
 
     /// <summary>
@@ -1495,7 +1495,7 @@ public class RoleMain
     {
         // Rebuilds the list each call. With settings data, only entries that form a fate are kept;
         // IDs given by the server are all kept.
-        this.m_lanrerel_RoleDestiny = new RoleDestinyDataList(6);
+        this.m_list_RoleDestiny = new RoleDestinyDataList(6);
         // 由 Settings 載入
         if (iLanrerel_ActivityDestinyID == null)
         {
@@ -1504,7 +1504,7 @@ public class RoleMain
                 var tempDestiny = new RoleDestiny(this, item);
                 if (tempDestiny.IsExistFate())
                 {
-                    this.m_lanrerel_RoleDestiny.Add(tempDestiny);
+                    this.m_list_RoleDestiny.Add(tempDestiny);
                 }
             }
         }
@@ -1512,7 +1512,7 @@ public class RoleMain
         {
             foreach (var item in iLanrerel_ActivityDestinyID)
             {
-                this.m_lanrerel_RoleDestiny.Add(new RoleDestiny(this, item));
+                this.m_list_RoleDestiny.Add(new RoleDestiny(this, item));
             }
         }
     }
@@ -1525,23 +1525,23 @@ public class RoleMain
     /// <returns></returns>
     bool IsCanComposeFateBy(RoleInfoData iRoleInfo)
     {
-        if (this.m_lanrerel_CanComposeFateRoleInfo == null)
+        if (this.m_list_CanComposeFateRoleInfo == null)
         {
-            m_lanrerel_CanComposeFateRoleInfo = new List<int>(10);
+            m_list_CanComposeFateRoleInfo = new List<int>(10);
             foreach (var item in InfoSetting.Ary_RoleDestiny)
             {
                 if (item.IsFateType_Role())
                 {
-                    m_lanrerel_CanComposeFateRoleInfo.AddRange(item.CanComposeFateRoleInfoID);
+                    m_list_CanComposeFateRoleInfo.AddRange(item.CanComposeFateRoleInfoID);
                 }
             }
             // Sorted once on first use so that BinarySearch is valid; later changes to the
             // settings are not picked up.
-            m_lanrerel_CanComposeFateRoleInfo.Sort();
+            m_list_CanComposeFateRoleInfo.Sort();
         }
 
         // BinarySearch returns a negative value when the ID is absent, so the check is > -1.
-        return m_lanrerel_CanComposeFateRoleInfo.BinarySearch(iRoleInfo.roleID) > -1;
+        return m_list_CanComposeFateRoleInfo.BinarySearch(iRoleInfo.roleID) > -1;
     }
 
     /// <summary>
@@ -1549,20 +1549,20 @@ public class RoleMain
     /// </summary>
     bool IsCanComposeFateBy(EquipData iEquipData)
     {
-        if (this.m_lanrerel_FateGroupEquipId == null)
+        if (this.m_list_FateGroupEquipId == null)
         {
-            m_lanrerel_FateGroupEquipId = new List<int>(10);
+            m_list_FateGroupEquipId = new List<int>(10);
             foreach (var item in this.InfoSetting.Ary_RoleDestiny)
             {
                 if (item.IsFateType_Equip())
                 {
-                    m_lanrerel_FateGroupEquipId.AddRange(item.CanComposeFateEquipGroupID);
+                    m_list_FateGroupEquipId.AddRange(item.CanComposeFateEquipGroupID);
                 }
             }
-            m_lanrerel_FateGroupEquipId.Sort();
+            m_list_FateGroupEquipId.Sort();
         }
 
-        return m_lanrerel_FateGroupEquipId.BinarySearch(iEquipData.equipGroup) > -1;
+        return m_list_FateGroupEquipId.BinarySearch(iEquipData.equipGroup) > -1;
     }
 
     /// <summary>

@@ -141,18 +141,18 @@ public class RoleMainInGrowth : RoleMainWithShred
     /// ListDictionary keeps insertion order, so IsShowRedDot tests badges in the order added and
     /// stops at the first true. Equipment is not a key and is resolved separately as Red or Blue.
     /// </summary>
-    ListDictionary m_lanrerelDic_eRedDot;
+    ListDictionary m_listDic_eRedDot;
     
     public RoleMainInGrowth(RoleMain iRole) : base( iRole)
     {
         m_eqModule = Singleton<EquipModule>.Ins;
-        m_lanrerelDic_eRedDot = new ListDictionary();
-        m_lanrerelDic_eRedDot.Add(eRedDotType.SkillUpgrade, new Func<bool>(IsRedDot_forSkillUpgrade));
-        m_lanrerelDic_eRedDot.Add(eRedDotType.Equipment_Red, new Func<bool>(IsRedDot_forEquipment_Red));
-        m_lanrerelDic_eRedDot.Add(eRedDotType.Fate, new Func<bool>(IsRedDot_forEqFate));
-        m_lanrerelDic_eRedDot.Add(eRedDotType.Equipment_Blue, new Func<bool>(IsRedDot_forEquipment_Blue));
-        m_lanrerelDic_eRedDot.Add(eRedDotType.Transformer, new Func<bool>(IsRedDot_forTransformer));
-        m_lanrerelDic_eRedDot.Add(eRedDotType.BasisInfo, new Func<bool>(IsRedDot_forBasisInfo));
+        m_listDic_eRedDot = new ListDictionary();
+        m_listDic_eRedDot.Add(eRedDotType.SkillUpgrade, new Func<bool>(IsRedDot_forSkillUpgrade));
+        m_listDic_eRedDot.Add(eRedDotType.Equipment_Red, new Func<bool>(IsRedDot_forEquipment_Red));
+        m_listDic_eRedDot.Add(eRedDotType.Fate, new Func<bool>(IsRedDot_forEqFate));
+        m_listDic_eRedDot.Add(eRedDotType.Equipment_Blue, new Func<bool>(IsRedDot_forEquipment_Blue));
+        m_listDic_eRedDot.Add(eRedDotType.Transformer, new Func<bool>(IsRedDot_forTransformer));
+        m_listDic_eRedDot.Add(eRedDotType.BasisInfo, new Func<bool>(IsRedDot_forBasisInfo));
     }
 
     #region GetInstance
@@ -160,12 +160,12 @@ public class RoleMainInGrowth : RoleMainWithShred
     {
         // Any eRedDotType outside the registered keys and Equipment returns null from the
         // dictionary and throws on Invoke.
-        bool isRedDot = ieRedDotType == eRedDotType.Equipment ? IsRedDot_forEquipment() : (m_lanrerelDic_eRedDot[ieRedDotType] as Func<bool>).Invoke();
+        bool isRedDot = ieRedDotType == eRedDotType.Equipment ? IsRedDot_forEquipment() : (m_listDic_eRedDot[ieRedDotType] as Func<bool>).Invoke();
         return isRedDot;
     }
     public bool IsShowRedDot()
     {
-        foreach (Func<bool> func in m_lanrerelDic_eRedDot.Values)
+        foreach (Func<bool> func in m_listDic_eRedDot.Values)
         {
             if (func())
                 return true;

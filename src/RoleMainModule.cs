@@ -10,7 +10,7 @@ public class RoleMainModule : DataModuleBase
     public static new RoleMainModule Ins => Singleton<RoleMainModule>.Ins;
     private RoleMainModule.CacheTargetRole m_cacheTargetRole;
 
-    private List<RoleMain> m_lanrerel_OwnRole;
+    private List<RoleMain> m_list_OwnRole;
 
     private HashSet<int> m_hashSet_RoleMainID;
 
@@ -45,7 +45,7 @@ public class RoleMainModule : DataModuleBase
         this.m_hashSet_RoleInfoID = new HashSet<int>();
         this.m_hashSet_RoleMainID = new HashSet<int>();
         this.m_hashSet_RoleSID = new HashSet<int>();
-        this.m_lanrerel_OwnRole = new List<RoleMain>(20);
+        this.m_list_OwnRole = new List<RoleMain>(20);
         this.m_cacheTargetRole = new RoleMainModule.CacheTargetRole();
     }
 
@@ -90,10 +90,10 @@ public class RoleMainModule : DataModuleBase
         Singleton<NetWorkModule>.Ins.SendPacket(setRoleForcePacket, null, false);
     }
 
-    private List<RoleMain> GetLanrerel_OwnRolePredicate(Func<RoleMain, bool> iPredicate)
+    private List<RoleMain> GetList_OwnRolePredicate(Func<RoleMain, bool> iPredicate)
     {
-        List<RoleMain> roleMains = new List<RoleMain>(this.m_lanrerel_OwnRole.Count);
-        foreach (RoleMain roleMain in this.m_lanrerel_OwnRole)
+        List<RoleMain> roleMains = new List<RoleMain>(this.m_list_OwnRole.Count);
+        foreach (RoleMain roleMain in this.m_list_OwnRole)
         {
             if (!iPredicate(roleMain))
             {
@@ -106,7 +106,7 @@ public class RoleMainModule : DataModuleBase
 
     private bool IsTrueByPredicateCase(Func<RoleMain, bool> iPredicate)
     {
-        foreach (RoleMain roleMain in this.m_lanrerel_OwnRole)
+        foreach (RoleMain roleMain in this.m_list_OwnRole)
         {
             if (!iPredicate(roleMain))
             {
@@ -212,8 +212,8 @@ public class RoleMainModule : DataModuleBase
             {
                 roleMain = new RoleMain(iRoleClz);
                 // The list and both ID sets are kept in step. The info-ID set is not touched here
-                // and is rebuilt lazily in GetLanrerel_AllRoleInfoID.
-                this.m_lanrerel_OwnRole.Add(roleMain);
+                // and is rebuilt lazily in GetList_AllRoleInfoID.
+                this.m_list_OwnRole.Add(roleMain);
                 this.m_hashSet_RoleMainID.Add(roleMainID);
                 this.m_hashSet_RoleSID.Add(roleSID);
                 if (iNeedCalDes)
@@ -271,7 +271,7 @@ public class RoleMainModule : DataModuleBase
 
     private RoleMain GetTargetRoleMain(Func<RoleMain, bool> iPredicate)
     {
-        List<RoleMain> lanrerel_OwnRolePredicate = this.GetLanrerel_OwnRolePredicate(iPredicate);
+        List<RoleMain> lanrerel_OwnRolePredicate = this.GetList_OwnRolePredicate(iPredicate);
         // This returns null unless exactly one owned role matches. Zero matches and duplicate
         // matches both give null, so a duplicated ID reads as "not owned".
         return (lanrerel_OwnRolePredicate.Count != 1 ? null : lanrerel_OwnRolePredicate[0]);
@@ -347,16 +347,16 @@ public class RoleMainModule : DataModuleBase
     {
         RoleMain role = null;
         int index = 0;
-        while (index < this.m_lanrerel_OwnRole.Count)
+        while (index < this.m_list_OwnRole.Count)
         {
             // A linear scan bypasses the cache. The first matching role wins.
-            if (this.m_lanrerel_OwnRole[index].RoleDataSetting.tipInfo.roleID != iTipInfoMainID)
+            if (this.m_list_OwnRole[index].RoleDataSetting.tipInfo.roleID != iTipInfoMainID)
             {
                 index++;
             }
             else
             {
-                role = this.m_lanrerel_OwnRole[index];
+                role = this.m_list_OwnRole[index];
                 break;
             }
         }
@@ -375,33 +375,33 @@ public class RoleMainModule : DataModuleBase
     public List<RoleMain> GetAllRole()
     {
         // This is the live internal list, not a copy. Changing it skips the ID sets.
-        return this.m_lanrerel_OwnRole;
+        return this.m_list_OwnRole;
     }
 
     public void CheckAllRoleDesSkill()
     {
-        if (this.m_lanrerel_OwnRole == null)
+        if (this.m_list_OwnRole == null)
         {
             return;
         }
-        foreach (RoleMain mLanrerelOwnRole in this.m_lanrerel_OwnRole)
+        foreach (RoleMain mLanrerelOwnRole in this.m_list_OwnRole)
         {
             this.CheckRoleDestinyForSkill(mLanrerelOwnRole, false);
         }
     }
 
-    private HashSet<int> GetLanrerel_AllRoleInfoID()
+    private HashSet<int> GetList_AllRoleInfoID()
     {
         // The set is rebuilt only when its size differs from the roster count. Roles that share an
         // info ID make the set smaller than the list, which forces a rebuild on every call. A
         // change that keeps the count the same is not noticed.
-        if (this.m_hashSet_RoleInfoID.Count != this.m_lanrerel_OwnRole.Count)
+        if (this.m_hashSet_RoleInfoID.Count != this.m_list_OwnRole.Count)
         {
             HashSet<int> roleInfoIDs = new HashSet<int>();
             int index = 0;
-            while (index < this.m_lanrerel_OwnRole.Count)
+            while (index < this.m_list_OwnRole.Count)
             {
-                roleInfoIDs.Add(this.m_lanrerel_OwnRole[index].RoleInfoID);
+                roleInfoIDs.Add(this.m_list_OwnRole[index].RoleInfoID);
                 index++;
             }
             this.m_hashSet_RoleInfoID = roleInfoIDs;
@@ -421,7 +421,7 @@ public class RoleMainModule : DataModuleBase
 
     public bool IsOwnedRolebyInfoID(int iRoleInfoID)
     {
-        return this.isExistInHashSet(iRoleInfoID, this.GetLanrerel_AllRoleInfoID());
+        return this.isExistInHashSet(iRoleInfoID, this.GetList_AllRoleInfoID());
     }
 
     private bool isExistInHashSet(int iValue, HashSet<int> iHashSet)
@@ -438,7 +438,7 @@ public class RoleMainModule : DataModuleBase
     {
         // Except also removes duplicates from the result, and it compares with the default
         // equality of RoleMain.
-        return new List<RoleMain>(Enumerable.Except<RoleMain>(this.m_lanrerel_OwnRole, iIEnumerable_BeAssignRole));
+        return new List<RoleMain>(Enumerable.Except<RoleMain>(this.m_list_OwnRole, iIEnumerable_BeAssignRole));
     }
 
     public List<RoleMain> GetRoleMainSort(List<RoleMain> iInputOrgRoleMainList, List<eSexType> iCondition_Sex = null, List<eAttributeType> iCondition_Atk = null, List<eRoleSort> iCondition_Hero = null, List<eJobData> iConditon_Job = null, List<eAttributes> iCondition_Ele = null, List<eActiveSkillType> iCondition_Activeskill = null, eSequenceCondition iSequenceCondition = eSequenceCondition.LV, eSequenceOrder iSequenceOrder = eSequenceOrder.Down)
@@ -737,9 +737,9 @@ public class RoleMainModule : DataModuleBase
 
     public void OnCloseAllRoleNewState()
     {
-        for (int i = 0; i < this.m_lanrerel_OwnRole.Count; i++)
+        for (int i = 0; i < this.m_list_OwnRole.Count; i++)
         {
-            this.m_lanrerel_OwnRole[i].OffNewState();
+            this.m_list_OwnRole[i].OffNewState();
         }
     }
 
@@ -758,7 +758,7 @@ public class RoleMainModule : DataModuleBase
 
     public void SetRoleInTeamState()
     {
-        foreach (RoleMain mLanrerelOwnRole in this.m_lanrerel_OwnRole)
+        foreach (RoleMain mLanrerelOwnRole in this.m_list_OwnRole)
         {
             mLanrerelOwnRole.InGrowth.IsInTeam = Singleton<TeamModule>.Ins.IsRoleInTeamBy(mLanrerelOwnRole.serialID);
         }

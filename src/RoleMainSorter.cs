@@ -144,7 +144,7 @@ public class RoleFilter
 {
     eRoleNorm m_eNorm;
     bool m_isDescending = true;
-    System.Collections.Generic.List<RoleMain> m_lanrerel_NeedSortRoles;
+    System.Collections.Generic.List<RoleMain> m_list_NeedSortRoles;
 
     HashSet<eAttributes> m_hash_ElementFilter = new HashSet<eAttributes>();
 
@@ -171,36 +171,36 @@ public class RoleFilter
         }
     }
 
-    void OnSortLanrerel_RoleByFilter()
+    void OnSortList_RoleByFilter()
     {
         switch (m_eNorm)
         {
             case eRoleNorm.FightingPower:
-                OnSortLanrerel_RoleBy(Compare_Fighting);
+                OnSortList_RoleBy(Compare_Fighting);
                 break;
             case eRoleNorm.Level:
-                OnSortLanrerel_RoleBy(Compare_Level);
+                OnSortList_RoleBy(Compare_Level);
                 break;
             case eRoleNorm.Quality:
-                OnSortLanrerel_RoleBy(Compare_Quality);
+                OnSortList_RoleBy(Compare_Quality);
                 break;
             case eRoleNorm.Star:
-                OnSortLanrerel_RoleBy(Compare_Star);
+                OnSortList_RoleBy(Compare_Star);
                 break;
             case eRoleNorm.Rare:
-                OnSortLanrerel_RoleBy(Compare_Rare);
+                OnSortList_RoleBy(Compare_Rare);
                 break;
             case eRoleNorm.Team:
-                OnSortLanrerel_RoleBy(Compare_InTeam);
+                OnSortList_RoleBy(Compare_InTeam);
                 break;
         }
     }
-    void OnSortLanrerel_RoleBy(Func<RoleMain, RoleMain, int> iFunc_Comparable)
+    void OnSortList_RoleBy(Func<RoleMain, RoleMain, int> iFunc_Comparable)
     {
         // Descending negates the ascending base comparers, and ties fall back to RoleInfoID
         // ascending so List.Sort, which is unstable, gives a repeatable order.
         int _sort = m_isDescending ? -1 : 1;
-        m_lanrerel_NeedSortRoles.Sort(
+        m_list_NeedSortRoles.Sort(
             new Comparison<RoleMain>(
                 (RoleMain iRole1, RoleMain iRole2) =>
                 {
@@ -216,8 +216,8 @@ public class RoleFilter
     /// </summary>
     public void ToSort(System.Collections.Generic.List<RoleMain> iLanrerel_NeedSortRoles)
     {
-        m_lanrerel_NeedSortRoles = iLanrerel_NeedSortRoles;
-        OnSortLanrerel_RoleByFilter();
+        m_list_NeedSortRoles = iLanrerel_NeedSortRoles;
+        OnSortList_RoleByFilter();
     }
     /// <summary>
     /// 如當前為由高至低，則以Lzt尾段為優先
@@ -234,11 +234,11 @@ public class RoleFilter
             if(m_hash_ElementFilter.Count<6)
             {
                 Func<RoleMain,bool> exceptWhere = ((RoleMain iRole) => { return m_hash_ElementFilter.Contains(iRole.eElement); });
-                return new System.Collections.Generic.List<RoleMain>( m_lanrerel_NeedSortRoles.Where<RoleMain>(exceptWhere));
+                return new System.Collections.Generic.List<RoleMain>( m_list_NeedSortRoles.Where<RoleMain>(exceptWhere));
             }
             else//元素全選獨立出來不做Where，因為最後會回傳全部的角色原生Ref
             {
-                return new System.Collections.Generic.List<RoleMain>(m_lanrerel_NeedSortRoles);
+                return new System.Collections.Generic.List<RoleMain>(m_list_NeedSortRoles);
             }                
         }
         return new System.Collections.Generic.List<RoleMain>();

@@ -11,7 +11,7 @@ public class RoleMainWithShred
     bool m_isNew = true;
     bool m_isOwned;
     RoleMain m_role;
-    List<RoleStarUpData> m_lanrerel_RoleStarSetting;
+    List<RoleStarUpData> m_list_RoleStarSetting;
 
     protected SettingsModule m_settings;
     protected ItemModule m_itemModule;
@@ -40,7 +40,7 @@ public class RoleMainWithShred
     {
         m_role = iRole;
         m_isOwned = m_roleModule.IsOwnedRolebyInfoID(iRole.RoleInfoID);
-        m_lanrerel_RoleStarSetting = m_roleModule.GetRoleStarUpDataBy(m_role.QulificationId);
+        m_list_RoleStarSetting = m_roleModule.GetRoleStarUpDataBy(m_role.QulificationId);
         // GetCharacterNowType becomes 1 only when both the CG root asset and the CG asset resolve
         // to a known type; otherwise it keeps its prior value, 0 on a fresh instance.
         if (iRole.IsExistCG())
@@ -68,8 +68,8 @@ public class RoleMainWithShred
     /// </summary>
     RoleStarUpData GetRoleStarUpData()
     {
-        if (m_role.StarLv - 1 < m_lanrerel_RoleStarSetting.Count)
-            return m_lanrerel_RoleStarSetting[m_role.StarLv - 1];
+        if (m_role.StarLv - 1 < m_list_RoleStarSetting.Count)
+            return m_list_RoleStarSetting[m_role.StarLv - 1];
 
         return null;
     }

@@ -8,7 +8,7 @@ public class SkillCheck : MonoBehaviour
     private SkillEffect[] m_SkillEffectsData;
     private Dictionary<int, List<int>> m_ShareDmgCache = new Dictionary<int, List<int>>();
     private Dictionary<int, List<Actor>> m_dic_effectTartget = new Dictionary<int, List<Actor>>();
-    private List<eSelectTargetType> m_lanrerel_effectTargetType = new List<eSelectTargetType>();
+    private List<eSelectTargetType> m_list_effectTargetType = new List<eSelectTargetType>();
     private SkillCheckChildObj m_CheckObj;
     private int m_effectIndex;
     private System.Action m_CompleteSkillEvent;
@@ -426,9 +426,9 @@ public class SkillCheck : MonoBehaviour
                 }
 
                 // One selection mode is added per effect, in effect order, so
-                // m_lanrerel_effectTargetType stays indexed by m_effectIndex just like
+                // m_list_effectTargetType stays indexed by m_effectIndex just like
                 // m_dic_effectTartget.
-                m_lanrerel_effectTargetType.Add((eSelectTargetType)iValue);
+                m_list_effectTargetType.Add((eSelectTargetType)iValue);
             }
             else
             {
@@ -445,7 +445,7 @@ public class SkillCheck : MonoBehaviour
 
                 // When called for a hit effect, every effect targets the whole team it selects,
                 // and the count digit and mode are ignored.
-                m_lanrerel_effectTargetType.Add(eSelectTargetType.Normal);
+                m_list_effectTargetType.Add(eSelectTargetType.Normal);
             }
         }
     }
@@ -815,7 +815,7 @@ public class SkillCheck : MonoBehaviour
 
     private bool IsCurrentEffectTarget(eSelectTargetType ieSelectTargetType)
     {
-        return m_lanrerel_effectTargetType[m_effectIndex] == ieSelectTargetType;
+        return m_list_effectTargetType[m_effectIndex] == ieSelectTargetType;
     }
 
     private Actor[] GetRealDoEffectTarget()

@@ -748,9 +748,9 @@ public class StageModule : DataModuleBase
     /// <returns></returns>
     public GetObjClass GetObj_TransferToItem(int iIdx)
     {
-        if( iIdx < m_lanrerel_Role_FullStar.Count )
+        if( iIdx < m_list_Role_FullStar.Count )
         {
-            return m_lanrerel_Role_FullStar[iIdx];
+            return m_list_Role_FullStar[iIdx];
         }
         return null;
     }
@@ -1613,19 +1613,19 @@ public class StageModule : DataModuleBase
     /// <summary>
     /// 掃蕩結果
     /// </summary>
-    List<GetObjClass> m_lanrerel_Role_FullStar;
+    List<GetObjClass> m_list_Role_FullStar;
 
     public void SyncSweepSectionPacket(int iSectionID, int iTimes, Action<int> iCallBack)
     {
         // The list is reused across sweeps. GetObj_TransferToItem reads it by index after the
         // callback.
-        if(m_lanrerel_Role_FullStar != null)
+        if(m_list_Role_FullStar != null)
         {
-            m_lanrerel_Role_FullStar.Clear();
+            m_list_Role_FullStar.Clear();
         }
         else
         {
-            m_lanrerel_Role_FullStar = new List<GetObjClass>();
+            m_list_Role_FullStar = new List<GetObjClass>();
         }
 
         // This is recorded before the request, so it holds the requested count even if the sweep
@@ -1683,7 +1683,7 @@ public class StageModule : DataModuleBase
                     foreach (var item in res.SweepSectionRes.rewardList)
                     {
                         GetObjClass _fullStar = new GetObjClass();
-                        m_lanrerel_Role_FullStar.Add(_fullStar);
+                        m_list_Role_FullStar.Add(_fullStar);
 
                         if (item.roleList.Count > 0)
                         {
@@ -1726,7 +1726,7 @@ public class StageModule : DataModuleBase
                             }
 
                             //處理餘下的role all star 轉素材
-                            if (m_lanrerel_Role_FullStar.Count > 0)
+                            if (m_list_Role_FullStar.Count > 0)
                             {
                                 GetObjClass _fullRolesToMaterial = new GetObjClass();
                                 foreach (RoleClass _roleClassData in _fullStar.roleList)

@@ -40,7 +40,7 @@ public class StoryActorManager : SubUIBase
         m_root_Direct = GetGOs(transform, Enum.GetNames(typeof(StoryEnum.eDirect)));
         m_dic_Actor = new Dictionary<int, StoryActor>();
 
-        List<int> _roleIDs = PerformUI.Lanrerel_StorySetting
+        List<int> _roleIDs = PerformUI.List_StorySetting
             .SelectMany(iSetting => new int[] { iSetting.left, iSetting.right })
             .Where(iRoleID => !RPSUtility.Logic.IsFieldNull(iRoleID.ToString()))
             .Distinct().ToList();

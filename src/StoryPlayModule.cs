@@ -23,7 +23,7 @@ public class StoryPlayModule : DataModuleBase
 
         private StoryBlock m_now_StoryBlack;
 
-        private List<int> m_lanrerel_closeDialogue = new List<int>();
+        private List<int> m_list_closeDialogue = new List<int>();
         private Dictionary<int, StoryBlock> m_dic_StoryBlock = new Dictionary<int, StoryBlock>();
 
         public StoryBlockController(bool iIsAutoPush = false)
@@ -52,7 +52,7 @@ public class StoryPlayModule : DataModuleBase
 
             if (iDialogueType.IsCloseDialogue)
             {
-                m_lanrerel_closeDialogue.Add(_targetStoryBlock);
+                m_list_closeDialogue.Add(_targetStoryBlock);
             }
         }
 
@@ -62,7 +62,7 @@ public class StoryPlayModule : DataModuleBase
         /// </summary>
         public void Sort()
         {
-            m_lanrerel_closeDialogue.Sort();
+            m_list_closeDialogue.Sort();
 
             List<StoryBlock> _lanrerel_StoryBlock = new List<StoryBlock>(m_dic_StoryBlock.Values);
             _lanrerel_StoryBlock.Sort();
@@ -94,9 +94,9 @@ public class StoryPlayModule : DataModuleBase
             if (m_queue_StoryBlock.Count > 0)
             {
                 m_now_StoryBlack = m_queue_StoryBlock.Dequeue();
-                // m_lanrerel_closeDialogue must be sorted (done in Sort) for BinarySearch to be valid;
+                // m_list_closeDialogue must be sorted (done in Sort) for BinarySearch to be valid;
                 // a block listed there lets OnAutoPushStoryBlock advance without a click.
-                m_isAutoPushNextStory = m_lanrerel_closeDialogue.BinarySearch(m_now_StoryBlack.GetStoryBlock()) >= 0;
+                m_isAutoPushNextStory = m_list_closeDialogue.BinarySearch(m_now_StoryBlack.GetStoryBlock()) >= 0;
                 m_now_StoryBlack.StartDisabled();
             }
         }
@@ -110,12 +110,12 @@ public class StoryPlayModule : DataModuleBase
     private class StoryBlock : IComparable<StoryBlock>
     {
         private int m_storyBlock;
-        private List<AMTween> m_lanrerel_AMTween;
+        private List<AMTween> m_list_AMTween;
 
         public StoryBlock(int iStoryBlock)
         {
             m_storyBlock = iStoryBlock;
-            m_lanrerel_AMTween = new List<AMTween>();
+            m_list_AMTween = new List<AMTween>();
         }
 
         int IComparable<StoryBlock>.CompareTo(StoryBlock iOther)
@@ -125,7 +125,7 @@ public class StoryPlayModule : DataModuleBase
 
         public void AddCacheAMTween(AMTween iAMTween)
         {
-            m_lanrerel_AMTween.Add(iAMTween);
+            m_list_AMTween.Add(iAMTween);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ public class StoryPlayModule : DataModuleBase
         public void StartDisabled()
         {
             int _counter = 0;
-            foreach (var _amTween in m_lanrerel_AMTween)
+            foreach (var _amTween in m_list_AMTween)
             {
                 if (_amTween)
                 {
@@ -158,7 +158,7 @@ public class StoryPlayModule : DataModuleBase
         public void Stop()
         {
             AMTween.ResetTargetCount();
-            foreach (var _amTween in m_lanrerel_AMTween)
+            foreach (var _amTween in m_list_AMTween)
             {
                 if(_amTween)
                 {
@@ -280,7 +280,7 @@ public class StoryPlayModule : DataModuleBase
         private TutorialList m_tutorialStartTake;
         private Queue<TutorialList> m_queue_TutorialTake;
 
-        private List<TextAsset> m_lanrerel_PlayJsonTake;
+        private List<TextAsset> m_list_PlayJsonTake;
 
         private ePlayStoryType ePlayType { get { return b_StoryModule.m_ePlayStoryType; } }
 
@@ -673,10 +673,10 @@ public class StoryPlayModule : DataModuleBase
 
         private bool IsExitJsonTake(out TextAsset iAsset_JSONTake)
         {
-            if (m_lanrerel_PlayJsonTake.Count > 0)
+            if (m_list_PlayJsonTake.Count > 0)
             {
-                iAsset_JSONTake = m_lanrerel_PlayJsonTake[0];
-                m_lanrerel_PlayJsonTake.RemoveAt(0);
+                iAsset_JSONTake = m_list_PlayJsonTake[0];
+                m_list_PlayJsonTake.RemoveAt(0);
                 return true;
             }
 
@@ -684,16 +684,16 @@ public class StoryPlayModule : DataModuleBase
             return false;
         }
 
-        private void OnParseLanrerelTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iOverStoryCallback)
+        private void OnParseListTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iOverStoryCallback)
         {
-            ParseLanrerelTakeName(iLanrerel_TeachDialogue, () => OnParseLanrerelTakeOver(iOverStoryCallback));
+            ParseListTakeName(iLanrerel_TeachDialogue, () => OnParseListTakeOver(iOverStoryCallback));
         }
 
         /// <summary>
         /// The first dialogue is consumed here; if it has no take, nothing plays until the first
         /// click.
         /// </summary>
-        private void OnParseLanrerelTakeOver(Action iOverStoryCallback)
+        private void OnParseListTakeOver(Action iOverStoryCallback)
         {
             m_tutorialStartTake = m_queue_TutorialTake.Dequeue();
 
@@ -707,7 +707,7 @@ public class StoryPlayModule : DataModuleBase
         /// Entries with the null setting name are added right away and removed from the input list,
         /// so i is stepped back to not skip the next item.
         /// </summary>
-        private void ParseLanrerelTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iLoadCallback)
+        private void ParseListTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iLoadCallback)
         {
             var _lanrerel_PlayJsonTake = new TutorialList[iLanrerel_TeachDialogue.Count];
             var _isLoopOver = false;
@@ -760,9 +760,9 @@ public class StoryPlayModule : DataModuleBase
             m_queue_TutorialTake = new Queue<TutorialList>(iIEnumer_Tutorial);
         }
 
-        private void OnSetLanrerel_PlayJsonTake(List<TextAsset> iLanrerel_Tutorial)
+        private void OnSetList_PlayJsonTake(List<TextAsset> iLanrerel_Tutorial)
         {
-            m_lanrerel_PlayJsonTake = iLanrerel_Tutorial;
+            m_list_PlayJsonTake = iLanrerel_Tutorial;
         }
 
         #region Tutorial
@@ -913,9 +913,9 @@ public class StoryPlayModule : DataModuleBase
             if (ePlayType == ePlayStoryType.DynamicDialog) { return; }
 
             // Destroy this truchkit components
-            if (m_lanrerel_PlayJsonTake != null)
+            if (m_list_PlayJsonTake != null)
             {
-                if (m_lanrerel_PlayJsonTake.Count == 0)
+                if (m_list_PlayJsonTake.Count == 0)
                 {
                     DestroyStoryCreateObj();
                 }
@@ -981,7 +981,7 @@ public class StoryPlayModule : DataModuleBase
 
         public override void OnSetting_Teaching(List<TeachDialogue> iTakeList, Action iCallBack)
         {
-            OnParseLanrerelTakeName(iTakeList, iCallBack);
+            OnParseListTakeName(iTakeList, iCallBack);
         }
 
         public override void OnSkipStory()
@@ -1119,7 +1119,7 @@ public class StoryPlayModule : DataModuleBase
     private bool m_isStoryPlaying;
 
     private const String KEY_SaveStoryTakeName = "StoryTakeName";
-    private List<string> m_lanrerel_haveBeenPlayedStoryTake;
+    private List<string> m_list_haveBeenPlayedStoryTake;
 
     // ===== DataModuleBase Standard Override Area =====
     public override void OnDataModuleMessage(params object[] iObjects) { return; }
@@ -1325,23 +1325,23 @@ public class StoryPlayModule : DataModuleBase
     {
         // If dialogue has been played, skip this dialogue.
         bool _isExist;
-        if (m_lanrerel_haveBeenPlayedStoryTake == null)
+        if (m_list_haveBeenPlayedStoryTake == null)
         {
-            m_lanrerel_haveBeenPlayedStoryTake = new List<string>(Singleton<PlayerPrefsModule>.Ins.GetStringArray(KEY_SaveStoryTakeName));
+            m_list_haveBeenPlayedStoryTake = new List<string>(Singleton<PlayerPrefsModule>.Ins.GetStringArray(KEY_SaveStoryTakeName));
         }
 
         // BinarySearch is only valid because the list is re-sorted after every insert below;
         // loading from prefs assumes the stored array was saved sorted.
-        int _resourceIndex = m_lanrerel_haveBeenPlayedStoryTake.BinarySearch(iResource_TakeName);
+        int _resourceIndex = m_list_haveBeenPlayedStoryTake.BinarySearch(iResource_TakeName);
         _isExist = _resourceIndex >= 0;
 
         // Marking the take as seen happens before playback starts, so a story interrupted midway
         // still counts as seen next time.
         if (_isExist == false)
         {
-            m_lanrerel_haveBeenPlayedStoryTake.Add(iResource_TakeName);
-            m_lanrerel_haveBeenPlayedStoryTake.Sort();
-            Singleton<PlayerPrefsModule>.Ins.SetStringArray(KEY_SaveStoryTakeName, m_lanrerel_haveBeenPlayedStoryTake.ToArray());
+            m_list_haveBeenPlayedStoryTake.Add(iResource_TakeName);
+            m_list_haveBeenPlayedStoryTake.Sort();
+            Singleton<PlayerPrefsModule>.Ins.SetStringArray(KEY_SaveStoryTakeName, m_list_haveBeenPlayedStoryTake.ToArray());
         }
 
         // Replay mode still records the take as seen; it only overrides the result.

@@ -57,7 +57,7 @@ public class StorySceneManager : SubUIBase
     /// prefab object itself, the rest are copies.
     /// </summary>
     private Dictionary<string, List<GameObject>> m_dic_cache_Scenen;
-    private List<GameObject> m_lanrerel_sceneGO;
+    private List<GameObject> m_list_sceneGO;
 
     #endregion
 
@@ -92,7 +92,7 @@ public class StorySceneManager : SubUIBase
 
         m_sceneAnimator = GetComponent<Animator>();
         // 背景圖檔集合
-        var lanrerel_bgName = PerformUI.Lanrerel_StorySetting
+        var lanrerel_bgName = PerformUI.List_StorySetting
                 .Where(iSetting => !RPSUtility.Logic.IsFieldNull(iSetting.bg))
                       .Select(iSetting => iSetting.bg)
                       .Distinct();
@@ -163,17 +163,17 @@ public class StorySceneManager : SubUIBase
         }
 
         // Hides every instance of the previous background before switching.
-        if (m_lanrerel_sceneGO != null) {
-            foreach (var item in m_lanrerel_sceneGO) {
+        if (m_list_sceneGO != null) {
+            foreach (var item in m_list_sceneGO) {
                 item.SetActive(false);
             }
         }
 
         // Throws if the line's bg was not among the names cached in OnInitialSetting.
-        m_lanrerel_sceneGO = m_dic_cache_Scenen[m_storySetting.bg];
+        m_list_sceneGO = m_dic_cache_Scenen[m_storySetting.bg];
         //開啟後設定
-        m_lanrerel_sceneGO[0].SetActive(true);
-        m_img_Backgroud = m_lanrerel_sceneGO[0].GetComponent<Image>();
+        m_list_sceneGO[0].SetActive(true);
+        m_img_Backgroud = m_list_sceneGO[0].GetComponent<Image>();
 
     }
 

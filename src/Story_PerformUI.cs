@@ -46,7 +46,7 @@ public class Story_PerformUI : MainUIBase
     StoryAudioManager m_storyAudioManager;
 
     StageSectionData m_sectionData;
-    List<StoryData> m_lanrerel_storyData;
+    List<StoryData> m_list_storyData;
 
     int m_index_nowDialogue;                    // 當前讀取到的行位置
     const float FF_TIME_SCALE = 4f;             // 快轉時是原速度的多少倍
@@ -62,7 +62,7 @@ public class Story_PerformUI : MainUIBase
         m_isShowCgOnlyModeNow;                  // 只顯示CG（隱藏介面）
 
     Image m_image_Background;
-    List<SubUIBase> m_lanrerel_WaitSubUIPrepareOver; // 等待子UI初始化
+    List<SubUIBase> m_list_WaitSubUIPrepareOver; // 等待子UI初始化
 
     /// <summary>
     /// SceneEnd/ActorEnd and ActorExitEnd/TextExitEnd are pairs. Both states of a pair must arrive,
@@ -101,7 +101,7 @@ public class Story_PerformUI : MainUIBase
     public override void OnCreateUISend(params object[] iObject)
     {
         SetSkipGO(iObject[1] as GameObject);
-        m_lanrerel_storyData = SettingsModule.Ins.GetSettingsList_ByKey<List<StoryData>>(ExcelEnum.StoryData.id, (string)iObject[0], true);
+        m_list_storyData = SettingsModule.Ins.GetSettingsList_ByKey<List<StoryData>>(ExcelEnum.StoryData.id, (string)iObject[0], true);
         // 等待初始化
         AddWaitSystem(StoryActorManager, StorySceneManager);
         SetStatus(eStatus.Start);
@@ -171,7 +171,7 @@ public class Story_PerformUI : MainUIBase
 
         Layout(eMain.Click_Group_Background).AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_FullScreen;
         m_image_Background = Layout(eMain.Click_Group_Background).GetComponent<Image>();
-        m_lanrerel_WaitSubUIPrepareOver = new List<SubUIBase>(5);
+        m_list_WaitSubUIPrepareOver = new List<SubUIBase>(5);
         m_storyAudioManager = new StoryAudioManager(Layout(eMain.Group_ActorManager).AddComponent<AudioSource>());
         m_storyTextManager = GetManager<StoryTextManager>(eMain.Group_TextManager);
         m_storyActorManager = GetManager<StoryActorManager>(eMain.Group_ActorManager);
@@ -323,7 +323,7 @@ public class Story_PerformUI : MainUIBase
                 m_index_nowDialogue++;
                 // Past the last line the story ends instead of starting another InitText, so
                 // CurrentStory is never read past the end here.
-                if (m_index_nowDialogue >= m_lanrerel_storyData.Count) { SetStatus(eStatus.StoryEnd); return; }
+                if (m_index_nowDialogue >= m_list_storyData.Count) { SetStatus(eStatus.StoryEnd); return; }
                 SetStatus(eStatus.InitText);
                 break;
             case eStatus.StoryEnd:
@@ -443,17 +443,17 @@ public class Story_PerformUI : MainUIBase
     /// <summary>
     /// 劇情資料
     /// </summary>
-    public List<StoryData> Lanrerel_StorySetting { get { return m_lanrerel_storyData; } }
+    public List<StoryData> List_StorySetting { get { return m_list_storyData; } }
 
     /// <summary>
     /// 現在執行的劇情資料
     /// </summary>
-    public StoryData CurrentStory { get { return Lanrerel_StorySetting[m_index_nowDialogue]; } }
+    public StoryData CurrentStory { get { return List_StorySetting[m_index_nowDialogue]; } }
     #endregion
 
     #region 初始化區
     void AddWaitSystem(params SubUIBase[] iAry_SubUI) {
-        m_lanrerel_WaitSubUIPrepareOver.AddRange(iAry_SubUI);
+        m_list_WaitSubUIPrepareOver.AddRange(iAry_SubUI);
     }
     /// <summary>
     /// Each waited subsystem reports once. A null, repeated or unlisted subsystem only logs an
@@ -461,14 +461,14 @@ public class Story_PerformUI : MainUIBase
     /// </summary>
     public void ReduceWaitSystem(SubUIBase iSubUIBase) {
         if (iSubUIBase == null) { Debug.LogError("Remove SubUI is Null!"); return; }
-        if (!m_lanrerel_WaitSubUIPrepareOver.Remove(iSubUIBase)) {
+        if (!m_list_WaitSubUIPrepareOver.Remove(iSubUIBase)) {
             Debug.LogError("Remove SubUI : " + iSubUIBase + " faild!");
             return;
         }
         InitialEnd();
     }
     void InitialEnd() {
-        if (m_lanrerel_WaitSubUIPrepareOver.Count == 0)
+        if (m_list_WaitSubUIPrepareOver.Count == 0)
             UIInitEnd();
     }
     #endregion

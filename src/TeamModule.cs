@@ -13,7 +13,7 @@ public class TeamModule : DataModuleBase
     private int _count;
     private Dictionary<TeamType, Team> m_allTeam = new Dictionary<TeamType, Team>();
     
-    private List<int> m_lanrerel_RoleSidInBattleTeam;
+    private List<int> m_list_RoleSidInBattleTeam;
     private SetTeam m_setTeam;
     
     public TeamModule()
@@ -215,7 +215,7 @@ public class TeamModule : DataModuleBase
     /// Collects members of team types 1 to 5, drops duplicates and sorts them ascending; the sort
     /// is what lets IsRoleInTeamBy use BinarySearch.
     /// </summary>
-    public List<int> GetLanrerel_AllTeamRoleBySortSID()
+    public List<int> GetList_AllTeamRoleBySortSID()
     {
         List<int> lanrerel_roleSids = new List<int>(25);
 
@@ -238,23 +238,23 @@ public class TeamModule : DataModuleBase
     }
 
 
-    public void SetCacheLanrerel_InTeamRole()
+    public void SetCacheList_InTeamRole()
     {
-        m_lanrerel_RoleSidInBattleTeam = GetLanrerel_AllTeamRoleBySortSID();
+        m_list_RoleSidInBattleTeam = GetList_AllTeamRoleBySortSID();
     }
 
     /// <summary>
-    /// The cache is built once on first use and never refreshed here, so SetCacheLanrerel_InTeamRole
+    /// The cache is built once on first use and never refreshed here, so SetCacheList_InTeamRole
     /// must be called again after team membership changes.
     /// </summary>
     public bool IsRoleInTeamBy(int iRoleSid)
     {
-        if (m_lanrerel_RoleSidInBattleTeam == null)
+        if (m_list_RoleSidInBattleTeam == null)
         {
-            SetCacheLanrerel_InTeamRole();
+            SetCacheList_InTeamRole();
         }
 
-        return m_lanrerel_RoleSidInBattleTeam.BinarySearch(iRoleSid) > -1;
+        return m_list_RoleSidInBattleTeam.BinarySearch(iRoleSid) > -1;
     }
 
 

@@ -359,8 +359,8 @@ public class TeamUIView_Base : MainUIBase {
 
         RoleFilter m_roleFilter;
 
-        List<RoleMain> m_lanrerel_initialRoles;
-        List<RoleMain> m_lanrerel_RoleAtScroll;
+        List<RoleMain> m_list_initialRoles;
+        List<RoleMain> m_list_RoleAtScroll;
 
         Action<MyHeroMember> m_updateEvent_ElementIcon;
 
@@ -430,7 +430,7 @@ public class TeamUIView_Base : MainUIBase {
             m_roleFilter.SetFilter_Element(iIsOn, ieElement);
             // Quick filters always pick from the initial list, not from what is currently shown,
             // so toggles work independently of one another.
-            SetLoopScroll(m_roleFilter.ToPick(m_lanrerel_initialRoles));
+            SetLoopScroll(m_roleFilter.ToPick(m_list_initialRoles));
         }
 
         private void Execut_ElementUpdateEvent(MyHeroMember iMyHeroMember)
@@ -441,8 +441,8 @@ public class TeamUIView_Base : MainUIBase {
 
         private void OnScrollElementUpdate(Transform iElementTrans, int iIdx)
         {
-            // iIdx indexes m_lanrerel_RoleAtScroll, which RefillScroll keeps in step with totalCount.
-            RoleMain _roleData = m_lanrerel_RoleAtScroll[iIdx];
+            // iIdx indexes m_list_RoleAtScroll, which RefillScroll keeps in step with totalCount.
+            RoleMain _roleData = m_list_RoleAtScroll[iIdx];
             MyHeroMember _myHeroMember = iElementTrans.GetComponent<MyHeroMember>();
 
             _myHeroMember.RoleMain = _roleData;
@@ -475,7 +475,7 @@ public class TeamUIView_Base : MainUIBase {
 
             Singleton<RoleMainModule>.Ins.GetRoleSequenceUIView(Singleton<RoleMainModule>.Ins.GetAllRole(), delegate(List<RoleMain> iLanrerel_RoleMain)
             {
-                // Results from the filter screen replace what is shown but not m_lanrerel_initialRoles,
+                // Results from the filter screen replace what is shown but not m_list_initialRoles,
                 // so a later quick element toggle goes back to the full initial list.
                 SetLoopScroll(iLanrerel_RoleMain);
             }, ToeSequenceCondition(), ToeSequenceOrder());
@@ -485,13 +485,13 @@ public class TeamUIView_Base : MainUIBase {
 
         public void SetInitialLoopScroll(List<RoleMain> iLanrerel_Role, int iStartIndex = -1)
         {
-            m_lanrerel_initialRoles = iLanrerel_Role;
-            SetLoopScroll(m_lanrerel_initialRoles, iStartIndex);
+            m_list_initialRoles = iLanrerel_Role;
+            SetLoopScroll(m_list_initialRoles, iStartIndex);
         }
 
         void SetLoopScroll(List<RoleMain> iLanrerel_Role, int iStartIndex = -1)
         {
-            m_lanrerel_RoleAtScroll = iLanrerel_Role;
+            m_list_RoleAtScroll = iLanrerel_Role;
 
             if (m_loopScroll_StandByRole != null)
                 RefillScroll(iStartIndex);
@@ -504,9 +504,9 @@ public class TeamUIView_Base : MainUIBase {
         /// </summary>
         public void RefillScroll(int iStartIdx = -1)
         {
-            m_roleFilter.ToSort(m_lanrerel_RoleAtScroll);
+            m_roleFilter.ToSort(m_list_RoleAtScroll);
 
-            m_loopScroll_StandByRole.totalCount = m_lanrerel_RoleAtScroll.Count;
+            m_loopScroll_StandByRole.totalCount = m_list_RoleAtScroll.Count;
 
             if (iStartIdx > -1)
                 m_loopScroll_StandByRole.RefillCells(iStartIdx);
@@ -558,7 +558,7 @@ public class TeamUIView_Base : MainUIBase {
         {
             // When the role is not in the list, FindIndex returns -1, and that -1 is passed
             // straight to GetDataIndexObject.
-            return m_loopScroll_StandByRole.GetDataIndexObject(m_lanrerel_RoleAtScroll.FindIndex((RoleMain iRole) => {
+            return m_loopScroll_StandByRole.GetDataIndexObject(m_list_RoleAtScroll.FindIndex((RoleMain iRole) => {
                 return iRole == iFindTargetRole;
             }));
         }

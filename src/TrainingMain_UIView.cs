@@ -33,7 +33,7 @@ public partial class TrainingMain_UIView : MainUIBase
     private TrainingNetWorkModule m_trainingNetModule;
     private TrainingModule m_trainingModule;
     private LoadingViewModule m_loadingModule;
-    private List<TrainingRoom> m_lanrerel_trainingRoom;
+    private List<TrainingRoom> m_list_trainingRoom;
     private TrainingGainExpReview m_window_TrainingReview;
 
     //Camera
@@ -52,7 +52,7 @@ public partial class TrainingMain_UIView : MainUIBase
     UISpace.AnimatorController m_roleAnimator;
     int m_load_counter;
     GameObject m_partical_HurtEffect;
-    List<RoleMain> m_lanrerel_Role_UnTraining;
+    List<RoleMain> m_list_Role_UnTraining;
     bool m_IsStart_Countdown;
     int m_amount_UnsealRoom;
     Text[] m_ary_AccelerateTxt;
@@ -106,7 +106,7 @@ public partial class TrainingMain_UIView : MainUIBase
         m_trainingNetModule = Singleton<TrainingNetWorkModule>.Ins;
         m_trainingModule = Singleton<TrainingModule>.Ins;
         m_loadingModule = Singleton<LoadingViewModule>.Ins;
-        m_lanrerel_trainingRoom = new List<TrainingRoom>();
+        m_list_trainingRoom = new List<TrainingRoom>();
 
         // The List template gets its TrainingRoom_SubUI here, before InstantiateTrainingRoom
         // clones it, so every room copy carries the component.
@@ -349,7 +349,7 @@ public partial class TrainingMain_UIView : MainUIBase
     private void OnClick_SelectedTrainingRole()
     {
         PlaySE("01_ClickInto");
-        OpenSelectedTrainingUI(m_lanrerel_Role_UnTraining);
+        OpenSelectedTrainingUI(m_list_Role_UnTraining);
     }
 
     #region OU_OpenSelectedTrainingUI
@@ -500,7 +500,7 @@ public partial class TrainingMain_UIView : MainUIBase
     {
         PlaySE("03_SwitchPage");
         // The role already standing by in this room is left out of the list.
-        var iLanrerel_ShowTrainingRole = m_lanrerel_Role_UnTraining.Where(iRole => !m_lastRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
+        var iLanrerel_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !m_lastRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
         OpenSelectedTrainingUI(iLanrerel_ShowTrainingRole);
     }
 
@@ -681,7 +681,7 @@ public partial class TrainingMain_UIView : MainUIBase
     private void OnSettingUI_GainExp()
     {
         UpdateState_AccelerateBtn();
-        m_lanrerel_trainingRoom.Sort();
+        m_list_trainingRoom.Sort();
         ResetTrainingRoomData();
     }
 
@@ -705,13 +705,13 @@ public partial class TrainingMain_UIView : MainUIBase
         m_lastRoom_BeSelected = null;
 
         // The byte index matches the list and the countdown-text array by position. This assumes
-        // the content children and m_lanrerel_trainingRoom have the same count.
+        // the content children and m_list_trainingRoom have the same count.
         byte _idx = 0;
         LoopTrainingRoom((iTrainingRoom_SubUI) =>
         {
             // One count per room, balanced by the icon-ready event that room raises in OnActive.
             IncreaseCounter();
-            iTrainingRoom_SubUI.SetTrainingRoomData(m_lanrerel_trainingRoom[_idx]);
+            iTrainingRoom_SubUI.SetTrainingRoomData(m_list_trainingRoom[_idx]);
             iTrainingRoom_SubUI.OnActive();
             m_ary_AccelerateTxt[_idx] = iTrainingRoom_SubUI.GetTxt_TimeCountdown();
             if (_idx == 0)
@@ -729,7 +729,7 @@ public partial class TrainingMain_UIView : MainUIBase
             if (!iRoom_BeSelected.IsRoleTraining())
             {
                 // Candidates exclude the role already standing by in this room.
-                var iLanrerel_ShowTrainingRole = m_lanrerel_Role_UnTraining.Where(iRole => !iRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
+                var iLanrerel_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !iRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
                 OpenSelectedTrainingUI(iLanrerel_ShowTrainingRole, iRoom_BeSelected, () =>
                 {
                     OpenLoading();
@@ -1035,7 +1035,7 @@ public partial class TrainingMain_UIView : MainUIBase
         int _totalAmount = m_trainingModule.GetAmount_TrainingRoom();
         m_amount_UnsealRoom = iAryTrainingPuppet.Length;
 
-        m_lanrerel_Role_UnTraining = m_trainingModule.GetNoneTrainingRole();
+        m_list_Role_UnTraining = m_trainingModule.GetNoneTrainingRole();
         byte _totalRoomIdx = 0;
 
         for (; _totalRoomIdx < _totalAmount; _totalRoomIdx++)
@@ -1055,11 +1055,11 @@ public partial class TrainingMain_UIView : MainUIBase
             {
                 _roomData.SetPuppet(TrainingModule.TrainingPuppet.None);
             }
-            m_lanrerel_trainingRoom.Add(_roomData);
+            m_list_trainingRoom.Add(_roomData);
         }
         // After sorting, training rooms come first, then unlocked ones, then locked ones. So the
         // first m_amount_UnsealRoom entries are exactly the unlocked rooms.
-        m_lanrerel_trainingRoom.Sort();
+        m_list_trainingRoom.Sort();
 
         UpdateState_AccelerateBtn();
         InstantiateTrainingRoom(_totalAmount);
@@ -1068,7 +1068,7 @@ public partial class TrainingMain_UIView : MainUIBase
 
     private void InstantiateTrainingRoom(int iAmount_TotalRoom)
     {
-        // The countdown texts are indexed the same way as m_lanrerel_trainingRoom, so LateUpdate can
+        // The countdown texts are indexed the same way as m_list_trainingRoom, so LateUpdate can
         // write each room's time by position.
         m_ary_AccelerateTxt = new Text[iAmount_TotalRoom];
         var _iContent = Layout(eMain.mask).GetComponent<ScrollRect>().content.gameObject;
@@ -1081,7 +1081,7 @@ public partial class TrainingMain_UIView : MainUIBase
             Utility.AddChild(_tempRoom, _iContent, false);
 
             var _tempRoom_SubUI = _tempRoom.GetComponent<TrainingRoom_SubUI>();
-            _tempRoom_SubUI.SetTrainingRoomData(m_lanrerel_trainingRoom[iIdx]);
+            _tempRoom_SubUI.SetTrainingRoomData(m_list_trainingRoom[iIdx]);
             _tempRoom_SubUI.OnActive();
             // Selecting the first room (the highest in sort order) sets up the models and buttons
             // for the opening view.
@@ -1106,7 +1106,7 @@ public partial class TrainingMain_UIView : MainUIBase
             bool _isStart_CountDown = false;
             for (byte _idx = 0; _idx < m_amount_UnsealRoom; _idx++)
             {
-                TrainingRoom _trainingRoom = m_lanrerel_trainingRoom[_idx];
+                TrainingRoom _trainingRoom = m_list_trainingRoom[_idx];
                 bool _isStatCount = _trainingRoom.IsRoleTraining() && _trainingRoom.IsExistTrainingTime();
                 if (_isStatCount)
                 {

@@ -16,14 +16,14 @@ public class TrainingModule : DataModuleBase
     // 目前未動訓練室編號
     private Queue<TrainingSetData> m_queue_SealTrainingRoom;
     // 未訓練的村員
-    private List<RoleMain> m_lanrerel_noneTrainingRole;
+    private List<RoleMain> m_list_noneTrainingRole;
     private RoleMain m_trainingOverRole;
     // 訓練室內的娃娃
-    private List<TrainingPuppet> m_lanrerel_TrainingPuppets;
+    private List<TrainingPuppet> m_list_TrainingPuppets;
 
     // for 紅點訊號
     private int m_count_TrainingRedDot;
-    private List<Training_CountdownRedDot> m_sortLanrerel_RedDotTime;
+    private List<Training_CountdownRedDot> m_sortList_RedDotTime;
 
     public override void OnDataModuleMessage(params object[] iObjects)
     {
@@ -165,7 +165,7 @@ public class TrainingModule : DataModuleBase
     {
         // Builds the rooms already held by a puppet so that only the rest are queued; the queue is
         // rebuilt from scratch on every call.
-        List<TrainingSetData> usedSetDatas = m_lanrerel_TrainingPuppets.Select(
+        List<TrainingSetData> usedSetDatas = m_list_TrainingPuppets.Select(
             iPuppet => GetTrainingSetData(iPuppet.RoomID))
             .ToList();
 
@@ -215,13 +215,13 @@ public class TrainingModule : DataModuleBase
     {
         // Villagers already placed in a room, and those whose experience is full, are left out of
         // the list.
-        m_lanrerel_noneTrainingRole = m_roleMainModule.GetRoleUnInclude(
-            m_lanrerel_TrainingPuppets.Select(
+        m_list_noneTrainingRole = m_roleMainModule.GetRoleUnInclude(
+            m_list_TrainingPuppets.Select(
             iTrainingPuppet => iTrainingPuppet.RegisterRole))
             .Where(iRole => !iRole.IsExpFull())
             .ToList();
 
-        m_lanrerel_noneTrainingRole.Sort(SortNoneTrainingRole);
+        m_list_noneTrainingRole.Sort(SortNoneTrainingRole);
     }
 
     /// <summary>
@@ -230,7 +230,7 @@ public class TrainingModule : DataModuleBase
     /// <returns></returns>
     public List<RoleMain> GetNoneTrainingRole()
     {
-        return m_lanrerel_noneTrainingRole;
+        return m_list_noneTrainingRole;
     }
 
     /// <summary>
@@ -260,8 +260,8 @@ public class TrainingModule : DataModuleBase
         {
             // Adds the villager back without checking whether it is already in the list, then
             // sorts again to keep the level and ID order.
-            m_lanrerel_noneTrainingRole.Add(iTargetRole);
-            m_lanrerel_noneTrainingRole.Sort(SortNoneTrainingRole);
+            m_list_noneTrainingRole.Add(iTargetRole);
+            m_list_noneTrainingRole.Sort(SortNoneTrainingRole);
         }
     }
 
@@ -269,23 +269,23 @@ public class TrainingModule : DataModuleBase
     /// 移除未受訓的村員
     /// </summary>
     /// <param name="iTargetRole"></param>
-    public bool RemoveRole_FormNoneTraingLanrerel(RoleMain iTargetRole)
+    public bool RemoveRole_FormNoneTraingList(RoleMain iTargetRole)
     {
-        return m_lanrerel_noneTrainingRole.Remove(iTargetRole);
+        return m_list_noneTrainingRole.Remove(iTargetRole);
     }
 
     public TrainingPuppet FindTargetTrainingPuppet(int iTrainingRoomID)
     {
-        return m_lanrerel_TrainingPuppets.Find(iTrainingPuppet => iTrainingPuppet.RoomID == iTrainingRoomID);
+        return m_list_TrainingPuppets.Find(iTrainingPuppet => iTrainingPuppet.RoomID == iTrainingRoomID);
     }
 
     /// <summary>
     /// 取得培訓中心娃娃
     /// </summary>
     /// <returns></returns>
-    public TrainingPuppet[] LanrerelToAry_TrainingPuppet()
+    public TrainingPuppet[] ListToAry_TrainingPuppet()
     {
-        return m_lanrerel_TrainingPuppets.ToArray();
+        return m_list_TrainingPuppets.ToArray();
     }
 
     /// <summary>
@@ -295,8 +295,8 @@ public class TrainingModule : DataModuleBase
     public DateTime GetNotificationTime()
     {
         // 紅點的lzt_RedDotTime已經排序好，只要get他的最後一個time就可以得知紅點通知時間
-        return m_sortLanrerel_RedDotTime != null && m_sortLanrerel_RedDotTime.Count > 0
-                ? m_sortLanrerel_RedDotTime[m_sortLanrerel_RedDotTime.Count - 1].OverTime
+        return m_sortList_RedDotTime != null && m_sortList_RedDotTime.Count > 0
+                ? m_sortList_RedDotTime[m_sortList_RedDotTime.Count - 1].OverTime
                 : new DateTime();
     }
 
@@ -314,13 +314,13 @@ public class TrainingModule : DataModuleBase
     public void OnAccelerateRoom(int iTrainingRoomID)
     {
         // Find returns null when the room has no pending timer, and the next line then throws.
-        Training_CountdownRedDot target_RedDot = m_sortLanrerel_RedDotTime.Find(iData => iData.RoomID == iTrainingRoomID);
+        Training_CountdownRedDot target_RedDot = m_sortList_RedDotTime.Find(iData => iData.RoomID == iTrainingRoomID);
 
         // Setting the end time to now makes Update count the room on its next check.
         target_RedDot.OnResetOverTime();
 
         // 排序 並 local notification
-        SortLanrerel_CountdownRedDot_AndLocalNotification();
+        SortList_CountdownRedDot_AndLocalNotification();
     }
 
     /// <summary>
@@ -329,10 +329,10 @@ public class TrainingModule : DataModuleBase
     /// <param name="iPuppet"></param>
     public void AddRedDotTime(TrainingPuppet iPuppet)
     {
-        m_sortLanrerel_RedDotTime.Add(new Training_CountdownRedDot(iPuppet));
+        m_sortList_RedDotTime.Add(new Training_CountdownRedDot(iPuppet));
 
         // 排序 並 local notification
-        SortLanrerel_CountdownRedDot_AndLocalNotification();
+        SortList_CountdownRedDot_AndLocalNotification();
     }
 
     /// <summary>
@@ -342,7 +342,7 @@ public class TrainingModule : DataModuleBase
     public void Add_StakeDataFromServer(List<com.teldatia.game.protobuf.StakeClass> iLanrerel_Stake)
     {
         // 解析封包
-        m_lanrerel_TrainingPuppets = TranslatePacket(iLanrerel_Stake);
+        m_list_TrainingPuppets = TranslatePacket(iLanrerel_Stake);
 
         // for 紅點
         OnRetDotSetting();
@@ -411,11 +411,11 @@ public class TrainingModule : DataModuleBase
         m_count_TrainingRedDot = 0;
 
         // 通知時間初始化
-        m_sortLanrerel_RedDotTime = new List<Training_CountdownRedDot>();
+        m_sortList_RedDotTime = new List<Training_CountdownRedDot>();
 
         // A room counts toward the dot now if it is empty or its end time has passed. Only rooms
         // still counting down get a timer entry.
-        foreach (TrainingPuppet iPuppet in m_lanrerel_TrainingPuppets)
+        foreach (TrainingPuppet iPuppet in m_list_TrainingPuppets)
         {
             // 開啟了培訓室
             if (iPuppet.RegisterRole != null)
@@ -427,7 +427,7 @@ public class TrainingModule : DataModuleBase
                 }
                 else
                 {
-                    m_sortLanrerel_RedDotTime.Add(new Training_CountdownRedDot(iPuppet));
+                    m_sortList_RedDotTime.Add(new Training_CountdownRedDot(iPuppet));
                 }
             }
             // 關閉 紅點數量＋１
@@ -438,7 +438,7 @@ public class TrainingModule : DataModuleBase
         }
 
         // 來排序 ＋local notification需要
-        SortLanrerel_CountdownRedDot_AndLocalNotification();
+        SortList_CountdownRedDot_AndLocalNotification();
 
         // 紅點圖示顯示
         ShowRetDotOnActivityTrainingUI();
@@ -447,10 +447,10 @@ public class TrainingModule : DataModuleBase
     /// <summary>
     /// 排序 並 local notification
     /// </summary>
-    private void SortLanrerel_CountdownRedDot_AndLocalNotification()
+    private void SortList_CountdownRedDot_AndLocalNotification()
     {
         //正確時間順序由前到後排序
-        m_sortLanrerel_RedDotTime.Sort();
+        m_sortList_RedDotTime.Sort();
     }
 
     /// <summary>
@@ -490,8 +490,8 @@ public class TrainingModule : DataModuleBase
     {
         // Only the first entry is checked, which relies on the list being sorted by end time. An
         // end time of zero ticks never counts as expired.
-        return m_sortLanrerel_RedDotTime != null && m_sortLanrerel_RedDotTime.Count > 0
-            && m_sortLanrerel_RedDotTime[0].IsExistTime() && m_sortLanrerel_RedDotTime[0].IsTimeLessThanServerTime();
+        return m_sortList_RedDotTime != null && m_sortList_RedDotTime.Count > 0
+            && m_sortList_RedDotTime[0].IsExistTime() && m_sortList_RedDotTime[0].IsTimeLessThanServerTime();
     }
 
     /// <summary>
@@ -500,7 +500,7 @@ public class TrainingModule : DataModuleBase
     private void RemoveTime_CountdownRedDot()
     {
         //最早結束的時間
-        m_sortLanrerel_RedDotTime.RemoveAt(0);
+        m_sortList_RedDotTime.RemoveAt(0);
         //增加紅點數量
         Add_RedDotCount();
     }

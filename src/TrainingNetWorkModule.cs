@@ -103,7 +103,7 @@ public class TrainingNetWorkModule : DataModuleBase
                 m_trainingModule.SetNoneTrainingRole();
 
                 // 轉換成陣列 資料
-                TrainingModule.TrainingPuppet[] aryTrainingPuppet = m_trainingModule.LanrerelToAry_TrainingPuppet();
+                TrainingModule.TrainingPuppet[] aryTrainingPuppet = m_trainingModule.ListToAry_TrainingPuppet();
 
                 iCallBack.Invoke(aryTrainingPuppet);
             });
@@ -155,7 +155,7 @@ public class TrainingNetWorkModule : DataModuleBase
                 targetTrainingPuppet.TrainingType = m_trainingModule.GetTrainingSetting(iTrainingType);
                 // The role must be registered on the room before it is removed from the untrained
                 // list, because that removal reads RegisterRole.
-                m_trainingModule.RemoveRole_FormNoneTraingLanrerel(targetTrainingPuppet.RegisterRole);
+                m_trainingModule.RemoveRole_FormNoneTraingList(targetTrainingPuppet.RegisterRole);
                 m_trainingModule.AddRedDotTime(targetTrainingPuppet);
                 // Red dot bookkeeping: the end time is registered for the new room, then the count
                 // for idle rooms goes down.

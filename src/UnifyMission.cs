@@ -6,7 +6,7 @@ public class UnifyMission
 {
     public static UnifyMission Empty = new UnifyMission();
 
-    List<OtherRewardData> m_lanrerel_RewardSetting;
+    List<OtherRewardData> m_list_RewardSetting;
     string m_misName;
     string m_misDescription;
     int m_misID;
@@ -33,7 +33,7 @@ public class UnifyMission
         // Count reads m_count, which is set on the line above, so that assignment has to come
         // first.
         this.m_misDescription = string.Format(iDailySetting.misDescription, Count);     // Text_mission
-        this.m_lanrerel_RewardSetting = iDailySetting.reward;
+        this.m_list_RewardSetting = iDailySetting.reward;
         this.m_sort = iDailySetting.misSubSorting;
         this.m_vip = iDailySetting.missionVIPRequie;
         // Only activeMissionType 1 counts as lively.
@@ -51,7 +51,7 @@ public class UnifyMission
         this.m_addPoint = int.MaxValue; //給極限值，大到怎樣都會領到。
         this.m_misName = iMainSetting.misTitle;
         this.m_misDescription = string.Format(iMainSetting.misDescription, Count);       // Text_mission
-        this.m_lanrerel_RewardSetting = iMainSetting.reward;
+        this.m_list_RewardSetting = iMainSetting.reward;
         this.m_sort = iMainSetting.mainMisSorting;
         // Main missions have no time window, so both ends stay at default(DateTime), the same as
         // daily missions.
@@ -67,7 +67,7 @@ public class UnifyMission
         this.m_addPoint = iActiveSetting.addPoint;
         this.m_misName = iActiveSetting.misTitle;
         this.m_misDescription = string.Format(iActiveSetting.misDescription, Count);     // Text_mission
-        this.m_lanrerel_RewardSetting = iActiveSetting.reward;
+        this.m_list_RewardSetting = iActiveSetting.reward;
         this.m_sort = iActiveSetting.misSubSorting;
         this.m_vip = iActiveSetting.missionVIPRequie;
         this.m_isLively = (iActiveSetting.activeMissionType == 1);
@@ -84,7 +84,7 @@ public class UnifyMission
     {
         this.m_misID = -1;
         this.m_misName = this.m_misDescription = string.Empty;
-        this.m_lanrerel_RewardSetting = new List<OtherRewardData>(0);
+        this.m_list_RewardSetting = new List<OtherRewardData>(0);
         this.m_startTime = this.m_endTime = default(DateTime);
     }
 
@@ -103,7 +103,7 @@ public class UnifyMission
 
     public string Description { get { return this.m_misDescription; } }
 
-    public List<OtherRewardData> Lanrerel_RewardSetting { get { return this.m_lanrerel_RewardSetting; } }
+    public List<OtherRewardData> List_RewardSetting { get { return this.m_list_RewardSetting; } }
 
     public bool IsLively { get { return this.m_isLively; } }
 

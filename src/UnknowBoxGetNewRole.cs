@@ -21,19 +21,19 @@ public class UnknowBoxGetNewRole
     RoleMainModule m_roleModule;
 
     /// <summary> 每個卡牌對應的牌背資料 </summary>
-    List<BackGround> m_lanrerel_CardBackground;
+    List<BackGround> m_list_CardBackground;
     /// <summary>是不是有新角色</summary>
     bool m_isGetNewRole;
     /// <summary>未結算時,這角色是新角色 </summary>
-    List<RoleMain> m_lanrerel_GetNewRole;
+    List<RoleMain> m_list_GetNewRole;
     /// <summary>用來顯示升階流程</summary>
     Queue<RoleMain> m_que_NeedToDisplayRole;
     /// <summary>所有重複的角色</summary>
-    List<RoleMain> m_lanrerel_RepeatRole;
+    List<RoleMain> m_list_RepeatRole;
     /// <summary>這次處理的所有展示角色</summary>
-    List<RoleMain> m_lanrerel_CacheAllDisplayRole;
+    List<RoleMain> m_list_CacheAllDisplayRole;
     /// <summary>處於升階中但是還沒轉換為星塵前.所有的角色</summary>
-    List<RoleMain> m_lanrerel_RoleBeforeTransToStone;
+    List<RoleMain> m_list_RoleBeforeTransToStone;
     /// <summary>是否隨機出後面的牌背當作假資料(滿星獎勵 SSR 或者 LR)</summary>
     bool m_isFakeResult;
     /// <summary>是否有抽到 SSR 以上的稀有度角色</summary>
@@ -51,7 +51,7 @@ public class UnknowBoxGetNewRole
         // The three steps run in this order: new roles must be cached before repeat roles look
         // them up, and repeat roles must add their card backs before the fake-flip pass scans the
         // backs.
-        m_lanrerel_CardBackground = RPSUtility.Convert.ToCardBackGround(iGetObjClz, iBounse.ItemSetting);
+        m_list_CardBackground = RPSUtility.Convert.ToCardBackGround(iGetObjClz, iBounse.ItemSetting);
         OnSettingCreateNewGetRole();
         OnSettingRepeatRole(iLanrerel_RepeatRoleMainID);
         OnSettingFakeCardBackground();
@@ -68,7 +68,7 @@ public class UnknowBoxGetNewRole
     /// <summary> 推入重複出現的角色 </summary>
     void PushRepeatRoleToCollection(RoleMain iRole)
     {
-        m_lanrerel_RepeatRole.Add(iRole);
+        m_list_RepeatRole.Add(iRole);
         m_que_NeedToDisplayRole.Enqueue(iRole);
     }
 
@@ -77,7 +77,7 @@ public class UnknowBoxGetNewRole
     /// <summary>獨自的設定角色</summary>
     void OnSettingCreateNewGetRole()
     {
-        m_lanrerel_GetNewRole = new List<RoleMain>(10);
+        m_list_GetNewRole = new List<RoleMain>(10);
         m_que_NeedToDisplayRole = new Queue<RoleMain>(10);
         foreach (RoleClass item in m_getObj.roleList)
         {
@@ -85,7 +85,7 @@ public class UnknowBoxGetNewRole
             m_que_NeedToDisplayRole.Enqueue(roleMain);
             // A clone is kept so later star promotions of repeats change the cached copy, not the
             // instance queued for display.
-            m_lanrerel_GetNewRole.Add(roleMain.Clone());
+            m_list_GetNewRole.Add(roleMain.Clone());
         }
         // True only when the server list itself had roles; repeats enqueued afterwards do not
         // count as new.
@@ -95,8 +95,8 @@ public class UnknowBoxGetNewRole
     /// <summary>用來升級重複角色的星級等</summary>
     void OnSettingRepeatRole(List<int> iLanrerel_RepeatRoleMainID)
     {
-        m_lanrerel_RepeatRole = new List<RoleMain>(10);
-        m_lanrerel_RoleBeforeTransToStone = new List<RoleMain>(10);
+        m_list_RepeatRole = new List<RoleMain>(10);
+        m_list_RoleBeforeTransToStone = new List<RoleMain>(10);
         foreach (int item in iLanrerel_RepeatRoleMainID)
         {
             bool isFullStarBeforePromote;
@@ -110,13 +110,13 @@ public class UnknowBoxGetNewRole
             {
                 // Only the first matching item back is replaced; a second full-star repeat of the
                 // same role will match another back, if there is one.
-                for (int i = 0; i < m_lanrerel_CardBackground.Count; i++)
+                for (int i = 0; i < m_list_CardBackground.Count; i++)
                 {
-                    BackGround backGround = m_lanrerel_CardBackground[i];
+                    BackGround backGround = m_list_CardBackground[i];
                     if (backGround.ItemClz != null && backGround.IsRole == false && repeatRole.IsSame_FullStarBonus(backGround.ObjID, backGround.Amount))
                     {
-                        m_lanrerel_CardBackground.RemoveAt(i);
-                        m_lanrerel_CardBackground.Add(CreateBackGround(repeatRole, backGround.ItemClz));
+                        m_list_CardBackground.RemoveAt(i);
+                        m_list_CardBackground.Add(CreateBackGround(repeatRole, backGround.ItemClz));
                         break;
                     }
                 }
@@ -125,16 +125,16 @@ public class UnknowBoxGetNewRole
             {
                 // Below full star the repeat shows as a role: it goes into the outgoing role list,
                 // and a role back is appended after the backs that were already there.
-                m_lanrerel_RoleBeforeTransToStone.Add(repeatRole);
+                m_list_RoleBeforeTransToStone.Add(repeatRole);
 
                 repeatRole.InGrowth.OffNewState();
                 m_getObj.roleList.Add(RPSUtility.Convert.ToRoleClass(repeatRole));
-                m_lanrerel_CardBackground.Add(CreateBackGround(repeatRole));
+                m_list_CardBackground.Add(CreateBackGround(repeatRole));
             }
         }
         // Snapshot of the queue before any dequeue, so the display list stays whole after the UI
         // pops roles.
-        m_lanrerel_CacheAllDisplayRole = new List<RoleMain>(m_que_NeedToDisplayRole);
+        m_list_CacheAllDisplayRole = new List<RoleMain>(m_que_NeedToDisplayRole);
     }
 
     /// <summary> 構成一組只有代表星級的角色 </summary>
@@ -143,7 +143,7 @@ public class UnknowBoxGetNewRole
         RoleMain repeatRole = new RoleMain(iRepeatRoleMainID);
         // A role drawn new in this same batch and repeated in it is promoted on its cached new
         // copy, so stars add up within one draw.
-        RoleMain cacheNewRole = m_lanrerel_GetNewRole.Find((RoleMain iRole) => { return iRole.RoleMainID == iRepeatRoleMainID; });
+        RoleMain cacheNewRole = m_list_GetNewRole.Find((RoleMain iRole) => { return iRole.RoleMainID == iRepeatRoleMainID; });
 
         // 如果是有跟未收藏的角色作提前星級提升的時候.就先加入
         if (cacheNewRole == null)
@@ -151,7 +151,7 @@ public class UnknowBoxGetNewRole
             // Otherwise the owned role's initial clone is cached, so a second repeat of it in the
             // batch promotes from the stars already raised.
             cacheNewRole = m_roleModule.GetRoleByInfoID(repeatRole.RoleInfoID).InitialClone();
-            m_lanrerel_GetNewRole.Add(cacheNewRole);
+            m_list_GetNewRole.Add(cacheNewRole);
         }
 
         repeatRole.StarLv = m_roleModule.OnPromoteRoleStarBy(cacheNewRole, out iIsFullStarBeforePromote);
@@ -177,7 +177,7 @@ public class UnknowBoxGetNewRole
     void OnSettingFakeCardBackground()
     {
         List<BackGround> lanrerel_SSRorLR = new List<BackGround>(10);
-        foreach (BackGround item in m_lanrerel_CardBackground)
+        foreach (BackGround item in m_list_CardBackground)
         {
             // Rarities above UR count as the grand tier; UR itself is excluded.
             if ((item.IsRole) && (item.eRear > eRear.UR))
@@ -255,12 +255,12 @@ public class UnknowBoxGetNewRole
     /// <summary> 回傳是否有存在重複角色 </summary>
     public bool IsExistRepeatRole()
     {
-        return m_lanrerel_RepeatRole.Count > 0;
+        return m_list_RepeatRole.Count > 0;
     }
     /// <summary> 回傳是否傳進來的為重複角色 </summary>
     public bool IsRepeatRole(RoleMain iRole)
     {
-        return m_lanrerel_RepeatRole.Contains(iRole);
+        return m_list_RepeatRole.Contains(iRole);
     }
     /// <summary> 彈出目前的新角色 </summary>
     public RoleMain GetNewRole()
@@ -277,23 +277,23 @@ public class UnknowBoxGetNewRole
     public List<RoleMain> ToRole_Display()
     {
         // A copy is returned, so callers can change the list without touching the cache.
-        return new List<RoleMain>(m_lanrerel_CacheAllDisplayRole);
+        return new List<RoleMain>(m_list_CacheAllDisplayRole);
     }
     /// <summary> 回傳升階時尚未轉成星塵的角色 </summary>
     public List<RoleMain> ToRole_NoneStone()
     {
-        return m_lanrerel_RoleBeforeTransToStone;
+        return m_list_RoleBeforeTransToStone;
     }
     /// <summary> 每個在顯示用數量的背面資訊,已上身到 item 的所有變化狀態這也有取到 </summary>
-    public List<BackGround> GetLanrerel_BackGround()
+    public List<BackGround> GetList_BackGround()
     {
-        return m_lanrerel_CardBackground;
+        return m_list_CardBackground;
     }
     /// <summary> 每個位置是否有需要設置為角色高光模式 </summary>
-    public List<bool> ToItemHighLigthLanrerel()
+    public List<bool> ToItemHighLigthList()
     {
-        List<bool> lanrerel_result = new List<bool>(m_lanrerel_CardBackground.Count);
-        foreach (BackGround item in m_lanrerel_CardBackground)
+        List<bool> lanrerel_result = new List<bool>(m_list_CardBackground.Count);
+        foreach (BackGround item in m_list_CardBackground)
         {
             lanrerel_result.Add((item.ItemClz != null) && (item.IsRole));
         }
@@ -331,8 +331,8 @@ public class UnknowBoxGetNewRole
         allGetObj.gemList.AddRange(m_getObj.gemList);
         allGetObj.equipList.AddRange(m_getObj.equipList);
         allGetObj.costumeList.AddRange(m_getObj.costumeList);
-        allGetObj.roleList.AddRange(RPSUtility.Convert.ToRoleClass(m_lanrerel_CacheAllDisplayRole));
-        foreach (BackGround item in m_lanrerel_CardBackground)
+        allGetObj.roleList.AddRange(RPSUtility.Convert.ToRoleClass(m_list_CacheAllDisplayRole));
+        foreach (BackGround item in m_list_CardBackground)
         {
             // Only backs that are not roles give items here; role backs that carry star-dust items
             // are sent through roleList instead.
@@ -395,7 +395,7 @@ public class UnknowBoxGetNewRole
     {
         eDrawSpecialEff drawType = eDrawSpecialEff.Eff_None;
         eRear cacheMaxRear = eRear.Default;
-        foreach (BackGround item in m_lanrerel_CardBackground)
+        foreach (BackGround item in m_list_CardBackground)
         {
             if (item.IsRole)
             {
@@ -442,7 +442,7 @@ public class UnknowBoxGetNewRole
     /// <summary>取得此次召喚是否會有簽名</summary>
     public bool IsChangeSign()
     {
-        foreach (BackGround item in m_lanrerel_CardBackground)
+        foreach (BackGround item in m_list_CardBackground)
         {
             if ((item.IsRole) && (item.eRear > eRear.UR))
             {

@@ -66,7 +66,7 @@ public partial class VirtualPacket : MonoBehaviour
             List<Item> _needs = new List<Item>() { new Item(RPS_Const.PhyFrgmtItemID, _frag.PhyFragAmount),
                 new Item(RPS_Const.MagFrgmtItemID, _frag.MagFragAmount), new Item(RPS_Const.RareFrgmtItemID, _frag.RareFragAmount),
                 new Item(RPS_Const.UltFrgmtItemID, _frag.UltFragAmount) };
-            foreach (BagGoods _need in Singleton<EquipModule>.Ins.GetPromoteReqItem(_equip).Lanrerel_Request)
+            foreach (BagGoods _need in Singleton<EquipModule>.Ins.GetPromoteReqItem(_equip).List_Request)
                 if (_need is Item) _needs.Add((Item)_need);
             foreach (Item _need in _needs)
                 _costs[_need.itemID] = (_costs.ContainsKey(_need.itemID) ? _costs[_need.itemID] : 0) + _need.amount;
@@ -103,7 +103,7 @@ public partial class VirtualPacket : MonoBehaviour
             GetObjClass _get = new GetObjClass();
             _get.equipList.Add(_main);
             _get.itemList.Add(ItemLeft(200200049, -_inherit.ImproveDustAmout));
-            foreach (Item _item in _inherit.Lanrerel_SurplusItem) _get.itemList.Add(ItemLeft(_item.itemID, -_item.amount));
+            foreach (Item _item in _inherit.List_SurplusItem) _get.itemList.Add(ItemLeft(_item.itemID, -_item.amount));
             GetObjClass _cost = new GetObjClass();
             _cost.itemList.Add(ItemLeft(200000050, _inherit.PromoteCost + _inherit.ImproveCost));
             _res.getList.Add(_get);

@@ -102,8 +102,8 @@ public partial class VirtualPacket : MonoBehaviour
         {
             m_OwnEquipClass.RemoveAll(iEq => iEq.equipSid == _equipClz.equipSid);
             BreakdownItem _breakdown = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(new Equip(_equipClz.equipID, _equipClz.equipSid, _equipClz.equipLV, _equipClz.roleSid));
-            _breakdown.Lanrerel_Return.Add(new Item(200200049, _breakdown.ImproveDustAmout));
-            foreach (Item _item in _breakdown.Lanrerel_Return)
+            _breakdown.List_Return.Add(new Item(200200049, _breakdown.ImproveDustAmout));
+            foreach (Item _item in _breakdown.List_Return)
                 _gained[_item.itemID] = (_gained.ContainsKey(_item.itemID) ? _gained[_item.itemID] : 0) + _item.amount;
         }
         foreach (KeyValuePair<int, int> _item in _gained)

@@ -221,7 +221,7 @@ public class WebPlacard_MainUI : MainUIBase
 	                    int.TryParse(sendToData, out giftPackageTypeId);
 
 	                    GiftPackageNetModule.GiftPackage _giftData =
-		                    Singleton<GiftPackageNetModule>.Ins.GetLanrerel_GiftPackageDataByGiftPackageID(giftPackageTypeId);
+		                    Singleton<GiftPackageNetModule>.Ins.GetList_GiftPackageDataByGiftPackageID(giftPackageTypeId);
 	                    if (_giftData != null)
 	                    {
 		                    Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);

@@ -12,14 +12,14 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     LableData m_lable_Daily;
     LableData m_last_click;
 
-    List<WuDouPVPBonusReward> m_lanrerel_BonusReward;
+    List<WuDouPVPBonusReward> m_list_BonusReward;
 
 
     class LableData
     {
         public GameObject ScrollObj;
         public OnOffBtnLayout LableBtn;
-        public List<WuDouPVPBonusReward> Lanrerel_Reward;
+        public List<WuDouPVPBonusReward> List_Reward;
     }
 
     class OnOffBtnLayout
@@ -48,7 +48,7 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     class WuDouPVPBonusReward
     {
         WuDouRankRewardData m_rewardSetting;
-        List<OtherRewardData> m_lanrerel_Reward;
+        List<OtherRewardData> m_list_Reward;
 
         /// <summary>
         /// The attached rewards are looked up once per rank row, when it is built, and kept for as
@@ -57,19 +57,19 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
         public WuDouPVPBonusReward(WuDouRankRewardData iRewardSetting)
         {
             this.m_rewardSetting = iRewardSetting;
-            m_lanrerel_Reward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, Setting.attachReward.otherRewardID, true);
+            m_list_Reward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, Setting.attachReward.otherRewardID, true);
         }
         public WuDouRankRewardData Setting
         {
             get { return m_rewardSetting; }
         }
-        public List<OtherRewardData> GetLanrerel_Reward()
+        public List<OtherRewardData> GetList_Reward()
         {
-            return m_lanrerel_Reward;
+            return m_list_Reward;
         }
         public int GetRewardAmount()
         {
-            return GetLanrerel_Reward().Count;
+            return GetList_Reward().Count;
         }
     }
 
@@ -200,13 +200,13 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     #region Reward
 
     /// <summary>
-    /// iIdx runs below m_lanrerel_BonusReward.Count because OnSettingRewardPage sets totalCount from
+    /// iIdx runs below m_list_BonusReward.Count because OnSettingRewardPage sets totalCount from
     /// that same list.
     /// </summary>
     void OnElementUpdate_Reward(Transform iElmtTrans, int iIdx)
     {
         RankBonusElmt_UIComp mRankBonusElmt = iElmtTrans.GetComponent<RankBonusElmt_UIComp>();
-        mRankBonusElmt.SetRankBonusDate(m_lanrerel_BonusReward[iIdx]);
+        mRankBonusElmt.SetRankBonusDate(m_list_BonusReward[iIdx]);
     }
 
     void OnUpdate_RewardTip()
@@ -241,7 +241,7 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
             iLayoutData.ScrollObj.SetActive(true);
         }
 
-        // m_last_click must be updated before IsReviewBonus, GetLanrerel_BonusReward and
+        // m_last_click must be updated before IsReviewBonus, GetList_BonusReward and
         // OnUpdate_RewardTip, because all three read it to pick the tab.
         m_last_click = iLayoutData;
         if (IsReviewBonus())
@@ -258,8 +258,8 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
 
     void OnSettingRewardPage()
     {
-        m_lanrerel_BonusReward = GetLanrerel_BonusReward();
-        m_loop_RewardScroll.totalCount = m_lanrerel_BonusReward.Count;
+        m_list_BonusReward = GetList_BonusReward();
+        m_loop_RewardScroll.totalCount = m_list_BonusReward.Count;
         m_loop_RewardScroll.RefillCells();
     }
 
@@ -267,9 +267,9 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     /// Builds the reward rows for the selected tab once and caches them on its LableData; later
     /// visits to that tab reuse the list without asking SettingsModule again.
     /// </summary>
-    List<WuDouPVPBonusReward> GetLanrerel_BonusReward()
+    List<WuDouPVPBonusReward> GetList_BonusReward()
     {
-        if (m_last_click.Lanrerel_Reward == null)
+        if (m_last_click.List_Reward == null)
         {
             // Reward type 0 is the daily table and 1 the weekly one; any tab other than the daily
             // one reads type 1.
@@ -280,9 +280,9 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
             {
                 mLanrerel_BonusReward.Add(new WuDouPVPBonusReward(item));
             }
-            m_last_click.Lanrerel_Reward = mLanrerel_BonusReward;
+            m_last_click.List_Reward = mLanrerel_BonusReward;
         }
-        return m_last_click.Lanrerel_Reward;
+        return m_last_click.List_Reward;
     }
 
     /// <summary>
@@ -418,7 +418,7 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
                 ChangeRankIcon(Layout(eMain.IconRoot_EndRank).GetComponent<SimpleIcon>(), EndRank);
             }
 
-            List<OtherRewardData> lanrerel_reward = m_bonusReward.GetLanrerel_Reward();
+            List<OtherRewardData> lanrerel_reward = m_bonusReward.GetList_Reward();
             foreach (Transform i in m_groupTrans_Reward)
             {
                 // Each reward icon slot is matched to a reward by its sibling order; with 5 slots
@@ -492,17 +492,17 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     void OnElementUpdate_RankInfo(Transform iElmtTrans, int iTargetIdx)
     {
         WuDouPlayerElmt mWuDouPlayerElmt = iElmtTrans.GetComponent<WuDouPlayerElmt>();
-        mWuDouPlayerElmt.OnSettingLayout(m_lanrerel_ChallengePlayer[iTargetIdx]);
+        mWuDouPlayerElmt.OnSettingLayout(m_list_ChallengePlayer[iTargetIdx]);
     }
 
-    List<WuDouPvPNetWorkModule.ChallengePlayer> m_lanrerel_ChallengePlayer;
+    List<WuDouPvPNetWorkModule.ChallengePlayer> m_list_ChallengePlayer;
     /// <summary>
     /// 更新排行榜
     /// </summary>
     /// <param name="iLanrerel_ChallengePlayer"></param>
     public void OnSettingRankBoard(List<WuDouPvPNetWorkModule.ChallengePlayer> iLanrerel_ChallengePlayer)
     {
-        m_lanrerel_ChallengePlayer = iLanrerel_ChallengePlayer;
+        m_list_ChallengePlayer = iLanrerel_ChallengePlayer;
         m_loop_RankElementScroll.totalCount = iLanrerel_ChallengePlayer.Count;
         m_loop_RankElementScroll.RefillCells();
     }
@@ -524,7 +524,7 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
         {
             ScrollObj = iScrollObj,
             LableBtn = iLableBtn,
-            Lanrerel_Reward = null,
+            List_Reward = null,
         };
     }
 }

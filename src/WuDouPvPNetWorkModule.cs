@@ -24,8 +24,8 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     private Int32 m_rankChange;
     private Boolean               m_isReceiveReportBroadcast;
     private WuDouTrainerData      m_lastNpcData;
-    private List<LastWeekRank> m_lanrerel_lastWeekRank;
-    private List<ChallengePlayer> m_lanrerel_TopPlayer;
+    private List<LastWeekRank> m_list_lastWeekRank;
+    private List<ChallengePlayer> m_list_TopPlayer;
     private ChallengeHomeRes   m_challengeHomeRes;
     public List<PreviewBase> Lanrerel_NPCReward;
     #endregion
@@ -132,9 +132,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     /// <summary>
     /// [取得][記憶體] - 上周排行榜清單
     /// </summary>
-    public List<LastWeekRank> GetLanrerel_LastWeekRank()
+    public List<LastWeekRank> GetList_LastWeekRank()
     {
-        return this.m_lanrerel_lastWeekRank;
+        return this.m_list_lastWeekRank;
     }
 
     public Int32 MyCurrentRank
@@ -174,16 +174,16 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     /// <summary>
     /// 挑戰玩家清單 (版本C)
     /// </summary>
-    public List<ChallengePlayer> GetLanrerel_ChallengePlayer()
+    public List<ChallengePlayer> GetList_ChallengePlayer()
     {
-        return this.m_challengeHomeRes.Lanrerel_TargetPlayer;
+        return this.m_challengeHomeRes.List_TargetPlayer;
     }
     /// <summary>
     /// [取得][記憶體] - 前20名玩家清單
     /// </summary>
-    public List<ChallengePlayer> GetLanrerel_TopPlayer()
+    public List<ChallengePlayer> GetList_TopPlayer()
     {
-        return this.m_lanrerel_TopPlayer;
+        return this.m_list_TopPlayer;
     }
     /// <summary>
     /// [取得][記憶體][不更新] 剩餘挑戰次數
@@ -213,7 +213,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         // Reads the NPC energy cost from element 0 of the challenge list, so the list must be
         // non-empty and its first entry must be an NPC built from WuDouTrainerData; a player entry
         // there has no trainer data to read.
-        Int32 l_remainCount = this.GetLanrerel_ChallengePlayer()[0].NPCChallengCount - this.ChallengeCount_NPC;
+        Int32 l_remainCount = this.GetList_ChallengePlayer()[0].NPCChallengCount - this.ChallengeCount_NPC;
         // Clamps the reported remaining count at zero, so a negative difference (more NPC fights
         // used than allowed) never reaches the caller.
         iOut_RemainCount = l_remainCount > 0 ? l_remainCount : 0;
@@ -438,34 +438,34 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         this.m_cache_Fighting.LastEnterRank = this.MyCurrentRank;
     }
 
-    private void SetTopPlayerLanrerel(List<PVPListClass> iLanrerel_TargetPlayer)
+    private void SetTopPlayerList(List<PVPListClass> iLanrerel_TargetPlayer)
     {
-        this.m_lanrerel_TopPlayer = ChallengePlayer.ToTopPlayerBy(iLanrerel_TargetPlayer);
+        this.m_list_TopPlayer = ChallengePlayer.ToTopPlayerBy(iLanrerel_TargetPlayer);
     }
     /// <summary>
     /// 當我是TopPlayer時要特別處理挑戰名單
     /// </summary>
-    private void SetChallengeLanrerel(List<PVPListClass> iLanrerel_ChallengePlayer)
+    private void SetChallengeList(List<PVPListClass> iLanrerel_ChallengePlayer)
     {
         // Top-20 players challenge from the top-player list rather than the server challenge list,
-        // so m_lanrerel_TopPlayer must already be filled by SetTopPlayerLanrerel before this runs, and
+        // so m_list_TopPlayer must already be filled by SetTopPlayerList before this runs, and
         // IsTopPlayerForMe needs m_challengeHomeRes to be set.
-        this.m_challengeHomeRes.SetChallengerLanrerel(this.IsTopPlayerForMe() ?
-                                            this.TopPlayerToChallengeTargetLanrerel() :
+        this.m_challengeHomeRes.SetChallengerList(this.IsTopPlayerForMe() ?
+                                            this.TopPlayerToChallengeTargetList() :
                                             ChallengePlayer.ToChallengerBy(iLanrerel_ChallengePlayer));
     }
-    private List<ChallengePlayer> TopPlayerToChallengeTargetLanrerel()
+    private List<ChallengePlayer> TopPlayerToChallengeTargetList()
     {
         // Switches the shared top-player objects themselves to the Challenger type, so after this
-        // the top list returned by GetLanrerel_TopPlayer also holds challengers.
-        foreach (ChallengePlayer challenger in this.GetLanrerel_TopPlayer())
+        // the top list returned by GetList_TopPlayer also holds challengers.
+        foreach (ChallengePlayer challenger in this.GetList_TopPlayer())
         {
             challenger.ToChallenger();
         }
 
         // Only the list is copied; the ChallengePlayer instances are shared with the top-player
         // list.
-        List<ChallengePlayer> l_lanrerel_copy = new List<ChallengePlayer>(this.GetLanrerel_TopPlayer());
+        List<ChallengePlayer> l_lanrerel_copy = new List<ChallengePlayer>(this.GetList_TopPlayer());
         // An NPC is inserted only when the player's rank is within the rank range of the trainer
         // table, whose last row gives the highest rank covered.
         if (this.MyCurrentRank <= this.LastNpcData.rank)
@@ -517,8 +517,8 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 this.OffLoading();
 
                 WuDouHomeRes l_res = iRootPack.WuDouHomeRes;
-                this.m_lanrerel_lastWeekRank = LastWeekRank.TranslateBy(l_res.weekRanking);
-                this.SetTopPlayerLanrerel(l_res.topList);                
+                this.m_list_lastWeekRank = LastWeekRank.TranslateBy(l_res.weekRanking);
+                this.SetTopPlayerList(l_res.topList);                
                 // The arena team is created from the server data only if none exists locally yet;
                 // an existing team is kept as it is.
                 if (!Singleton<TeamModule>.Ins.IsTeamExist(TeamType.WuDouPVP))
@@ -544,7 +544,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 // Replaces the whole cached state. The rank delta below is then measured against
                 // LastEnterRank, which is kept across this rebuild.
                 this.m_challengeHomeRes = new ChallengeHomeRes(iRootPack.WuDouChallengeHomeRes);
-                this.SetChallengeLanrerel(iRootPack.WuDouChallengeHomeRes.challengeList);
+                this.SetChallengeList(iRootPack.WuDouChallengeHomeRes.challengeList);
                 this.SetRankChangeAndLastEnterRank();
 
                 iResponseAction.Invoke();
@@ -623,7 +623,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 // Applies the rewards to the data modules and previews only the difference that
                 // comes back.
                 GetObjClass l_diff = RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(l_res.gotList));
-                this.Lanrerel_NPCReward = Singleton<PreviewModule>.Ins.GetLanrerel_PreviewBaseBy(l_diff);
+                this.Lanrerel_NPCReward = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(l_diff);
                 // Rank, challenge time, NPC count and remaining attempts are updated before the
                 // delta is computed, so the delta uses the post-fight rank.
                 this.m_challengeHomeRes.SetChallengeResult(iRootPacket.WuDouChallengeRes);
@@ -637,7 +637,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     /// 要求伺服器 4125 刷新挑戰人列表
     /// Client -> Server -> Client
     /// </summary>
-    public void Request_RefreshPlayer(RefreshLanrerelRequest iRefreshLanrerelRequest)
+    public void Request_RefreshPlayer(RefreshListRequest iRefreshLanrerelRequest)
     {
         this.OnLoading();
         
@@ -655,13 +655,13 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 }
                 else if (l_res.errorCode == 0)
                 {
-                    // The top list is set before SetChallengeLanrerel, because a top-20 player's
+                    // The top list is set before SetChallengeList, because a top-20 player's
                     // challenge list is built from it.
-                    this.SetTopPlayerLanrerel(l_res.topList);                   
-                    // Rank must be updated before SetChallengeLanrerel, because IsTopPlayerForMe reads
+                    this.SetTopPlayerList(l_res.topList);                   
+                    // Rank must be updated before SetChallengeList, because IsTopPlayerForMe reads
                     // it.
                     this.m_challengeHomeRes.SetRefreshChallengePlayer(l_res);
-                    this.SetChallengeLanrerel(l_res.challengeList);
+                    this.SetChallengeList(l_res.challengeList);
                     this.SetRankChangeAndLastEnterRank();
                     iRefreshLanrerelRequest.ExcuteResponseAction();
                 }
@@ -849,7 +849,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
 
     private class ChallengeHomeRes
     {
-        public List<ChallengePlayer> Lanrerel_TargetPlayer;
+        public List<ChallengePlayer> List_TargetPlayer;
         public DateTime Time_Refresh;
         public DateTime Time_CanChallenge;
 
@@ -980,9 +980,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             this.SetRemainCount(iChallengeRes.challenge_times);
         }
 
-        public void SetChallengerLanrerel(List<ChallengePlayer> iLanrerel_ChallengePlayer)
+        public void SetChallengerList(List<ChallengePlayer> iLanrerel_ChallengePlayer)
         {
-            this.Lanrerel_TargetPlayer = iLanrerel_ChallengePlayer;
+            this.List_TargetPlayer = iLanrerel_ChallengePlayer;
         }
     }
 
@@ -1193,7 +1193,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
 
     public class ChallengerDetailRequest : PacketDataBase<WuDouDetail>
     {
-        public List<PreviewBase> Lanrerel_Reward;
+        public List<PreviewBase> List_Reward;
 
         private Boolean m_isNpc;
         private Detail m_Detail;
@@ -1202,7 +1202,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         {
             this.SetPlayerIDAndName(iChallengePlayer.PID,iChallengePlayer.PlayerIcon, iChallengePlayer.FightPower);
             this.m_isNpc = iChallengePlayer.IsTopNPC();
-            this.Lanrerel_Reward = iChallengePlayer.Lanrerel_Reward;
+            this.List_Reward = iChallengePlayer.List_Reward;
             // For an NPC the team and level are filled in here because no detail request is sent.
             // This must come after SetPlayerIDAndName, which creates m_Detail.
             if (this.IsNpc())
@@ -1324,9 +1324,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         
     }
 
-    public class RefreshLanrerelRequest : PacketDataBase<WuDouReflash>
+    public class RefreshListRequest : PacketDataBase<WuDouReflash>
     {
-        private RefreshLanrerelRequest(Int32 iRefreshType)
+        private RefreshListRequest(Int32 iRefreshType)
         {
             this.Packet.type = iRefreshType;
         }
@@ -1334,14 +1334,14 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         /// <summary>
         /// Type 1 is the system refresh and type 0 the player-triggered refresh.
         /// </summary>
-        public static RefreshLanrerelRequest SysetemRefresh()
+        public static RefreshListRequest SysetemRefresh()
         {
-            return new RefreshLanrerelRequest(1);
+            return new RefreshListRequest(1);
         }
 
-        public static RefreshLanrerelRequest ActiveRefresh()
+        public static RefreshListRequest ActiveRefresh()
         {
-            return new RefreshLanrerelRequest(0);
+            return new RefreshListRequest(0);
         }
     }
 
@@ -1392,7 +1392,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         private eType m_eType;
         private Boolean m_isMySelf;
         private Cache m_Cache;
-        private List<PreviewBase> m_lanrerel_Reward;
+        private List<PreviewBase> m_list_Reward;
 
         private WuDouTrainerData m_WuDouTrainerData;
         private RoleMain[] m_ary_TopNpcTeam;
@@ -1544,11 +1544,11 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             }
         }
 
-        public List<PreviewBase> Lanrerel_Reward
+        public List<PreviewBase> List_Reward
         {
             get
             {
-                return this.m_lanrerel_Reward;
+                return this.m_list_Reward;
             }
         }
 
@@ -1565,7 +1565,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
 
         private void SetNPCReward(GetObjClass iGetObj)
         {
-            this.m_lanrerel_Reward = Singleton<PreviewModule>.Ins.GetLanrerel_PreviewBaseBy(iGetObj);
+            this.m_list_Reward = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(iGetObj);
         }
 
 

@@ -37,7 +37,7 @@ public class WuDouPvP_MainUI : MainUIBase
         Group_Last_week_rank,
     }
 
-    private UnityEngine.UI.LoopVerticalScrollRect m_loop_ChallengeLanrerel;
+    private UnityEngine.UI.LoopVerticalScrollRect m_loop_ChallengeList;
     private WuDouStage_SubUI m_stageUI;
     private WuDouRankDown_SubUI m_rankDownstairUI;
     private WuDouPvPNetWorkModule m_net_WuDou;
@@ -199,7 +199,7 @@ public class WuDouPvP_MainUI : MainUIBase
             
             ExtendFunction.SetText(Child(eMain.Group_Last_week_rank, "Text_Title"), eGameText.UIPhrase.WuDouPvPUI.last_week_rank);
 
-            List<WuDouPvPNetWorkModule.LastWeekRank> lLanrerel_LastWeekRank_data = m_net_WuDou.GetLanrerel_LastWeekRank();
+            List<WuDouPvPNetWorkModule.LastWeekRank> lLanrerel_LastWeekRank_data = m_net_WuDou.GetList_LastWeekRank();
 
             // With an empty list, the "no data" text shows and the scroll content is hidden
             // instead.
@@ -329,7 +329,7 @@ public class WuDouPvP_MainUI : MainUIBase
                 Singleton<LoadingViewModule>.Ins.Loading(false);
                 // Passes the live top-player list from the network module at the moment the page
                 // opens.
-                iRankBounsUI.OnSettingRankBoard(Lanrerel_TopPlayer);
+                iRankBounsUI.OnSettingRankBoard(List_TopPlayer);
             }
         );
     }
@@ -382,10 +382,10 @@ public class WuDouPvP_MainUI : MainUIBase
     public string MyServerName { get { return Singleton<AccountModule>.Ins.MyServerName; } }
 
     /// <summary>(表演結構) 挑戰者排名列表</summary>
-    public List<WuDouPvPNetWorkModule.ChallengePlayer> Lanrerel_ChallengePlayer { get { return m_net_WuDou.GetLanrerel_ChallengePlayer(); } }
+    public List<WuDouPvPNetWorkModule.ChallengePlayer> List_ChallengePlayer { get { return m_net_WuDou.GetList_ChallengePlayer(); } }
 
     /// <summary>(表演結構) 最高紀錄者排名列表</summary>
-    public List<WuDouPvPNetWorkModule.ChallengePlayer> Lanrerel_TopPlayer { get { return m_net_WuDou.GetLanrerel_TopPlayer(); } }
+    public List<WuDouPvPNetWorkModule.ChallengePlayer> List_TopPlayer { get { return m_net_WuDou.GetList_TopPlayer(); } }
 
     /// <summary>(字) 進入戰鬥前的世界排名</summary>
     public int Rank_Preivously { get { return m_net_WuDou.MyLastEnterRank; } }

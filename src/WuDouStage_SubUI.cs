@@ -64,7 +64,7 @@ public partial class WuDouStage_SubUI : SubUIBase
     #region 下頁元件
     private LoopVerticalScrollRect m_loop_ChallengePlayer;
     private RefreshBtn m_ui_RefreshBtn;
-    private List<WuDouPvPNetWorkModule.ChallengePlayer> m_lanrerel_ChallengePlayer;
+    private List<WuDouPvPNetWorkModule.ChallengePlayer> m_list_ChallengePlayer;
     #endregion
     #endregion
 
@@ -179,10 +179,10 @@ public partial class WuDouStage_SubUI : SubUIBase
     /// totalCount must be set before RefillCells, or the scroll would ask for indices beyond the
     /// new list.
     /// </summary>
-    private void SetChallengerPlayerLanrerel(List<WuDouPvPNetWorkModule.ChallengePlayer> iLanrerel_ChallengePlayer)
+    private void SetChallengerPlayerList(List<WuDouPvPNetWorkModule.ChallengePlayer> iLanrerel_ChallengePlayer)
     {
-        m_lanrerel_ChallengePlayer = iLanrerel_ChallengePlayer;
-        m_loop_ChallengePlayer.totalCount = m_lanrerel_ChallengePlayer.Count;
+        m_list_ChallengePlayer = iLanrerel_ChallengePlayer;
+        m_loop_ChallengePlayer.totalCount = m_list_ChallengePlayer.Count;
         OnUpdate_Scroll();
     }
     #endregion
@@ -229,7 +229,7 @@ public partial class WuDouStage_SubUI : SubUIBase
     private void OnUpdateChallengeOpponentPlayer()
     {
         OnUpdate_TopPlayerPage();
-        SetChallengerPlayerLanrerel(MainUI.Lanrerel_ChallengePlayer);
+        SetChallengerPlayerList(MainUI.List_ChallengePlayer);
     }
     #endregion
 
@@ -265,7 +265,7 @@ public partial class WuDouStage_SubUI : SubUIBase
     private void OnScrollUpdate_ChallengePlayer(Transform iElmt_ChallengePlayerGO, int iIdx)
     {
         var _Elmt_ChallengePlayer  = iElmt_ChallengePlayerGO.GetComponent<ChallengeElement>();
-        _Elmt_ChallengePlayer.OnSettingLayout(m_lanrerel_ChallengePlayer[iIdx]);
+        _Elmt_ChallengePlayer.OnSettingLayout(m_list_ChallengePlayer[iIdx]);
         // Only the first row carries the tutorial input ID. Recycled cells keep that ID after
         // being reused for other indices.
         if (iIdx == 0)
@@ -281,7 +281,7 @@ public partial class WuDouStage_SubUI : SubUIBase
         PlaySE("03_SwitchPage");
 
         var _Is_TopPlayer = ieMain == eMain.Click_TopPlayerPage;
-        SetChallengerPlayerLanrerel(_Is_TopPlayer ? m_net_WuDou.GetLanrerel_TopPlayer() : m_net_WuDou.GetLanrerel_ChallengePlayer());
+        SetChallengerPlayerList(_Is_TopPlayer ? m_net_WuDou.GetList_TopPlayer() : m_net_WuDou.GetList_ChallengePlayer());
 
         // Refreshing applies only to the opponent list, so the button is hidden on the top-player
         // page.
@@ -561,17 +561,17 @@ public partial class WuDouStage_SubUI : SubUIBase
     }
     private void OnRequest_SystemRefresh()
     {
-        OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshLanrerelRequest.SysetemRefresh());
+        OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshListRequest.SysetemRefresh());
     }
     private void OnRequest_ActiveRefresh()
     {
-        OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshLanrerelRequest.ActiveRefresh());
+        OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshListRequest.ActiveRefresh());
     }
     /// <summary>
     /// Both system and active refreshes restart the refresh cooldown on success, so an automatic
     /// refresh after a battle also locks the button.
     /// </summary>
-    private void OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshLanrerelRequest iRequest)
+    private void OnRequest_RefreshPlayer(WuDouPvPNetWorkModule.RefreshListRequest iRequest)
     {
         iRequest.ResponseAction += () =>
         {
@@ -688,7 +688,7 @@ public partial class WuDouStage_SubUI : SubUIBase
         #region 物件
         #region 物件
         private GameObject m_ui_offState;
-        private GameObject m_txt_refreshLanrerel;
+        private GameObject m_txt_refreshList;
         private GameObject m_txt_count_down_time;
         #endregion
         #endregion
@@ -698,25 +698,25 @@ public partial class WuDouStage_SubUI : SubUIBase
         {
             var _goArr = GetGOs("Unavailale", "Text_Refresh", "Text_CD_Time");
             m_ui_offState = _goArr[0];
-            m_txt_refreshLanrerel = _goArr[1];
+            m_txt_refreshList = _goArr[1];
             m_txt_count_down_time = _goArr[2];
         }
         private void Start()
         {
-            ExtendFunction.SetText(m_txt_refreshLanrerel, eGameText.UIPhrase.WuDouPvPUI.refresh_opponent);
+            ExtendFunction.SetText(m_txt_refreshList, eGameText.UIPhrase.WuDouPvPUI.refresh_opponent);
         }
         #endregion
 
         #region 連動功能
         public void ToRefresh()
         {
-            m_txt_refreshLanrerel.SetActive(true);
+            m_txt_refreshList.SetActive(true);
             m_txt_count_down_time.SetActive(false);
             m_ui_offState.SetActive(false);
         }
         public void ToCountDown()
         {
-            m_txt_refreshLanrerel.SetActive(false);
+            m_txt_refreshList.SetActive(false);
             m_txt_count_down_time.SetActive(true);
             m_ui_offState.SetActive(true);
         }

@@ -73,13 +73,13 @@ public class AstrolabeTests : IDisposable
 
         List<string> errors = ErrorsWhile(() => Astrolabes.SetAstrolabeListFromSever(res));
         Assert.Contains(errors, e => e.Contains("星盤庫中沒有該筆對應資料"));
-        Assert.Equal(new[] { 404000002 }, Astrolabes.GetLanrerel_Astrolabe_Owned().Select(c => c.ID));
+        Assert.Equal(new[] { 404000002 }, Astrolabes.GetList_Astrolabe_Owned().Select(c => c.ID));
 
         res.astrolabeList.Add(new AstrolabeClass { id = 404000001, isOpen = 0 });
         Astrolabes.SetAstrolabeListFromSever(res);
-        Assert.Equal(2, Astrolabes.GetLanrerel_Astrolabe().Count);
-        Assert.Equal(new[] { 404000002 }, Astrolabes.GetLanrerel_Astrolabe_Owned().Select(c => c.ID));
+        Assert.Equal(2, Astrolabes.GetList_Astrolabe().Count);
+        Assert.Equal(new[] { 404000002 }, Astrolabes.GetList_Astrolabe_Owned().Select(c => c.ID));
         // Each chart has a socket per inlay hole of its group, empty until a gem is set.
-        Assert.Equal(new[] { 2, 1 }, Astrolabes.GetLanrerel_Astrolabe().Select(c => c.EqGem.Length));
+        Assert.Equal(new[] { 2, 1 }, Astrolabes.GetList_Astrolabe().Select(c => c.EqGem.Length));
     }
 }

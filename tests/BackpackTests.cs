@@ -155,7 +155,7 @@ public class BackpackTests : IDisposable
         items.AddItemInLogin(new ItemClass { itemSid = 701, itemID = 210000001, itemAmount = 3 });
         ComposeModule compose = Singleton<ComposeModule>.Ins;
         Assert.True(compose.IsRedDotBy(eComposeType.General));
-        Assert.True(((ComposeResult)Assert.Single(compose.GetLanrerel_ComposeReviewBy(eComposeType.RoleTransfer))).IsCanCompose());
+        Assert.True(((ComposeResult)Assert.Single(compose.GetList_ComposeReviewBy(eComposeType.RoleTransfer))).IsCanCompose());
         Assert.False(compose.IsRedDotBy(eComposeType.RoleTransfer));
         Assert.True(compose.IsRedDot());
 

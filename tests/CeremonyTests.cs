@@ -46,7 +46,7 @@ public class CeremonyTests
 
     static List<Mission> Missions(int day, int page)
     {
-        return Ceremony.GetMissionDay(day).GetMissionPage(page).GetLanrerel_Mission();
+        return Ceremony.GetMissionDay(day).GetMissionPage(page).GetList_Mission();
     }
 
     static List<Mission> AllMissions()
@@ -65,7 +65,7 @@ public class CeremonyTests
         Assert.Equal(new[] { 598000004 }, Missions(2, 1).Select(m => m.CeremonyQuestId));
         Assert.Null(Ceremony.GetMissionDay(3));
         Assert.Equal(AllMissions().Count(m => m.IsBeReceived()), Ceremony.GetCompletedPercentage());
-        Assert.Equal(100, AllMissions()[0].GetLanrerel_RewardItem().Single().amount);
+        Assert.Equal(100, AllMissions()[0].GetList_RewardItem().Single().amount);
     }
 
     [Fact]

@@ -47,9 +47,9 @@ public class FriendTests : IDisposable
 
         // Send to all: every friend's gift goes out.
         FriendNetWorkModule friends = Singleton<FriendNetWorkModule>.Ins;
-        Assert.Contains(friends.Lanrerel_MyFriends, f => f.Player_Send_State);
+        Assert.Contains(friends.List_MyFriends, f => f.Player_Send_State);
         Player.Tap("OneKey_GiftsBtn");
-        Assert.DoesNotContain(friends.Lanrerel_MyFriends, f => f.Player_Send_State);
+        Assert.DoesNotContain(friends.List_MyFriends, f => f.Player_Send_State);
 
         Player.Tap("box");
         screen = Player.Screen();
@@ -83,7 +83,7 @@ public class FriendTests : IDisposable
         Assert.Equal("找到52位玩家，只顯示50位。", DialogText());
         Player.Tap("Btn_confirm");
         Assert.Contains("SearchTotalNum_Text: 搜尋到 50/50", Player.Screen());
-        Assert.Equal(50, Singleton<FriendNetWorkModule>.Ins.Lanrerel_SearchPlayer.Count);
+        Assert.Equal(50, Singleton<FriendNetWorkModule>.Ins.List_SearchPlayer.Count);
 
         // The invitation: a code too short gets the code's hint, a valid one is taken.
         Player.Tap("Invitation_Btn");
@@ -103,7 +103,7 @@ public class FriendTests : IDisposable
         FriendNetWorkModule friends = LoadOnFakeServer();
         List<FriendNetWorkModule.Friend> mine = List(friends, FriendNetWorkModule.eListType.MyFriend);
         Assert.Equal(100, mine.Count);
-        Assert.Same(mine, friends.Lanrerel_MyFriends);
+        Assert.Same(mine, friends.List_MyFriends);
         Assert.Equal(Enumerable.Range(1, 100), mine.Select(f => f.Player_ID).OrderBy(id => id));
         for (int i = 1; i < mine.Count; i++)
             Assert.True(((IComparable<FriendNetWorkModule.Friend>)mine[i - 1]).CompareTo(mine[i]) <= 0);
@@ -118,9 +118,9 @@ public class FriendTests : IDisposable
         Assert.Equal(37, first.Count);
         Assert.Equal("ABCDE", friends.MyInviteCode);
         List(friends, FriendNetWorkModule.eListType.RecomendFriend_Part2);
-        Assert.Same(first, friends.Lanrerel_RecommendPlayer);
-        Assert.Equal(74, friends.Lanrerel_RecommendPlayer.Count);
-        Assert.True(friends.Lanrerel_RecommendPlayer.All(f => f.Player_ID > 100 && !f.Player_Send_State && !f.Player_Gain_State));
+        Assert.Same(first, friends.List_RecommendPlayer);
+        Assert.Equal(74, friends.List_RecommendPlayer.Count);
+        Assert.True(friends.List_RecommendPlayer.All(f => f.Player_ID > 100 && !f.Player_Send_State && !f.Player_Gain_State));
     }
 
     [Fact]
@@ -147,7 +147,7 @@ public class FriendTests : IDisposable
         friends.CloseFriendSystem();
         List<FriendNetWorkModule.Friend> after = List(friends, FriendNetWorkModule.eListType.MyFriend);
         Assert.NotSame(before, after);
-        Assert.Same(after, friends.Lanrerel_MyFriends);
+        Assert.Same(after, friends.List_MyFriends);
     }
 
     [Fact]
@@ -162,18 +162,18 @@ public class FriendTests : IDisposable
             FriendNetWorkModule.SearchData search = new FriendNetWorkModule.SearchData(FriendNetWorkModule.SearchData.eSearchType.ByName, "player");
             bool answered = false;
             search.ResponseAction += () => answered = true;
-            List<FriendNetWorkModule.Friend> before = friends.Lanrerel_SearchPlayer;
+            List<FriendNetWorkModule.Friend> before = friends.List_SearchPlayer;
             friends.RequestSearchGamePlayer(search);
             EngineHost.Run(300);
             if (answered)
             {
-                found = search.Lanrerel_SearchFriends;
-                Assert.Same(found, friends.Lanrerel_SearchPlayer);
+                found = search.List_SearchFriends;
+                Assert.Same(found, friends.List_SearchPlayer);
                 Assert.True(found.All(f => f.Player_ID >= 200));
             }
             else if (found != null)
             {
-                Assert.Same(before, friends.Lanrerel_SearchPlayer);
+                Assert.Same(before, friends.List_SearchPlayer);
                 failedAfterFinding = true;
             }
         }

@@ -48,11 +48,11 @@ public class MissionTests
     {
         DailyMis_AchieveNetWorkModule missions = BootOnFakeServer();
 
-        Assert.Equal(new[] { 249000008, 249000001, 249000003, 249000002, 249000007 }, missions.Lanrerel_DailyMission.Select(m => m.ID));
-        Assert.Equal(new[] { true, true, false, false, false }, missions.Lanrerel_DailyMission.Select(m => m.IsCanReceive()));
-        Assert.True(missions.Lanrerel_DailyMission.Last().IsCompleted());
-        Assert.Equal(5, missions.Lanrerel_MainMission.Count);
-        Assert.Equal(3, missions.Lanrerel_RestrictMission.Count);
+        Assert.Equal(new[] { 249000008, 249000001, 249000003, 249000002, 249000007 }, missions.List_DailyMission.Select(m => m.ID));
+        Assert.Equal(new[] { true, true, false, false, false }, missions.List_DailyMission.Select(m => m.IsCanReceive()));
+        Assert.True(missions.List_DailyMission.Last().IsCompleted());
+        Assert.Equal(5, missions.List_MainMission.Count);
+        Assert.Equal(3, missions.List_RestrictMission.Count);
     }
 
     static int Coins { get { return Singleton<ItemModule>.Ins.GetItem(200000050).amount; } }

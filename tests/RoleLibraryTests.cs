@@ -74,11 +74,11 @@ public class RoleLibraryTests : IDisposable
         power.SetCurrentValue(5000);   // the client thinks it has enough
 
         GetObjClass got = new GetObjClass();
-        Library.Request_AccumulateReward(power.Lanrerel_Record.Single(), g => got = g);
+        Library.Request_AccumulateReward(power.List_Record.Single(), g => got = g);
         EngineHost.Run(FrameLimit, () => got == null);
 
         Assert.Null(got);
-        Assert.False(power.Lanrerel_Record.Single().IsReceived());
+        Assert.False(power.List_Record.Single().IsReceived());
         Assert.Equal(0, power.CurrentValue);
         Assert.Equal(0, Singleton<PlayerModule>.Ins.coins.amount);
     }
@@ -91,7 +91,7 @@ public class RoleLibraryTests : IDisposable
         Library.SetLoginInitial(new List<int> { 1, 2, 4 });
         LibraryType stars = Library.ToRecrodType_Star();
 
-        Assert.Equal(new[] { 3, 1, 2 }, stars.Lanrerel_Record.Select(r => r.ToSetting().libraryID));
+        Assert.Equal(new[] { 3, 1, 2 }, stars.List_Record.Select(r => r.ToSetting().libraryID));
         Assert.Equal(20, stars.NextTargetValue);
         // With every power reward received no target is left.
         Assert.Equal(int.MaxValue, Library.ToRecrodType_Power().NextTargetValue);

@@ -100,7 +100,7 @@ public class TrainingTests : IDisposable
         string hall = Player.Screen();
         Assert.Equal(2, hall.Split('\n').Count(l => l.Contains("Text_TimeTitle: " + Text(eGameText.UIPhrase.TrainingUI.plz_choice_role))));
         Assert.DoesNotContain("Text_Name: " + role.Name, hall);
-        TrainingModule.TrainingPuppet next = Singleton<TrainingModule>.Ins.LanrerelToAry_TrainingPuppet().Where(p => p.RegisterRole != null).OrderBy(p => p.NextTime).First();
+        TrainingModule.TrainingPuppet next = Singleton<TrainingModule>.Ins.ListToAry_TrainingPuppet().Where(p => p.RegisterRole != null).OrderBy(p => p.NextTime).First();
         Assert.Contains("Name_Text: Lv." + next.PuppetLv + " " + Singleton<TrainingModule>.Ins.GetTrainingBaseSetting(next.PuppetLv).trainingName, hall);
     }
 

@@ -116,8 +116,8 @@ public class WuDouTests : IDisposable
         EnterChallengePage(Page(myRank: 150, remain: 4, bought: 0, coolDownMinutes: 5));
 
         // Opponents are listed best rank first; a server not in the list shows by its id.
-        Assert.Equal(new[] { "小華", "阿明" }, WuDou.GetLanrerel_ChallengePlayer().Select(p => p.Name));
-        Assert.Equal(new[] { "S_8", "北境" }, WuDou.GetLanrerel_ChallengePlayer().Select(p => p.Server));
+        Assert.Equal(new[] { "小華", "阿明" }, WuDou.GetList_ChallengePlayer().Select(p => p.Name));
+        Assert.Equal(new[] { "S_8", "北境" }, WuDou.GetList_ChallengePlayer().Select(p => p.Server));
         Assert.Equal(150, WuDou.MyCurrentRank);
         Assert.Equal(4, WuDou.RemainChallengeCount);
         Assert.True(WuDou.IsInChallengeCD());
