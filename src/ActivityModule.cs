@@ -126,11 +126,10 @@ public class ActivityModule : DataModuleBase
 
 
 
-  private bool IsNoneActivityDuration(com.teldatia.game.protobuf.SystemActivitiesClass iActivityClz)
+  private bool HasActivityDuration(com.teldatia.game.protobuf.SystemActivitiesClass iActivityClz)
   {
-    // Returns true when the activity exists and has any nonzero start or end time. The name reads
-    // the other way round from what it returns. A missing record, or one with both times at zero,
-    // counts as closed.
+    // Returns true when the activity exists and has any nonzero start or end time. A missing
+    // record, or one with both times at zero, counts as closed.
     if (iActivityClz == null || iActivityClz.startDateTime == 0 && iActivityClz.endDateTime == 0) return false;
     return true;
   }
@@ -144,7 +143,7 @@ public class ActivityModule : DataModuleBase
 	{
     // Checks only the first record with this id, not whether the server time falls inside its
     // window.
-    return IsNoneActivityDuration(getSystemActivitiesTypeData(iActivityID));
+    return HasActivityDuration(getSystemActivitiesTypeData(iActivityID));
 	}
 
   /// <summary>
