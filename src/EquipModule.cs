@@ -1149,7 +1149,7 @@ public class EquipModule : DataModuleBase
         BreakdownItem _targetBreakItem = new BreakdownItem();//所返還內容
         // The returned dust is the equip's breakdown dust times RateOfImproveDustForBackdown,
         // rounded up. The item list is shared with the argument, not copied.
-        _targetBreakItem.ImproveDustAmout = GetBkItemFloorToInt(RPS_Const.RateOfImproveDustForBackdown * iBkItemAmout.ImproveDustAmout);
+        _targetBreakItem.ImproveDustAmout = GetBkItemRoundUpToInt(RPS_Const.RateOfImproveDustForBackdown * iBkItemAmout.ImproveDustAmout);
         _targetBreakItem.List_Return = iBkItemAmout.List_Return;
 
         return _targetBreakItem;
@@ -1157,16 +1157,16 @@ public class EquipModule : DataModuleBase
 
     private void SetFragItemAmount(EquipAttributeTypeData iEquipAttrData, PromoteFragment iFragItems)
     {
-        iFragItems.PhyFragAmount = GetBkItemFloorToInt(BreakGainRate(iEquipAttrData.itemGainRate) * iFragItems.PhyFragAmount);
-        iFragItems.MagFragAmount = GetBkItemFloorToInt(BreakGainRate(iEquipAttrData.itemGainRate2) * iFragItems.MagFragAmount);
-        iFragItems.RareFragAmount = GetBkItemFloorToInt(BreakGainRate(iEquipAttrData.itemGainRate3) * iFragItems.RareFragAmount);
-        iFragItems.UltFragAmount = GetBkItemFloorToInt(BreakGainRate(iEquipAttrData.itemGainRate4) * iFragItems.UltFragAmount);
+        iFragItems.PhyFragAmount = GetBkItemRoundUpToInt(BreakGainRate(iEquipAttrData.itemGainRate) * iFragItems.PhyFragAmount);
+        iFragItems.MagFragAmount = GetBkItemRoundUpToInt(BreakGainRate(iEquipAttrData.itemGainRate2) * iFragItems.MagFragAmount);
+        iFragItems.RareFragAmount = GetBkItemRoundUpToInt(BreakGainRate(iEquipAttrData.itemGainRate3) * iFragItems.RareFragAmount);
+        iFragItems.UltFragAmount = GetBkItemRoundUpToInt(BreakGainRate(iEquipAttrData.itemGainRate4) * iFragItems.UltFragAmount);
     }
 
     /// <summary>
-    /// Despite the name, this rounds up through RoundUpToInt. For example, 2.1 becomes 3.
+    /// Rounds up through RoundUpToInt. For example, 2.1 becomes 3.
     /// </summary>
-    private int GetBkItemFloorToInt(double iAmount)
+    private int GetBkItemRoundUpToInt(double iAmount)
     {
         return RPSUtility.Convert.RoundUpToInt(iAmount);
     }
