@@ -323,7 +323,7 @@ public static class RPS_ProjectSettings {
     }
     public static string announcement_Url {
         get {
-            return string.Format("{0}/node{1}/{2}", softUpdateUrl, SoftUpdateLoginAnnouncementNodeID_FromServer, announcementFileName);
+            return string.Format("{0}/node{1}/{2}", softUpdateUrl, SoftUpdateLoginAnnouncementNodeID, announcementFileName);
         }
     }
     public static string LanguageTranslateFile_Url {
@@ -449,9 +449,9 @@ public static class RPS_ProjectSettings {
     public static int SoftUpdateTranslationNodeID_FromServer_QA = -1;
 
     /// <summary>
-    /// Despite the name, this is not filled by the server; it is a fixed node per edition.
+    /// A fixed node per edition; the server does not fill this one.
     /// </summary>
-    public static string SoftUpdateLoginAnnouncementNodeID_FromServer {
+    public static string SoftUpdateLoginAnnouncementNodeID {
         get {
             if (isVersion_TwOnlyR) {
                 return "299";
