@@ -1994,7 +1994,7 @@ public class Actor : ActorBase
             AddTimeCtrlForGO(m_spellEffect);
             m_spellEffect.transform.SetParent(myRoots.Main_Root);
 
-            GetSkillScale(m_spellEffect);
+            SetSkillScale(m_spellEffect);
         }
     }
     #endregion
@@ -2326,7 +2326,7 @@ public class Actor : ActorBase
                     {
                         tVfxBeforeSkillGo.transform.SetParent(myRoots.Main_Root);
                         tVfxBeforeSkillGo.transform.localScale = Vector3.one;
-                        GetSkillScale(tVfxBeforeSkillGo);
+                        SetSkillScale(tVfxBeforeSkillGo);
                     }
 
                     mBeforeVfxGo = tVfxBeforeSkillGo;
@@ -2659,7 +2659,7 @@ public class Actor : ActorBase
                                 m_nowUseSkillVfx = null;
                             }
                             m_nowUseSkillVfx = tMyselfGo;
-                            GetSkillScale(m_nowUseSkillVfx);
+                            SetSkillScale(m_nowUseSkillVfx);
                             if (((actorData.TeamType == eBattleTeam.T_Player
                                 || (BC.GetIsTurtorial() && memberData.EliteData.eliteDisplay >= 1))
                             && (iMoveType == eSkillType.active && tSkillData != null && tSkillData.startType == 0
@@ -3214,7 +3214,7 @@ public class Actor : ActorBase
 
                 Transform tFlyBorn = myRoots.Bullet_Root;
                 tMySelfVfx = BC.InstantiateObj(tFlyVFXObj, tFlyBorn.position, tFlyBorn.rotation);
-                GetSkillScale(tMySelfVfx);
+                SetSkillScale(tMySelfVfx);
                 tMySelfVfx.transform.SetParent(BC.BattleResRoot);
                 tMySelfVfx.transform.localScale = Vector3.one;
                 SkillCheck tCheck = tMySelfVfx.AddComponent<SkillCheck>();
@@ -3410,7 +3410,7 @@ public class Actor : ActorBase
                 {
                     tNewVfx.transform.parent = tBorn;
                 }
-                GetSkillScale(tNewVfx);
+                SetSkillScale(tNewVfx);
                 if (IsCreateObjNeedClean)
                 {
                     ChangeGameObjToLayerRec(tNewVfx.transform, "ActiveSkill", false, false);

@@ -327,12 +327,12 @@ public class ActorBase : MonoBehaviour
     }
     #endregion
 
-    #region GetSkillScale
+    #region SetSkillScale
     /// <summary>
-    /// 取得技能大小，菁英角色為放大
+    /// 設定技能大小，菁英角色為放大
     /// </summary>
     /// <param name="iSkillVfxGo"></param>
-    public void GetSkillScale(GameObject iSkillVfxGo)
+    public void SetSkillScale(GameObject iSkillVfxGo)
     {
         //菁英角ㄙ大小
         if (memberData.EliteData != null && memberData.EliteData.eliteScale_per > 10000)

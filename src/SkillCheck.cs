@@ -1042,7 +1042,7 @@ public class SkillCheck : MonoBehaviour
                     }
                     tmpVrxObj.transform.SetParent(tmpRootTrans);
                     tmpVrxObj.transform.localScale = Vector3.one;
-                    iTarget.GetSkillScale(tmpVrxObj);
+                    iTarget.SetSkillScale(tmpVrxObj);
                     iTarget.BeHitChangeColor();
                     if (GetCurrentEffect().effectType.vfxDelTime > 0)
                     {

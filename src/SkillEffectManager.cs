@@ -536,7 +536,7 @@ public class SkillEffectManager : DataModuleBase
                 _buffVfx.transform.localRotation = Quaternion.identity;
 
                 //調整圖檔大小為Skill子彈檔.
-                _actor.GetSkillScale(_buffVfx);
+                _actor.SetSkillScale(_buffVfx);
 
                 //替完全的buffVfx做時間刪除.
                 if (iEffect.ToEffectType().vfxDelTime > 0)
