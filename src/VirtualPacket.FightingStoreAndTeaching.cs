@@ -370,7 +370,7 @@ public partial class VirtualPacket : MonoBehaviour
         // The product bought, as the store list the player was shown names it.
         Store _product = Singleton<StoreModule>.Ins.GetStoreTypeProductList( Singleton<StoreModule>.Ins.IsStoreID )
             .Find( _iStore => _iStore.productSID == ( ( BuyProductPacket )iObjs[0] ).productSID );
-        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = _product.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem( _product.itemID ).amount + _product.itemSet };
+        ItemClass       _item            = new ItemClass() { itemSid = m_itemSid++, itemID = _product.itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem( _product.itemID ).amount + _product.itemSet };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );
@@ -402,7 +402,7 @@ public partial class VirtualPacket : MonoBehaviour
         List<ItemClass> _itemList        = new List<ItemClass>();
         // This uses the same a counter as the buy reply, so the sids of both kinds of reward never
         // repeat within a session.
-        ItemClass       _item            = new ItemClass() { itemSid = a++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 3 };
+        ItemClass       _item            = new ItemClass() { itemSid = m_itemSid++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 3 };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );
@@ -421,9 +421,9 @@ public partial class VirtualPacket : MonoBehaviour
         _getStoreResetRes.productList.Add( new ProductClass() { productSID = 8, itemID = 200000050, itemSet = 1, nowBuyCount = 0, maxBuyCount = 5, currencyType = 200000001, price = 800, condition = "playerLv.6", shelfType = 0, productPromo = "-1" } );
         _getStoreResetRes.productList.Add( new ProductClass() { productSID = 9, itemID = 200000050, itemSet = 2, nowBuyCount = 0, maxBuyCount = 5, currencyType = 200000001, price = 400, condition = "vipLv.15", shelfType = 0, productPromo = "推薦" } );
         _getStoreResetRes.productList.Add( new ProductClass() { productSID = 10, itemID = 200000050, itemSet = 1, nowBuyCount = 0, maxBuyCount = 5, currencyType = 200000001, price = 700, condition = "rankExp.10", shelfType = 0, productPromo = "-1" } );
-        // c counts resets within this session. The first reset reply reports the value before the
-        // increment.
-        _getStoreResetRes.resetCount = c++;
+        // m_storeResetCount counts resets within this session. The first reset reply reports the
+        // value before the increment.
+        _getStoreResetRes.resetCount = m_storeResetCount++;
 
         _rootPacket.StoreResetRes = _getStoreResetRes;
         //---  In.
@@ -439,16 +439,16 @@ public partial class VirtualPacket : MonoBehaviour
         List<GetObjClass> _getObjClassList = new List<GetObjClass>();
         GetObjClass       _getObjClass     = new GetObjClass();
         List<ItemClass>   _itemList        = new List<ItemClass>();
-        // e numbers the reward items and d counts the clicks. The two counters advance
-        // independently.
-        ItemClass         _item            = new ItemClass() { itemSid = e++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 100 };
+        // m_cfRewardItemSid numbers the reward items and m_cfRewardClickCount counts the clicks.
+        // The two counters advance independently.
+        ItemClass         _item            = new ItemClass() { itemSid = m_cfRewardItemSid++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 100 };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );
         _getObjClassList.Add( _getObjClass );
 
         GetCFRewardRes _getCFRewardRes = new GetCFRewardRes();
         _getCFRewardRes.itemList.AddRange( _getObjClassList );
-        _getCFRewardRes.nowClickCount = d++;
+        _getCFRewardRes.nowClickCount = m_cfRewardClickCount++;
 
         _rootPacket.GetCFRewardRes = _getCFRewardRes;
         //---  In.

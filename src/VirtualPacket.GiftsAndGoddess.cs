@@ -499,7 +499,7 @@ public partial class VirtualPacket : MonoBehaviour
 	{
 		GetObjClass _getObjClz = new GetObjClass();
 		// The wish's step price as its button shows it (the pool's StepTollSystemData row for this wish), in diamonds.
-		_getObjClz.itemList.Add(new ItemClass() { itemSid = a++, itemID = 200000001, itemAmount = Singleton<PlayerModule>.Ins.diamond.amount - Singleton<GoddessWishPoolModule>.Ins.GetUsedItemCost() });  // 鑽石
+		_getObjClz.itemList.Add(new ItemClass() { itemSid = m_itemSid++, itemID = 200000001, itemAmount = Singleton<PlayerModule>.Ins.diamond.amount - Singleton<GoddessWishPoolModule>.Ins.GetUsedItemCost() });  // 鑽石
 		return _getObjClz;
 	}
 
@@ -568,12 +568,12 @@ public partial class VirtualPacket : MonoBehaviour
         ItemClass _vipExp = new ItemClass();
 		// Each call takes fresh sids from the shared counter a, so items built across replies
 		// never share an sid; within one call the diamond gets a lower sid than the vip-exp entry.
-		_diamond.itemSid = a++;
+		_diamond.itemSid = m_itemSid++;
 		_diamond.itemID = 200000001;
         // Both amounts are the player's current totals plus 750 rather than a bare gain, e.g. 200
         // diamonds reads as 950.
         _diamond.itemAmount = Singleton<PlayerModule>.Ins.diamond.amount + 750;
-        _vipExp.itemSid = a++;
+        _vipExp.itemSid = m_itemSid++;
 		_vipExp.itemID = 200000048;
         _vipExp.itemAmount = Singleton<PlayerModule>.Ins.vipExp.amount + 750;
 		_getObjClz.itemList.Add(_diamond);

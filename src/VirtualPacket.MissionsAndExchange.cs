@@ -493,7 +493,7 @@ public partial class VirtualPacket : MonoBehaviour
         List<EquipClass> _dataRaw_EquipInfoList = _rewardList.equipList;
 
         ItemClass _itemData = new ItemClass();
-        _itemData.itemSid = a++;
+        _itemData.itemSid = m_itemSid++;
         _itemData.itemID = 200000050;
         _itemData.itemAmount = 3;
         _itemList.Add(_itemData);
@@ -640,9 +640,9 @@ public partial class VirtualPacket : MonoBehaviour
         _exchangeItemRes.costList[0].itemList.Add(new ItemClass() { itemID = 200000050, itemAmount = _moneyAmount });
 
         _exchangeItemRes.errorCode = 0;
-        // Sends the current value of t and then increments it, so the first exchange reports the
-        // starting value of t and each later one is one higher, across all offers.
-        _exchangeItemRes.exchangeCount = this.t++;
+        // Sends the current value of m_exchangeCount and then increments it, so the first exchange
+        // reports its starting value and each later one is one higher, across all offers.
+        _exchangeItemRes.exchangeCount = this.m_exchangeCount++;
 
         _rootPacket.ExchangeItemRes = _exchangeItemRes;
 

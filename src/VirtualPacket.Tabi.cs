@@ -352,9 +352,9 @@ public partial class VirtualPacket : MonoBehaviour
 
         ItemClass _item = new ItemClass();
 
-        // The field m is incremented on every call, so each reward item gets a new itemSid within
-        // the session.
-        _item.itemSid = m++;
+        // The field m_rewardItemSid is incremented on every call, so each reward item gets a new
+        // itemSid within the session.
+        _item.itemSid = m_rewardItemSid++;
         _item.itemID = 200000001;
         // The amount sent is the current holding plus 100. Any change to this value should keep it
         // as the resulting total.

@@ -107,7 +107,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		VipData _vipData = Singleton<SettingsModule>.Ins.GetSettingsData<VipData>().Find(_iVip => _iVip.vipLV == ((BuyVipGiftPacket)iObjs[0]).vipGiftID);
 		GetObjClass _gift = new GetObjClass();
 		foreach (OtherRewardData _reward in Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, _vipData.vipGiftReward.otherRewardID))
-			_gift.itemList.Add(new ItemClass(){ itemSid = a++, itemID = _reward.chgToObjID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_reward.chgToObjID).amount + _reward.maxAmount });
+			_gift.itemList.Add(new ItemClass(){ itemSid = m_itemSid++, itemID = _reward.chgToObjID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_reward.chgToObjID).amount + _reward.maxAmount });
 		_getBuyVipGiftPacketRes.addList.Add(_gift);
 		_getBuyVipGiftPacketRes.costList.Add(new GetObjClass());
 		int _diamondAmount = Singleton<ItemModule>.Ins.GetItem(200000001).amount - _vipData.sellPrice;
@@ -156,7 +156,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		GetObjClass _getObjClass = new GetObjClass();
 		List<ItemClass> _itemList = new List<ItemClass>();
 		ItemClass _item = new ItemClass();
-		_item.itemSid = m++;
+		_item.itemSid = m_rewardItemSid++;
 		_item.itemID = 200000002;
 		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000002).amount + 100;
 		_itemList.Add(_item);
@@ -180,7 +180,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		GetObjClass _getObjClass = new GetObjClass();
 		List<ItemClass> _itemList = new List<ItemClass>();
 		ItemClass _item = new ItemClass();
-		_item.itemSid = m++;
+		_item.itemSid = m_rewardItemSid++;
 		_item.itemID = 200000050;
 		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000050).amount + 100;
 		_itemList.Add(_item);
@@ -205,7 +205,7 @@ public partial class VirtualPacket : MonoBehaviour {
 		GetObjClass _getObjClass = new GetObjClass();
 		List<ItemClass> _itemList = new List<ItemClass>();
 		ItemClass _item = new ItemClass();
-		_item.itemSid = m++;
+		_item.itemSid = m_rewardItemSid++;
 		_item.itemID = 200000014;
 		_item.itemAmount = Singleton<ItemModule>.Ins.GetItem(200000014).amount + Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PuchaseSkillPoint_Gain).value;
 		_itemList.Add(_item);

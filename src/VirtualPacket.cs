@@ -8,17 +8,17 @@ public partial class VirtualPacket : MonoBehaviour
     int m_memberAmount;
     StakeClass[] m_openStake;
     List<CostumeClass> m_OwnCostumeClass = new List<CostumeClass>();
-    int t = 1;
+    int m_exchangeCount = 1;
     int invitedCount = 4;
     int sharedCount = 2;
     int a_Sid = 1000;
     int wishCount = 10;
-    int m = 1;
-    int a = 1;
+    int m_rewardItemSid = 1;
+    int m_itemSid = 1;
     int b = 1;
-    int c = 1;
-    int d = 1;
-    int e = 1;
+    int m_storeResetCount = 1;
+    int m_cfRewardClickCount = 1;
+    int m_cfRewardItemSid = 1;
     // The views of each kind of rewarded ad left today, by AdsRewardPacket type (1 skill, 2 store, 3 stage).
     int[] m_adsRemain = { 0, 4, 4, 4 };
     // Other players' roles: the heroes RoleMainData ships.
@@ -213,7 +213,7 @@ public partial class VirtualPacket : MonoBehaviour
             int _itemID = _type == 1 ? 200000014 : 200000001;
             int _amount = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, _type == 1 ? 5 : 218).value;
             if (_type != 3)
-                _AdsRewardRes.addList.Add(new GetObjClass { itemList = { new ItemClass { itemSid = a++, itemID = _itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_itemID).amount + _amount } } });
+                _AdsRewardRes.addList.Add(new GetObjClass { itemList = { new ItemClass { itemSid = m_itemSid++, itemID = _itemID, itemAmount = Singleton<ItemModule>.Ins.GetItem(_itemID).amount + _amount } } });
         }
         _AdsRewardRes.remain = new AdRewardCountClass { limitCount = 5, remainCount = m_adsRemain[_type] };
 
