@@ -179,13 +179,12 @@ public class RoleGrowth_AbilityDetail : SubUIBase {
 
     #region 進階資料小數點處理
 	/// <summary>
-	/// A fraction becomes a percent rounded to one decimal place, e.g. 0.1234 gives 12.3. Despite
-	/// its name, RoundDoubleToInt keeps one decimal.
+	/// A fraction becomes a percent rounded to one decimal place, e.g. 0.1234 gives 12.3.
 	/// </summary>
 	private float MultiplePERCENT(double iValue) {
-		return (float)RoundDoubleToInt(iValue * 100);
+		return (float)RoundDoubleToOneDecimal(iValue * 100);
     }
-	private float RoundDoubleToInt(double iDouble) {
+	private float RoundDoubleToOneDecimal(double iDouble) {
 		return (float)System.Math.Round(iDouble, 1);
 	}
     #endregion
