@@ -157,17 +157,17 @@ public class Achievment_UIView : MainUIBase
     /// </summary>
     void SetAchieveCategoryToDic()
     {
-        List<AchievementClass> lanrerel_achieveClass = Singleton<PlayerModule>.Ins.AchievementClass;
+        List<AchievementClass> list_achieveClass = Singleton<PlayerModule>.Ins.AchievementClass;
         Achieve achieve;
-        foreach (AchievementClass achieveClass in lanrerel_achieveClass)
+        foreach (AchievementClass achieveClass in list_achieveClass)
         {
             // Implicit conversion builds an Achieve and looks up its setting data.
             achieve = achieveClass;
             // Creates and stores an empty list on first use of a category, so every category seen
             // here gets an entry.
-            List<AchieveGroup> lanrerel_AchieveGroup = GetListAchieveGroup_FromDicBy(achieve.GroupSetting.categoryID);
+            List<AchieveGroup> list_AchieveGroup = GetListAchieveGroup_FromDicBy(achieve.GroupSetting.categoryID);
             bool isFindBelongGroup = false;
-            foreach (AchieveGroup achieveGroup in lanrerel_AchieveGroup)
+            foreach (AchieveGroup achieveGroup in list_AchieveGroup)
             {
                 if (achieveGroup.IsBelongWith(achieve))
                 {
@@ -178,14 +178,14 @@ public class Achievment_UIView : MainUIBase
             if (!isFindBelongGroup)
             {
                 // A new group counts the first achievement's completion itself through AddAchieve.
-                lanrerel_AchieveGroup.Add(CreateAchieveGroup(achieve));
+                list_AchieveGroup.Add(CreateAchieveGroup(achieve));
             }
         }
-        foreach (List<AchieveGroup> lanrerel_AchieveGroup in m_dic_AchieveCategory.Values)
+        foreach (List<AchieveGroup> list_AchieveGroup in m_dic_AchieveCategory.Values)
         {
             // Groups are ordered by groupID and achievements inside each group by subID.
-            lanrerel_AchieveGroup.Sort();
-            foreach (AchieveGroup iAchieveGroup in lanrerel_AchieveGroup)
+            list_AchieveGroup.Sort();
+            foreach (AchieveGroup iAchieveGroup in list_AchieveGroup)
             {
                 iAchieveGroup.Sort();
             }
@@ -258,14 +258,14 @@ public class Achievment_UIView : MainUIBase
     /// </summary>
     List<AchieveGroup> GetListAchieveGroup_FromDicBy(AchievementCategoryData iCategoryData)
     {
-        List<AchieveGroup> lanrerel_AchieveGroup = null;
-        if (m_dic_AchieveCategory.TryGetValue(iCategoryData, out lanrerel_AchieveGroup) == false)
+        List<AchieveGroup> list_AchieveGroup = null;
+        if (m_dic_AchieveCategory.TryGetValue(iCategoryData, out list_AchieveGroup) == false)
         {
-            lanrerel_AchieveGroup = CreateList_AchieveGroup();
-            m_dic_AchieveCategory.Add(iCategoryData, lanrerel_AchieveGroup);
+            list_AchieveGroup = CreateList_AchieveGroup();
+            m_dic_AchieveCategory.Add(iCategoryData, list_AchieveGroup);
         }
 
-        return lanrerel_AchieveGroup;
+        return list_AchieveGroup;
     }
     #endregion
 

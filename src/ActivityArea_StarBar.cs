@@ -263,7 +263,7 @@ public class ActivityArea_StarBar : MonoBehaviour {
 
                         //抽到角色，啟動抽角流程------------------------------------------------------------------------------------
                         Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iRes.rewardList, iRes.repeatRoleID,
-                        (List<bool> iLanrerel_ItemFrameHighlight) =>
+                        (List<bool> iList_ItemFrameHighlight) =>
                         {
                             //顯示獎勵
                             Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(
@@ -274,7 +274,7 @@ public class ActivityArea_StarBar : MonoBehaviour {
                                      //顯示廣播
                                      Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
                                  },
-                                 iLanrerel_ItemFrameHighlight,
+                                 iList_ItemFrameHighlight,
                                  GlobalUIModule.eCongratutualType.StageBox);
                         });
                      }

@@ -176,8 +176,8 @@ public class ActivityDrawMachine : DrawMachineUI
     /// </summary>
     private void OnSetting_Create3DModelAndIcon()
     {
-        var lanrerel_role = m_drawMachine.GetList_FeatureRoles();
-        int role_count = lanrerel_role.Count;
+        var list_role = m_drawMachine.GetList_FeatureRoles();
+        int role_count = list_role.Count;
         // With no featured roles, neither icons nor camera are created, so m_smoothCameraMove
         // stays null and role clicks never happen.
         if (role_count > 0)
@@ -189,11 +189,11 @@ public class ActivityDrawMachine : DrawMachineUI
                 int child_idx = trans.GetSiblingIndex();
                 if (child_idx < role_count)
                 {
-                    trans.gameObject.AddComponent<CacheRoleIcon_SubUI>().SetRole(lanrerel_role[child_idx], (iRoleIcon) =>
+                    trans.gameObject.AddComponent<CacheRoleIcon_SubUI>().SetRole(list_role[child_idx], (iRoleIcon) =>
                     {
                         iRoleIcon.SetIconType_Role(true);
                         iRoleIcon.LongPressEnterLibary();
-                        iRoleIcon.gameObject.AddComponent<BtnClickEvent>().OnBtnClickCall = () => OnClick_ReviewRoleIcon(iRoleIcon, lanrerel_role[child_idx]);
+                        iRoleIcon.gameObject.AddComponent<BtnClickEvent>().OnBtnClickCall = () => OnClick_ReviewRoleIcon(iRoleIcon, list_role[child_idx]);
 
                         // The first role starts selected so m_lastClickRoleIcon is set before any
                         // click compares against it.
@@ -221,7 +221,7 @@ public class ActivityDrawMachine : DrawMachineUI
                 m_smoothCameraMove.target = GetGO(iRTCamera.transform, "root_hero").transform;
                 // The model is created only once the camera exists, because Change3DRoleModel
                 // needs m_smoothCameraMove.target.
-                Change3DRoleModel(lanrerel_role[0]);
+                Change3DRoleModel(list_role[0]);
             });
         }
     }

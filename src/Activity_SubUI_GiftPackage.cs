@@ -273,7 +273,7 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
 
         void OnSettingPreviewObjIcon()
         {
-            List<PreviewModule.PreviewBase> LanrerelPreview = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_giftPackage.GetPreviewObjID());
+            List<PreviewModule.PreviewBase> ListPreview = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_giftPackage.GetPreviewObjID());
 
             foreach (Transform TransChild in Layout(eMain.Group_PreviewObj).transform)
             {
@@ -282,10 +282,10 @@ public class Activity_SubUI_GiftPackage : SubUIBase, IActivitySubUI
 
                 // Children beyond the number of preview entries are hidden; the sibling index
                 // picks the entry.
-                TargetGo.SetActive(i<LanrerelPreview.Count);
+                TargetGo.SetActive(i<ListPreview.Count);
                 if (TargetGo.activeSelf)
                 {
-                    TargetGo.GetComponent<CacheIcon_SubUI>().SetIcon(LanrerelPreview[i],
+                    TargetGo.GetComponent<CacheIcon_SubUI>().SetIcon(ListPreview[i],
                         (iIconBase) =>
                         {
                             // Preview icons also open the package, so tapping an item preview

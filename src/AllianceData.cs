@@ -22,7 +22,7 @@ public class AllianceData
         /// </summary>
         public static AllianceData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AllianceData> lanrerel_instance = new List<AllianceData>();
+            List<AllianceData> list_instance = new List<AllianceData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             // Splits the header a second time rather than reusing fieldNames; both arrays hold the
@@ -34,9 +34,9 @@ public class AllianceData
                 // A malformed cell is logged and left at its default, so the row is still added
                 // rather than dropped.
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Columns map to fields by index, not by header name: column 0 is allianceDataID and

@@ -39,7 +39,7 @@ public class AllianceDonateData
         /// </summary>
         public static AllianceDonateData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AllianceDonateData> lanrerel_instance = new List<AllianceDonateData>();
+            List<AllianceDonateData> list_instance = new List<AllianceDonateData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             // The field infos are indexed by column below, so iFieldInfos[1] must be the name
@@ -49,9 +49,9 @@ public class AllianceDonateData
             {
                 AllianceDonateData instance = new AllianceDonateData();
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Columns map to fields strictly by position, zero through nine; cells beyond the tenth
@@ -242,9 +242,9 @@ public class AllianceDonateData
             // index returns two empty strings.
             if (iIdx < m_list_donateInfo.Count)
             {
-                DonateInfo lanrerel_info = m_list_donateInfo[iIdx];
-                iOut_Value = lanrerel_info.Value;
-                return lanrerel_info.Name;
+                DonateInfo list_info = m_list_donateInfo[iIdx];
+                iOut_Value = list_info.Value;
+                return list_info.Name;
             }
             iOut_Value = string.Empty;
             return string.Empty;

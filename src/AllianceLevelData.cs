@@ -26,7 +26,7 @@ public class AllianceLevelData
         /// </summary>
         public static AllianceLevelData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AllianceLevelData> lanrerel_instance = new List<AllianceLevelData>();
+            List<AllianceLevelData> list_instance = new List<AllianceLevelData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(AllianceLevelData), textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
@@ -36,9 +36,9 @@ public class AllianceLevelData
                 // Bad cells are logged and left at 0, and the row is kept, so a broken row still
                 // shows up as a level with zero values.
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Column index decides the field: 0 allianceLV through 6 pitLimit. Reordering the fields

@@ -22,7 +22,7 @@ public class AllianceLogData
         /// </summary>
         public static AllianceLogData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AllianceLogData> lanrerel_instance = new List<AllianceLogData>();
+            List<AllianceLogData> list_instance = new List<AllianceLogData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(AllianceLogData), textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
@@ -30,9 +30,9 @@ public class AllianceLogData
             {
                 AllianceLogData instance = new AllianceLogData();
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Column 0 is the id and column 1 the text; further cells only log an error each.

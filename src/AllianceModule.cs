@@ -431,19 +431,19 @@ public class AllianceModule : DataModuleBase
     /// </summary>
     public int GetAllianceLvBy(int iAllianceExp)
     {
-        List<AllianceLevelData> lanrerel_AllianceLv = ToList_AllianceLvSetting();
+        List<AllianceLevelData> list_AllianceLv = ToList_AllianceLvSetting();
 
         int _nullValue = RPS_Const.NullDataOnSetting;
 
-        for (int i = 0; i < lanrerel_AllianceLv.Count; i++)
+        for (int i = 0; i < list_AllianceLv.Count; i++)
         {
-            int _value = lanrerel_AllianceLv[i].allianceEXP;
+            int _value = list_AllianceLv[i].allianceEXP;
             if ((_value != _nullValue) && (iAllianceExp < _value))
             {
-                return lanrerel_AllianceLv[i].allianceLV - 1;
+                return list_AllianceLv[i].allianceLV - 1;
             }
         }
-        return lanrerel_AllianceLv[lanrerel_AllianceLv.Count - 1].allianceLV;
+        return list_AllianceLv[list_AllianceLv.Count - 1].allianceLV;
     }
 
     public List<AllianceDonateData> GetDonateSettings()
@@ -462,13 +462,13 @@ public class AllianceModule : DataModuleBase
     /// </summary>
     private AllianceBoxData GetBoxData()
     {
-        List<AllianceBoxData> lanrerel_data = Singleton<SettingsModule>.Ins.GetSettingsData<AllianceBoxData>();
-        lanrerel_data.Sort((iBox1, iBox2) =>
+        List<AllianceBoxData> list_data = Singleton<SettingsModule>.Ins.GetSettingsData<AllianceBoxData>();
+        list_data.Sort((iBox1, iBox2) =>
         {
             return iBox1.hvLv.CompareTo(iBox2.hvLv);
         });
-        AllianceBoxData _resultData = lanrerel_data[0];
-        foreach (AllianceBoxData boxData in lanrerel_data)
+        AllianceBoxData _resultData = list_data[0];
+        foreach (AllianceBoxData boxData in list_data)
         {
             if (boxData.hvLv <= Singleton<PlayerModule>.Ins.vip)
             {

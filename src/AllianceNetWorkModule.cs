@@ -170,18 +170,18 @@ public class AllianceNetWorkModule : DataModuleBase
         }
         else
         {
-            var lanrerel_ReviseData = GetRedDotParse();
+            var list_ReviseData = GetRedDotParse();
 
             if (iTreatyCode == (int)AllianceModule.eState.HaveBeen_ResurretedOther)
             {
-                lanrerel_ReviseData.AddRedDot(RedDotParse.eType.Pit);
+                list_ReviseData.AddRedDot(RedDotParse.eType.Pit);
             }
             else if (iTreatyCode == (int)AllianceModule.eState.AlliancePromoteLV)
             {
-                lanrerel_ReviseData.AddRedDot(RedDotParse.eType.Box);
+                list_ReviseData.AddRedDot(RedDotParse.eType.Box);
             }
 
-            OnAddRedDot(lanrerel_ReviseData);
+            OnAddRedDot(list_ReviseData);
         }
 
         return (AllianceModule.eState)iTreatyCode;
@@ -205,8 +205,8 @@ public class AllianceNetWorkModule : DataModuleBase
     /// </summary>
     public RedDotParse GetRedDotParse()
     {
-        var lanrerel_RedDot = Singleton<RedDotModule>.Ins.GetHomePageRedDotData(eSystemIDData.Alliance);
-        return lanrerel_RedDot == null ? RedDotParse.ToDefault() : new RedDotParse(lanrerel_RedDot);
+        var list_RedDot = Singleton<RedDotModule>.Ins.GetHomePageRedDotData(eSystemIDData.Alliance);
+        return list_RedDot == null ? RedDotParse.ToDefault() : new RedDotParse(list_RedDot);
     }
 
     /// <summary>
@@ -436,25 +436,25 @@ public class AllianceNetWorkModule : DataModuleBase
 
         SendPacket(new AllianceLogPacket(), delegate(RootPacket iRootPacket) {
 
-            List<LogDetl> lanrerel_LogDetl = LogDetl.ToLogDetList(iRootPacket.AllianceLogRes.allianceLogList);
+            List<LogDetl> list_LogDetl = LogDetl.ToLogDetList(iRootPacket.AllianceLogRes.allianceLogList);
 
             // MinValue never equals a real log date, so the first entry always gets a header.
             DateTime recordTime = DateTime.MinValue;
             // Capacity covers only the entries. Headers grow the list beyond that.
-            List<LogDetl> lanrerel_Overplus = new List<LogDetl>(lanrerel_LogDetl.Count);
+            List<LogDetl> list_Overplus = new List<LogDetl>(list_LogDetl.Count);
 
-            foreach(LogDetl log in lanrerel_LogDetl)
+            foreach(LogDetl log in list_LogDetl)
             {
                 if (!recordTime.Equals(log.DateTime))
                 {
                     recordTime = log.DateTime;
-                    lanrerel_Overplus.Add(LogDetl.ToDateLog(log.DateTime));
+                    list_Overplus.Add(LogDetl.ToDateLog(log.DateTime));
                 }
 
-                lanrerel_Overplus.Add(log);
+                list_Overplus.Add(log);
             }
 
-            iResAction(lanrerel_Overplus);
+            iResAction(list_Overplus);
             OffLoading();
         });
     }
@@ -504,9 +504,9 @@ public class AllianceNetWorkModule : DataModuleBase
     /// Applies server-side item totals to the local data and returns the difference. Callers that
     /// discard the result only need the side effect.
     /// </summary>
-    private GetObjClass SetAndReturenItemAmount(List<GetObjClass> iLanrerel_RestResourse)
+    private GetObjClass SetAndReturenItemAmount(List<GetObjClass> iList_RestResourse)
     {
-        return RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(iLanrerel_RestResourse));
+        return RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(iList_RestResourse));
     }
 
     public void Request_RecruitSetting(RecruitReq iPacketData)
@@ -1900,12 +1900,12 @@ public class AllianceNetWorkModule : DataModuleBase
         /// Each alliance's applied flag is set from the shared applied-SID list, so
         /// SetPacketResponse must store that list before calling this.
         /// </summary>
-        public static List<Alliance> Translate_CheckStateApplyBy(List<AllianceClass> iLanrerel_AllianceClass)
+        public static List<Alliance> Translate_CheckStateApplyBy(List<AllianceClass> iList_AllianceClass)
         {
             List<Alliance> redultList = new List<Alliance>(10);
 
             Alliance parseData;
-            foreach(AllianceClass allianceClz in iLanrerel_AllianceClass)
+            foreach(AllianceClass allianceClz in iList_AllianceClass)
             {
                 parseData = allianceClz;
                 parseData.CheckState_Apply();
@@ -2272,14 +2272,14 @@ public class AllianceNetWorkModule : DataModuleBase
         /// Chooses the subclass by list kind through the implicit conversions; applicants are the
         /// fallback. The list is sorted before it is returned.
         /// </summary>
-        public static List<Member> TranslateBy(eType ieType, List<MemberClass> iLanrerel_AllianceClass)
+        public static List<Member> TranslateBy(eType ieType, List<MemberClass> iList_AllianceClass)
         {
             List<Member> redultList = new List<Member>(20);
 
             if (ieType == eType.Alliance)
             {
                 AllianceMember parseData;
-                foreach (MemberClass allianceClz in iLanrerel_AllianceClass)
+                foreach (MemberClass allianceClz in iList_AllianceClass)
                 {
                     parseData = allianceClz;
                     redultList.Add(parseData);
@@ -2288,7 +2288,7 @@ public class AllianceNetWorkModule : DataModuleBase
             else if (ieType == eType.RankMember)
             {
                 RankMember parseData;
-                foreach (MemberClass allianceClz in iLanrerel_AllianceClass)
+                foreach (MemberClass allianceClz in iList_AllianceClass)
                 {
                     parseData = allianceClz;
                     redultList.Add(parseData);
@@ -2297,7 +2297,7 @@ public class AllianceNetWorkModule : DataModuleBase
             else
             {
                 ReviewMember parseData;
-                foreach (MemberClass allianceClz in iLanrerel_AllianceClass)
+                foreach (MemberClass allianceClz in iList_AllianceClass)
                 {
                     parseData = allianceClz;
                     redultList.Add(parseData);
@@ -2657,11 +2657,11 @@ public class AllianceNetWorkModule : DataModuleBase
             return m_isDateLog;
         }
 
-        public static List<LogDetl> ToLogDetList(List<AllianceLogClass> iLanrerel_LogClass)
+        public static List<LogDetl> ToLogDetList(List<AllianceLogClass> iList_LogClass)
         {
             List<LogDetl> redultList = new List<LogDetl>();
 
-            foreach(AllianceLogClass _clz in iLanrerel_LogClass)
+            foreach(AllianceLogClass _clz in iList_LogClass)
             {
                 redultList.Add(_clz);
             }
@@ -3052,10 +3052,10 @@ public class AllianceNetWorkModule : DataModuleBase
             return new RewardBox(iBoxClz);
         }
 
-        public static List<RewardBox> ToList(List<AllianceBoxClass> iLanrerel_BoxClz)
+        public static List<RewardBox> ToList(List<AllianceBoxClass> iList_BoxClz)
         {
             List<RewardBox> redultList = new List<RewardBox>(10);
-            foreach(AllianceBoxClass _class in iLanrerel_BoxClz)
+            foreach(AllianceBoxClass _class in iList_BoxClz)
             {
                 redultList.Add(_class);
             }
@@ -3247,13 +3247,13 @@ public class AllianceNetWorkModule : DataModuleBase
         /// Dense ranking over the list sorted by donation. Equal donations share a rank and the
         /// next lower value gets the next number. Example: donations 50,50,30 give ranks 1,1,2.
         /// </summary>
-        public void SetList_Member(List<Member> iLanrerel_Member)
+        public void SetList_Member(List<Member> iList_Member)
         {
-            m_list_Member = iLanrerel_Member;
+            m_list_Member = iList_Member;
 
             int count = 0;
             int record_DonateValue = int.MaxValue;
-            foreach(Member member in iLanrerel_Member)
+            foreach(Member member in iList_Member)
             {
                 if(member.DonateValue < record_DonateValue)
                 {
@@ -3429,11 +3429,11 @@ public class AllianceNetWorkModule : DataModuleBase
             return new RankBoard(iRankClz);
         }
 
-        public static List<RankBoard> ToListBy(List<AllianceRankClass> iLanrerel_RankClz)
+        public static List<RankBoard> ToListBy(List<AllianceRankClass> iList_RankClz)
         {
             List<RankBoard> redultList = new List<RankBoard>(20);
 
-            foreach (AllianceRankClass rankClz in iLanrerel_RankClz)
+            foreach (AllianceRankClass rankClz in iList_RankClz)
             {
                 redultList.Add(rankClz);
             }

@@ -24,7 +24,7 @@ public class AlliancePitData
         /// </summary>
         public static AlliancePitData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AlliancePitData> lanrerel_instance = new List<AlliancePitData>();
+            List<AlliancePitData> list_instance = new List<AlliancePitData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(AlliancePitData), textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
@@ -32,9 +32,9 @@ public class AlliancePitData
             {
                 AlliancePitData instance = new AlliancePitData();
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Columns map by index: 0 pitDataID, 1 number, 2 pitRewardID. Extra cells only log errors.

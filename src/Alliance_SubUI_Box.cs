@@ -295,13 +295,13 @@ public class Alliance_SubUI_Box : SubUIBase
     /// <summary>
     /// Must be called before OnActive is used alone, because OnActive needs m_subUI_Domain.
     /// </summary>
-    public void OnSettingLayout(Alliance_SubUI_Domain iSubUI_HomeDomain, List<AllianceNetWorkModule.RewardBox> iLanrerel_RewardBox)
+    public void OnSettingLayout(Alliance_SubUI_Domain iSubUI_HomeDomain, List<AllianceNetWorkModule.RewardBox> iList_RewardBox)
     {
         this.m_subUI_Domain = iSubUI_HomeDomain;
-        this.OnActive(iLanrerel_RewardBox);
+        this.OnActive(iList_RewardBox);
     }
     // 顯示出來啟用
-    public void OnActive(List<AllianceNetWorkModule.RewardBox> iLanrerel_RewardBox)
+    public void OnActive(List<AllianceNetWorkModule.RewardBox> iList_RewardBox)
     {
         gameObject.SetActive(true);
 
@@ -309,7 +309,7 @@ public class Alliance_SubUI_Box : SubUIBase
         this.m_subUI_Domain.SetToSecondLayer(this);
 
         // 接收核對
-        this.m_list_RewardBox  = iLanrerel_RewardBox;
+        this.m_list_RewardBox  = iList_RewardBox;
 
         // 滾動規則長度變更
         m_loop_RewardBoxList.totalCount = m_list_RewardBox.Count;

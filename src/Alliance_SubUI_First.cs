@@ -250,10 +250,10 @@ public class Alliance_SubUI_First : SubUIBase
         // out of the response.
         SetScrollElement(iCheckListReq.GetList_Alliance(IsNoneFullStrength()));
     }
-    public void SetScrollElement(List<AllianceNetWorkModule.Alliance> iLanrerel_RecomandAlliance)
+    public void SetScrollElement(List<AllianceNetWorkModule.Alliance> iList_RecomandAlliance)
     {
-        m_list_RecomandAlliance = iLanrerel_RecomandAlliance;
-        m_loopScroll_Alliance.totalCount = iLanrerel_RecomandAlliance.Count;
+        m_list_RecomandAlliance = iList_RecomandAlliance;
+        m_loopScroll_Alliance.totalCount = iList_RecomandAlliance.Count;
         // Resets the scroll to the top, because the list may be shorter than before.
         m_loopScroll_Alliance.RefillCells(0);
     }

@@ -86,9 +86,9 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
     /// <summary>
     /// Only the applicant page takes this path, so only it shows or hides the bulk buttons.
     /// </summary>
-    private void OnEvent_GetExamineCheckList(List<AllianceNetWorkModule.Member> iLanrerel_Member)
+    private void OnEvent_GetExamineCheckList(List<AllianceNetWorkModule.Member> iList_Member)
     {
-        SetScrollElement        (iLanrerel_Member);
+        SetScrollElement        (iList_Member);
         OnUpdateState_OneKeyFunc();
     }
 
@@ -99,11 +99,11 @@ public class Alliance_SubUI_Lobby_MemberAndExamine : SubUIBase
     }
     private void SetSubUI(Alliance_SubUI_Lobby iLobbySubUI)                    { m_lobbyUI             = iLobbySubUI;      }
 
-    private void SetScrollElement(List<AllianceNetWorkModule.Member> iLanrerel_Player)
+    private void SetScrollElement(List<AllianceNetWorkModule.Member> iList_Player)
     {
         // The list is kept by reference; a later OnRefillScroll rebuilds the rows from whatever
         // the lobby has left in it.
-        m_list_CheckList = iLanrerel_Player;
+        m_list_CheckList = iList_Player;
         SetScrollElement();
     }
     private void SetScrollElement()

@@ -242,10 +242,10 @@ public class Alliance_SubUI_Rank : SubUIBase
 
 		OnUpdateTitleTxt();
 		
-		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
+		System.Collections.IList list_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
 		// A null list means this page has not been fetched yet; the cached list is reused
 		// otherwise.
-		if (lanrerel_AllianceOrMember == null)
+		if (list_AllianceOrMember == null)
 		{
 			// The handler is removed before it is added, so only one stays attached across fetches.
 			m_rankBoardReq.ResponseAction -= OnRankBoardResponse;
@@ -255,17 +255,17 @@ public class Alliance_SubUI_Rank : SubUIBase
 		else
 		{
 			SetMyTemplateInfo();
-			SetScroll(lanrerel_AllianceOrMember);
+			SetScroll(list_AllianceOrMember);
 		}
 	}
 
 	void OnRankBoardResponse()
 	{
-		System.Collections.IList lanrerel_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
-		if (lanrerel_AllianceOrMember == null)
+		System.Collections.IList list_AllianceOrMember = m_rankBoardReq.GetList_AllianceOrMember();
+		if (list_AllianceOrMember == null)
 			return;
 		SetMyTemplateInfo();
-		SetScroll(lanrerel_AllianceOrMember);
+		SetScroll(list_AllianceOrMember);
 	}
 
 	void OnUpdateTitleTxt()
@@ -286,9 +286,9 @@ public class Alliance_SubUI_Rank : SubUIBase
 		}
 	}
 
-	void SetScroll(System.Collections.IList iLanrerel_AllianceOrMember)
+	void SetScroll(System.Collections.IList iList_AllianceOrMember)
 	{
-		m_list_AllianceOrMember = iLanrerel_AllianceOrMember;
+		m_list_AllianceOrMember = iList_AllianceOrMember;
 		// Throws if the list is null; callers pass it only after it has been fetched.
 		m_loop_AllianceOrMember.totalCount = m_list_AllianceOrMember.Count;
 		m_loop_AllianceOrMember.RefillCells(0);

@@ -25,7 +25,7 @@ public class AlliancebadgeData
         /// </summary>
         public static AlliancebadgeData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AlliancebadgeData> lanrerel_instance = new List<AlliancebadgeData>();
+            List<AlliancebadgeData> list_instance = new List<AlliancebadgeData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(AlliancebadgeData), textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
@@ -33,9 +33,9 @@ public class AlliancebadgeData
             {
                 AlliancebadgeData instance = new AlliancebadgeData();
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Columns map by position: 0 id, 1 iconID, 2 value; extra cells each log an error.

@@ -265,7 +265,7 @@ public class Area_UIView_OB : MainUIBase
                                 thisUI.SetActive(false);
                             }
 
-                            Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iRes.rewardList, iRes.repeatRoleID, (iLanrerel_ItemFrameHighlight) => {
+                            Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iRes.rewardList, iRes.repeatRoleID, (iList_ItemFrameHighlight) => {
                                 if (thisUI != null)
                                 {
                                     thisUI.SetActive(true);
@@ -274,7 +274,7 @@ public class Area_UIView_OB : MainUIBase
                                 Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame( _mergeGetObjToOne, false, () =>
                                 {
                                     Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
-                                }, iLanrerel_ItemFrameHighlight, GlobalUIModule.eCongratutualType.StageBox);
+                                }, iList_ItemFrameHighlight, GlobalUIModule.eCongratutualType.StageBox);
                             });
                         }
                         else

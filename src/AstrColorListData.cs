@@ -23,7 +23,7 @@ public class AstrColorListData
         /// </summary>
         public static AstrColorListData[] InstantiateObjBySwitchCaseEnumAll(string iAllDataText)
         {
-            List<AstrColorListData> lanrerel_instance = new List<AstrColorListData>();
+            List<AstrColorListData> list_instance = new List<AstrColorListData>();
             string[] textLineAry = SettingsTextParser.ParseToLines(iAllDataText).ToArray();
             string[] fieldNames = textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray());
             System.Reflection.FieldInfo[] fieldInfos = Utility.GetFieldInfos_AndCheckFieldNames_Settings(typeof(AstrColorListData), textLineAry[0].Split(RPS_ProjectSettings.settingsSplitterOfFieldSymbol.ToCharArray()));
@@ -31,9 +31,9 @@ public class AstrColorListData
             {
                 AstrColorListData instance = new AstrColorListData();
                 SetField(ref instance, fieldNames, fieldInfos, textLineAry[i]);
-                lanrerel_instance.Add(instance);
+                list_instance.Add(instance);
             }
-            return lanrerel_instance.ToArray();
+            return list_instance.ToArray();
         }
         /// <summary>
         /// Columns map by position: 0 colorGroup, 1 astrolabeLV, 2 slotSeriesNumber, 3 colorOfSlot.

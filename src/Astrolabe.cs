@@ -163,8 +163,8 @@ public class Astrolabe : IComparable<Astrolabe> {
         return 0;
     }
     public PropertyType[] GetPropertyTypeDataBy(int iAstrolabeLv) {
-        List<PropertyType> lanrerel_resultProperty = new List<PropertyType>();
-        return lanrerel_resultProperty.ToArray();
+        List<PropertyType> list_resultProperty = new List<PropertyType>();
+        return list_resultProperty.ToArray();
     }
 
     PropertyType[] m_aryOfEquipGemProperties;
@@ -244,22 +244,22 @@ public class Astrolabe : IComparable<Astrolabe> {
     /// e.g. two gems giving 5 and 3 of one type yield one entry of 8.
     /// </summary>
     void UpdateEquipGemProperties() {
-        List<PropertyType> lanrerel_dataPool = new List<PropertyType>();
+        List<PropertyType> list_dataPool = new List<PropertyType>();
         foreach (var gems in EqGem) {
             if (gems.IsExistGem()) {
                 foreach (var property in gems.ToProperty()) {
-                    var index = lanrerel_dataPool.BinarySearch(property);
+                    var index = list_dataPool.BinarySearch(property);
                     if (index >= 0) {
                         // Adds into the instance already in the pool, which is the first gem's own
                         // property object.
-                        lanrerel_dataPool[index].Value += property.Value;
+                        list_dataPool[index].Value += property.Value;
                     } else {
-                        lanrerel_dataPool.Insert(~index, property);
+                        list_dataPool.Insert(~index, property);
                     }
                 }
             }
         }
 
-        m_aryOfEquipGemProperties = lanrerel_dataPool.ToArray();
+        m_aryOfEquipGemProperties = list_dataPool.ToArray();
     }
 }

@@ -178,8 +178,8 @@ public class AstrolabeAssemble_MainUI : MainUIBase
 	}
 
 
-	void SetScroll_GemPack( List< Gem> iLanrerel_GemsInBag) {
-		m_list_GemAtPack = iLanrerel_GemsInBag;
+	void SetScroll_GemPack( List< Gem> iList_GemsInBag) {
+		m_list_GemAtPack = iList_GemsInBag;
 
 		var sr_gemPack = Layout( eMain.Scroll_GemPack).GetComponent< UnityEngine.UI.LoopVerticalScrollRect>();
 		sr_gemPack.totalCount = m_list_OwnGems.Count;

@@ -116,8 +116,8 @@ public class AstrolabeList_MainUI : MainUIBase
 	}
 
 
-	void SetScrollElement( List< Astrolabe> iLanrerel_Astrolabe) {
-		m_list_Astrolabe = iLanrerel_Astrolabe;
+	void SetScrollElement( List< Astrolabe> iList_Astrolabe) {
+		m_list_Astrolabe = iList_Astrolabe;
 		var sr_Gemof = Layout( eMain.Scroll_Astrolabe).GetComponent< UnityEngine.UI.LoopHorizontalScrollRect>();
 		// totalCount must equal the list size, because OnUpdateScrollElement_Astrolabe indexes the
 		// list by iIdx.

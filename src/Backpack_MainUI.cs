@@ -602,44 +602,44 @@ public partial class Backpack_MainUI : MainUIBase
     /// </summary>
     void ItemPageChange(eItemType iType)
     {
-        List<Item> aItemLanrerel = new List<Item>();
+        List<Item> aItemList = new List<Item>();
 
         switch (iType)
         {
             #region FuncItem
             case eItemType.Function:
-                aItemLanrerel = m_itemModule.GetItems(eItemUseType.open, eItemUseType.use, eItemUseType.SelectedSelf);
-                m_itemModule.SortOpenItem(aItemLanrerel);
+                aItemList = m_itemModule.GetItems(eItemUseType.open, eItemUseType.use, eItemUseType.SelectedSelf);
+                m_itemModule.SortOpenItem(aItemList);
                 break;
             #endregion
 
             #region Improve
             case eItemType.Improve:
-                aItemLanrerel = m_itemModule.GetItems(eItemUseType.expbooks);
+                aItemList = m_itemModule.GetItems(eItemUseType.expbooks);
                 break;
             #endregion
 
             #region Resource
             case eItemType.Resource:
-                aItemLanrerel = m_itemModule.GetItems(eItemUseType.Meterial);
+                aItemList = m_itemModule.GetItems(eItemUseType.Meterial);
                 break;
             #endregion
 
             case eItemType.ComposeBook:
-                aItemLanrerel = m_itemModule.GetItems(eItemUseType.composebooks);
-                m_itemModule.SortComposebooks(aItemLanrerel);
+                aItemList = m_itemModule.GetItems(eItemUseType.composebooks);
+                m_itemModule.SortComposebooks(aItemList);
                 break;
 
             case eItemType.EqOrRoleShred:
-                aItemLanrerel = m_itemModule.GetItems(eItemUseType.pieces, eItemUseType.rolePieces);
-                m_itemModule.SortEquipAndRoleShred(aItemLanrerel);
+                aItemList = m_itemModule.GetItems(eItemUseType.pieces, eItemUseType.rolePieces);
+                m_itemModule.SortEquipAndRoleShred(aItemList);
                 break;
             case eItemType.GemStone:
-                aItemLanrerel = new List<Item>();
+                aItemList = new List<Item>();
              break;
         }
 
-        m_list_ItemsOnScroll = aItemLanrerel; 
+        m_list_ItemsOnScroll = aItemList; 
 
         Layout(ePack.Txt_Tip_No_Item).SetActive(m_list_ItemsOnScroll.Count < 1);
 

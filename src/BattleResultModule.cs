@@ -338,28 +338,28 @@ public class BattleResultModule : DataModuleBase
         Singleton<LoadingViewModule>.Ins.Loading(true);
 
         // 戰鬥結果為 1 Win ; -2 Time Over ; -3 Player Died ; 0 Escape 
-        int lanrerel_GetWinLoseValue = 0;
+        int list_GetWinLoseValue = 0;
         if(Singleton<BattleCenter>.Ins.WinTheBattle == true)
         {
-            lanrerel_GetWinLoseValue = 1;
+            list_GetWinLoseValue = 1;
         }
         else if(Singleton<BattleCenter>.Ins.FailType == 1 )
         {
-            lanrerel_GetWinLoseValue = -2;
+            list_GetWinLoseValue = -2;
         }
         else if(Singleton<BattleCenter>.Ins.FailType == 2 )
         {
-            lanrerel_GetWinLoseValue = -3;
+            list_GetWinLoseValue = -3;
         }
         else
         {
-            lanrerel_GetWinLoseValue = 0;
+            list_GetWinLoseValue = 0;
         }
         // Result code sent to the server: 1 means a win, -2 a time-over loss (FailType 1), -3 a
         // loss because the player team died (FailType 2), and 0 anything else, which is treated as
         // an escape. GetCompleteCondition(true) sends one 0/1 flag for each of the three star
         // conditions.
-        SendFightingResultPacket(FightToken, lanrerel_GetWinLoseValue, GetCompleteCondition(true), BattleFormula.FloatToInt(Singleton<BattleCenter>.Ins.GetBattleTime()), true, delegate (RootPacket res)
+        SendFightingResultPacket(FightToken, list_GetWinLoseValue, GetCompleteCondition(true), BattleFormula.FloatToInt(Singleton<BattleCenter>.Ins.GetBattleTime()), true, delegate (RootPacket res)
         {
             bool lvUp = false;
             int stageID = -1;
@@ -463,8 +463,8 @@ public class BattleResultModule : DataModuleBase
                                 }
                                 // This is reached only after the null check above, and the Count
                                 // check is always true inside the loop.
-                                int exp_lanrerel_0 =rewardClass.roleList.Count > 0 ? Singleton<RoleMainModule>.Ins.GetRoleBySerialID(rewardClass.roleList[i].roleSid).Exp : 0;
-                                tmpExpDict.Add(rewardClass.roleList[i].roleSid, exp_lanrerel_0);
+                                int exp_list_0 =rewardClass.roleList.Count > 0 ? Singleton<RoleMainModule>.Ins.GetRoleBySerialID(rewardClass.roleList[i].roleSid).Exp : 0;
+                                tmpExpDict.Add(rewardClass.roleList[i].roleSid, exp_list_0);
                             }
                         }
 
@@ -558,7 +558,7 @@ public class BattleResultModule : DataModuleBase
     private void OpenPVE_ResultUI(bool _isLvUp, int _needFreshItemSection, UnknowBoxGetNewRole iUnknowBox)
     {
         Singleton<BattleCenter>.Ins.WinCameraRoot.enabled = false;
-        Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iUnknowBox, delegate(List<bool> iLanrerel_Highlight)
+        Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iUnknowBox, delegate(List<bool> iList_Highlight)
         {
             Singleton<BattleCenter>.Ins.WinCameraRoot.enabled = true;
             Singleton<LoadingViewModule>.Ins.Loading(true);

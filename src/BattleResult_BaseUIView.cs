@@ -203,7 +203,7 @@ public class BattleResult_BaseUIView :MainUIBase
             // The highlight list is indexed over items, then equipment, then heroes. Hero i uses
             // index items + equipment + i. An index past the end means no highlight.
             int _tempCount = _itemlist.Count + _equipList.Count;
-            List<bool> _highlightLanrerel = iUnknowBox.ToItemHighLigthList();
+            List<bool> _highlightList = iUnknowBox.ToItemHighLigthList();
             List<RoleMain> _roleMainList = iUnknowBox.ToRole_Display();
 
             for (int i = 0; i < _roleMainList.Count; i++)
@@ -214,7 +214,7 @@ public class BattleResult_BaseUIView :MainUIBase
                     _objCount += 1;
                 }
                 //這個有沒有要特別顯示碎片
-                bool _isJumpSrc = (_tempCount + i < _highlightLanrerel.Count) ? _highlightLanrerel[_tempCount + i] : false;
+                bool _isJumpSrc = (_tempCount + i < _highlightList.Count) ? _highlightList[_tempCount + i] : false;
 
                 #region 角色Icon
                 // Entries here are instantiated directly rather than through AddChildToList,

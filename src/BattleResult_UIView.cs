@@ -603,7 +603,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
             // The frame-only branch passes true for this instead.
             _mergeGetObjToOne.SetToDataModule_ReturnDiff();
 
-            Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(mMapBonus.rewardList, mMapBonus.repeatRoleID, (iLanrerel_ItemFrameHighlight) =>
+            Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(mMapBonus.rewardList, mMapBonus.repeatRoleID, (iList_ItemFrameHighlight) =>
             {
                 //生成獲得物UI
                 this.gameObject.SetActive(true);
@@ -614,7 +614,7 @@ public class BattleResult_UIView : BattleResult_BaseUIView
                 Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(_mergeGetObjToOne, false, () =>
                     {
                         Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
-                    }, iLanrerel_ItemFrameHighlight, GlobalUIModule.eCongratutualType.StageBox);
+                    }, iList_ItemFrameHighlight, GlobalUIModule.eCongratutualType.StageBox);
             });
         }
         else

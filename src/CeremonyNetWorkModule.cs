@@ -283,15 +283,15 @@ public class CeremonyNetWorkModule : DataModuleBase
     /// Every received mission counts as one unit toward the completed percentage. For example, 37
     /// received missions give 37.
     /// </summary>
-    private void SetDicForCeremony(List<with.CeremonyClass> iLanrerel_CeremonyClz)
+    private void SetDicForCeremony(List<with.CeremonyClass> iList_CeremonyClz)
     {
         int iCompletedCount = 0;
-        for (int i = 0, iListCount = iLanrerel_CeremonyClz.Count; i < iListCount; i++)
+        for (int i = 0, iListCount = iList_CeremonyClz.Count; i < iListCount; i++)
         {
-            Mission iMission = iLanrerel_CeremonyClz[i];
+            Mission iMission = iList_CeremonyClz[i];
             if (iMission.IsBeReceived())
                 iCompletedCount++;
-            SetCeremonyToDiction(iLanrerel_CeremonyClz[i]);
+            SetCeremonyToDiction(iList_CeremonyClz[i]);
         }
         // This runs after grouping and before the days are sorted. It can add the bonus badge and
         // build the bonus item.
@@ -550,12 +550,12 @@ public class CeremonyNetWorkModule : DataModuleBase
         public List<with.CeremonyClass> List_CeremonyClass;
         public int GotFinalReward;
 
-        private TranslateServerClass(int iCeremonyId, int iDaysSinceStart, long iDeadLine, List<with.CeremonyClass> iLanrerel_CeremonyClass, int iGotFinalReward)
+        private TranslateServerClass(int iCeremonyId, int iDaysSinceStart, long iDeadLine, List<with.CeremonyClass> iList_CeremonyClass, int iGotFinalReward)
         {
             CeremonyId = iCeremonyId;
             DaysSinceStart = iDaysSinceStart;
             DeadLine_byServerLongTime = iDeadLine;
-            List_CeremonyClass = iLanrerel_CeremonyClass;
+            List_CeremonyClass = iList_CeremonyClass;
             GotFinalReward = iGotFinalReward;
         }
         public static implicit operator TranslateServerClass(with.CeremonyQuestRes iRes)

@@ -685,13 +685,13 @@ public class Ceremony_MainUI : MainUIBase
         void OnCreateRewardItemIcon()
         {
             var aryRewardItems = m_mission.GetList_RewardItem();
-            int iLanrerelItemCount = aryRewardItems.Count;
+            int iListItemCount = aryRewardItems.Count;
             int iRootCount = Layout(eMission.Group_Reward).transform.childCount;
             for (int i = 0; i < iRootCount; i++)
             {
                 var cacheIconTemp = GetComponentOnRewardIconRoot(i);
 
-                if (i < iLanrerelItemCount)
+                if (i < iListItemCount)
                 {
                     // The item is copied into a loop-local variable so each loading callback sets
                     // the amount of its own item.
@@ -1050,8 +1050,8 @@ public class Ceremony_MainUI : MainUIBase
     {
         int iIconAmount = 0;
 
-        var lanrerelRewardItems = GetList_Mission(m_lastClick_PageLable.ePage);
-        foreach (var mulItemTemp in lanrerelRewardItems)
+        var listRewardItems = GetList_Mission(m_lastClick_PageLable.ePage);
+        foreach (var mulItemTemp in listRewardItems)
         {
             iIconAmount += mulItemTemp.GetList_RewardItem().Count;
         }
@@ -1171,12 +1171,12 @@ public class Ceremony_MainUI : MainUIBase
     void SetPageTitleAndRedPoint(CeremonyNetWorkModule.MissionDay iMissionDay)
     {
         // Goes through pages 1 to 3 by their enum values, matching the three page tabs.
-        for (int iLanrerelIdx = 1; iLanrerelIdx <= 3; iLanrerelIdx++)
+        for (int iListIdx = 1; iListIdx <= 3; iListIdx++)
         {
-            ePages iePageTemp = (ePages)iLanrerelIdx;
+            ePages iePageTemp = (ePages)iListIdx;
             var pageLabelTemp = GetPageClickData(iePageTemp);
-            pageLabelTemp.SetRedPoint(iMissionDay.IsRedPointByPage(iLanrerelIdx));
-            pageLabelTemp.SetBtnTxt(iMissionDay.TitleByPage(iLanrerelIdx));
+            pageLabelTemp.SetRedPoint(iMissionDay.IsRedPointByPage(iListIdx));
+            pageLabelTemp.SetBtnTxt(iMissionDay.TitleByPage(iListIdx));
         }
     }
 
@@ -1205,11 +1205,11 @@ public class Ceremony_MainUI : MainUIBase
         int openDays = m_ceremonyNetModule.GetOpenDays();
         int maxDays = (int)eDays.Fiveth;
 
-        for (int iLanrerelIdx = 1; iLanrerelIdx <= maxDays; iLanrerelIdx++)
+        for (int iListIdx = 1; iListIdx <= maxDays; iListIdx++)
         {
-            bool isEnable = iLanrerelIdx <= openDays;
+            bool isEnable = iListIdx <= openDays;
 
-            eDays eDayTemp = (eDays)iLanrerelIdx;
+            eDays eDayTemp = (eDays)iListIdx;
             var dayLabelTemp = GetDaysClickData(eDayTemp);
             if (isEnable)
             {

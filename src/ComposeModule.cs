@@ -46,12 +46,12 @@ public class ComposeModule : DataModuleBase
     public List<ComposeReview> GetList_ComposeReviewBy(eComposeType ieComposeType)
     {
         List<ComposeData> _settings = Singleton<SettingsModule>.Ins.GetSettingsData<ComposeData>().Where(iSetting => iSetting.type == (int)ieComposeType).ToList();
-        List<ComposeReview> _lanrerel = new List<ComposeReview>(_settings.Count);
+        List<ComposeReview> _list = new List<ComposeReview>(_settings.Count);
         foreach (ComposeData _setting in _settings)
         {
-            _lanrerel.Add(new ComposeResult(_setting));
+            _list.Add(new ComposeResult(_setting));
         }
-        return _lanrerel;
+        return _list;
     }
 
     /// <summary>
@@ -60,15 +60,15 @@ public class ComposeModule : DataModuleBase
     /// </summary>
     public List<ComposeReview> GetList_ComposeReviewBy(ComposeResult.ResourceObj iResourceObj)
     {
-        List<ComposeReview> _lanrerel = new List<ComposeReview>();
+        List<ComposeReview> _list = new List<ComposeReview>();
         if (iResourceObj.IsEquip())
         {
             foreach (Equip _equip in Singleton<EquipModule>.Ins.GetEquips_SameGroup(iResourceObj.ComposeEquip))
             {
-                _lanrerel.Add(new EquipReview(_equip));
+                _list.Add(new EquipReview(_equip));
             }
         }
-        return _lanrerel;
+        return _list;
     }
 
     /// <summary>

@@ -350,16 +350,16 @@ public class Compose_MainUI : MainUIBase {
         SetList_ComposeReview(m_composeModule.GetList_ComposeReviewBy(m_last_ClickPageCase.eType));
     }
 
-    private void SetList_ComposeReview(List<ComposeReview> iLanrerel_ComposeReview) {
-        m_list_ComposeReview = iLanrerel_ComposeReview;
+    private void SetList_ComposeReview(List<ComposeReview> iList_ComposeReview) {
+        m_list_ComposeReview = iList_ComposeReview;
         m_loopScroll_ComposeResult.totalCount = m_list_ComposeReview.Count;
         m_loopScroll_ComposeResult.RefillCells();
     }
 
-    private void SetList_ChooseEqReview(List<ComposeReview> iLanrerel_ChooseEqReview) {
+    private void SetList_ChooseEqReview(List<ComposeReview> iList_ChooseEqReview) {
         // Replaces the same list the recipe scroll reads from, so recipe cells redrawn while the
         // choose panel is open read this list instead.
-        m_list_ComposeReview = iLanrerel_ChooseEqReview;
+        m_list_ComposeReview = iList_ChooseEqReview;
 
         m_loopScroll_ChooseEq.totalCount = m_list_ComposeReview.Count;
         m_loopScroll_ChooseEq.RefillCells();
@@ -423,12 +423,12 @@ public class Compose_MainUI : MainUIBase {
     private void OnClickEvent_ScrollObjTransToResource(ComposeResult.ResourceObj iResourceObj) {
         Layout(eMain.Group_Choose).SetActive(true);
 
-        List<ComposeReview> lanrerel_EqObj = m_composeModule.GetList_ComposeReviewBy(iResourceObj);
+        List<ComposeReview> list_EqObj = m_composeModule.GetList_ComposeReviewBy(iResourceObj);
 
         // Marks the clicked resource slot as selected while the replacement list is shown.
         iResourceObj.OnCheckState();
 
-        SetList_ChooseEqReview(lanrerel_EqObj);
+        SetList_ChooseEqReview(list_EqObj);
         OnUpdateTip();
     }
 

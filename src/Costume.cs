@@ -43,40 +43,40 @@ public class Costume
     /// </summary>
     public List<PropertyType> GetCostumeProperty()
     {
-        List<PropertyType> lanrerel_Property = new List<PropertyType>();
+        List<PropertyType> list_Property = new List<PropertyType>();
         if (CostumesDataSetting == null)
         {
-            return lanrerel_Property;
+            return list_Property;
         }
         if (m_CostumeSettings.propertyID.property1Type != null)
         {
-            lanrerel_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property1Type)
+            list_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property1Type)
             {
                 Value = m_CostumeSettings.propertyID.property1Base
             });
         }
         if (m_CostumeSettings.propertyID.property2Type != null)
         {
-            lanrerel_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property2Type)
+            list_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property2Type)
             {
                 Value = m_CostumeSettings.propertyID.property2Base
             });
         }
         if (m_CostumeSettings.propertyID.property3Type != null)
         {
-            lanrerel_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property3Type)
+            list_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property3Type)
             {
                 Value = m_CostumeSettings.propertyID.property3Base
             });
         }
         if (m_CostumeSettings.propertyID.property4Type != null)
         {
-            lanrerel_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property4Type)
+            list_Property.Add(new PropertyType(m_CostumeSettings.propertyID.property4Type)
             {
                 Value = m_CostumeSettings.propertyID.property4Base
             });
         }
-        return lanrerel_Property;
+        return list_Property;
     }
 
     /// <summary>

@@ -139,7 +139,7 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
 
         // Keeps only missions whose end time is still in the future and collects their start
         // times. Duplicate start times are kept; they do not change the result below.
-        var lanrerel = new List<DateTime>(Singleton<SettingsModule>.Ins.GetSettingsData<ActiveMissionData>().Where(iSetting =>
+        var list = new List<DateTime>(Singleton<SettingsModule>.Ins.GetSettingsData<ActiveMissionData>().Where(iSetting =>
          {
              return iSetting.timeGroup.DateTime_End.CompareTo(_currentTime) > 0;
          }).Select
@@ -148,15 +148,15 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
              return iSetting.timeGroup.DateTime_Start;
          }));
 
-        lanrerel.Sort();
+        list.Sort();
 
         m_dateTime_NextStart_Restrict = DateTime.MaxValue;
 
-        if (lanrerel.Count > 0)
+        if (list.Count > 0)
         {
             m_dateTime_OpenRestrict = default(DateTime);
 
-            foreach (var iDateTime_Start in lanrerel)
+            foreach (var iDateTime_Start in list)
             {
                 //如果＜開啟時間＞晚於目前時間
                 if (iDateTime_Start.CompareTo(_currentTime) > 0)
@@ -189,11 +189,11 @@ public class DailyMis_AchieveNetWorkModule : DataModuleBase
 
     public bool IsRedDot_RestrictOpen()
     {
-        var lanrerel_str = Singleton<PlayerPrefsModule>.Ins.GetString(KEY_RestrictOpen);
+        var list_str = Singleton<PlayerPrefsModule>.Ins.GetString(KEY_RestrictOpen);
 
         // Compares the saved text with the current open time, so an empty or missing saved value
         // counts as unseen and shows the red dot.
-        return (string.IsNullOrEmpty(lanrerel_str) || !lanrerel_str.Equals(m_dateTime_OpenRestrict.ToString()));
+        return (string.IsNullOrEmpty(list_str) || !list_str.Equals(m_dateTime_OpenRestrict.ToString()));
     }
     #endregion
 

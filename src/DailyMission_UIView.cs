@@ -204,10 +204,10 @@ public class DailyMission_UIView : MainUIBase
     private void OnInitialCanReceiveCount()
     {
         // A new list is built so AddRange does not append into the module's main-mission list.
-        List<Mission> _lanrerel_NowReviewPageMission = new List<Mission>(m_list_MainMission);
-        _lanrerel_NowReviewPageMission.AddRange(m_list_DailyMission);
-        _lanrerel_NowReviewPageMission.AddRange(m_list_RestrictMission);
-        foreach (Mission _mission in _lanrerel_NowReviewPageMission)
+        List<Mission> _list_NowReviewPageMission = new List<Mission>(m_list_MainMission);
+        _list_NowReviewPageMission.AddRange(m_list_DailyMission);
+        _list_NowReviewPageMission.AddRange(m_list_RestrictMission);
+        foreach (Mission _mission in _list_NowReviewPageMission)
         {
             _mission.OnUpdateCanReceiveCount();
         }
@@ -532,19 +532,19 @@ public class DailyMission_UIView : MainUIBase
             m_dic_NeedToPlay = new Dictionary<eNPCStatesType, List<NPCDialogData>>();
         }
 
-        List<NPCDialogData> _lanrerel_Target;
-        if (m_dic_NeedToPlay.TryGetValue(ieNPCStatesType, out _lanrerel_Target))
+        List<NPCDialogData> _list_Target;
+        if (m_dic_NeedToPlay.TryGetValue(ieNPCStatesType, out _list_Target))
         {
             // Random.Range with int bounds excludes the upper bound, so this picks any index from
             // 0 to Count - 1.
-            return _lanrerel_Target[UnityEngine.Random.Range(0, _lanrerel_Target.Count)];
+            return _list_Target[UnityEngine.Random.Range(0, _list_Target.Count)];
         }
 
-        _lanrerel_Target = m_list_NpcDialogueData.FindAll((NPCDialogData iSetting) => { return iSetting.dialogType == (int)ieNPCStatesType; });
+        _list_Target = m_list_NpcDialogueData.FindAll((NPCDialogData iSetting) => { return iSetting.dialogType == (int)ieNPCStatesType; });
 
-        if (0 < _lanrerel_Target.Count)
+        if (0 < _list_Target.Count)
         {
-            m_dic_NeedToPlay.Add(ieNPCStatesType, _lanrerel_Target);
+            m_dic_NeedToPlay.Add(ieNPCStatesType, _list_Target);
         }
         else
         {

@@ -352,11 +352,11 @@ public class ItemModule : DataModuleBase
 
     public List<Item> SetItemsForBattle(List<ItemClass> iItemClassList)
     {
-        List<Item> iReturn_Lanrerel_Item = new List<Item>();
+        List<Item> iReturn_List_Item = new List<Item>();
         if (iItemClassList.Count == 0)
         {
             Debug.LogWarning("要新增的資料長度為0");
-            return iReturn_Lanrerel_Item;
+            return iReturn_List_Item;
         }
         foreach (var ItemClass in iItemClassList)                                //戰鬥獲得道具
         {
@@ -367,10 +367,10 @@ public class ItemModule : DataModuleBase
 
             SetItemAmmount(ItemClass);
 
-            iReturn_Lanrerel_Item.Add(new Item(ItemClass.itemID, changeAmount));
+            iReturn_List_Item.Add(new Item(ItemClass.itemID, changeAmount));
         }
 
-        return iReturn_Lanrerel_Item;
+        return iReturn_List_Item;
     }
 
     /// <summary>
@@ -550,11 +550,11 @@ public class ItemModule : DataModuleBase
         }
     }
 
-    public void SortComposebooks(List<Item> iLanrerel_Item)
+    public void SortComposebooks(List<Item> iList_Item)
     {
         // Books that can be composed come first, with the higher item ID first. Returning 0 for
         // all other pairs leaves their order unspecified, since List.Sort is not stable.
-        iLanrerel_Item.Sort(delegate(Item iItem1, Item iItem2)
+        iList_Item.Sort(delegate(Item iItem1, Item iItem2)
         {
             bool isItem1CanCompose = IsCompose_ComposeBook(iItem1);
             bool isItem2CanCompose = IsCompose_ComposeBook(iItem2);
@@ -574,9 +574,9 @@ public class ItemModule : DataModuleBase
         });
     }
 
-    public void SortEquipAndRoleShred(List<Item> iLanrerel_Item)
+    public void SortEquipAndRoleShred(List<Item> iList_Item)
     {
-        iLanrerel_Item.Sort(delegate(Item iItem1, Item iItem2)
+        iList_Item.Sort(delegate(Item iItem1, Item iItem2)
         {
             if (iItem1.eUseType == eItemUseType.pieces && iItem2.eUseType == eItemUseType.pieces)
             {
@@ -641,9 +641,9 @@ public class ItemModule : DataModuleBase
     /// so only composable items are sure to rise to the front. The callers rely on this and check
     /// just element [0].
     /// </summary>
-    void SortComposebooksAndPieces(List<Item> iLanrerel_Item)
+    void SortComposebooksAndPieces(List<Item> iList_Item)
     {
-        iLanrerel_Item.Sort(delegate(Item iItem1, Item iItem2)
+        iList_Item.Sort(delegate(Item iItem1, Item iItem2)
                     {
                         if (iItem1.eUseType == eItemUseType.composebooks && iItem2.eUseType == eItemUseType.composebooks)
                         {
@@ -811,9 +811,9 @@ public class ItemModule : DataModuleBase
     /// <summary>
     /// 開寶箱為優先
     /// </summary>
-    public void SortOpenItem(List<Item> iLanrerel_Item)
+    public void SortOpenItem(List<Item> iList_Item)
     {
-        iLanrerel_Item.Sort(delegate(Item iItem1, Item iItem2)
+        iList_Item.Sort(delegate(Item iItem1, Item iItem2)
         {
             if (iItem1.eUseType == eItemUseType.open && iItem2.eUseType == eItemUseType.open)
             {
@@ -857,55 +857,55 @@ public class ItemModule : DataModuleBase
             }
         }
 
-        List<Item> Lanrerel_UseType = new List<Item>(m_ItemList.Count);
+        List<Item> List_UseType = new List<Item>(m_ItemList.Count);
 
         for (int i = 0; i < ieItemUseTypeArray.Length; ++i)
         {
             // A lambda capturing the loop variable i is evaluated inside AddRange, before i
             // changes, so each pass filters by the current type.
-            Lanrerel_UseType.AddRange(m_ItemList.Where(iItem => iItem.eUseType == ieItemUseTypeArray[i] && iItem.amount > 0));
+            List_UseType.AddRange(m_ItemList.Where(iItem => iItem.eUseType == ieItemUseTypeArray[i] && iItem.amount > 0));
         }
 
-        return Lanrerel_UseType;
+        return List_UseType;
     }
 
     public List<Item> GetItemsInSettings(eItemUseType[] ieItemUseTypeArray)
     {
-        List<ItemData> Lanrerel_ItemData = new List<ItemData>();
+        List<ItemData> List_ItemData = new List<ItemData>();
 
-        List<ItemData> Lanrerel_AllItemData = SettingModule.GetSettingsData<ItemData>();
+        List<ItemData> List_AllItemData = SettingModule.GetSettingsData<ItemData>();
         for (int i = 0; i < ieItemUseTypeArray.Length; ++i)
         {
             // The use type is stored as sbyte in the settings, so the enum is cast down to match.
-            List<ItemData> Lanrerel_Temp = Lanrerel_AllItemData.Where(iItemData => iItemData.useType == (sbyte)ieItemUseTypeArray[i]).ToList();
-            Lanrerel_ItemData.AddRange(Lanrerel_Temp);
+            List<ItemData> List_Temp = List_AllItemData.Where(iItemData => iItemData.useType == (sbyte)ieItemUseTypeArray[i]).ToList();
+            List_ItemData.AddRange(List_Temp);
         }
 
-		List<Item> Lanrerel_Return = new List<Item> ();
-        foreach (ItemData item in Lanrerel_ItemData)
+		List<Item> List_Return = new List<Item> ();
+        foreach (ItemData item in List_ItemData)
         {
 			// Every configured item of these types is returned, owned or not. Unowned ones come
 			// back as zero-amount placeholders that are not stored.
-			Lanrerel_Return.Add(AddItem(0, item.itemID, 0));
+			List_Return.Add(AddItem(0, item.itemID, 0));
         }
-		return Lanrerel_Return;
+		return List_Return;
     }
 
     public List<Item> GetOwnCurePotion() {
-        List<Item> Lanrerel_Return = new List<Item>();
-        List<ItemEffectValueData> Lanrerel_CurePotionSetting = SettingModule.GetSettingsData<ItemEffectValueData>();
-        foreach (ItemEffectValueData iCurePotion in Lanrerel_CurePotionSetting) {
+        List<Item> List_Return = new List<Item>();
+        List<ItemEffectValueData> List_CurePotionSetting = SettingModule.GetSettingsData<ItemEffectValueData>();
+        foreach (ItemEffectValueData iCurePotion in List_CurePotionSetting) {
             Item iCurePotionItem = GetItem(iCurePotion.itemID);
             if (iCurePotionItem.amount > 0) {
-                Lanrerel_Return.Add(iCurePotionItem);
+                List_Return.Add(iCurePotionItem);
             }
         }
-        return Lanrerel_Return;
+        return List_Return;
     }
 
     public bool IsCurePotion(Item iItem) {
-        List<ItemEffectValueData> Lanrerel_CurePotionSetting = SettingModule.GetSettingsData<ItemEffectValueData>();
-        foreach (ItemEffectValueData iCurePotion in Lanrerel_CurePotionSetting) {
+        List<ItemEffectValueData> List_CurePotionSetting = SettingModule.GetSettingsData<ItemEffectValueData>();
+        foreach (ItemEffectValueData iCurePotion in List_CurePotionSetting) {
             if (iCurePotion.itemID == iItem.itemID) {
                 return true;
             }
@@ -980,37 +980,37 @@ public class ItemModule : DataModuleBase
 
     public bool IsExistCanComposeBook()
     {
-        List<Item> Lanrerel_ComposeBook = GetItems(eItemUseType.composebooks);
-        if (Lanrerel_ComposeBook.Count > 0)
+        List<Item> List_ComposeBook = GetItems(eItemUseType.composebooks);
+        if (List_ComposeBook.Count > 0)
         {
-            SortComposebooks(Lanrerel_ComposeBook);
+            SortComposebooks(List_ComposeBook);
             // After sorting, a composable book, if there is any, is at index 0, so checking the
             // first element answers for the whole list.
-            return IsCompose_Item(Lanrerel_ComposeBook[0]);
+            return IsCompose_Item(List_ComposeBook[0]);
         }
         return false;
     }
 
     public bool IsExistCanComposeEquipShred()
     {
-        List<Item> Lanrerel_WeaponPieces = GetItems(eItemUseType.pieces);
-        if (Lanrerel_WeaponPieces.Count > 0)
+        List<Item> List_WeaponPieces = GetItems(eItemUseType.pieces);
+        if (List_WeaponPieces.Count > 0)
         {
-            SortEquipAndRoleShred(Lanrerel_WeaponPieces);
+            SortEquipAndRoleShred(List_WeaponPieces);
             // Only the first element is checked. This relies on the sort placing a composable
             // piece at the front.
-            return IsCompose_Item(Lanrerel_WeaponPieces[0]);
+            return IsCompose_Item(List_WeaponPieces[0]);
         }
         return false;
     }
 
     bool IsExistCanComposeItem()
     {
-        List<Item> Lanrerel_CanComposeItem = GetItems(eItemUseType.composebooks, eItemUseType.pieces);
-        if(Lanrerel_CanComposeItem.Count > 0)
+        List<Item> List_CanComposeItem = GetItems(eItemUseType.composebooks, eItemUseType.pieces);
+        if(List_CanComposeItem.Count > 0)
         {
-            SortComposebooksAndPieces(Lanrerel_CanComposeItem);
-            return IsCompose_Item(Lanrerel_CanComposeItem[0]);
+            SortComposebooksAndPieces(List_CanComposeItem);
+            return IsCompose_Item(List_CanComposeItem[0]);
         }
         return false;
 	}

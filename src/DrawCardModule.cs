@@ -468,23 +468,23 @@ public class DrawCardModule : DataModuleBase
     //----------------查找獎勵出現在哪些卡池上就列出卡池名稱----------------
     public List<string> GetDrawMachineName_ByRewardId(int iId)
     {
-        List<string> _lanrerel_Returnb = new List<string>();
+        List<string> _list_Returnb = new List<string>();
 
-        List<DrawSingleData> _lanrerel_Data = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<DrawSingleData>>(ExcelEnum.DrawSingleData.objectID, iId, false);
+        List<DrawSingleData> _list_Data = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<DrawSingleData>>(ExcelEnum.DrawSingleData.objectID, iId, false);
 
-        if (_lanrerel_Data != null)
+        if (_list_Data != null)
         {
             // A reward can appear in several draw pools. Each machine is listed once, at the first
             // matching pool.
-            List<int> _lanrerel_GetDrawID = new List<int>(_lanrerel_Data.Select(iDrawSetting => { return iDrawSetting.drawID; }));
+            List<int> _list_GetDrawID = new List<int>(_list_Data.Select(iDrawSetting => { return iDrawSetting.drawID; }));
 
             foreach (DrawMachine tempDrawMachine in m_list_DrawMachine)
             {
-                foreach(int tempDrawID in _lanrerel_GetDrawID)
+                foreach(int tempDrawID in _list_GetDrawID)
                 {
                     if(tempDrawMachine.IsContainRewardPool(tempDrawID))
                     {
-                        _lanrerel_Returnb.Add(tempDrawMachine.GetStr_MachineName());
+                        _list_Returnb.Add(tempDrawMachine.GetStr_MachineName());
                         break;
                     }
                 }
@@ -492,7 +492,7 @@ public class DrawCardModule : DataModuleBase
         }
 
 
-        return _lanrerel_Returnb;
+        return _list_Returnb;
     }
 
     public bool IsCurrentHeroDrawByPlaneA(out DrawMachine iOut_DrawMachine)

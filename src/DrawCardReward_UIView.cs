@@ -90,7 +90,7 @@ public class DrawCardReward_UIView : MainUIBase
 
     string[] EnumToStringArray<T>()
     {
-        List<string> mLanrerel_Result = new List<string>();
+        List<string> mList_Result = new List<string>();
 
         foreach (var mItem in Enum.GetNames(typeof(T)))
         {
@@ -101,11 +101,11 @@ public class DrawCardReward_UIView : MainUIBase
             //不加入以下指定
             if (mItemStr != "none" && mItemStr != "max" && mItemStr != "null")
             {
-                mLanrerel_Result.Add(mItem.ToString());
+                mList_Result.Add(mItem.ToString());
             }
         }
 
-        return mLanrerel_Result.ToArray();
+        return mList_Result.ToArray();
     }
 
     #region 播放時會呼叫的第一個方法

@@ -451,16 +451,16 @@ public class DrawCard_New2UIView : MainUIBase {
     /// values that start at 0.
     /// </summary>
     string[] EnumToStringArray<T>() {
-        List<string> lanrerel_str = new List<string>();
+        List<string> list_str = new List<string>();
         foreach (string tmpTypeStr in System.Enum.GetNames(typeof(T))) {
             if (tmpTypeStr != null) {
                 string tmpStr = tmpTypeStr.ToString().ToLower();
                 if (tmpStr != "none" && tmpStr != "max" && tmpStr != "null") { //一鍵遍歷enum index
-                    lanrerel_str.Add(tmpTypeStr.ToString());
+                    list_str.Add(tmpTypeStr.ToString());
                 }
             }
         }
-        return lanrerel_str.ToArray();
+        return list_str.ToArray();
     }
     GameObject Layout(eMain ieMain) {
         return mDrawMainUIs[(int)ieMain];
@@ -1230,7 +1230,7 @@ public class DrawCard_New2UIView : MainUIBase {
     /// The default group from the opening arguments is used only once and then cleared. Without it
     /// the first machine is selected.
     /// </summary>
-    void OnSettingDrawMachineData(List<DrawMachine> iLanrerel_DrawMachine) {
+    void OnSettingDrawMachineData(List<DrawMachine> iList_DrawMachine) {
 
         if (m_drawCardModule.DrawMachineList == null || m_drawCardModule.DrawMachineList.Count == 0) {
             Debug.LogError("當前沒有任何轉蛋機 請檢查~!!");

@@ -367,13 +367,13 @@ public class DrawCard_UIView : MainUIBase
     /// <summary>
     /// Once Call , 設定抽卡的UI
     /// </summary>
-    /// <param name="iLanrerel_DrawMachine">對UI來說，是一個放入抽卡機資料的List</param>
-    private void OnSettingDrawMachineData(List<DrawMachine> iLanrerel_DrawMachine)
+    /// <param name="iList_DrawMachine">對UI來說，是一個放入抽卡機資料的List</param>
+    private void OnSettingDrawMachineData(List<DrawMachine> iList_DrawMachine)
     {
-        int dataCount = iLanrerel_DrawMachine.Count;
+        int dataCount = iList_DrawMachine.Count;
         int showCount = 0;
         GameObject scrollContentGO = m_scroll_Machines.content.gameObject;
-        foreach (var drawMachineData in iLanrerel_DrawMachine)
+        foreach (var drawMachineData in iList_DrawMachine)
         {
             // The two template objects are cloned once per machine; the templates stay hidden.
             var cloneDrawMachine = GameObject.Instantiate(Layout(drawMachineData.IsGenericLayout() ? eDrawCard.Element_GenericDrawMachine : eDrawCard.Element_ActivityDrawMachine));
@@ -918,13 +918,13 @@ public class DrawCard_UIView : MainUIBase
         }
 
         // One entry per card, true for characters, in the same order as m_list_CardBackground.
-        List<bool> rareRoleLANREREL = new List<bool>(10);
+        List<bool> rareRoleLIST = new List<bool>(10);
         /// <summary>
         /// 把真正是角色卡片的大小顏色背景顯示出來
         /// </summary>
         foreach (var _rContain in m_list_CardBackground)
         {
-            rareRoleLANREREL.Add(_rContain.IsRole);
+            rareRoleLIST.Add(_rContain.IsRole);
         }
 
         if (m_nowUseDrawMachine.IsExistDrawBonusReward())
@@ -942,7 +942,7 @@ public class DrawCard_UIView : MainUIBase
             , _de
             , OnClick_DrawAgainFromGlobalUI
             , OnClick_ConfirmResult
-            , rareRoleLANREREL);
+            , rareRoleLIST);
     }
 
     /// <summary>

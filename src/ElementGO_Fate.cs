@@ -132,12 +132,12 @@ public class ElementGO_Fate : SubUIBase {
 	/// second role is drawn, and any beyond two are counted in iFateLength but not shown.
 	/// </summary>
 	private void SetRoleDestinyLayout(out int iFateLength) {
-		List<RoleMainWithShred> _lanrerel_fateRole = m_destiny.GetList_RoleWithShred();
-		iFateLength = _lanrerel_fateRole.Count;
+		List<RoleMainWithShred> _list_fateRole = m_destiny.GetList_RoleWithShred();
+		iFateLength = _list_fateRole.Count;
 
-		OnSettingRoleIcon(eFate.Root_Fate1, _lanrerel_fateRole[0]);
-		if (_lanrerel_fateRole.Count >= 2) {
-			OnSettingRoleIcon(eFate.Root_Fate2, _lanrerel_fateRole[1]);
+		OnSettingRoleIcon(eFate.Root_Fate1, _list_fateRole[0]);
+		if (_list_fateRole.Count >= 2) {
+			OnSettingRoleIcon(eFate.Root_Fate2, _list_fateRole[1]);
 		}
 		SetTxtFateBy(eGameText.UIPhrase.CharacterGrowth.fate_role);
 	}
@@ -146,10 +146,10 @@ public class ElementGO_Fate : SubUIBase {
     /// closed for equip destinies.
     /// </summary>
     private void SetEquipDestinyLayout(out int iFateLength) {
-        List<Equip> _lanrerel_toPreviewEquip = m_destiny.GetList_DestinyEquip();
+        List<Equip> _list_toPreviewEquip = m_destiny.GetList_DestinyEquip();
         iFateLength = 1;
 
-        Equip _fateEq = _lanrerel_toPreviewEquip[0];
+        Equip _fateEq = _list_toPreviewEquip[0];
         FateEquipState _fateEqState = new FateEquipState(m_destiny);
         OnSettingEquipIcon(_fateEq,
             iEqIconGO => {
@@ -161,12 +161,12 @@ public class ElementGO_Fate : SubUIBase {
                 // The state hints and the review button are only set up when the static SubUI has
                 // been assigned.
                 if (SubUI) {
-                    List<Equip> _lanrerel_OwnedEquip;
-                    if (_fateEqState.IsOwnedFateEquip(_fateEq, out _lanrerel_OwnedEquip)) {
+                    List<Equip> _list_OwnedEquip;
+                    if (_fateEqState.IsOwnedFateEquip(_fateEq, out _list_OwnedEquip)) {
                         bool _isAllOwnedEquipped;
                         // "Equipped" wins over "can equip"; the latter shows only when the master
                         // role is not wearing it and the out flag says so.
-                        if (_fateEqState.IsEquippedbyMasterRole(_lanrerel_OwnedEquip, out _isAllOwnedEquipped))
+                        if (_fateEqState.IsEquippedbyMasterRole(_list_OwnedEquip, out _isAllOwnedEquipped))
                             GetGO(Layout(eFate.Group_EqState).transform, "Text_BeEquipped").SetActive(true);
                         else if (_isAllOwnedEquipped)
                             GetGO(Layout(eFate.Group_EqState).transform, "Text_CanEquip").SetActive(true);
@@ -177,7 +177,7 @@ public class ElementGO_Fate : SubUIBase {
 
                     // With more than one candidate equip, "more" is shown and tapping the icon
                     // opens the full equip review.
-                    if (_lanrerel_toPreviewEquip.Count > 1) {
+                    if (_list_toPreviewEquip.Count > 1) {
                         GetGO(Layout(eFate.Group_EqState).transform, "Text_More").SetActive(true);
 
                         iEqIconGO.AddComponent<BtnClickEvent>().OnBtnClickCall = () =>

@@ -585,10 +585,10 @@ public class Equip : BagGoods
                 // Keeps only star-up rows matching quality, tier, attribute and this armor part. A
                 // row that lists the same part twice is added twice.
                 m_list_starUpSetting  = new List<EquipStarUpData>(20);
-                List<EquipStarUpData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipStarUpData>>(ExcelEnum.EquipStarUpData.equipQuality, (int)eQuality, true);
+                List<EquipStarUpData> _List_Source = m_settingModule.GetSettingsList_ByKey<List<EquipStarUpData>>(ExcelEnum.EquipStarUpData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
-                _Lanrerel_Source = _Lanrerel_Source.Where((iStarUpData) => iStarUpData.equipTier == _equipTier && iStarUpData.attributeType.equipAttributeTypeID == AttributeID).ToList();
-                foreach(var _setting in _Lanrerel_Source)
+                _List_Source = _List_Source.Where((iStarUpData) => iStarUpData.equipTier == _equipTier && iStarUpData.attributeType.equipAttributeTypeID == AttributeID).ToList();
+                foreach(var _setting in _List_Source)
                 {
                     foreach (var _part in _setting.armorPart)
                     {
@@ -607,11 +607,11 @@ public class Equip : BagGoods
             if (m_list_BreakdownSetting == null)
             {
                 m_list_BreakdownSetting = new List<EquipBreakOreData>(20);
-                List<EquipBreakOreData> _Lanrerel_Source = m_settingModule.GetSettingsList_ByKey<List<EquipBreakOreData>>
+                List<EquipBreakOreData> _List_Source = m_settingModule.GetSettingsList_ByKey<List<EquipBreakOreData>>
                     (ExcelEnum.EquipBreakOreData.equipQuality, (int)eQuality, true);
                 int _equipTier = EquipDataSetting.equipTier;
-                _Lanrerel_Source = _Lanrerel_Source.Where((iBreakdownData) => iBreakdownData.equipTier == _equipTier && iBreakdownData.attributeType.equipAttributeTypeID == AttributeID).ToList();
-                foreach (var _setting in _Lanrerel_Source)
+                _List_Source = _List_Source.Where((iBreakdownData) => iBreakdownData.equipTier == _equipTier && iBreakdownData.attributeType.equipAttributeTypeID == AttributeID).ToList();
+                foreach (var _setting in _List_Source)
                 {
                     foreach (var _part in _setting.armorPart)
                     {
@@ -635,13 +635,13 @@ public class Equip : BagGoods
     {
         // Cache is keyed by star only. m_cache_forStar starts at 0, so a zero-star item reads
         // m_promoteCost's initial 0 without querying the table. When no row matches the star,
-        // _Lanrerel_Temp[0] throws.
+        // _List_Temp[0] throws.
         if (m_cache_forStar != Star)
         {
-            var _Lanrerel_Temp = new List<EquipStarUpData>(PromoteSetting.
+            var _List_Temp = new List<EquipStarUpData>(PromoteSetting.
                     Where((iSetting) => iSetting.starNow == this.Star));
             m_cache_forStar = this.Star;
-            m_promoteCost = _Lanrerel_Temp[0].starUpMoneyCost;
+            m_promoteCost = _List_Temp[0].starUpMoneyCost;
         }
         return m_promoteCost;
     }

@@ -235,7 +235,7 @@ public class EquipModule : DataModuleBase
     #region 伺服器部分
     private List<Equip> SetEquipsForServer(List<EquipClass> iEquipClzFromServer, Action<Equip> iEqAction = null)
     {
-        List<Equip> _lanrerel_Eq = new List<Equip>(iEquipClzFromServer.Count);
+        List<Equip> _list_Eq = new List<Equip>(iEquipClzFromServer.Count);
         foreach (EquipClass _equipClz in iEquipClzFromServer)
         {
             Equip _targetEq = SetServerEquip(_equipClz);
@@ -243,10 +243,10 @@ public class EquipModule : DataModuleBase
             {
                 iEqAction(_targetEq);
             }
-            _lanrerel_Eq.Add(_targetEq);
+            _list_Eq.Add(_targetEq);
         }
 
-        return _lanrerel_Eq;
+        return _list_Eq;
     }
 
     private Equip SetServerEquip(EquipClass iEquipClz)
@@ -370,8 +370,8 @@ public class EquipModule : DataModuleBase
 
     public Equip GetEquip(EquipData iEquipSetting)
     {
-        var _lanrerel_equip = GetEquips_SameGroup(iEquipSetting);
-        foreach (var _Eq in _lanrerel_equip)
+        var _list_equip = GetEquips_SameGroup(iEquipSetting);
+        foreach (var _Eq in _list_equip)
         {
             if (_Eq.IsSameEquipID(iEquipSetting.equipID))
             {
@@ -381,7 +381,7 @@ public class EquipModule : DataModuleBase
         // If no equip in the group matches the ID, the first equip of the group is returned. If
         // the group is empty, a level 1 preview equip is built instead, so this overload never
         // returns null.
-        return _lanrerel_equip.Count > 0 ? _lanrerel_equip[0] : new Equip(iEquipSetting.equipID, 1);
+        return _list_equip.Count > 0 ? _list_equip[0] : new Equip(iEquipSetting.equipID, 1);
     }
 
     private List<BagGoods> GetEquips_forPromote(EquipStarUpData iStarUpSetting, Equip iTargetPromoteEq)
@@ -390,14 +390,14 @@ public class EquipModule : DataModuleBase
         // A negative maxUPAmount means no equip is consumed, and the method returns an empty list.
         if (iStarUpSetting.maxUPAmount > -1)
         {
-            var _lanrerelEq = GetEquips_SameGroup(iTargetPromoteEq.EquipDataSetting);
+            var _listEq = GetEquips_SameGroup(iTargetPromoteEq.EquipDataSetting);
             // The group is walked from the end so the last entries are taken first. The equip
             // being promoted and any equip that is worn are skipped.
-            for (int i = _lanrerelEq.Count - 1; -1 < i; i--)
+            for (int i = _listEq.Count - 1; -1 < i; i--)
             {
                 if (_lztobj.Count < iStarUpSetting.maxUPAmount)
                 {
-                    var _eq = _lanrerelEq[i];
+                    var _eq = _listEq[i];
                     if (_eq != iTargetPromoteEq && !_eq.IsEquipped)
                     {
                         _lztobj.Add(_eq);
@@ -430,14 +430,14 @@ public class EquipModule : DataModuleBase
         return GetEquipsWithAttriute(iEquipSetting.armorPart).GetEquipGroup(iEquipSetting.AttributeID, iEquipSetting);
     }
 
-    public List<Equip> GetEquips_SameGroup_WithOut(EquipData iEquipSetting, List<Equip> iLanrerel_Equip)
+    public List<Equip> GetEquips_SameGroup_WithOut(EquipData iEquipSetting, List<Equip> iList_Equip)
     {
-        List<Equip> _lanrerel_equipFilter = new List<Equip>(GetEquips_SameGroup(iEquipSetting));
-        foreach (Equip _equip in iLanrerel_Equip)
+        List<Equip> _list_equipFilter = new List<Equip>(GetEquips_SameGroup(iEquipSetting));
+        foreach (Equip _equip in iList_Equip)
         {
-            _lanrerel_equipFilter.Remove(_equip);
+            _list_equipFilter.Remove(_equip);
         }
-        return _lanrerel_equipFilter;
+        return _list_equipFilter;
     }
 
     public int GetCount_SameGroup(EquipData iEquipSetting)
@@ -527,15 +527,15 @@ public class EquipModule : DataModuleBase
     #region 取得目標角色能穿的裝備(主要提供給 推薦裝備機制用)
     public List<Equip> GetEquips(RoleMain iTargetRole)
     {
-        List<Equip> _lanrerelCanWearEqInfo = CreateListBy(iEquip => (!iEquip.IsEquipped || iEquip.IsEquippedBy(iTargetRole)) && iEquip.IsCouldBeWearedBy(iTargetRole));
-        _lanrerelCanWearEqInfo.Sort(CompareEquip);
-        return _lanrerelCanWearEqInfo;
+        List<Equip> _listCanWearEqInfo = CreateListBy(iEquip => (!iEquip.IsEquipped || iEquip.IsEquippedBy(iTargetRole)) && iEquip.IsCouldBeWearedBy(iTargetRole));
+        _listCanWearEqInfo.Sort(CompareEquip);
+        return _listCanWearEqInfo;
     }
 
     public List<Equip> GetEquips(RoleMain iTargetRole, EquipFilter iEquipFilter)
     {
-        List<Equip> _lanrerelEqs = GetEquips(iTargetRole);
-        return PickListEq_ByEquipFilter(_lanrerelEqs, iEquipFilter);
+        List<Equip> _listEqs = GetEquips(iTargetRole);
+        return PickListEq_ByEquipFilter(_listEqs, iEquipFilter);
     }
     #endregion
 
@@ -548,11 +548,11 @@ public class EquipModule : DataModuleBase
     public List<Equip> GetEquips_forBreakdown(EquipFilter iEquipFilter)
     {
         //獲取實際裝備(Sub stone可否獨立出來給玩家看?)
-        List<Equip> _lanrerelRealEq = GetList_NoneEquipEq();
+        List<Equip> _listRealEq = GetList_NoneEquipEq();
         // Multiplying by -1 reverses CompareTwoEquipSort, so breakdown candidates list from
         // weakest to strongest.
-        _lanrerelRealEq.Sort((iEquip1, iEquip2) => -1 * CompareTwoEquipSort(iEquip1, iEquip2));
-        return PickListEq_ByEquipFilter(_lanrerelRealEq, iEquipFilter);
+        _listRealEq.Sort((iEquip1, iEquip2) => -1 * CompareTwoEquipSort(iEquip1, iEquip2));
+        return PickListEq_ByEquipFilter(_listRealEq, iEquipFilter);
     }
     #endregion
 
@@ -574,7 +574,7 @@ public class EquipModule : DataModuleBase
         return _lztobj;
     }
 
-    private List<Equip> PickListEq_ByEquipFilter(List<Equip> iLanrerel_Eqs, EquipFilter iEquipFilter)
+    private List<Equip> PickListEq_ByEquipFilter(List<Equip> iList_Eqs, EquipFilter iEquipFilter)
     {//擁有裝備列表需篩選的目標 Attr
         if (iEquipFilter != null)
         {
@@ -590,18 +590,18 @@ public class EquipModule : DataModuleBase
                 {
                     if (_eParts == eEquipParts.Max)
                     {
-                        return iLanrerel_Eqs.Where(iEq => _hash_PickQuality.Contains(iEq.eQuality)).ToList();
+                        return iList_Eqs.Where(iEq => _hash_PickQuality.Contains(iEq.eQuality)).ToList();
                     }
-                    return iLanrerel_Eqs.Where(iEq => _hash_PickQuality.Contains(iEq.eQuality) && iEq.eEquipPart == _eParts).ToList();
+                    return iList_Eqs.Where(iEq => _hash_PickQuality.Contains(iEq.eQuality) && iEq.eEquipPart == _eParts).ToList();
                 }
                 else if (_hashCount == 5 && _eParts != eEquipParts.Max)
                 {//防止玩家在做結構顯示點反選
-                    return iLanrerel_Eqs.Where(iEq => iEq.eEquipPart == _eParts).ToList();
+                    return iList_Eqs.Where(iEq => iEq.eEquipPart == _eParts).ToList();
                 }
             }
         }
 
-        return iLanrerel_Eqs;
+        return iList_Eqs;
     }
 
     /// <summary>
@@ -636,7 +636,7 @@ public class EquipModule : DataModuleBase
     {
         // The returned list is a new list, but it holds the same Equip instances that the module
         // owns.
-        List<Equip> _lanrerelEquip = new List<Equip>(m_list_OwnEquipment.Count);
+        List<Equip> _listEquip = new List<Equip>(m_list_OwnEquipment.Count);
         foreach (Equip _eq in m_list_OwnEquipment)
         {
             if (iPredicateCase(_eq))
@@ -644,10 +644,10 @@ public class EquipModule : DataModuleBase
                 // Every equip returned by CreateListBy has RevertState called on it. That changes
                 // state on the shared instances, not on copies.
                 _eq.RevertState();
-                _lanrerelEquip.Add(_eq);
+                _listEquip.Add(_eq);
             }
         }
-        return _lanrerelEquip;
+        return _listEquip;
     }
 
     private int FindIdxTargetEquipBy(int iEquipID, int iEquip_SerialID)
@@ -703,25 +703,25 @@ public class EquipModule : DataModuleBase
     /// 取得玩家是否有同一個Group的裝備，並輸出(會回傳true或false代表有沒有找到同Group的裝備清單)
     /// </summary>
     /// <param name="iTargetEquip"></param>
-    /// <param name="iOut_LanrerelEquip"></param>
-    public bool IsOwnEq_OneOfEquipGroup(Equip iEquipGroup, out List<Equip> iOut_LanrerelEquip)
+    /// <param name="iOut_ListEquip"></param>
+    public bool IsOwnEq_OneOfEquipGroup(Equip iEquipGroup, out List<Equip> iOut_ListEquip)
     {
-        iOut_LanrerelEquip = CreateListBy(iEquip => iEquip.IsSameGroup(iEquipGroup));
+        iOut_ListEquip = CreateListBy(iEquip => iEquip.IsSameGroup(iEquipGroup));
 
-        return iOut_LanrerelEquip.Count > 0;
+        return iOut_ListEquip.Count > 0;
     }
 
     /// <summary>
     /// 用前置角色命定作為索引此裝備是否在角色的命定裝備組合中，是的話會回傳true，並輸出欲查找相同命定裝備組合的清單
     /// </summary>
     /// <param name="iFateEq"></param>
-    /// <param name="iOut_LanrerelEquip"></param>
+    /// <param name="iOut_ListEquip"></param>
     /// <returns></returns>
-    public bool IsOwnEq_OneOfEquipGroup(RoleDestiny iFateEq, out List<Equip> iOut_LanrerelEquip)
+    public bool IsOwnEq_OneOfEquipGroup(RoleDestiny iFateEq, out List<Equip> iOut_ListEquip)
     {
-        iOut_LanrerelEquip = CreateListBy(iEquip => iFateEq.IsFateEq(iEquip));
+        iOut_ListEquip = CreateListBy(iEquip => iFateEq.IsFateEq(iEquip));
 
-        return iOut_LanrerelEquip.Count > 0;
+        return iOut_ListEquip.Count > 0;
     }
     #endregion
     #endregion
@@ -734,7 +734,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public List<PropertyType> GetEquipPropValues(Equip iEquip)
     {
-        List<PropertyType> _lanrerelProperty = new List<PropertyType>(5);
+        List<PropertyType> _listProperty = new List<PropertyType>(5);
         if (iEquip != null)
         {
             EquipPropertyBuff[] _aryPropertyBuff = iEquip.EquipDataSetting.GetPropertyBuff();
@@ -750,10 +750,10 @@ public class EquipModule : DataModuleBase
                 // ten-thousandths to percent first when the property is a percentage. For example,
                 // base 100, level 5 and a StrenValue that converts to 2.5 give 100 + 12 = 112.
                 _property.Value = _baseValue + RPSUtility.Convert.RoundDownToInt(iEquip.equipLV * RPSUtility.Convert.ToDouble(_propertyBuff.StrenValue));
-                _lanrerelProperty.Add(_property);
+                _listProperty.Add(_property);
             }
         }
-        return _lanrerelProperty;
+        return _listProperty;
     }
 
     /// <summary>
@@ -777,30 +777,30 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public List<PropertyCompare> CombineProperty(Equip iCurrentEquip, Equip iCompareEquip)
     {
-        List<PropertyType> _lanrerelCurrentProperty = GetEquipPropValues(iCurrentEquip);
-        List<PropertyType> _lanrerelCompareProperty = GetEquipPropValues(iCompareEquip);
-        List<PropertyCompare> _lanrerelCombine = new List<PropertyCompare>(10);
-        if (_lanrerelCurrentProperty.Count > 0)
+        List<PropertyType> _listCurrentProperty = GetEquipPropValues(iCurrentEquip);
+        List<PropertyType> _listCompareProperty = GetEquipPropValues(iCompareEquip);
+        List<PropertyCompare> _listCombine = new List<PropertyCompare>(10);
+        if (_listCurrentProperty.Count > 0)
         {
             // BinarySearch needs the compare list to be sorted by PropertyType's own ordering. The
             // current list is not sorted.
-            _lanrerelCompareProperty.Sort();
-            foreach (PropertyType _currentProperty in _lanrerelCurrentProperty)
+            _listCompareProperty.Sort();
+            foreach (PropertyType _currentProperty in _listCurrentProperty)
             {
-                int _idx = _lanrerelCompareProperty.BinarySearch(_currentProperty);
-                int _compareValue = _idx >= 0 ? _lanrerelCompareProperty[_idx].Value : 0;
-                _lanrerelCombine.Add(new PropertyCompare(_currentProperty, _compareValue));
+                int _idx = _listCompareProperty.BinarySearch(_currentProperty);
+                int _compareValue = _idx >= 0 ? _listCompareProperty[_idx].Value : 0;
+                _listCombine.Add(new PropertyCompare(_currentProperty, _compareValue));
             }
         }
         // Properties found only on the compared equip are added with a current value of zero.
-        foreach (PropertyType jProperty in _lanrerelCompareProperty)
+        foreach (PropertyType jProperty in _listCompareProperty)
         {
-            if (!_lanrerelCurrentProperty.Exists(iProperty => iProperty.Id == jProperty.Id))
+            if (!_listCurrentProperty.Exists(iProperty => iProperty.Id == jProperty.Id))
             {
-                _lanrerelCombine.Add(new PropertyCompare(new PropertyType(jProperty.Id), jProperty.Value));
+                _listCombine.Add(new PropertyCompare(new PropertyType(jProperty.Id), jProperty.Value));
             }
         }
-        return _lanrerelCombine;
+        return _listCombine;
     }
     #endregion
 
@@ -865,12 +865,12 @@ public class EquipModule : DataModuleBase
     {
         PromoteItem _promoteItem = new PromoteItem();
 
-        var _lanrerelPromoteData = new List<EquipStarUpData>(iWannaPromoteEquip.PromoteSetting
+        var _listPromoteData = new List<EquipStarUpData>(iWannaPromoteEquip.PromoteSetting
                                                         .Where(iStarUpData => iStarUpData.starNow == iWannaPromoteEquip.Star));
 
-        if (_lanrerelPromoteData.Count > 0)
+        if (_listPromoteData.Count > 0)
         {
-            _promoteItem.List_Request = GetList_PromoteReqObj(_lanrerelPromoteData[0], iWannaPromoteEquip);
+            _promoteItem.List_Request = GetList_PromoteReqObj(_listPromoteData[0], iWannaPromoteEquip);
             _promoteItem.List_ConsumeEq = new List<Equip>(5);
             foreach (var _request in _promoteItem.List_Request)
             {
@@ -905,8 +905,8 @@ public class EquipModule : DataModuleBase
     public bool IsEnoughItemToPromote(Equip iWannaPromoteEq)
     {
         var _isEnough = true;
-        var _lanrerelData = GetPromoteReqItem(iWannaPromoteEq).List_Request;
-        foreach (var _data in _lanrerelData)
+        var _listData = GetPromoteReqItem(iWannaPromoteEq).List_Request;
+        foreach (var _data in _listData)
         {
             // The loop stops at the first shortfall. Items are checked against the bag amount, and
             // consumed equips must be owned and not worn. Padded preview copies from
@@ -980,15 +980,15 @@ public class EquipModule : DataModuleBase
         int _ownCoin = Singleton<PlayerModule>.Ins.coins.amount;
 
         int _dustLvSetting = _tempImprove.ToImproveDustAmount();
-        List<ImproveCost> _lanrerelImproveCost = _tempImprove.GetImproveDustBiggerThanSelfLv();
+        List<ImproveCost> _listImproveCost = _tempImprove.GetImproveDustBiggerThanSelfLv();
         int _promoteAmount = 0;
-        for (int i = 0; i < _lanrerelImproveCost.Count; i++)
+        for (int i = 0; i < _listImproveCost.Count; i++)
         {
             // Stops at the level cap of the equip, at iMaxPromoteLv levels gained, or at the first
             // step the player cannot afford.
             if (_tempImprove.IsCanImprove() && _promoteAmount < iMaxPromoteLv)
             {
-                var _cost = _lanrerelImproveCost[i];
+                var _cost = _listImproveCost[i];
                 // Each entry's dust threshold is cumulative, so its cost is measured from the
                 // starting level's dust, not from the previous step. _surplusDust therefore always
                 // subtracts from the original supply, not a running balance.
@@ -1027,7 +1027,7 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     private InheritNeedData GetPromoteStartBy(Equip iEquip, BreakdownItem iSupplyItem)
     {
-        var _lanrerelPromoteStarResource = GetList_PromoteStarResource(iEquip);
+        var _listPromoteStarResource = GetList_PromoteStarResource(iEquip);
         int _ownCoin = Singleton<PlayerModule>.Ins.coins.amount;
 
         int _curEquipID = iEquip.equipID;
@@ -1036,13 +1036,13 @@ public class EquipModule : DataModuleBase
         // Walks the chain of promoted IDs, one resource entry per step. Running out of coins stops
         // the walk. A step that cannot be paid with items is skipped without stopping, and the
         // star count is not raised.
-        for (int i = 0; i < _lanrerelPromoteStarResource.Count; i++)
+        for (int i = 0; i < _listPromoteStarResource.Count; i++)
         {
             Equip _equipPrview = new Equip(_curEquipID, 1);
             if (_equipPrview.GetPromoteEquipId() > 0)
             {
                 var _costCoinNext = _equipPrview.GetPromoteCost();
-                var _promoteReqItem = _lanrerelPromoteStarResource[i];
+                var _promoteReqItem = _listPromoteStarResource[i];
                 // _costCoin is cumulative, so each step is checked against the total owned coins.
                 if (_costCoin + _costCoinNext <= _ownCoin)
                 {
@@ -1077,12 +1077,12 @@ public class EquipModule : DataModuleBase
     private bool IsCanPromote(BreakdownItem iSupplyItem, PromoteItem iPromoteReqItem)
     {
         int jCount = 0;
-        // _tempLanrerel is filled but never read.
-        var _tempLanrerel = new List<Item>(10);
-        var _lanrerelDeduct = new List<KeyValuePair<Item, int>>(10);
+        // _tempList is filled but never read.
+        var _tempList = new List<Item>(10);
+        var _listDeduct = new List<KeyValuePair<Item, int>>(10);
         foreach (var _itemSupply in iSupplyItem.List_Return)
         {
-            _tempLanrerel.Add(_itemSupply);
+            _tempList.Add(_itemSupply);
             foreach (Item _itemPromoteReq in iPromoteReqItem.List_Request.OfType<Item>())
             {
                 if (_itemSupply.itemID.Equals(_itemPromoteReq.itemID) &&
@@ -1092,7 +1092,7 @@ public class EquipModule : DataModuleBase
                     // themselves. That mutates the BreakdownItem shared across iterations, so
                     // every later step sees the reduced supply when this step succeeds.
                     _itemSupply.AddAmount(_itemSupply.serialID, -1 * _itemPromoteReq.amount);
-                    _lanrerelDeduct.Add(new KeyValuePair<Item, int>(_itemSupply, _itemPromoteReq.amount));
+                    _listDeduct.Add(new KeyValuePair<Item, int>(_itemSupply, _itemPromoteReq.amount));
                     jCount++;
                 }
             }
@@ -1101,7 +1101,7 @@ public class EquipModule : DataModuleBase
         // amount. A single supply item that covers two entries counts twice.
         if (iPromoteReqItem.List_Request.Count != jCount)
         {
-            foreach (var _deduct in _lanrerelDeduct)
+            foreach (var _deduct in _listDeduct)
             {
                 _deduct.Key.AddAmount(_deduct.Key.serialID, _deduct.Value);
             }
@@ -1192,8 +1192,8 @@ public class EquipModule : DataModuleBase
         EquipModule _eqModule = Singleton<EquipModule>.Ins;
         // The lambda captures _isPromoteMax. The Select is materialised right here, so the query
         // runs exactly once.
-        var _lanrerelPromoteRes = new List<PromoteItem>(_orderedQuery.Select(iSetting => new PromoteItem { List_Request = _eqModule.GetList_PromoteReqObj(iSetting, iEquip) }));
-        return _lanrerelPromoteRes;
+        var _listPromoteRes = new List<PromoteItem>(_orderedQuery.Select(iSetting => new PromoteItem { List_Request = _eqModule.GetList_PromoteReqObj(iSetting, iEquip) }));
+        return _listPromoteRes;
     }
     #endregion
 
@@ -1241,12 +1241,12 @@ public class EquipModule : DataModuleBase
     {
         // The array is indexed by equip part, so index 0 is left null and parts 1 to 6 are filled.
         // Callers index it with EquipPart directly.
-        var _lanrerelBestEq = new EquipsWithAttribute.SortEquip[7];
-        for (int i = 1; i < _lanrerelBestEq.Length; i++)
+        var _listBestEq = new EquipsWithAttribute.SortEquip[7];
+        for (int i = 1; i < _listBestEq.Length; i++)
         {
-            _lanrerelBestEq[i] = GetRoleBestEquipFor(iTargetRole, i);
+            _listBestEq[i] = GetRoleBestEquipFor(iTargetRole, i);
         }
-        return _lanrerelBestEq;
+        return _listBestEq;
     }
 
     /// <summary>
@@ -1399,24 +1399,24 @@ public class EquipModule : DataModuleBase
     /// <returns></returns>
     public List<RoleMain> GetRoles_CanFateBy(Equip iEquip)
     {
-        var _lanrerelRoles = new List<RoleMain>(10);
+        var _listRoles = new List<RoleMain>(10);
 
-        var _lanrerelRoleSetting = List_RoleInfoSetting;
-        for (int i = 0; i < _lanrerelRoleSetting.Count; i++)
+        var _listRoleSetting = List_RoleInfoSetting;
+        for (int i = 0; i < _listRoleSetting.Count; i++)
         {
-            RoleDestinyData[] _aryDestinyEqData = _lanrerelRoleSetting[i].GetAry_FateEquip();
+            RoleDestinyData[] _aryDestinyEqData = _listRoleSetting[i].GetAry_FateEquip();
             foreach (var _iFateEq in _aryDestinyEqData)
             {
                 if (_iFateEq.IsOneOfFateEqGroup(iEquip.EquipDataSetting))
                 {
                     // A role is added once for each matching fate entry, so it may appear more
                     // than once.
-                    _lanrerelRoles.Add(Singleton<RoleMainModule>.Ins.GetRoleByInfoID(_lanrerelRoleSetting[i].roleID));
+                    _listRoles.Add(Singleton<RoleMainModule>.Ins.GetRoleByInfoID(_listRoleSetting[i].roleID));
                 }
             }
         }
 
-        return _lanrerelRoles;
+        return _listRoles;
     }
     #endregion
 
@@ -1568,13 +1568,13 @@ public class EquipModule : DataModuleBase
 
         private List<SortEquip> GetList_SortEquip(int iEquipAttributeID)
         {
-            List<SortEquip> _lanrerel_sortEq;
-            if (!m_dic_CollectByAttribute.TryGetValue(iEquipAttributeID, out _lanrerel_sortEq))
+            List<SortEquip> _list_sortEq;
+            if (!m_dic_CollectByAttribute.TryGetValue(iEquipAttributeID, out _list_sortEq))
             {
-                _lanrerel_sortEq = new List<SortEquip>();
-                m_dic_CollectByAttribute.Add(iEquipAttributeID, _lanrerel_sortEq);
+                _list_sortEq = new List<SortEquip>();
+                m_dic_CollectByAttribute.Add(iEquipAttributeID, _list_sortEq);
             }
-            return _lanrerel_sortEq;
+            return _list_sortEq;
         }
 
         /// <summary>
@@ -1668,22 +1668,22 @@ public class EquipModule : DataModuleBase
         public List<Equip> GetEquipGroup(int iEquipAttributeId, EquipData iEquipData)
         {
             List<SortEquip> _sortedEqs = GetList_SortEquip(iEquipAttributeId);
-            List<Equip> lanrerelEqGroup = new List<Equip>(10);
+            List<Equip> listEqGroup = new List<Equip>(10);
             foreach (var _sortedEq in _sortedEqs)
             {
                 if (_sortedEq.IsSameGroup(iEquipData))
                 {
-                    lanrerelEqGroup.Add(_sortedEq.GetRevertUIStateEq());
+                    listEqGroup.Add(_sortedEq.GetRevertUIStateEq());
                 }
             }
-            return lanrerelEqGroup;
+            return listEqGroup;
         }
 
         public int GetCountSameGroupBy(int iEquipAttributeId, EquipData iEquipData)
         {
-            List<SortEquip> _lanrerel_sortEqs = GetList_SortEquip(iEquipAttributeId);
+            List<SortEquip> _list_sortEqs = GetList_SortEquip(iEquipAttributeId);
             int _iCountAmount = 0;
-            foreach (var _sortedEq in _lanrerel_sortEqs)
+            foreach (var _sortedEq in _list_sortEqs)
             {
                 if (_sortedEq.IsSameGroup(iEquipData))
                 {

@@ -168,13 +168,13 @@ public class Experiment_Team_UIView : TeamUIView_Base
         PlaySE("01_ClickInto");
         if (CheckIsCanStartBattle() == true)
         {
-            List<RoleMain> iLanrerel_Send = new List<RoleMain>();
+            List<RoleMain> iList_Send = new List<RoleMain>();
             ExperimentTeamData iExperimentTeamData = new ExperimentTeamData();
             iExperimentTeamData.TeamEnergy = Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamEnergy;
             iExperimentTeamData.TeamBloodList = new Dictionary<int, float>();
             foreach (int iRoleSID in m_list_fightRole)
             {
-                iLanrerel_Send.Add(GetRoleMainBySID(iRoleSID));
+                iList_Send.Add(GetRoleMainBySID(iRoleSID));
                 iExperimentTeamData.TeamBloodList.Add(iRoleSID,Singleton<ExperimentModule>.Ins.GetOneRoleHpRate(iRoleSID));
             }
             // HP rates are captured into a fresh ExperimentTeamData before the request.
@@ -187,7 +187,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
             // next OnUpdateUI rebuilds this screen from the module's state.
             RunOnUpdateUI = true;
 
-            Singleton<ExperimentModule>.Ins.SendExperimentFightingRequestPacket(iLanrerel_Send);
+            Singleton<ExperimentModule>.Ins.SendExperimentFightingRequestPacket(iList_Send);
         }
     }
     
@@ -228,12 +228,12 @@ public class Experiment_Team_UIView : TeamUIView_Base
     //Scroll的List傳遞。
     private List<RoleMain> GetList_ScrollRole()
     {
-        List<RoleMain> iLanrerel = new List<RoleMain>();
+        List<RoleMain> iList = new List<RoleMain>();
         foreach(KeyValuePair<int, float> iTeamBlood in Singleton<ExperimentModule>.Ins.GetAllRoleHpRate().TeamBloodList)
         {
-            iLanrerel.Add(GetRoleMainBySID(iTeamBlood.Key));
+            iList.Add(GetRoleMainBySID(iTeamBlood.Key));
         }
-        return iLanrerel;
+        return iList;
     }
 
     //當Scroll的物件有被更新時會走到這。設置資訊。
@@ -325,27 +325,27 @@ public class Experiment_Team_UIView : TeamUIView_Base
         //List記下當前上陣關卡
         Singleton<ExperimentModule>.Ins.SetNowExperimentTeam(m_list_fightRole);
         
-        List<RoleMain> iLanrerel_Send = new List<RoleMain>();
+        List<RoleMain> iList_Send = new List<RoleMain>();
         //加成員進來
         foreach (int iRoleSID in m_list_fightRole)
         {
-            iLanrerel_Send.Add(GetRoleMainBySID(iRoleSID));
+            iList_Send.Add(GetRoleMainBySID(iRoleSID));
         }
         // Sorting by position runs only when there are two or more members.
-        if(iLanrerel_Send.Count > 1)
+        if(iList_Send.Count > 1)
         {
-            iLanrerel_Send = Singleton<RoleMainModule>.Ins.GetSortPosForTeam(iLanrerel_Send);
+            iList_Send = Singleton<RoleMainModule>.Ins.GetSortPosForTeam(iList_Send);
         }
 
         // Empty slots are padded with null so the icon row always has ROLE_COUNT_IN_PVE_TEAM
         // entries. With 3 members, 2 nulls are added.
-        int count = RPS_Const.ROLE_COUNT_IN_PVE_TEAM - iLanrerel_Send.Count;
+        int count = RPS_Const.ROLE_COUNT_IN_PVE_TEAM - iList_Send.Count;
         //設定一般頭像Icon情況下。
         for (int i = 0; i < count; i++)
         {
-            iLanrerel_Send.Add(null);
+            iList_Send.Add(null);
         }
-        OnSettingRoleIcon_InTeam(iLanrerel_Send.ToArray(), (RoleMainIcon iRoleIcon) =>
+        OnSettingRoleIcon_InTeam(iList_Send.ToArray(), (RoleMainIcon iRoleIcon) =>
         {
             RoleMain iRoleMain = iRoleIcon.GetRoleMainData();
 
@@ -458,7 +458,7 @@ public class Experiment_Team_UIView : TeamUIView_Base
     public void GetTop5RoleMain()
     {
         //新增資料為避免改變原表跟新文件。
-        List<RoleMain> iLanrerel = new List<RoleMain>();
+        List<RoleMain> iList = new List<RoleMain>();
 
 
         //迴圈跑過次數的HP表取得角色資訊
@@ -468,18 +468,18 @@ public class Experiment_Team_UIView : TeamUIView_Base
             if(iHpTable.Value > 0)
             {
                 //跑到的角色轉STID
-                iLanrerel.Add(GetRoleMainBySID(iHpTable.Key));
+                iList.Add(GetRoleMainBySID(iHpTable.Key));
             }
         }
 
         //挑選出活著五個角色在LIST中
-        List<RoleMain> iLanrerelLiveTop5 = GetTop5RoleMain(iLanrerel);
+        List<RoleMain> iListLiveTop5 = GetTop5RoleMain(iList);
 
         // The team is replaced by a new list of live roles; roles with an HP rate of 0 are
         // filtered out above.
         m_list_fightRole = new List<int>();
 
-        foreach (RoleMain iRole in iLanrerelLiveTop5)
+        foreach (RoleMain iRole in iListLiveTop5)
         {
             m_list_fightRole.Add(iRole.serialID);
         }

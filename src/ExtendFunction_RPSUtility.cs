@@ -26,13 +26,13 @@ public static class ExtendFunction_RPSUtility
 	public static void GetObjClass_Merge(this GetObjClass iGetObjClass1, GetObjClass iGetObjClass2) { RPSUtility.Convert.GetObjClass_Merge(iGetObjClass1, iGetObjClass2); }
 	public static RoleMain ToRoleLvCstrct(this int iRoleMainID, int iStar, int iLv) { return RPSUtility.Convert.ToRoleLvCstrct(iRoleMainID, iStar, iLv); }
 	public static RoleMain ToRoleLvCstrct(this RoleClass iRoleClz) { return RPSUtility.Convert.ToRoleLvCstrct(iRoleClz); }
-	public static List<RoleMain> ToRoleLvCstrct(this List<RoleClass> iLanrerel_RoleMain) { return RPSUtility.Convert.ToRoleLvCstrct(iLanrerel_RoleMain); }
+	public static List<RoleMain> ToRoleLvCstrct(this List<RoleClass> iList_RoleMain) { return RPSUtility.Convert.ToRoleLvCstrct(iList_RoleMain); }
 	public static RoleMain ToRoleMainForBattle(this RoleClass iRoleClass, List<EquipClass> iEquipClass) { return RPSUtility.Convert.ToRoleMainForBattle(iRoleClass, iEquipClass); }
-	public static List<RoleClass> ToRoleClass(this List<IconClass> iLanrerel_PlayerIconClz) { return RPSUtility.Convert.ToRoleClass(iLanrerel_PlayerIconClz); }
+	public static List<RoleClass> ToRoleClass(this List<IconClass> iList_PlayerIconClz) { return RPSUtility.Convert.ToRoleClass(iList_PlayerIconClz); }
 	public static Item ToItem(this RoleMain iRole) { return RPSUtility.Convert.ToItem(iRole); }
 	public static Skill ToAstrolableSkill(this SkillData iSkillData) { return RPSUtility.Convert.ToAstrolableSkill(iSkillData); }
 	public static PreviewModule.PreviewBase ToPreviewBase(this int iGameSettingId, params int[] iValue) { return RPSUtility.Convert.ToPreviewBase(iGameSettingId, iValue); }
-	public static List<IAPproduct> CreateList_IapProduct(this List<IAPProductClass> iLanrerel_IAPProductClass) { return RPSUtility.Convert.CreateList_IapProduct(iLanrerel_IAPProductClass); }
+	public static List<IAPproduct> CreateList_IapProduct(this List<IAPProductClass> iList_IAPProductClass) { return RPSUtility.Convert.CreateList_IapProduct(iList_IAPProductClass); }
 	public static string ToDrawCardSE(this eRear ieRear) { return RPSUtility.Convert.ToDrawCardSE(ieRear); }
 	public static string ToFiveLenght(this string iTxt) { return RPSUtility.Convert.ToFiveLenght(iTxt); }
 

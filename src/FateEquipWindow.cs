@@ -72,15 +72,15 @@ public class FateEquipWindow : SubUIBase
         iElmtGo.SetActive(true);
         FateEquipIcon _equipIcon = iElmtGo.GetComponent<FateEquipIcon>();
         _equipIcon.SetFateEquip(iEquip, () => {
-            List<Equip> lanrerel_Equip_TheSameGroup;
+            List<Equip> list_Equip_TheSameGroup;
             // State tags apply only when the master role is owned and some piece of this
             // equipment's group is owned; otherwise the icon keeps both tags hidden.
-            if (m_fateEqState.IsOwnedRole() && m_fateEqState.IsOwnedFateEquip(iEquip, out lanrerel_Equip_TheSameGroup))
+            if (m_fateEqState.IsOwnedRole() && m_fateEqState.IsOwnedFateEquip(iEquip, out list_Equip_TheSameGroup))
             {
                 bool isCanEquip;
                 // Worn takes priority: the wearable tag shows only when no group piece is worn by
                 // the master role.
-                if (m_fateEqState.IsEquippedbyMasterRole(lanrerel_Equip_TheSameGroup, out isCanEquip))
+                if (m_fateEqState.IsEquippedbyMasterRole(list_Equip_TheSameGroup, out isCanEquip))
                 {
                     _equipIcon.OnEquipState();
                 }
@@ -232,14 +232,14 @@ public class FateEquipState
         return m_isOwnedRole;
     }
     /// <summary> 判斷擁有氣運裝備，同時產出同組氣運裝備 </summary>
-    public bool IsOwnedFateEquip(Equip iEquip, out List<Equip> iOut_lanrerel_Equip_TheSameGroup)
+    public bool IsOwnedFateEquip(Equip iEquip, out List<Equip> iOut_list_Equip_TheSameGroup)
     {
-        return EqModule.IsOwnEq_OneOfEquipGroup(iEquip, out iOut_lanrerel_Equip_TheSameGroup);
+        return EqModule.IsOwnEq_OneOfEquipGroup(iEquip, out iOut_list_Equip_TheSameGroup);
     }
     /// <summary> 判斷擁有氣運裝備，同時產出同組氣運裝備 </summary>
-    public bool IsOwnedFateEquip(out List<Equip> iOut_lanrerel_Equip_TheSameGroup)
+    public bool IsOwnedFateEquip(out List<Equip> iOut_list_Equip_TheSameGroup)
     {
-        return EqModule.IsOwnEq_OneOfEquipGroup(m_roleDestiny, out iOut_lanrerel_Equip_TheSameGroup);
+        return EqModule.IsOwnEq_OneOfEquipGroup(m_roleDestiny, out iOut_list_Equip_TheSameGroup);
     }
     /// <summary> 是否已裝備主角 </summary>
     public bool IsEquippedbyMasterRole(List<Equip> ilzt_Equip_TheSameGroup, out bool iOut_IsCanEquip)

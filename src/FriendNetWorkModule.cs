@@ -132,17 +132,17 @@ public class FriendNetWorkModule : DataModuleBase
         /// <summary>
         /// The result is sorted by login time. An empty input gives an empty list.
         /// </summary>
-        public static List<Friend> TranslateBy(FriendNetWorkModule.eListType ieListType, List<FriendClass> iLanrerel_FriendClass)
+        public static List<Friend> TranslateBy(FriendNetWorkModule.eListType ieListType, List<FriendClass> iList_FriendClass)
         {
-            List<Friend> rLanrerel_FriendData = new List<Friend>();
-            foreach (FriendClass _friendClz in iLanrerel_FriendClass)
+            List<Friend> rList_FriendData = new List<Friend>();
+            foreach (FriendClass _friendClz in iList_FriendClass)
             {
-                rLanrerel_FriendData.Add(new FriendAdapter(ieListType, _friendClz));
+                rList_FriendData.Add(new FriendAdapter(ieListType, _friendClz));
             }
 
-            rLanrerel_FriendData.Sort();
+            rList_FriendData.Sort();
 
-            return rLanrerel_FriendData;
+            return rList_FriendData;
         }
     }
 
@@ -184,12 +184,12 @@ public class FriendNetWorkModule : DataModuleBase
         /// Each entry converts through TeamMemberData into a RoleMain via the two implicit
         /// operators.
         /// </summary>
-        public static RoleMain[] TranslateBy(List<FriendTeamClass> iLanrerel_FriendTeamClz)
+        public static RoleMain[] TranslateBy(List<FriendTeamClass> iList_FriendTeamClz)
         {
-            RoleMain[] rAry_Team_RoleMainData = new RoleMain[iLanrerel_FriendTeamClz.Count];
+            RoleMain[] rAry_Team_RoleMainData = new RoleMain[iList_FriendTeamClz.Count];
             for (byte index = 0; index < rAry_Team_RoleMainData.Length; index++)
             {
-                TeamMemberData _teamMember = iLanrerel_FriendTeamClz[index];
+                TeamMemberData _teamMember = iList_FriendTeamClz[index];
                 rAry_Team_RoleMainData[index] = _teamMember;
             }
 
@@ -622,13 +622,13 @@ public class FriendNetWorkModule : DataModuleBase
                 //              由於這樣就能夠依照response找到在myFriend lzt清單中的資料，自然能將封包進行封裝完成，將不可使用或沒有腳色的禮物封包封閉
                 if (iFriendOperationRes.friendList.Count > 0)
                 {
-                    List<Friend> _lanrerel_Friends = new List<Friend>();
+                    List<Friend> _list_Friends = new List<Friend>();
                     foreach (int _PID in iFriendOperationRes.friendList)
                     {
                         Friend _myFriend = m_list_MyFriends_SortByLoginTime.Find(iFriend => iFriend.Player_ID == _PID);
                         if (_myFriend != null)
                         {
-                            _lanrerel_Friends.Add(_myFriend);
+                            _list_Friends.Add(_myFriend);
                         }
                         else
                         {
@@ -636,7 +636,7 @@ public class FriendNetWorkModule : DataModuleBase
                         }
                     }
 
-                    CloseState_ByEncapsulateAction(m_encapsulate_Close_GainState, _lanrerel_Friends);
+                    CloseState_ByEncapsulateAction(m_encapsulate_Close_GainState, _list_Friends);
                     SetEnergy(iFriendOperationRes.itemList);
                 }
 
@@ -739,13 +739,13 @@ public class FriendNetWorkModule : DataModuleBase
     /// Matches by Player_ID in a linear scan and returns null when absent. AcceptAllPlayer depends
     /// on that null.
     /// </summary>
-    Friend RemoveTargetPlayer_fromList(List<Friend> iLanrerel_Players, int iTargetPlayerID)
+    Friend RemoveTargetPlayer_fromList(List<Friend> iList_Players, int iTargetPlayerID)
     {
-        int _index = iLanrerel_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayerID);
+        int _index = iList_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayerID);
         if (_index > -1)
         {
-            Friend _target_Aply = iLanrerel_Players[_index];
-            iLanrerel_Players.RemoveAt(_index);
+            Friend _target_Aply = iList_Players[_index];
+            iList_Players.RemoveAt(_index);
             return _target_Aply;
         }
 
@@ -756,13 +756,13 @@ public class FriendNetWorkModule : DataModuleBase
     /// Matches by Player_ID in a linear scan. It
     /// returns Friend.None, not null, when nothing matches.
     /// </summary>
-    Friend RemoveTargetPlayer_fromList(List<Friend> iLanrerel_Players, Friend iTargetPlayer)
+    Friend RemoveTargetPlayer_fromList(List<Friend> iList_Players, Friend iTargetPlayer)
     {
-        int _index = iLanrerel_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayer.Player_ID);
+        int _index = iList_Players.FindIndex(iFriend => iFriend.Player_ID == iTargetPlayer.Player_ID);
         if (_index > -1)
         {
-            Friend _target_Aply = iLanrerel_Players[_index];
-            iLanrerel_Players.RemoveAt(_index);
+            Friend _target_Aply = iList_Players[_index];
+            iList_Players.RemoveAt(_index);
             return _target_Aply;
         }
 

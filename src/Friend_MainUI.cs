@@ -442,9 +442,9 @@ public partial class Friend_MainUI
         return GetGameText(eGameText.UIPhrase.FriendUI.friend_list, new object[] { GetAmount_MyFriend(), GetMaxAmount_MyFriend() });
     }
 
-    void OnRefillFriendScroll(List<FriendNetWorkModule.Friend> iLanrerel_Players)
+    void OnRefillFriendScroll(List<FriendNetWorkModule.Friend> iList_Players)
     {
-        m_list_Players = iLanrerel_Players;
+        m_list_Players = iList_Players;
         // totalCount must follow the list before RefillCells, because OnElementUpdate indexes
         // m_list_Players by cell index.
         m_loop_FriendScroll.totalCount = m_list_Players.Count;
@@ -469,7 +469,7 @@ public partial class Friend_MainUI
             // Only the first MyFriend request passes true, while m_initial is still false;
             // InitialCallBack then sets it so UIInitEnd runs once.
             m_net_friend.RequestPlayerList(!m_initial, FriendNetWorkModule.eListType.MyFriend,
-            (iLanrerel_FriendData) =>
+            (iList_FriendData) =>
             {
                 m_myFriendUIView.SetMainUI_AmountFriend(this, GetAmount_MyFriend());
                 OnRefillFriendScroll(m_net_friend.List_MyFriends);
@@ -495,7 +495,7 @@ public partial class Friend_MainUI
             m_requestPlayerUIView = Layout(eMain.Group_ReceiveRequest).AddComponent<Friend_SubUI_Request>();
             m_requestPlayerUIView.SetFriendMainUI(this);
             m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.ApplyToFriend,
-            (iLanrerel_FriendData) =>
+            (iList_FriendData) =>
             {
                 OnRefillFriendScroll(m_net_friend.List_RequestPlayer);
                 m_requestPlayerUIView.OnSetting_OneKeyLayout();
@@ -548,7 +548,7 @@ public partial class Friend_MainUI
             OnLoading();
             m_recommendSubUI = Layout(eMain.Group_Recommend).AddComponent<Friend_SubUI_Recommend>();
             m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.RecomendFriend_Part1,
-            (iLanrerel_FriendData) =>
+            (iList_FriendData) =>
             {
                 OnRefillFriendScroll(m_net_friend.List_RecommendPlayer);
             });
@@ -567,7 +567,7 @@ public partial class Friend_MainUI
             m_waitApplySubUI = Layout(eMain.Group_ApplyWait).AddComponent<Friend_SubUI_WaitApply>();
             m_waitApplySubUI.SetFriendMainUI(this);
             m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.WaitFriend,
-            (iLanrerel_FriendData) =>
+            (iList_FriendData) =>
             {
                 // The shared scroll is cleared before the wait list fills it, so no cells from the
                 // previous tab remain.
@@ -598,7 +598,7 @@ public partial class Friend_MainUI
     {
         // Part 2 of the recommend list needs no UI work here; the callback is left empty.
         m_net_friend.RequestPlayerList(false, FriendNetWorkModule.eListType.RecomendFriend_Part2,
-        (iLanrerel_FriendData) =>
+        (iList_FriendData) =>
         {
             // 沒有要做什麼 因為它是直接導向 Scroll 內容 雖然現在推薦名單是兩個 Count 做而以它會自動更新List資料
         });

@@ -89,8 +89,8 @@ public class Friend_SubUI_Invitation : SubUIBase
         m_list_BindingCode = m_grandParentView.GetList_BindingCode();
 
         FriendData _data_friendData = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<FriendData>(ExcelEnum.FriendData.friendDataID, 690000009);
-        System.Collections.Generic.List<OtherRewardData> _lanrerel_otherRewardData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<System.Collections.Generic.List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, _data_friendData.value, true);
-        int _back_count = _lanrerel_otherRewardData.Count;
+        System.Collections.Generic.List<OtherRewardData> _list_otherRewardData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<System.Collections.Generic.List<OtherRewardData>>(ExcelEnum.OtherRewardData.otherRewardID, _data_friendData.value, true);
+        int _back_count = _list_otherRewardData.Count;
 
         Transform _iconRootTrans = Layout(eMain.Clup_btns).transform;
         int _transform_counter = _iconRootTrans.childCount;
@@ -100,7 +100,7 @@ public class Friend_SubUI_Invitation : SubUIBase
         {
             if (count < _transform_counter)
             {
-                OtherRewardData _reward = _lanrerel_otherRewardData[count];
+                OtherRewardData _reward = _list_otherRewardData[count];
                 ItemData _data_item = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<ItemData>(ExcelEnum.ItemData.itemID, _reward.chgToObjID);
                 Item _item = new Item(_data_item.itemID, _reward.maxAmount);
                 // The loop index is copied so each asynchronous icon callback places its icon in

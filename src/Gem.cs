@@ -159,12 +159,12 @@ public class Gem : BagGoods
     }
     public List<PropertyType> ToProperty()
     {
-        List<PropertyType> _lanrerel = new List<PropertyType>(GemProperties.Count);
+        List<PropertyType> _list = new List<PropertyType>(GemProperties.Count);
         foreach (GemProperty _gemPtyTemp in GemProperties)
         {
-            _lanrerel.Add(_gemPtyTemp.Property);
+            _list.Add(_gemPtyTemp.Property);
         }
-        return _lanrerel;
+        return _list;
     }
     public Item ToItem()
     {
@@ -194,23 +194,23 @@ public class Gem : BagGoods
     }
 
 
-    public static List<GemClass> GetList_TranslateOf(List<Gem> iLanrerelOfGems)
+    public static List<GemClass> GetList_TranslateOf(List<Gem> iListOfGems)
     {
-        return GetList_TranslateOf(iLanrerelOfGems.ToArray());
+        return GetList_TranslateOf(iListOfGems.ToArray());
     }
-    public static List<GemClass> GetList_TranslateOf(Gem[] iLanrerelOfGems)
+    public static List<GemClass> GetList_TranslateOf(Gem[] iListOfGems)
     {
-        var _LanrerelTemp = new List<GemClass>();
-        foreach (var _gem in iLanrerelOfGems)
+        var _ListTemp = new List<GemClass>();
+        foreach (var _gem in iListOfGems)
         {
-            _LanrerelTemp.Add(_gem);
+            _ListTemp.Add(_gem);
         }
-        return _LanrerelTemp;
+        return _ListTemp;
     }
-    public static List<Gem> GetList_TranslateOf(List<GemOrderClass> iLanrerelOfGems)
+    public static List<Gem> GetList_TranslateOf(List<GemOrderClass> iListOfGems)
     {
-        var _LanrerelTemp = new List<Gem>();
-        return _LanrerelTemp;
+        var _ListTemp = new List<Gem>();
+        return _ListTemp;
     }
 
     public string GetStr_NameOfEmbellish()

@@ -90,9 +90,9 @@ public class GemModule : DataModuleBase
                 // depend on that order.
                 m_gem_InPackage = FilterGems.GetFilter(eFilterGem.All).GetListSortGemsBy(_mGem_Server.ToArray());
         }
-        public List<Gem> SetGemsForBattle(List<GemClass> iLanrerel_AddGem)
+        public List<Gem> SetGemsForBattle(List<GemClass> iList_AddGem)
         {
-                return GetList_TranslateBy(iLanrerel_AddGem);
+                return GetList_TranslateBy(iList_AddGem);
         }
 
         public void CancelGem_EquipRole(Gem iBeCancelledGem)
@@ -112,25 +112,25 @@ public class GemModule : DataModuleBase
                 return (Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(
                         ExcelEnum.OtherSettingsData.otherSettingsID, 2).value) <= m_gem_InPackage.Count;
         }
-        public List<Gem> GetList_TranslateBy(List<GemClass> iLanrerel_GemClz)
+        public List<Gem> GetList_TranslateBy(List<GemClass> iList_GemClz)
         {
-                var _mLanrerel = new List<Gem>();
-                foreach (var _gemclass in iLanrerel_GemClz)
+                var _mList = new List<Gem>();
+                foreach (var _gemclass in iList_GemClz)
                 {
                         // Relies on an implicit conversion from GemClass to Gem.
-                        _mLanrerel.Add(_gemclass);
+                        _mList.Add(_gemclass);
                 }
-                return _mLanrerel;
+                return _mList;
         }
-        public List<GemClass> GetList_TranslateBy(List<Gem> iLanrerel_Gemstone)
+        public List<GemClass> GetList_TranslateBy(List<Gem> iList_Gemstone)
         {
-                var _lanrerel = new List<GemClass>();
+                var _list = new List<GemClass>();
                 // The foreach casts each Gem back to GemClass explicitly.
-                foreach (GemClass _gemclass in iLanrerel_Gemstone)
+                foreach (GemClass _gemclass in iList_Gemstone)
                 {
-                        _lanrerel.Add(_gemclass);
+                        _list.Add(_gemclass);
                 }
-                return _lanrerel;
+                return _list;
         }
         public List<ComposeReview> GetList_ComposeReview()
         {

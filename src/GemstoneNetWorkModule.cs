@@ -206,8 +206,8 @@ public class GemstoneNetWorkModule : DataModuleBase {
     /// Merges the returned item list into one change set before applying it to the player's
     /// resources.
     /// </summary>
-    void SetGameResource(List<GetObjClass> iLanrerel_GetObjClz) {            
-        RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(iLanrerel_GetObjClz));        
+    void SetGameResource(List<GetObjClass> iList_GetObjClz) {            
+        RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(iList_GetObjClz));        
     }
 
     bool IsOnErrorSituation(eResErrCode ieResErrCode) {
@@ -513,9 +513,9 @@ public class GemstoneNetWorkModule : DataModuleBase {
         /// Must run before SetRoleData or SetPosition_GemLocation, since those write into the
         /// packet built here.
         /// </summary>
-        public void OnStrengthGemSetting(Gem iStrengthGem, List<Gem> iLanrerel_SacrificeGem) {
+        public void OnStrengthGemSetting(Gem iStrengthGem, List<Gem> iList_SacrificeGem) {
             this.m_TargetGem = iStrengthGem;
-            this.m_ListOfSacrificeGem = iLanrerel_SacrificeGem;
+            this.m_ListOfSacrificeGem = iList_SacrificeGem;
             // number starts at -1, and SetPosition_GemLocation replaces it only when the gem sits
             // in a chart slot.
             this.m_GemLevelUpPacket = new GemLevelUpPacket() { mainGemData = m_TargetGem, number = -1 };

@@ -430,23 +430,23 @@ public class GiftPackageNetModule : DataModuleBase
         /// constructor and its PlayerPrefs side effect. The returned list is already sorted by
         /// CompareTo.
         /// </summary>
-        public static List<GiftPackage> TranslateToListBy(List<GiftInfoClass> iLanrerel_GiftInfoClz)
+        public static List<GiftPackage> TranslateToListBy(List<GiftInfoClass> iList_GiftInfoClz)
         {
-            List<GiftPackage> toLanrerel_GiftPackage = new List<GiftPackage>(10);
+            List<GiftPackage> toList_GiftPackage = new List<GiftPackage>(10);
 
-            foreach (GiftInfoClass iter in iLanrerel_GiftInfoClz)
+            foreach (GiftInfoClass iter in iList_GiftInfoClz)
             {
                 GiftPackage item = iter;
 
                 if (!item.IsLegalGiftPackage())
                     continue;
 
-                toLanrerel_GiftPackage.Add(iter);
+                toList_GiftPackage.Add(iter);
             }
 
-            toLanrerel_GiftPackage.Sort();
+            toList_GiftPackage.Sort();
 
-            return toLanrerel_GiftPackage;
+            return toList_GiftPackage;
         }
 
         #endregion
@@ -575,7 +575,7 @@ public class GiftPackageNetModule : DataModuleBase
     /// </summary>
     public List<GiftPackage> GetList_CanBuyGiftPackageBy(params int[] iGiftPackageID)
     {
-        List<GiftPackage> toLanrerel_CanBuyGiftPackage = new List<GiftPackage>(10);
+        List<GiftPackage> toList_CanBuyGiftPackage = new List<GiftPackage>(10);
 
         foreach (var iter in iGiftPackageID)
         {
@@ -586,14 +586,14 @@ public class GiftPackageNetModule : DataModuleBase
                     GiftPackage.eFailureType toResult;
 
                     if (giftPackage.IsCanBuyAfterCheck(out toResult) || IsFailureTypeByVIPorPlayerLv(toResult))
-                        toLanrerel_CanBuyGiftPackage.Add(giftPackage);
+                        toList_CanBuyGiftPackage.Add(giftPackage);
 
                     break;
                 }
             }
         }
 
-        return toLanrerel_CanBuyGiftPackage;
+        return toList_CanBuyGiftPackage;
     }
 
     /// <summary>
@@ -612,8 +612,8 @@ public class GiftPackageNetModule : DataModuleBase
 
     public List<GiftPackageTypeData> GetList_GiftPackageType()
     {
-        List<GiftPackageTypeData> toLanrerel_GiftPackageTypeData = new List<GiftPackageTypeData>(m_dic_GiftPackage.Keys);
-        return toLanrerel_GiftPackageTypeData;
+        List<GiftPackageTypeData> toList_GiftPackageTypeData = new List<GiftPackageTypeData>(m_dic_GiftPackage.Keys);
+        return toList_GiftPackageTypeData;
 
     }
 

@@ -32,10 +32,10 @@ public sealed class GlobalUIModule : DataModuleBase
         Max,
     }
     ////////////////////////// Common Use
-    public void CongratulationGetSomeThing_Frame(GetObjClass iGetObjClass , bool iSetToDataModule = false,   System.Action iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack = null, List<bool> iLanrerel_ItemFrameHighlight = null ,
+    public void CongratulationGetSomeThing_Frame(GetObjClass iGetObjClass , bool iSetToDataModule = false,   System.Action iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack = null, List<bool> iList_ItemFrameHighlight = null ,
     eCongratutualType iType = eCongratutualType.CongratutualGet , bool  iIsShowGacha= false , string iGachaTip= "" ,bool iIsFBshare = false)
     {
-        CongratulationGetSomeThing_Frame(iGetObjClass , string.Empty ,  iSetToDataModule , iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack ,iLanrerel_ItemFrameHighlight , iType, iIsShowGacha , iGachaTip ,iIsFBshare );
+        CongratulationGetSomeThing_Frame(iGetObjClass , string.Empty ,  iSetToDataModule , iClickScreen_or_ClickOkBtn_To_CloseWindows_CallBack ,iList_ItemFrameHighlight , iType, iIsShowGacha , iGachaTip ,iIsFBshare );
     }
     /// <summary>
     /// These write-only static setters pass values straight to Dialog_CongratulationIcon_Sub's
@@ -83,7 +83,7 @@ public sealed class GlobalUIModule : DataModuleBase
     /// </summary>
     public void CongratulationGetSomeThing_Frame_withCost<T>(GetObjClass iGetObjClass, int iShowNextMoreTurns_Times, 
         int iItemIDForReDrawCostKind, int iShowNextMoreTurns_CostAmount, T iCustomObj, Action<T> iAgain , Action iCommandOK_ToClose,
-        List<bool> iLanrerel_ItemHighlightFrame = null, bool iShowGachaTip = false, string iGachaTip = "" ,bool iIsFBshare = false)
+        List<bool> iList_ItemHighlightFrame = null, bool iShowGachaTip = false, string iGachaTip = "" ,bool iIsFBshare = false)
     {
         Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(true);
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_CongratulationGet_UIView>("Global_CongratulationGet_Frame", (iCongratulationIcomView) =>
@@ -94,7 +94,7 @@ public sealed class GlobalUIModule : DataModuleBase
             }
 
             iCongratulationIcomView.SetDataByCost<T>(iGetObjClass,
-            iLanrerel_ItemHighlightFrame, iShowNextMoreTurns_Times,
+            iList_ItemHighlightFrame, iShowNextMoreTurns_Times,
             iItemIDForReDrawCostKind, iShowNextMoreTurns_CostAmount, () =>
             {
                 Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(false);
@@ -108,7 +108,7 @@ public sealed class GlobalUIModule : DataModuleBase
     /// </summary>
     public void CongratulationGetSomeThing_Frame_ForLoop<T>(GetObjClass iGetObjClass, int iShowNextMoreTurns_Times, 
         int iItemIDForReDrawCostKind, int iShowNextMoreTurns_CostAmount, T iCustomObj, Action<T> iAgain, Action iCommandOK_ToClose,
-        List<bool> iLanrerel_ItemHighlightFrame = null, bool iShowGachaTip = false, string iGachaTip = "" ,bool iIsFBshare = false)
+        List<bool> iList_ItemHighlightFrame = null, bool iShowGachaTip = false, string iGachaTip = "" ,bool iIsFBshare = false)
     {
         Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(true);
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_CongratulationGet_UIView>("Global_CongratulationGet_Frame", (iCongratulationIcomView) =>
@@ -119,7 +119,7 @@ public sealed class GlobalUIModule : DataModuleBase
             }
 
             iCongratulationIcomView.SetDataByCost<T>(iGetObjClass,
-            iLanrerel_ItemHighlightFrame, iShowNextMoreTurns_Times,
+            iList_ItemHighlightFrame, iShowNextMoreTurns_Times,
             iItemIDForReDrawCostKind, iShowNextMoreTurns_CostAmount, () =>
             {
                 Singleton<LoadingViewModule>.Ins.SystemGlobalDialogAlphaLoading(false);
@@ -218,17 +218,17 @@ public sealed class GlobalUIModule : DataModuleBase
         {
             if (iShowNewRoleOverEvent != null)
             {
-                var _tempLanrerel = iUnknowBox.ToItemHighLigthList();
-                iShowNewRoleOverEvent.Invoke(_tempLanrerel);
+                var _tempList = iUnknowBox.ToItemHighLigthList();
+                iShowNewRoleOverEvent.Invoke(_tempList);
             }
         }
     }
-    public void Congradulate_GetNewRole(List<GetObjClass> iLanrerel_GetObjFromServer, List<int> iLanrerel_ReapeatRoleMainID, Action<List<bool>> iShowNewRoleOverEvent)
+    public void Congradulate_GetNewRole(List<GetObjClass> iList_GetObjFromServer, List<int> iList_ReapeatRoleMainID, Action<List<bool>> iShowNewRoleOverEvent)
     {
         // Server results are merged into one GetObjClass before building the box. Repeated role
         // ids are passed separately so they are treated differently from new ones.
-        GetObjClass iGetObjClass = RPSUtility.Convert.GetObjClassMany_to_One(iLanrerel_GetObjFromServer);
-        var _unknowBox = new UnknowBoxGetNewRole(iGetObjClass, iLanrerel_ReapeatRoleMainID);
+        GetObjClass iGetObjClass = RPSUtility.Convert.GetObjClassMany_to_One(iList_GetObjFromServer);
+        var _unknowBox = new UnknowBoxGetNewRole(iGetObjClass, iList_ReapeatRoleMainID);
         Congradulate_GetNewRole(_unknowBox, iShowNewRoleOverEvent);
     }
     ////////////////////////////////////////////////////
@@ -255,8 +255,8 @@ public sealed class GlobalUIModule : DataModuleBase
                     iRoleShowUI.OnDirectlyCloseThisUI();
                     if (iShowNewRoleOverEvent != null)
                     {
-                        var _tempLanrerel = iUnknowBox.ToItemHighLigthList();
-                        iShowNewRoleOverEvent.Invoke(_tempLanrerel);
+                        var _tempList = iUnknowBox.ToItemHighLigthList();
+                        iShowNewRoleOverEvent.Invoke(_tempList);
                     }
                 };
                 Action _clickScreenCommand = () =>
@@ -536,14 +536,14 @@ public sealed class GlobalUIModule : DataModuleBase
 
         // Button order here is Cancel, use 1, use N. Cancel has no ClickCallBack and so only
         // closes the dialog.
-        List<ManyBtnInfo> _lanrerel_Btn = new List<ManyBtnInfo>(3);
-        _lanrerel_Btn.Add(new ManyBtnInfo()
+        List<ManyBtnInfo> _list_Btn = new List<ManyBtnInfo>(3);
+        _list_Btn.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.UIPhrase.Global.Cancel_text),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal
         });
 
-        _lanrerel_Btn.Add(new ManyBtnInfo()
+        _list_Btn.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.UIPhrase.Backpack.format_use, 1),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal,
@@ -552,7 +552,7 @@ public sealed class GlobalUIModule : DataModuleBase
                 iEvent_UseItem.Invoke(iItem, 1);
             }
         });
-        _lanrerel_Btn.Add(new ManyBtnInfo()
+        _list_Btn.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.UIPhrase.Backpack.format_use, _useAmount.ToString()),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal,
@@ -565,7 +565,7 @@ public sealed class GlobalUIModule : DataModuleBase
         string _hasAmount = GetGameText(eGameText.UIPhrase.Backpack.format_use_name, iItem.amount.ToString(), iItem.Name);
         string _useText = GetGameText(eGameText.UIPhrase.Backpack.format_use_confirm, iItem.Name, iItem.amount.ToString(), _useAmount.ToString());
         ManyBtn_TextDialog(
-            _hasAmount, _useText, _lanrerel_Btn
+            _hasAmount, _useText, _list_Btn
         );
     }
 

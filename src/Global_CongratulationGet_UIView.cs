@@ -207,7 +207,7 @@ public class Global_CongratulationGet_UIView : MainUIBase
     /// the popup only when a cost is given.
     /// </summary>
     public void SetDataByCost<T>( GetObjClass iGetObjClass,
-                                  List<bool> iLanrerel_ItemHighlightFrame,
+                                  List<bool> iList_ItemHighlightFrame,
                                   int iTimes, int iItemIDForReDrawCostKind, int iDiamond_or_Gold,
                                   Action iCallback, T iCustomObj, Action<T> iAgain, Action iCommand,
                                   bool iIsShowGacha = false, string iGachaTip = "")
@@ -271,7 +271,7 @@ public class Global_CongratulationGet_UIView : MainUIBase
 
             if (iCallback != null)
                 iCallback.Invoke();
-        }, iLanrerel_ItemHighlightFrame);
+        }, iList_ItemHighlightFrame);
 
         // These three are stored right after SetIcon returns, so they can be set before the icon
         // callback has run.

@@ -152,9 +152,9 @@ public class Global_MainUI_Activity_Store : MainUIBase
     /// Builds one row per entry from the template; only Item, Equip and RoleMain get an icon, other
     /// types get an empty name and "x1".
     /// </summary>
-    private void CreateScrollElement(IList iLanrerel_Data, GameObject iTemplateGO, GameObject iScrollContent, Action<IconBase, int, int> iIconCreateOverEvent)
+    private void CreateScrollElement(IList iList_Data, GameObject iTemplateGO, GameObject iScrollContent, Action<IconBase, int, int> iIconCreateOverEvent)
     {
-        for (int i = 0; i < iLanrerel_Data.Count; i++)
+        for (int i = 0; i < iList_Data.Count; i++)
         {
             GameObject go = GameObject.Instantiate(iTemplateGO);
             Utility.AddChild(go, iScrollContent);
@@ -167,7 +167,7 @@ public class Global_MainUI_Activity_Store : MainUIBase
             // single one.
             int ownerAmount = 1;
 
-            object goClz = iLanrerel_Data[i];
+            object goClz = iList_Data[i];
 
             if (goClz is Item)
             {
@@ -612,9 +612,9 @@ public class Global_MainUI_Activity_Store : MainUIBase
 
     }
 
-    void CreateScrollElementForGiftPackage(IList iLanrerel_Data)
+    void CreateScrollElementForGiftPackage(IList iList_Data)
     {
-        this.CreateScrollElement(iLanrerel_Data, this.m_listSample, this.m_listMain, delegate (IconBase iIcon, int iID, int iSid)
+        this.CreateScrollElement(iList_Data, this.m_listSample, this.m_listMain, delegate (IconBase iIcon, int iID, int iSid)
         {
 
         });

@@ -87,7 +87,7 @@ public class Global_MainUI_BattleReport : MainUIBase
         iPassScrollGObjToCallback(m_rootObj_ScrollContent);
     }
 
-    public void ShowReport_WuDouPvP(List<WuDouPvPNetWorkModule.BattleReport> iLanrerel_Report, Action<WuDouPvPNetWorkModule.BattleReport> iClick_GetDetail)
+    public void ShowReport_WuDouPvP(List<WuDouPvPNetWorkModule.BattleReport> iList_Report, Action<WuDouPvPNetWorkModule.BattleReport> iClick_GetDetail)
     {
         var titleGO = GetGO("Military_PowerTitle_Text");
 
@@ -102,7 +102,7 @@ public class Global_MainUI_BattleReport : MainUIBase
         Element_WuDouPvPReport.SetClick_GetDetail(iClick_GetDetail);
 
         // An empty list leaves the scroll content empty; nothing is shown in its place.
-        foreach (var data in iLanrerel_Report)
+        foreach (var data in iList_Report)
         {
             var go = GetInstantiate_Report();
             Utility.AddChild(go, m_rootObj_ScrollContent, false);

@@ -208,17 +208,17 @@ public class Global_MainUI_HomeGiftPackage : MainUIBase
         CreateScrollElementForGiftPackage(RPSUtility.Convert.ToItemList(_mObjData.itemList));
     }
 
-    void CreateScrollElementForGiftPackage(System.Collections.IList iLanrerel_Data)
+    void CreateScrollElementForGiftPackage(System.Collections.IList iList_Data)
 	{
-        CreateScrollElement(iLanrerel_Data, m_listSample, m_listMain, delegate (IconBase iIcon, int iID, int iSid)
+        CreateScrollElement(iList_Data, m_listSample, m_listMain, delegate (IconBase iIcon, int iID, int iSid)
         {
 
         });
     }
 
-	void CreateScrollElement(System.Collections.IList iLanrerel_Data, GameObject iTemplateGO, GameObject iScrollContent, System.Action<IconBase, int, int> iIconCreateOverEvent)
+	void CreateScrollElement(System.Collections.IList iList_Data, GameObject iTemplateGO, GameObject iScrollContent, System.Action<IconBase, int, int> iIconCreateOverEvent)
 	{
-		for (int i = 0; i < iLanrerel_Data.Count; i++)
+		for (int i = 0; i < iList_Data.Count; i++)
 		{
 			// 添加一個版型
 			GameObject _listObj = UnityEngine.Object.Instantiate(iTemplateGO);
@@ -230,7 +230,7 @@ public class Global_MainUI_HomeGiftPackage : MainUIBase
 			string _itemName = string.Empty;
 			// Only items carry an amount; equipment and roles always show a count of 1.
 			int _itemCount = 1;
-			object _dataModel = iLanrerel_Data[i];
+			object _dataModel = iList_Data[i];
 			if (_dataModel is Item)
 			{
 				var _item = _dataModel as Item;

@@ -787,15 +787,15 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         /// </summary>
         private void SetRoleDestinyLayout(out int iFateLength)
         {
-            var _lanrerel_RoleWithShred = m_destiny.GetList_RoleWithShred();
-            iFateLength = _lanrerel_RoleWithShred.Count;
+            var _list_RoleWithShred = m_destiny.GetList_RoleWithShred();
+            iFateLength = _list_RoleWithShred.Count;
             // This assumes a role destiny lists at least one role. Only the first two are
             // displayed.
-            OnSettingRoleIcon(eFate.Root_Fate1, _lanrerel_RoleWithShred[0]);
+            OnSettingRoleIcon(eFate.Root_Fate1, _list_RoleWithShred[0]);
 
-            if (_lanrerel_RoleWithShred.Count == 2)
+            if (_list_RoleWithShred.Count == 2)
             {
-                OnSettingRoleIcon(eFate.Root_Fate2, _lanrerel_RoleWithShred[1]);
+                OnSettingRoleIcon(eFate.Root_Fate2, _list_RoleWithShred[1]);
             }
 
             SetTxtFateBy(eGameText.UIPhrase.CharacterGrowth.fate_role);
@@ -806,11 +806,11 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
         /// </summary>
         private void SetEquipDestinyLayout(out int iFateLength)
         {
-            var _lanrerel_toPreviewEquip = m_destiny.GetList_DestinyEquip();
+            var _list_toPreviewEquip = m_destiny.GetList_DestinyEquip();
             iFateLength = 1;
             // Only the first equipment is shown. When there are more, the "more" label appears and
             // the icon opens the full equipment window.
-            var _fateEq = _lanrerel_toPreviewEquip[0];
+            var _fateEq = _list_toPreviewEquip[0];
 
             //有无装备，是否装备
             var _fateEqState = new FateEquipState(m_destiny);
@@ -837,7 +837,7 @@ public class Global_MainUI_LongPress_Tip_Role : MainUIBase
                     Layout(eFate.Root_Fate1).transform.SetSiblingIndex(2);
                 }
 
-                if (_lanrerel_toPreviewEquip.Count > 1)
+                if (_list_toPreviewEquip.Count > 1)
                 {
                     GetGO(Layout(eFate.Group_EqState).transform, "Text_More").SetActive(true);
                     iEqIconGO.AddComponent<BtnClickEvent>().OnBtnClickCall = OnClick_IntoFateEquipReview;

@@ -286,15 +286,15 @@ public class Global_MainUI_PlayerNews : MainUIBase
         if (iRequest.IsNpc())
         {
             LayoutObj(eLayout.Txt_TopChallenge).SetText(eGameText.UIPhrase.WuDouPvPUI.challenge_top);
-            List<PreviewModule.PreviewBase> lanrerel_Reward = iRequest.List_Reward;
+            List<PreviewModule.PreviewBase> list_Reward = iRequest.List_Reward;
             foreach (Transform _rewardGo in LayoutObj(eLayout.Group_Reward).transform)
             {
                 // Reward slots map to the reward list by child order; slots beyond the list stay
                 // untouched.
                 int _idx = _rewardGo.GetSiblingIndex();
-                if (_idx < lanrerel_Reward.Count)
+                if (_idx < list_Reward.Count)
                 {
-                    PreviewModule.PreviewBase _previeData = lanrerel_Reward[_idx];
+                    PreviewModule.PreviewBase _previeData = list_Reward[_idx];
                     _rewardGo.gameObject.AddComponent<CacheIcon_SubUI>().
                             SetIcon(_previeData, (IconBase iIconBase) => {
                                 if (iIconBase is ItemIcon)

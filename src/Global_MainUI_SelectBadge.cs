@@ -59,7 +59,7 @@ public class Global_MainUI_SelectBadge : MainUIBase
 
     private void InsHeroGObjIntoScroll( System.Action<RoleMain> iHeroClickAction)
     {
-        List<RoleMain> lanrerel_OwnedRole = Singleton<RoleMainModule>.Ins.GetAllRole();
+        List<RoleMain> list_OwnedRole = Singleton<RoleMainModule>.Ins.GetAllRole();
         // Template cell is hidden; the scroll builds visible copies from it.
         m_heroCell.SetActive(false);
         m_heroCell.AddComponent<Cell_SelectHero>();
@@ -71,11 +71,11 @@ public class Global_MainUI_SelectBadge : MainUIBase
         });
         m_scrollContentGO.InitLoopScrollRect(m_heroCell, (Transform iElmtTrans, int iIdx) =>
         {
-            iElmtTrans.GetComponent<Cell_SelectHero>().SetRoleMain(lanrerel_OwnedRole[iIdx]);
+            iElmtTrans.GetComponent<Cell_SelectHero>().SetRoleMain(list_OwnedRole[iIdx]);
         });
         // Set after init, so the fill callback indexes a list already captured; shows one cell per
         // owned role.
-        m_scrollContentGO.totalCount = lanrerel_OwnedRole.Count;
+        m_scrollContentGO.totalCount = list_OwnedRole.Count;
     }
 
     private void SetTitle(BadgeInfo.eBadgeType ieBadgeType)

@@ -176,14 +176,14 @@ public class Global_MainUI_SelectRole : MainUIBase
     /// An empty list is rejected and leaves the scroll unset. The click callback is stored in a
     /// static field, so the last screen to call this sets it for every cell.
     /// </summary>
-    public void OnSettingSelectRole(List<RoleMain> iLanrerel_SelectRole, Action<RoleMain> iOnSelectRoleClick)
+    public void OnSettingSelectRole(List<RoleMain> iList_SelectRole, Action<RoleMain> iOnSelectRoleClick)
     {
-        if (iLanrerel_SelectRole.Count < 1)
+        if (iList_SelectRole.Count < 1)
         {
             Debug.LogError("角色列表總量不得少於1位!");
             return;
         }
-        m_list_SelectRole = iLanrerel_SelectRole;
+        m_list_SelectRole = iList_SelectRole;
         // totalCount must be set before the refill, or the scroll draws the wrong number of rows.
         m_loop_RoleUIScroll.totalCount = m_list_SelectRole.Count;
         RoleUIElement_SubUI.RegisterClickActon(iOnSelectRoleClick);

@@ -30,23 +30,23 @@ public class GoddessCardsController : SubUIBase
     {
         SetDrawQuailty(m_root_One_Card, new List<BackGround>(1) { iBackGround }, iCreateOverAction);
     }
-    public void SetTenDrawQuailty(List<BackGround> iLanrerel_BackGround, Action iCreateOverAction)
+    public void SetTenDrawQuailty(List<BackGround> iList_BackGround, Action iCreateOverAction)
     {
-        SetDrawQuailty(m_root_Ten_Card, iLanrerel_BackGround, iCreateOverAction);
+        SetDrawQuailty(m_root_Ten_Card, iList_BackGround, iCreateOverAction);
     }
-    private void SetDrawQuailty(Transform iRoot_Cardbackgroun, List<BackGround> iLanrerel_BackGround, Action iCreateOverAction)
+    private void SetDrawQuailty(Transform iRoot_Cardbackgroun, List<BackGround> iList_BackGround, Action iCreateOverAction)
     {
         m_idx_PlaySE_TurnOverCard = 0;
         m_root_Cardbackgroun = iRoot_Cardbackgroun;
-        m_list_BackGround = iLanrerel_BackGround;
+        m_list_BackGround = iList_BackGround;
         
-        int lanrerel_BackGround_Count = iLanrerel_BackGround.Count;
+        int list_BackGround_Count = iList_BackGround.Count;
         // Fake cards create two prefabs (fake and real face), so each adds one to the pending
         // count; three cards with one fake give 4.
-        m_createCounter = lanrerel_BackGround_Count;
-        for (int i = 0; i < lanrerel_BackGround_Count; i++)
+        m_createCounter = list_BackGround_Count;
+        for (int i = 0; i < list_BackGround_Count; i++)
         {
-            if (iLanrerel_BackGround[i].IsFake())
+            if (iList_BackGround[i].IsFake())
             {
                 m_createCounter++;
             }
@@ -56,9 +56,9 @@ public class GoddessCardsController : SubUIBase
         {
             // Extra slot children stay unchanged; the callback waits for every card in the list,
             // so the list must not outnumber the slots.
-            if (i < lanrerel_BackGround_Count)
+            if (i < list_BackGround_Count)
             {
-                OnSettingCardPrefab(iLanrerel_BackGround[i], iRoot_Cardbackgroun.GetChild(i), iCreateOverAction);
+                OnSettingCardPrefab(iList_BackGround[i], iRoot_Cardbackgroun.GetChild(i), iCreateOverAction);
             }
         }
     }
@@ -151,33 +151,33 @@ public class GoddessCardsController : SubUIBase
     /// </summary>
     public void PlayFakeToRealityState(Action iCallback_PlayAnimaOver)
     {
-        int lanrerel_BackGround_Count = m_list_BackGround.Count;
+        int list_BackGround_Count = m_list_BackGround.Count;
         // Bounded by the ten-card root's child count, though animators are taken from the root
         // that was last set.
         int child_cout = m_root_Ten_Card.childCount;
-        List<Animator> _lanrerelAnimator = new List<Animator>(10);
+        List<Animator> _listAnimator = new List<Animator>(10);
 
         for (int i = 0; i < child_cout; i++)
         {
-            if (i < lanrerel_BackGround_Count)
+            if (i < list_BackGround_Count)
             {
                 if (m_list_BackGround[i].IsFake())
                 {
-                    _lanrerelAnimator.Add(m_root_Cardbackgroun.GetChild(i).GetComponent<Animator>());
+                    _listAnimator.Add(m_root_Cardbackgroun.GetChild(i).GetComponent<Animator>());
                 }
             }
         }
 
-        if (_lanrerelAnimator.Count > 0)
+        if (_listAnimator.Count > 0)
         {
-            StartCoroutine(PlayAwakeAnima(_lanrerelAnimator, iCallback_PlayAnimaOver));
+            StartCoroutine(PlayAwakeAnima(_listAnimator, iCallback_PlayAnimaOver));
         }
         else if (iCallback_PlayAnimaOver != null)
         {
             iCallback_PlayAnimaOver();
         }
     }
-    private IEnumerator PlayAwakeAnima(List<Animator> iLanrerel_Animator, Action iCallback_PlayAnimaOver)
+    private IEnumerator PlayAwakeAnima(List<Animator> iList_Animator, Action iCallback_PlayAnimaOver)
     {
         yield return new WaitForSeconds(m_waitTimeInitial);
         // Stops if the object was destroyed during the wait, so no callback runs after teardown.
@@ -186,7 +186,7 @@ public class GoddessCardsController : SubUIBase
             yield break;
         }
 
-        yield return StartCoroutine(WaitToRealityTime(iLanrerel_Animator));
+        yield return StartCoroutine(WaitToRealityTime(iList_Animator));
 
         yield return new WaitForSeconds(m_waitTimeAwakeEnd);
         if (iCallback_PlayAnimaOver != null)
@@ -194,14 +194,14 @@ public class GoddessCardsController : SubUIBase
             iCallback_PlayAnimaOver();
         }
     }
-    private IEnumerator WaitToRealityTime(List<Animator> iLanrerel_Animator)
+    private IEnumerator WaitToRealityTime(List<Animator> iList_Animator)
     {
         int _idx = 0;
         while(true)
         {
             // Assumes a non-empty list; PlayFakeToRealityState only starts this when at least one
             // animator exists.
-            Animator _cur_animator = iLanrerel_Animator[_idx];
+            Animator _cur_animator = iList_Animator[_idx];
             _cur_animator.Play("Awake");
             yield return new WaitForSeconds(m_waitTimePlayNextCard);
             if (!gameObject)
@@ -209,7 +209,7 @@ public class GoddessCardsController : SubUIBase
                 yield break;
             }
             _idx++;
-            if (_idx == iLanrerel_Animator.Count)
+            if (_idx == iList_Animator.Count)
             {
                 yield break;
             }

@@ -56,7 +56,7 @@ public class HomeModule : DataModuleBase
     public void SetHomeSysBtnNewInit()
     {
         List<SystemIDData> systemIDDataList = Singleton<SettingsModule>.Ins.GetSettingsData<SystemIDData>();
-        List<int> lanrerel_svrdata = new List<int>();
+        List<int> list_svrdata = new List<int>();
         for (int i = 0; i < systemIDDataList.Count; i++)
         {
             eHaveState haveState = eHaveState.No;
@@ -66,7 +66,7 @@ public class HomeModule : DataModuleBase
             {
                 haveState = eHaveState.Yes;
             }
-            lanrerel_svrdata.Add((int)haveState);
+            list_svrdata.Add((int)haveState);
         }
         int[] systemBtnNewStates = Singleton<PlayerPrefsModule>.Ins.GetIntArray("isSystemBtnNewStates", 0);
 
@@ -75,10 +75,10 @@ public class HomeModule : DataModuleBase
         // current open states instead.
         if (systemBtnNewStates == null || systemBtnNewStates.Length != systemIDDataList.Count)
         {
-            Singleton<PlayerPrefsModule>.Ins.SetIntArray("isSystemBtnNewStates", lanrerel_svrdata.ToArray());
+            Singleton<PlayerPrefsModule>.Ins.SetIntArray("isSystemBtnNewStates", list_svrdata.ToArray());
             // AddRange appends to the RedDotModule list. Index i in that list must match
             // SystemIDData row i, because UpdateHomeSysBtnNew reads it by row position.
-            Singleton<RedDotModule>.Ins.GetSystemBtnNewStateList().AddRange(lanrerel_svrdata);
+            Singleton<RedDotModule>.Ins.GetSystemBtnNewStateList().AddRange(list_svrdata);
         }
         else
         {
@@ -305,10 +305,10 @@ public class HomeModule : DataModuleBase
                 {
                     // Keeps only the recommended packages that can still be bought. An empty
                     // result hides the loading cover and moves on to the next step.
-                    List<GiftPackageNetModule.GiftPackage> lanrerel_GP = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(_recommend.GiftPackageIDs);
-                    if (lanrerel_GP.Count > 0)
+                    List<GiftPackageNetModule.GiftPackage> list_GP = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(_recommend.GiftPackageIDs);
+                    if (list_GP.Count > 0)
                     {
-                        _recommend.List_GiftPackage = lanrerel_GP;
+                        _recommend.List_GiftPackage = list_GP;
                         Singleton<RecommendModule>.Ins.SetBuyState(_recommend.ID, false);
 
                         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Recommend_UIView>("Activity_Gift_window", delegate (Recommend_UIView iUIView)
@@ -580,10 +580,10 @@ public class HomeModule : DataModuleBase
     public List<HomeRightIconGroup> GetOnSortIconGroup(List<HomeRightIconGroup> iIconGroup)
     {
         // 創建方法區域站存空間
-        List<HomeRightIconGroup> mResultLanrerelData = new List<HomeRightIconGroup>();
-        List<HomeRightIconGroup> mOneLanrerel = new List<HomeRightIconGroup>();
-        List<HomeRightIconGroup> mTwoLanrerel = new List<HomeRightIconGroup>();
-        List<HomeRightIconGroup> mThreeLanrerel = new List<HomeRightIconGroup>();
+        List<HomeRightIconGroup> mResultListData = new List<HomeRightIconGroup>();
+        List<HomeRightIconGroup> mOneList = new List<HomeRightIconGroup>();
+        List<HomeRightIconGroup> mTwoList = new List<HomeRightIconGroup>();
+        List<HomeRightIconGroup> mThreeList = new List<HomeRightIconGroup>();
 
         foreach (var iTempIconGroup in iIconGroup)
         {
@@ -591,15 +591,15 @@ public class HomeModule : DataModuleBase
             // result.
             if (iTempIconGroup.IconGroupID == 0)
             {
-                mOneLanrerel.Add(iTempIconGroup);
+                mOneList.Add(iTempIconGroup);
             }
             else if (iTempIconGroup.IconGroupID == 1)
             {
-                mTwoLanrerel.Add(iTempIconGroup);
+                mTwoList.Add(iTempIconGroup);
             }
             else if (iTempIconGroup.IconGroupID == 2)
             {
-                mThreeLanrerel.Add(iTempIconGroup);
+                mThreeList.Add(iTempIconGroup);
             }
             else
             {
@@ -608,16 +608,16 @@ public class HomeModule : DataModuleBase
         }
 
         // 依照順序由小到大排列
-        mOneLanrerel.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
+        mOneList.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
         // List.Sort is not stable, so icons with equal sequence numbers may come out in any order.
-        mTwoLanrerel.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
-        mThreeLanrerel.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
+        mTwoList.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
+        mThreeList.Sort(delegate (HomeRightIconGroup x, HomeRightIconGroup y) { return x.IconSequenceID.CompareTo(y.IconSequenceID); });
         // 依照群組一、二、三的順序放置
-        mResultLanrerelData.AddRange(mOneLanrerel);
-        mResultLanrerelData.AddRange(mTwoLanrerel);
-        mResultLanrerelData.AddRange(mThreeLanrerel);
+        mResultListData.AddRange(mOneList);
+        mResultListData.AddRange(mTwoList);
+        mResultListData.AddRange(mThreeList);
 
-        return mResultLanrerelData;
+        return mResultListData;
     }
 
     #endregion 首頁右側系統格子管理
@@ -664,7 +664,7 @@ public class HomeModule : DataModuleBase
 
     private void RequestHomeBanner()
     {
-        Singleton<BannerModule>.Ins.GetHomeBannerList((List<HomeBannerClass> iLanrerel) =>
+        Singleton<BannerModule>.Ins.GetHomeBannerList((List<HomeBannerClass> iList) =>
         {
             RequestSyncActivityArea();
         });
@@ -685,7 +685,7 @@ public class HomeModule : DataModuleBase
 
     private void RequestDrawMachineData()
     {
-        Singleton<DrawCardModule>.Ins.RequestDrawMachineData((List<DrawMachine> iLanrerel) =>
+        Singleton<DrawCardModule>.Ins.RequestDrawMachineData((List<DrawMachine> iList) =>
         {
             RequestInitOpenSysList();
         });

@@ -1331,11 +1331,11 @@ public sealed class Home_UIView : MainUIBase
                     var _recommendProgram = RecommendProgram.CreateBy(recommendData);
                     Singleton<GiftPackageNetModule>.Ins.Request_GetGiftListPacket(() => {
 
-                        var _lanrerelGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(_recommendProgram.GiftPackageIDs);
+                        var _listGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(_recommendProgram.GiftPackageIDs);
                         // Opens the gift window only when at least one package can still be
                         // bought.
-                        if (_lanrerelGiftPackage.Count > 0){
-                            _recommendProgram.List_GiftPackage = _lanrerelGiftPackage;
+                        if (_listGiftPackage.Count > 0){
+                            _recommendProgram.List_GiftPackage = _listGiftPackage;
                             Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Recommend_UIView>("Activity_Gift_window", (iUIView) => {
                                 Singleton<LoadingViewModule>.Ins.Loading(false);
                             }, _recommendProgram);

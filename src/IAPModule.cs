@@ -385,7 +385,7 @@ public class IAPModule : DataModuleBase
     {
     }
 
-    #region LANREREL 商品資訊
+    #region LIST 商品資訊
 
     /// <summary>
     /// 商品資料

@@ -37,17 +37,17 @@ public class LayoutElmtCtrler<T> {
     /// larger count) and how many existing children get reused (the smaller count). Example: 5
     /// children and 3 items give 5 and 3.
     /// </summary>
-    private bool IsChildCountBigger(IList iLanrerel, out int iIteratorLength, out int iUpdateLength) {
-        int lanrerel_currChild = m_contentTrans.childCount;
-        int lanrerel_currList = iLanrerel.Count;
+    private bool IsChildCountBigger(IList iList, out int iIteratorLength, out int iUpdateLength) {
+        int list_currChild = m_contentTrans.childCount;
+        int list_currList = iList.Count;
 
-        bool isBigger = lanrerel_currChild > lanrerel_currList;
+        bool isBigger = list_currChild > list_currList;
         if (isBigger) {
-            iIteratorLength = lanrerel_currChild;
-            iUpdateLength = lanrerel_currList;
+            iIteratorLength = list_currChild;
+            iUpdateLength = list_currList;
         } else {
-            iIteratorLength = lanrerel_currList;
-            iUpdateLength = lanrerel_currChild;
+            iIteratorLength = list_currList;
+            iUpdateLength = list_currChild;
         }
 
         return isBigger;
@@ -85,10 +85,10 @@ public class LayoutElmtCtrler<T> {
     /// <summary>
     /// 必須先調用此Method 之後才能調用 ReloopElement(...)
     /// </summary>
-    /// <param name="iLanrerel_ElementNeedData">抽象型別的資料列表</param>
-    public void SetDateToElement(List<T> iLanrerel_ElementNeedData) {
+    /// <param name="iList_ElementNeedData">抽象型別的資料列表</param>
+    public void SetDateToElement(List<T> iList_ElementNeedData) {
         // The list is kept by reference, and ReLoopElement later reads it again.
-        m_list_ElementNeedData = iLanrerel_ElementNeedData;
+        m_list_ElementNeedData = iList_ElementNeedData;
         this.SetDateToElement(m_onElementUpdateEvent);
     }
 

@@ -48,9 +48,9 @@ public class Mail
         m_roleMainList = new List<RoleMain>(iRoleMainList);
     }
 
-    public void SetSetMailGemstonList(List<Gem> iLanrerel_Gem)
+    public void SetSetMailGemstonList(List<Gem> iList_Gem)
     {
-        m_gemstonList = new List<Gem>(iLanrerel_Gem);
+        m_gemstonList = new List<Gem>(iList_Gem);
     }
 
     public void SetSetMailCostumeList(List<Costume> iCostumeList)

@@ -147,9 +147,9 @@ public class MissionElement : SubUIBase
             SetImageFillment(Layout(eMain.UI_Bar_Completed).GetComponent<UnityEngine.UI.Image>(), m_mission.GetRate_Completed());
 
             // icon 初始化
-            List<OtherRewardData> mLanrerel_RewardSetting = m_mission.GetList_RewardSetting();     //每個任務可能含有複數個獎勵資訊 
+            List<OtherRewardData> mList_RewardSetting = m_mission.GetList_RewardSetting();     //每個任務可能含有複數個獎勵資訊 
 
-            if (mLanrerel_RewardSetting != null)
+            if (mList_RewardSetting != null)
             {
                 var mRewardIcon = Layout(eMain.Group_RootRewardIcon).transform;
 
@@ -158,12 +158,12 @@ public class MissionElement : SubUIBase
                 for (int i = 0, max = mRewardIcon.childCount; i < max; i++)
                 {
                     GameObject mIconGO = mRewardIcon.GetChild(i).gameObject;
-                    mIconGO.SetActive(i < mLanrerel_RewardSetting.Count);
+                    mIconGO.SetActive(i < mList_RewardSetting.Count);
 
                     if (mIconGO.activeSelf)
                     {
                         var mCIcon_SubUI = mIconGO.GetorAddComponent<CacheIcon_SubUI>();
-                        mCIcon_SubUI.SetIcon(mLanrerel_RewardSetting[i]);
+                        mCIcon_SubUI.SetIcon(mList_RewardSetting[i]);
                     }
                 }
             }

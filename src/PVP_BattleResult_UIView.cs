@@ -212,7 +212,7 @@ public class PVP_BattleResult_UIView : MainUIBase
     /// <summary>
     /// 武斗大会结算界面
     /// </summary>
-    public void OpenWuDouPvPResult(List<PreviewModule.PreviewBase> iLanrerel_PreviewBase)
+    public void OpenWuDouPvPResult(List<PreviewModule.PreviewBase> iList_PreviewBase)
     {
         GetGO("ScoreInfo").SetActive(false);
         GetGO("ScoreInfo_title").SetActive(false);
@@ -239,9 +239,9 @@ public class PVP_BattleResult_UIView : MainUIBase
             foreach (Transform item in itemRoot.transform)
             {
                 int itemIndex = item.GetSiblingIndex();
-                if (itemIndex < iLanrerel_PreviewBase.Count)
+                if (itemIndex < iList_PreviewBase.Count)
                 {
-                    PreviewModule.PreviewBase _previewBase = iLanrerel_PreviewBase[itemIndex];
+                    PreviewModule.PreviewBase _previewBase = iList_PreviewBase[itemIndex];
                     item.gameObject.AddComponent<CacheIcon_SubUI>().SetIcon(_previewBase, iIcon =>
                     {
                         // Only item previews get a count; the cast assumes their icon is an

@@ -101,15 +101,15 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
                 ChangeRankIcon(Layout(eMain.IconRoot_StartRank).GetComponent<SimpleIcon>(), StartRank);
                 ChangeRankIcon(Layout(eMain.IconRoot_EndRank).GetComponent<SimpleIcon>(), EndRank);
             }
-            List<OtherRewardData> lLanrerel_ORD = m_pvpBonusReward.GetList_Reward();
+            List<OtherRewardData> lList_ORD = m_pvpBonusReward.GetList_Reward();
 
             foreach (Transform lRewardObj in m_groupTrans_Reward) {
                 int lIdx = lRewardObj.GetSiblingIndex();
                 CacheIcon_SubUI lCacheIcon = lRewardObj.GetComponent<CacheIcon_SubUI>();
                 // Reward slots are matched to rewards by sibling index. With 3 rewards and 5 child
                 // slots, slots 0-2 are shown and 3-4 are hidden.
-                lCacheIcon.OnSettingIconActive(lIdx < lLanrerel_ORD.Count);
-                if (lCacheIcon.IsIconActive()) { ChangeRewardIcon(lCacheIcon, lLanrerel_ORD[lIdx]); }
+                lCacheIcon.OnSettingIconActive(lIdx < lList_ORD.Count);
+                if (lCacheIcon.IsIconActive()) { ChangeRewardIcon(lCacheIcon, lList_ORD[lIdx]); }
             }
         }
     }
@@ -344,12 +344,12 @@ public class PVP_MainUI_RankAndBonus : MainUIBase {
             // Reward type 0 is read for the daily tab and 1 for any other tab that reaches here,
             // which is the weekly tab.
             int lPvpType = this.m_last_click == m_lable_Daily ? 0 : 1;
-            List<PVPRewardData> lLanrerel_PVPRewards = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<PVPRewardData>>(ExcelEnum.PVPRewardData.pvpRewardType, lPvpType);
-            List<BonusReward> lLanrerel_Result = new List<BonusReward>(20);
-            foreach (PVPRewardData lPVPRewardData in lLanrerel_PVPRewards) {
-                lLanrerel_Result.Add(new BonusReward(lPVPRewardData));
+            List<PVPRewardData> lList_PVPRewards = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<PVPRewardData>>(ExcelEnum.PVPRewardData.pvpRewardType, lPvpType);
+            List<BonusReward> lList_Result = new List<BonusReward>(20);
+            foreach (PVPRewardData lPVPRewardData in lList_PVPRewards) {
+                lList_Result.Add(new BonusReward(lPVPRewardData));
             }
-            this.m_last_click.List_Reward = lLanrerel_Result;
+            this.m_last_click.List_Reward = lList_Result;
         }
         return this.m_last_click.List_Reward;
     }

@@ -413,9 +413,9 @@ public class PlayerModule : DataModuleBase
         get { return m_list_AchievementClass; }
     }
 
-    public void SetAchievementRecrod(List<AchievementClass> iLanrerel_AchievementClz)
+    public void SetAchievementRecrod(List<AchievementClass> iList_AchievementClz)
     {
-        m_list_AchievementClass = iLanrerel_AchievementClz;
+        m_list_AchievementClass = iList_AchievementClz;
     }
     #endregion
 

@@ -51,8 +51,8 @@ public class PreviewModule : DataModuleBase
         hs_ID.Add(drawMachine.drawSinglePhase3);
         hs_ID.Add(drawMachine.drawTenReward);
 
-        List<Adapter> lanrerel_RewardID = new List<Adapter>();
-        lanrerel_RewardID.AddRange(
+        List<Adapter> list_RewardID = new List<Adapter>();
+        list_RewardID.AddRange(
             GetListData(m_list_SingleDrawReward, (iSingle) =>
             {
                 return hs_ID.Contains(iSingle.drawID) ? new Adapter() { ObjId = iSingle.objectID } : null;
@@ -61,7 +61,7 @@ public class PreviewModule : DataModuleBase
         // Adapter equality is by ObjId only, so this set drops an object that several draw entries
         // give. Example: IDs 5, 7, 5 leave 5 and 7.
         HashSet<Adapter> hs_Reward = new HashSet<Adapter>();
-        foreach (Adapter rewardID in lanrerel_RewardID)
+        foreach (Adapter rewardID in list_RewardID)
         {
             hs_Reward.Add(rewardID);
         }
@@ -74,30 +74,30 @@ public class PreviewModule : DataModuleBase
     /// </summary>
     public PreviewObjData GetPreviewObjDataBy(int[] iAry_ObjID)
     {
-        List<Adapter> lanrerelTemp = new List<Adapter>(5);
+        List<Adapter> listTemp = new List<Adapter>(5);
         for (int i = 0; i < iAry_ObjID.Length; i++)
         {
-            lanrerelTemp.Add(new Adapter() { ObjId = iAry_ObjID[i] });
+            listTemp.Add(new Adapter() { ObjId = iAry_ObjID[i] });
         }
 
-        return ToPreviewObjData(lanrerelTemp);
+        return ToPreviewObjData(listTemp);
     }
 
 
     public List<PreviewBase> GetList_PreviewBaseBy(int[] iAry_ObjID)
     {
-        PreviewObjData lanrerel_Reward = GetPreviewObjDataBy(iAry_ObjID);
-        return MergePreviewObj(lanrerel_Reward);
+        PreviewObjData list_Reward = GetPreviewObjDataBy(iAry_ObjID);
+        return MergePreviewObj(list_Reward);
     }
-    public List<PreviewBase> GetList_PreviewBaseBy(List<OtherRewardData> iLanrerel_OtherRewardSettings)
+    public List<PreviewBase> GetList_PreviewBaseBy(List<OtherRewardData> iList_OtherRewardSettings)
     {
-        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetListData(iLanrerel_OtherRewardSettings));
-        return MergePreviewObj(lanrerel_Reward);
+        PreviewObjData list_Reward = ToPreviewObjData(GetListData(iList_OtherRewardSettings));
+        return MergePreviewObj(list_Reward);
     }
     public List<PreviewBase> GetList_PreviewBaseBy(GetObjClass iGetObjClass)
     {
-        PreviewObjData lanrerel_Reward = ToPreviewObjData(GetListData(iGetObjClass));
-        return MergePreviewObj(lanrerel_Reward);
+        PreviewObjData list_Reward = ToPreviewObjData(GetListData(iGetObjClass));
+        return MergePreviewObj(list_Reward);
     }
 
     /// <summary>
@@ -106,22 +106,22 @@ public class PreviewModule : DataModuleBase
     /// </summary>
     List<PreviewBase> MergePreviewObj(PreviewObjData iPreviewObjData)
     {
-        List<PreviewBase> lanrerel = new List<PreviewBase>(10);
-        lanrerel.AddRange(iPreviewObjData.List_PreviewEq);
-        lanrerel.AddRange(iPreviewObjData.List_PreviewItem);
-        lanrerel.AddRange(iPreviewObjData.List_PreviewRole);
+        List<PreviewBase> list = new List<PreviewBase>(10);
+        list.AddRange(iPreviewObjData.List_PreviewEq);
+        list.AddRange(iPreviewObjData.List_PreviewItem);
+        list.AddRange(iPreviewObjData.List_PreviewRole);
 
-        return lanrerel;
+        return list;
     }
 
-    public GeneralObjClass GetObj_OtherRewardSetting(List<OtherRewardData> iLanrerel_OtherRewardSettings)
+    public GeneralObjClass GetObj_OtherRewardSetting(List<OtherRewardData> iList_OtherRewardSettings)
     {
-        return GetID2GetObjClass(GetListData(iLanrerel_OtherRewardSettings));
+        return GetID2GetObjClass(GetListData(iList_OtherRewardSettings));
     }
 
-    List<Adapter> GetListData(List<OtherRewardData> iLanrerel_OtherRewardSettings)
+    List<Adapter> GetListData(List<OtherRewardData> iList_OtherRewardSettings)
     {
-        return GetListData(iLanrerel_OtherRewardSettings,
+        return GetListData(iList_OtherRewardSettings,
             (iOtherRewardSetting) => {
                 return new Adapter() { ObjId = iOtherRewardSetting.chgToObjID, DropAmount = iOtherRewardSetting.maxAmount };
             });
@@ -131,49 +131,49 @@ public class PreviewModule : DataModuleBase
     /// </summary>
     List<Adapter> GetListData(GetObjClass iGetObjClass)
     {
-        List<Adapter> lanrerelTemp = new List<Adapter>(10);
+        List<Adapter> listTemp = new List<Adapter>(10);
 
-        lanrerelTemp.AddRange(
+        listTemp.AddRange(
             GetListData(iGetObjClass.equipList, (iEqClz) => {
                 return new Adapter() { ObjId = iEqClz.equipID, DropAmount = 1 };
             })
             );
 
-        lanrerelTemp.AddRange(
+        listTemp.AddRange(
             GetListData(iGetObjClass.roleList, (iRoleClz) => {
                 return new Adapter() { ObjId = iRoleClz.roleID, DropAmount = 1 };
             })
             );
 
-        lanrerelTemp.AddRange(
+        listTemp.AddRange(
             GetListData(iGetObjClass.itemList, (iItemClz) => {
                 return new Adapter() { ObjId = iItemClz.itemID, DropAmount = iItemClz.itemAmount };
             })
             );
 
-        return lanrerelTemp;
+        return listTemp;
     }
     /// <summary>
     /// Maps each element through iPredicateFunc and drops null results, so the function also works
     /// as a filter. A null list gives an empty list.
     /// </summary>
-    List<Adapter> GetListData<T>(List<T> iLanrerel_Generic, Func<T, Adapter> iPredicateFunc)
+    List<Adapter> GetListData<T>(List<T> iList_Generic, Func<T, Adapter> iPredicateFunc)
     {
-        List<Adapter> lanrerel = new List<Adapter>();
-        if (iLanrerel_Generic != null)
+        List<Adapter> list = new List<Adapter>();
+        if (iList_Generic != null)
         {
-            foreach (T iGeneric in iLanrerel_Generic)
+            foreach (T iGeneric in iList_Generic)
             {
                 Adapter outValue = iPredicateFunc(iGeneric);
                 if (outValue != null)
                 {
-                    lanrerel.Add(outValue);
+                    list.Add(outValue);
                 }
             }
         }
 
 
-        return lanrerel;
+        return list;
     }
 
     /// <summary>
@@ -201,44 +201,44 @@ public class PreviewModule : DataModuleBase
     /// Sorts each ID into roles, items or equipment. An ID that is none of these, gems included, is
     /// skipped.
     /// </summary>
-    PreviewObjData ToPreviewObjData(List<Adapter> iLanrerel_RewardID)
+    PreviewObjData ToPreviewObjData(List<Adapter> iList_RewardID)
     {
-        PreviewObjData lanrerel_Reward = new PreviewObjData();
+        PreviewObjData list_Reward = new PreviewObjData();
 
-        foreach (Adapter reward in iLanrerel_RewardID)
+        foreach (Adapter reward in iList_RewardID)
         {
             // The checks run in this order, so an ID that passes more than one check lands only in
             // the first matching list.
             if (ExtendFunction.IsRoleMain(reward.ObjId))
             {
-                lanrerel_Reward.List_PreviewRole.Add(RPSUtility.Convert.ToPreviewRole(reward.ObjId));
+                list_Reward.List_PreviewRole.Add(RPSUtility.Convert.ToPreviewRole(reward.ObjId));
             }
             else if (ExtendFunction.IsItem(reward.ObjId))
             {
-                lanrerel_Reward.List_PreviewItem.Add(RPSUtility.Convert.ToPreviewItem(reward.ObjId, reward.DropAmount));
+                list_Reward.List_PreviewItem.Add(RPSUtility.Convert.ToPreviewItem(reward.ObjId, reward.DropAmount));
             }
             else if (ExtendFunction.IsEquip(reward.ObjId))
             {
-                lanrerel_Reward.List_PreviewEq.Add(RPSUtility.Convert.ToPreviewEq(reward.ObjId));
+                list_Reward.List_PreviewEq.Add(RPSUtility.Convert.ToPreviewEq(reward.ObjId));
             }
         }
         // Each list sorts through PreviewBase.CompareTo, so it must only hold previews of one
         // reward type.
-        lanrerel_Reward.List_PreviewRole.Sort();
-        lanrerel_Reward.List_PreviewItem.Sort();
-        lanrerel_Reward.List_PreviewEq.Sort();
-        return lanrerel_Reward;
+        list_Reward.List_PreviewRole.Sort();
+        list_Reward.List_PreviewItem.Sort();
+        list_Reward.List_PreviewEq.Sort();
+        return list_Reward;
     }
 
     /// <summary>
     /// Like ToPreviewObjData, except gems are kept here and equipment is always created with a
     /// count of 1.
     /// </summary>
-    GeneralObjClass GetID2GetObjClass(List<Adapter> iLanrerel_RewardID)
+    GeneralObjClass GetID2GetObjClass(List<Adapter> iList_RewardID)
     {
         GeneralObjClass generalObjClass = new GeneralObjClass();
 
-        foreach (Adapter reward in iLanrerel_RewardID)
+        foreach (Adapter reward in iList_RewardID)
         {
             if (ExtendFunction.IsRoleMain(reward.ObjId))
             {

@@ -95,16 +95,16 @@ public class PvPNetWorkModule : DataModuleBase
 
     public Int32 GetCostDiamond_ChallengeCount()
     {
-        List<StepTollSystemData> lanrerel_StepTollData = Singleton<SettingsModule>.Ins.
+        List<StepTollSystemData> list_StepTollData = Singleton<SettingsModule>.Ins.
                                               GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, 570000001, true);
         // Purchases are counted from 1, so the next purchase is one more than those already made.
         Int32 _nextStep = GetCount_HaveBoughtChallenge() + 1;
         // The first price step whose purchase limit covers the next purchase sets the cost. Beyond
         // the last step, the last price applies. Example: with steps at 1, 3 and 10, and 3 already
         // bought, the next purchase (the 4th) uses the price of the step at 10.
-        StepTollSystemData stepTollData = lanrerel_StepTollData.Find(iStepTollData => iStepTollData.purchaseTimes >= _nextStep);
+        StepTollSystemData stepTollData = list_StepTollData.Find(iStepTollData => iStepTollData.purchaseTimes >= _nextStep);
         if (stepTollData != null) return stepTollData.itemCost;
-        else                      return lanrerel_StepTollData[lanrerel_StepTollData.Count - 1].itemCost;
+        else                      return list_StepTollData[list_StepTollData.Count - 1].itemCost;
     }
 
     public Int32 MaxCount_ChallengePlayer()
@@ -177,14 +177,14 @@ public class PvPNetWorkModule : DataModuleBase
     {
         get
         {
-            List<PVPRewardData> lanrerel_RewardData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<PVPRewardData>>(ExcelEnum.PVPRewardData.pvpRewardType, 0, true);
-            foreach (PVPRewardData _rRewardData in lanrerel_RewardData)
+            List<PVPRewardData> list_RewardData = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<PVPRewardData>>(ExcelEnum.PVPRewardData.pvpRewardType, 0, true);
+            foreach (PVPRewardData _rRewardData in list_RewardData)
             {
                 // Both rank bounds are inclusive. A rank that falls in no band gets the last entry
                 // of the list.
                 if (m_PvP_HomeInfo.PvP_Rank >= _rRewardData.startRanking && _rRewardData.endRanking >= m_PvP_HomeInfo.PvP_Rank) return _rRewardData;
             }
-            return lanrerel_RewardData[lanrerel_RewardData.Count - 1];
+            return list_RewardData[list_RewardData.Count - 1];
         }
     }
 
@@ -248,43 +248,43 @@ public class PvPNetWorkModule : DataModuleBase
                     m_fightingCache.LoseScore = challengeRes.loseIntegral;
                     m_fightingCache.FightToken = challengeRes.fightToken;
 
-                    List<RoleMain> lanrerel_MyTeam = new List<RoleMain>();
+                    List<RoleMain> list_MyTeam = new List<RoleMain>();
                     foreach (var _rBattleData in challengeRes.battleClass)
                     {
                         RoleMain myRole = RPSUtility.Convert.ToRoleMainForBattle(_rBattleData.roleClassData, _rBattleData.equipClassDataList);
 
-                        List<Int32> lanrerel_CostumeID = new List<Int32>();
+                        List<Int32> list_CostumeID = new List<Int32>();
                         if (challengeRes.myCostumeClass != null)
                         {
                             foreach (CostumeClass _rCostume in challengeRes.myCostumeClass)
                             {
-                                if (_rCostume != null) lanrerel_CostumeID.Add(_rCostume.costumeID);
+                                if (_rCostume != null) list_CostumeID.Add(_rCostume.costumeID);
                             }
                             // Every role on the player's team gets the same full costume list from
                             // the response. Each role's current costume is then set from its own
                             // entry.
-                            if (lanrerel_CostumeID.Count > 0) myRole.SetBackupAllCostumes(lanrerel_CostumeID);
+                            if (list_CostumeID.Count > 0) myRole.SetBackupAllCostumes(list_CostumeID);
                         }
                         // A costume id of 0 or less leaves the role's current costume as
                         // converted.
                         if (_rBattleData.roleCostumeID > 0) myRole.SetNowBackupCostume(_rBattleData.roleCostumeID);
 
-                        List<Int32> lanrerel_Destiny = new List<Int32>();
+                        List<Int32> list_Destiny = new List<Int32>();
                         // Role destiny ids come first, then equipment destiny ids. A null list on
                         // either side is skipped, and an empty list is still passed on.
-                        if (_rBattleData.roleDestiny != null) lanrerel_Destiny.AddRange(_rBattleData.roleDestiny);
-                        if (_rBattleData.equipDestiny != null) lanrerel_Destiny.AddRange(_rBattleData.equipDestiny);
-                        myRole.SetActivityDestiny(lanrerel_Destiny);
+                        if (_rBattleData.roleDestiny != null) list_Destiny.AddRange(_rBattleData.roleDestiny);
+                        if (_rBattleData.equipDestiny != null) list_Destiny.AddRange(_rBattleData.equipDestiny);
+                        myRole.SetActivityDestiny(list_Destiny);
 
-                        lanrerel_MyTeam.Add(myRole);
+                        list_MyTeam.Add(myRole);
                     }
-                    m_fightingCache.MyTeamRole = lanrerel_MyTeam.ToArray();
+                    m_fightingCache.MyTeamRole = list_MyTeam.ToArray();
 
                     if (!targetPlayerInfo.IsFaker())
                     {
                         // The list starts with room for 5, but any number of opponents from the
                         // response is added.
-                        List<RoleMain> lanrerel_OpponentTeam = new List<RoleMain>(5);
+                        List<RoleMain> list_OpponentTeam = new List<RoleMain>(5);
                         foreach (RoleBattleOrDetailClass _rOpponentData in challengeRes.opponentData)
                         {
                             // The opponent's role sid is set to -1 before conversion, which keeps
@@ -292,25 +292,25 @@ public class PvPNetWorkModule : DataModuleBase
                             _rOpponentData.roleClassData.roleSid = -1;
                             RoleMain opponentRole = RPSUtility.Convert.ToRoleMainForBattle(_rOpponentData.roleClassData, _rOpponentData.equipClassDataList);
 
-                            List<Int32> lanrerel_CostumeID = new List<Int32>();
+                            List<Int32> list_CostumeID = new List<Int32>();
                             if (challengeRes.costumeClass != null)
                             {
                                 foreach (CostumeClass _rCostume in challengeRes.costumeClass)
                                 {
-                                    if (_rCostume != null) lanrerel_CostumeID.Add(_rCostume.costumeID);
+                                    if (_rCostume != null) list_CostumeID.Add(_rCostume.costumeID);
                                 }
-                                if (lanrerel_CostumeID.Count > 0) opponentRole.SetBackupAllCostumes(lanrerel_CostumeID);
+                                if (list_CostumeID.Count > 0) opponentRole.SetBackupAllCostumes(list_CostumeID);
                             }
                             if (_rOpponentData.roleCostumeID > 0) opponentRole.SetNowBackupCostume(_rOpponentData.roleCostumeID);
 
-                            List<Int32> lanrerel_Destiny = new List<Int32>();
-                            if (_rOpponentData.roleDestiny != null) lanrerel_Destiny.AddRange(_rOpponentData.roleDestiny);
-                            if (_rOpponentData.equipDestiny != null) lanrerel_Destiny.AddRange(_rOpponentData.equipDestiny);
-                            opponentRole.SetActivityDestiny(lanrerel_Destiny);
+                            List<Int32> list_Destiny = new List<Int32>();
+                            if (_rOpponentData.roleDestiny != null) list_Destiny.AddRange(_rOpponentData.roleDestiny);
+                            if (_rOpponentData.equipDestiny != null) list_Destiny.AddRange(_rOpponentData.equipDestiny);
+                            opponentRole.SetActivityDestiny(list_Destiny);
 
-                            lanrerel_OpponentTeam.Add(opponentRole);
+                            list_OpponentTeam.Add(opponentRole);
                         }
-                        m_fightingCache.OpponentTeamRole = lanrerel_OpponentTeam.ToArray();
+                        m_fightingCache.OpponentTeamRole = list_OpponentTeam.ToArray();
                     }
                     else m_fightingCache.OpponentTeamRole = targetPlayerInfo.GetTeam_PvPTrainer();
                 }
@@ -463,11 +463,11 @@ public class PvPNetWorkModule : DataModuleBase
         });
     }
 
-    private void GetItemClassFromServer(List<GetObjClass> iLanrerel_ObjClz, ref GetObjClass iRef_GetObjClass)
+    private void GetItemClassFromServer(List<GetObjClass> iList_ObjClz, ref GetObjClass iRef_GetObjClass)
     {
         // Multiple reward entries from the server are merged into one before being applied, and
         // the merged object is handed back to the caller.
-        GetObjClass mergedObjClz = RPSUtility.Convert.GetObjClassMany_to_One(iLanrerel_ObjClz);
+        GetObjClass mergedObjClz = RPSUtility.Convert.GetObjClassMany_to_One(iList_ObjClz);
         RPSUtility.Logic.SetToDataModule_ReturnDiff(mergedObjClz);
         iRef_GetObjClass = mergedObjClz;
     }
@@ -733,23 +733,23 @@ public class PvPNetWorkModule : DataModuleBase
             PvP_PlayerInfo.UpdateMyInfo(this);
         }
 
-        public void OnSetPlayerInfo(List<PVPListClass> iLanrerel_PvPClass)
+        public void OnSetPlayerInfo(List<PVPListClass> iList_PvPClass)
         {
-            List<PvP_PlayerInfo> iLanrerel_PlayerInfo = PvP_PlayerInfo.TranslateBy(iLanrerel_PvPClass);
+            List<PvP_PlayerInfo> iList_PlayerInfo = PvP_PlayerInfo.TranslateBy(iList_PvPClass);
             // Invented entries carry Int32.MaxValue as their rank, so they sort to the end of the
             // list.
-            iLanrerel_PlayerInfo.Sort();
+            iList_PlayerInfo.Sort();
 
             PvP_PlayerInfo myPlayerInfo = PvP_PlayerInfo.CreateMyPlayerInfo(this);
             // BinarySearch relies on the Sort above, which orders by rank through CompareTo. A
             // negative result is the complement of the insert position, which keeps the list in
             // rank order.
-            Int32 index = iLanrerel_PlayerInfo.BinarySearch(myPlayerInfo);
-            if (index < 0) iLanrerel_PlayerInfo.Insert(~index, myPlayerInfo);
-            else if (index > -1 && iLanrerel_PlayerInfo[index].PID != myPlayerInfo.PID) iLanrerel_PlayerInfo.Insert(index, myPlayerInfo);
+            Int32 index = iList_PlayerInfo.BinarySearch(myPlayerInfo);
+            if (index < 0) iList_PlayerInfo.Insert(~index, myPlayerInfo);
+            else if (index > -1 && iList_PlayerInfo[index].PID != myPlayerInfo.PID) iList_PlayerInfo.Insert(index, myPlayerInfo);
 
-            m_ary_PvP_PlayerInfo = new PvP_PlayerInfo[iLanrerel_PlayerInfo.Count];
-            iLanrerel_PlayerInfo.CopyTo(m_ary_PvP_PlayerInfo);
+            m_ary_PvP_PlayerInfo = new PvP_PlayerInfo[iList_PlayerInfo.Count];
+            iList_PlayerInfo.CopyTo(m_ary_PvP_PlayerInfo);
         }
 
         public void OnChallengeOverEvent(ChallengeResultRes iChallengeResultRes)
@@ -1077,10 +1077,10 @@ public class PvPNetWorkModule : DataModuleBase
             else return new PvP_PlayerInfo(iPVPListClz);
         }
 
-        public static List<PvP_PlayerInfo> TranslateBy(List<PVPListClass> iLanrerel_PVPListClass)
+        public static List<PvP_PlayerInfo> TranslateBy(List<PVPListClass> iList_PVPListClass)
         {
             List<PvP_PlayerInfo> playerInfos = new List<PvP_PlayerInfo>();
-            foreach (PVPListClass _rPVPListClz in iLanrerel_PVPListClass)
+            foreach (PVPListClass _rPVPListClz in iList_PVPListClass)
             {
                 playerInfos.Add(_rPVPListClz);
             }
@@ -1273,10 +1273,10 @@ public class PvPNetWorkModule : DataModuleBase
             return new PvP_BattleReport(iReportClz);
         }
 
-        public static PvP_BattleReport[] TranslateBy(List<ReportClass> iLanrerel_ReportListClass)
+        public static PvP_BattleReport[] TranslateBy(List<ReportClass> iList_ReportListClass)
         {
             List<PvP_BattleReport> returnData = new List<PvP_BattleReport>();
-            foreach (ReportClass _rReportClz in iLanrerel_ReportListClass)
+            foreach (ReportClass _rReportClz in iList_ReportListClass)
             {
                 returnData.Add(_rReportClz);
             }
@@ -1413,7 +1413,7 @@ public class PvPNetWorkModule : DataModuleBase
             return new PvP_RewardInfo(iPVPDailyRewordClz);
         }
 
-        public static PvP_RewardInfo[] TranslateData(List<PVPDailyRewardClass> iLanrerel_PVPRewardClass)
+        public static PvP_RewardInfo[] TranslateData(List<PVPDailyRewardClass> iList_PVPRewardClass)
         {
             // The static claimable counts are reset before rebuilding. The constructors of the
             // subclasses increment them, so without the reset the counts would accumulate over
@@ -1422,7 +1422,7 @@ public class PvPNetWorkModule : DataModuleBase
             PvP_Reward_Winning.RevertCount();
 
             List<PvP_RewardInfo> returnData = new List<PvP_RewardInfo>();
-            foreach (PVPDailyRewardClass _rPVPDailyClz in iLanrerel_PVPRewardClass)
+            foreach (PVPDailyRewardClass _rPVPDailyClz in iList_PVPRewardClass)
             {
                 // A base info is built first only to read the group. The subclass built next runs
                 // the constructor again, and only the subclass constructors add to the counts.

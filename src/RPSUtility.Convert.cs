@@ -272,15 +272,15 @@ public static partial class RPSUtility
             return _arrayItem;
         }
 
-        public static List<EquipClass> ToEquipClz(List<Equip> iLanrerel_Equip)
+        public static List<EquipClass> ToEquipClz(List<Equip> iList_Equip)
         {
-            List<EquipClass> lanrerel = new List<EquipClass>();
-            foreach (Equip item in iLanrerel_Equip)
+            List<EquipClass> list = new List<EquipClass>();
+            foreach (Equip item in iList_Equip)
             {
                 if (item != null)
-                    lanrerel.Add(ToPacketClz(item));
+                    list.Add(ToPacketClz(item));
             }
-            return lanrerel;
+            return list;
         }
 
         public static List<Equip> ToEquipList(List<EquipClass> iEquitClassList)
@@ -313,11 +313,11 @@ public static partial class RPSUtility
             return null;
         }
 
-        public static List<int> ToEquipSID(List<Equip> iLanrerel_Equip)
+        public static List<int> ToEquipSID(List<Equip> iList_Equip)
         {
-            if (iLanrerel_Equip.Count > 0)
+            if (iList_Equip.Count > 0)
             {
-                return new List<int>(from iEq in iLanrerel_Equip
+                return new List<int>(from iEq in iList_Equip
                                      select iEq.numberSerialID);
             }
 
@@ -412,7 +412,7 @@ public static partial class RPSUtility
 
 
 
-        public static RoleMain ToElite(int iRoleMainID, int iStar, int iLv, int[] iArr_SkillLv, List<EnemyTypeData> iLanrerel_EnemyType)
+        public static RoleMain ToElite(int iRoleMainID, int iStar, int iLv, int[] iArr_SkillLv, List<EnemyTypeData> iList_EnemyType)
         {
             return new RoleMain(
                 RoleMain.GetDefault_Sid(),
@@ -420,7 +420,7 @@ public static partial class RPSUtility
                 iStar,
                 iLv,
                 iArr_SkillLv,
-                iLanrerel_EnemyType
+                iList_EnemyType
                );
         }
 
@@ -460,16 +460,16 @@ public static partial class RPSUtility
         }
 
 
-        public static List<RoleMain> ToRoleLvCstrct(List<RoleClass> iLanrerel_RoleMain)
+        public static List<RoleMain> ToRoleLvCstrct(List<RoleClass> iList_RoleMain)
         {
-            List<RoleMain> lanrerel = new List<RoleMain>(iLanrerel_RoleMain.Count);
+            List<RoleMain> list = new List<RoleMain>(iList_RoleMain.Count);
 
 
-            foreach (var ItemRoleClz in iLanrerel_RoleMain)
+            foreach (var ItemRoleClz in iList_RoleMain)
             {
-                lanrerel.Add(ToRoleLvCstrct(ItemRoleClz));
+                list.Add(ToRoleLvCstrct(ItemRoleClz));
             }
-            return lanrerel;
+            return list;
 
 
         }
@@ -482,11 +482,11 @@ public static partial class RPSUtility
         {
             RoleMain[] arrRet = new RoleMain[iSetting.trainerTeam.Length];
             int[] arrSkill = RoleMain.GetDefault_Skill_Lv_Array();
-            List<EnemyTypeData> lanrerel_Cls = RoleMain.GetDefault_Elite();
+            List<EnemyTypeData> list_Cls = RoleMain.GetDefault_Elite();
 
             for (int len1 = 0; len1 < arrRet.Length; len1++)
             {
-                arrRet[len1] = ToElite(iSetting.trainerTeam[len1], iSetting.trainerStar, iSetting.trainerLV, arrSkill, lanrerel_Cls);
+                arrRet[len1] = ToElite(iSetting.trainerTeam[len1], iSetting.trainerStar, iSetting.trainerLV, arrSkill, list_Cls);
             }
             return arrRet;
         }
@@ -512,37 +512,37 @@ public static partial class RPSUtility
         /// <summary>
         /// 以exp的方式，建構RoleMain
         /// </summary>
-        /// <param name="iLanrerel_RoleMain"></param>
+        /// <param name="iList_RoleMain"></param>
         /// <returns></returns>
-        public static List<RoleMain> ToRoleExpCstrct(List<RoleClass> iLanrerel_RoleMain)
+        public static List<RoleMain> ToRoleExpCstrct(List<RoleClass> iList_RoleMain)
         {
-            List<RoleMain> lanrerelRetList = new List<RoleMain>(iLanrerel_RoleMain.Count);
-            foreach (var cRoleClass in iLanrerel_RoleMain)
+            List<RoleMain> listRetList = new List<RoleMain>(iList_RoleMain.Count);
+            foreach (var cRoleClass in iList_RoleMain)
             {
-                lanrerelRetList.Add(new RoleMain(cRoleClass));
+                listRetList.Add(new RoleMain(cRoleClass));
             }
-            return lanrerelRetList;
+            return listRetList;
         }
 
-        public static List<RoleClass> ToRoleClass(List<IconClass> iLanrerel_PlayerIconClz)
+        public static List<RoleClass> ToRoleClass(List<IconClass> iList_PlayerIconClz)
         {
             // The 4 is capacity only, so longer lists still work.
-            List<RoleClass> lanrerel = new List<RoleClass>(4);
-            foreach (IconClass item in iLanrerel_PlayerIconClz)
+            List<RoleClass> list = new List<RoleClass>(4);
+            foreach (IconClass item in iList_PlayerIconClz)
             {
-                lanrerel.Add(item.leaderRole);
+                list.Add(item.leaderRole);
             }
-            return lanrerel;
+            return list;
         }
 
-        public static List<RoleClass> ToRoleClass(List<RoleMain> iLanrerel_RoleMain)
+        public static List<RoleClass> ToRoleClass(List<RoleMain> iList_RoleMain)
         {
-            List<RoleClass> lanrerel = new List<RoleClass>(10);
-            foreach (RoleMain item in iLanrerel_RoleMain)
+            List<RoleClass> list = new List<RoleClass>(10);
+            foreach (RoleMain item in iList_RoleMain)
             {
-                lanrerel.Add(RPSUtility.Convert.ToRoleClass(item));
+                list.Add(RPSUtility.Convert.ToRoleClass(item));
             }
-            return lanrerel;
+            return list;
         }
 
         public static RoleClass ToRoleClass(RoleMain iRole)
@@ -705,9 +705,9 @@ public static partial class RPSUtility
         #region  其他
 
 
-        private static bool IsListCountBiggerThanZero(System.Collections.IList iLanrerel)
+        private static bool IsListCountBiggerThanZero(System.Collections.IList iList)
         {//此類型 List<int> 也可容納 
-            return iLanrerel.Count > 0 ? true : false;
+            return iList.Count > 0 ? true : false;
         }
 
 
@@ -960,7 +960,7 @@ public static partial class RPSUtility
 
         public static List<BackGround> ToCardBackGround(GetObjClass iGetObjClass, ItemData iBounsItemData)
         {
-            List<BackGround> lanrerel_ReturnBackGround = new List<BackGround>();
+            List<BackGround> list_ReturnBackGround = new List<BackGround>();
             var mSettings = Singleton<SettingsModule>.Ins;
             if (IsListCountBiggerThanZero(iGetObjClass.itemList))
             {
@@ -971,7 +971,7 @@ public static partial class RPSUtility
                     // Bonus items are not shown as cards.
                     if (mItemData.IsBounsItem(iBounsItemData))
                         continue;
-                    lanrerel_ReturnBackGround.Add(new BackGround()
+                    list_ReturnBackGround.Add(new BackGround()
                     {
                         eQualityType = mItemData.eQuality,
                         ItemClz = mItem,
@@ -986,7 +986,7 @@ public static partial class RPSUtility
                 for (int i = 0; i < iGetObjClass.equipList.Count; i++)
                 {
                     EquipData cEquipSetting = mSettings.GetSettingsObj_ByPrimaryKey<EquipData>(ExcelEnum.EquipData.equipID, iGetObjClass.equipList[i].equipID); ;
-                    lanrerel_ReturnBackGround.Add(new BackGround()
+                    list_ReturnBackGround.Add(new BackGround()
                     {
                         eQualityType = (eQualityTypeData)cEquipSetting.GetQuality(),
                         IsEquip = true,
@@ -1001,7 +1001,7 @@ public static partial class RPSUtility
                 for (int toBeUsedIndex = 0; toBeUsedIndex < roleClassList.Count; toBeUsedIndex++)
                 {
                     RoleMainData cRoleMainSetting = ToRoleData(roleClassList[toBeUsedIndex].roleID);
-                    lanrerel_ReturnBackGround.Add(new BackGround()
+                    list_ReturnBackGround.Add(new BackGround()
                     {
                         eRear = cRoleMainSetting.roleQualification.eRear,
                         IsRole = true,
@@ -1018,7 +1018,7 @@ public static partial class RPSUtility
 
             }
 
-            return lanrerel_ReturnBackGround;
+            return list_ReturnBackGround;
         }
 
 
@@ -1107,15 +1107,15 @@ public static partial class RPSUtility
         #endregion
 
         #region IAP相關
-        public static List<IAPproduct> CreateList_IapProduct(List<IAPProductClass> iLanrerel_IAPProductClass)
+        public static List<IAPproduct> CreateList_IapProduct(List<IAPProductClass> iList_IAPProductClass)
         {
-            List<IAPproduct> lanrerel = new List<IAPproduct>(50);
-            foreach (IAPProductClass item in iLanrerel_IAPProductClass)
+            List<IAPproduct> list = new List<IAPproduct>(50);
+            foreach (IAPProductClass item in iList_IAPProductClass)
             {
-                lanrerel.Add(new IAPproduct() { ProductID = item.identifier, Type = item.type, ProductName = item.productName });
+                list.Add(new IAPproduct() { ProductID = item.identifier, Type = item.type, ProductName = item.productName });
             }
 
-            return lanrerel;
+            return list;
         }
         #endregion
         #region Login

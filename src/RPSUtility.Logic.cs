@@ -138,12 +138,12 @@ public static partial class RPSUtility
         /// 抽卡時候 ，1. 先得到抽卡 ，2. 消費道具卡
         /// 會有特殊開啟方式
         /// </summary>
-        /// <param name="iLanrerel_GetObj"></param>
-        /// <param name="iLanrerel_CostObj"></param>
-        public static GetObjClass AddGetObjBeforeCostObj(List<GetObjClass> iLanrerel_GetObj, List<GetObjClass> iLanrerel_CostObj)
+        /// <param name="iList_GetObj"></param>
+        /// <param name="iList_CostObj"></param>
+        public static GetObjClass AddGetObjBeforeCostObj(List<GetObjClass> iList_GetObj, List<GetObjClass> iList_CostObj)
         {
             // Each list is merged into one packet first. Both lists must be non-null.
-            return AddGetObjBeforeCostObj(Convert.GetObjClassMany_to_One(iLanrerel_GetObj), Convert.GetObjClassMany_to_One(iLanrerel_CostObj));
+            return AddGetObjBeforeCostObj(Convert.GetObjClassMany_to_One(iList_GetObj), Convert.GetObjClassMany_to_One(iList_CostObj));
         }
 
         /// <summary>
@@ -274,13 +274,13 @@ public static partial class RPSUtility
             int _roleSumExp = Convert.RoundDownToInt(iRole.Exp / iRole.QualificationSetting.ReviseFactorRate_RoleExp);
             //角色XP快不會超過 角色Lv上限，因為角色等級被設計checker ，設定 setter
 
-            List<RoleExpData> lanrerel_RoleBoundary = new List<RoleExpData>(
+            List<RoleExpData> list_RoleBoundary = new List<RoleExpData>(
                         from set in Singleton<SettingsModule>.Ins.GetSettingsData<RoleExpData>()
                         where (set.expSum == -1 ? true : (set.expSum > _roleSumExp))
                         select set);
 
             // No matching row means no level cap, so every field is set to int.MaxValue.
-            if (lanrerel_RoleBoundary.Count < 1)
+            if (list_RoleBoundary.Count < 1)
             {
                 //這邊表示不會有等級限制
                 return new RoleLV()
@@ -292,7 +292,7 @@ public static partial class RPSUtility
                 };
             }
 
-            RoleExpData findRoleExp = lanrerel_RoleBoundary[0];//最接近的等級經驗值
+            RoleExpData findRoleExp = list_RoleBoundary[0];//最接近的等級經驗值
 
             return NewRoleLvStructBy(findRoleExp, iRole);
         }
@@ -628,22 +628,22 @@ public static partial class RPSUtility
             };
 
             //跳出 宣告視窗
-            List<ManyBtnInfo> lanrerel_Type_ManyBtnInfo = new List<ManyBtnInfo>();
+            List<ManyBtnInfo> list_Type_ManyBtnInfo = new List<ManyBtnInfo>();
             ManyBtnInfo _ManyBtnInfo = new ManyBtnInfo();
             _ManyBtnInfo.btnName = Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_button);
             _ManyBtnInfo.ClickCallBack = urlHandle;
             _ManyBtnInfo.btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal;
-            lanrerel_Type_ManyBtnInfo.Add(_ManyBtnInfo);
+            list_Type_ManyBtnInfo.Add(_ManyBtnInfo);
 
             _ManyBtnInfo = new ManyBtnInfo();
             _ManyBtnInfo.btnName = Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.btn_cancel);
             _ManyBtnInfo.ClickCallBack = doNotGo;
             _ManyBtnInfo.btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal;
-            lanrerel_Type_ManyBtnInfo.Add(_ManyBtnInfo);
+            list_Type_ManyBtnInfo.Add(_ManyBtnInfo);
 
 
 
-            Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_title), Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_message), lanrerel_Type_ManyBtnInfo);
+            Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_title), Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_message), list_Type_ManyBtnInfo);
         }
         /// <summary>
         /// 充值請求 -- 改寫為  從win族長送聯絡方式後 再call起來
@@ -683,21 +683,21 @@ public static partial class RPSUtility
 
             //跳出 宣告視窗
 
-            List<ManyBtnInfo> lanrerel_Type_ManyBtnInfo = new List<ManyBtnInfo>();
+            List<ManyBtnInfo> list_Type_ManyBtnInfo = new List<ManyBtnInfo>();
             ManyBtnInfo _ManyBtnInfo = new ManyBtnInfo();
             _ManyBtnInfo.btnName = Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_button);
             _ManyBtnInfo.ClickCallBack = urlHandle;
             _ManyBtnInfo.btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal;
-            lanrerel_Type_ManyBtnInfo.Add(_ManyBtnInfo);
+            list_Type_ManyBtnInfo.Add(_ManyBtnInfo);
 
             _ManyBtnInfo = new ManyBtnInfo();
             _ManyBtnInfo.btnName = Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.btn_cancel);
             _ManyBtnInfo.ClickCallBack = doNotGo;
             _ManyBtnInfo.btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal;
-            lanrerel_Type_ManyBtnInfo.Add(_ManyBtnInfo);
+            list_Type_ManyBtnInfo.Add(_ManyBtnInfo);
 
 
-            Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_title), Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_message), lanrerel_Type_ManyBtnInfo);
+            Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_title), Singleton<SettingsModule>.Ins.GetGameText(DialogSentence.comment_message), list_Type_ManyBtnInfo);
         }
 
 
@@ -1071,7 +1071,7 @@ public static partial class RPSUtility
                 return new List<eActiveSkillType>();
             }
 
-            List<eActiveSkillType> lanrerelSkillUsageType = new List<eActiveSkillType>();
+            List<eActiveSkillType> listSkillUsageType = new List<eActiveSkillType>();
             foreach (string iconImgName in ikillIconImgNames)
             {
                 // Maps icon names back to usage types, adding each type once. Unknown names only
@@ -1085,9 +1085,9 @@ public static partial class RPSUtility
 
                     )
                 {
-                    if (!lanrerelSkillUsageType.Contains(eActiveSkillType.StartCombo))
+                    if (!listSkillUsageType.Contains(eActiveSkillType.StartCombo))
                     {
-                        lanrerelSkillUsageType.Add(eActiveSkillType.StartCombo);
+                        listSkillUsageType.Add(eActiveSkillType.StartCombo);
                     }
 
                 }
@@ -1098,16 +1098,16 @@ public static partial class RPSUtility
                    || iconImgName == "chase_2"
                    || iconImgName == "chase_4")
                 {
-                    if (!lanrerelSkillUsageType.Contains(eActiveSkillType.EndCombo))
+                    if (!listSkillUsageType.Contains(eActiveSkillType.EndCombo))
                     {
-                        lanrerelSkillUsageType.Add(eActiveSkillType.EndCombo);
+                        listSkillUsageType.Add(eActiveSkillType.EndCombo);
                     }
                 }
                 else if (iconImgName == "interruption_0")
                 {
-                    if (!lanrerelSkillUsageType.Contains(eActiveSkillType.Interup))
+                    if (!listSkillUsageType.Contains(eActiveSkillType.Interup))
                     {
-                        lanrerelSkillUsageType.Add(eActiveSkillType.Interup);
+                        listSkillUsageType.Add(eActiveSkillType.Interup);
                     }
                 }
                 else
@@ -1115,7 +1115,7 @@ public static partial class RPSUtility
                     Debug.LogError("尚未處理到的主動技類型 請檢察~!! 請找 ~Rin");
                 }
             }
-            return lanrerelSkillUsageType;
+            return listSkillUsageType;
         }
         //---------------手動做主動技syc------------------//
         /*

@@ -104,10 +104,10 @@ public static partial class RPSUtility
         /// </summary>
         private static void Check_Scale(GameObject iGameObject)
         {
-            List<Transform> lanrerel_RoleImgObj = new List<Transform>();
-            Utility.DFS_DepthFirstSearchAllChildren(iGameObject.transform, ref lanrerel_RoleImgObj);
+            List<Transform> list_RoleImgObj = new List<Transform>();
+            Utility.DFS_DepthFirstSearchAllChildren(iGameObject.transform, ref list_RoleImgObj);
 
-            foreach (Transform cGameObjChecked in lanrerel_RoleImgObj)
+            foreach (Transform cGameObjChecked in list_RoleImgObj)
             {
                 if (cGameObjChecked.transform.localScale != Vector3.one && cGameObjChecked.transform.childCount > 0)
                 {
@@ -522,7 +522,7 @@ public static partial class RPSUtility
             // The Z check covers the whole subtree, not only direct children.
             Utility.DFS_DepthFirstSearchAllChildren(iPrefabRootTransform, ref allChild);
 
-            List<Cell_Z_DistanceCheck_error> lanrerel_Holder = new List<Cell_Z_DistanceCheck_error>();
+            List<Cell_Z_DistanceCheck_error> list_Holder = new List<Cell_Z_DistanceCheck_error>();
             foreach (Transform cTransform in allChild)
             {
                 float zOffset = 0;
@@ -532,7 +532,7 @@ public static partial class RPSUtility
                 if (Mathf.Abs(zOffset) > iForEachOrderInLayer_Available_Z_Distance || zOffset > 0)
                 {
                     //超出範圍的訊息
-                    lanrerel_Holder.Add(new Cell_Z_DistanceCheck_error() { transform = cTransform, zValue = zOffset });
+                    list_Holder.Add(new Cell_Z_DistanceCheck_error() { transform = cTransform, zValue = zOffset });
                 }
 
                 //計算該 Prefab 移動範圍
@@ -549,10 +549,10 @@ public static partial class RPSUtility
 
             // Removes duplicate reports. When both an ancestor and its descendant are faulty, only
             // one of the pair is logged.
-            foreach (Cell_Z_DistanceCheck_error cTransError in lanrerel_Holder)
+            foreach (Cell_Z_DistanceCheck_error cTransError in list_Holder)
             {
                 bool isParentChildRelation = false;
-                foreach (Cell_Z_DistanceCheck_error cTransParentError in lanrerel_Holder)
+                foreach (Cell_Z_DistanceCheck_error cTransParentError in list_Holder)
                 {
                     // Hash codes stand in for identity so that a node is not compared with itself.
                     if (cTransError.transform.GetHashCode() != cTransParentError.transform.GetHashCode())

@@ -126,9 +126,9 @@ public class RankingModule : DataModuleBase
 
 
         #endregion
-        public void AddRange( List<RankClass> iLanrerel_ServerClz)
+        public void AddRange( List<RankClass> iList_ServerClz)
         {
-            foreach (var _clzServer in iLanrerel_ServerClz)
+            foreach (var _clzServer in iList_ServerClz)
             {
                 m_list_OtherPlayerData.Add(new MergeRankData(_clzServer));
             }
@@ -174,9 +174,9 @@ public class RankingModule : DataModuleBase
             return m_list_OtherPlayerData;
         }
         
-        public void AddRange( List<WorldBossRankClass> iLanrerel_ServerClz)
+        public void AddRange( List<WorldBossRankClass> iList_ServerClz)
         {
-            foreach (var _clzServer in iLanrerel_ServerClz)
+            foreach (var _clzServer in iList_ServerClz)
             {
                 m_list_OtherPlayerData.Add(new MergeRankData(_clzServer));
             }

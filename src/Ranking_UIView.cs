@@ -151,12 +151,12 @@ public partial class Ranking_UIView : MainUIBase
         }
         iElmtGo.GetComponent<Element_Rank>().OnSettingLayout(iMergeRankData);
     }
-    void OnRefillScroll(List<MergeRankData> iLanrerel_MergeRankData)
+    void OnRefillScroll(List<MergeRankData> iList_MergeRankData)
     {
         // Stored before totalCount and RefillCells because the refill calls back into
         // OnElementUpdate_Rank, which reads this list.
-        m_list_MergeRankData = iLanrerel_MergeRankData;
-        m_loop_RankLayoutElmt.totalCount = iLanrerel_MergeRankData.Count;
+        m_list_MergeRankData = iList_MergeRankData;
+        m_loop_RankLayoutElmt.totalCount = iList_MergeRankData.Count;
         // Refilling from index 0 returns the view to the top whenever a new board loads.
         m_loop_RankLayoutElmt.RefillCells(0);
     }

@@ -75,16 +75,16 @@ public class RecommendModule : DataModuleBase
         // added to it is discarded.
         if (m_dic_WaitToRecommendProgram != null)
         {
-            List<RecommendProgram> lanrerelProgram;
-            if (!m_dic_WaitToRecommendProgram.TryGetValue((int)ieConditionType, out lanrerelProgram))
+            List<RecommendProgram> listProgram;
+            if (!m_dic_WaitToRecommendProgram.TryGetValue((int)ieConditionType, out listProgram))
             {
                 // There is one list per condition type, created on first use. LoopAchieveCondition
                 // only walks the list for the type it is given.
-                lanrerelProgram = new List<RecommendProgram>(10);
-                m_dic_WaitToRecommendProgram.Add((int)ieConditionType, lanrerelProgram);
+                listProgram = new List<RecommendProgram>(10);
+                m_dic_WaitToRecommendProgram.Add((int)ieConditionType, listProgram);
             }
 
-            return lanrerelProgram;
+            return listProgram;
         }
 
         return new List<RecommendProgram>();
@@ -92,8 +92,8 @@ public class RecommendModule : DataModuleBase
 
     private void LoopAchieveCondition<T>(eConditionType ieConditionType, T iCheckData)
     {
-        List<RecommendProgram> lanrerelPrograms = GetCacheList_RecommendProgram(ieConditionType);
-        foreach (RecommendProgram programe in lanrerelPrograms)
+        List<RecommendProgram> listPrograms = GetCacheList_RecommendProgram(ieConditionType);
+        foreach (RecommendProgram programe in listPrograms)
         {
             //互斥推薦規則：若處於二次推廣期間或倒數計時期間，則無條件忽略「直接購買」、「倒數計時」的推薦禮包顯示。
             if (IsSecondPromoteState() || IsNormalCountDownState())
@@ -146,9 +146,9 @@ public class RecommendModule : DataModuleBase
 
     public void OnSerializableDrawCountCheck()
     {
-        List<RecommendProgram> lanrerelPrograms = GetCacheList_RecommendProgram(eConditionType.HeapCount);
+        List<RecommendProgram> listPrograms = GetCacheList_RecommendProgram(eConditionType.HeapCount);
 
-        foreach (RecommendProgram programe in lanrerelPrograms)
+        foreach (RecommendProgram programe in listPrograms)
         {
             programe.OnSecondInitial();
         }
@@ -235,7 +235,7 @@ public class RecommendModule : DataModuleBase
         LoopAchieveCondition(eConditionType.EquipPromote, iPromoteEquip);
     }
 
-    public void OnUseDrawMachine(eDrawPlane ieDrawPlane, DrawMachine iDrawMachine, List<RoleMain> iLanrerel_DrawRoles)
+    public void OnUseDrawMachine(eDrawPlane ieDrawPlane, DrawMachine iDrawMachine, List<RoleMain> iList_DrawRoles)
     {
         int drawTime = iDrawMachine.GetDrawTimes(ieDrawPlane);
         // Only a draw of exactly 10 counts as a ten-draw. Single draws still go through the role
@@ -246,7 +246,7 @@ public class RecommendModule : DataModuleBase
             OnTenDrawCheck(iDrawMachine.GroupID);
         }
 
-        foreach (RoleMain drawRole in iLanrerel_DrawRoles)
+        foreach (RoleMain drawRole in iList_DrawRoles)
         {
             OnDrawRole(drawRole);
         }

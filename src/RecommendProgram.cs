@@ -205,13 +205,13 @@ public class RecommendProgram : IComparable<RecommendProgram>
             return string.Format(VALUE, m_programID, m_objectID, m_endTime, m_count);
         }
 
-        public static string[] ToLocalRecord(List<Record> iLanrerel_Record)
+        public static string[] ToLocalRecord(List<Record> iList_Record)
         {
-            string[] ary_Values = new string[iLanrerel_Record.Count];
+            string[] ary_Values = new string[iList_Record.Count];
 
-            for (int i = 0; i < iLanrerel_Record.Count; i++)
+            for (int i = 0; i < iList_Record.Count; i++)
             {
-                ary_Values[i] = iLanrerel_Record[i].ToString();
+                ary_Values[i] = iList_Record[i].ToString();
             }
 
             return ary_Values;

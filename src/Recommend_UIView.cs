@@ -300,7 +300,7 @@ public class Recommend_UIView : MainUIBase
     {
         // Read before any branch so the reset checks below can tell whether any listed package is
         // still buyable.
-        var _LanrerelGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(m_recommend.GiftPackageIDs);
+        var _ListGiftPackage = Singleton<GiftPackageNetModule>.Ins.GetList_CanBuyGiftPackageBy(m_recommend.GiftPackageIDs);
 
         // Closing an unbought pick-one offer asks for confirmation and exits only on OK; if it is
         // already bought, the close button does nothing.
@@ -324,13 +324,13 @@ public class Recommend_UIView : MainUIBase
             {
                 // The second promotion is ended early when nothing in this recommendation can
                 // still be bought.
-                if (m_recommendModule.IsSecondPromoteState() && _LanrerelGiftPackage.Count <= 0)
+                if (m_recommendModule.IsSecondPromoteState() && _ListGiftPackage.Count <= 0)
                     m_recommendModule.IsSecondPromoteEndTime = -1;
             }
             else if(m_recommend.eGiftPackageFrameType == RecommendModule.eFrameType.CountdownTime)
             {
                 // 推薦禮包畫面有設定類型的 登入或是關閉畫面都會重新設定
-                if (m_recommendModule.IsNormalCountDownState() && _LanrerelGiftPackage.Count <= 0)
+                if (m_recommendModule.IsNormalCountDownState() && _ListGiftPackage.Count <= 0)
                     m_recommendModule.ReSetCountDownEndTime();
             }
             else if(m_recommend.eGiftPackageFrameType == RecommendModule.eFrameType.Mix && m_recommendModule.IsNormalCountDownState() && m_recommendModule.GetBuyState(m_recommend.ID))
@@ -429,7 +429,7 @@ public class GiftPackageLayout : SubUIBase
     // Setting OnelementLayout
     void OnSettingPreviewObjIcon()
     {
-        var _LanrerelPreviewObj = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_review_GiftPackage.GetPreviewObjID());
+        var _ListPreviewObj = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(m_review_GiftPackage.GetPreviewObjID());
 
         foreach (Transform _iObjTransform in Layout(eMain.Group_PreviewObj).transform)
         {
@@ -438,10 +438,10 @@ public class GiftPackageLayout : SubUIBase
 
             // Slots are matched to preview objects by sibling order; extra slots are hidden, and
             // extra preview objects beyond the slot count are not shown.
-            _go.SetActive(_iIdx < _LanrerelPreviewObj.Count);
+            _go.SetActive(_iIdx < _ListPreviewObj.Count);
 
             if (_go.activeSelf)
-                _go.GetComponent<CacheIcon_SubUI>().SetIcon(_LanrerelPreviewObj[_iIdx], OnPreviewObjIconCreated);
+                _go.GetComponent<CacheIcon_SubUI>().SetIcon(_ListPreviewObj[_iIdx], OnPreviewObjIconCreated);
         }
     }
 

@@ -131,25 +131,25 @@ public class RewardElementHandler_UIComp : SubUIBase
 
     private void OnSettingRewardItem()
     {
-        List<Item> _lanrerel_Rewards = m_reward.GetList_RewardItem();
+        List<Item> _list_Rewards = m_reward.GetList_RewardItem();
         // At most two reward items are shown; an empty list leaves both icon slots untouched.
-        if (_lanrerel_Rewards.Count > 0)
+        if (_list_Rewards.Count > 0)
         {
-            Layout(eMain.RootObj_ItemIcon1).GetComponent<CacheItemIcon_SubUI>().SetItemWithLoading(_lanrerel_Rewards[0], (iItemIcon) =>
+            Layout(eMain.RootObj_ItemIcon1).GetComponent<CacheItemIcon_SubUI>().SetItemWithLoading(_list_Rewards[0], (iItemIcon) =>
             {
-                iItemIcon.SetNum(_lanrerel_Rewards[0].amount);
+                iItemIcon.SetNum(_list_Rewards[0].amount);
             });
 
-            if (_lanrerel_Rewards.Count > 1)
+            if (_list_Rewards.Count > 1)
             {
-                Layout(eMain.RootObj_ItemIcon2).GetComponent<CacheItemIcon_SubUI>().SetItemWithLoading(_lanrerel_Rewards[1], (iItemIcon) =>
+                Layout(eMain.RootObj_ItemIcon2).GetComponent<CacheItemIcon_SubUI>().SetItemWithLoading(_list_Rewards[1], (iItemIcon) =>
                 {
-                    iItemIcon.SetNum(_lanrerel_Rewards[1].amount);
+                    iItemIcon.SetNum(_list_Rewards[1].amount);
                 });
             }
 
             // The second slot is hidden when there is exactly one item.
-            Layout(eMain.RootObj_ItemIcon2).SetActive(_lanrerel_Rewards.Count > 1);
+            Layout(eMain.RootObj_ItemIcon2).SetActive(_list_Rewards.Count > 1);
         }
     }
 

@@ -168,21 +168,21 @@ public class RoleDestiny
     {
         // Slots are checked in order 1 to 5, so the order of the list matches the config columns,
         // with gaps skipped.
-        List<RoleMainWithShred> lanrerel_RoleWithShred = new List<RoleMainWithShred>(5);
+        List<RoleMainWithShred> list_RoleWithShred = new List<RoleMainWithShred>(5);
 
         //不需要檢查角色是否已經被擁有
         if (IsNotSameRoleInfo(DestinySetting.roleID1))
-            lanrerel_RoleWithShred.Add(Destiny1_RoleWithShred());
+            list_RoleWithShred.Add(Destiny1_RoleWithShred());
         if (IsNotSameRoleInfo(DestinySetting.roleID2))
-            lanrerel_RoleWithShred.Add(Destiny2_RoleWithShred());
+            list_RoleWithShred.Add(Destiny2_RoleWithShred());
         if (IsNotSameRoleInfo(DestinySetting.roleID3))
-            lanrerel_RoleWithShred.Add(Destiny3_RoleWithShred());
+            list_RoleWithShred.Add(Destiny3_RoleWithShred());
         if (IsNotSameRoleInfo(DestinySetting.roleID4))
-            lanrerel_RoleWithShred.Add(Destiny4_RoleWithShred());
+            list_RoleWithShred.Add(Destiny4_RoleWithShred());
         if (IsNotSameRoleInfo(DestinySetting.roleID5))
-            lanrerel_RoleWithShred.Add(Destiny5_RoleWithShred());
+            list_RoleWithShred.Add(Destiny5_RoleWithShred());
 
-        return lanrerel_RoleWithShred;
+        return list_RoleWithShred;
     }
 
     /// <summary>
@@ -203,20 +203,20 @@ public class RoleDestiny
     /// </summary>
     public List<Equip> GetList_DestinyEquip()
     {
-        List<Equip> lanrerel_DestinyEquip = new List<Equip>(5);
+        List<Equip> list_DestinyEquip = new List<Equip>(5);
 
         if (IsSettingLinkExist(DestinySetting.equipID1))
-            lanrerel_DestinyEquip.Add(Destiny1_Equip());
+            list_DestinyEquip.Add(Destiny1_Equip());
         if (IsSettingLinkExist(DestinySetting.equipID2))
-            lanrerel_DestinyEquip.Add(Destiny2_Equip());
+            list_DestinyEquip.Add(Destiny2_Equip());
         if (IsSettingLinkExist(DestinySetting.equipID3))
-            lanrerel_DestinyEquip.Add(Destiny3_Equip());
+            list_DestinyEquip.Add(Destiny3_Equip());
         if (IsSettingLinkExist(DestinySetting.equipID4))
-            lanrerel_DestinyEquip.Add(Destiny4_Equip());
+            list_DestinyEquip.Add(Destiny4_Equip());
         if (IsSettingLinkExist(DestinySetting.equipID5))
-            lanrerel_DestinyEquip.Add(Destiny5_Equip());
+            list_DestinyEquip.Add(Destiny5_Equip());
 
-        return lanrerel_DestinyEquip;
+        return list_DestinyEquip;
     }
 
     /// <summary>
@@ -230,8 +230,8 @@ public class RoleDestiny
         {
             if(IsFateType_Role())
             {
-                List<RoleDestinyData.FateProperty> lanrerel_FateProperty = DestinySetting.FatePropertys;
-                if(lanrerel_FateProperty.Count > 0)
+                List<RoleDestinyData.FateProperty> list_FateProperty = DestinySetting.FatePropertys;
+                if(list_FateProperty.Count > 0)
                 {
                     string txt_Level = Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.plus_text);
                     string txt_Percent = Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Global.percent);

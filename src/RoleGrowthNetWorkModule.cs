@@ -156,9 +156,9 @@ public class RoleGrowthNetWorkModule : DataModuleBase
         });
     }
 
-    void OnSettingUseItemGetObj(UseItemGetObj iUseItemGetObj, GetObjClass iGetObjClz, List<int> iLanrerel_RepeatRoleID)
+    void OnSettingUseItemGetObj(UseItemGetObj iUseItemGetObj, GetObjClass iGetObjClz, List<int> iList_RepeatRoleID)
     {
-        iUseItemGetObj.UnknowBox = new UnknowBoxGetNewRole(iGetObjClz, iLanrerel_RepeatRoleID);
+        iUseItemGetObj.UnknowBox = new UnknowBoxGetNewRole(iGetObjClz, iList_RepeatRoleID);
     }
 
     public void RequestUseSelectedBox(UseSelectBoxGetObj iUseSelectBox, int iAmount, Action iNextAfterUseItem)
@@ -449,19 +449,19 @@ public class RoleGrowthNetWorkModule : DataModuleBase
    /// <summary>
    /// 一次性模式.
    /// </summary>
-    public void RequestWearBestEquip(List<Equip> iLanrerel_BestEquips, RoleMain iRequestRole, Action iNextAfterEquipchange)
+    public void RequestWearBestEquip(List<Equip> iList_BestEquips, RoleMain iRequestRole, Action iNextAfterEquipchange)
     {
         OnLoading();
         WearAllEquipPacket iWearAllEquipPacket = new WearAllEquipPacket();
         iWearAllEquipPacket.roleSid = iRequestRole.serialID;
         // Null entries in the list are skipped when the packet is built, but the loop below still
         // goes over the original list.
-        iWearAllEquipPacket.equipClass.AddRange(GetList_EquipToEquipClz(iLanrerel_BestEquips));
+        iWearAllEquipPacket.equipClass.AddRange(GetList_EquipToEquipClz(iList_BestEquips));
         Singleton<NetWorkModule>.Ins.SendPacket(iWearAllEquipPacket, delegate(RootPacket iRootRes)
         {
             if (IsSuccessForWearEquipRespone(iRootRes.WearAllEquipRes.errorCode, iRequestRole))
             {
-                foreach (Equip iT in iLanrerel_BestEquips)
+                foreach (Equip iT in iList_BestEquips)
                 {
                     iRequestRole.OnEquip(iT, false);
                 }
@@ -529,12 +529,12 @@ public class RoleGrowthNetWorkModule : DataModuleBase
         });
     }
 
-    List<EquipClass> GetList_EquipToEquipClz(List<Equip> iLanrerel_BkEquips)
+    List<EquipClass> GetList_EquipToEquipClz(List<Equip> iList_BkEquips)
     {
         List<EquipClass> iEquipClzs = new List<EquipClass>();
-        for (int i = 0; i < iLanrerel_BkEquips.Count; i++)
+        for (int i = 0; i < iList_BkEquips.Count; i++)
         {
-            Equip iBkequip = iLanrerel_BkEquips[i];
+            Equip iBkequip = iList_BkEquips[i];
             // A null entry is logged and skipped, so the returned list can be shorter than the
             // input.
             if (iBkequip == null) { Debug.LogError("List<Equip> iLanrerel_BkEquips  Index = " + i + "，是Null"); continue; }
@@ -550,15 +550,15 @@ public class RoleGrowthNetWorkModule : DataModuleBase
     /// <summary>
     /// 械の分解.
     /// </summary>
-    public void RequestEquipsBreakdown(List<Equip> iLanrerel_BkEquips, Action iSuccessBreakdownEquipAction)
+    public void RequestEquipsBreakdown(List<Equip> iList_BkEquips, Action iSuccessBreakdownEquipAction)
     {
         // An empty list returns before loading is shown and sends nothing.
-        if (iLanrerel_BkEquips.Count <= 0) { Debug.LogError("出售道具列表是空的!"); return; }
+        if (iList_BkEquips.Count <= 0) { Debug.LogError("出售道具列表是空的!"); return; }
         OnLoading();
 
         // Breaking equipment down reuses the sell packet, but fills only the equipment list.
         SellPacket iSellPacket = new SellPacket();
-        iSellPacket.equipClass.AddRange(GetList_EquipToEquipClz(iLanrerel_BkEquips));
+        iSellPacket.equipClass.AddRange(GetList_EquipToEquipClz(iList_BkEquips));
 
         Singleton<NetWorkModule>.Ins.SendPacket(iSellPacket, delegate(RootPacket iRes)
         {
@@ -581,7 +581,7 @@ public class RoleGrowthNetWorkModule : DataModuleBase
                 case 0:                    
                     break;
                 case 1:
-                    m_equipModule.BreakDownEquips(iLanrerel_BkEquips);
+                    m_equipModule.BreakDownEquips(iList_BkEquips);
                     // The item diff after the breakdown is shown as the gain. Items whose
                     // remaining amount is 0 are not filtered out here.
                     List<ItemClass> iItemClasses =RPSUtility.Logic.GetItemClassDiff_AndSetToIitemDataModule(iRes.SellRes.itemClass); // 出售後沒有的數量會是0.
@@ -600,14 +600,14 @@ public class RoleGrowthNetWorkModule : DataModuleBase
     }
 
 
-    public void RequestEquipPromote(Equip iMainRKEquips, List<Equip> iLanrerel_ConsumeEqSID, Action<bool> iNextAfterSellItem)
+    public void RequestEquipPromote(Equip iMainRKEquips, List<Equip> iList_ConsumeEqSID, Action<bool> iNextAfterSellItem)
     {
         OnLoading();
         RankUpEquipPacket iRkEqPacket = new RankUpEquipPacket();
         iRkEqPacket.mainEquipSid = iMainRKEquips.numberSerialID;
         // Only the serial IDs of the consumed equipment are sent. The main equipment is sent
         // separately and is kept.
-        iRkEqPacket.useEquipSids.AddRange(new List<int> ( from iEq in iLanrerel_ConsumeEqSID select iEq.numberSerialID));
+        iRkEqPacket.useEquipSids.AddRange(new List<int> ( from iEq in iList_ConsumeEqSID select iEq.numberSerialID));
 
         Singleton<NetWorkModule>.Ins.SendPacket(iRkEqPacket, delegate(RootPacket res)
         {
@@ -629,7 +629,7 @@ public class RoleGrowthNetWorkModule : DataModuleBase
 
                     // Consumed equipment is removed before the main piece is re-evaluated, so it
                     // cannot count as a best-equipment candidate.
-                    m_equipModule.RemoveEquips(iLanrerel_ConsumeEqSID);
+                    m_equipModule.RemoveEquips(iList_ConsumeEqSID);
                     bool iIsRefreshPointScore= OnUpdateBestEqPartBy(iMainRKEquips);
                     m_equipModule.OnRearrangeCacheEquipCollection(iMainRKEquips);
 
@@ -939,9 +939,9 @@ public class RoleGrowthNetWorkModule : DataModuleBase
         // is cleared for all roles regardless of the reply.
         Singleton<NetWorkModule>.Ins.SendPacket(new ChangeEquipPacket() { actionType = 2}, delegate(RootPacket iRootRes)
         {
-            List<RoleMain> iLanrerel_RoleMain = m_roleModule.GetAllRole();
+            List<RoleMain> iList_RoleMain = m_roleModule.GetAllRole();
 
-            foreach (RoleMain iT in iLanrerel_RoleMain)
+            foreach (RoleMain iT in iList_RoleMain)
             {
                 iT.OutAllEquip();
             }

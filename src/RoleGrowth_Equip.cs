@@ -487,8 +487,8 @@ public class RoleGrowth_Equip : SubUIBase
     void CheckIsShowDialogueForConsumeEq(System.Action iEvent_ReqPromoteEquip)
     {
         bool iIsConsumeEqCanPromoteNew = false;
-        List<Equip> iLanrerel_Consume = m_promoteItems.GetList_ConsumeEq();
-        foreach (Equip iEq in iLanrerel_Consume)
+        List<Equip> iList_Consume = m_promoteItems.GetList_ConsumeEq();
+        foreach (Equip iEq in iList_Consume)
         { 
             if(!iIsConsumeEqCanPromoteNew)
             {
@@ -527,9 +527,9 @@ public class RoleGrowth_Equip : SubUIBase
     /// <summary>
     /// 判斷是否包含史詩或傳說品質的裝備
     /// </summary>
-    bool IsExistEpicOrLegendEq(List<Equip> iLanrerel_NeedCheckEq) 
+    bool IsExistEpicOrLegendEq(List<Equip> iList_NeedCheckEq) 
     {
-        foreach (Equip iEq in iLanrerel_NeedCheckEq)
+        foreach (Equip iEq in iList_NeedCheckEq)
         {
             if(iEq.eQuality == eQualityTypeData.Gold || iEq.eQuality == eQualityTypeData.Purple)
             {
@@ -717,8 +717,8 @@ public class RoleGrowth_Equip : SubUIBase
         // This preview item is built locally from the promote ID and the reviewed level plus the
         // levels gained. It is used only for icons and the property comparison.
         Equip iRightEquip = new Equip(m_inheritNeedItem.PromoteEqID, m_nowReviewEquip.equipLV + m_inheritNeedItem.ImproveLv);
-        List<PropertyCompare> iLanrerel_Property = m_eqModule.CombineProperty(_leftEquip, iRightEquip);
-        m_inheritPropertyElmt.SetDateToElement(iLanrerel_Property);
+        List<PropertyCompare> iList_Property = m_eqModule.CombineProperty(_leftEquip, iRightEquip);
+        m_inheritPropertyElmt.SetDateToElement(iList_Property);
         Layout(eInherit.Icon_CurrentEquip).GetComponent<EqIcon>().SetEquipIcon(_leftEquip);
         Layout(eInherit.Icon_InheritEquip).GetComponent<EqIcon>().SetEquipIcon(iRightEquip);
     }
@@ -815,13 +815,13 @@ public class RoleGrowth_Equip : SubUIBase
     /// <summary>
     /// 移除放在升級素材的裝備，並刷新目前裝備位置
     /// </summary>
-    void OnRemoveEqOnScroll(List<Equip> iLanrerel_NeedRemoveEq)
+    void OnRemoveEqOnScroll(List<Equip> iList_NeedRemoveEq)
     {
         // The current element is captured before the removal, because removing entries shifts the
         // indices of later items.
         EquipElement _currentElement = GetEquipElement(m_eReviewOrAtBody);
         Equip _currentSelectedEq = _currentElement != null ? _currentElement.Equip : GetNowSelectedEquip(m_eReviewOrAtBody);
-        foreach (Equip iRemoveEq in iLanrerel_NeedRemoveEq)
+        foreach (Equip iRemoveEq in iList_NeedRemoveEq)
         {
             m_list_equipOnScroll.Remove(iRemoveEq);
         }
@@ -988,21 +988,21 @@ public class RoleGrowth_Equip : SubUIBase
     void OnClick_UnloadEquipsShowType()
     {
         PlaySE("01_ClickInto");
-        List<ManyBtnInfo> iLanrerel_BtnInfo = new List<ManyBtnInfo>();
-        iLanrerel_BtnInfo.Add(new ManyBtnInfo()
+        List<ManyBtnInfo> iList_BtnInfo = new List<ManyBtnInfo>();
+        iList_BtnInfo.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.UIPhrase.Global.Cancel_text),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal,
         });
 
-        iLanrerel_BtnInfo.Add(new ManyBtnInfo()
+        iList_BtnInfo.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.DialogSentence.btn_unload_single_role),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal,
             ClickCallBack = OnClick_UnloadEquips_Role,
         });
 
-        iLanrerel_BtnInfo.Add(new ManyBtnInfo()
+        iList_BtnInfo.Add(new ManyBtnInfo()
         {
             btnName = GetGameText(eGameText.DialogSentence.btn_unload_all_role),
             btnColorType = ManyBtnInfo.ManyBtnInfoColorType.Normal,
@@ -1011,7 +1011,7 @@ public class RoleGrowth_Equip : SubUIBase
 
         Singleton<GlobalUIModule>.Ins.ManyBtn_TextDialog(GetGameText(eGameText.DialogSentence.title_unload_all_equip),
                                                           GetGameText(eGameText.DialogSentence.message_unload_all_equip),
-                                                          iLanrerel_BtnInfo);       
+                                                          iList_BtnInfo);       
     }
 
     void OnClick_UnloadEquips_Role()
@@ -1339,7 +1339,7 @@ public class RoleGrowth_Equip : SubUIBase
     {
         Equip iCompareEq;
         Equip iWearEq = GetWearEquipOnTargetEqNotch(out iCompareEq);
-        List<PropertyCompare> iLanrerel_Combine = m_eqModule.CombineProperty(iWearEq, iCompareEq);
+        List<PropertyCompare> iList_Combine = m_eqModule.CombineProperty(iWearEq, iCompareEq);
         PropertyCompare iSkill = null;
         // The skill row is added only when at least one side has a passive skill. A side with no
         // skill keeps its description empty, which the element shows as "no skill".
@@ -1355,8 +1355,8 @@ public class RoleGrowth_Equip : SubUIBase
             iSkill.SetNewSkillDes(iCompareEq.ToSkillDes());
         }
 
-        if(iSkill != null) { iLanrerel_Combine.Add(iSkill); }
-        m_comparePropertyElmt.SetDateToElement(iLanrerel_Combine);
+        if(iSkill != null) { iList_Combine.Add(iSkill); }
+        m_comparePropertyElmt.SetDateToElement(iList_Combine);
     }
     void OnSettingImproveLayout(Equip iReviewEquip)
     {
@@ -1407,8 +1407,8 @@ public class RoleGrowth_Equip : SubUIBase
         Layout(eImprove.UI_OffImprove).SetActive(isCantImprove);
         Layout(eImprove.UI_OffImprove_OneKey).SetActive(isCantImprove);
 
-        List<PropertyType> iOne_Lanrerel = m_eqModule.GetEquipPropValues(iReviewEquip);
-        List<PropertyType> iTwo_Lanrerel = m_eqModule.GetEquipPropValues(iEqAfterImprove);
+        List<PropertyType> iOne_List = m_eqModule.GetEquipPropValues(iReviewEquip);
+        List<PropertyType> iTwo_List = m_eqModule.GetEquipPropValues(iEqAfterImprove);
         // 变换时名称和数值分开处理
         // 属性名称文本
         StringBuilder iPropertyName = new StringBuilder();
@@ -1421,10 +1421,10 @@ public class RoleGrowth_Equip : SubUIBase
 
         // Both property lists are read by the same index, so the after-improve list must hold at
         // least as many entries in the same order.
-        int _iPropertyCount = iOne_Lanrerel.Count;
+        int _iPropertyCount = iOne_List.Count;
         for (byte bI = 0; bI < _iPropertyCount; bI++)
         {
-            PropertyType iProperty = iOne_Lanrerel[bI];
+            PropertyType iProperty = iOne_List[bI];
             // 加入转行符
             if (bI != 0)
             {
@@ -1438,11 +1438,11 @@ public class RoleGrowth_Equip : SubUIBase
             if (iProperty.IsPercentage)
             {
                 iPropertyValue.AppendFormat(iPercentageSign, iProperty.Value);
-                iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_Lanrerel[bI].Value);
+                iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_List[bI].Value);
                 continue;
             }
             iPropertyValue.Append(iProperty.Value);
-            iPropertyValue_Promote.Append(iTwo_Lanrerel[bI].Value);
+            iPropertyValue_Promote.Append(iTwo_List[bI].Value);
         }
         // 属性名称文本赋值
         Layout(eImprove.Txt_PropertyName).SetText(iPropertyName.ToString());
@@ -1482,8 +1482,8 @@ public class RoleGrowth_Equip : SubUIBase
         }
 
         Layout(ePromote.Icon_PromoteEquip).GetComponent<EqIcon>().SetEquipIcon(iPromoteEquip);
-        List<PropertyType> iOne_Lanrerel = m_eqModule.GetEquipPropValues(iPromoteEquip);
-        List<PropertyType> iTwo_Lanrerel = m_eqModule.GetNextStarPropValues(iPromoteEquip);
+        List<PropertyType> iOne_List = m_eqModule.GetEquipPropValues(iPromoteEquip);
+        List<PropertyType> iTwo_List = m_eqModule.GetNextStarPropValues(iPromoteEquip);
         // 变换时名称和数值分开处理
         // 属性名称文本
         StringBuilder iPropertyName = new StringBuilder();
@@ -1496,11 +1496,11 @@ public class RoleGrowth_Equip : SubUIBase
 
         // The loop count comes from the next-star list, but the current list is read at the same
         // index, so both lists must be aligned and equally long.
-        int _iPropertyCount = iTwo_Lanrerel.Count;
+        int _iPropertyCount = iTwo_List.Count;
 
         for (byte bI = 0; bI < _iPropertyCount; bI++)
         {
-            PropertyType iProperty = iOne_Lanrerel[bI];
+            PropertyType iProperty = iOne_List[bI];
             // 加入转行符
             if (bI != 0)
             {
@@ -1514,11 +1514,11 @@ public class RoleGrowth_Equip : SubUIBase
             if (iProperty.IsPercentage)
             {
                 iPropertyValue.AppendFormat(iPercentageSign, iProperty.Value);
-                iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_Lanrerel[bI].Value);
+                iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_List[bI].Value);
                 continue;
             }
             iPropertyValue.Append(iProperty.Value);
-            iPropertyValue_Promote.Append(iTwo_Lanrerel[bI].Value);
+            iPropertyValue_Promote.Append(iTwo_List[bI].Value);
         }
         // 属性名称文本赋值
         Layout(ePromote.Txt_PropertyName).SetText(iPropertyName.ToString());
@@ -1564,10 +1564,10 @@ public class RoleGrowth_Equip : SubUIBase
         if (m_bkEqCounter <= 0) { HintViewMessge(GetGameText(eGameText.DialogSentence.message_choose_break_equip)); }
         else
         {
-            List<Equip> _lanrerel_Breakdown_Batch_Eq = GetOnChosenBkEquip();
-            OnCheckBreakdownEquip(_lanrerel_Breakdown_Batch_Eq, () =>
+            List<Equip> _list_Breakdown_Batch_Eq = GetOnChosenBkEquip();
+            OnCheckBreakdownEquip(_list_Breakdown_Batch_Eq, () =>
             {
-                NetWork.RequestEquipsBreakdown(_lanrerel_Breakdown_Batch_Eq, () =>
+                NetWork.RequestEquipsBreakdown(_list_Breakdown_Batch_Eq, () =>
                 {
                     m_bkEqCounter = 0;
                     UpdateEquipBreakdownCount();
@@ -1584,9 +1584,9 @@ public class RoleGrowth_Equip : SubUIBase
         m_view_breakdownFilter.OnSettingLayout();
     }
 
-    void OnCheckBreakdownEquip(List<Equip> iLanrerel_BreakdownEquips, System.Action iExecuteEvent, System.Action iCancelEvent = null)
+    void OnCheckBreakdownEquip(List<Equip> iList_BreakdownEquips, System.Action iExecuteEvent, System.Action iCancelEvent = null)
     {
-        if (IsExistEpicOrLegendEq(iLanrerel_BreakdownEquips))
+        if (IsExistEpicOrLegendEq(iList_BreakdownEquips))
         {
             Singleton<GlobalUIModule>.Ins.TwoBtnOKorNot_TextDialog(GetGameText(eGameText.DialogSentence.title_breakdown),
                                                                          GetGameText(eGameText.DialogSentence.message_breakdown_epic_equip),
@@ -1597,12 +1597,12 @@ public class RoleGrowth_Equip : SubUIBase
         else { iExecuteEvent(); }   
     }
 
-    void OnRequest_BreakdownBatch(List<Equip> iLanrerel_Breakdown_Batch_Equips)
+    void OnRequest_BreakdownBatch(List<Equip> iList_Breakdown_Batch_Equips)
     {
-        OnCheckBreakdownEquip(iLanrerel_Breakdown_Batch_Equips, 
+        OnCheckBreakdownEquip(iList_Breakdown_Batch_Equips, 
             () =>
         {
-            NetWork.RequestEquipsBreakdown(iLanrerel_Breakdown_Batch_Equips,
+            NetWork.RequestEquipsBreakdown(iList_Breakdown_Batch_Equips,
             () =>
             {
                 // The quality filter's list already cleared every chosen flag, so the chosen
@@ -1654,12 +1654,12 @@ public class RoleGrowth_Equip : SubUIBase
     void OnClick_WearAutoBestEquips()
     {
         PlaySE("05_ClickToUse2");
-        List<Equip> _lanrerel_bestEquips = GetBestEquips();
+        List<Equip> _list_bestEquips = GetBestEquips();
         // An empty best-equipment list sends no request and only shows a hint.
-        if (_lanrerel_bestEquips.Count > 0)
+        if (_list_bestEquips.Count > 0)
         {
             SetTempRolePower();
-            NetWork.RequestWearBestEquip(_lanrerel_bestEquips, NowOnSelectedRole(), () => 
+            NetWork.RequestWearBestEquip(_list_bestEquips, NowOnSelectedRole(), () => 
             { 
                 OnUpdate_WearOrUnloadForSixEquipNotch();
                 OnUpdateWearEqOnScroll();
@@ -1667,7 +1667,7 @@ public class RoleGrowth_Equip : SubUIBase
                 OnUpdateTxt_FightingPower();
                 ShowRolePowerChange();
 
-                Singleton<GlobalUIModule>.Ins.ShowNewDestiny(Singleton<Role_NewDestinyModule>.Ins.GetActiveRoleDestinyBy(NowOnSelectedRole(), _lanrerel_bestEquips), null, false);
+                Singleton<GlobalUIModule>.Ins.ShowNewDestiny(Singleton<Role_NewDestinyModule>.Ins.GetActiveRoleDestinyBy(NowOnSelectedRole(), _list_bestEquips), null, false);
 
             });
         }
@@ -2039,8 +2039,8 @@ public class RoleGrowth_Equip : SubUIBase
         }
         void OnSettingMaxAbiltyValue()
         {
-            List<PropertyType> iOne_Lanrerel = EquipModule.GetEquipPropValues(m_reviewEquip);
-            OnSettingAbiltyLayout(iOne_Lanrerel, iOne_Lanrerel);
+            List<PropertyType> iOne_List = EquipModule.GetEquipPropValues(m_reviewEquip);
+            OnSettingAbiltyLayout(iOne_List, iOne_List);
         }
         void OnSettingAbiltyPromoteValue(Equip iSimulateEq)
         {
@@ -2050,8 +2050,8 @@ public class RoleGrowth_Equip : SubUIBase
 
         void OnSettingAbiltyLayout(List<PropertyType> ilzt_NowProperty, List<PropertyType> ilzt_PromoteProperty)
         {
-            List<PropertyType> iOne_Lanrerel = ilzt_NowProperty;
-            List<PropertyType> iTwo_Lanrerel = ilzt_PromoteProperty;
+            List<PropertyType> iOne_List = ilzt_NowProperty;
+            List<PropertyType> iTwo_List = ilzt_PromoteProperty;
             // 属性名称文本
             StringBuilder iPropertyName = new StringBuilder();
             // 当前数值文本
@@ -2061,11 +2061,11 @@ public class RoleGrowth_Equip : SubUIBase
             // 百分号替换文本
             string iPercentageSign = GetGameText(eGameText.UIPhrase.Global.percent);
 
-            int _iPropertyCount = iOne_Lanrerel.Count;
+            int _iPropertyCount = iOne_List.Count;
 
             for (byte bI = 0; bI < _iPropertyCount; bI++)
             {
-                PropertyType iProperty = iOne_Lanrerel[bI];
+                PropertyType iProperty = iOne_List[bI];
                 // 加入转行符
                 if (bI != 0)
                 {
@@ -2079,11 +2079,11 @@ public class RoleGrowth_Equip : SubUIBase
                 if (iProperty.IsPercentage)
                 {
                     iPropertyValue.AppendFormat(iPercentageSign, iProperty.Value);
-                    iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_Lanrerel[bI].Value);
+                    iPropertyValue_Promote.AppendFormat(iPercentageSign, iTwo_List[bI].Value);
                     continue;
                 }
                 iPropertyValue.Append(iProperty.Value);
-                iPropertyValue_Promote.Append(iTwo_Lanrerel[bI].Value);
+                iPropertyValue_Promote.Append(iTwo_List[bI].Value);
             }
             // 属性名称文本赋值
             Layout(RoleGrowth_Equip.ViewOneKeyToImprveBest.eMain.Txt_AbilityName).SetText(iPropertyName.ToString());
@@ -2990,10 +2990,10 @@ public class RoleGrowth_Equip : SubUIBase
         public void AddBreakdownEquip(Equip iBreakdownEquip)
         {
             BreakdownItem iSurplus = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(iBreakdownEquip);
-            List<Item> iLanrerel_Item = iSurplus.List_Return;
-            for (int i = 0; i < iLanrerel_Item.Count; i++)
+            List<Item> iList_Item = iSurplus.List_Return;
+            for (int i = 0; i < iList_Item.Count; i++)
             {
-                Item iItem_ToAdd = iLanrerel_Item[i];
+                Item iItem_ToAdd = iList_Item[i];
                 Item _cacheItem = m_list_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_ToAdd));
                 if (_cacheItem != null) { _cacheItem.AddAmount(iItem_ToAdd); }
                 else { m_list_currentSurplus.Add(iItem_ToAdd); }
@@ -3005,10 +3005,10 @@ public class RoleGrowth_Equip : SubUIBase
         public void RemoveBreakdownEquip(Equip iBreakdownEquip)
         {
             BreakdownItem iSurplus = Singleton<EquipModule>.Ins.GetBreakdownEqReturnItem(iBreakdownEquip);
-            List<Item> iLanrerel_Item = iSurplus.List_Return;
-            for (int i = 0; i < iLanrerel_Item.Count; i++)
+            List<Item> iList_Item = iSurplus.List_Return;
+            for (int i = 0; i < iList_Item.Count; i++)
             {
-                Item iItem_TargetSurplus = iLanrerel_Item[i];
+                Item iItem_TargetSurplus = iList_Item[i];
                 if (0 < iItem_TargetSurplus.amount)
                 {
                     Item _cacheItem = m_list_currentSurplus.Find(iItem => iItem.IsSameItemID(iItem_TargetSurplus));
@@ -3354,12 +3354,12 @@ public class RoleGrowth_Equip : SubUIBase
             m_resourceIcon = iResourceIcon;
             // The excluded items are the equipment being promoted and every other consumed item
             // except the one being replaced, which can be picked again.
-            List<Equip> iLanrerelOut_ExcludeEq = new List<Equip>(5){ m_wannaPromoteEq };
+            List<Equip> iListOut_ExcludeEq = new List<Equip>(5){ m_wannaPromoteEq };
             m_consumeEq = iResourceIcon.ToEquip();
-            foreach (Equip iToEquip in m_promoteReq.List_ConsumeEq) { if(iToEquip != m_consumeEq) {iLanrerelOut_ExcludeEq.Add(iToEquip); } }
-            List<Equip> iLanrerel_Equips = m_equipModule.GetEquips_SameGroup_WithOut(m_wannaPromoteEq.EquipDataSetting, iLanrerelOut_ExcludeEq);
+            foreach (Equip iToEquip in m_promoteReq.List_ConsumeEq) { if(iToEquip != m_consumeEq) {iListOut_ExcludeEq.Add(iToEquip); } }
+            List<Equip> iList_Equips = m_equipModule.GetEquips_SameGroup_WithOut(m_wannaPromoteEq.EquipDataSetting, iListOut_ExcludeEq);
             m_consumeEq.beSelected = true;
-            if(m_clickEvent_OnOpenChooseView != null) { m_clickEvent_OnOpenChooseView(iLanrerel_Equips); }
+            if(m_clickEvent_OnOpenChooseView != null) { m_clickEvent_OnOpenChooseView(iList_Equips); }
         }
 
         public void SetPromoteEquip(Equip iPromoteEquip)
@@ -3413,13 +3413,13 @@ public class RoleGrowth_Equip : SubUIBase
         {
             SetItemUI(m_improveDust, 200200049, iSurplusItem.ImproveDustAmout);
 
-            List<Item> iLanrerel_SurplusItem = iSurplusItem.List_SurplusItem;
+            List<Item> iList_SurplusItem = iSurplusItem.List_SurplusItem;
             for(int i=0;i<m_list_Surplus.Count;i++)
             {
                 IconElement iIconElement = m_list_Surplus[i];
-                if(i < iLanrerel_SurplusItem.Count)
+                if(i < iList_SurplusItem.Count)
                 {
-                    Item iItem = iLanrerel_SurplusItem[i];
+                    Item iItem = iList_SurplusItem[i];
                     SetItemUI(iIconElement, iItem.itemID, iItem.amount);
                 }
                 else
@@ -3551,16 +3551,16 @@ public class RoleGrowth_Equip : SubUIBase
             m_action_ClickEvent = iAction_ClickEvent;
         }
 
-        void SetList_ChooseEquip(List<Equip> iLanrerel_ChooseEq)
+        void SetList_ChooseEquip(List<Equip> iList_ChooseEq)
         {
-            m_list_ChooseEq = iLanrerel_ChooseEq;
+            m_list_ChooseEq = iList_ChooseEq;
             m_loopScroll_ChooseEq.totalCount = m_list_ChooseEq.Count;
             m_loopScroll_ChooseEq.RefillCells();
         }
-        public void OnSettingLayout(List<Equip> iLanrerel_ChooseEq)
+        public void OnSettingLayout(List<Equip> iList_ChooseEq)
         {
             gameObject.SetActive(true);
-            SetList_ChooseEquip(iLanrerel_ChooseEq);
+            SetList_ChooseEquip(iList_ChooseEq);
         }
     }
 }

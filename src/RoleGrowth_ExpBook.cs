@@ -233,10 +233,10 @@ public class RoleGrowth_ExpBook : MainUIBase
     {
         GameObject prefab_Book = Layout(eExpBook.Elmt_ExpBook);
         GameObject parent_Book = this.m_ExpBookContentTrans.gameObject;
-        int lanrerelCount = this.m_list_expbooks.Count;
+        int listCount = this.m_list_expbooks.Count;
 
-        CacheItemIcon_SubUI.SetCreateIconAmount(lanrerelCount);
-        for (int i = 0; i < lanrerelCount; i++)
+        CacheItemIcon_SubUI.SetCreateIconAmount(listCount);
+        for (int i = 0; i < listCount; i++)
         {
             GameObject go_Book = UnityEngine.Object.Instantiate(prefab_Book);
             go_Book.AddChild(parent_Book, false);
@@ -278,9 +278,9 @@ public class RoleGrowth_ExpBook : MainUIBase
     /// </summary>
     private void OnUpdate_BookSlot()
     {
-        int lanrerelCount = this.m_list_expbooks.Count;
+        int listCount = this.m_list_expbooks.Count;
 
-        for (int i = 0; i < lanrerelCount; i++)
+        for (int i = 0; i < listCount; i++)
         {
             Item _expBookItem = this.m_list_expbooks[i];
             ExpBook_SubUI expBook_SubUI = this.m_ExpBookContentTrans.GetChild(i).GetComponent<ExpBook_SubUI>();
@@ -305,9 +305,9 @@ public class RoleGrowth_ExpBook : MainUIBase
     /// </summary>
     private void OnUpdate_ExpbookAmount()
     {
-        int lanrerelCount = this.m_ExpbookNew.Count;
+        int listCount = this.m_ExpbookNew.Count;
 
-        for (int i = 0; i < lanrerelCount; i++)
+        for (int i = 0; i < listCount; i++)
         {
             this.m_ExpbookNew[i].bookAmount = this.m_ExpbookNew[i].expBook.amount;
         }
@@ -356,13 +356,13 @@ public class RoleGrowth_ExpBook : MainUIBase
         }
     }
 
-    private void OnReqImproveRoleExp(List<Item> iLanrerel_Item_ExpBook)
+    private void OnReqImproveRoleExp(List<Item> iList_Item_ExpBook)
     {
         // Captured before the request so the power change can be shown once the level-up callback
         // runs.
         int _rolePower = this.m_nowReviewRole.RolePower;
 
-        Singleton<RoleGrowthNetWorkModule>.Ins.RequestImproveRoleExp(this.m_nowReviewRole, iLanrerel_Item_ExpBook, delegate (bool iRoleLvImprove)
+        Singleton<RoleGrowthNetWorkModule>.Ins.RequestImproveRoleExp(this.m_nowReviewRole, iList_Item_ExpBook, delegate (bool iRoleLvImprove)
         {
             // The level-up effect is only set through SetVFX_forUseExpBook; the callback plays it
             // on every response.
@@ -388,9 +388,9 @@ public class RoleGrowth_ExpBook : MainUIBase
     /// </summary>
     private bool IsExpBookEnoughToSupplyRoleExp(int iNeedExpToImproveLv)
     {
-        int lanrerelCount = this.m_ExpbookNew.Count;
+        int listCount = this.m_ExpbookNew.Count;
 
-        for (int i = 0; i < lanrerelCount; i++)
+        for (int i = 0; i < listCount; i++)
         {
             int _bookAmount = this.m_ExpbookNew[i].bookAmount;
             if (_bookAmount > 0)
@@ -443,9 +443,9 @@ public class RoleGrowth_ExpBook : MainUIBase
         int remainingExp = (iType == 2) ? this.GetNeedExpForNextLv() : this.GetNeedExpForTenLv();
         List<ExpBookSimulatorNew> bookPlan = new List<ExpBookSimulatorNew>();
 
-        int lanrerelCount = this.m_ExpbookNew.Count;
+        int listCount = this.m_ExpbookNew.Count;
 
-        for (int i = 0; i < lanrerelCount; i++)
+        for (int i = 0; i < listCount; i++)
         {
             ExpBookSimulatorNew expBookSimulator = this.m_ExpbookNew[i];
 
@@ -484,23 +484,23 @@ public class RoleGrowth_ExpBook : MainUIBase
         PlaySE("09_ClickToFeed");
         if (IsRoleCanImproveExp())
         {
-            List<ExpBookSimulatorNew> _lanrerel_BookSimulator = GetList_ExpBookSimulator(iState);
+            List<ExpBookSimulatorNew> _list_BookSimulator = GetList_ExpBookSimulator(iState);
 
-            if (_lanrerel_BookSimulator.Count == 0)
+            if (_list_BookSimulator.Count == 0)
             {
                 HintViewMessge(GetGameText(eGameText.DialogSentence.message_no_expbook));
             }
             else
             {
-                List<Item> _lanrerel_item = new List<Item>();
-                int lanrerelCount_SimulatorBook = _lanrerel_BookSimulator.Count;
-                for (int i = 0; i < lanrerelCount_SimulatorBook; i++)
+                List<Item> _list_item = new List<Item>();
+                int listCount_SimulatorBook = _list_BookSimulator.Count;
+                for (int i = 0; i < listCount_SimulatorBook; i++)
                 {
-                    ExpBookSimulatorNew _expBook = _lanrerel_BookSimulator[i];
+                    ExpBookSimulatorNew _expBook = _list_BookSimulator[i];
 
-                    _lanrerel_item.Add(new Item(_expBook.expBook.itemID,_expBook.bookAmount));
+                    _list_item.Add(new Item(_expBook.expBook.itemID,_expBook.bookAmount));
                 }
-                OnReqImproveRoleExp(_lanrerel_item);
+                OnReqImproveRoleExp(_list_item);
             }
         }
     }

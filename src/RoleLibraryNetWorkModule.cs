@@ -67,10 +67,10 @@ public class RoleLibraryNetWorkModule : DataModuleBase
         return lt;
     }
 
-    List<LibraryRecord> ToLibraryRecord(List<RoleLibraryRewardData> iLanrerel_LibraryRewardData)
+    List<LibraryRecord> ToLibraryRecord(List<RoleLibraryRewardData> iList_LibraryRewardData)
     {
-        List<LibraryRecord> result = new List<LibraryRecord>(iLanrerel_LibraryRewardData.Count);
-        foreach (RoleLibraryRewardData item in iLanrerel_LibraryRewardData)
+        List<LibraryRecord> result = new List<LibraryRecord>(iList_LibraryRewardData.Count);
+        foreach (RoleLibraryRewardData item in iList_LibraryRewardData)
         {
             // Settings rows with no reward are dropped and never show up as records.
             if (item.libraryreward != null)
@@ -82,9 +82,9 @@ public class RoleLibraryNetWorkModule : DataModuleBase
     }
     #endregion
     /// <summary>登入使設置已被領取的資訊</summary>
-    public void SetLoginInitial(List<int> iLanrerel_AccumulateRewardId)
+    public void SetLoginInitial(List<int> iList_AccumulateRewardId)
     {
-        foreach (int item in iLanrerel_AccumulateRewardId)
+        foreach (int item in iList_AccumulateRewardId)
         {
             // Received flags are set on the shared settings rows that the records wrap, so they
             // must be set before sorting.
@@ -105,11 +105,11 @@ public class RoleLibraryNetWorkModule : DataModuleBase
     }
 
     /// <summary> 取得下一個有機會被請求的數值(若都被請求過時,會是 int.MaxValue) </summary>
-    int GetNextRequestValue(List<LibraryRecord> iLanrerel_Record)
+    int GetNextRequestValue(List<LibraryRecord> iList_Record)
     {
         // This is the first unreceived record by libraryID, not by the smallest count, so counts
         // must rise with ID for the red dot to be right.
-        LibraryRecord resultRecord = iLanrerel_Record.Find((LibraryRecord iRecord) => { return iRecord.IsReceived() == false; });
+        LibraryRecord resultRecord = iList_Record.Find((LibraryRecord iRecord) => { return iRecord.IsReceived() == false; });
         if (resultRecord != null)
         {
             return resultRecord.GetTargetValue();

@@ -1168,20 +1168,20 @@ public class RoleMain
 
         // Null slots are saved as level 0, so a skill that was null comes back at level 0 rather
         // than its default.
-        List<int> lanrerel_AraySkillLv = new List<int>();
+        List<int> list_AraySkillLv = new List<int>();
         foreach (var item in m_ary_skillGroup)
         {
             if (item == null)
             {
-                lanrerel_AraySkillLv.Add(0);
+                list_AraySkillLv.Add(0);
             }
             else
             {
-                lanrerel_AraySkillLv.Add(item.Level);
+                list_AraySkillLv.Add(item.Level);
             }
         }
 
-        this.SetSkillData(lanrerel_AraySkillLv.ToArray());
+        this.SetSkillData(list_AraySkillLv.ToArray());
     }
 
     /// <summary>
@@ -1491,13 +1491,13 @@ public class RoleMain
     /// <summary>
     /// 設定此角色的天命技能
     /// </summary>
-    void SetRoleDestinyData(List<int> iLanrerel_ActivityDestinyID = null)
+    void SetRoleDestinyData(List<int> iList_ActivityDestinyID = null)
     {
         // Rebuilds the list each call. With settings data, only entries that form a fate are kept;
         // IDs given by the server are all kept.
         this.m_list_RoleDestiny = new RoleDestinyDataList(6);
         // 由 Settings 載入
-        if (iLanrerel_ActivityDestinyID == null)
+        if (iList_ActivityDestinyID == null)
         {
             foreach (var item in this.InfoSetting.Ary_RoleDestiny)
             {
@@ -1510,7 +1510,7 @@ public class RoleMain
         }
         else // 由 Server 載入 
         {
-            foreach (var item in iLanrerel_ActivityDestinyID)
+            foreach (var item in iList_ActivityDestinyID)
             {
                 this.m_list_RoleDestiny.Add(new RoleDestiny(this, item));
             }
@@ -1910,9 +1910,9 @@ public class RoleMain
     #endregion
 
     #region 配置表
-    public void SetActivityDestiny(List<int> iLanrerel_ActivityDestinyID)
+    public void SetActivityDestiny(List<int> iList_ActivityDestinyID)
     {
-        SetRoleDestinyData(iLanrerel_ActivityDestinyID);
+        SetRoleDestinyData(iList_ActivityDestinyID);
     }
 
     /// <summary>

@@ -220,13 +220,13 @@ public class RoleMainInGrowth : RoleMainWithShred
     {
         if (m_ary_FateEquipState == null)
         {
-            List<RoleDestiny> lanrerel_Fate = GetRole().GetAllRoleDestiny();
-            List<FateEquipState> lanrerel_EqState = new List<FateEquipState>(6);
-            foreach (RoleDestiny oFate in lanrerel_Fate)
+            List<RoleDestiny> list_Fate = GetRole().GetAllRoleDestiny();
+            List<FateEquipState> list_EqState = new List<FateEquipState>(6);
+            foreach (RoleDestiny oFate in list_Fate)
                 if (oFate.IsFateType_Equip())
-                    lanrerel_EqState.Add(new FateEquipState(oFate));
-            m_ary_FateEquipState = new FateEquipState[lanrerel_EqState.Count];
-            lanrerel_EqState.CopyTo(m_ary_FateEquipState);
+                    list_EqState.Add(new FateEquipState(oFate));
+            m_ary_FateEquipState = new FateEquipState[list_EqState.Count];
+            list_EqState.CopyTo(m_ary_FateEquipState);
         }
         return m_ary_FateEquipState;
     }
@@ -276,13 +276,13 @@ public class RoleMainInGrowth : RoleMainWithShred
     {
             foreach(FateEquipState oState in GetAry_FateEquipState())
             {
-                List<Equip> lanrerel_OwnedFateEquip;
+                List<Equip> list_OwnedFateEquip;
                 bool isEquippedbyAssistRole;
                 // Shows a red dot only for an inactive equip fate whose equipment the player owns
                 // but which is worn by an assist role rather than the master role.
                 if ((!oState.IsFateActively()) &&
-                    oState.IsOwnedFateEquip(out lanrerel_OwnedFateEquip) && 
-                    !oState.IsEquippedbyMasterRole(lanrerel_OwnedFateEquip, out isEquippedbyAssistRole) &&
+                    oState.IsOwnedFateEquip(out list_OwnedFateEquip) && 
+                    !oState.IsEquippedbyMasterRole(list_OwnedFateEquip, out isEquippedbyAssistRole) &&
                     isEquippedbyAssistRole)
                 {
                     return true;

@@ -127,15 +127,15 @@ public class RoleMainModule : DataModuleBase
         return RPSUtility.Convert.ToRoleData(iRoleMainID);
     }
 
-    public void InitialAllRole(List<RoleClass> iLanrerel_RoleClz)
+    public void InitialAllRole(List<RoleClass> iList_RoleClz)
     {
         int index = 0;
-        while (index < iLanrerel_RoleClz.Count)
+        while (index < iList_RoleClz.Count)
         {
             // During initial load, destiny skills are not worked out for each role, and every role
             // is cleared of its new-state flag. CheckAllRoleDesSkill can run the destiny pass
             // afterwards, once the whole roster is present.
-            this.SetServerRole(iLanrerel_RoleClz[index], false).OffNewState();
+            this.SetServerRole(iList_RoleClz[index], false).OffNewState();
             index++;
         }
     }
@@ -271,10 +271,10 @@ public class RoleMainModule : DataModuleBase
 
     private RoleMain GetTargetRoleMain(Func<RoleMain, bool> iPredicate)
     {
-        List<RoleMain> lanrerel_OwnRolePredicate = this.GetList_OwnRolePredicate(iPredicate);
+        List<RoleMain> list_OwnRolePredicate = this.GetList_OwnRolePredicate(iPredicate);
         // This returns null unless exactly one owned role matches. Zero matches and duplicate
         // matches both give null, so a duplicated ID reads as "not owned".
-        return (lanrerel_OwnRolePredicate.Count != 1 ? null : lanrerel_OwnRolePredicate[0]);
+        return (list_OwnRolePredicate.Count != 1 ? null : list_OwnRolePredicate[0]);
     }
 
     private void ReplaceTargetValue_RoleMainIDHashSet(int iOldRoleMainID, int iNewRoleMainID)
@@ -384,9 +384,9 @@ public class RoleMainModule : DataModuleBase
         {
             return;
         }
-        foreach (RoleMain mLanrerelOwnRole in this.m_list_OwnRole)
+        foreach (RoleMain mListOwnRole in this.m_list_OwnRole)
         {
-            this.CheckRoleDestinyForSkill(mLanrerelOwnRole, false);
+            this.CheckRoleDestinyForSkill(mListOwnRole, false);
         }
     }
 
@@ -758,9 +758,9 @@ public class RoleMainModule : DataModuleBase
 
     public void SetRoleInTeamState()
     {
-        foreach (RoleMain mLanrerelOwnRole in this.m_list_OwnRole)
+        foreach (RoleMain mListOwnRole in this.m_list_OwnRole)
         {
-            mLanrerelOwnRole.InGrowth.IsInTeam = Singleton<TeamModule>.Ins.IsRoleInTeamBy(mLanrerelOwnRole.serialID);
+            mListOwnRole.InGrowth.IsInTeam = Singleton<TeamModule>.Ins.IsRoleInTeamBy(mListOwnRole.serialID);
         }
     }
 }

@@ -214,20 +214,20 @@ public class RoleFilter
     /// <summary>
     /// 如當前為由高至低，則以Lzt尾段為優先
     /// </summary>
-    public void ToSort(System.Collections.Generic.List<RoleMain> iLanrerel_NeedSortRoles)
+    public void ToSort(System.Collections.Generic.List<RoleMain> iList_NeedSortRoles)
     {
-        m_list_NeedSortRoles = iLanrerel_NeedSortRoles;
+        m_list_NeedSortRoles = iList_NeedSortRoles;
         OnSortList_RoleByFilter();
     }
     /// <summary>
     /// 如當前為由高至低，則以Lzt尾段為優先
     /// </summary>
-    public System.Collections.Generic.List<RoleMain> ToPick(System.Collections.Generic.List<RoleMain> iLanrerel_NeedSortRoles)
+    public System.Collections.Generic.List<RoleMain> ToPick(System.Collections.Generic.List<RoleMain> iList_NeedSortRoles)
     {
         // With no element selected, an empty list comes back and the input is left unsorted.
         if (m_hash_ElementFilter.Count > 0)
         {
-            ToSort(iLanrerel_NeedSortRoles);
+            ToSort(iList_NeedSortRoles);
 
             // A count of 6 or more is taken to mean every element is chosen, so all sorted roles
             // are returned without filtering.

@@ -92,25 +92,25 @@ public class Role_NewDestinyModule : DataModuleBase {
     /// </summary>
     /// <returns>The role destiny Way of equipment.</returns>
     /// <param name="iTargeRole">Target role.</param>
-    /// <param name="iLanrerel_Equip">Lanrerel equip.</param>
-    public List<RoleDestiny> GetActiveRoleDestinyBy(RoleMain iTargeRole, List<Equip> iLanrerel_Equip)
+    /// <param name="iList_Equip">List equip.</param>
+    public List<RoleDestiny> GetActiveRoleDestinyBy(RoleMain iTargeRole, List<Equip> iList_Equip)
     {
         // Each fate is added at most once even when several worn equips belong to the fate group;
         // with no matching equip the list is empty.
-        List<RoleDestiny> lanrerel_ActiveFate = new List<RoleDestiny>(5);
+        List<RoleDestiny> list_ActiveFate = new List<RoleDestiny>(5);
 
-        foreach (Equip oEq in iLanrerel_Equip)
+        foreach (Equip oEq in iList_Equip)
             if (iTargeRole.IsFateGroupEquip(oEq))
             {
                 foreach (RoleDestiny oFate in iTargeRole.GetAllRoleDestiny())
                 {
-                    if (oFate.IsFateType_Equip() && oFate.IsActive() && !lanrerel_ActiveFate.Contains(oFate))
+                    if (oFate.IsFateType_Equip() && oFate.IsActive() && !list_ActiveFate.Contains(oFate))
                     {
-                        lanrerel_ActiveFate.Add(oFate);
+                        list_ActiveFate.Add(oFate);
                     }
                 }
             }
 
-        return lanrerel_ActiveFate;
+        return list_ActiveFate;
     }
 }

@@ -464,10 +464,10 @@ public class SkillCheck : MonoBehaviour
         }
         else
         {
-            var tmpLANREREL = m_dic_effectTartget[m_effectIndex];
-            for (int i = 0; i < tmpLANREREL.Count; ++i)
+            var tmpLIST = m_dic_effectTartget[m_effectIndex];
+            for (int i = 0; i < tmpLIST.Count; ++i)
             {
-                if (tmpLANREREL[i] == iHit)
+                if (tmpLIST[i] == iHit)
                 {
                     return true;
                 }

@@ -64,9 +64,9 @@ public class StoryPlayModule : DataModuleBase
         {
             m_list_closeDialogue.Sort();
 
-            List<StoryBlock> _lanrerel_StoryBlock = new List<StoryBlock>(m_dic_StoryBlock.Values);
-            _lanrerel_StoryBlock.Sort();
-            m_queue_StoryBlock = new Queue<StoryBlock>(_lanrerel_StoryBlock);
+            List<StoryBlock> _list_StoryBlock = new List<StoryBlock>(m_dic_StoryBlock.Values);
+            _list_StoryBlock.Sort();
+            m_queue_StoryBlock = new Queue<StoryBlock>(_list_StoryBlock);
         }
 
         public void OnPushStoryBlock()
@@ -536,12 +536,12 @@ public class StoryPlayModule : DataModuleBase
         {
             if (iDic_CacheGOj.Count > 0)
             {
-                List<T> _lanrerel_GObj = new List<T>(iDic_CacheGOj.Values);
-                int _lengTh = _lanrerel_GObj.Count;
+                List<T> _list_GObj = new List<T>(iDic_CacheGOj.Values);
+                int _lengTh = _list_GObj.Count;
 
                 for (int i = 0; i < _lengTh; i++)
                 {
-                    UnityEngine.Object.Destroy(_lanrerel_GObj[i]);
+                    UnityEngine.Object.Destroy(_list_GObj[i]);
                 }
             }
         }
@@ -684,9 +684,9 @@ public class StoryPlayModule : DataModuleBase
             return false;
         }
 
-        private void OnParseListTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iOverStoryCallback)
+        private void OnParseListTakeName(List<TeachDialogue> iList_TeachDialogue, Action iOverStoryCallback)
         {
-            ParseListTakeName(iLanrerel_TeachDialogue, () => OnParseListTakeOver(iOverStoryCallback));
+            ParseListTakeName(iList_TeachDialogue, () => OnParseListTakeOver(iOverStoryCallback));
         }
 
         /// <summary>
@@ -707,15 +707,15 @@ public class StoryPlayModule : DataModuleBase
         /// Entries with the null setting name are added right away and removed from the input list,
         /// so i is stepped back to not skip the next item.
         /// </summary>
-        private void ParseListTakeName(List<TeachDialogue> iLanrerel_TeachDialogue, Action iLoadCallback)
+        private void ParseListTakeName(List<TeachDialogue> iList_TeachDialogue, Action iLoadCallback)
         {
-            var _lanrerel_PlayJsonTake = new TutorialList[iLanrerel_TeachDialogue.Count];
+            var _list_PlayJsonTake = new TutorialList[iList_TeachDialogue.Count];
             var _isLoopOver = false;
 
             var _index = 0;
-            for (int i = 0; i < iLanrerel_TeachDialogue.Count; i++)
+            for (int i = 0; i < iList_TeachDialogue.Count; i++)
             {
-                var _teachDialogue = iLanrerel_TeachDialogue[i];
+                var _teachDialogue = iList_TeachDialogue[i];
 
                 if (_teachDialogue.TakeName.Equals(RPS_Const.NullDataOnSetting.ToString()) == false)
                 {
@@ -724,23 +724,23 @@ public class StoryPlayModule : DataModuleBase
                     {
                         // The input list doubles as a pending counter: each loaded entry is
                         // removed, and the queue is built when it reaches zero.
-                        if (iLanrerel_TeachDialogue.Remove(_teachDialogue))
+                        if (iList_TeachDialogue.Remove(_teachDialogue))
                         {
                             // Entries keep their list position, whatever order the loads complete in.
-                            _lanrerel_PlayJsonTake[_index_lessGarbageCollection] = new TutorialList(iAssetObj as TextAsset, _teachDialogue);
+                            _list_PlayJsonTake[_index_lessGarbageCollection] = new TutorialList(iAssetObj as TextAsset, _teachDialogue);
                         }
 
-                        if (_isLoopOver && iLanrerel_TeachDialogue.Count == 0)
+                        if (_isLoopOver && iList_TeachDialogue.Count == 0)
                         {
-                            OnSetQueue_TutorialTake(_lanrerel_PlayJsonTake);
+                            OnSetQueue_TutorialTake(_list_PlayJsonTake);
                             iLoadCallback();
                         }
                     });
                 }
                 else
                 {
-                    _lanrerel_PlayJsonTake[_index] = new TutorialList(_teachDialogue);
-                    iLanrerel_TeachDialogue.RemoveAt(i);
+                    _list_PlayJsonTake[_index] = new TutorialList(_teachDialogue);
+                    iList_TeachDialogue.RemoveAt(i);
                     i--;
                 }
 
@@ -748,9 +748,9 @@ public class StoryPlayModule : DataModuleBase
             }
 
             _isLoopOver = true;
-            if (iLanrerel_TeachDialogue.Count == 0)
+            if (iList_TeachDialogue.Count == 0)
             {
-                OnSetQueue_TutorialTake(_lanrerel_PlayJsonTake);
+                OnSetQueue_TutorialTake(_list_PlayJsonTake);
                 iLoadCallback();
             }
         }
@@ -760,9 +760,9 @@ public class StoryPlayModule : DataModuleBase
             m_queue_TutorialTake = new Queue<TutorialList>(iIEnumer_Tutorial);
         }
 
-        private void OnSetList_PlayJsonTake(List<TextAsset> iLanrerel_Tutorial)
+        private void OnSetList_PlayJsonTake(List<TextAsset> iList_Tutorial)
         {
-            m_list_PlayJsonTake = iLanrerel_Tutorial;
+            m_list_PlayJsonTake = iList_Tutorial;
         }
 
         #region Tutorial
@@ -1220,7 +1220,7 @@ public class StoryPlayModule : DataModuleBase
         PlayStory(iResource_TakeName, iOverStoryCallback);
     }
 
-    public void PlayTeachingTakeList(List<TeachDialogue> iLanrerel__lanrerel_TeachDialogue, Action iCallBack)
+    public void PlayTeachingTakeList(List<TeachDialogue> iList__list_TeachDialogue, Action iCallBack)
     {
         // Also marks a story as playing; a second tutorial request is refused while one runs.
         if (StoryPlaying()) { return; }
@@ -1228,7 +1228,7 @@ public class StoryPlayModule : DataModuleBase
         m_isUseClickPushStory = false;
         m_ePlayStoryType = ePlayStoryType.Tutorial;
         m_StoryPlayerIntFas = m_AMTweenPlayer;
-        m_StoryPlayerIntFas.OnSetting_Teaching(iLanrerel__lanrerel_TeachDialogue, iCallBack);
+        m_StoryPlayerIntFas.OnSetting_Teaching(iList__list_TeachDialogue, iCallBack);
     }
 
     /// <summary>

@@ -92,14 +92,14 @@ public class StorySceneManager : SubUIBase
 
         m_sceneAnimator = GetComponent<Animator>();
         // 背景圖檔集合
-        var lanrerel_bgName = PerformUI.List_StorySetting
+        var list_bgName = PerformUI.List_StorySetting
                 .Where(iSetting => !RPSUtility.Logic.IsFieldNull(iSetting.bg))
                       .Select(iSetting => iSetting.bg)
                       .Distinct();
 
         //快取至少有 3 種角度圖片數量
-        int _totalCount = 3 * lanrerel_bgName.Count();
-        foreach (string _bg in lanrerel_bgName)
+        int _totalCount = 3 * list_bgName.Count();
+        foreach (string _bg in list_bgName)
         {
             Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab(_bg, iBg =>
             {

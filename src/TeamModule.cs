@@ -193,22 +193,22 @@ public class TeamModule : DataModuleBase
             return null;
         }
 
-        List<RoleMain> lanrerel_sortTeamMembers = new List<RoleMain>();
+        List<RoleMain> list_sortTeamMembers = new List<RoleMain>();
 
-        List<RoleMain> lanrerel_teamMemberWithOutNull = new List<RoleMain>();
+        List<RoleMain> list_teamMemberWithOutNull = new List<RoleMain>();
 
         foreach (RoleMain roleMain in iMembers)
         {
             if (roleMain != null && roleMain.RoleDataSetting != null && roleMain.InfoSetting != null)
             {
-                lanrerel_teamMemberWithOutNull.Add(roleMain);
+                list_teamMemberWithOutNull.Add(roleMain);
             }
         }
 
-        lanrerel_teamMemberWithOutNull = Singleton<RoleMainModule>.Ins.GetSortPosForTeam(lanrerel_teamMemberWithOutNull);
+        list_teamMemberWithOutNull = Singleton<RoleMainModule>.Ins.GetSortPosForTeam(list_teamMemberWithOutNull);
 
-        lanrerel_sortTeamMembers = lanrerel_teamMemberWithOutNull;
-        return lanrerel_sortTeamMembers;
+        list_sortTeamMembers = list_teamMemberWithOutNull;
+        return list_sortTeamMembers;
     }
 
     /// <summary>
@@ -217,7 +217,7 @@ public class TeamModule : DataModuleBase
     /// </summary>
     public List<int> GetList_AllTeamRoleBySortSID()
     {
-        List<int> lanrerel_roleSids = new List<int>(25);
+        List<int> list_roleSids = new List<int>(25);
 
         for (int i = 1; i <= 5; i++)
         {
@@ -225,16 +225,16 @@ public class TeamModule : DataModuleBase
 
             if (tempTeam != null)
             {
-                lanrerel_roleSids.AddRange(tempTeam.GetAllMemberSID());
+                list_roleSids.AddRange(tempTeam.GetAllMemberSID());
             }
         }
-        HashSet<int> lanrerel_removeRepeatRoleSid = new HashSet<int>(lanrerel_roleSids);
-        lanrerel_roleSids.Clear();
+        HashSet<int> list_removeRepeatRoleSid = new HashSet<int>(list_roleSids);
+        list_roleSids.Clear();
 
-        lanrerel_roleSids.AddRange(lanrerel_removeRepeatRoleSid);
-        lanrerel_roleSids.Sort();
+        list_roleSids.AddRange(list_removeRepeatRoleSid);
+        list_roleSids.Sort();
 
-        return lanrerel_roleSids;
+        return list_roleSids;
     }
 
 

@@ -473,25 +473,25 @@ public class TeamUIView_Base : MainUIBase {
         {
             PlaySE("01_ClickInto");
 
-            Singleton<RoleMainModule>.Ins.GetRoleSequenceUIView(Singleton<RoleMainModule>.Ins.GetAllRole(), delegate(List<RoleMain> iLanrerel_RoleMain)
+            Singleton<RoleMainModule>.Ins.GetRoleSequenceUIView(Singleton<RoleMainModule>.Ins.GetAllRole(), delegate(List<RoleMain> iList_RoleMain)
             {
                 // Results from the filter screen replace what is shown but not m_list_initialRoles,
                 // so a later quick element toggle goes back to the full initial list.
-                SetLoopScroll(iLanrerel_RoleMain);
+                SetLoopScroll(iList_RoleMain);
             }, ToeSequenceCondition(), ToeSequenceOrder());
         }
 
         //--------
 
-        public void SetInitialLoopScroll(List<RoleMain> iLanrerel_Role, int iStartIndex = -1)
+        public void SetInitialLoopScroll(List<RoleMain> iList_Role, int iStartIndex = -1)
         {
-            m_list_initialRoles = iLanrerel_Role;
+            m_list_initialRoles = iList_Role;
             SetLoopScroll(m_list_initialRoles, iStartIndex);
         }
 
-        void SetLoopScroll(List<RoleMain> iLanrerel_Role, int iStartIndex = -1)
+        void SetLoopScroll(List<RoleMain> iList_Role, int iStartIndex = -1)
         {
-            m_list_RoleAtScroll = iLanrerel_Role;
+            m_list_RoleAtScroll = iList_Role;
 
             if (m_loopScroll_StandByRole != null)
                 RefillScroll(iStartIndex);
@@ -863,7 +863,7 @@ public class TeamUIView_Base : MainUIBase {
     /// before the async callback, because UseNowType and ExecuteStartClick read them inside that
     /// callback.
     /// </summary>
-    public void OnInitialScroll( eEditTeamType iEditType, List<RoleMain> iLanrerel_RoleInScroll, Action<MyHeroMember> iAction_ElementUpdate, Action iAction_StartBtnClick, System.Action iFinish)
+    public void OnInitialScroll( eEditTeamType iEditType, List<RoleMain> iList_RoleInScroll, Action<MyHeroMember> iAction_ElementUpdate, Action iAction_StartBtnClick, System.Action iFinish)
     {
         Singleton<StageModule>.Ins.SetAutoFightStatus(false);
 
@@ -882,7 +882,7 @@ public class TeamUIView_Base : MainUIBase {
 
             // The list controller must exist before SetRoleTeamInfo and UseNowType run, since both
             // go through m_controller_RoleFightingList.
-            SetRoleTeamInfo(iLanrerel_RoleInScroll);
+            SetRoleTeamInfo(iList_RoleInScroll);
 
             // UseNowType runs after the roles are set so the start button is built against the
             // filled list. iFinish runs last, once the whole page is ready.
@@ -893,7 +893,7 @@ public class TeamUIView_Base : MainUIBase {
         });
     }
 
-    private void SetRoleTeamInfo(List<RoleMain> iLanrerel_Roles)
+    private void SetRoleTeamInfo(List<RoleMain> iList_Roles)
     {
         int _startIndex = -1;
 
@@ -906,14 +906,14 @@ public class TeamUIView_Base : MainUIBase {
         {
             int _tutorialSID = this.GetOtherSettingValue(eOtherSettings.Tutorial_Use_Role_1);
 
-            for (int i = 0; i < iLanrerel_Roles.Count; i++)
+            for (int i = 0; i < iList_Roles.Count; i++)
             {
-                if (iLanrerel_Roles[i].RoleInfoID == _tutorialSID)
+                if (iList_Roles[i].RoleInfoID == _tutorialSID)
                     _startIndex = i;
             }
         }
 
-        m_controller_RoleFightingList.SetInitialLoopScroll(iLanrerel_Roles, _startIndex);
+        m_controller_RoleFightingList.SetInitialLoopScroll(iList_Roles, _startIndex);
     }
 
     protected void RefillScroll( int iStartIdx = -1)

@@ -128,8 +128,8 @@ public partial class TrainingMain_UIView : MainUIBase
             ExtendFunction.SetText(Layout(eMain.Txt_PriorPower), iRoleMain_Prior.RolePower.ToString());
             ExtendFunction.SetText(Layout(eMain.Txt_LaterLv), eGameText.UIPhrase.Global.lv_text, iRoleMain_Later.Level);
             ExtendFunction.SetText(Layout(eMain.Txt_LaterPower), iRoleMain_Later.RolePower.ToString());
-            var _lanrerel_Value_Prior = iRoleMain_Prior.GetRoleValueList();
-            var _lanrerel_Value_Later = iRoleMain_Later.GetRoleValueList();
+            var _list_Value_Prior = iRoleMain_Prior.GetRoleValueList();
+            var _list_Value_Later = iRoleMain_Later.GetRoleValueList();
 
             // The role value lists are indexed by eProperty_data, so these casts choose which
             // stats appear in the four groups.
@@ -138,10 +138,10 @@ public partial class TrainingMain_UIView : MainUIBase
             byte _idx_DefnePhy = (byte)eProperty_data.Defend_Phy;
             byte _idx_DefneMag = (byte)eProperty_data.Defend_Mag;
 
-            SetAbilityValue(eMain.Group_Blood, _lanrerel_Value_Prior[_idx_iniBlood], _lanrerel_Value_Later[_idx_iniBlood]);
-            SetAbilityValue(eMain.Group_PhyOrMag, _lanrerel_Value_Prior[_idx_Strgth], _lanrerel_Value_Later[_idx_Strgth]);
-            SetAbilityValue(eMain.Group_Defence_Phy, _lanrerel_Value_Prior[_idx_DefnePhy], _lanrerel_Value_Later[_idx_DefnePhy]);
-            SetAbilityValue(eMain.Group_Defence_Mag, _lanrerel_Value_Prior[_idx_DefneMag], _lanrerel_Value_Later[_idx_DefneMag]);
+            SetAbilityValue(eMain.Group_Blood, _list_Value_Prior[_idx_iniBlood], _list_Value_Later[_idx_iniBlood]);
+            SetAbilityValue(eMain.Group_PhyOrMag, _list_Value_Prior[_idx_Strgth], _list_Value_Later[_idx_Strgth]);
+            SetAbilityValue(eMain.Group_Defence_Phy, _list_Value_Prior[_idx_DefnePhy], _list_Value_Later[_idx_DefnePhy]);
+            SetAbilityValue(eMain.Group_Defence_Mag, _list_Value_Prior[_idx_DefneMag], _list_Value_Later[_idx_DefneMag]);
 
         }
 

@@ -357,19 +357,19 @@ public partial class TrainingMain_UIView : MainUIBase
     /// If there are no candidate roles, the selector still opens but shows only a hint. The pick
     /// callback is never wired, so iCloseUIViewEvent does not run.
     /// </summary>
-    private void OpenSelectedTrainingUI(List<RoleMain> iLanrerel_ShowTrainingRole, TrainingRoom_SubUI iTrainingRoom, Action iCloseUIViewEvent)
+    private void OpenSelectedTrainingUI(List<RoleMain> iList_ShowTrainingRole, TrainingRoom_SubUI iTrainingRoom, Action iCloseUIViewEvent)
     {
         OpenLoading();
         Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_SelectRole>("Global_MainUI_SelectBadge", (iMainUI) =>
         {
             m_global_SelectRole = iMainUI;
-            if (iLanrerel_ShowTrainingRole.Count == 0)
+            if (iList_ShowTrainingRole.Count == 0)
             {
                 this.HintViewMessge(eGameText.UIPhrase.TrainingUI.tip_no_role_can_training);
             }
             else
             {
-                m_global_SelectRole.OnSettingSelectRole(iLanrerel_ShowTrainingRole, (iBeSelectedRole) =>
+                m_global_SelectRole.OnSettingSelectRole(iList_ShowTrainingRole, (iBeSelectedRole) =>
                 {
                     // A role can stand by in only one room at a time, so it is first released from
                     // any other room.
@@ -383,9 +383,9 @@ public partial class TrainingMain_UIView : MainUIBase
         , this);
     }
 
-    private void OpenSelectedTrainingUI(List<RoleMain> iLanrerel_ShowTrainingRole)
+    private void OpenSelectedTrainingUI(List<RoleMain> iList_ShowTrainingRole)
     {
-        OpenSelectedTrainingUI(iLanrerel_ShowTrainingRole, m_lastRoom_BeSelected, OnCloseEvent_NowRoomSelectedRoleUIView);
+        OpenSelectedTrainingUI(iList_ShowTrainingRole, m_lastRoom_BeSelected, OnCloseEvent_NowRoomSelectedRoleUIView);
     }
 
     private void OnCloseEvent_NowRoomSelectedRoleUIView()
@@ -500,8 +500,8 @@ public partial class TrainingMain_UIView : MainUIBase
     {
         PlaySE("03_SwitchPage");
         // The role already standing by in this room is left out of the list.
-        var iLanrerel_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !m_lastRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
-        OpenSelectedTrainingUI(iLanrerel_ShowTrainingRole);
+        var iList_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !m_lastRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
+        OpenSelectedTrainingUI(iList_ShowTrainingRole);
     }
 
     private void OnClick_UpgradePuppet()
@@ -729,8 +729,8 @@ public partial class TrainingMain_UIView : MainUIBase
             if (!iRoom_BeSelected.IsRoleTraining())
             {
                 // Candidates exclude the role already standing by in this room.
-                var iLanrerel_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !iRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
-                OpenSelectedTrainingUI(iLanrerel_ShowTrainingRole, iRoom_BeSelected, () =>
+                var iList_ShowTrainingRole = m_list_Role_UnTraining.Where(iRole => !iRoom_BeSelected.IsThisRoomExistThisRole(iRole)).ToList();
+                OpenSelectedTrainingUI(iList_ShowTrainingRole, iRoom_BeSelected, () =>
                 {
                     OpenLoading();
                     // For a room other than the current one, only its icon is updated and then the

@@ -338,11 +338,11 @@ public class TrainingModule : DataModuleBase
     /// <summary>
     /// 初始化訓練所的資料
     /// </summary>
-    /// <param name="iLanrerel_Stake"></param>
-    public void Add_StakeDataFromServer(List<com.teldatia.game.protobuf.StakeClass> iLanrerel_Stake)
+    /// <param name="iList_Stake"></param>
+    public void Add_StakeDataFromServer(List<com.teldatia.game.protobuf.StakeClass> iList_Stake)
     {
         // 解析封包
-        m_list_TrainingPuppets = TranslatePacket(iLanrerel_Stake);
+        m_list_TrainingPuppets = TranslatePacket(iList_Stake);
 
         // for 紅點
         OnRetDotSetting();
@@ -351,24 +351,24 @@ public class TrainingModule : DataModuleBase
     /// <summary>
     /// 解析封包
     /// </summary>
-    /// <param name="iLanrerel_Stake"></param>
+    /// <param name="iList_Stake"></param>
     /// <returns></returns>
-    private List<TrainingPuppet> TranslatePacket(List<com.teldatia.game.protobuf.StakeClass> iLanrerel_Stake)
+    private List<TrainingPuppet> TranslatePacket(List<com.teldatia.game.protobuf.StakeClass> iList_Stake)
     {
-        int iSize = iLanrerel_Stake.Count;
+        int iSize = iList_Stake.Count;
 
-        List<TrainingPuppet> tmp_lanrerel_TrainingPuppets = new List<TrainingPuppet>(iSize);
+        List<TrainingPuppet> tmp_list_TrainingPuppets = new List<TrainingPuppet>(iSize);
 
         // The byte counter wraps at 255, so the loop never ends if the server sends 256 or more
         // stakes.
         for (byte i = 0; i < iSize; i++)
         {
-            com.teldatia.game.protobuf.StakeClass tmp_Stake = iLanrerel_Stake[i];
+            com.teldatia.game.protobuf.StakeClass tmp_Stake = iList_Stake[i];
 
             // A roleSID of zero or below means the room has no villager.
             RoleMain registerRole = tmp_Stake.roleSID > 0 ? m_roleMainModule.GetRoleBySerialID(tmp_Stake.roleSID) : null;
 
-            tmp_lanrerel_TrainingPuppets.Add(new TrainingPuppet()
+            tmp_list_TrainingPuppets.Add(new TrainingPuppet()
             {
                 PuppetLv = tmp_Stake.stakeLV,
                 RegisterRole = registerRole,
@@ -378,7 +378,7 @@ public class TrainingModule : DataModuleBase
             });
         }
 
-        return tmp_lanrerel_TrainingPuppets;
+        return tmp_list_TrainingPuppets;
     }
 
     /// <summary>

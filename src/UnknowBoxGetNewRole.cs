@@ -46,23 +46,23 @@ public class UnknowBoxGetNewRole
     }
 
     /// <summary> 補 iBounse 的內容是因為要有角色升星的 item 獎勵 </summary>
-    public UnknowBoxGetNewRole(GetObjClass iGetObjClz, List<int> iLanrerel_RepeatRoleMainID, BonusSetting iBounse) : this(iGetObjClz)
+    public UnknowBoxGetNewRole(GetObjClass iGetObjClz, List<int> iList_RepeatRoleMainID, BonusSetting iBounse) : this(iGetObjClz)
     {
         // The three steps run in this order: new roles must be cached before repeat roles look
         // them up, and repeat roles must add their card backs before the fake-flip pass scans the
         // backs.
         m_list_CardBackground = RPSUtility.Convert.ToCardBackGround(iGetObjClz, iBounse.ItemSetting);
         OnSettingCreateNewGetRole();
-        OnSettingRepeatRole(iLanrerel_RepeatRoleMainID);
+        OnSettingRepeatRole(iList_RepeatRoleMainID);
         OnSettingFakeCardBackground();
     }
 
     /// <summary> 當是使用自選角色的箱子時使用這函數 </summary>
-    public UnknowBoxGetNewRole(GetObjClass iGetObjClz, List<int> iLanrerel_RepeatRoleMainID) : this(iGetObjClz, iLanrerel_RepeatRoleMainID, new BonusSetting())
+    public UnknowBoxGetNewRole(GetObjClass iGetObjClz, List<int> iList_RepeatRoleMainID) : this(iGetObjClz, iList_RepeatRoleMainID, new BonusSetting())
     {
         // Runs after the full chain of the other constructor, so the module promotion here comes
         // after this object's own promotion bookkeeping.
-        SetRoleToPromoteStar(iLanrerel_RepeatRoleMainID);
+        SetRoleToPromoteStar(iList_RepeatRoleMainID);
     }
 
     /// <summary> 推入重複出現的角色 </summary>
@@ -93,11 +93,11 @@ public class UnknowBoxGetNewRole
     }
 
     /// <summary>用來升級重複角色的星級等</summary>
-    void OnSettingRepeatRole(List<int> iLanrerel_RepeatRoleMainID)
+    void OnSettingRepeatRole(List<int> iList_RepeatRoleMainID)
     {
         m_list_RepeatRole = new List<RoleMain>(10);
         m_list_RoleBeforeTransToStone = new List<RoleMain>(10);
-        foreach (int item in iLanrerel_RepeatRoleMainID)
+        foreach (int item in iList_RepeatRoleMainID)
         {
             bool isFullStarBeforePromote;
             RoleMain repeatRole = CreateRepeatRole(item, out isFullStarBeforePromote);
@@ -176,31 +176,31 @@ public class UnknowBoxGetNewRole
     /// </summary>
     void OnSettingFakeCardBackground()
     {
-        List<BackGround> lanrerel_SSRorLR = new List<BackGround>(10);
+        List<BackGround> list_SSRorLR = new List<BackGround>(10);
         foreach (BackGround item in m_list_CardBackground)
         {
             // Rarities above UR count as the grand tier; UR itself is excluded.
             if ((item.IsRole) && (item.eRear > eRear.UR))
             {
-                lanrerel_SSRorLR.Add(item);
+                list_SSRorLR.Add(item);
             }
         }
 
-        if (lanrerel_SSRorLR.Count != 0)
+        if (list_SSRorLR.Count != 0)
         {
             m_isGetGrandReward = true;
 
-            List<DrawCardShowData> lanrerel_drawCardShowSetting = Singleton<SettingsModule>.Ins.GetSettingsData<DrawCardShowData>();
+            List<DrawCardShowData> list_drawCardShowSetting = Singleton<SettingsModule>.Ins.GetSettingsData<DrawCardShowData>();
             DrawCardShowData showSetting;
             // The settings list is indexed by how many grand cards there are; any count beyond the
             // last entry uses the last entry. Example: 4 entries and 5 grand cards means index 3.
-            if (lanrerel_SSRorLR.Count > lanrerel_drawCardShowSetting.Count - 1)
+            if (list_SSRorLR.Count > list_drawCardShowSetting.Count - 1)
             {
-                showSetting = lanrerel_drawCardShowSetting[lanrerel_drawCardShowSetting.Count - 1];
+                showSetting = list_drawCardShowSetting[list_drawCardShowSetting.Count - 1];
             }
             else
             {
-                showSetting = lanrerel_drawCardShowSetting[lanrerel_SSRorLR.Count];
+                showSetting = list_drawCardShowSetting[list_SSRorLR.Count];
             }
 
             m_isFakeResult = showSetting.IsFakeResult();
@@ -213,13 +213,13 @@ public class UnknowBoxGetNewRole
                 for (int i = 0; i < countToFake; i++)
                 {
                     // 在候補的牌面隨機抽一個當假牌面,並且寫入假牌面的資訊後,移除該候補牌面.
-                    BackGround cacheBackGround = lanrerel_SSRorLR[UnityEngine.Random.Range(0, lanrerel_SSRorLR.Count)];
+                    BackGround cacheBackGround = list_SSRorLR[UnityEngine.Random.Range(0, list_SSRorLR.Count)];
                     // The real rarity is kept so BackGround.IsFake can tell a flipped card from a
                     // real one.
                     cacheBackGround.eRear_Reality = cacheBackGround.eRear;
                     cacheBackGround.eRear = showSetting.ToFake(cacheBackGround.eRear);
                     cacheBackGround.SE = cacheBackGround.eRear.ToDrawCardSE();
-                    lanrerel_SSRorLR.Remove(cacheBackGround);
+                    list_SSRorLR.Remove(cacheBackGround);
                 }
             }
         }
@@ -228,9 +228,9 @@ public class UnknowBoxGetNewRole
     #endregion
 
     /// <summary> 當是使用自選角色的箱子時使用這函數 </summary>
-    public void SetRoleToPromoteStar(List<int> iLanrerel_RepeatRoleMainID)
+    public void SetRoleToPromoteStar(List<int> iList_RepeatRoleMainID)
     {
-        foreach (int item in iLanrerel_RepeatRoleMainID)
+        foreach (int item in iList_RepeatRoleMainID)
         {
             m_roleModule.OnPromoteRoleStarBy(item);
         }
@@ -292,12 +292,12 @@ public class UnknowBoxGetNewRole
     /// <summary> 每個位置是否有需要設置為角色高光模式 </summary>
     public List<bool> ToItemHighLigthList()
     {
-        List<bool> lanrerel_result = new List<bool>(m_list_CardBackground.Count);
+        List<bool> list_result = new List<bool>(m_list_CardBackground.Count);
         foreach (BackGround item in m_list_CardBackground)
         {
-            lanrerel_result.Add((item.ItemClz != null) && (item.IsRole));
+            list_result.Add((item.ItemClz != null) && (item.IsRole));
         }
-        return lanrerel_result;
+        return list_result;
     }
 
     /// <summary> 轉成合併過後的物品資料 </summary>
@@ -306,11 +306,11 @@ public class UnknowBoxGetNewRole
         GetObjClass allGetObj = ToGetObj();
         // Items are merged by itemID by adding amounts into the first entry; this changes the
         // ItemClass objects that ToGetObj took from the backs.
-        List<ItemClass> cacheItemClzLanrerel = new List<ItemClass>(allGetObj.itemList);
+        List<ItemClass> cacheItemClzList = new List<ItemClass>(allGetObj.itemList);
         allGetObj.itemList.Clear();
-        for (int i = 0; i < cacheItemClzLanrerel.Count; i++)
+        for (int i = 0; i < cacheItemClzList.Count; i++)
         {
-            ItemClass _itemClz = cacheItemClzLanrerel[i];
+            ItemClass _itemClz = cacheItemClzList[i];
             ItemClass sameItemClass = allGetObj.itemList.Find((ItemClass iTemp) => { return iTemp.itemID.Equals(_itemClz.itemID); });
             if (sameItemClass != null)
             {
@@ -377,14 +377,14 @@ public class UnknowBoxGetNewRole
             m_itemClz.itemAmount += iTempItem.Amount;
         }
 
-        public static List<TempItem> ToTempItem(List<ItemClass> iLanrerel_GetItemClz)
+        public static List<TempItem> ToTempItem(List<ItemClass> iList_GetItemClz)
         {
-            List<TempItem> lanrerel_Result = new List<TempItem>();
-            foreach (ItemClass item in iLanrerel_GetItemClz)
+            List<TempItem> list_Result = new List<TempItem>();
+            foreach (ItemClass item in iList_GetItemClz)
             {
-                lanrerel_Result.Add(new TempItem(item));
+                list_Result.Add(new TempItem(item));
             }
-            return lanrerel_Result;
+            return list_Result;
         }
     }
 

@@ -147,7 +147,7 @@ public partial class VirtualPacket : MonoBehaviour
         AllianceBoxRes _res = new AllianceBoxRes();
         _rootPacket.AllianceBoxRes = _res;
         _res.boxTimes = 1;//0 沒有宝箱，只有箱子项里的 boxTimes 用來管field上的小綠點是否顯示
-        List<AllianceBoxClass> _lanrerel_RewardBox = new List<AllianceBoxClass>(10);
+        List<AllianceBoxClass> _list_RewardBox = new List<AllianceBoxClass>(10);
         // Five boxes with sids 0 to 4 are always generated; the list capacity of 10 only reserves
         // space.
         for (int i = 0; i < 5; i++)
@@ -159,9 +159,9 @@ public partial class VirtualPacket : MonoBehaviour
                 name = "送寶箱測試員" + i,
                 endTime = (Singleton<TimeModule>.Ins.ServerTime + new TimeSpan(0, UnityEngine.Random.Range(0, 5), UnityEngine.Random.Range(0, 59))).DateTimeToServerLong(),
             };
-            _lanrerel_RewardBox.Add(_data);
+            _list_RewardBox.Add(_data);
         }
-        _res.boxList.AddRange(_lanrerel_RewardBox);
+        _res.boxList.AddRange(_list_RewardBox);
 
         yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 
@@ -294,9 +294,9 @@ public partial class VirtualPacket : MonoBehaviour
     {
         RootPacket _rootPacket = GetDefault_RootPacket(iObjs[0]);
         AstrolabeRes _res = new AstrolabeRes();
-        List<AstrolabeListData> _lanrerel_Setting = Singleton<SettingsModule>.Ins.GetSettingsData<AstrolabeListData>();
+        List<AstrolabeListData> _list_Setting = Singleton<SettingsModule>.Ins.GetSettingsData<AstrolabeListData>();
 
-        foreach (AstrolabeListData _data in _lanrerel_Setting)
+        foreach (AstrolabeListData _data in _list_Setting)
         {
             // isOpen is randomly 0 or 1, because the int Range excludes 2.
             AstrolabeClass _ac = new AstrolabeClass() { id = _data.astrolabeID, isOpen = UnityEngine.Random.Range(0, 2) };
@@ -490,7 +490,7 @@ public partial class VirtualPacket : MonoBehaviour
     // third done and claimed (1), and so on; a quest claimed here is claimed (1).
     List<CeremonyClass> GetCeremonyMissionSetting(int iMissionGroupId, int iDay)
     {
-        List<CeremonyClass> _lanrerel_Res = new List<CeremonyClass>();
+        List<CeremonyClass> _list_Res = new List<CeremonyClass>();
         if (iMissionGroupId.Equals(RPS_Const.NullDataOnSetting) == false)
         {
             List<CeremonyQuestData> _setting_Quest = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<CeremonyQuestData>>(
@@ -501,7 +501,7 @@ public partial class VirtualPacket : MonoBehaviour
             {
                 CeremonyQuestData _quest = _setting_Quest[_i];
                 int _state = _i % 3 == 1 ? -1 : _i % 3 == 2 || m_claimedCeremonyQuests.Contains(_quest.ceremonyQuestID) ? 1 : 0;
-                _lanrerel_Res.Add(new CeremonyClass()
+                _list_Res.Add(new CeremonyClass()
                 {
                     questSid = _quest.ceremonyQuestID,
                     questID = _quest.ceremonyQuestID,
@@ -511,7 +511,7 @@ public partial class VirtualPacket : MonoBehaviour
                 });
             }
         }
-        return _lanrerel_Res;
+        return _list_Res;
     }
     /// <summary>
     /// 前端申請獎勵結果成功: a quest (questSid its ID) gives its reward pack if done and not claimed; questSid 0 (the

@@ -219,7 +219,7 @@ public partial class VirtualPacket : MonoBehaviour
         //設定初始的道具
         ItemData[] _aryOfItemSettingData = m_SettingModule.GetSettingsData<ItemData>().ToArray();
         int _lengthOfItemSetting = _aryOfItemSettingData.Length;
-        List<ItemClass> _lanrerel_ItemClass = new List<ItemClass>();
+        List<ItemClass> _list_ItemClass = new List<ItemClass>();
 
         // itemSid is the index in settings, not a running count, so skipped useType 6 items leave
         // gaps in the sids.
@@ -227,7 +227,7 @@ public partial class VirtualPacket : MonoBehaviour
         {
             if (_aryOfItemSettingData[_itemNum].useType != 6) 
             { //保養券type #6 不塞
-                _lanrerel_ItemClass.Add(new ItemClass
+                _list_ItemClass.Add(new ItemClass
                     {
                         itemSid     = _itemNum,
                         itemID      = _aryOfItemSettingData[_itemNum].itemID,
@@ -238,12 +238,12 @@ public partial class VirtualPacket : MonoBehaviour
 
         // Overwrites the IDs of the first two kept items, so at least two items must survive the
         // filter or these lines throw; index 0 becomes the diamond ID used by the shop.
-        _lanrerel_ItemClass[0].itemID    = 200000001;
-        _lanrerel_ItemClass[1].itemID    = 200000050;
+        _list_ItemClass[0].itemID    = 200000001;
+        _list_ItemClass[1].itemID    = 200000050;
         // The player's exp goes with the items, where the client reads it (its row may be one of the two above).
-        _lanrerel_ItemClass.Add(new ItemClass { itemSid = _aryOfItemSettingData.Length, itemID = 200000017, itemAmount = _loginRes.playerInitClass.playerExp });
+        _list_ItemClass.Add(new ItemClass { itemSid = _aryOfItemSettingData.Length, itemID = 200000017, itemAmount = _loginRes.playerInitClass.playerExp });
 
-        _loginRes.itemInitClass.AddRange(_lanrerel_ItemClass);
+        _loginRes.itemInitClass.AddRange(_list_ItemClass);
 
         //技能
         SkillClass[] _aryOfSkills     = new SkillClass[5];

@@ -164,7 +164,7 @@ public partial class VirtualPacket : MonoBehaviour
 		GetGiftListRes _getGiftListRes = new GetGiftListRes();
 		_rootPacket.GetGiftListRes = _getGiftListRes;
 
-		List<GiftInfoClass> _lanrerel_GiftInfoClz = new List<GiftInfoClass>();
+		List<GiftInfoClass> _list_GiftInfoClz = new List<GiftInfoClass>();
 		List<int> _giftIDList = new List<int>() {
 			796000601,796000202,796000057,796000077,796000095,796000119,796000068,796000055,796000058,
 			796000078,796000199,796000200
@@ -205,10 +205,10 @@ public partial class VirtualPacket : MonoBehaviour
 			_getObjClz.itemList.Add(new ItemClass() { itemID = 200000050, itemAmount = 10, itemSid = -1 });
 			_getObjClz.itemList.Add(new ItemClass() { itemID = 200000050, itemAmount = 30, itemSid = -1 });
 			_giftInfoClz.goodsList.Add(_getObjClz);
-			_lanrerel_GiftInfoClz.Add(_giftInfoClz);
+			_list_GiftInfoClz.Add(_giftInfoClz);
 		}
 
-		_getGiftListRes.giftList.AddRange(_lanrerel_GiftInfoClz);
+		_getGiftListRes.giftList.AddRange(_list_GiftInfoClz);
 
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		// The serialized copy is used only for the log line and plays no part in what gets
@@ -359,12 +359,12 @@ public partial class VirtualPacket : MonoBehaviour
 			// 40 and a roll of 3 gives 43; process carries the same single gain.
 			_UpGoddessExpRes.goddessExp = Singleton< GoddessModule >.Ins.GoddessExpSum + _exp;
 			
-			List<int> _lanrerel_process = new List<int>();
-			_lanrerel_process.Add (_exp);
-			_UpGoddessExpRes.process.AddRange (_lanrerel_process);
+			List<int> _list_process = new List<int>();
+			_list_process.Add (_exp);
+			_UpGoddessExpRes.process.AddRange (_list_process);
 
 			// A gift is one goddess crystal (200000060) for each step of exp.
-			_UpGoddessExpRes.costList.Add (StockAfter (200000060, -_lanrerel_process.Count));
+			_UpGoddessExpRes.costList.Add (StockAfter (200000060, -_list_process.Count));
 		} 
 		else 
 		{

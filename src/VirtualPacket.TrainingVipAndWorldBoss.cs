@@ -389,10 +389,10 @@ public partial class VirtualPacket : MonoBehaviour {
 		WuDouHomeRes _wuDouHomeRes = new WuDouHomeRes();
 		_wuDouHomeRes.team = new TeamClass();
 		_wuDouHomeRes.team.teamID = 14;
-		List<RoleMain> _lanrerel_AllRole = Singleton<RoleMainModule>.Ins.GetAllRole();
-		List<RoleMain> _lanrerel_MyOwnedRole = _lanrerel_AllRole.GetRange(0, Mathf.Min(3, _lanrerel_AllRole.Count));
+		List<RoleMain> _list_AllRole = Singleton<RoleMainModule>.Ins.GetAllRole();
+		List<RoleMain> _list_MyOwnedRole = _list_AllRole.GetRange(0, Mathf.Min(3, _list_AllRole.Count));
 		for (int i = 0; i < 5; i++) {
-			_wuDouHomeRes.team.rolesSid.Add(i < _lanrerel_MyOwnedRole.Count ? _lanrerel_MyOwnedRole[i].serialID : -1);
+			_wuDouHomeRes.team.rolesSid.Add(i < _list_MyOwnedRole.Count ? _list_MyOwnedRole[i].serialID : -1);
 		}
 		_rootPacket.WuDouHomeRes = _wuDouHomeRes;
 		WuDouWeekRankClass[] _ary_lastWeekRankPlayer = new WuDouWeekRankClass[20];
@@ -413,9 +413,9 @@ public partial class VirtualPacket : MonoBehaviour {
 			}
 			_ary_lastWeekRankPlayer[i] = _rankPlayer;
 		}
-		PVPListClass[] _ary_TopLanrerelClz = new PVPListClass[20];
-		for (int i = 0; i < _ary_TopLanrerelClz.Length; i++) {
-			_ary_TopLanrerelClz[i] = new PVPListClass(){
+		PVPListClass[] _ary_TopListClz = new PVPListClass[20];
+		for (int i = 0; i < _ary_TopListClz.Length; i++) {
+			_ary_TopListClz[i] = new PVPListClass(){
 				playerID = i,
 				fighting = UnityEngine.Random.Range(10000, 9999999),
 				integral = UnityEngine.Random.Range(1, 15),
@@ -432,7 +432,7 @@ public partial class VirtualPacket : MonoBehaviour {
 				}
 			};
 		}
-		_wuDouHomeRes.topList.AddRange(_ary_TopLanrerelClz);
+		_wuDouHomeRes.topList.AddRange(_ary_TopListClz);
 		_wuDouHomeRes.weekRanking.AddRange(_ary_lastWeekRankPlayer);
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
@@ -448,8 +448,8 @@ public partial class VirtualPacket : MonoBehaviour {
 		_WuDouChallengeHomeRes.challenge_times = 2;
 		_WuDouChallengeHomeRes.challenge_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
 		_WuDouChallengeHomeRes.reflash_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime);
-		PVPListClass[] _ary_pvpLanrerelClz = new PVPListClass[21];
-		for (int i = 0; i < _ary_pvpLanrerelClz.Length; i++) {
+		PVPListClass[] _ary_pvpListClz = new PVPListClass[21];
+		for (int i = 0; i < _ary_pvpListClz.Length; i++) {
 			PVPListClass _pvpPlayer = new PVPListClass(){
 				playerID = i,
 				fighting = UnityEngine.Random.Range(10000, 9999999),
@@ -467,9 +467,9 @@ public partial class VirtualPacket : MonoBehaviour {
 				}
 			};
 			_pvpPlayer.icon.accNickName = _pvpPlayer.name;
-			_ary_pvpLanrerelClz[i] = _pvpPlayer;
+			_ary_pvpListClz[i] = _pvpPlayer;
 		}
-		_WuDouChallengeHomeRes.challengeList.AddRange(_ary_pvpLanrerelClz);
+		_WuDouChallengeHomeRes.challengeList.AddRange(_ary_pvpListClz);
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);
@@ -481,9 +481,9 @@ public partial class VirtualPacket : MonoBehaviour {
 		_rootPacket.WuDouReflashRes = _WuDouReflashRes;
 		_WuDouReflashRes.reflash_time = Utility.DateTimeToServerLong(Singleton<TimeModule>.Ins.ServerTime.AddSeconds(RPS_Const.WUDOU_REFRESH_CD_TIME));
 		_WuDouReflashRes.myRanking = UnityEngine.Random.Range(1, 500);
-		PVPListClass[] _ary_pvpLanrerelClz = new PVPListClass[21];
-		for (int i = 0; i < _ary_pvpLanrerelClz.Length; i++) {
-			_ary_pvpLanrerelClz[i] = new PVPListClass(){
+		PVPListClass[] _ary_pvpListClz = new PVPListClass[21];
+		for (int i = 0; i < _ary_pvpListClz.Length; i++) {
+			_ary_pvpListClz[i] = new PVPListClass(){
 				playerID = i,
 				fighting = UnityEngine.Random.Range(10000, 9999999),
 				integral = UnityEngine.Random.Range(1, 15),
@@ -500,7 +500,7 @@ public partial class VirtualPacket : MonoBehaviour {
 				}
 			};
 		}
-		_WuDouReflashRes.challengeList.AddRange(_ary_pvpLanrerelClz);
+		_WuDouReflashRes.challengeList.AddRange(_ary_pvpListClz);
 		yield return new WaitForSeconds(TeldatiaDefineStatic.delaySecNetWork);
 		NetWorkModule _netWorkModule = (NetWorkModule)iObjs[1];
 		_netWorkModule.OnReceive_Virtual_RootPacket(_rootPacket);

@@ -274,13 +274,13 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
             // Reward type 0 is the daily table and 1 the weekly one; any tab other than the daily
             // one reads type 1.
             int mRewardType = m_last_click == m_lable_Daily ? 0 : 1;
-            List<WuDouRankRewardData> mLanrerel_RankReward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WuDouRankRewardData>>(ExcelEnum.WuDouRankRewardData.wudouRewardType, mRewardType, true);
-            List<WuDouPVPBonusReward> mLanrerel_BonusReward = new List<WuDouPVPBonusReward>(20);
-            foreach (var item in mLanrerel_RankReward)
+            List<WuDouRankRewardData> mList_RankReward = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<WuDouRankRewardData>>(ExcelEnum.WuDouRankRewardData.wudouRewardType, mRewardType, true);
+            List<WuDouPVPBonusReward> mList_BonusReward = new List<WuDouPVPBonusReward>(20);
+            foreach (var item in mList_RankReward)
             {
-                mLanrerel_BonusReward.Add(new WuDouPVPBonusReward(item));
+                mList_BonusReward.Add(new WuDouPVPBonusReward(item));
             }
-            m_last_click.List_Reward = mLanrerel_BonusReward;
+            m_last_click.List_Reward = mList_BonusReward;
         }
         return m_last_click.List_Reward;
     }
@@ -418,17 +418,17 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
                 ChangeRankIcon(Layout(eMain.IconRoot_EndRank).GetComponent<SimpleIcon>(), EndRank);
             }
 
-            List<OtherRewardData> lanrerel_reward = m_bonusReward.GetList_Reward();
+            List<OtherRewardData> list_reward = m_bonusReward.GetList_Reward();
             foreach (Transform i in m_groupTrans_Reward)
             {
                 // Each reward icon slot is matched to a reward by its sibling order; with 5 slots
                 // and 3 rewards, slots 0 to 2 show rewards and 3 and 4 are hidden.
                 int Idx = i.GetSiblingIndex();
                 CacheIcon_SubUI mCacheIcon = i.GetComponent<CacheIcon_SubUI>();
-                mCacheIcon.OnSettingIconActive(Idx < lanrerel_reward.Count);
+                mCacheIcon.OnSettingIconActive(Idx < list_reward.Count);
                 if (mCacheIcon.IsIconActive())
                 {
-                    ChangeRewardIcon(mCacheIcon, lanrerel_reward[Idx]);
+                    ChangeRewardIcon(mCacheIcon, list_reward[Idx]);
                 }
             }
         }
@@ -499,11 +499,11 @@ public class WuDouPVP_MainUI_RankBonus : MainUIBase
     /// <summary>
     /// 更新排行榜
     /// </summary>
-    /// <param name="iLanrerel_ChallengePlayer"></param>
-    public void OnSettingRankBoard(List<WuDouPvPNetWorkModule.ChallengePlayer> iLanrerel_ChallengePlayer)
+    /// <param name="iList_ChallengePlayer"></param>
+    public void OnSettingRankBoard(List<WuDouPvPNetWorkModule.ChallengePlayer> iList_ChallengePlayer)
     {
-        m_list_ChallengePlayer = iLanrerel_ChallengePlayer;
-        m_loop_RankElementScroll.totalCount = iLanrerel_ChallengePlayer.Count;
+        m_list_ChallengePlayer = iList_ChallengePlayer;
+        m_loop_RankElementScroll.totalCount = iList_ChallengePlayer.Count;
         m_loop_RankElementScroll.RefillCells();
     }
     #endregion

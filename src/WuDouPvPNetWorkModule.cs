@@ -266,13 +266,13 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     public Int32 GetCostDiamond_ChallengeCount()
     {
         // The step-price table is read under the fixed store id for challenge purchases.
-        List<StepTollSystemData> l_lanrerel_cost = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, 570000009, true);
+        List<StepTollSystemData> l_list_cost = Singleton<SettingsModule>.Ins.GetSettingsList_ByKey<List<StepTollSystemData>>(ExcelEnum.StepTollSystemData.storeID, 570000009, true);
         // Prices are keyed by purchase count. For example, 2 purchases already made means the next
         // one is step 3.
         Int32 l_nextStep = this.GetCount_HaveBoughtChallenge() + 1;
         // Takes the first row whose purchaseTimes is at least the next step, so each row covers
         // every purchase up to its purchaseTimes. This assumes the rows are in ascending order.
-        StepTollSystemData l_stepToll_nextBuyState = l_lanrerel_cost.Find(
+        StepTollSystemData l_stepToll_nextBuyState = l_list_cost.Find(
             (StepTollSystemData iStepTollData) => iStepTollData.purchaseTimes >= l_nextStep );
 
         if (l_stepToll_nextBuyState != null)
@@ -283,7 +283,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         {
             // Past the last step the final price repeats. This needs a non-empty table, otherwise
             // the index is -1.
-            return l_lanrerel_cost[l_lanrerel_cost.Count - 1].itemCost;
+            return l_list_cost[l_list_cost.Count - 1].itemCost;
         }
     }
     /// <summary>
@@ -438,21 +438,21 @@ public class WuDouPvPNetWorkModule : DataModuleBase
         this.m_cache_Fighting.LastEnterRank = this.MyCurrentRank;
     }
 
-    private void SetTopPlayerList(List<PVPListClass> iLanrerel_TargetPlayer)
+    private void SetTopPlayerList(List<PVPListClass> iList_TargetPlayer)
     {
-        this.m_list_TopPlayer = ChallengePlayer.ToTopPlayerBy(iLanrerel_TargetPlayer);
+        this.m_list_TopPlayer = ChallengePlayer.ToTopPlayerBy(iList_TargetPlayer);
     }
     /// <summary>
     /// 當我是TopPlayer時要特別處理挑戰名單
     /// </summary>
-    private void SetChallengeList(List<PVPListClass> iLanrerel_ChallengePlayer)
+    private void SetChallengeList(List<PVPListClass> iList_ChallengePlayer)
     {
         // Top-20 players challenge from the top-player list rather than the server challenge list,
         // so m_list_TopPlayer must already be filled by SetTopPlayerList before this runs, and
         // IsTopPlayerForMe needs m_challengeHomeRes to be set.
         this.m_challengeHomeRes.SetChallengerList(this.IsTopPlayerForMe() ?
                                             this.TopPlayerToChallengeTargetList() :
-                                            ChallengePlayer.ToChallengerBy(iLanrerel_ChallengePlayer));
+                                            ChallengePlayer.ToChallengerBy(iList_ChallengePlayer));
     }
     private List<ChallengePlayer> TopPlayerToChallengeTargetList()
     {
@@ -465,7 +465,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
 
         // Only the list is copied; the ChallengePlayer instances are shared with the top-player
         // list.
-        List<ChallengePlayer> l_lanrerel_copy = new List<ChallengePlayer>(this.GetList_TopPlayer());
+        List<ChallengePlayer> l_list_copy = new List<ChallengePlayer>(this.GetList_TopPlayer());
         // An NPC is inserted only when the player's rank is within the rank range of the trainer
         // table, whose last row gives the highest rank covered.
         if (this.MyCurrentRank <= this.LastNpcData.rank)
@@ -473,9 +473,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             // Looks up the trainer row whose rank equals the player's own rank and turns it into
             // an NPC through the implicit operator. Placing it at index 0 is what
             // IsCanChallengeNpc relies on.
-            l_lanrerel_copy.Insert(0, (ChallengePlayer)Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<WuDouTrainerData>(ExcelEnum.WuDouTrainerData.rank, this.MyCurrentRank));
+            l_list_copy.Insert(0, (ChallengePlayer)Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<WuDouTrainerData>(ExcelEnum.WuDouTrainerData.rank, this.MyCurrentRank));
         }
-        return l_lanrerel_copy;
+        return l_list_copy;
     }
     private WuDouTrainerData LastNpcData
     {
@@ -637,11 +637,11 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     /// 要求伺服器 4125 刷新挑戰人列表
     /// Client -> Server -> Client
     /// </summary>
-    public void Request_RefreshPlayer(RefreshListRequest iRefreshLanrerelRequest)
+    public void Request_RefreshPlayer(RefreshListRequest iRefreshListRequest)
     {
         this.OnLoading();
         
-        this.SendPacket<WuDouReflash>(iRefreshLanrerelRequest.Packet,
+        this.SendPacket<WuDouReflash>(iRefreshListRequest.Packet,
             (RootPacket iRootPacket) =>
             {
                 this.OffLoading();
@@ -663,7 +663,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                     this.m_challengeHomeRes.SetRefreshChallengePlayer(l_res);
                     this.SetChallengeList(l_res.challengeList);
                     this.SetRankChangeAndLastEnterRank();
-                    iRefreshLanrerelRequest.ExcuteResponseAction();
+                    iRefreshListRequest.ExcuteResponseAction();
                 }
             });
     }
@@ -980,9 +980,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             this.SetRemainCount(iChallengeRes.challenge_times);
         }
 
-        public void SetChallengerList(List<ChallengePlayer> iLanrerel_ChallengePlayer)
+        public void SetChallengerList(List<ChallengePlayer> iList_ChallengePlayer)
         {
-            this.List_TargetPlayer = iLanrerel_ChallengePlayer;
+            this.List_TargetPlayer = iList_ChallengePlayer;
         }
     }
 
@@ -1028,7 +1028,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             //Target Team
             if (!this.TargetPlayer.IsTopNPC())
             {
-                List<RoleMain> l_lanrerel_targetRoleTeam = new List<RoleMain>(5);
+                List<RoleMain> l_list_targetRoleTeam = new List<RoleMain>(5);
 
                 List<RoleBattleOrDetailClass> l_serverRes = iChallengeRes.opponentData;
                 for (Int32 i = 0; i < l_serverRes.Count; i++)
@@ -1083,16 +1083,16 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                     //********************************************************
 
 
-                    l_lanrerel_targetRoleTeam.Add(l_roleData);
+                    l_list_targetRoleTeam.Add(l_roleData);
                 }
-                this.TargetRoleTeam = l_lanrerel_targetRoleTeam.ToArray();
+                this.TargetRoleTeam = l_list_targetRoleTeam.ToArray();
             }
             else
             {
                 this.TargetRoleTeam = this.TargetPlayer.NPCTeam;
             }
             //My Team
-            List<RoleMain> l_lanrerel_roleTeam = new List<RoleMain>();
+            List<RoleMain> l_list_roleTeam = new List<RoleMain>();
             
             // Same conversion as for the opponent, using the player's own battle roles and
             // myCostumeClass.
@@ -1143,9 +1143,9 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 //********************************************************
 
 
-                l_lanrerel_roleTeam.Add(l_roleData);
+                l_list_roleTeam.Add(l_roleData);
             }
-            this.MyChallengeTeam = l_lanrerel_roleTeam.ToArray();            
+            this.MyChallengeTeam = l_list_roleTeam.ToArray();            
         }
 
         public Int32 Token_fighting
@@ -1299,17 +1299,17 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             this.BattleNumerical_Target = this.CreateBattleNumericalDictionaryBy(iReportRes.targetTeam, iReportRes.enemyTeamRecord);
         }
 
-        private Dictionary<RoleMain, BattleCountData> CreateBattleNumericalDictionaryBy(List<FriendTeamClass> iLanrerel_Team, List<WuDouResultRecord> iLanrerel_Result)
+        private Dictionary<RoleMain, BattleCountData> CreateBattleNumericalDictionaryBy(List<FriendTeamClass> iList_Team, List<WuDouResultRecord> iList_Result)
         {
-            RoleMain[] l_team = TeamMemberData.TranslateBy(iLanrerel_Team);
-            List<BattleResult> l_lanrerel_result = BattleResult.TranslateBy(iLanrerel_Result);
+            RoleMain[] l_team = TeamMemberData.TranslateBy(iList_Team);
+            List<BattleResult> l_list_result = BattleResult.TranslateBy(iList_Result);
 
             Dictionary<RoleMain, BattleCountData> l_dic_result = new Dictionary<RoleMain, BattleCountData>();
             foreach (RoleMain _role in l_team)
             {
                 // Matches records by role id. A role with no record gives null and a
                 // NullReferenceException when the stats are read.
-                BattleResult l_result = l_lanrerel_result.Find((BattleResult iResult) =>  iResult.MainID == _role.RoleMainID);
+                BattleResult l_result = l_list_result.Find((BattleResult iResult) =>  iResult.MainID == _role.RoleMainID);
                 // Adding a second role with the same key throws, so the team must not contain
                 // duplicate roles.
                 l_dic_result.Add(_role, new BattleCountData
@@ -1365,12 +1365,12 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             this.SetRecordToList(l_pvpNetWorkModule.GetTargetBattleNumerical(), this.Packet.enemyTeamRecord);
         }
 
-        private void SetRecordToList(Dictionary<RoleMain, BattleCountData> iDic_BattleNumerical, List<WuDouResultRecord> iLanrerel_BattleResult)
+        private void SetRecordToList(Dictionary<RoleMain, BattleCountData> iDic_BattleNumerical, List<WuDouResultRecord> iList_BattleResult)
         {
             foreach (RoleMain _role in iDic_BattleNumerical.Keys)
             {
                 BattleCountData l_battleNum = iDic_BattleNumerical[_role];
-                iLanrerel_BattleResult.Add(new WuDouResultRecord
+                iList_BattleResult.Add(new WuDouResultRecord
                 {
                     role_sid = _role.serialID,
                     dps = l_battleNum.TotalDmg,
@@ -1588,26 +1588,26 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             return new ChallengePlayer(iClientData);
         }
 
-        public static List<ChallengePlayer> ToChallengerBy(List<PVPListClass> iLanrerel_PVPListClass)
+        public static List<ChallengePlayer> ToChallengerBy(List<PVPListClass> iList_PVPListClass)
         {
-            List<ChallengePlayer> l_lanrerel_players = new List<ChallengePlayer>();
-            foreach (PVPListClass pvpClz in iLanrerel_PVPListClass)
+            List<ChallengePlayer> l_list_players = new List<ChallengePlayer>();
+            foreach (PVPListClass pvpClz in iList_PVPListClass)
             {
-                l_lanrerel_players.Add(new ChallengePlayer(eType.Challenger, pvpClz));
+                l_list_players.Add(new ChallengePlayer(eType.Challenger, pvpClz));
             }
-            l_lanrerel_players.Sort();
-            return l_lanrerel_players;
+            l_list_players.Sort();
+            return l_list_players;
         }
 
-        public static List<ChallengePlayer> ToTopPlayerBy(List<PVPListClass> iLanrerel_PVPListClass )
+        public static List<ChallengePlayer> ToTopPlayerBy(List<PVPListClass> iList_PVPListClass )
         {
-            List<ChallengePlayer> l_lanrerel_playerss = new List<ChallengePlayer>();
-            foreach (PVPListClass pvpClz in iLanrerel_PVPListClass)
+            List<ChallengePlayer> l_list_playerss = new List<ChallengePlayer>();
+            foreach (PVPListClass pvpClz in iList_PVPListClass)
             {
-                l_lanrerel_playerss.Add(new ChallengePlayer(eType.TopPlayer, pvpClz));
+                l_list_playerss.Add(new ChallengePlayer(eType.TopPlayer, pvpClz));
             }
-            l_lanrerel_playerss.Sort();
-            return l_lanrerel_playerss;
+            l_list_playerss.Sort();
+            return l_list_playerss;
         }
 
         private class Cache
@@ -1715,15 +1715,15 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             return new LastWeekRank(iServerClz);
         }
 
-        public static List<LastWeekRank> TranslateBy(List<WuDouWeekRankClass> iLanrerel_ServerClz)
+        public static List<LastWeekRank> TranslateBy(List<WuDouWeekRankClass> iList_ServerClz)
         {
             // A capacity of 20 is only a starting size; longer lists still grow.
-            List<LastWeekRank> l_lanrerel_LastWeekRank = new List<LastWeekRank>(20);
-            foreach (WuDouWeekRankClass l_serverClz in iLanrerel_ServerClz)
+            List<LastWeekRank> l_list_LastWeekRank = new List<LastWeekRank>(20);
+            foreach (WuDouWeekRankClass l_serverClz in iList_ServerClz)
             {
-                l_lanrerel_LastWeekRank.Add(l_serverClz);
+                l_list_LastWeekRank.Add(l_serverClz);
             }
-            return l_lanrerel_LastWeekRank;
+            return l_list_LastWeekRank;
         }
 
         private class CacheData
@@ -1865,14 +1865,14 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             return new BattleReport(iServerClz);
         }
 
-        public static List<BattleReport> TranslateBy(List<WuDouReportClass> iLanrerel_ReportClz)
+        public static List<BattleReport> TranslateBy(List<WuDouReportClass> iList_ReportClz)
         {
-            List<BattleReport> l_lanrerel_report = new List<BattleReport>();
-            foreach(WuDouReportClass l_reportClz in iLanrerel_ReportClz)
+            List<BattleReport> l_list_report = new List<BattleReport>();
+            foreach(WuDouReportClass l_reportClz in iList_ReportClz)
             {
-                l_lanrerel_report.Add(l_reportClz);
+                l_list_report.Add(l_reportClz);
             }
-            return l_lanrerel_report;
+            return l_list_report;
         }
 
         private class CacheData
@@ -1948,14 +1948,14 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             }
         }
 
-        public static List<BattleResult> TranslateBy(List<WuDouResultRecord> iLanrerel_WuDouResultRecord)
+        public static List<BattleResult> TranslateBy(List<WuDouResultRecord> iList_WuDouResultRecord)
         {
-            List<BattleResult> l_lanrerel_result = new List<BattleResult>(5);
-            foreach (WuDouResultRecord l_serverClz in iLanrerel_WuDouResultRecord)
+            List<BattleResult> l_list_result = new List<BattleResult>(5);
+            foreach (WuDouResultRecord l_serverClz in iList_WuDouResultRecord)
             {
-                l_lanrerel_result.Add(l_serverClz);
+                l_list_result.Add(l_serverClz);
             }
-            return l_lanrerel_result;
+            return l_list_result;
         }
 
         public static implicit operator BattleResult(WuDouResultRecord iServerClz)

@@ -199,12 +199,12 @@ public class WuDouPvP_MainUI : MainUIBase
             
             ExtendFunction.SetText(Child(eMain.Group_Last_week_rank, "Text_Title"), eGameText.UIPhrase.WuDouPvPUI.last_week_rank);
 
-            List<WuDouPvPNetWorkModule.LastWeekRank> lLanrerel_LastWeekRank_data = m_net_WuDou.GetList_LastWeekRank();
+            List<WuDouPvPNetWorkModule.LastWeekRank> lList_LastWeekRank_data = m_net_WuDou.GetList_LastWeekRank();
 
             // With an empty list, the "no data" text shows and the scroll content is hidden
             // instead.
-            Layout(eMain.Txt_No_LastWeek_WuDou_Data).SetActive(lLanrerel_LastWeekRank_data.Count <= 0);
-            if (lLanrerel_LastWeekRank_data.Count > 0)
+            Layout(eMain.Txt_No_LastWeek_WuDou_Data).SetActive(lList_LastWeekRank_data.Count <= 0);
+            if (lList_LastWeekRank_data.Count > 0)
             {
                 foreach (Transform lElement in Layout(eMain.Root_ScrollContent).transform)
                 {
@@ -212,10 +212,10 @@ public class WuDouPvP_MainUI : MainUIBase
                     // Children are matched to rank entries by sibling index, so child 0 shows rank
                     // entry 0; children beyond the list's count are hidden, and entries beyond the
                     // child count are never shown.
-                    lScrollComponent_GO.SetActive(lElement.GetSiblingIndex() < lLanrerel_LastWeekRank_data.Count);
+                    lScrollComponent_GO.SetActive(lElement.GetSiblingIndex() < lList_LastWeekRank_data.Count);
 
                     if (lScrollComponent_GO.activeSelf)
-                        lScrollComponent_GO.AddComponent<LastWeekRankPlayerElement>().SetServerData(lLanrerel_LastWeekRank_data[lElement.GetSiblingIndex()]);
+                        lScrollComponent_GO.AddComponent<LastWeekRankPlayerElement>().SetServerData(lList_LastWeekRank_data[lElement.GetSiblingIndex()]);
                 }
             }
             else

@@ -179,9 +179,9 @@ public partial class WuDouStage_SubUI : SubUIBase
     /// totalCount must be set before RefillCells, or the scroll would ask for indices beyond the
     /// new list.
     /// </summary>
-    private void SetChallengerPlayerList(List<WuDouPvPNetWorkModule.ChallengePlayer> iLanrerel_ChallengePlayer)
+    private void SetChallengerPlayerList(List<WuDouPvPNetWorkModule.ChallengePlayer> iList_ChallengePlayer)
     {
-        m_list_ChallengePlayer = iLanrerel_ChallengePlayer;
+        m_list_ChallengePlayer = iList_ChallengePlayer;
         m_loop_ChallengePlayer.totalCount = m_list_ChallengePlayer.Count;
         OnUpdate_Scroll();
     }
@@ -323,7 +323,7 @@ public partial class WuDouStage_SubUI : SubUIBase
     {
         PlaySE("01_ClickInto");
         OnLoading();
-        m_net_WuDou.Request_BattleReport((iLanrerel_Report) =>
+        m_net_WuDou.Request_BattleReport((iList_Report) =>
         {
             Singleton<UIPrefabCreatorModule>.Ins.CreateUI_OnStack<Global_MainUI_BattleReport>("Global_MainUI_PVP_BattleReport",
                 (iReport_MainUI) =>
@@ -332,7 +332,7 @@ public partial class WuDouStage_SubUI : SubUIBase
                     // The report red dot state is closed only after the report UI has been
                     // created.
                     m_net_WuDou.CloseReportRedDotState();
-                    iReport_MainUI.ShowReport_WuDouPvP(iLanrerel_Report, OnClick_CheckDetail_Report);
+                    iReport_MainUI.ShowReport_WuDouPvP(iList_Report, OnClick_CheckDetail_Report);
                 });
         });
     }

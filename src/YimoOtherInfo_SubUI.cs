@@ -404,10 +404,10 @@ public class YimoOtherInfo_SubUI : SubUIBase {
                 if ((_mergeGetObjToOne.roleList != null && _mergeGetObjToOne.roleList.Count > 0) || iRes.repeatRoleID.Count > 0)
                 {
                     Singleton<BroadcastResNetWorkModule>.Ins.IsShowBroadcast = false;
-                    Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iRes.getList, iRes.repeatRoleID, delegate(List<bool> iLanrerel_ItemFrameHighlight) {
+                    Singleton<GlobalUIModule>.Ins.Congradulate_GetNewRole(iRes.getList, iRes.repeatRoleID, delegate(List<bool> iList_ItemFrameHighlight) {
                         Singleton<GlobalUIModule>.Ins.CongratulationGetSomeThing_Frame(_mergeGetObjToOne, false, delegate {
                             Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
-                        }, iLanrerel_ItemFrameHighlight);
+                        }, iList_ItemFrameHighlight);
                     });
                 }
                 else
