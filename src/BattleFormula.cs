@@ -43,9 +43,9 @@ public class BattleFormula
 		}
 		// The sum is plain int addition with no overflow check.
 		int sum = 0;
-		foreach (int current in iValues)
+		foreach (int value in iValues)
 		{
-			sum += current;
+			sum += value;
 		}
 		return sum;
 	}
@@ -62,9 +62,9 @@ public class BattleFormula
 			return 0f;
 		}
 		float sum = 0f;
-		foreach (float current in iValues)
+		foreach (float value in iValues)
 		{
-			sum += current;
+			sum += value;
 		}
 		return sum;
 	}
@@ -84,11 +84,11 @@ public class BattleFormula
 		// 0.7.
 		float one = 1f;
 		float product = 1f;
-		foreach (float current in iValues)
+		foreach (float value in iValues)
 		{
 			// A value of exactly 1 zeroes the product, so the result becomes 1 whatever else is in
 			// the list. Negative values push the result below 0.
-			product *= 1f - current;
+			product *= 1f - value;
 		}
 		// An empty list leaves the product at 1 and returns 0, the same as a null list.
 		return one - product;
@@ -243,26 +243,26 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						// effectValuePercent is in ten-thousandths, so 500 becomes 0.05. Up and
 						// Down entries are summed together, so any sign difference must already be
 						// in the stored values.
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -281,24 +281,24 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						// Flat HP entries are summed as raw ints with no diminishing return.
-						list.Add(current2.skillEffect.effectValue);
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(fixedValues);
 	}
 
 	/// <summary>
@@ -447,23 +447,23 @@ public class BattleFormula
 			// types such as baseDmg whose effect list is empty.
 			return baseValue;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.ValueCollection.Enumerator enumerator = targetEffect.Values.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.ValueCollection.Enumerator listEnumerator = targetEffect.Values.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (listEnumerator.MoveNext())
 			{
-				List<TimeToEffect> current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = current.GetEnumerator())
+				List<TimeToEffect> effectList = listEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = effectList.GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		return baseValue + BattleFormula.Add_Formula(list);
+		return baseValue + BattleFormula.Add_Formula(fixedValues);
 	}
 
 	/// <summary>
@@ -504,24 +504,24 @@ public class BattleFormula
 	{
 		// Only the four attack and defence stats have buff and debuff effect types. baseDmg and
 		// none return an empty list on purpose, so they are never modified by effects.
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		switch (iType)
 		{
 		case ePropertyTypeData.pAtk:
-			list.Add(eSkillEffectTypeData.pAtk_Up);
-			list.Add(eSkillEffectTypeData.pAtk_Down);
+			effectTypes.Add(eSkillEffectTypeData.pAtk_Up);
+			effectTypes.Add(eSkillEffectTypeData.pAtk_Down);
 			break;
 		case ePropertyTypeData.mAtk:
-			list.Add(eSkillEffectTypeData.mAtk_Up);
-			list.Add(eSkillEffectTypeData.mAtk_Down);
+			effectTypes.Add(eSkillEffectTypeData.mAtk_Up);
+			effectTypes.Add(eSkillEffectTypeData.mAtk_Down);
 			break;
 		case ePropertyTypeData.pDef:
-			list.Add(eSkillEffectTypeData.pDef_Up);
-			list.Add(eSkillEffectTypeData.pDef_Down);
+			effectTypes.Add(eSkillEffectTypeData.pDef_Up);
+			effectTypes.Add(eSkillEffectTypeData.pDef_Down);
 			break;
 		case ePropertyTypeData.mDef:
-			list.Add(eSkillEffectTypeData.mDef_Up);
-			list.Add(eSkillEffectTypeData.mDef_Down);
+			effectTypes.Add(eSkillEffectTypeData.mDef_Up);
+			effectTypes.Add(eSkillEffectTypeData.mDef_Down);
 			break;
 		case ePropertyTypeData.none:
 		case ePropertyTypeData.baseDmg:
@@ -534,7 +534,7 @@ public class BattleFormula
 			}));
 			break;
 		}
-		return list;
+		return effectTypes;
 	}
 
 	/// <summary>
@@ -636,29 +636,29 @@ public class BattleFormula
 		}
 		List<float> perValues = new List<float>();
 		List<float> fixedValues = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						// Percent entries are converted as p / (1 + p). Because the final value is
 						// used as 1 / (1 - amp), a +25% entry becomes 0.2 and yields exactly
 						// ×1.25. Several entries then multiply: +25% and +25% give ×1.5625.
-						if (current == eSkillEffectTypeData.dmgAmp_Per_Up || current == eSkillEffectTypeData.dmgAmp_Per_Down)
+						if (effectType == eSkillEffectTypeData.dmgAmp_Per_Up || effectType == eSkillEffectTypeData.dmgAmp_Per_Down)
 						{
-							float item = (float)current2.skillEffect.effectValuePercent / 10000f;
-							perValues.Add(item / (1f + item));
+							float per = (float)timeEffect.skillEffect.effectValuePercent / 10000f;
+							perValues.Add(per / (1f + per));
 						}
 						else
 						{
 							// Flat entries are summed first and then passed through diminishing
 							// return as a single value, using the actor's level.
-							fixedValues.Add((float)current2.skillEffect.effectValue);
+							fixedValues.Add((float)timeEffect.skillEffect.effectValue);
 						}
 					}
 				}
@@ -712,26 +712,26 @@ public class BattleFormula
 		}
 		List<float> perValues = new List<float>();
 		List<float> fixedValues = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						if (current == eSkillEffectTypeData.dmgRdc_Per_Up || current == eSkillEffectTypeData.dmgRdc_Per_Down)
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						if (effectType == eSkillEffectTypeData.dmgRdc_Per_Up || effectType == eSkillEffectTypeData.dmgRdc_Per_Down)
 						{
 							// Unlike the amp side, percent reduction entries are used directly
 							// with no p / (1 + p) step, because reduction is applied as a
 							// multiplier and not a divisor.
-							perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+							perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 						}
 						else
 						{
-							fixedValues.Add((float)current2.skillEffect.effectValue);
+							fixedValues.Add((float)timeEffect.skillEffect.effectValue);
 						}
 					}
 				}
@@ -832,10 +832,10 @@ public class BattleFormula
 		}
 		// effectReference is cast directly to a property type. LastValue is what depandBefore
 		// returns, so chained effects can scale off the previous result.
-		int value = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)skillEffect.effectReference, iActor, iEffect.LastValue);
+		int referenceValue = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)skillEffect.effectReference, iActor, iEffect.LastValue);
 		// Base 2000 with effectValuePercent 15000 and effectValue 100 gives 2000 * 1.5 + 100 =
 		// 3100, floored.
-		result = BattleFormula.FloatToInt((float)value * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue);
+		result = BattleFormula.FloatToInt((float)referenceValue * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue);
 		return result;
 	}
 
@@ -849,12 +849,12 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		// Only pAtk and mAtk select effect types. Anything else logs, then continues with an empty
 		// list and so takes the no-effect path.
 		if (iType == ePropertyTypeData.pAtk)
 		{
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.pDmgAmp_Per_Up,
 				eSkillEffectTypeData.pDmgAmp_Per_Down
@@ -862,7 +862,7 @@ public class BattleFormula
 		}
 		else if (iType == ePropertyTypeData.mAtk)
 		{
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.mDmgAmp_Per_Up,
 				eSkillEffectTypeData.mDmgAmp_Per_Down
@@ -872,7 +872,7 @@ public class BattleFormula
 		{
 			Debug.LogError("未知的減免類型 請洽 阿杰~!!!");
 		}
-		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, list);
+		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, effectTypes);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
 			int baseValue = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
@@ -882,17 +882,17 @@ public class BattleFormula
 			return 1f - (1f - amp);
 		}
 		List<float> perValues = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						float per = (float)current2.skillEffect.effectValuePercent / 10000f;
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						float per = (float)timeEffect.skillEffect.effectValuePercent / 10000f;
 						// The percent entries use the same p / (1 + p) conversion as
 						// Get_Final_DmgAmp, so they match its 1 / (1 - amp) use in the physical
 						// and magic formulas.
@@ -902,8 +902,8 @@ public class BattleFormula
 			}
 		}
 		float perAmp = BattleFormula.Mulit_Add_Formula(perValues);
-		int baseValue2 = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
-		float baseAmp = BattleFormula.Diminishing_Return_Formula((float)baseValue2, iActor.memberData.Level);
+		int atkValue = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
+		float baseAmp = BattleFormula.Diminishing_Return_Formula((float)atkValue, iActor.memberData.Level);
 		// This combines as 1 - (1 - dr) * (1 - pct). A diminished 0.5 and a pct of 0.2 give 0.6.
 		return 1f - (1f - baseAmp) * (1f - perAmp);
 	}
@@ -922,10 +922,10 @@ public class BattleFormula
 		// with defence 3000 gives 0.75.
 		int baseValue = BattleFormula.Get_Final_BaseValue(iType, iActor, 0);
 		float baseRdc = BattleFormula.Diminishing_Return_Formula((float)baseValue, iActor.memberData.Level);
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		if (iType == ePropertyTypeData.pDef)
 		{
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.pDmgRdc_Per_Up,
 				eSkillEffectTypeData.pDmgRdc_Per_Down
@@ -933,7 +933,7 @@ public class BattleFormula
 		}
 		else if (iType == ePropertyTypeData.mDef)
 		{
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.mDmgRdc_Per_Up,
 				eSkillEffectTypeData.mDmgRdc_Per_Down
@@ -945,23 +945,23 @@ public class BattleFormula
 			// effect list takes the early return.
 			Debug.LogError("未知的減免類型 請洽 阿杰~!!!");
 		}
-		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, list);
+		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, effectTypes);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
 			return 1f - (1f - baseRdc);
 		}
 		List<float> perValues = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
@@ -983,13 +983,13 @@ public class BattleFormula
 			return 0f;
 		}
 		float basePen = 0f;
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		if (iType == ePropertyTypeData.pDefPen)
 		{
 			// The penetration type selects both the base total and the effect family. Other types
 			// log and return 0 before any lookup.
 			basePen = iActor.memberData.TotalPhyDefPen;
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.pDefPen_Up,
 				eSkillEffectTypeData.pDefPen_Down,
@@ -1000,7 +1000,7 @@ public class BattleFormula
 		else if (iType == ePropertyTypeData.mDefPen)
 		{
 			basePen = iActor.memberData.TotalMagDefPen;
-			list = new List<eSkillEffectTypeData>
+			effectTypes = new List<eSkillEffectTypeData>
 			{
 				eSkillEffectTypeData.mDefPen_Up,
 				eSkillEffectTypeData.mDefPen_Down,
@@ -1013,7 +1013,7 @@ public class BattleFormula
 			Debug.LogError("未知的穿透類型 請洽 阿杰~!!!");
 			return 0f;
 		}
-		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, list);
+		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, effectTypes);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
 			// The combined value x is remapped as x / (2 - x). This keeps 0 at 0 and 1 at 1 and
@@ -1022,29 +1022,29 @@ public class BattleFormula
 		}
 		List<float> perValues = new List<float>();
 		List<int> fixedValues = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
 				// These flags split the four effect types into percent and flat groups, so one
 				// pass can fill both lists.
-				bool isPhyPer = current == eSkillEffectTypeData.pDefPen_Per_Up || current == eSkillEffectTypeData.pDefPen_Per_Down;
-				bool isMagPer = current == eSkillEffectTypeData.mDefPen_Per_Up || current == eSkillEffectTypeData.mDefPen_Per_Down;
-				bool isPhyFixed = current == eSkillEffectTypeData.pDefPen_Up || current == eSkillEffectTypeData.pDefPen_Down;
-				bool isMagFixed = current == eSkillEffectTypeData.mDefPen_Up || current == eSkillEffectTypeData.mDefPen_Down;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				bool isPhyPer = effectType == eSkillEffectTypeData.pDefPen_Per_Up || effectType == eSkillEffectTypeData.pDefPen_Per_Down;
+				bool isMagPer = effectType == eSkillEffectTypeData.mDefPen_Per_Up || effectType == eSkillEffectTypeData.mDefPen_Per_Down;
+				bool isPhyFixed = effectType == eSkillEffectTypeData.pDefPen_Up || effectType == eSkillEffectTypeData.pDefPen_Down;
+				bool isMagFixed = effectType == eSkillEffectTypeData.mDefPen_Up || effectType == eSkillEffectTypeData.mDefPen_Down;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						if (isPhyPer || isMagPer)
 						{
-							perValues.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+							perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 						}
 						else if (isPhyFixed || isMagFixed)
 						{
-							fixedValues.Add(current2.skillEffect.effectValue);
+							fixedValues.Add(timeEffect.skillEffect.effectValue);
 						}
 					}
 				}
@@ -1119,23 +1119,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1164,23 +1164,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1223,23 +1223,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1258,23 +1258,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	public static float Get_Base_EleDmgForSkill(eAttributes iType, Actor iActor)
@@ -1305,35 +1305,35 @@ public class BattleFormula
 	{
 		// An element without a case returns an empty list. GetTargetEffect then finds nothing and
 		// the percent result is 0.
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		switch (iType)
 		{
 		case eAttributes.Dark:
-			list.Add(eSkillEffectTypeData.darkAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.darkAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.darkAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.darkAtk_Per_Down);
 			break;
 		case eAttributes.Fire:
-			list.Add(eSkillEffectTypeData.fireAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.fireAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.fireAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.fireAtk_Per_Down);
 			break;
 		case eAttributes.Light:
-			list.Add(eSkillEffectTypeData.lightAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.lightAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.lightAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.lightAtk_Per_Down);
 			break;
 		case eAttributes.Water:
-			list.Add(eSkillEffectTypeData.waterAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.waterAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.waterAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.waterAtk_Per_Down);
 			break;
 		case eAttributes.Wind:
-			list.Add(eSkillEffectTypeData.windAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.windAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.windAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.windAtk_Per_Down);
 			break;
 		case eAttributes.Earth:
-			list.Add(eSkillEffectTypeData.earthAtk_Per_Up);
-			list.Add(eSkillEffectTypeData.earthAtk_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.earthAtk_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.earthAtk_Per_Down);
 			break;
 		}
-		return list;
+		return effectTypes;
 	}
 
 	public static float Get_Base_EleRdc(eAttributes iType, Actor iActor)
@@ -1380,35 +1380,35 @@ public class BattleFormula
 
 	public static List<eSkillEffectTypeData> Get_Base_EleSkillRdc(eAttributes iType)
 	{
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		switch (iType)
 		{
 		case eAttributes.Dark:
-			list.Add(eSkillEffectTypeData.darkRes_Per_Up);
-			list.Add(eSkillEffectTypeData.darkRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.darkRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.darkRes_Per_Down);
 			break;
 		case eAttributes.Fire:
-			list.Add(eSkillEffectTypeData.fireRes_Per_Up);
-			list.Add(eSkillEffectTypeData.fireRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.fireRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.fireRes_Per_Down);
 			break;
 		case eAttributes.Light:
-			list.Add(eSkillEffectTypeData.lightRes_Per_Up);
-			list.Add(eSkillEffectTypeData.lightRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.lightRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.lightRes_Per_Down);
 			break;
 		case eAttributes.Water:
-			list.Add(eSkillEffectTypeData.waterRes_Per_Up);
-			list.Add(eSkillEffectTypeData.waterRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.waterRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.waterRes_Per_Down);
 			break;
 		case eAttributes.Wind:
-			list.Add(eSkillEffectTypeData.windRes_Per_Up);
-			list.Add(eSkillEffectTypeData.windRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.windRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.windRes_Per_Down);
 			break;
 		case eAttributes.Earth:
-			list.Add(eSkillEffectTypeData.earthRes_Per_Up);
-			list.Add(eSkillEffectTypeData.earthRes_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.earthRes_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.earthRes_Per_Down);
 			break;
 		}
-		return list;
+		return effectTypes;
 	}
 
 	/// <summary>
@@ -1417,61 +1417,61 @@ public class BattleFormula
 	/// <param name="iActor">目標</param>
 	public static float Get_All_EleComboDmg(Actor iActor, eAttributes iType)
 	{
-		List<eSkillEffectTypeData> list = new List<eSkillEffectTypeData>();
+		List<eSkillEffectTypeData> effectTypes = new List<eSkillEffectTypeData>();
 		switch (iType)
 		{
 		case eAttributes.Dark:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Dark_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Dark_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Dark_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Dark_Per_Down);
 			break;
 		case eAttributes.Earth:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Earth_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Earth_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Earth_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Earth_Per_Down);
 			break;
 		case eAttributes.Fire:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Fire_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Fire_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Fire_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Fire_Per_Down);
 			break;
 		case eAttributes.Light:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Light_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Light_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Light_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Light_Per_Down);
 			break;
 		case eAttributes.Water:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Water_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Water_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Water_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Water_Per_Down);
 			break;
 		case eAttributes.Wind:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Wind_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Wind_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Wind_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Wind_Per_Down);
 			break;
 		// None and MAX map to their own effect families. MAX selects the generic combo bonus that
 		// is not tied to an element.
 		case eAttributes.None:
-			list.Add(eSkillEffectTypeData.comboAddDmg_None_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_None_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_None_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_None_Per_Down);
 			break;
 		case eAttributes.MAX:
-			list.Add(eSkillEffectTypeData.comboAddDmg_Per_Up);
-			list.Add(eSkillEffectTypeData.comboAddDmg_Per_Down);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Per_Up);
+			effectTypes.Add(eSkillEffectTypeData.comboAddDmg_Per_Down);
 			break;
 		}
-		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, list);
+		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> targetEffect = BattleFormula.GetTargetEffect(iActor, effectTypes);
 		if (targetEffect == null || targetEffect.Count == 0)
 		{
 			return 0f;
 		}
 		List<float> values = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						values.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						values.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
@@ -1511,23 +1511,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1546,23 +1546,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		// Flat hit entries are summed and then diminished by level. At level 1 a total of 500
 		// gives 500 / 1500 ≈ 0.33.
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
@@ -1599,23 +1599,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Mulit_Add_Formula(list);
+		return BattleFormula.Mulit_Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1634,23 +1634,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		// At level 1, flat dodge entries totalling 1000 give 0.5.
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
@@ -1706,23 +1706,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1741,23 +1741,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		// At level 1, flat crit entries totalling 250 give 0.2.
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
@@ -1794,23 +1794,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1829,23 +1829,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -1902,23 +1902,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -1937,23 +1937,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -1989,23 +1989,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2024,23 +2024,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -2060,8 +2060,8 @@ public class BattleFormula
 		}
 		// This uses the same percent-plus-flat pattern as damage: base 2000, percent 5000 and flat
 		// 50 give 1050.
-		int value = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)skillEffect.effectReference, actor, iEffect.LastValue);
-		float baseHeal = (float)value * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue;
+		int referenceValue = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)skillEffect.effectReference, actor, iEffect.LastValue);
+		float baseHeal = (float)referenceValue * ((float)skillEffect.effectValuePercent / 10000f) + (float)skillEffect.effectValue;
 		float mem = BattleFormula.Get_Final_healAmp(fromActor);
 		float eliteRate = 1f;
 		// The elite heal multiplier comes from whichever actor supplied the stat. 0 or less falls
@@ -2129,23 +2129,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2164,23 +2164,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		// At level 1, flat heal entries totalling 200 give 200 / 1200 ≈ 0.167.
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
@@ -2240,23 +2240,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2275,23 +2275,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -2315,23 +2315,23 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(fixedValues);
 	}
 
 	/// <summary>
@@ -2354,23 +2354,23 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(fixedValues);
 	}
 
 	/// <summary>
@@ -2466,28 +2466,28 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> barrierValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						// depandBefore is given 0 here, so a shield that references the previous
 						// value contributes only its flat part.
-						int value = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)current2.skillEffect.effectReference, iActor, 0);
+						int referenceValue = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)timeEffect.skillEffect.effectReference, iActor, 0);
 						// Each shield entry is floored on its own before summing. Two entries of
 						// 10.6 total 20, not 21.
-						list.Add(BattleFormula.FloatToInt((float)value * ((float)current2.skillEffect.effectValuePercent / 10000f) + (float)current2.skillEffect.effectValue));
+						barrierValues.Add(BattleFormula.FloatToInt((float)referenceValue * ((float)timeEffect.skillEffect.effectValuePercent / 10000f) + (float)timeEffect.skillEffect.effectValue));
 					}
 				}
 			}
 		}
-		int barrier = BattleFormula.Add_Formula(list);
+		int barrier = BattleFormula.Add_Formula(barrierValues);
 		float eliteRate = 1f;
 		if (iActor != null && iActor.memberData.EliteData != null)
 		{
@@ -2516,26 +2516,26 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> barrierValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						int value = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)current2.skillEffect.effectReference, iActor, 0);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						int referenceValue = BattleFormula.Get_Final_BaseValue((ePropertyTypeData)timeEffect.skillEffect.effectReference, iActor, 0);
 						// Each entry is floored before summing, and the creator's elite data is
 						// never read.
-						list.Add(BattleFormula.FloatToInt((float)value * ((float)current2.skillEffect.effectValuePercent / 10000f) + (float)current2.skillEffect.effectValue));
+						barrierValues.Add(BattleFormula.FloatToInt((float)referenceValue * ((float)timeEffect.skillEffect.effectValuePercent / 10000f) + (float)timeEffect.skillEffect.effectValue));
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(barrierValues);
 	}
 
 	/// <summary>
@@ -2569,25 +2569,25 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
 		// Percent haste entries stack multiplicatively here, unlike most other percent getters,
 		// which add.
-		return BattleFormula.Mulit_Add_Formula(list);
+		return BattleFormula.Mulit_Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2606,23 +2606,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> fixedValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add((float)timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		float haste = BattleFormula.Add_Formula(list);
+		float haste = BattleFormula.Add_Formula(fixedValues);
 		// Flat haste entries are diminished by the actor's level. At level 1 a total of 100 gives
 		// 100 / 1100 ≈ 0.09.
 		haste = BattleFormula.Diminishing_Return_Formula(haste, iActor.memberData.Level);
@@ -2674,24 +2674,24 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
 		// Percent attack speed entries stack multiplicatively: 0.2 and 0.2 give 0.36.
-		return BattleFormula.Mulit_Add_Formula(list);
+		return BattleFormula.Mulit_Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2710,23 +2710,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> fixedValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add((float)timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		float attackCount = BattleFormula.Add_Formula(list);
+		float attackCount = BattleFormula.Add_Formula(fixedValues);
 		attackCount = BattleFormula.Diminishing_Return_Formula(attackCount, iActor.memberData.Level);
 		return attackCount;
 	}
@@ -2763,23 +2763,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2798,23 +2798,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -2852,23 +2852,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2887,23 +2887,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -2945,24 +2945,24 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<float> list = new List<float>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<float> perValues = new List<float>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add((float)current2.skillEffect.effectValuePercent / 10000f);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						perValues.Add((float)timeEffect.skillEffect.effectValuePercent / 10000f);
 					}
 				}
 			}
 		}
 		// Percent CC resistance entries stack multiplicatively: 0.3 and 0.3 give 0.51.
-		return BattleFormula.Mulit_Add_Formula(list);
+		return BattleFormula.Mulit_Add_Formula(perValues);
 	}
 
 	/// <summary>
@@ -2981,23 +2981,23 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
-		int fixedSum = BattleFormula.Add_Formula(list);
+		int fixedSum = BattleFormula.Add_Formula(fixedValues);
 		return BattleFormula.Diminishing_Return_Formula((float)fixedSum, iActor.memberData.Level);
 	}
 
@@ -3061,25 +3061,25 @@ public class BattleFormula
 		{
 			return 0f;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> perValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
+						TimeToEffect timeEffect = effectEnumerator.Current;
 						// The raw ten-thousandths ints are summed before one division, so 2500 and
 						// 2500 give 0.5.
-						list.Add(current2.skillEffect.effectValuePercent);
+						perValues.Add(timeEffect.skillEffect.effectValuePercent);
 					}
 				}
 			}
 		}
-		int bonusRate = BattleFormula.Add_Formula(list);
+		int bonusRate = BattleFormula.Add_Formula(perValues);
 		return (float)bonusRate / 10000f;
 	}
 
@@ -3098,25 +3098,25 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
 		// Flat max-mana entries are summed with no diminishing return, and the total can be
 		// negative.
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(fixedValues);
 	}
 
 	/// <summary>
@@ -3134,23 +3134,23 @@ public class BattleFormula
 		{
 			return 0;
 		}
-		List<int> list = new List<int>();
-		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator enumerator = targetEffect.Keys.GetEnumerator())
+		List<int> fixedValues = new List<int>();
+		using (Dictionary<eSkillEffectTypeData, List<TimeToEffect>>.KeyCollection.Enumerator typeEnumerator = targetEffect.Keys.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (typeEnumerator.MoveNext())
 			{
-				eSkillEffectTypeData current = enumerator.Current;
-				using (List<TimeToEffect>.Enumerator enumerator2 = targetEffect[current].GetEnumerator())
+				eSkillEffectTypeData effectType = typeEnumerator.Current;
+				using (List<TimeToEffect>.Enumerator effectEnumerator = targetEffect[effectType].GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (effectEnumerator.MoveNext())
 					{
-						TimeToEffect current2 = enumerator2.Current;
-						list.Add(current2.skillEffect.effectValue);
+						TimeToEffect timeEffect = effectEnumerator.Current;
+						fixedValues.Add(timeEffect.skillEffect.effectValue);
 					}
 				}
 			}
 		}
 		// Flat mana entries are summed with no diminishing return.
-		return BattleFormula.Add_Formula(list);
+		return BattleFormula.Add_Formula(fixedValues);
 	}
 }
