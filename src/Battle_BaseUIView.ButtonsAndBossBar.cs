@@ -15,10 +15,10 @@ public partial class Battle_BaseUIView : MainUIBase
 			Debug.LogError("AwakeTip == NULL~!! 請檢查");
 			return;
 		}
-		GameObject original = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTip", null);
+		GameObject awakeTipPrefab = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTip", null);
 		// Each banner spawns far off-screen and hidden, then is stretched under the root, so it
 		// never flashes in the wrong place.
-		this.AwakeTip = UnityEngine.Object.Instantiate(original, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
+		this.AwakeTip = UnityEngine.Object.Instantiate(awakeTipPrefab, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
 		if (this.AwakeTip != null)
 		{
 			this.AwakeTip.SetActive(false);
@@ -31,8 +31,8 @@ public partial class Battle_BaseUIView : MainUIBase
 				this.AwakeName_TextBack = base.GetGO(this.AwakeTip.transform, "AwakeName_TextBack").GetComponent<Text>();
 			}
 		}
-		GameObject original2 = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTipEnemy", null);
-		this.AwakeTipEnemy = UnityEngine.Object.Instantiate(original2, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
+		GameObject awakeTipEnemyPrefab = (GameObject)Singleton<AssetCreatorModule>.Ins.LoadForBattle("AwakeTipEnemy", null);
+		this.AwakeTipEnemy = UnityEngine.Object.Instantiate(awakeTipEnemyPrefab, new Vector3(2000f, 2000f, 2000f), Quaternion.identity);
 		if (this.AwakeTipEnemy != null)
 		{
 			this.AwakeTipEnemy.SetActive(false);
@@ -169,10 +169,10 @@ public partial class Battle_BaseUIView : MainUIBase
 			Singleton<BattleCenter>.Ins.SetIsOnAwakeForUI(true);
 			if (this.mGlobalEventBtnRoot != null)
 			{
-				GameObject gameObject = base.GetGO(this.mGlobalEventBtnRoot.transform, "BtnOff");
-				if (gameObject != null)
+				GameObject btnOff = base.GetGO(this.mGlobalEventBtnRoot.transform, "BtnOff");
+				if (btnOff != null)
 				{
-					gameObject.SetActive(true);
+					btnOff.SetActive(true);
 				}
 			}
 		}
@@ -204,11 +204,11 @@ public partial class Battle_BaseUIView : MainUIBase
 			this.m_LongPressSkill.SkillContents = new Battle_BaseUIView.SkillDetailInfoMember[3];
 			for (int i = 0; i < this.m_LongPressSkill.SkillContents.Length; i++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_LongPressSkill.Skill_Copy);
-				Utility.AddChild(gameObject, this.m_LongPressSkill.Skill_CopyFather, false);
-				gameObject.SetActive(false);
+				GameObject skillContentRoot = UnityEngine.Object.Instantiate<GameObject>(this.m_LongPressSkill.Skill_Copy);
+				Utility.AddChild(skillContentRoot, this.m_LongPressSkill.Skill_CopyFather, false);
+				skillContentRoot.SetActive(false);
 				this.m_LongPressSkill.SkillContents[i] = new Battle_BaseUIView.SkillDetailInfoMember();
-				this.m_LongPressSkill.SkillContents[i].SkillContentRoot = gameObject;
+				this.m_LongPressSkill.SkillContents[i].SkillContentRoot = skillContentRoot;
 				this.m_LongPressSkill.SkillContents[i].SkillIconRoot = base.GetGO(this.m_LongPressSkill.SkillContents[i].SkillContentRoot.transform, "SkillIconRoot");
 				this.m_LongPressSkill.SkillContents[i].SkillName = base.GetGO(this.m_LongPressSkill.SkillContents[i].SkillContentRoot.transform, "Skill_Name_Text");
 				this.m_LongPressSkill.SkillContents[i].SkillLv = base.GetGO(this.m_LongPressSkill.SkillContents[i].SkillContentRoot.transform, "Skill_LV_Text");
@@ -383,7 +383,7 @@ public partial class Battle_BaseUIView : MainUIBase
 		// counts as an awaken gesture.
 		if (Mathf.Abs(v2.y) > Mathf.Abs(v2.x) && v2.y > 0.06f && time < 1f)
 		{
-			bool flag = false;
+			bool canAwake = false;
 			// During the tutorial, the tutorial alone decides whether the swipe may awaken.
 			// Outside it, a frozen actor (script speed 0) cannot awaken.
 			if (Singleton<BattleCenter>.Ins.GetIsTurtorial())
@@ -391,16 +391,16 @@ public partial class Battle_BaseUIView : MainUIBase
 				BattleTurtoise turtorial = Singleton<BattleCenter>.Ins.GetTurtorial();
 				if (turtorial != null && turtorial.IsCanTouchUI && turtorial.IsCanAwake)
 				{
-					flag = true;
+					canAwake = true;
 				}
 			}
 			else if (this.m_Players[i].ScriptRunSpeed != 0f)
 			{
-				flag = true;
+				canAwake = true;
 			}
 			// The awaken starts only after cost, life, skill presence, no awakening already in
 			// progress and the awake cooldown all pass.
-			if (this.GetIsEnoughtForSkill(SkillEnum.eSkillType.awake, this.m_Players[i]) && !this.m_Players[i].IsDead && flag && this.m_Players[i].GetSkill(SkillEnum.eSkillType.awake) != null && !this.m_Players[i].Awakening && this.mBC.GetBattleTime() >= this.m_Players[i].actorData.NextAwakeAtkTime)
+			if (this.GetIsEnoughtForSkill(SkillEnum.eSkillType.awake, this.m_Players[i]) && !this.m_Players[i].IsDead && canAwake && this.m_Players[i].GetSkill(SkillEnum.eSkillType.awake) != null && !this.m_Players[i].Awakening && this.mBC.GetBattleTime() >= this.m_Players[i].actorData.NextAwakeAtkTime)
 			{
 				base.StartCoroutine(this.UseAwake(i));
 			}
@@ -430,44 +430,44 @@ public partial class Battle_BaseUIView : MainUIBase
 		if (iSkill == SkillEnum.eSkillType.awake)
 		{
 			SkillData_Catch skillData = iActor.GetSkill(iSkill).SkillData;
-			SkillData_Catch skillData2 = null;
+			SkillData_Catch awakeSubSkillData = null;
 			if (iActor.GetSkill(SkillEnum.eSkillType.awakeSub) != null)
 			{
-				skillData2 = iActor.GetSkill(SkillEnum.eSkillType.awakeSub).SkillData;
+				awakeSubSkillData = iActor.GetSkill(SkillEnum.eSkillType.awakeSub).SkillData;
 			}
-			int num2 = 0;
-			int num3 = 0;
-			num2 = skillData.mainCost;
-			num3 = skillData.subCost;
-			if (skillData2 != null)
+			int manaCost = 0;
+			int hpCost = 0;
+			manaCost = skillData.mainCost;
+			hpCost = skillData.subCost;
+			if (awakeSubSkillData != null)
 			{
-				num2 += skillData2.mainCost;
+				manaCost += awakeSubSkillData.mainCost;
 				// The awakeSub cost adds to the main mana cost, but its HP cost replaces the awake
 				// HP cost rather than adding to it.
-				num3 = skillData2.subCost;
+				hpCost = awakeSubSkillData.subCost;
 			}
-			if (num3 == 0)
+			if (hpCost == 0)
 			{
-				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= num2);
+				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= manaCost);
 			}
 			else
 			{
 				// An HP cost is stored in ten-thousandths of total HP, and the hero's HP must stay
 				// strictly above it. For example, with a sub cost of 2500 and total HP of 8000, HP
 				// must be over 2000.
-				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= num2 && iActor.actorData.Hp > BattleFormula.FloatToInt((float)iActor.memberData.TotalHP * ((float)num3 / 10000f)));
+				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= manaCost && iActor.actorData.Hp > BattleFormula.FloatToInt((float)iActor.memberData.TotalHP * ((float)hpCost / 10000f)));
 			}
 		}
 		else
 		{
-			SkillData_Catch skillData3 = iActor.GetSkill(iSkill).SkillData;
-			if (skillData3.subCost == 0)
+			SkillData_Catch skillData = iActor.GetSkill(iSkill).SkillData;
+			if (skillData.subCost == 0)
 			{
-				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= skillData3.mainCost);
+				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= skillData.mainCost);
 			}
 			else
 			{
-				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= skillData3.mainCost && iActor.actorData.Hp > BattleFormula.FloatToInt((float)iActor.memberData.TotalHP * ((float)skillData3.subCost / 10000f)));
+				result = (Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player) >= skillData.mainCost && iActor.actorData.Hp > BattleFormula.FloatToInt((float)iActor.memberData.TotalHP * ((float)skillData.subCost / 10000f)));
 			}
 		}
 		return result;
@@ -500,24 +500,24 @@ public partial class Battle_BaseUIView : MainUIBase
 		{
 			return;
 		}
-		bool flag = false;
+		bool canUse = false;
 		if (Singleton<BattleCenter>.Ins.GetIsTurtorial())
 		{
 			if (Singleton<BattleCenter>.Ins.GetTurtorial() != null && Singleton<BattleCenter>.Ins.GetTurtorial().IsCanTouchUI)
 			{
-				flag = true;
+				canUse = true;
 			}
 		}
 		else if (iActor.ScriptRunSpeed != 0f)
 		{
-			flag = true;
+			canUse = true;
 		}
-		if (flag && this.mBC.GetBattleTime() >= iActor.actorData.NextActiveSkillTime && this.mBC.GetBattleState() == BattleState.Fighting && !iActor.actorData.IsSilentActive && !iActor.Silence)
+		if (canUse && this.mBC.GetBattleTime() >= iActor.actorData.NextActiveSkillTime && this.mBC.GetBattleState() == BattleState.Fighting && !iActor.actorData.IsSilentActive && !iActor.Silence)
 		{
 			// Actors doing a loop, critical, normal or no skill can be interrupted by an active
 			// skill even when they are not otherwise controllable.
-			bool flag2 = iActor.GetNowUseSkillType() == SkillEnum.eSkillType.loop || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.CriticalAtk || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.normal || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.none;
-			if (iActor.GetCanControllActor(true, SkillEnum.eSkillType.none) || flag2)
+			bool canInterrupt = iActor.GetNowUseSkillType() == SkillEnum.eSkillType.loop || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.CriticalAtk || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.normal || iActor.GetNowUseSkillType() == SkillEnum.eSkillType.none;
+			if (iActor.GetCanControllActor(true, SkillEnum.eSkillType.none) || canInterrupt)
 			{
 				if (Singleton<BattleCenter>.Ins.GetIsTurtorial() && Singleton<BattleCenter>.Ins.GetTurtorial() != null)
 				{
@@ -608,10 +608,10 @@ public partial class Battle_BaseUIView : MainUIBase
 				{
 					this.mBuff_SubUI = iGo.AddComponent<Battle_BuffSubUIView>();
 				}
-				GameObject gameObject = this.GetGO("BuffPage_Root");
-				gameObject.SetActive(true);
+				GameObject buffPageRoot = this.GetGO("BuffPage_Root");
+				buffPageRoot.SetActive(true);
 				this.mBuff_SubUI.SetUnderWhichMainUI(this);
-				Utility.AddChild(this.mBuff_SubUI.gameObject, gameObject, false);
+				Utility.AddChild(this.mBuff_SubUI.gameObject, buffPageRoot, false);
 				this.ShowBuffInfo(new Action(this.CloseBuffCallBack));
 			}, false);
 		}
@@ -702,8 +702,8 @@ public partial class Battle_BaseUIView : MainUIBase
 		}
 		else
 		{
-			float num = this.mLastShowDmgTime[iTarget];
-			if (this.mBC.GetBattleTime() > num || iTarget.IsDead)
+			float nextShowTime = this.mLastShowDmgTime[iTarget];
+			if (this.mBC.GetBattleTime() > nextShowTime || iTarget.IsDead)
 			{
 				if (!iTarget.IsDead)
 				{
@@ -720,10 +720,10 @@ public partial class Battle_BaseUIView : MainUIBase
 			}
 			else
 			{
-				float num2 = num - this.mBC.GetBattleTime();
+				float waitTime = nextShowTime - this.mBC.GetBattleTime();
 				// When the queue on a target already reaches mShowMaxTime ahead, the number shows
 				// at once rather than waiting longer.
-				if (num2 >= this.mShowMaxTime)
+				if (waitTime >= this.mShowMaxTime)
 				{
 					this.DoBattleNumberTextOnUI(iTarget, iType, iValue, iEleType, iNeedEleEffect);
 				}
@@ -732,8 +732,8 @@ public partial class Battle_BaseUIView : MainUIBase
 					// Inside the spacing window the number is queued for the time still left, and
 					// the slot moves one more gap ahead, so a burst of hits on one target shows
 					// one number per gap instead of stacking.
-					TeldatiaThread.Start(this.DelayTime_DoBattleNumberTextOnUI(num2, iTarget, iType, iValue, iEleType, false));
-					this.mLastShowDmgTime[iTarget] = num + this.mTextGapTime;
+					TeldatiaThread.Start(this.DelayTime_DoBattleNumberTextOnUI(waitTime, iTarget, iType, iValue, iEleType, false));
+					this.mLastShowDmgTime[iTarget] = nextShowTime + this.mTextGapTime;
 				}
 			}
 		}
