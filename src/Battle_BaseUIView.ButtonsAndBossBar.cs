@@ -420,8 +420,7 @@ public partial class Battle_BaseUIView : MainUIBase
 		if (iSkill == SkillEnum.eSkillType.active)
 		{
 			// An active skill still on cooldown fails here, before any mana check is made.
-			float num = iActor.actorData.NextActiveSkillTime - this.mBC.GetBattleTime();
-			if (num > 0f)
+			if (iActor.actorData.NextActiveSkillTime - this.mBC.GetBattleTime() > 0f)
 			{
 				return false;
 			}

@@ -465,8 +465,7 @@ public class Battle_Global_UIVIew_CBT2 : Battle_BaseUIView
         m_Other_Btns = new GameObject[(int)OtherBtn.MAX];
         for (int i = 0; i < m_Other_Btns.Length; i++)
         {
-            string obj = ((OtherBtn)i).ToString();
-            m_Other_Btns[i] = GetGO(obj);
+            m_Other_Btns[i] = GetGO(((OtherBtn)i).ToString());
             if (m_Other_Btns[i] != null)
                 m_Other_Btns[i].AddComponent<BtnClickEvent>().SetBtnClick_CallWithCustomObj<int>(i, BattleBtnClick);
         }
