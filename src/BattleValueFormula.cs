@@ -315,10 +315,10 @@ public class BattleValueFormula
             }
             else
             {
-                List<EnemyTypeData> enemyTypeData2 = new List<EnemyTypeData>();
-                enemyTypeData2.Add(enemyTypeData[iPos]);
+                List<EnemyTypeData> slotEnemyTypes = new List<EnemyTypeData>();
+                slotEnemyTypes.Add(enemyTypeData[iPos]);
                 // The first constructor argument is a 1-based position.
-                enemyArray[iPos] = new RoleMain(iPos + 1, monsterID, (int)experimentSectionData.enemyStar, (int)experimentSectionData.enemyLV, monsterLevels, enemyTypeData2);
+                enemyArray[iPos] = new RoleMain(iPos + 1, monsterID, (int)experimentSectionData.enemyStar, (int)experimentSectionData.enemyLV, monsterLevels, slotEnemyTypes);
                 enemyArray[iPos].ExtraPowerRate = enemyPowerCoef[iPos];
                 InitRoleInfo(enemyArray[iPos], enemyArray[iPos].ExtraPowerRate);
             }
@@ -851,11 +851,11 @@ public class BattleValueFormula
     /// <returns></returns>
     private float GetTotalDDg() // PVP 使用
     {
-        float v2 = CalculateProperty_Const(ePropertyTypeData.ddg);
+        float rConstDdg = CalculateProperty_Const(ePropertyTypeData.ddg);
 
         // Dodge combines the diminished flat dodge with the role's own dodge percent as extra
         // decrease factors, on top of the shared ddg_per sources.
-        return GetPecentageRate_Decrease(ePropertyTypeData.ddg_per, GetRoleForTypeValue(ePropertyTypeData.ddg_per), v2 * ValuePercent);
+        return GetPecentageRate_Decrease(ePropertyTypeData.ddg_per, GetRoleForTypeValue(ePropertyTypeData.ddg_per), rConstDdg * ValuePercent);
     }
 
     /// <summary>

@@ -315,12 +315,12 @@ public partial class Battle_BaseUIView : MainUIBase
 				SetRoleProfessionIcon(m_Players[i], m_Hero_Btns[i].Hero_Job_Icon, true);
 
 				_btnName = m_Players[i].memberData.RoleIcon_ID;
-				// The icon callback gets the slot index through num, not the loop variable, so
+				// The icon callback gets the slot index through btnIndex, not the loop variable, so
 				// each icon lands on its own button. Hero_Icon stays null until the prefab is
 				// created.
-				Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(_btnName, i, (iCreatePrefabGObj, num) =>
+				Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(_btnName, i, (iCreatePrefabGObj, btnIndex) =>
 				{
-					m_Hero_Btns[num].Hero_Icon = iCreatePrefabGObj.GetComponent<Image>();
+					m_Hero_Btns[btnIndex].Hero_Icon = iCreatePrefabGObj.GetComponent<Image>();
 				}
 				, null, m_Hero_Btns[i].Hero_Icon_Root, false, false);
 

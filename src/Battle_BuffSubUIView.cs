@@ -370,7 +370,7 @@ public class Battle_BuffSubUIView : SubUIBase
              }
 
             TextCountDownNum.GetComponent<Text>().enabled = true;
-            Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(t2e.ToEffectType().buffIcon, iKey, (GameObject iCreatePrefabGObj, int num) =>
+            Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(t2e.ToEffectType().buffIcon, iKey, (GameObject iCreatePrefabGObj, int iconKey) =>
             {
             }, null, icon_img_root, false, false);
 
@@ -389,9 +389,9 @@ public class Battle_BuffSubUIView : SubUIBase
                 iDic[iKey].TargetActor = TargetActor;
 
                 GameObject IconRoot = iDic[iKey].HeroIconInfoGos[(int)eHeroIconInfo.HeroIcon_Root];
-                Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(TargetActor.memberData.RoleIcon_ID, iKey, (GameObject iCreatePrefabGObj, int num) =>
+                Singleton<UIPrefabCreatorModule>.Ins.CreateSimplePrefab_withCustomObj<int>(TargetActor.memberData.RoleIcon_ID, iKey, (GameObject iCreatePrefabGObj, int slotKey) =>
                 {
-                    iDic[num].HeroIconInfoGos[(int)eHeroIconInfo.HeroIcon_Root] = iCreatePrefabGObj;
+                    iDic[slotKey].HeroIconInfoGos[(int)eHeroIconInfo.HeroIcon_Root] = iCreatePrefabGObj;
                 }, null, IconRoot, false, false);
             }
         }

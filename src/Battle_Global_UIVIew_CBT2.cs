@@ -566,21 +566,21 @@ public class Battle_Global_UIVIew_CBT2 : Battle_BaseUIView
             return;
         }
         EnemyEnergy.MainEnergyAnima = go.GetComponent<Animator>();
-        GameObject go1 = GetGO(go.transform, "EnergyBar_root");
-        if (go1 != null)
+        GameObject energyBarRoot = GetGO(go.transform, "EnergyBar_root");
+        if (energyBarRoot != null)
         {
-            EnemyEnergy.EnergyBar = GetGO(go1.transform, "Image_Front").GetComponent<Image>();
-            EnemyEnergy.EnergyText = GetGO(go1.transform, "EnergyNumber").GetComponent<Text>();
-            EnemyEnergy.WaterFlow = GetGO(go1.transform, "waterFlow");
-            EnemyEnergy.EnergyUp = GetGO(go1.transform, "vfx_BattleEnergy_Max");
-            EnemyEnergy.EnergyDown = GetGO(go1.transform, "vfx_SPlight");
-            EnemyEnergy.EnergyMax3 = GetGO(go1.transform, "vfx_BattleEnergy_Max3");
-            EnemyEnergy.EnergyMax = GetGO(go1.transform, "vfx_BattleEnergy_Max5");
+            EnemyEnergy.EnergyBar = GetGO(energyBarRoot.transform, "Image_Front").GetComponent<Image>();
+            EnemyEnergy.EnergyText = GetGO(energyBarRoot.transform, "EnergyNumber").GetComponent<Text>();
+            EnemyEnergy.WaterFlow = GetGO(energyBarRoot.transform, "waterFlow");
+            EnemyEnergy.EnergyUp = GetGO(energyBarRoot.transform, "vfx_BattleEnergy_Max");
+            EnemyEnergy.EnergyDown = GetGO(energyBarRoot.transform, "vfx_SPlight");
+            EnemyEnergy.EnergyMax3 = GetGO(energyBarRoot.transform, "vfx_BattleEnergy_Max3");
+            EnemyEnergy.EnergyMax = GetGO(energyBarRoot.transform, "vfx_BattleEnergy_Max5");
         }
-        GameObject go2 = GetGO(go.transform, "SpToSkill");
-        if (go2 != null)
+        GameObject spToSkillRoot = GetGO(go.transform, "SpToSkill");
+        if (spToSkillRoot != null)
         {
-            EnemyEnergy.CastEnergyText = GetGO(go2.transform, "EnergyNumber").GetComponent<Text>();
+            EnemyEnergy.CastEnergyText = GetGO(spToSkillRoot.transform, "EnergyNumber").GetComponent<Text>();
         }
         EnemyEnergy.SetEnergyColor(BattleFormula.FloatToInt(Singleton<ActorController>.Ins.GetNowManaByCost(eBattleTeam.T_Enemy)));
     }
