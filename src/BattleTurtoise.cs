@@ -195,7 +195,7 @@ public class BattleTurtoise : MonoBehaviour {
 							mTeach2_awakeSkill = mT2_Zax.GetSkill(SkillEnum.eSkillType.awake);
 							// Empties skill slot 7, the awake skill, so it cannot be used until
 							// BattleT2_Step6 puts the saved skill back.
-							mT2_Zax.memberData.ActorSkills[7] = null;
+							mT2_Zax.memberData.ActorSkills[(int)SkillEnum.eSkillType.awake] = null;
 						}
 						if(team1.Length > 1 && team1[1] != null)
 						{
@@ -215,7 +215,7 @@ public class BattleTurtoise : MonoBehaviour {
 						// Removes every enemy's slot-2 active skill, keeping it per index. The
 						// restore in BattleT2_Step0 and BattleT3_Step0 relies on the same team
 						// order and length.
-						team2[team2No].memberData.ActorSkills[2] = null;
+						team2[team2No].memberData.ActorSkills[(int)SkillEnum.eSkillType.active] = null;
 					}
 					mSingingActor = team2[0];
 					mIsEnd = false;
@@ -256,7 +256,7 @@ public class BattleTurtoise : MonoBehaviour {
 				for(int team2No = 0; team2No < team2.Length; team2No++)
 				{
 					mTeach2_activeSkill[team2No] = team2[team2No].GetSkill(SkillEnum.eSkillType.active);
-					team2[team2No].memberData.ActorSkills[2] = null;
+					team2[team2No].memberData.ActorSkills[(int)SkillEnum.eSkillType.active] = null;
 				}
 				mSingingActor = team2[0];
 				mIsEnd = false;
@@ -566,7 +566,7 @@ public class BattleTurtoise : MonoBehaviour {
 			{
 				// Puts back the active skills saved in StartTurtoise by the same index. team2 must
 				// match the earlier array's length.
-				team2[team2No].memberData.ActorSkills[2] = mTeach2_activeSkill[team2No];
+				team2[team2No].memberData.ActorSkills[(int)SkillEnum.eSkillType.active] = mTeach2_activeSkill[team2No];
 			}
 			
 			int _manaCost = Singleton<BattleCenter>.Ins.GetBattleSettingValue(eBattleSettingsData.BaseManaCost);
@@ -712,7 +712,7 @@ public class BattleTurtoise : MonoBehaviour {
 		{
 			Actor[] _enemys = mAC.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1);
 			for(int teamNo = 0; teamNo < _enemys.Length; teamNo++){
-				_enemys[teamNo].memberData.ActorSkills[2] = null;
+				_enemys[teamNo].memberData.ActorSkills[(int)SkillEnum.eSkillType.active] = null;
             }
 
 			mBC.SetInfinityHP(true);
@@ -740,7 +740,7 @@ public class BattleTurtoise : MonoBehaviour {
 			mBC.SendMsgToUI(new object[]{ eBattleShowEventType.AddAwakeTeachBtn, 0, true});
 			// Gives back the awake skill removed in StartTurtoise and fills player mana, so the
 			// awake hint can be followed at once.
-			mT2_Zax.memberData.ActorSkills[7] = mTeach2_awakeSkill;
+			mT2_Zax.memberData.ActorSkills[(int)SkillEnum.eSkillType.awake] = mTeach2_awakeSkill;
 			mIsCanTouchUI = true;
 			mT2_Zax.actorData.NextAwakeAtkTime = -1;
 			mBC.TimeGroupController.PauseAllGroupForRPS();
@@ -785,7 +785,7 @@ public class BattleTurtoise : MonoBehaviour {
 			Actor[] team2 = mAC.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Them, -1);
 			for(int team2No = 0; team2No < team2.Length; team2No++)
 			{
-				team2[team2No].memberData.ActorSkills[2] = mTeach2_activeSkill[team2No];
+				team2[team2No].memberData.ActorSkills[(int)SkillEnum.eSkillType.active] = mTeach2_activeSkill[team2No];
 			}
 
 			int _manaCost = Singleton<BattleCenter>.Ins.GetBattleSettingValue(eBattleSettingsData.BaseManaCost);

@@ -218,7 +218,7 @@ public partial class Battle_BaseUIView : MainUIBase
 				if ( iActiveType == SkillEnum.eSkillType.awake ) {
 					// Slot 8 is read directly; when it holds a skill, the awake row shows its
 					// description and adds its cost to the awake cost.
-					Skill iAtkSkill = mTargetActor.memberData.ActorDefSkills[8];
+					Skill iAtkSkill = mTargetActor.memberData.ActorDefSkills[(int)SkillEnum.eSkillType.awakeSub];
 					if (iAtkSkill == null)
 					{
 						SetSkillManaCast( SkillContents[i], BattleFormula.FloatToInt( iSkill.SkillData.mainCost / 1000f ) );

@@ -596,7 +596,7 @@ public partial class Battle_BaseUIView : MainUIBase
 	public void ShowAwakeName_Player(int iSeat, bool iOpen)
 	{
 		// Skill type 7 is taken as the awakening skill; seats without it show no banner.
-		SkillData_Catch awakeSkill = GetHaveSkill(iSeat, 7);
+		SkillData_Catch awakeSkill = GetHaveSkill(iSeat, (int)SkillEnum.eSkillType.awake);
 		if (awakeSkill == null)
 		{
 			return;
