@@ -2660,7 +2660,7 @@ public partial class Backpack_MainUI : MainUIBase
                 }
 
                 // The item matching setting 106 gets input ID "02_06" on its icon button.
-                int aBpItemIconId = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 106).value;
+                int aBpItemIconId = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.Tutorial_Use_Item).value;
 
                 if(iItem.itemID == aBpItemIconId)
                 {

@@ -739,7 +739,7 @@ public class BattleCenter : DataModuleBase
         if (iIsWuDou)
         {
             mThisBattleType = eBattleType.WuDouPVP;
-            _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 169).value;
+            _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WuDouPVP_MAPID).value;
 
             tPartnerValue1 = GetBattleSettingValue(eBattleSettingsData.Battle_WuDuoPVP_player_enemyTypeID);
 
@@ -749,7 +749,7 @@ public class BattleCenter : DataModuleBase
         {
             mThisBattleType = eBattleType.PVP;
 
-            _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 91).value;
+            _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PVP_MAPID).value;
 
             tPartnerValue1 = GetBattleSettingValue(eBattleSettingsData.Battle_PVP_player_enemyTypeID);
 

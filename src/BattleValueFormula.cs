@@ -218,7 +218,7 @@ public class BattleValueFormula
 
         // Setting 90 caps how many positions are read per wave. GetEnemyDataByPos handles only
         // positions 0 to 4, and any higher position gives null.
-        var maxPoxCount = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 90).value;
+        var maxPoxCount = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.OneWaveMaxEnemys).value;
 
         for (int i = 0; i < enemyGroups.Count; i++)
         {

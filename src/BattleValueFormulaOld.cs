@@ -233,7 +233,7 @@ public class BattleValueFormulaOld
         Dictionary<byte, RoleMain[]> newDic = new Dictionary<byte, RoleMain[]>();
         // The number of slots per wave comes from OtherSettings row 90. GetEnemyDataByPos fills
         // only slots 0–4, so any slot beyond that yields null and is skipped.
-        int iMaxSize = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, 90).value;
+        int iMaxSize = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.OneWaveMaxEnemys).value;
 
         //怪物解析
         for (int i = 0; i < enemyGroups.Count; i++)
