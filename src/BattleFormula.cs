@@ -147,35 +147,35 @@ public class BattleFormula
 		{
 			return null;
 		}
-		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> dictionary = new Dictionary<eSkillEffectTypeData, List<TimeToEffect>>();
+		Dictionary<eSkillEffectTypeData, List<TimeToEffect>> effectsByType = new Dictionary<eSkillEffectTypeData, List<TimeToEffect>>();
 		// The loop walks a copied array, so it reads a fixed snapshot of the actor's effects.
 		foreach (TimeToEffect timeToEffect in actorEffectList.ToArray())
 		{
 			// Null entries in the effect list are skipped.
 			if (timeToEffect != null)
 			{
-				eSkillEffectTypeData eSkillEffectTypeData = timeToEffect.ToEnum_SkillEffect();
+				eSkillEffectTypeData effectType = timeToEffect.ToEnum_SkillEffect();
 				// Only effect types named in iTargetEffect are collected. The result holds one
 				// list per matching type, and several effects of the same type share that list.
-				if (iTargetEffect.Contains(eSkillEffectTypeData))
+				if (iTargetEffect.Contains(effectType))
 				{
-					if (dictionary.ContainsKey(eSkillEffectTypeData))
+					if (effectsByType.ContainsKey(effectType))
 					{
 						// A key whose list was left null is given a fresh list, so every list in
 						// the result is non-null.
-						if (dictionary[eSkillEffectTypeData] != null)
+						if (effectsByType[effectType] != null)
 						{
-							dictionary[eSkillEffectTypeData].Add(timeToEffect);
+							effectsByType[effectType].Add(timeToEffect);
 						}
 						else
 						{
-							dictionary[eSkillEffectTypeData] = new List<TimeToEffect>();
-							dictionary[eSkillEffectTypeData].Add(timeToEffect);
+							effectsByType[effectType] = new List<TimeToEffect>();
+							effectsByType[effectType].Add(timeToEffect);
 						}
 					}
 					else
 					{
-						dictionary.Add(eSkillEffectTypeData, new List<TimeToEffect>
+						effectsByType.Add(effectType, new List<TimeToEffect>
 						{
 							timeToEffect
 						});
@@ -183,7 +183,7 @@ public class BattleFormula
 				}
 			}
 		}
-		return dictionary;
+		return effectsByType;
 	}
 
 	/// <summary>
