@@ -420,13 +420,13 @@ public class BattleCenter : DataModuleBase
 
         Color_Dark = GetColorByBattleSetting(GetBattleSettingValue(eBattleSettingsData.BattleDarkColor));
         
-        var tValue1 = GetBattleSettingValue(eBattleSettingsData.AwakeSkillEffect);
+        var tAwakeSkillEffectID = GetBattleSettingValue(eBattleSettingsData.AwakeSkillEffect);
 
-        var tValue2 = GetBattleSettingValue(eBattleSettingsData.Step2SkillEffect);
+        var tStep2SkillEffectID = GetBattleSettingValue(eBattleSettingsData.Step2SkillEffect);
 
-        mAwakeSkillEffect = new SkillEffect(tValue1, 1);
+        mAwakeSkillEffect = new SkillEffect(tAwakeSkillEffectID, 1);
 
-        mStep2SkillEffect = new SkillEffect(tValue2, 1);
+        mStep2SkillEffect = new SkillEffect(tStep2SkillEffectID, 1);
 
 
         Global_Step2SkillID = GetBattleSettingValue(eBattleSettingsData.GlobalFight_Step2SkillID);
@@ -733,17 +733,17 @@ public class BattleCenter : DataModuleBase
         mIsTorturial = false;
 
         int _battleID = -1;
-        int tPartnerValue1 = -1;
-        int tPartnerValue2 = -1;
+        int tPlayerEnemyTypeID = -1;
+        int tNpcEnemyTypeID = -1;
 
         if (iIsWuDou)
         {
             mThisBattleType = eBattleType.WuDouPVP;
             _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.WuDouPVP_MAPID).value;
 
-            tPartnerValue1 = GetBattleSettingValue(eBattleSettingsData.Battle_WuDuoPVP_player_enemyTypeID);
+            tPlayerEnemyTypeID = GetBattleSettingValue(eBattleSettingsData.Battle_WuDuoPVP_player_enemyTypeID);
 
-            tPartnerValue2 = GetBattleSettingValue(eBattleSettingsData.Battle_WuDuoPVP_npc_enemyTypeID);
+            tNpcEnemyTypeID = GetBattleSettingValue(eBattleSettingsData.Battle_WuDuoPVP_npc_enemyTypeID);
         }
         else
         {
@@ -751,17 +751,17 @@ public class BattleCenter : DataModuleBase
 
             _battleID = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<OtherSettingsData>(ExcelEnum.OtherSettingsData.otherSettingsID, (int)eOtherSettings.PVP_MAPID).value;
 
-            tPartnerValue1 = GetBattleSettingValue(eBattleSettingsData.Battle_PVP_player_enemyTypeID);
+            tPlayerEnemyTypeID = GetBattleSettingValue(eBattleSettingsData.Battle_PVP_player_enemyTypeID);
 
-            tPartnerValue2 = GetBattleSettingValue(eBattleSettingsData.Battle_PVP_npc_enemyTypeID);
+            tNpcEnemyTypeID = GetBattleSettingValue(eBattleSettingsData.Battle_PVP_npc_enemyTypeID);
         }
 
         float tBattleLimitTime = (float)GetBattleSettingValue(eBattleSettingsData.BattleLimitTime) / 1000.0f;
 
 
-        EnemyTypeData tPartnerBuff_Player = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EnemyTypeData>(ExcelEnum.EnemyTypeData.enemyTypeID, tPartnerValue1);
+        EnemyTypeData tPartnerBuff_Player = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EnemyTypeData>(ExcelEnum.EnemyTypeData.enemyTypeID, tPlayerEnemyTypeID);
 
-        EnemyTypeData tPartnerBuff_Npc = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EnemyTypeData>(ExcelEnum.EnemyTypeData.enemyTypeID, tPartnerValue2);
+        EnemyTypeData tPartnerBuff_Npc = Singleton<SettingsModule>.Ins.GetSettingsObj_ByPrimaryKey<EnemyTypeData>(ExcelEnum.EnemyTypeData.enemyTypeID, tNpcEnemyTypeID);
 
         if (tPartnerBuff_Player != null)
         {
