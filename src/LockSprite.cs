@@ -22,19 +22,18 @@ public class LockSprite : MonoBehaviour
 
 	public void SetLockStatus(eSystemIDData iSysType)
 	{
-		// Despite its name, IsOpen is true when the system is still locked.
-		bool IsOpen                  = !Singleton<SystemOpenModule>.Ins.IsSystemOpen(iSysType, false);		
+		bool IsLocked                = !Singleton<SystemOpenModule>.Ins.IsSystemOpen(iSysType, false);		
 		SystemIDData t_data      = Singleton<SystemOpenModule>.Ins.GetSystemIDData(iSysType);
 		if(LockSpriteGo != null )
 		{
-			LockSpriteGo.SetActive(IsOpen);
+			LockSpriteGo.SetActive(IsLocked);
 		}
 		if(LockInfoText != null)
 		{
-			LockInfoText.gameObject.SetActive(IsOpen);
+			LockInfoText.gameObject.SetActive(IsLocked);
 			// Text is only written when locked and data exists; otherwise the old text stays
 			// behind the hidden label.
-			if(IsOpen && t_data != null)
+			if(IsLocked && t_data != null)
 			{
 				LockInfoText.text = string.Format(Singleton<SettingsModule>.Ins.GetGameText(eGameText.UIPhrase.Experiment.LEVEL_UP_OPEN) ,t_data.systemUnlockPlayerLv.ToString());
 			}
