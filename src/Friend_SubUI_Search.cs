@@ -142,11 +142,10 @@ public class Friend_SubUI_Search : SubUIBase
             Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(GetGameText(eGameText.DialogSentence.title_system),GetGameText(eGameText.DialogSentence.message_search_one_keypoint), null);
             return;
         }
-        // Despite its name, this flag is true when no field is selected; the dialog passes 2 and 4
-        // as the minimum lengths.
-        bool _isByID_and_LegalLength 
+        // True when no field is selected; the dialog passes 2 and 4 as the minimum lengths.
+        bool _isNoFieldSelected 
             = m_nowSeletedInputData == null;
-        if (_isByID_and_LegalLength)
+        if (_isNoFieldSelected)
         {
             Singleton<GlobalUIModule>.Ins.OneBtnOK_Message_TextDialog(GetGameText(eGameText.DialogSentence.title_system), GetGameText(eGameText.DialogSentence.message_request_words,2,4), null);
             return;
