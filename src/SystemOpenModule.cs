@@ -175,15 +175,15 @@ public class SystemOpenModule : DataModuleBase
 
 
     /// <summary>
-    /// The out value is true when the system is open, whatever its name says. Returns true when the
+    /// The out value is true when the system is open. Returns true when the
     /// system is locked but the player level already meets the table level, meaning the client is
     /// waiting for the server to unlock it.
     /// </summary>
-    public bool IsDirectLockByServer(eSystemIDData ieSystemIDData, out bool iOut_IsLockByPlayerLv)
+    public bool IsDirectLockByServer(eSystemIDData ieSystemIDData, out bool iOut_IsOpen)
     {
-        iOut_IsLockByPlayerLv = IsSystemOpen(ieSystemIDData, false);
+        iOut_IsOpen = IsSystemOpen(ieSystemIDData, false);
 
-        return (!iOut_IsLockByPlayerLv
+        return (!iOut_IsOpen
             && Singleton<PlayerModule>.Ins.lv >= GetSystemIDData(ieSystemIDData).systemUnlockPlayerLv); // client已達到開啟條件, 但未收到server開啟指令
     }
 
