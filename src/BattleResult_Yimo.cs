@@ -232,10 +232,10 @@ public class BattleResult_Yimo : BattleResult_BaseUIView
     }
 
     /// <summary>
-    /// Despite its name, iMinScore is this hero's score; the "no1" badge shows when it reaches
+    /// iScore is this hero's score; the "no1" badge shows when it reaches
     /// iMaxScore, so ties all get the badge.
     /// </summary>
-    void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iMinScore = -1, int iMaxScore = -1)
+    void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iScore = -1, int iMaxScore = -1)
     {
         iResultHero.SetActive(true);
         GameObject _heroPic = GetGO(iResultHero.transform, "HeroRoot");
@@ -261,7 +261,7 @@ public class BattleResult_Yimo : BattleResult_BaseUIView
             {
                 // With the -1 defaults both sides are equal and the badge would show, which is why
                 // empty slots are handled above.
-                _noMyNormalScoreIcon.gameObject.SetActive(iMinScore >= iMaxScore);
+                _noMyNormalScoreIcon.gameObject.SetActive(iScore >= iMaxScore);
             }
         }
         GameObject _scoreRoot = GetGO(iResultHero.transform, "Score");
@@ -276,7 +276,7 @@ public class BattleResult_Yimo : BattleResult_BaseUIView
                 Text _progressText = GetGO(_scoreRoot.transform, "NumText").GetComponent<Text>();
                 if (_progressText != null)
                 {
-                    _progressText.text = iMinScore.ToString();
+                    _progressText.text = iScore.ToString();
                 }
             }
         }

@@ -208,10 +208,10 @@ public class Global_BattleResult_UIVIew : BattleResult_BaseUIView
     }
 
     /// <summary>
-    /// iMinScore is this hero's value and iMaxScore the team top; the badge is only switched on
+    /// iScore is this hero's value and iMaxScore the team top; the badge is only switched on
     /// here, never off.
     /// </summary>
-    void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iMinScore = -1, int iMaxScore = -1)
+    void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iScore = -1, int iMaxScore = -1)
     {
         iResultHero.SetActive(true);
         GameObject _heroPic = GetGO(iResultHero.transform, "HeroRoot");
@@ -222,13 +222,13 @@ public class Global_BattleResult_UIVIew : BattleResult_BaseUIView
             if (iRole != null)
             {
                 iRoleMainIcon.SetIconType_Role(false);
-                iRoleMainIcon.SetRoleProgressBar_Yellow(iMinScore, iMaxScore);
+                iRoleMainIcon.SetRoleProgressBar_Yellow(iScore, iMaxScore);
                 // The icon is placed under HeroRoot's parent, not HeroRoot, and only for a real
                 // role, so empty slots show no icon.
                 Utility.AddChild(iRoleMainIcon.gameObject, _heroPic.transform.parent.gameObject, false);
             }
         }, false, true);
-        if (iRole != null && iMinScore >= iMaxScore)
+        if (iRole != null && iScore >= iMaxScore)
         {
             Image _noMyNormalScoreIcon = GetGO(iResultHero.transform, "no1").GetComponent<Image>();
             if (_noMyNormalScoreIcon != null)

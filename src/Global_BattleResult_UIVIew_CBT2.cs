@@ -353,7 +353,7 @@ public class Global_BattleResult_UIVIew_CBT2 : BattleResult_BaseUIView
     /// <summary>
     /// 设置角色头像数据
     /// </summary>
-    private void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iMinScore = -1, int iMaxScore = -1)
+    private void SetRoleIconData(GameObject iResultHero, RoleMain iRole, int iScore = -1, int iMaxScore = -1)
     {
         iResultHero.SetActive(true);
         GameObject _heroPic = GetGO(iResultHero.transform, "HeroRoot");
@@ -374,7 +374,7 @@ public class Global_BattleResult_UIVIew_CBT2 : BattleResult_BaseUIView
             }
             else
             {
-                _img.gameObject.SetActive( iMinScore >= iMaxScore );
+                _img.gameObject.SetActive( iScore >= iMaxScore );
             }
         }
         GameObject mScore = GetGO(iResultHero.transform, "Score");
@@ -389,7 +389,7 @@ public class Global_BattleResult_UIVIew_CBT2 : BattleResult_BaseUIView
                 Text mScoreNum = GetGO(mScore.transform, "NumText").GetComponent<Text>();
                 if (mScoreNum != null)
                 {
-                    mScoreNum.text = iMinScore.ToString();
+                    mScoreNum.text = iScore.ToString();
                 }
             }
         }
