@@ -191,9 +191,9 @@ public class TordaRixUpdatesData {
 				{					
 					if (file != null)
 					{
-						string nodeMd5 = file.ReadToEnd().Trim();
+						string savedNodeMd5 = file.ReadToEnd().Trim();
 						file.Close();
-						return nodeMd5;
+						return savedNodeMd5;
 					}
 					return string.Empty;
 				}
