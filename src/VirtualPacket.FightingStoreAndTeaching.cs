@@ -400,8 +400,8 @@ public partial class VirtualPacket : MonoBehaviour
         List<GetObjClass> _getObjClassList = new List<GetObjClass>();
         GetObjClass       _getObjClass     = new GetObjClass();
         List<ItemClass> _itemList        = new List<ItemClass>();
-        // This uses the same a counter as the buy reply, so the sids of both kinds of reward never
-        // repeat within a session.
+        // This uses the same m_itemSid counter as the buy reply, so the sids of both kinds of
+        // reward never repeat within a session.
         ItemClass       _item            = new ItemClass() { itemSid = m_itemSid++, itemID = 200000050, itemAmount = Singleton<ItemModule>.Ins.GetItem( 200000050 ).amount + 3 };
         _itemList.Add( _item );
         _getObjClass.itemList.AddRange( _itemList );

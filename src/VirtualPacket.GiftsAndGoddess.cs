@@ -566,8 +566,8 @@ public partial class VirtualPacket : MonoBehaviour
 		GetObjClass _getObjClz = new GetObjClass();
         ItemClass _diamond = new ItemClass();
         ItemClass _vipExp = new ItemClass();
-		// Each call takes fresh sids from the shared counter a, so items built across replies
-		// never share an sid; within one call the diamond gets a lower sid than the vip-exp entry.
+		// Each call takes fresh sids from the shared counter m_itemSid, so items built across
+		// replies never share an sid; within one call the diamond gets a lower sid than the vip-exp entry.
 		_diamond.itemSid = m_itemSid++;
 		_diamond.itemID = 200000001;
         // Both amounts are the player's current totals plus 750 rather than a bare gain, e.g. 200
