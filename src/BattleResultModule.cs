@@ -684,7 +684,7 @@ public class BattleResultModule : DataModuleBase
                 Singleton<BroadcastResNetWorkModule>.Ins.ShowBroadcast();
                 if (Singleton<WuDouPvPNetWorkModule>.Ins.IsChallengeNPC() == true)
                 {
-                    iResultUI.OpenWuDouPvPResult(Singleton<WuDouPvPNetWorkModule>.Ins.Lanrerel_NPCReward);
+                    iResultUI.OpenWuDouPvPResult(Singleton<WuDouPvPNetWorkModule>.Ins.List_NPCReward);
                 }
                 else
                 {

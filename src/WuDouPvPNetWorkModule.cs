@@ -27,7 +27,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
     private List<LastWeekRank> m_list_lastWeekRank;
     private List<ChallengePlayer> m_list_TopPlayer;
     private ChallengeHomeRes   m_challengeHomeRes;
-    public List<PreviewBase> Lanrerel_NPCReward;
+    public List<PreviewBase> List_NPCReward;
     #endregion
     //================================================================================================
     #region //==> Unity執行程序
@@ -565,7 +565,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 eResErrCode l_ResErrCode  = this.ToResErrCode(l_errCode);
                 // The reward preview is cleared before the error check, so a failed ready request
                 // never leaves the rewards of an earlier fight behind.
-                this.Lanrerel_NPCReward = null;
+                this.List_NPCReward = null;
                 // On failure the loading screen is closed here. On success it is left to the
                 // response action, because this request never opens it.
                 if(this.IsOnErrSituation(l_ResErrCode))
@@ -606,7 +606,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
             {
                 // On error the preview is set to an empty list rather than null, which keeps it
                 // apart from the null set before a fight.
-                this.Lanrerel_NPCReward = new List<PreviewBase>();
+                this.List_NPCReward = new List<PreviewBase>();
                 // Settlement code -4 is mapped here and not in ToErrCode, which handles only the
                 // ready request.
                 if (l_res.errorCode == -4)
@@ -623,7 +623,7 @@ public class WuDouPvPNetWorkModule : DataModuleBase
                 // Applies the rewards to the data modules and previews only the difference that
                 // comes back.
                 GetObjClass l_diff = RPSUtility.Logic.SetToDataModule_ReturnDiff(RPSUtility.Convert.GetObjClassMany_to_One(l_res.gotList));
-                this.Lanrerel_NPCReward = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(l_diff);
+                this.List_NPCReward = Singleton<PreviewModule>.Ins.GetList_PreviewBaseBy(l_diff);
                 // Rank, challenge time, NPC count and remaining attempts are updated before the
                 // delta is computed, so the delta uses the post-fight rank.
                 this.m_challengeHomeRes.SetChallengeResult(iRootPacket.WuDouChallengeRes);
