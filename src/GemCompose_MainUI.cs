@@ -72,12 +72,12 @@ public class GemCompose_MainUI : MainUIBase
     {
         // The names must be listed in the same order as eMain, because Layout() indexes this array
         // by the enum's integer value. For example, Scroll_ComposeResult is 1, so it maps to
-        // "Layout_bg_right".
+        // "Scroll_compose_type".
         m_arr_MainGOs = GetGOs(
 
             "Combine_Effect",
-            "Layout_bg_right",
             "Scroll_compose_type",
+            "Layout_bg_right",
             "content_copy",
             "Text_Tip",
             "Text_type_empty"

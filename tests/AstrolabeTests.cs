@@ -49,6 +49,11 @@ public class AstrolabeTests : IDisposable
         GemCompose_MainUI compose = UnityEngine.Object.FindObjectOfType<GemCompose_MainUI>();
         Assert.Equal("合成出的寶石為同色，但屬性為該色隨機", TextOf(compose, "Text_Tip"));
         Assert.Equal("無合成種類", TextOf(compose, "Text_type_empty"));
+        // The compose kinds scroll shows; the gem info waits, hidden, for a kind to be chosen.
+        GameObject scroll = compose.transform.Find("Main/Scroll_compose_type").gameObject;
+        Assert.True(scroll.activeSelf);
+        Assert.NotNull(scroll.GetComponent<LoopVerticalScrollRect>());
+        Assert.False(compose.transform.Find("Main/Layout_bg_right").gameObject.activeSelf);
     }
 
     static AstrolabeModule Astrolabes { get { return Singleton<AstrolabeModule>.Ins; } }
