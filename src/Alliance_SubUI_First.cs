@@ -79,6 +79,7 @@ public class Alliance_SubUI_First : SubUIBase
         GetGO(Layout(eMain.Click_IntoSearch).transform, "Bg_Text").SetText(eGameText.UIPhrase.AllianceUI.into_search);
         GetGO(Layout(eMain.Click_IntoJoin).transform, "Bg_Text").SetText(eGameText.UIPhrase.AllianceUI.into_join);
 
+        Layout(eMain.Txt_Rank).SetText(eGameText.UIPhrase.AllianceUI.rank);
         Layout(eMain.Txt_Badge).SetText(eGameText.UIPhrase.AllianceUI.badge);
         Layout(eMain.Txt_Name_Leader).SetText(eGameText.UIPhrase.AllianceUI.name_leader);
         Layout(eMain.Txt_Scope).SetText(eGameText.UIPhrase.AllianceUI.scope);

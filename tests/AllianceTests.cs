@@ -61,6 +61,7 @@ public class AllianceTests : IDisposable
         string screen = Player.Screen();
         Assert.Contains("Alliance_SubUI_First (Alliance_SubUI_First(Clone))", screen);
         Assert.True(Count(screen, "Text_AllianceName: 聯盟") > 1);
+        Assert.Contains("  Text_1: 聯盟排名\n  Text_2: 徽章\n", screen);
 
         // No name: the code's hint. Too few diamonds (300, AllianceData): the buy-diamonds dialog, nothing sent.
         Player.Tap("Btn_Create");
