@@ -114,13 +114,11 @@ public class ChatroomPrivate_SubUI : ChatroomPublic_SubUI
     /// <param name="iChatMember"></param>
     private void ChangePlayerIconAndName(ChatMember iChatMember)
     {
+        ShowChattingLayout();
+        m_now_chatPlayerName.SetText( iChatMember.playerIcon.accNickName);
         // The header icon is created on first use and then reinitialised for each later partner.
         if (m_now_chatPlayerIcon_Parent.transform.childCount > 0)
         {
-            // On the first call the icon is only fetched, and the layout and name are left as they
-            // are.
-            ShowChattingLayout();
-            m_now_chatPlayerName.SetText( iChatMember.playerIcon.accNickName);
             m_now_chatPlayerIcon_Parent.transform.GetChild(0).GetComponent<PlayerIcon>().InitPlayerIcon(iChatMember.playerIcon, PlayerIcon.ePlayerIconType.LEADER_ROLE_PIC, (iIconClass, iPlayerIcon) =>
             {
             });

@@ -133,6 +133,10 @@ public class ChatTests : IDisposable
         Assert.True(Child(view, "Main/Chat_Private").activeSelf);
         Assert.False(Child(view, "Main/Chat_Public").activeSelf);
         Assert.Equal(1, Child(view, "Main/Chat_Private/Frame_Friends/content").transform.childCount);
+        // The header names the partner, and the no-partner warning is gone.
+        Assert.True(Child(view, "Main/Chat_Private/FriendInfo/Text_name").activeSelf);
+        Assert.Equal("p11", Child(view, "Main/Chat_Private/FriendInfo/Text_name").GetComponent<Text>().text);
+        Assert.False(Child(view, "Main/Chat_Private/Img_warning").activeSelf);
 
         Click(view, "Main/Btn_World");
         EngineHost.Run(FrameLimit, () => Shown(view, "Chat_Public").Count == 12 && !Child(view, "Main/Chat_Public/Img_warning").activeSelf);
