@@ -993,12 +993,24 @@ public class DrawCard_UIView : MainUIBase
     /// <param name="iGetDrawResultObj"></param>
     private void SetDrawResultToList(GetObjClass iGetDrawResultObj)
     {
-        // Flags from the previous round are cleared before the new result is stored. The card list
-        // is taken from the current expense's box, so m_nowDrawExpense must already belong to this
-        // draw.
-        m_isGetNewRole = m_isGetGrandReward = false;
+        // The new-role flag from the previous round is cleared before the new result is stored.
+        // The card list, the characters to show (repeats also on the duplicate list) and the
+        // grand-reward flag are taken from the current expense's box, so m_nowDrawExpense must
+        // already belong to this draw.
+        m_isGetNewRole = false;
+        m_isGetGrandReward = m_nowDrawExpense.UnknowBox.IsGetGrandReward();
         m_getDrawResultObj = iGetDrawResultObj;
         m_list_CardBackground = m_nowDrawExpense.UnknowBox.GetList_BackGround();
+        m_queue_DisplayRole.Clear();
+        m_list_duplicatRoleMain.Clear();
+        foreach (RoleMain role in m_nowDrawExpense.UnknowBox.ToRole_Display())
+        {
+            m_queue_DisplayRole.Enqueue(role);
+            if (m_nowDrawExpense.UnknowBox.IsRepeatRole(role))
+            {
+                m_list_duplicatRoleMain.Add(role);
+            }
+        }
     }
 
     /// <summary>
