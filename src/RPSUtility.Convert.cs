@@ -1291,11 +1291,13 @@ public static partial class RPSUtility
         /// <returns></returns>
         public static CharacterGrowth ToRarity(RoleMain iRole)
         {
-            // R is not listed, so it falls to default and shows as UR.
+            // Rarities not listed fall to default and show as UR.
             switch (iRole.eRear)
             {
                 case eRear.N:
                     return CharacterGrowth.rarity_N;
+                case eRear.R:
+                    return CharacterGrowth.rarity_R;
                 case eRear.SR:
                     return CharacterGrowth.rarity_SR;
                 case eRear.SSR:
