@@ -304,8 +304,8 @@ public class UnknowBoxGetNewRole
     public GetObjClass ToMergeGetObj()
     {
         GetObjClass allGetObj = ToGetObj();
-        // Items are merged by itemID by adding amounts into the first entry; this changes the
-        // ItemClass objects that ToGetObj took from the backs.
+        // Items are merged by itemID by adding amounts into the first entry, a copy, so the
+        // ItemClass objects that ToGetObj took from the backs keep their amounts.
         List<ItemClass> cacheItemClzList = new List<ItemClass>(allGetObj.itemList);
         allGetObj.itemList.Clear();
         for (int i = 0; i < cacheItemClzList.Count; i++)
@@ -318,7 +318,7 @@ public class UnknowBoxGetNewRole
             }
             else
             {
-                allGetObj.itemList.Add(_itemClz);
+                allGetObj.itemList.Add(new ItemClass { itemID = _itemClz.itemID, itemAmount = _itemClz.itemAmount, itemSid = _itemClz.itemSid });
             }
         }
         return allGetObj;

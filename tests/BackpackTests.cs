@@ -65,6 +65,20 @@ public class BackpackTests : IDisposable
         Assert.Equal(selectionBoxes - 1, Amount(SelectionBox));
     }
 
+    // A box's gifts of one item show as one count; asking again, or for the gifts one by one, gives the same amounts.
+    [Fact]
+    public void Gifts_of_one_item_from_a_box_merge_into_their_sum_and_stay_as_they_were()
+    {
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame());
+        GetObjClass gifts = new GetObjClass();
+        gifts.itemList.Add(new ItemClass { itemID = Coins, itemAmount = 200 });
+        gifts.itemList.Add(new ItemClass { itemID = Coins, itemAmount = 50 });
+        UnknowBoxGetNewRole box = new UnknowBoxGetNewRole(gifts, new List<int>());
+        Assert.Equal(250, box.ToMergeGetObj().itemList.Single().itemAmount);
+        Assert.Equal(250, box.ToMergeGetObj().itemList.Single().itemAmount);
+        Assert.Equal(new[] { 200, 50 }, box.ToGetObj().itemList.Select(i => i.itemAmount));
+    }
+
     [Fact]
     public void Selling_materials_brings_coins_and_an_equipment_is_composed_from_enough_fragments_only()
     {
