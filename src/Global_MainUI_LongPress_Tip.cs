@@ -260,9 +260,8 @@ public class Global_MainUI_LongPress_Tip : MonoBehaviour
                     {
                         lockedInfo = RPSUtility.Logic.GetGameTxt(eGameText.UIPhrase.LongPressTip.unlock);
                     }
-                    // The text comes from m_role, which only the rolemain branch sets. The costume
-                    // itself only decides the lock label.
-                    OpenTipUIView(m_role.Name, lockedInfo, m_role.InfoSetting.roleTip);
+                    // The costume's name and lock label, with the tip text of the role it belongs to.
+                    OpenTipUIView(m_cos.CostumesDataSetting.name, lockedInfo, m_cos.GetRoleMain().InfoSetting.roleTip);
 
                 }
                 break;

@@ -96,4 +96,16 @@ public class CostumeTests : IDisposable
         Player.Tap("Return_Btn");
         Assert.Equal("hero_blank(Clone)", ThirdStand());
     }
+
+    // A press held on a costume's icon tips the costume itself, with no role pressed before on that icon.
+    [Fact]
+    public void A_press_held_on_a_costume_tips_its_name()
+    {
+        Scene.Home();
+        GameObject icon = new GameObject("CostumeIcon");
+        icon.AddComponent<Global_MainUI_LongPress_Tip>().SetData(189000005, -1);
+        icon.GetComponent<LongPressEvent>().OnPointerDown(new PointerEventData(EventSystem.current));
+        EngineHost.Run(15);
+        Assert.Contains("Item_name: 制服", Player.Screen());
+    }
 }
