@@ -25,11 +25,12 @@ public partial class RoleLibrary_Main : MainUIBase
         }
         /// <summary>
         /// Runs when a recycled cell is disabled. The icon may not be set yet if the callback from
-        /// OnSettingLayout has not run.
+        /// OnSettingLayout has not run. A role the player owns keeps its look, since a cell hidden
+        /// under another view shows again without a new layout pass.
         /// </summary>
         private void OnDisable()
         {
-            if (m_roleIcon != null)
+            if (m_roleIcon != null && m_reviewRole.serialID < 0)
             {
                 m_roleIcon.SetNotOwnRoleStatus();
             }
@@ -58,9 +59,8 @@ public partial class RoleLibrary_Main : MainUIBase
             {
                 m_roleIcon = iRoleIcon;
                 iRoleIcon.SetIconType_Role(false);
-                // Roles the player does not own get the not-owned look. Since OnDisable resets
-                // every icon to that look, owned roles depend on the next layout pass to set it
-                // again.
+                // Roles the player does not own get the not-owned look; SetIconType_Role above
+                // clears it for the others.
                 if (iRole.serialID < 0)
                 {
                     iRoleIcon.SetNotOwnRoleStatus();

@@ -52,6 +52,10 @@ public class RoleLibraryTests : IDisposable
         Assert.Equal("今天也一起努力吧！", Child(RoleScreens.Find<Global_MainUI_LongPress_Tip_Role>(), "Talk").transform.Find("Text").GetComponent<Text>().text);
         Player.Tap("Arrow_Right_Btn");
         Assert.Contains("CurrentQualityLv_Text: 2", Player.Screen());
+
+        // Back in the library only the role not met carries the not-owned mark.
+        Player.Tap("Close_Btn");
+        Assert.Equal(new[] { 130000100 }, HomeScreens.Named("CheckStatus").Select(m => m.GetComponentInParent<RoleMainIcon>().GetRoleMainData().RoleMainID));
     }
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
