@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Deals damage on every call; the done flag is set only for instant effects.
+/// Deals damage while not done; with an effect time of zero it hits exactly once.
 /// </summary>
 internal class DmgEffect : ActorDoEffect
 {
@@ -9,15 +9,14 @@ internal class DmgEffect : ActorDoEffect
     {
         if (iEffect.ShowedBuffTextAndEffectDone == false)
         {
-        }
+            base.DoEffect(iEffect);
 
-        base.DoEffect(iEffect);
-
-        Singleton<ActorController>.Ins.DmgToActor(iEffect);
-        // With an effect time of zero it is marked done; timed effects keep it clear.
-        if (iEffect.skillEffect.GetEffectTime() == 0)
-        {
-            iEffect.ShowedBuffTextAndEffectDone = true;
+            Singleton<ActorController>.Ins.DmgToActor(iEffect);
+            // With an effect time of zero it is marked done; timed effects keep it clear.
+            if (iEffect.skillEffect.GetEffectTime() == 0)
+            {
+                iEffect.ShowedBuffTextAndEffectDone = true;
+            }
         }
     }
 }

@@ -138,6 +138,34 @@ public class BattleTests
         Assert.Equal(0.2f + realHit, BattleFormula.Get_Final_crit(from, realHit, out overflow), 4);
     }
 
+    [Fact]
+    public void An_instant_damage_effect_hits_once_though_its_effect_is_checked_again()
+    {
+        // 31: the damage of 30 with no extra effect and no target effect to check.
+        Dictionary<string, string> tables = new Dictionary<string, string>(s_Tables);
+        tables["SkillEffectData"] += "31|3|1|10000|2|1|3|15000|100|0|0|1|0|NULL|-1|-1|0|NULL|-1|0┤\n";
+        tables["DataRelative"] = tables["DataRelative"].Replace("1|2|3|4\n", "1|2|3|4|3\n");
+        Assert.Equal(1f, SettingsTables.LoadThroughTheGame(moreTables: tables));
+        Actor from = AddFighter(0), target = AddFighter(1);
+        from.memberData.TotalPhysicalAtk = 100;
+        from.memberData.TotalHit = 10f;
+        target.memberData.TotalHP = 100000;
+        target.memberData.RoleMain = new RoleMain(130000100);
+        from.actorData.InitActorData();
+        target.actorData.InitActorData();
+        // The damage numbers' holder, as the battle's load makes it.
+        FieldInfo dmgInfo = typeof(ActorController).GetField("m_dmgInfo", BindingFlags.Instance | BindingFlags.NonPublic);
+        dmgInfo.SetValue(Singleton<ActorController>.Ins, System.Activator.CreateInstance(dmgInfo.FieldType, true));
+        Singleton<BattleCenter>.Ins.ChangeBattleState(BattleState.Fighting);
+
+        Singleton<SkillEffectManager>.Ins.SetEffect(from, target, new SkillEffect(31), SkillEnum.eSkillType.active);
+        int afterHit = target.actorData.Hp;
+        Assert.True(afterHit < 100000);
+        // The hit came at the battle's time 0, which the effects' check on the next frames takes for a hit not made yet.
+        EngineHost.Run(3);
+        Assert.Equal(afterHit, target.actorData.Hp);
+    }
+
     static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
     // The fight of the first stage (two waves, the boss last) from its request to its result, then back.
