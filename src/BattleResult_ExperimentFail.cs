@@ -145,10 +145,9 @@ public class BattleResult_ExperimentFail : MainUIBase
 
         if (m_SpBar != null)
         {
-            // This screen reads the Enemy team's mana, while the experiment victory screen reads
-            // the Player team's.
-            float _nowMp = Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Enemy);
-            float _maxMp = Singleton<ActorController>.Ins.GetMaxMana(eBattleTeam.T_Enemy);
+            // The team's own energy, as the experiment victory screen reads it.
+            float _nowMp = Singleton<ActorController>.Ins.GetNowMana(eBattleTeam.T_Player);
+            float _maxMp = Singleton<ActorController>.Ins.GetMaxMana(eBattleTeam.T_Player);
             // A max mana of 0 gives an empty bar instead of a division by zero.
             float _theImageFillment = 0;
             if (_maxMp == 0)

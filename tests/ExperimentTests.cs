@@ -70,6 +70,39 @@ public class ExperimentTests
         finally { Player.Stop(); }
     }
 
+    // A fight that runs out of time is lost: the fail view shows the team's health and its own energy.
+    [Fact]
+    public void A_lost_laboratory_fight_shows_the_teams_own_energy_on_the_fail_view()
+    {
+        try
+        {
+            Home();
+            ClosePopUps();
+            Player.Tap("Adventure_Btn");
+            Player.Tap("Experiment");
+            Player.Tap("black");
+            Player.Tap("Ready_Btn");
+            Player.Tap("Experiment_Btn");
+            BattleCenter battle = Singleton<BattleCenter>.Ins;
+            EngineHost.Run(StageFight.FrameLimit, () => battle.GetBattleState() == BattleState.Fighting);
+            // A hero's skill spends the team's energy (the hero buttons stand right to left: the last one is the first hero's).
+            ActorController actors = Singleton<ActorController>.Ins;
+            Actor hero = actors.GetActorsByTeamType(eBattleTeam.T_Player, eTargetTeam.Our)[0];
+            EngineHost.Run(StageFight.FrameLimit, () => actors.GetNowMana(eBattleTeam.T_Player) >= 1000 && hero.GetNowUseSkillType() == SkillEnum.eSkillType.none);
+            UnityEngine.Object.FindObjectsOfType<BtnClickEvent>().Last(b => b.name == "HeroMain").OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+            battle.battleLimitTime = battle.GetBattleTime() + 1f;
+            EngineHost.Run(StageFight.FrameLimit, () => UnityEngine.Object.FindObjectOfType<BattleResult_ExperimentFail>() != null);
+            Player.RunUntilIdle();
+
+            // The energy in thousands, as the view shows it.
+            int enemyEnergy = BattleFormula.FloatToInt(actors.GetNowMana(eBattleTeam.T_Enemy) / 1000f);
+            int teamEnergy = BattleFormula.FloatToInt(actors.GetNowMana(eBattleTeam.T_Player) / 1000f);
+            Assert.NotEqual(enemyEnergy, teamEnergy);
+            Assert.Contains("SpText: " + teamEnergy + "\n", Player.Screen());
+        }
+        finally { Player.Stop(); }
+    }
+
     [Fact]
     public void A_stage_with_no_recorded_fight_starts_every_enemy_at_full_health_and_no_restores_clear_the_red_dot()
     {
