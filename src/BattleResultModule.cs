@@ -421,14 +421,6 @@ public class BattleResultModule : DataModuleBase
                             }
                         }
 
-                        // This applies the rewards to the data modules and returns only what
-                        // changed. Items and equipment are shown from that difference, while gems
-                        // come from the full reward.
-                        GetObjClass resultRewardList = RPSUtility.Logic.SetToDataModule_ReturnDiff(rewardClass);
-                        m_itemList = RPSUtility.Convert.ToItemList(resultRewardList.itemList);
-                        m_equipList = RPSUtility.Convert.ToEquipList(resultRewardList.equipList);
-                        m_gemstoneList = Singleton<GemModule>.Ins.SetGemsForBattle(rewardClass.gemList);
-
                         var teamRoles = Singleton<TeamModule>.Ins.GetPVE_InUseTeam().GetAllMember();
                         // This assumes the team array has no more than ROLE_COUNT_IN_PVE_TEAM
                         // slots. An empty slot is shown as 1 star with 0 experience.
@@ -447,11 +439,10 @@ public class BattleResultModule : DataModuleBase
                         }
 
                         // Snapshot each reward role's experience before applying rewards. The
-                        // later loop reads the experience again, and the difference between the
-                        // two becomes the per-role gain. This relies on SetToDataModule_ReturnDiff
-                        // having already applied the rewards at line 392. Role serial IDs that
-                        // appear more than once are recorded only once, and roles that are not
-                        // owned are skipped.
+                        // later loop reads the experience again, after SetToDataModule_ReturnDiff
+                        // has applied the rewards, and the difference between the two becomes the
+                        // per-role gain. Role serial IDs that appear more than once are recorded
+                        // only once, and roles that are not owned are skipped.
                         Dictionary<int, int> tmpExpDict = new Dictionary<int, int>();
                         for (int i = 0; i < rewardClass.roleList.Count; i++)
                         {
@@ -467,6 +458,14 @@ public class BattleResultModule : DataModuleBase
                                 tmpExpDict.Add(rewardClass.roleList[i].roleSid, exp_list_0);
                             }
                         }
+
+                        // This applies the rewards to the data modules and returns only what
+                        // changed. Items and equipment are shown from that difference, while gems
+                        // come from the full reward.
+                        GetObjClass resultRewardList = RPSUtility.Logic.SetToDataModule_ReturnDiff(rewardClass);
+                        m_itemList = RPSUtility.Convert.ToItemList(resultRewardList.itemList);
+                        m_equipList = RPSUtility.Convert.ToEquipList(resultRewardList.equipList);
+                        m_gemstoneList = Singleton<GemModule>.Ins.SetGemsForBattle(rewardClass.gemList);
 
                         for (int i = 0; i < rewardClass.roleList.Count; i++)
                         {

@@ -199,6 +199,35 @@ public class BattleTests
         Assert.NotNull(Find<Home_UIView>());
     }
 
+    // A win's reply brings the team's roles with the experience they now have: the result counts each role's gain from
+    // the experience it had before, and shows the team from there.
+    [Fact]
+    public void A_won_stage_fight_credits_each_role_with_the_experience_its_reply_brings()
+    {
+        StageFight.Fighting(102000001);
+        RoleMain role = Singleton<TeamModule>.Ins.GetPVE_InUseTeam().GetAllMember()[0];
+        int before = role.Exp;
+        EngineHost.Run(StageFight.FrameLimit, () => StageFight.Sent<object>() is FightingResultPacket);
+        RoleClass gained = RPSUtility.Convert.ToRoleClass(role);
+        gained.roleExp = before + 100;
+        FightingResultRes res = new FightingResultRes();
+        res.rewardList.Add(new GetObjClass());
+        res.rewardList[0].roleList.Add(gained);
+        res.costList.Add(new GetObjClass());
+        Singleton<NetWorkModule>.Ins.OnReceive_Virtual_RootPacket(new RootPacket
+        {
+            packetID = (int)ePacketFormat_RPS.FightingResultRes,
+            FightingResultPacket = StageFight.Sent<FightingResultPacket>(),
+            FightingResultRes = res,
+        });
+        EngineHost.Run(StageFight.FrameLimit, () => Find<BattleResult_UIView>() != null);
+        Player.RunUntilIdle();
+
+        Assert.Equal(before + 100, role.Exp);
+        Assert.Equal(100, Singleton<BattleResultModule>.Ins.RoleExp[role.serialID]);
+        Assert.Equal(before, Singleton<BattleResultModule>.Ins.RoleListExp[0]);
+    }
+
     // The HUD's buttons: pause and continue, the speed, auto, and a hero's active skill cast by a tap on its button.
     [Fact]
     public void The_fights_HUD_pauses_and_resumes_speeds_up_turns_auto_on_and_casts_a_heros_skill_on_a_tap()
