@@ -673,7 +673,7 @@ public class Login_Main_UIView : MainUIBase
 
                     GetGO("TeldatiaAccountPage").SetActive(true);
                     ExtendFunction.SetText(GetGO("InputField_TeldatiaAccount"), PlayerPrefs.GetString(m_TeldatiaAccountString_playerPrefKey, string.Empty));
-                    ExtendFunction.SetText(GetGO("InputField_TeldatiaAccount_PW"), PlayerPrefs.GetString(m_CBExchangeCodeString_PW_playerPrefKey, string.Empty));
+                    ExtendFunction.SetText(GetGO("InputField_TeldatiaAccount_PW"), string.Empty);
 
 
 
@@ -692,7 +692,7 @@ public class Login_Main_UIView : MainUIBase
                         Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
 
                         PlayerPrefs.SetString(m_TeldatiaAccountString_playerPrefKey, GetGO("InputField_TeldatiaAccount").GetComponent<InputField>().text);
-                        PlayerPrefs.SetString(m_CBExchangeCodeString_PW_playerPrefKey, GetGO("InputField_TeldatiaAccount_PW").GetComponent<InputField>().text);
+                        PlayerPrefs.DeleteKey(m_CBExchangeCodeString_PW_playerPrefKey);
 
 
                         string _TakeStrForN = GetGO("InputField_TeldatiaAccount").GetComponent<InputField>().text;
@@ -735,13 +735,13 @@ public class Login_Main_UIView : MainUIBase
 
                 GetGO("TestAccountPage").SetActive(true);
                 GetGO("InputField_TestAccount").GetComponent<InputField>().text = PlayerPrefs.GetString(m_TeldatiaAccountString_playerPrefKey, string.Empty);
-                GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text = PlayerPrefs.GetString(m_CBExchangeCodeString_PW_playerPrefKey, string.Empty);
+                GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text = string.Empty;
 
                 ExtendFunction.GetorAddComponent<BtnClickEvent>(GetGO("Button_TestAccOK")).OnBtnClickCall = () =>
                 {
                     Singleton<SoundModule>.Ins.PlaySE("01_ClickInto", string.Empty);
                     PlayerPrefs.SetString(m_TeldatiaAccountString_playerPrefKey, GetGO("InputField_TestAccount").GetComponent<InputField>().text);
-                    PlayerPrefs.SetString(m_CBExchangeCodeString_PW_playerPrefKey, GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text);
+                    PlayerPrefs.DeleteKey(m_CBExchangeCodeString_PW_playerPrefKey);
 
                     m_accountModule.UserCurrent_ManualWantToUse_AccountInfo = ToAccountRecordInfo(eAccountType.TeldatiaAccount, string.Empty, GetGO("InputField_TestAccount").GetComponent<InputField>().text, string.Empty, string.Empty, GetGO("InputField_TestAccount_PW").GetComponent<InputField>().text);
                     Procress_ServerChooseAndConnect();

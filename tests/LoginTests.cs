@@ -158,6 +158,30 @@ public class LoginTests : IDisposable
     }
 
     [Fact]
+    public void An_e_mail_login_keeps_no_password_on_the_device_the_next_start_logs_in_and_a_switch_back_asks_for_it()
+    {
+        ToTheAccountChoice();
+        Register("player@mail.example", "secret");
+        Player.Type("InputField_TeldatiaAccount_PW", "secret");
+        Player.Tap("Button_TeldatiaAccOK");
+        Assert.False(PlayerPrefs.HasKey("m_CBExchangeCodeString_PW_playerPrefKey"));
+
+        Player.Start();
+        Assert.True(Shown(Login, "TouchToStartPage"));
+        Assert.Contains("LoginType_Text: TeldatiaAccount：player@mail.example", Player.Screen());
+
+        Player.Tap("Btn_ChangeAccount");
+        Player.Tap("Btn_TeldatiaAccount");
+        Assert.True(Shown(Login, "TeldatiaAccountPage"));
+        Assert.Equal("", Child(Login, "InputField_TeldatiaAccount_PW").GetComponent<Text>().text);
+        Player.Type("InputField_TeldatiaAccount", "player@mail.example");
+        Player.Type("InputField_TeldatiaAccount_PW", "secret");
+        Player.Tap("Button_TeldatiaAccOK");
+        Assert.True(Shown(Login, "TouchToStartPage"));
+        Assert.Equal("player@mail.example", LoggedIn().TeldatiaWebLoginAccountName);
+    }
+
+    [Fact]
     public void A_wrong_password_shows_the_codes_message_and_logs_nobody_in()
     {
         ToTheAccountChoice();
