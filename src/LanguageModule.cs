@@ -383,13 +383,14 @@ public sealed class LanguageModule : DataModuleBase
             //每行實體文字
             LanguageTranslator instance = new LanguageTranslator();
 
-            //[Warning] 不要用TXT讀進來的，不然會有：\t 字元在前。但是我用Library程式解析，可以這樣子
-            instance.SetValueTypeField(allText_Lines[i], targetLanguage_FieldIndex);
-
-            // A failing row, for example one whose key is null because its token was "null", is
-            // logged and skipped. The remaining rows still load.
+            // A failing row, for example one whose key is null because its token was "null" or one
+            // with fewer fields than the language column, is logged and skipped. The remaining rows
+            // still load.
             try
             {
+                //[Warning] 不要用TXT讀進來的，不然會有：\t 字元在前。但是我用Library程式解析，可以這樣子
+                instance.SetValueTypeField(allText_Lines[i], targetLanguage_FieldIndex);
+
                 //大括號，檢查
                 if (SymbolCount("{", instance.chineseStr_Key) != SymbolCount("{", instance.translate_Value)
                     || SymbolCount("}", instance.chineseStr_Key) != SymbolCount("}", instance.translate_Value)
@@ -509,7 +510,7 @@ public class LanguageTranslator
         //iTargetLanguage_FieldIndex 0 代表 中文
         string[] tmpStrList = iInstanceStr.Split('|');
         // Column 0 is the key and the chosen language column is the value. Fewer fields than the
-        // index throws, and this call sits outside the per-row try.
+        // index throws, and the caller's per-row try skips that row.
         SetValueTypeField(0, tmpStrList[0]);
         SetValueTypeField(1, tmpStrList[iTargetLanguage_FieldIndex]);
     }

@@ -58,6 +58,21 @@ public class LanguageTests
     }
 
     [Fact]
+    public void A_row_short_of_the_language_column_is_skipped_and_the_rows_after_it_still_load()
+    {
+        SettingsTables.UseTables(null);
+        try
+        {
+            string file = System.IO.Path.Combine(EngineHost.ResourcesRoot, "LanguageSettingsNative_enus.txt");
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(file).Replace("zhtw|enus┤\n", "zhtw|enus┤\n少一欄┤\n"));
+            LanguageModule module = LoadLanguage(eLanguageCode.enus);
+            Assert.Equal("少一欄", module.ConvertToTargetLanguage("少一欄"));
+            Assert.Equal("OK", module.ConvertToTargetLanguage("確認"));
+        }
+        finally { SettingsTables.Restore(); }
+    }
+
+    [Fact]
     public void After_a_soft_update_a_failed_download_still_calls_back_and_keeps_the_native_texts()
     {
         LanguageModule module = LoadLanguage(eLanguageCode.enus);
