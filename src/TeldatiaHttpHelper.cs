@@ -40,8 +40,7 @@ public class TeldatiaHttpHelper
 
     /// <summary>
     /// Parses "name=value\n" from the response. For "a=12\n", equalIndex is 1 and the newline is at
-    /// 4, so Substring(2, 3) returns "12\n", with the newline included. Call only after a request
-    /// exists.
+    /// 4, so Substring(2, 2) returns "12", without the newline. Call only after a request exists.
     /// </summary>
     public string GET(string iPropertyName)
     {
@@ -65,7 +64,7 @@ public class TeldatiaHttpHelper
                 return this.m_WWW.text.Substring(equalIndex + 1);
             }
 
-            return this.m_WWW.text.Substring(equalIndex + 1, enterKeyIndex - equalIndex);
+            return this.m_WWW.text.Substring(equalIndex + 1, enterKeyIndex - equalIndex - 1);
         }
         return string.Empty;
     }

@@ -260,6 +260,26 @@ public class SoftUpdateTests
     }
 
     [Fact]
+    public void A_property_read_from_a_reply_ends_before_its_line_break()
+    {
+        using (SoftUpdateHost host = new SoftUpdateHost())
+        {
+            host.Put("/node.txt", Encoding.UTF8.GetBytes("nodeMD5=abc\nstatus=1\n"));
+            try
+            {
+                Boot(host.Origin);
+                TeldatiaHttpHelper http = new TeldatiaHttpHelper(host.Origin + "/node.txt");
+                bool done = false;
+                http.Send(() => done = true);
+                EngineHost.Run(FrameLimit, () => done);
+                Assert.Equal("abc", http.GET("nodeMD5"));
+                Assert.Equal("1", http.GET("status"));
+            }
+            finally { End(); }
+        }
+    }
+
+    [Fact]
     public void Files_named_for_another_language_are_left_out_of_the_update()
     {
         using (SoftUpdateHost host = new SoftUpdateHost())
