@@ -487,7 +487,8 @@ public class StoreModule : DataModuleBase
         else
         {
             int var_different = this.GetStoreHaveResetCount(iStoreID) - var_storeSettingData.dailySpeicialOfferTimes;
-            int var_storemoneyNum = var_tempStoreRefreshDataList[var_different].itemCost;
+            // Past the table's last row, when every refresh is used, the last row's cost is kept.
+            int var_storemoneyNum = var_tempStoreRefreshDataList[Mathf.Min(var_different, var_tempStoreRefreshDataList.Count - 1)].itemCost;
             return var_storemoneyNum.ToString();
         }
     }
@@ -509,7 +510,7 @@ public class StoreModule : DataModuleBase
         else
         {
             int var_different = this.GetStoreHaveResetCount(iStoreID) - var_storeSettingData.dailySpeicialOfferTimes;
-            string var_moneyIconID = var_tempStoreRefreshDataList[var_different].itemID.uiAssetID;
+            string var_moneyIconID = var_tempStoreRefreshDataList[Mathf.Min(var_different, var_tempStoreRefreshDataList.Count - 1)].itemID.uiAssetID;
             return var_moneyIconID;
         }
     }
@@ -530,7 +531,7 @@ public class StoreModule : DataModuleBase
         else
         {
             int var_different = this.GetStoreHaveResetCount(iStoreID) - var_storeSettingData.dailySpeicialOfferTimes;
-            int var_moneyIconID = var_tempStoreRefreshDataList[var_different].itemID.itemID;
+            int var_moneyIconID = var_tempStoreRefreshDataList[Mathf.Min(var_different, var_tempStoreRefreshDataList.Count - 1)].itemID.itemID;
             return var_moneyIconID;
         }
     }

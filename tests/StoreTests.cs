@@ -182,4 +182,34 @@ public class StoreTests : ShopTest
         Assert.Equal("No more refreshes today.", ShopHome.Hint());
         Assert.Equal(diamonds, ShopHome.Amount(ShopHome.Diamond));
     }
+
+    [Fact]
+    public void When_the_refresh_tables_rows_are_all_used_the_store_shows_the_last_cost_and_opens_again()
+    {
+        // As many table rows (50, 100) as the player's VIP allows refreshes.
+        SettingsTables.UseTables(new Dictionary<string, string>
+        {
+            ["StoreRefreshData"] = "storeID|refreshTimes|itemID|itemCost┤\n398000001|1|200000001|50┤\n398000001|2|200000001|100┤\n",
+            ["DataRelative"] = "StoreRefreshData|itemID|ItemData|itemID\n200000001|200000001\n",
+        });
+        try
+        {
+            ShopHome.Open<Store_UIView>("Store_Btn");
+            // The two daily offers, then both rows.
+            for (int i = 0; i < 4; i++)
+            {
+                ShopHome.Tap("Reset_Btn");
+                ShopHome.Tap("Btn_confirm");
+            }
+            Assert.Equal("100", ShopHome.TextOf("moneyText"));
+            Assert.Equal(1, ShopHome.Active("Coin_root").transform.childCount);
+
+            Player.Back();
+            Player.Tap("Store_Btn");
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<Store_UIView>());
+            Assert.False(Singleton<LoadingViewModule>.Ins.isLoading);
+            Assert.Equal("100", ShopHome.TextOf("moneyText"));
+        }
+        finally { SettingsTables.Restore(); }
+    }
 }
