@@ -1193,6 +1193,8 @@ public class StoryPlayModule : DataModuleBase
 
     public void PlayStoryBeforeBattle(String iResource_TakeName, Action iOverStoryCallback)
     {
+        // While another story plays, the request leaves it and the take's seen mark alone and goes on at once.
+        if (IsStoryPlaying()) { iOverStoryCallback(); return; }
         m_isUseClickPushStory = true;
         m_ePlayStoryType = ePlayStoryType.Font;
 
@@ -1202,6 +1204,7 @@ public class StoryPlayModule : DataModuleBase
 
     public void PlayStoryAfterBattle(String iResource_TakeName, Action iOverStoryCallback)
     {
+        if (IsStoryPlaying()) { iOverStoryCallback(); return; }
         m_isUseClickPushStory = true;
         m_ePlayStoryType = ePlayStoryType.Rear;
 
@@ -1211,6 +1214,7 @@ public class StoryPlayModule : DataModuleBase
 
     public void PlayStoryIndependently(String iResource_TakeName, Action iOverStoryCallback)
     {
+        if (IsStoryPlaying()) { iOverStoryCallback(); return; }
         m_isUseClickPushStory = true;
         m_ePlayStoryType = ePlayStoryType.Single;
 
@@ -1280,6 +1284,7 @@ public class StoryPlayModule : DataModuleBase
 
     public void PlayStoryDynamicDialog(String iResource_TakeName, Func<string> iFuncOnClickDialog)
     {
+        if (IsStoryPlaying()) { return; }
         m_ePlayStoryType = ePlayStoryType.DynamicDialog;
         m_func_OnClickDialog = iFuncOnClickDialog;
         // Dynamic dialogs pass an empty callback since they end only by other calls.
@@ -1288,6 +1293,7 @@ public class StoryPlayModule : DataModuleBase
 
     public void PlayStorySwitcher(String iResource_TakeName, Func<string> iFuncOnClickPlayTakeName, Action iOverStoryCallback)
     {
+        if (IsStoryPlaying()) { iOverStoryCallback(); return; }
         m_ePlayStoryType = ePlayStoryType.Switcher;
         m_func_OnClickPlayNextTake = iFuncOnClickPlayTakeName;
         PlayStory(iResource_TakeName, iOverStoryCallback);

@@ -140,6 +140,27 @@ public class StoryTests
         }
     }
 
+    [Fact]
+    public void A_battle_story_asked_for_while_a_tutorial_plays_lets_the_battle_go_on_and_stays_unseen()
+    {
+        Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            StoryPlayModule.IsReplayStory = false;
+            bool tutorialEnded = false, battleGoesOn = false;
+            story.PlayTeachingTakeList(Dialogue(RPS_Const.Dialog_2), () => { tutorialEnded = true; story.CloseAllTeachingTakeObj(); });
+            story.PlayStoryBeforeBattle("story_c", () => battleGoesOn = true);
+            Assert.True(battleGoesOn);
+            Assert.DoesNotContain("story_c", Singleton<PlayerPrefsModule>.Ins.GetStringArray("StoryTakeName"));
+
+            EngineHost.Run(FrameLimit, () => Actor("StoryActor_Blank") != null && Actor("StoryActor_Blank").transform.position.x >= 5f);
+            Tap();
+            Assert.True(tutorialEnded);
+        }
+        finally { SettingsTables.Restore(); }
+    }
+
     // A story line is typed out a character at a time; a formatting tag is never shown cut in half.
     [Fact]
     public void The_type_writer_shows_a_story_line_bit_by_bit_with_tags_whole_then_calls_back_once()
