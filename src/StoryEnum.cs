@@ -130,7 +130,7 @@ public class StoryEnum
         StoryEnum.eTextFrame type = (StoryEnum.eTextFrame)textType;
         switch (type)
         {
-            // Dialog (1) is deliberately not counted; only DialogHigh and DialogOS are.
+            case StoryEnum.eTextFrame.Dialog:
             case StoryEnum.eTextFrame.DialogHigh:
             case StoryEnum.eTextFrame.DialogOS:
                 return true;

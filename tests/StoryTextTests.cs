@@ -122,6 +122,12 @@ public class StoryTextTests
         Assert.False(Part("StoryTextManager/Group_TxtFrame/Dialog/NamePlate").gameObject.activeSelf);
     }
 
+    [Fact]
+    public void The_three_dialog_frames_count_as_dialog_text_frames_and_no_frame_or_the_shake_does_not()
+    {
+        Assert.Equal(new[] { false, true, true, true, false }, new[] { 0, 1, 2, 3, 10 }.Select(StoryEnum.IsDialogTextFrame));
+    }
+
     // The second stage names a story before its fight and one after it: the story view steps through the
     // rows by taps and the fight starts; after the result the story after it plays and ends back at the home screen.
     [Fact]
