@@ -21,9 +21,14 @@ public class StoryTests
     {
         ["Story/broken_take.txt"] = "{\"takeName\":\"broken_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
             + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
+        // The teaching talk's dialog frame showing its line from the take's first frame.
+        ["Story/dialog_take.txt"] = "{\"takeName\":\"dialog_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
+            + "\"ObjIDs\":[{\"ID\":\"talk\",\"Asset\":\"Teach_Dialog\"}],\"inits\":[{\"type\":\"Dialog\",\"Identify\":\"talk\"}],"
+            + "\"actions\":[{\"method\":\"Dialog\",\"Identify\":\"talk\",\"delay\":0,\"time\":0.5,\"StoryBlock\":0,\"strings\":[\"\",\"\",\"\"],"
+            + "\"bools\":[false,false,true],\"ints\":[24,0,0],\"colors\":[{\"r\":1,\"g\":1,\"b\":1,\"a\":1}]}]}",
     };
 
-    const string AddedRows = "broken_take|Story┤\n";
+    const string AddedRows = "broken_take|Story┤\ndialog_take|Story┤\nteach_dialog|Story┤\n";
 
     // Boots the "Login" scene on a copy of the shipped Resources with these files and loads the settings as the login
     // does; SettingsTables.Restore() ends it.
@@ -157,6 +162,21 @@ public class StoryTests
             EngineHost.Run(FrameLimit, () => Actor("StoryActor_Blank") != null && Actor("StoryActor_Blank").transform.position.x >= 5f);
             Tap();
             Assert.True(tutorialEnded);
+        }
+        finally { SettingsTables.Restore(); }
+    }
+
+    [Fact]
+    public void A_takes_dialog_line_at_its_first_frame_is_shown()
+    {
+        Boot();
+        try
+        {
+            StoryPlayModule story = Singleton<StoryPlayModule>.Ins;
+            story.PlayTeachingTakeList(Dialogue("dialog_take"), () => story.CloseAllTeachingTakeObj());
+            Func<Text> line = () => GameObject.Find("DialogText")?.GetComponent<Text>();
+            EngineHost.Run(FrameLimit, () => line() != null && line().text == "Hello");
+            Assert.Equal("Hello", line().text);
         }
         finally { SettingsTables.Restore(); }
     }

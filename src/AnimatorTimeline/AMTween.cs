@@ -25,6 +25,7 @@ public class AMTween : MonoBehaviour
     Component component;
     bool isRunning;
     bool isDone;
+    bool isBegun;
     float waited;
     float elapsed;
     float delay;
@@ -208,6 +209,7 @@ public class AMTween : MonoBehaviour
         if (isDone)
             return;
         isRunning = true;
+        isBegun = false;
         waited = 0f;
         elapsed = 0f;
     }
@@ -238,12 +240,13 @@ public class AMTween : MonoBehaviour
         if (!isRunning || isDone)
             return;
         float dt = Time.deltaTime;
-        if (waited < delay)
+        if (!isBegun)
         {
             waited += dt;
             if (waited < delay)
                 return;
             dt = waited - delay;
+            isBegun = true;
             OnBegin();
         }
         elapsed += dt;
