@@ -32,11 +32,13 @@ public class AMDialogAction : AMAction
 		hash.Add("content", this.content);
 		hash.Add("fontSize",this.fontSize);
 		hash.Add("style",(int)this.style);
+		hash.Add("anchor",(int)this.anchor);
 		hash.Add("color",this.color); // temporally use for dialog A,B textstyle
 		hash.Add("isAspeak",this.isAspeak);
 		hash.Add("isBspeak",this.isBspeak);
 		hash.Add("speakerA",this.speakerA);
 		hash.Add("speakerB",this.speakerB);
+		hash.Add("isActive",this.isActive);
 		// Looks up the scene's AnimatorData on every call. The UI targets come from the current
 		// take's dialog track, not from obj.
 		AnimatorData _data = GameObject.FindObjectOfType<AnimatorData> ();
@@ -45,6 +47,7 @@ public class AMDialogAction : AMAction
         hash["speakerAName"] = _data.getCurrentTake().dialog.NameAText;
         hash["SpeakBspr"] = _data.getCurrentTake().dialog.SpeakBspr;
         hash["speakerBName"] = _data.getCurrentTake().dialog.NameBText;
+        hash["DialogRootObj"] = _data.getCurrentTake().dialog.SpeakAspr.transform.parent.gameObject;
 		AMTween.PlayDialog(hash,this.obj);
 	}
 	

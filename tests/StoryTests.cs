@@ -21,11 +21,11 @@ public class StoryTests
     {
         ["Story/broken_take.txt"] = "{\"takeName\":\"broken_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
             + "\"ObjIDs\":[{\"ID\":\"ghost\",\"Asset\":\"no_such_asset\"}],\"inits\":[],\"actions\":[]}",
-        // The teaching talk's dialog frame showing its line from the take's first frame.
+        // The teaching talk's dialog frame with its line centred (TextAnchor.MiddleCenter, 4).
         ["Story/dialog_take.txt"] = "{\"takeName\":\"dialog_take\",\"sceneSeting\":{\"SceneName\":\"\"},"
             + "\"ObjIDs\":[{\"ID\":\"talk\",\"Asset\":\"Teach_Dialog\"}],\"inits\":[{\"type\":\"Dialog\",\"Identify\":\"talk\"}],"
             + "\"actions\":[{\"method\":\"Dialog\",\"Identify\":\"talk\",\"delay\":0,\"time\":0.5,\"StoryBlock\":0,\"strings\":[\"\",\"\",\"\"],"
-            + "\"bools\":[false,false,true],\"ints\":[24,0,0],\"colors\":[{\"r\":1,\"g\":1,\"b\":1,\"a\":1}]}]}",
+            + "\"bools\":[false,false,true],\"ints\":[24,0,4],\"colors\":[{\"r\":1,\"g\":1,\"b\":1,\"a\":1}]}]}",
     };
 
     const string AddedRows = "broken_take|Story┤\ndialog_take|Story┤\nteach_dialog|Story┤\n";
@@ -167,7 +167,7 @@ public class StoryTests
     }
 
     [Fact]
-    public void A_takes_dialog_line_at_its_first_frame_is_shown()
+    public void A_takes_dialog_line_is_shown_with_the_alignment_the_take_gives_it()
     {
         Boot();
         try
@@ -177,8 +177,35 @@ public class StoryTests
             Func<Text> line = () => GameObject.Find("DialogText")?.GetComponent<Text>();
             EngineHost.Run(FrameLimit, () => line() != null && line().text == "Hello");
             Assert.Equal("Hello", line().text);
+            Assert.Equal(TextAnchor.MiddleCenter, line().alignment);
         }
         finally { SettingsTables.Restore(); }
+    }
+
+    // A dialog key of the take being edited, played as its action: the key hides the box and centres its line.
+    [Fact]
+    public void A_dialog_key_played_hides_the_box_and_aligns_its_line_as_its_preview_does()
+    {
+        EngineHost.Reset();
+        GameObject box = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Story/Teach_Dialog"));
+        AMTake take = ScriptableObject.CreateInstance<AMTake>();
+        take.canvas = new GameObject("Canvas").AddComponent<Canvas>();
+        new GameObject("AnimatorData").AddComponent<AnimatorData>().takes.Add(take);
+        take.dialog = ScriptableObject.CreateInstance<AMDialogTrack>();
+        take.dialog.parentTake = take;
+        take.dialog.SetTrackObj(new ObjectForJson(box, string.Empty));
+        AMDialogKey key = ScriptableObject.CreateInstance<AMDialogKey>();
+        key.content = "Bye";
+        key.isActive = false;
+        key.anchor = TextAnchor.MiddleCenter;
+        take.dialog.keys.Add(key);
+        take.dialog.updateCache();
+
+        take.dialog.cache[0].execute(take.frameRate, 0f);
+        EngineHost.Run(5);
+        Assert.Equal("Bye", take.dialog.DialogText.text);
+        Assert.Equal(TextAnchor.MiddleCenter, take.dialog.DialogText.alignment);
+        Assert.False(box.transform.Find("root").gameObject.activeSelf);
     }
 
     // A story line is typed out a character at a time; a formatting tag is never shown cut in half.

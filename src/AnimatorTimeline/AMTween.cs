@@ -434,6 +434,7 @@ public class AMTween : MonoBehaviour
             dialogText.text = (string)args["content"];
             if (args.Contains("fontSize")) dialogText.fontSize = Convert.ToInt32(args["fontSize"]);
             if (args.Contains("style")) dialogText.fontStyle = (FontStyle)Convert.ToInt32(args["style"]);
+            if (args.Contains("anchor")) dialogText.alignment = (TextAnchor)Convert.ToInt32(args["anchor"]);
         }
         SetSpeaker(args["SpeakAspr"] as GameObject, args["speakerAName"] as Text, "isAspeak", "speakerA");
         SetSpeaker(args["SpeakBspr"] as GameObject, args["speakerBName"] as Text, "isBspeak", "speakerB");
