@@ -10,13 +10,13 @@ public class MathFormula{
     #endregion
     #region 取得兩個Vector3之間的角度
     /// <summary>
-    /// The result is in degrees, from 0 to 180. If a rounding error pushes the dot product past 1,
-    /// Acos returns NaN.
+    /// The result is in degrees, from 0 to 180. The dot product is clamped to -1..1, so a rounding
+    /// error past 1 gives 0 and not NaN.
     /// </summary>
     public static float GetTwoVectorAngle(Vector3 A,Vector3 B){
         A.Normalize();
         B.Normalize();
-        float tRadian = Mathf.Acos(Vector3.Dot(A, B));
+        float tRadian = Mathf.Acos(Mathf.Clamp(Vector3.Dot(A, B), -1f, 1f));
         float tAngle =  tRadian * 180f / Mathf.PI;
         return tAngle;
     }
