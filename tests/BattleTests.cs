@@ -15,6 +15,15 @@ public class BattleTests
 {
     const int FrameLimit = 600;
 
+    // A vector and itself, or one twice as long: their normalized dot product rounds to just over 1.
+    [Fact]
+    public void The_angle_between_two_vectors_of_one_direction_is_zero()
+    {
+        Assert.Equal(0f, MathFormula.GetTwoVectorAngle(new Vector3(1f, 0f, 4f), new Vector3(1f, 0f, 4f)));
+        Assert.Equal(0f, MathFormula.GetTwoVectorAngle(new Vector3(1f, 0f, 4f), new Vector3(2f, 0f, 8f)));
+        Assert.Equal(90f, MathFormula.GetTwoVectorAngle(Vector3.right, Vector3.forward), 3);
+    }
+
     // Effect 10: pAtk_Up +50 for 2 s (class pAtk_UpEffect); 20: pAtk_Down 30 for 2 s (no pAtk_DownEffect class).
     static readonly Dictionary<string, string> s_Tables = new Dictionary<string, string>
     {
